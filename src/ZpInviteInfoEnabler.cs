@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class ZpInviteInfoEnabler : MonoBehaviour
+{
+
+	public bool m_ButtonShown = true;
+
+	// Use this for initialization
+	void Awake () {
+		// Read once here, so later changes to the setting are not seen.
+		m_ButtonShown = ZpGlobals.PlayerM.isInviteInfoEnable;
+	}
+	
+	void Start () {
+		NGUITools.SetActive( this.gameObject, m_ButtonShown);
+	}
+	
+	void OnEnable(){
+		NGUITools.SetActive( this.gameObject, m_ButtonShown);
+		
+	}
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to ZpUIGridBoxBase; all behaviour comes from the base.
+/// </summary>
+public class ZpUIGridBoxBodyAging : ZpUIGridBoxBase
+{
+	public ZpUIGridBoxBodyAging()
+    {
+
+    }
+}

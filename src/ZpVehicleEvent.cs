@@ -1,0 +1,228 @@
+using UnityEngine;
+
+/// <summary>
+/// Event payload: a Type plus general value slots whose meaning depends on the Type. Create leaves
+/// every slot at its default: zero, null or Vector3.zero.
+/// </summary>
+public class ZpVehicleEvent
+{
+	// static
+	public static float ms_BackwardDriveSpeedPerHour = -15.0f;
+	/// <summary>
+	/// Order matters. ZpVehicleEventHandler logs by the numeric range REVERSED_ON..REVERSED_OFF, so
+	/// a value inserted between them would be logged too.
+	/// </summary>
+	public enum Type
+	{
+		ACCEL_ON,
+		ACCEL_OFF,
+
+		BRAKE,
+
+		BOOST_START,
+		BOOST_ON,
+		BOOST_OFF,
+		BOOST_REMOTE_ON,
+		BOOST_REMOTE_OFF,
+
+		DRIFT_SPEED_UP,
+
+		SLOWDOWN_ON,
+		SLOWDOWN_OFF,
+
+		// ai event
+		AUTODRIVE_ON,
+		AUTODRIVE_OFF,
+
+		BACKDRIVE_ON,
+		BACKDRIVE_OFF,
+		
+		// steering 
+		FORWARD_DRIVE_ON,
+		FORWARD_DRIVE_OFF,
+		
+		DRIFT_ON,
+		DRIFT_ON1,	// de-activate while keeping steering
+		DRIFT_ON2,	// counter-steering
+		DRIFT_ON3,	// brake-dorift
+		DRIFT_OFF,
+		
+		DRIFT_SLIP_OFF,
+		
+		DRIFT_EXCELLENT,
+		DRIFT_EXCELLENT_FAIL,
+
+		// special movement reset
+		RESET_ON,
+		RESET_OFF,
+		
+		JUMP,
+
+		// air-control
+		FLY_ON,
+		FLY_OFF,
+
+		// slip stream
+		SLIP_STREAM_ON,
+		SLIP_STREAM_OFF,
+		SLIP_STREAM_EFFECT_ON,
+		SLIP_STREAM_EFFECT_OFF,
+
+		// attack
+		ATTACK_WARNING,
+
+		// reversed..
+		REVERSED_ON,
+		REVERSED_OFF,
+
+		// collide
+		COLLIDE,
+		COLLDIE_OBJECT,
+		COLLIDE_DROP,
+
+		// OnGround
+		GROUND_STONE_ON,
+		GROUND_STONE_OFF,
+		GROUND_WOOD_ON,
+		GROUND_WOOD_OFF,
+		GROUND_SAND_ON,
+		GROUND_SAND_OFF,
+		GROUND_GRASS_ON,
+		GROUND_GRASS_OFF,
+		GROUND_WATER_ON,
+		GROUND_WATER_OFF,
+		GROUND_DUST_ON,
+		GROUND_DUST_OFF,
+		GROUND_FIRE_ON,
+		GROUND_FIRE_OFF,
+
+		// OnLake
+		WATER_DROP,
+
+		// Race Count
+		GOAL,
+
+		// StateActivate
+		STATE_ACTIVATED,
+
+		// GameObject active sync
+		COUNT_STARTED,
+
+		// Award
+		AWARD_1ST,
+		AWARD_2ND,
+		AWARD_3RD,
+
+		// item
+		ITEM_REVENGE_CHANGED,
+		ITEM_REVENGE_SUCCESS,
+		ITEM_CUBE_TAKEN,
+		ITEM_DETERMINED,
+		ITEM_UPGRADED,
+		ITEM_ICON_REFRESH,
+		ITEM_GET,
+		ITEM_ANI_THROW_FORWARD1,
+		ITEM_ANI_THROW_FORWARD2,
+		ITEM_ANI_THROW_BACKWARD1,
+		ITEM_ANI_RESULT_SUCCESS1,
+		ITEM_ANI_RESULT_SUCCESS2,
+		ITEM_ANI_RESULT_GUARD_SUCCESS,
+		ITEM_ANI_RESULT_FAIL1,
+		ITEM_ANI_RESULT_FAIL2,
+		ITEM_ANI_HAMMER_HIT1,
+		ITEM_ANI_HAMMER_HIT2,
+		ITEM_ANI_HAMMER_HIT3,
+		ITEM_ANI_MISSILE_HIT1,
+		ITEM_ANI_MISSILE_HIT2,
+		ITEM_ANI_DRIVE_TURTLE,
+		ITEM_ANI_DRIVE_TURTLE_END,
+		ITEM_ANI_ICE_FREEZE,
+		ITEM_ANI_ICE_SHIVER,
+		ITEM_ANI_BANANA_HIT1,
+		ITEM_ANI_BANANA_HIT2,
+		ITEM_ANI_THUNDER_ELECTRIC_SHOCK1,
+		ITEM_ANI_THUNDER_ELECTRIC_SHOCK1_END,
+		ITEM_ANI_THUNDER_ELECTRIC_SHOCK2,
+		ITEM_ANI_THUNDER_ELECTRIC_SHOCK2_END,
+		ITEM_ANI_APPROACH,
+		ITEM_MISSILE_HITTED,
+		ITEM_MISSILE_UPGRADE_HITTED,
+		ITEM_HAMMER_SPAWN,
+		ITEM_HAMMER_HITTED,
+		ITEM_HAMMER_UPGRADE_HITTED,
+		ITEM_HAMMER_CAMERA_CRASH,
+		ITEM_TURTLE_SPAWN,
+		ITEM_TURTLE_HITTED,
+		ITEM_TURTLE_UPGRADE_HITTED,
+		ITEM_TURTLE_UPGRADE_RADIUS,
+		ITEM_BANANA_SPAWN,
+		ITEM_BANANA_COLLIDE,
+		ITEM_BANANA_UPGRADE_COLLIDE,
+		ITEM_BANANA_UPGRADE_COUNT_CHANGED,
+		ITEM_ICE_FIELD_COLLIDE,
+		ITEM_ICE_BALL_COLLIDE,
+		ITEM_THUNDER_HITTED,
+		ITEM_THUNDER_UPGRADE_HITTED,
+		ITEM_PAINT_PAINT,
+		ITEM_PAINT_PAINT_UPGRADE,
+		ITEM_PAINT_CAMERA_PAINT,
+		ITEM_PAINT_CAMERA_PAINT_UPGRADE,
+		ITEM_PAINT_CAMERA_PAINT_END,
+		ITEM_PAINT_CAMERA_PAINT_END2,
+		ITEM_DRAGON_RUSH_SPAWN,
+		ITEM_DRAGON_RUSH_CAMERA_WATER,
+		ITEM_DRAGON_RUSH_CAMERA_BOOST_ON,
+		ITEM_DRAGON_RUSH_CAMERA_BOOST_OFF,
+		ITEM_DRAGON_RUSH_PUSH_ANIMATION_L,
+		ITEM_DRAGON_RUSH_PUSH_ANIMATION_R,
+		ITEM_NITRO_START,
+		ITEM_NITRO_START_UPGRADE,
+		ITEM_WARP_CAMERA_EFFECT,
+		ITEM_WARP_CAMERA_EFFECT_UPGRADE,
+		ITEM_HAMMER_UPGRADE_CANCEL,
+		ITEM_CANCEL,
+		ITEM_BALLON_HITTED,
+		ITEM_BALLON_UPGRADE_HITTED,
+		ITEM_MAGENTICFIELD_HITTED,
+		ITEM_MAGENTICFIELD_UPGRADE_HITTED,
+		ITEM_DEFENSE_EFFECT,
+		ITEM_HIT_DEFENSE_EFFECT,
+		ITEM_UPGRADE_HIT_DEFENSE_EFFECT,
+		
+		// bg event
+		TRIGGER_RALPH,
+		
+		// other vehicle event
+		CHARACTER_RANDOM_IDLE_ANI,
+		
+		VEHICLE_WAITING_EFFECT,
+		
+		/// <summary>
+		/// Keep this last. Its numeric value equals the count of the types before it.
+		/// </summary>
+		EVENT_MAX
+	}
+
+	// variables
+	public Type	m_Type;
+	
+	/// <summary>
+	/// For COLLIDE, this holds the CollisionEvent cast to int.
+	/// </summary>
+	public int	m_ValueINT;
+	public int	m_ValueINT1;
+
+	public float	m_ValueFLT;
+	public float	m_ValueFLT1;
+
+	public Vector3	m_ValueV3;
+	
+	public string m_ValueSTR;
+	
+	/// <summary>
+	/// Null unless the sender fills it in.
+	/// </summary>
+	public Collision m_CollisionInfo;
+	// functions
+	public static ZpVehicleEvent Create(Type InType) { ZpVehicleEvent AEvent = new ZpVehicleEvent(); AEvent.m_Type = InType; return AEvent;} 
+}
