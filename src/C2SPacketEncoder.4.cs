@@ -8,7 +8,7 @@ using System.IO;
 /// belongs entirely to the packet type. This class only fixes how the bytes are collected and which
 /// fixed crypt flag goes with each type.
 /// </summary>
-public sealed class C2SPacketEncoder
+public sealed partial class C2SPacketEncoder
 {
 
     /// <summary>

@@ -1,6 +1,3 @@
-using ProtocolBuffer;
-using ProtocolBuffer.S2CFixMessages;
-using ProtocolBuffer.C2SFixMessages;
 using UnityEngine;
 using System;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ZpInventory;
+using static ZpInventory;
 using ZpInventory.Extension;
 
 /// <summary>

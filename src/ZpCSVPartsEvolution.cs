@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ZpInventory;
+using static ZpInventory;
 
 /// <summary>
 /// 에볼루션 트리의 piece ID와 코스트 정보

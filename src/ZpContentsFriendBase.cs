@@ -1,5 +1,4 @@
 using AldaRo;
-using PublicDefine;
 using System;
 using UnityEngine;
 

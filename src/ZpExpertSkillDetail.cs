@@ -1,5 +1,4 @@
 using UnityEngine;
-using Zp;
 
 /// <summary>
 /// The static IsActive allows one detail popup at a time. Initialize sets it and Close clears it.

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine;
-using BM_NetClass;
 
 /// <summary>
 /// Request tab. Child tabs show received and sent friend requests, and beside them are recommended

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using com.sollenix;
 using System.Collections.Generic;
 using System;
 

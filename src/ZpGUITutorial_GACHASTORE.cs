@@ -1,4 +1,3 @@
-using KMNetwork;
 using System.Collections;
 using UnityEngine;
 

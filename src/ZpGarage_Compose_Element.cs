@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using KMNetwork;
 using AldaRo;
-using InventoryEnum;
 
 using ZpCSVClass;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using AldaRo;
-using InventoryEnum;
 
 /// <summary>
 /// Grid cell for one compose candidate. Selection is reported by broadcast, and the listener is

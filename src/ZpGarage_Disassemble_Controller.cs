@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using AldaRo;
-using ZpCommon;
 
 /// <summary>
 /// Drives the disassemble screen. It caches the disassemblable parts per part type, shows one

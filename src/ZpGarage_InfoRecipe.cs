@@ -3,7 +3,6 @@ using System.Text;
 using LitJson;
 
 using AldaRo;
-using KMCSVDataPoolClass;
 
 /// <summary>
 /// Recipe panel: shows up to four ingredients as owned/needed and enables the craft button only

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Text;
 
 using AldaRo;
-using KMCSVDataPoolClass;
 
 public class ZpGarage_InfoRecipe_IngredientInfo : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using AldaRo;
-using KMCSVDataPoolClass;
 
 /// <summary>
 /// Vehicle part panel: shows level and lock state, hidden-skill draws (free, coupon or cash with

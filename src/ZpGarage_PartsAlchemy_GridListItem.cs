@@ -1,5 +1,4 @@
 using UnityEngine;
-using KMServerNet;
 using AldaRo;
 
 public class ZpGarage_PartsAlchemy_GridListItem : ZpGridListItem<PartsAlchemyItemInfo>

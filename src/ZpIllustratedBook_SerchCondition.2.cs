@@ -1,7 +1,5 @@
 using UnityEngine;
-using CommonClass;
 using AldaRo;
-using ZpSocialTypes;
 
 /// <summary>
 /// Popup for one search condition. Every selection is passed back to the owning

@@ -5,8 +5,6 @@ using System.Collections;
 using UnityEngine;
 
 using AldaRo;
-using ZpMiniJSON;
-using ZpSocialTypes;
 
 /// <summary>
 /// Drives the collection screen. It keeps the full car-part and character lists, copies owned and

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZpSocialTypes;
 
 /// <summary>
 /// Shop dialog. Show toggles it and passes the store type on to StoreManager.

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using AldaRo;
-using ZpSocialTypes;
 
 /// <summary>
 /// Friend list for star gifts. Every send and the close report use the transaction id given to

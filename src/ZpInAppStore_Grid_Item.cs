@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZpSocialTypes;
 
 public class ZpInAppStore_Grid_Item : MonoBehaviour
 {

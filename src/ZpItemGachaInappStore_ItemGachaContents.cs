@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using AldaRo;
-using KM.Item;
 
 public class ZpItemGachaInappStore_ItemGachaContents : ZpGeneralContents
 {

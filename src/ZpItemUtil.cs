@@ -213,12 +213,12 @@ public class ZpItemUtil
     /// </summary>
     /// <param name="_type">TexturePath</param>
     /// <returns>Resources.Load 와 연결할 수 있는 String</returns>
-    public static string GetTexturePath(ZpItemUtil.TexturePath _type)
+    public static string GetTexturePath(TexturePath _type)
     {
         switch (_type)
         {
-            case ZpItemUtil.TexturePath.PROFILE: return "Icon/Picture/";
-            case ZpItemUtil.TexturePath.CAREERMODE_CUTSCENE: return "Icon/CareerModeCutScene/";
+            case TexturePath.PROFILE: return "Icon/Picture/";
+            case TexturePath.CAREERMODE_CUTSCENE: return "Icon/CareerModeCutScene/";
             default: return string.Empty;
         }
     }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using MiniJSON;
 using NorlaNix;
 using AldaRo;
-using ZpZodiac;
 
 /// <summary>
 /// Profile popup for either the local player or another user, chosen by SetMyProfileInfo or

@@ -4,13 +4,7 @@ using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson;
-using ConsoleApplication0207Client.Net.Protocol;
 using IFacebook;
-using KartRider.Common.Utilities;
-using KartRider;
-using KartRider.Define;
-using KartRider.IO.Packet;
-using KartRider.InGameData.CSV;
 public class ZpMainMenuScene : MonoBehaviour
 {
     [HideInInspector]

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Zp;
 
 /// <summary>
 /// One mission row. The dialog reads MissionCompleted to work out the clear-all percent.

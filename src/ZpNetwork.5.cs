@@ -11,8 +11,8 @@ public partial class ZpNetwork : MonoBehaviour
 	[System.Serializable]
 	public class ConnectionInfoTCP
 	{
-		public string m_Address;
-		public int m_Port;
+		public string m_Address = string.Empty;
+		public int m_Port = 0;
 
 		public ConnectionInfoTCP() {}
 		public ConnectionInfoTCP(string InAddress, int InPort) {
@@ -32,7 +32,7 @@ public partial class ZpNetwork : MonoBehaviour
 	/// UDP relay endpoint, with separate local bind and server ports, and the player and room this
 	/// client uses on that relay.
 	/// </summary>
-	private class ConnectionInfoUDP
+	private partial class ConnectionInfoUDP
 	{
 		public string m_Address;
 		public int m_PortBind;

@@ -5,11 +5,6 @@ using UnityEngine;
 public partial class ZpNetwork : MonoBehaviour {
   public const string m_ConstEncriptAceKey = "0123456789abcdef";
 
-  public class ConnectionInfoTCP {
-    public string m_Address = string.Empty;
-    public int m_Port = 0;
-  }
-
   public ConnectionInfoTCP m_ConnectionInfo_Login;
 
   private NET_STATE m_NetState;

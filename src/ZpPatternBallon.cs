@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using bmframework;
 using System.Collections.Generic;
 
 /// <summary>

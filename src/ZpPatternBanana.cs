@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using bmframework;
 
 /// <summary>
 /// Dropped banana peel: LATENCY or FALL, then WAIT on the road until a vehicle touches it or

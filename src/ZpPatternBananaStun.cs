@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using bmframework;
 
 /// <summary>
 /// Banana stun stuck to a target vehicle. LATENCY shows only the wind, ACTIVATE shows the banana,

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Reflection;
-using Constants;
-using com.rensarix.wp.proto;
-using com.rensarix.wp.proto.status;
 using UnityEngine;
 
 public class ZpPatternMagneticField : ZpPatternItemBase

@@ -1,6 +1,3 @@
-using Constants;
-using com.rensarix.wp.proto;
-using com.rensarix.wp.proto.status;
 using UnityEngine;
 
 public class ZpPatternMagneticFieldUpgrade : ZpPatternItemBase

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PublicDefine;
 
 public class ZpRecommended : MonoBehaviour {
 

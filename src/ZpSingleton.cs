@@ -2,28 +2,9 @@ using UnityEngine;
 using System.Collections;
 
 using AldaRo;
-using KMEnums;
 using System.Collections.Generic;
 using System;
 
-/// <summary>
-/// Values are saved to the device file as plain ints, so reordering or inserting members changes
-/// how existing saved steps load back.
-/// </summary>
-public enum INAPPSTEP
-{
-	RECEIPT = 0,
-	VERIFY,
-	CONSUME,
-}
-
-public enum INAPPTYPE
-{
-	SHOP_TYPE = 0,
-	PRESENT_TYPE,
-	FIRSTBUY_TYPE,
-}
- 
 public class ZpInAppManager : ZpSingleton<ZpInAppManager>
 {
 	public class InAppStepStruct

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Text;
-using ZpGlobalGUI;
+using static ZpGlobalGUI;
 using AldaRo;
 
 

@@ -1,4 +1,4 @@
-using ZpGlobalGUI;
+using static ZpGlobalGUI;
 
 using UnityEngine;
 using AldaRo;

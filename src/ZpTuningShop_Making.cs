@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Shared.Regulation;
 
 /// <summary>
 /// Crafting screen with a recipe tab and an ingredient tab sharing one grid. The active tab is read

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using AldaRo;
-using Shared.Regulation;
 
 /// <summary>
 /// One grid serves both tabs. Every refresh destroys all rows and rebuilds them from the list it is

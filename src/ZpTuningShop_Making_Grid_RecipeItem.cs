@@ -1,6 +1,5 @@
 using UnityEngine;
 using AldaRo;
-using Shared.Regulation;
 
 /// <summary>
 /// One recipe row. A tap toggles the vehicle preview. Holding for UiPopupInitTime seconds without

@@ -3,8 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson;
-using GlobalDefine;
-using CoDEx;
 
 
 public partial class ZpVehicleBase : MonoBehaviour

@@ -47,6 +47,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 		DRIFT_OUT,
 		DRIFT_PENALTY,
 		NONE,
+		DRIFT_WAIT,
 	}
 	
 	public enum SOUND_CLASS

@@ -1,4 +1,3 @@
-using Data;
 using NMSSSV;
 using System;
 using System.Collections.Generic;

@@ -7,16 +7,6 @@ using System.Collections.Generic;
 //*****************************************************************
 public partial class ZpVehicleBase : MonoBehaviour
 {
-    #region Enums
-    // 드리프트 상태
-    public enum DRIFT_STATE
-    {
-        NONE = 0,
-        DRIFT_KEY_PRESS,
-        DRIFT_KEY_RELEASE,
-    }
-    #endregion
-
     #region Receive User Event
     public void EnableInputAll(bool InEnable)
     {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Zpark;
 
 public class ZpViewer : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Protocol;
 
 /// <summary>
 /// One occupied player slot. MultiMode and TimeAttackMode are alternate layouts that are never

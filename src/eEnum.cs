@@ -411,12 +411,6 @@ public struct tagMagicPointInfo
 	public string strImgName;
 };
 
-public struct tagRankingExplanationInfo//랭킹 타입별 랭킹설명
-{
-	public SolleNixMode nRankingType;
-	public string strExplanation;
-};
-
 public struct tagSmartPopInfo //스마트 팝업 정보
 {
     public eSmartPopUpInfo smartpop_type;         //어떤 팝업인기

@@ -346,7 +346,8 @@ public enum eCareerCutSceneShowType
 public enum eAffectUseItemType 
 {
 	PARTS,
-	CHARACTER
+	CHARACTER,
+	ALL
 }
 
 public struct tagCareerEpisodOpenCondion
