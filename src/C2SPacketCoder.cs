@@ -43,9 +43,9 @@ public sealed class C2SPacketCoder
 			case 11:
 				return C2SPacketDecoder.DecodePacketCSRsClientVersionCheck(bodyBuffer);
 			case 12:
-				return C2SPacketDecoder.DecodePacketCSRqLoginPribelio(bodyBuffer);
+				return C2SPacketDecoder.DecodePacketCSRqLoginZipi(bodyBuffer);
 			case 13:
-				return C2SPacketDecoder.DecodePacketCSRsLoginPribelio(bodyBuffer);
+				return C2SPacketDecoder.DecodePacketCSRsLoginZipi(bodyBuffer);
 			case 14:
 				return C2SPacketDecoder.DecodePacketCSRqLoginKakao(bodyBuffer);
 			case 15:
@@ -1210,9 +1210,9 @@ public sealed class C2SPacketCoder
 			case 11:
 				return C2SPacketEncoder.EncodePacketCSRsClientVersionCheck((PacketCSRsClientVersionCheck)packetClass, out isCrypt);
 			case 12:
-				return C2SPacketEncoder.EncodePacketCSRqLoginPribelio((PacketCSRqLoginPribelio)packetClass, out isCrypt);
+				return C2SPacketEncoder.EncodePacketCSRqLoginZipi((PacketCSRqLoginZipi)packetClass, out isCrypt);
 			case 13:
-				return C2SPacketEncoder.EncodePacketCSRsLoginPribelio((PacketCSRsLoginPribelio)packetClass, out isCrypt);
+				return C2SPacketEncoder.EncodePacketCSRsLoginZipi((PacketCSRsLoginZipi)packetClass, out isCrypt);
 			case 14:
 				return C2SPacketEncoder.EncodePacketCSRqLoginKakao((PacketCSRqLoginKakao)packetClass, out isCrypt);
 			case 15:

@@ -233,7 +233,11 @@ public enum NET_STATE : int
 
     GAME,   // 게임 중
 
-    END
+    END,
+
+    LOBBY_WAIT,
+    MATCHING,
+    LOAD_IDLE,
 };
 
 public enum OPTION_TYPE : int

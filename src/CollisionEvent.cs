@@ -1,5 +1,5 @@
 /// <summary>
-/// The values are implicit, with NONE at 0. END is 25, the count of members before it, so add new
+/// The values are implicit, with NONE at 0. END is 29, the count of members before it, so add new
 /// events above END.
 /// </summary>
 public enum CollisionEvent
@@ -29,5 +29,9 @@ public enum CollisionEvent
 	C1R_VEHICLE,
 	C1L_VEHICLE,
 	C1B_VEHICLE,
+	C3_VEHICLE_L,
+	C3_VEHICLE_R,
+	DRIFT_SPIN_PENALTY_LEFT,
+	DRIFT_SPIN_PENALTY_RIGHT,
 	END
 }

@@ -711,6 +711,8 @@ public enum E_PostType
     /// </summary>
     Energy = 1, // 에너지 Post
     Rest = 2, // 휴식 Post
+    ALL,
+    ePT_Received,
 }
 
 /// <summary>

@@ -336,7 +336,7 @@ public class WeeklyRankItem : ZpGeneralContents {
     #region EventHandler
 
     void NET_KAKAO_APPMSG_VERIFY_FLOWER(ClientErrorMessage AErrorMessage, long friendUID, long transactionID, long foreginID) {
-        if (ClientErrorMessage.OK == AErrorMessage) {
+        if (ClientErrorMessage.SUCCESS == AErrorMessage) {
             ZpGlobals.Network.Send_TCP_Kakao_MsgConfirmApp(3, transactionID, foreginID);
 
             ZpLog.Error(ZpLog.E_Category.ixbeTor, "[Flower] - Receive Verify  - Success");
@@ -421,7 +421,7 @@ public class WeeklyRankItem : ZpGeneralContents {
 			return;
 		}
 
-        ZpGlobals.Network.Send_TCP_Kakao_MsgVerifyApp(m_KMAppInfo.userUID, (int)AppRequestType.FLOWER);
+        ZpGlobals.Network.Send_TCP_Kakao_MsgVerifyApp(m_KMAppInfo.userUID, (int)AldaRo.KMKaKaoMsgID.Flower);
 
         ZpLog.Error(ZpLog.E_Category.ixbeTor, "[Flower] - VerifyApp userUID : " + m_KMAppInfo.userUID.ToString() );
     }

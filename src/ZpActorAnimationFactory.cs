@@ -106,26 +106,26 @@ public class ZpActorAnimationFactory : MonoBehaviour
 					
 		// An empty bone slot falls back to m_ConstDefaultFacePartsIndex. Its digits, 10199000 %
 		// 100000 / 1000 = 99, map to FACE.
-		if ( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ] < 1 )
+		if ( FinalPartsArray[(int)BMCharacterPartsType.FACE] < 1 )
 		{
 			// Set Default Character Type
-			FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ] = m_ConstDefaultFacePartsIndex;
+			FinalPartsArray[(int)BMCharacterPartsType.FACE] = m_ConstDefaultFacePartsIndex;
 		}
 		
 		// Defaults only fill slots still below 1 and are read from whichever bone ended up in
-		// ITEM_OBJECT_BONE, so they must run after the bone fallback above.
-		if ( FinalPartsArray[(int)BMCharacterPartsType.HAT] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultHat.ToString()) )
-			FinalPartsArray[(int)BMCharacterPartsType.HAT] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultHat.ToString() );
-		if ( FinalPartsArray[(int)BMCharacterPartsType.TOP] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultTop.ToString()) )
-			FinalPartsArray[(int)BMCharacterPartsType.TOP] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultTop.ToString() );
-		if ( FinalPartsArray[(int)BMCharacterPartsType.PANTS] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultPants.ToString()) )
-			FinalPartsArray[(int)BMCharacterPartsType.PANTS] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultPants.ToString() );
-		if ( FinalPartsArray[(int)BMCharacterPartsType.GLOVES] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultGloves.ToString()) )
-			FinalPartsArray[(int)BMCharacterPartsType.GLOVES] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultGloves.ToString() );
-		if ( FinalPartsArray[(int)BMCharacterPartsType.SHOES] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultShoes.ToString()) )
-			FinalPartsArray[(int)BMCharacterPartsType.SHOES] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultShoes.ToString() );
-		if ( FinalPartsArray[(int)BMCharacterPartsType.HAIR] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultHair.ToString()) )
-			FinalPartsArray[(int)BMCharacterPartsType.HAIR] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], KEY_ITEMDB.i_DefaultHair.ToString() );
+		// the FACE slot (the bone), so they must run after the bone fallback above.
+		if ( FinalPartsArray[(int)BMCharacterPartsType.HAT] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultHat.ToString()) )
+			FinalPartsArray[(int)BMCharacterPartsType.HAT] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultHat.ToString() );
+		if ( FinalPartsArray[(int)BMCharacterPartsType.TOP] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultTop.ToString()) )
+			FinalPartsArray[(int)BMCharacterPartsType.TOP] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultTop.ToString() );
+		if ( FinalPartsArray[(int)BMCharacterPartsType.PANTS] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultPants.ToString()) )
+			FinalPartsArray[(int)BMCharacterPartsType.PANTS] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultPants.ToString() );
+		if ( FinalPartsArray[(int)BMCharacterPartsType.GLOVES] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultGloves.ToString()) )
+			FinalPartsArray[(int)BMCharacterPartsType.GLOVES] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultGloves.ToString() );
+		if ( FinalPartsArray[(int)BMCharacterPartsType.SHOES] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultShoes.ToString()) )
+			FinalPartsArray[(int)BMCharacterPartsType.SHOES] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultShoes.ToString() );
+		if ( FinalPartsArray[(int)BMCharacterPartsType.HAIR] < 1 && itemdb.Contains( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultHair.ToString()) )
+			FinalPartsArray[(int)BMCharacterPartsType.HAIR] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMCharacterPartsType.FACE], KEY_ITEMDB.i_DefaultHair.ToString() );
 		
 		// override with group
 		KEY_ITEMDB[] ArrayKeySetOverride = { KEY_ITEMDB.i_OverrideBone, KEY_ITEMDB.i_OverrideHat, KEY_ITEMDB.i_OverrideTop, KEY_ITEMDB.i_OverridePants, KEY_ITEMDB.i_OverrideGloves, KEY_ITEMDB.i_OverrideShoes };
@@ -151,7 +151,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
 		
 		bool player_model = is_play_model;
 						
-		UnityEngine.Object BoneModeler_Prefab = LoadCharacterBone( FinalPartsArray[(int)BMCharacterPartsType.ITEM_OBJECT_BONE ], player_model );
+		UnityEngine.Object BoneModeler_Prefab = LoadCharacterBone( FinalPartsArray[(int)BMCharacterPartsType.FACE], player_model );
 		
 		if( BoneModeler_Prefab == null )
 		{
@@ -580,38 +580,38 @@ public class ZpActorAnimationFactory : MonoBehaviour
 		
 		System.Array.Copy( PartsArray, FinalPartsArray, (int)BMVehiclePartsType.END );
 		
-		if ( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE] < 1 )	FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE] = m_ConstDefaultBodyPartsIndex;
+		if ( FinalPartsArray[(int)BMVehiclePartsType.BODY] < 1 )	FinalPartsArray[(int)BMVehiclePartsType.BODY] = m_ConstDefaultBodyPartsIndex;
 		
 		// First pass: each empty slot takes the default named by the chosen bone item. Second
 		// pass: any slot still empty falls back to the default body's entry. Because the second
 		// pass only fills slots left below 1, the chosen bone's defaults win. Neither pass runs
 		// unless is_individual is set.
-		if ( FinalPartsArray[(int)BMVehiclePartsType.HANDLE] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultHandle.ToString() ) && is_individual )
-			FinalPartsArray[(int)BMVehiclePartsType.HANDLE] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultHandle.ToString() );
+		if ( FinalPartsArray[(int)BMVehiclePartsType.HANDLE] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultHandle.ToString() ) && is_individual )
+			FinalPartsArray[(int)BMVehiclePartsType.HANDLE] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultHandle.ToString() );
 		
-		if ( FinalPartsArray[(int)BMVehiclePartsType.CHAIR] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultChair.ToString() ) && is_individual )
-			FinalPartsArray[(int)BMVehiclePartsType.CHAIR] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultChair.ToString() );
+		if ( FinalPartsArray[(int)BMVehiclePartsType.CHAIR] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultChair.ToString() ) && is_individual )
+			FinalPartsArray[(int)BMVehiclePartsType.CHAIR] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultChair.ToString() );
 		
-		if ( FinalPartsArray[(int)BMVehiclePartsType.SPOILER] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultSpoiler.ToString() ) && is_individual )
-			FinalPartsArray[(int)BMVehiclePartsType.SPOILER] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultSpoiler.ToString() );
+		if ( FinalPartsArray[(int)BMVehiclePartsType.SPOILER] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultSpoiler.ToString() ) && is_individual )
+			FinalPartsArray[(int)BMVehiclePartsType.SPOILER] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultSpoiler.ToString() );
 		
-		if ( FinalPartsArray[(int)BMVehiclePartsType.MUFFLER] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultMuffler.ToString() ) && is_individual )
-			FinalPartsArray[(int)BMVehiclePartsType.MUFFLER] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultMuffler.ToString() );
+		if ( FinalPartsArray[(int)BMVehiclePartsType.MUFFLER] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultMuffler.ToString() ) && is_individual )
+			FinalPartsArray[(int)BMVehiclePartsType.MUFFLER] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultMuffler.ToString() );
 		
-		if ( FinalPartsArray[(int)BMVehiclePartsType.SUSPENSION] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultSuspension.ToString() ) && is_individual )
-			FinalPartsArray[(int)BMVehiclePartsType.SUSPENSION] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultSuspension.ToString() );
+		if ( FinalPartsArray[(int)BMVehiclePartsType.SUSPENSION] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultSuspension.ToString() ) && is_individual )
+			FinalPartsArray[(int)BMVehiclePartsType.SUSPENSION] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultSuspension.ToString() );
 		
-		if ( FinalPartsArray[(int)BMVehiclePartsType.WHEEL] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultWheel.ToString() ) && is_individual )
-			FinalPartsArray[(int)BMVehiclePartsType.WHEEL] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultWheel.ToString() );
+		if ( FinalPartsArray[(int)BMVehiclePartsType.WHEEL] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultWheel.ToString() ) && is_individual )
+			FinalPartsArray[(int)BMVehiclePartsType.WHEEL] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultWheel.ToString() );
 		
-		if ( FinalPartsArray[(int)BMVehiclePartsType.ENGINE] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultEngine.ToString() ) && is_individual )
-			FinalPartsArray[(int)BMVehiclePartsType.ENGINE] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultEngine.ToString() );
+		if ( FinalPartsArray[(int)BMVehiclePartsType.ENGINE] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultEngine.ToString() ) && is_individual )
+			FinalPartsArray[(int)BMVehiclePartsType.ENGINE] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultEngine.ToString() );
 		
-		if ( FinalPartsArray[(int)BMVehiclePartsType.PAINT] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_OverridePaint.ToString() ) && is_individual )
-			FinalPartsArray[(int) BMVehiclePartsType.PAINT] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_OverridePaint.ToString() );
+		if ( FinalPartsArray[(int)BMVehiclePartsType.PAINT] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_OverridePaint.ToString() ) && is_individual )
+			FinalPartsArray[(int) BMVehiclePartsType.PAINT] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_OverridePaint.ToString() );
 		
-		if ( FinalPartsArray[(int)BMVehiclePartsType.SUSPENSION_BASELINK] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultSuspensionBase.ToString() ) && is_individual )
-			FinalPartsArray[(int)BMVehiclePartsType.SUSPENSION_BASELINK] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE], KEY_ITEMDB.i_DefaultSuspensionBase.ToString() );
+		if ( FinalPartsArray[(int)BMVehiclePartsType.SUSPENSION_BASELINK] < 1 && itemdb.Contains( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultSuspensionBase.ToString() ) && is_individual )
+			FinalPartsArray[(int)BMVehiclePartsType.SUSPENSION_BASELINK] = (int)itemdb.GetItemDB( FinalPartsArray[(int)BMVehiclePartsType.BODY], KEY_ITEMDB.i_DefaultSuspensionBase.ToString() );
 		
 		//override default with 
 		if ( FinalPartsArray[(int)BMVehiclePartsType.HANDLE] < 1 && itemdb.Contains( m_ConstDefaultBodyPartsIndex, KEY_ITEMDB.i_DefaultHandle.ToString() ) && is_individual )
@@ -712,7 +712,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
 		// chosen body is attached later as an ordinary part under BodyKeyRoot.
 		BoneModel_Prefab = LoadVehicleBone( m_ConstDefaultBodyPartsIndex, is_play_model );
 
-		bool IsThisMotorbike = ZpItemUtil.IsBikeParts( FinalPartsArray[(int)BMVehiclePartsType.ITEM_OBJECT_BONE] );
+		bool IsThisMotorbike = ZpItemUtil.IsBikeParts( FinalPartsArray[(int)BMVehiclePartsType.BODY] );
 						
 		if( BoneModel_Prefab == null )
 		{

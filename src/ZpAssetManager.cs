@@ -350,7 +350,7 @@ public class ZpAssetManager : MonoBehaviour
         AServerURL = m_CDNRoot;
 
         String CountryString = string.Empty;
-        if( ZpGlobals.SceneM.m_Country != ZpSceneManager.ServerArea.NONE ) 
+        if( ZpGlobals.SceneM.m_Country != ZpSceneManager.RMCountry.NONE ) 
         {
             CountryString = ZpGlobals.SceneM.m_Country.ToString() + "/";
         }

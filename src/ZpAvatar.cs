@@ -160,13 +160,13 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 			bool isDrag = false;
 			if (m_VehicleClone != null)
 			{
-				ZpMobileRotation component = m_VehicleClone.gameObject.GetComponent<ZpMobileRotation>();
+				ZpActorAnimationRotation component = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
 				// The old clone's yaw and the static drag state are read before it is destroyed.
 				// The new clone then keeps the angle the player left it at.
 				fAngle = m_VehicleClone.transform.eulerAngles.y;
 				if (component != null)
 				{
-					isDrag = ZpMobileRotation.m_Draging;
+					isDrag = ZpActorAnimationRotation.m_Draging;
 				}
 				ZpUtility.DestoryChildInMeshRendererMaterial(m_VehicleClone);
 				UnityEngine.Object.Destroy(m_VehicleClone);
@@ -180,7 +180,7 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 			{
 				componentInChildren.VehicleShadowInit(m_VehicleClone, true);
 			}
-			ZpMobileRotation.m_Draging = isDrag;
+			ZpActorAnimationRotation.m_Draging = isDrag;
 			SetVehicleRotation(true, fAngle);
 			SetLobbyPosition(true);
 		}
@@ -217,7 +217,7 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 				UnityEngine.Object.Destroy(m_PlayerClone);
 			}
 			m_PlayerClone = (UnityEngine.Object.Instantiate(m_Player) as GameObject);
-			m_PlayerClone.GetComponent<ZpCharacterAnimationCommunity>().Init(m_PlayerClone, isInGame: false);
+			m_PlayerClone.GetComponent<ZpCharacterAnimationCommunity>().Init(m_PlayerClone, in_VehicleSit: false);
 			Vector3 localPosition = m_PlayerClone.transform.localPosition;
 			m_PlayerClone.transform.position = new Vector3(7f, localPosition.y + 0.05f, 5f);
 			m_PlayerClone.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -270,7 +270,7 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 	{
 		// PAINT has no angle of its own here and leaves the stand unchanged. m_VehicleClone must
 		// exist.
-		ZpMobileRotation componentInChildren = m_VehicleClone.GetComponentInChildren<ZpMobileRotation>();
+		ZpActorAnimationRotation componentInChildren = m_VehicleClone.GetComponentInChildren<ZpActorAnimationRotation>();
 		if (componentInChildren != null)
 		{
 			switch (partsType)
@@ -322,9 +322,9 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 			m_Vehicle.transform.localPosition = new Vector3(-0.13f, m_Vehicle.transform.localPosition.y, m_Vehicle.transform.localPosition.z);
 			if (AvatarRoot != null && m_Player != null)
 			{
-				// The seated copy is initialised as in-game. The standalone clones use isInGame
-				// false.
-				m_Player.GetComponent<ZpCharacterAnimationCommunity>().Init(m_Player, isInGame: true);
+				// The seated copy is initialised as sitting in the vehicle. The standalone clones use
+				// in_VehicleSit false.
+				m_Player.GetComponent<ZpCharacterAnimationCommunity>().Init(m_Player, in_VehicleSit: true);
 				m_Player.transform.parent = AvatarRoot.transform;
 				m_Player.transform.localPosition = Vector3.zero;
 				m_Player.transform.localRotation = Quaternion.identity;
@@ -335,7 +335,7 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 
 	public void SetRotationScript()
 	{
-		// Only the model shown by the active camera keeps a ZpMobileRotation. Adding it to one
+		// Only the model shown by the active camera keeps a ZpActorAnimationRotation. Adding it to one
 		// copy strips the rotation and collider from the other copy.
 		switch (ZpCameraManager.GetCamera)
 		{
@@ -345,16 +345,16 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 			{
 				break;
 			}
-			if (m_VehicleClone.gameObject.GetComponent<ZpMobileRotation>() == null)
+			if (m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>() == null)
 			{
-				ZpMobileRotation zpMobileRotation3 = m_VehicleClone.gameObject.AddComponent<ZpMobileRotation>();
+				ZpActorAnimationRotation zpMobileRotation3 = m_VehicleClone.gameObject.AddComponent<ZpActorAnimationRotation>();
 				zpMobileRotation3.m_Stand = new GameObject[2];
 				// The stands are looked up by name. GameObject.Find returns null for missing or
 				// inactive objects.
 				zpMobileRotation3.m_Stand[0] = GameObject.Find("Info_Stand");
 				zpMobileRotation3.m_Stand[1] = GameObject.Find("Garage_Stand");
 				zpMobileRotation3.reset(m_fBodyAngle);
-				ZpMobileRotation component3 = m_Vehicle.gameObject.GetComponent<ZpMobileRotation>();
+				ZpActorAnimationRotation component3 = m_Vehicle.gameObject.GetComponent<ZpActorAnimationRotation>();
 				Collider component4 = m_Vehicle.gameObject.GetComponent<MeshCollider>();
 				Collider o = m_Vehicle.gameObject.AddComponent<BoxCollider>();
 				UnityEngine.Object.Destroy(o);
@@ -368,14 +368,14 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 			{
 				break;
 			}
-			if (m_Vehicle.gameObject.GetComponent<ZpMobileRotation>() == null)
+			if (m_Vehicle.gameObject.GetComponent<ZpActorAnimationRotation>() == null)
 			{
-				ZpMobileRotation zpMobileRotation = m_Vehicle.gameObject.AddComponent<ZpMobileRotation>();
+				ZpActorAnimationRotation zpMobileRotation = m_Vehicle.gameObject.AddComponent<ZpActorAnimationRotation>();
 				zpMobileRotation.m_Stand = new GameObject[2];
 				zpMobileRotation.m_Stand[0] = GameObject.Find("Info_Stand");
 				zpMobileRotation.m_Stand[1] = GameObject.Find("Garage_Stand");
 				zpMobileRotation.reset(0f);
-				ZpMobileRotation component = m_VehicleClone.gameObject.GetComponent<ZpMobileRotation>();
+				ZpActorAnimationRotation component = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
 				Collider component2 = m_VehicleClone.gameObject.GetComponent<MeshCollider>();
 				Collider o2 = m_VehicleClone.gameObject.AddComponent<BoxCollider>();
 				UnityEngine.Object.Destroy(o2);
@@ -388,14 +388,14 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 			{
 				break;
 			}
-			if (m_Vehicle.gameObject.GetComponent<ZpMobileRotation>() == null)
+			if (m_Vehicle.gameObject.GetComponent<ZpActorAnimationRotation>() == null)
 			{
-				ZpMobileRotation zpMobileRotation2 = m_Vehicle.gameObject.AddComponent<ZpMobileRotation>();
+				ZpActorAnimationRotation zpMobileRotation2 = m_Vehicle.gameObject.AddComponent<ZpActorAnimationRotation>();
 				zpMobileRotation2.m_Stand = new GameObject[2];
 				zpMobileRotation2.m_Stand[0] = GameObject.Find("Info_Stand");
 				zpMobileRotation2.m_Stand[1] = GameObject.Find("Garage_Stand");
 				zpMobileRotation2.reset(m_fBodyAngle);
-				ZpMobileRotation component5 = m_VehicleClone.gameObject.GetComponent<ZpMobileRotation>();
+				ZpActorAnimationRotation component5 = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
 				Collider component6 = m_VehicleClone.gameObject.GetComponent<MeshCollider>();
 				Collider o3 = m_VehicleClone.gameObject.AddComponent<BoxCollider>();
 				UnityEngine.Object.Destroy(o3);
@@ -415,7 +415,7 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 		float num = 0f;
 		if (null != m_VehicleClone)
 		{
-			ZpMobileRotation component = m_VehicleClone.gameObject.GetComponent<ZpMobileRotation>();
+			ZpActorAnimationRotation component = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
 			// The clone's current yaw is kept only when animating and the clone already has a
 			// rotation script. Otherwise the camera's default angle applies.
 			if (null != component && isAnimationFlag)
@@ -452,10 +452,10 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 			fAngle = 0f;
 			break;
 		}
-		ZpMobileRotation zpMobileRotation = gameObject.GetComponent<ZpMobileRotation>();
+		ZpActorAnimationRotation zpMobileRotation = gameObject.GetComponent<ZpActorAnimationRotation>();
 		if (zpMobileRotation == null)
 		{
-			zpMobileRotation = gameObject.AddComponent<ZpMobileRotation>();
+			zpMobileRotation = gameObject.AddComponent<ZpActorAnimationRotation>();
 			zpMobileRotation.m_Stand = new GameObject[2];
 			zpMobileRotation.m_Stand[0] = GameObject.Find("Info_Stand");
 			zpMobileRotation.m_Stand[1] = GameObject.Find("Garage_Stand");
@@ -473,13 +473,13 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 	{
 		// The dress-room clone always resets to yaw 0 on the DressRoom_Stand, at a fixed y of
 		// 0.05.
-		m_PlayerClone.GetComponent<ZpCharacterAnimationCommunity>().Init(m_PlayerClone, isInGame: false);
+		m_PlayerClone.GetComponent<ZpCharacterAnimationCommunity>().Init(m_PlayerClone, in_VehicleSit: false);
 		m_PlayerClone.transform.position = new Vector3(6.9f, 0.05f, 5f);
 		m_PlayerClone.transform.localScale = new Vector3(1f, 1f, 1f);
-		ZpMobileRotation zpMobileRotation = m_PlayerClone.gameObject.GetComponent<ZpMobileRotation>();
+		ZpActorAnimationRotation zpMobileRotation = m_PlayerClone.gameObject.GetComponent<ZpActorAnimationRotation>();
 		if (zpMobileRotation == null)
 		{
-			zpMobileRotation = m_PlayerClone.gameObject.AddComponent<ZpMobileRotation>();
+			zpMobileRotation = m_PlayerClone.gameObject.AddComponent<ZpActorAnimationRotation>();
 			zpMobileRotation.m_Stand = new GameObject[1];
 			zpMobileRotation.m_Stand[0] = GameObject.Find("DressRoom_Stand");
 			zpMobileRotation.reset(0f);
@@ -517,7 +517,7 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 	private IEnumerator SetVehiclePose(float _fAngle)
 	{
 		float accrueTime = 0f;
-		ZpMobileRotation rot = m_VehicleClone.GetComponent<ZpMobileRotation>();
+		ZpActorAnimationRotation rot = m_VehicleClone.GetComponent<ZpActorAnimationRotation>();
 		if ((bool)rot)
 		{
 			while (true)
@@ -531,7 +531,7 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 				yield return new WaitForEndOfFrame();
 			}
 			// The drag timer is cleared only after the pose finishes, not when the object has no
-			// ZpMobileRotation.
+			// ZpActorAnimationRotation.
 			rot.m_DragAfterStime = 0f;
 		}
 	}

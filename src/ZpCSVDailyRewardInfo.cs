@@ -58,8 +58,8 @@ public class ZpCSVDailyRewardInfo : ZpCSVLoadBase<Dictionary<int, Dictionary<USE
 
         for (int i = 1; i < Info_Row; ++i)
         {
-            // Each row gives three rewards, read in column order WHITE, BLACK, ASTEP, all with the
-            // same day.
+            // Each row gives three rewards, read in column order White, Black, AStep (normal, new
+            // and returning user), all with the same day.
             Dictionary<USER_TYPE, tagDailyRewardInfo> listReward = new Dictionary<USER_TYPE, tagDailyRewardInfo>();
 
             int nDay                = parser.getInt();
@@ -71,13 +71,13 @@ public class ZpCSVDailyRewardInfo : ZpCSVLoadBase<Dictionary<int, Dictionary<USE
             stSaveData.m_nRewardID  = parser.getInt();
             // The struct is copied on Add, so reusing stSaveData for the next column leaves the
             // stored entry unchanged.
-            listReward.Add(USER_TYPE.WHITE, stSaveData);
+            listReward.Add(USER_TYPE.E_NORMAL_USER, stSaveData);
 
             stSaveData.m_nRewardID  = parser.getInt();
-            listReward.Add(USER_TYPE.BLACK, stSaveData);
+            listReward.Add(USER_TYPE.E_NEW_USER, stSaveData);
 
             stSaveData.m_nRewardID = parser.getInt();
-            listReward.Add(USER_TYPE.ASTEP, stSaveData);
+            listReward.Add(USER_TYPE.E_RETURN_USER, stSaveData);
 
             // A repeated day throws ArgumentException.
             app.Add(nDay, listReward);

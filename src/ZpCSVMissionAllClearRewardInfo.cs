@@ -1,4 +1,5 @@
 using UnityEngine;
+using Zp.Util;
 
 /// <summary>
 /// Holds schedule ID and reward ID pairs from cs_MissionAllClearReward.

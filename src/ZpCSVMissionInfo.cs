@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using Zp.Util;
 
 /// <summary>
 /// One mission row from cs_Mission, grouped by its schedule type.

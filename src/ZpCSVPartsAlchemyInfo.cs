@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using static ZpInventory;
-using ZpInventory.Extension;
 
 /// <summary>
 /// tagPartsAlchemyResultTable의 정보들

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ZpInventory.Extension;
 
 /// <summary>
 /// 파츠 강화 정보

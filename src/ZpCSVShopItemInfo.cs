@@ -16,8 +16,10 @@ public class ZpCSVShopItemInfo : ZpCSVLoadBase<Dictionary<int, tagShopItemInfo>>
         SPOILER,
         WHEEL,
         PAINT,
-        DISNEY
+        DISNEY,
 
+        // The number of part types: categories run from 1 to MAX_COUNT.
+        MAX_COUNT = DISNEY,
     }
 
     //! 패키지 데이터
@@ -360,11 +362,11 @@ public class ZpCSVShopItemInfo : ZpCSVLoadBase<Dictionary<int, tagShopItemInfo>>
                 csvParser.getTok(0);
             }
 
-            // A flag of 0 means COIN; any other value means CASH.
+            // A flag of 0 means game money (coin); any other value means CASH.
             int Priceflag = csvParser.getInt();
             int PriceValue = csvParser.getInt();
 
-            info.Price.SetPrice((KMGoodsType)(Priceflag == 0 ? KMGoodsType.COIN : KMGoodsType.CASH), PriceValue);
+            info.Price.SetPrice((KMGoodsType)(Priceflag == 0 ? KMGoodsType.GAMEMONEY : KMGoodsType.CASH), PriceValue);
 
 
             //! 아이템 정보를 저장한다.

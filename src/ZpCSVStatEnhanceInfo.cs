@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ZpInventory.Extension;
+using Zp.Util;
 
 /// <summary>
 /// 
@@ -52,7 +52,7 @@ public class ZpCSVStatEnhanceInfo : ZpCSVLoadBase< Multimap<ItemClass, tagStatEn
     public tagStatEnhanceInfo GetStatEnhanceInfo(ItemClass _ItemClass, int _Level)
     {
         // NONE and END never have rows, so they return null before any lookup.
-        if (ItemClass.NONE == _ItemClass || ItemClass.END == _ItemClass )
+        if (ItemClass.None == _ItemClass || ItemClass.END == _ItemClass )
         {
             return null;
         }

@@ -56,8 +56,8 @@ public class ZpCachyaItem :MonoBehaviour
 		Lable_Silver_Price.text = "0";
 		Lable_Sala_Gold.text = "0";
 		Lable_Sala_Silver.text = "0";
-		// A NORMAL panel draws TOTAL_GACHA. Every other panel type starts on PAINT_NORMAL_GACHA.
-		if(eGACHYA_Type == eGACHYA_TYPE.NORMAL)
+		// An ITEM panel draws TOTAL_GACHA. Every other panel type starts on PAINT_NORMAL_GACHA.
+		if(eGACHYA_Type == eGACHYA_TYPE.ITEM)
 		{
 			gacha_type = eGachaType.TOTAL_GACHA;
 		}
@@ -95,7 +95,7 @@ public class ZpCachyaItem :MonoBehaviour
 
 	public void Initialize()
 	{
-		if(eGACHYA_Type == eGACHYA_TYPE.NORMAL)
+		if(eGACHYA_Type == eGACHYA_TYPE.ITEM)
 		{
 			gacha_type = eGachaType.TOTAL_GACHA;
 		}

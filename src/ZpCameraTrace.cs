@@ -157,7 +157,7 @@ public class ZpCameraTrace : ZpCameraBase
             m_fOrgCamDistance = Vec3Length(m_Target.transform.position - this.transform.position);
             m_isActive = true;
 
-            ZpMobileRotation rot = m_Target.GetComponent<ZpMobileRotation>();
+            ZpActorAnimationRotation rot = m_Target.GetComponent<ZpActorAnimationRotation>();
             if (rot)
             {
                 rot.m_GetDoubleClick.m_SetCamera = m_Camera;
@@ -169,7 +169,7 @@ public class ZpCameraTrace : ZpCameraBase
     {
         if (m_Target)
         {
-            ZpMobileRotation rot = m_Target.GetComponent<ZpMobileRotation>();
+            ZpActorAnimationRotation rot = m_Target.GetComponent<ZpActorAnimationRotation>();
             // In the lobby the model faces forward. Elsewhere a vehicle is turned to the yaw that
             // ZpAvatar stores for the part type being edited.
             if (ZpGlobals.SceneM && ZpGlobals.SceneM.MainMenuScene && ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.LOBBY)
@@ -221,7 +221,7 @@ public class ZpCameraTrace : ZpCameraBase
 
             if (rot)
             {
-                // Hands the final yaw to ZpMobileRotation and detaches the camera from its
+                // Hands the final yaw to ZpActorAnimationRotation and detaches the camera from its
                 // double-click handler while the view is inactive.
                 rot.m_Angle = m_Target.transform.eulerAngles.y;
                 rot.m_GetDoubleClick.m_SetCamera = null;

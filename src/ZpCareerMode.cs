@@ -477,7 +477,7 @@ public class ZpCareerMode : MonoBehaviour
             _nEpisodStage == careerMng.CurrentPlayEpisodStage &&
             careerMng.GetCareerCutSceneInfo.IsPlayResultShow(careerMng.CurrentPlayEpisodStage))
         {
-            eType = (careerMng.GetCareerStageMyRank(_nEpisodStage) > 0) ? eCareerCutSceneType.WIN : eCareerCutSceneType.LOSE;
+            eType = (careerMng.GetCareerStageMyRank(_nEpisodStage) > 0) ? eCareerCutSceneType.PLAYER_WIN : eCareerCutSceneType.PLAYER_LOSE;
         }
 
         if (careerMng.GetCareerCutSceneInfo.IsExistCutScene(_nEpisodStage, eType) &&

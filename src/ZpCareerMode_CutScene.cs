@@ -183,13 +183,13 @@ public class ZpCareerMode_CutScene : ZpPopupDialogBase
     }
 
     /// <summary>
-    /// SELECT_STAGE and BEFORE_PLAY pick music by stage kind; PLAY_RESULT picks win or lose. Any
+    /// SELECT_STAGE and ENTER_STAGE pick music by stage kind; PLAY_RESULT picks win or lose. Any
     /// other show type leaves the current music playing.
     /// </summary>
     void PlayCutSceneSound(int stage_idx, eCareerCutSceneType _eType, eCareerCutSceneShowType showtype)
     {
         if (showtype == eCareerCutSceneShowType.SELECT_STAGE 
-            || showtype == eCareerCutSceneShowType.BEFORE_PLAY)
+            || showtype == eCareerCutSceneShowType.ENTER_STAGE)
         {
             if (ZpCareerManager.IsBossStage(stage_idx))
                 ZpOutGame_Sound_Control.PlayBGM(eSoundClipKey.eBGMSound_Career_CutScene_Boss);

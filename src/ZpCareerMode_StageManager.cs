@@ -60,7 +60,7 @@ public class ZpCareerMode_StageManager : MonoBehaviour
 		ZpEventListener.AddListener( "StageFoldSelectedFriendsProfile", this );
 
 		// onEvents with Network
-		ZpEventListener.AddListener( AldaRo.NETEVENT.NET_CAREER_FRIENDS_STAGE_INFO.ToString(), this );
+		ZpEventListener.AddListener( NETEVENT.NET_CAREER_FRIENDS_STAGE_INFO.ToString(), this );
 	}
 
 	void OnDestroy()

@@ -12,6 +12,8 @@ public class ZpCareerMode_WorldMapMoveObj : MonoBehaviour
     {
         CLOUD = 0,
         BALLOON,
+        BLANKET,
+        CELEBRITY_PEOPLE,
         MOVE_FIXED, // 고정된 패스로 이동
         ANIMATION_IMAGE, // 이미지 애니메이션
         ANIMATION_POSITION, // 위치 애니메이션(다른 애니메이션과 혼재 가능)

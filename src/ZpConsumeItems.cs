@@ -347,7 +347,7 @@ public class ZpConsumeItems : MonoBehaviour
 				
 			case ZpVehicleEvent.Type.STATE_ACTIVATED:
 				
-				if(ANotify.m_Event.m_ValueINT == (int)(ZpVehicleBase.STATE.START))
+				if(ANotify.m_Event.m_ValueINT == (int)(ZpGameMaster.GameState.ON_GAME))
 				{
 					
 					if(ZpGameGlobals.m_ScriptGM && ZpGameGlobals.m_ScriptGM.IsGameMode(SolleNixMode.TIMEATTACK) == false
@@ -371,12 +371,12 @@ public class ZpConsumeItems : MonoBehaviour
 					
 				}
 				
-				if(ANotify.m_Event.m_ValueINT == (int)(ZpVehicleBase.STATE.LAST_SPURT))
+				if(ANotify.m_Event.m_ValueINT == (int)(ZpGameMaster.GameState.ON_GAME))
 				{
 					StartLastSpurt();
 				}
 
-				if(ANotify.m_Event.m_ValueINT == (int)(ZpVehicleBase.STATE.ACCELING_COUNTDOWN))
+				if(ANotify.m_Event.m_ValueINT == (int)(ZpGameMaster.GameState.START_COUNT))
 				{
 					ZpEventListener.Broadcast("EVENT_UI_ACCEL_MESSAGE");
 				}

@@ -29,8 +29,8 @@ public class ZpContentsFriendInviteSocial : ZpContentsFriendBase<ZpPlayerManager
 			friendNickname = friendNickname.Insert(8, "...");
 		}
 		SetNickName(friendNickname);
-		// Social profiles always use the FB profile index together with the social image URL.
-		SetProfileImg(m_friendInfo.m_strProfileImgURL, (int)ZpItemConstants.RewardProfileIndex.FB);
+		// Social profiles always use the KAKAO profile index together with the social image URL.
+		SetProfileImg(m_friendInfo.m_strProfileImgURL, (int)ZpLobby_Profile.PROFILE_DEFAULT_IMG_TYPE.KAKAO);
 	}
 
 	/**	친구를 초대한다. */

@@ -1,6 +1,5 @@
 using UnityEngine;
-using IFacebook;
-using NMKakao;
+using static NMKakao;
 using AldaRo;
 
 /// <summary>

@@ -108,7 +108,7 @@ public class ZpDailyRewardDialog : ZpPopupDialogBase
 		ZpPlayerPrefs.SetUserUIDWithKey("_DAILY_REWARD_SHOW_POPUP_REWARDTYPE");
 		PlayerPrefs.SetInt("_DAILY_REWARD_SHOW_POPUP_REWARDTYPE", 0);
 		PlayerPrefs.Save();
-		if (_nDay == 0 || _eUserType == USER_TYPE.INVALID || _eUserType == USER_TYPE.E_MAX || _arrayRewardID == null || _arrayRewardID.Length < 1)
+		if (_nDay == 0 || _eUserType == USER_TYPE.E_NONE || _eUserType == USER_TYPE.E_MAX || _arrayRewardID == null || _arrayRewardID.Length < 1)
 		{
 			// Destroy takes effect at frame end, so the return is needed to stop setup here.
 			Object.Destroy(base.gameObject);

@@ -1,12 +1,7 @@
 using System;
 using System.Text;
 using UnityEngine;
-using IFacebook;
-using NMKakao;
 using AldaRo;
-using MFG;
-using MFG.MFGMessageBase;
-using MFG.MFGNoticeHelper;
 
 public class ZpFriendSearch : MonoBehaviour
 {

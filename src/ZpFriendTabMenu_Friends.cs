@@ -4,13 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
-using IFacebook;
-using NMKakao;
 using AldaRo;
 using LitJson;
-using MFG;
-using MFG.MFGMessageBase;
-using MFG.MFGNoticeHelper;
 
 // 친구 탭메뉴들 정렬
 public struct tagSortStandardData

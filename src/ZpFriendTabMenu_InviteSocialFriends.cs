@@ -35,7 +35,7 @@ public class ZpFriendTabMenu_InviteSocialFriends : ZpFriendTabMenuBasis
 
         ZpEventListener.AddListener(NETEVENT.NET_FRIEND_APP_INVITE_RESULT.ToString(), this);
 
-        m_nTabMenuType = (int)TABMENU_TYPE.INVITE;
+        m_nTabMenuType = (int)ZpFriendsListDialog.eFriendTabMenuType.InviteSocialFriend;
 
         SetLabelTextWithKey(m_LabelInviteInfoDesc1, "InvateFriend_Explanation1");
         SetLabelTextWithKey(m_LabelInviteInfoDesc2, "InvateFriend_Explanation2");

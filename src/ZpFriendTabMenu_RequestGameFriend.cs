@@ -87,7 +87,7 @@ public class ZpFriendTabMenu_RequestGameFriend : ZpFriendTabMenuBasis
         // 탭 클릭 이벤트 설정
         ZpEventListener.AddListener("OnRequestFriendsListTab", this);
 
-        m_nTabMenuType = (int)TABMENU_TYPE.REQUEST;
+        m_nTabMenuType = (int)ZpFriendsListDialog.eFriendTabMenuType.RequestGameFriend;
         SetTabMenuTitle(ZpGlobalText.Instance.GetString("Friend_ApplyList"));
 
         // Title keys come from the enum names, for example

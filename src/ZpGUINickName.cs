@@ -103,8 +103,8 @@ public class ZpGUINickName : MonoBehaviour
 		if ( ZpGameGlobals.m_ScriptGM == null )
 			return;
 		
-		// Once the player-info phase is over, every label stays hidden.
-		if ( ZpGameGlobals.m_ScriptGM.GetGameState() >= ZpGameManager.GAMESTATE.GET_PLAYERINFO_END) {
+		// Once the race is ending, every label stays hidden.
+		if ( ZpGameGlobals.m_ScriptGM.GetGameState() >= ZpGameMaster.GameState.ENDING) {
 			foreach ( Transform ATransform in m_transformList ) {
 				if ( ZpUtility.GetActive( ATransform.gameObject ) ) {
 					ATransform.gameObject.SetActive( false );

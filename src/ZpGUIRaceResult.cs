@@ -42,8 +42,8 @@ public class ZpGUIRaceResult : ZpGUIRaceResultBase
 	private int m_HostSlot;
 	private int m_PlayerSlot1st;
 	
-	private BMTeamColor m_TeamWin = BMTeamColor.None;
-	private BMTeamColor m_LocalTeam = BMTeamColor.None;
+	private BMTeamColor m_TeamWin = BMTeamColor.NONE;
+	private BMTeamColor m_LocalTeam = BMTeamColor.NONE;
 	private bool m_MyTeamWin = false;
 
 	private int m_WinStrait = 3;
@@ -374,8 +374,8 @@ public class ZpGUIRaceResult : ZpGUIRaceResultBase
 		if( ZpGameGlobals.m_ScriptGM.IsTeamMode() == true )
 		{
 			// 내 팀의 승패 여부
-			SOUND_FX team = m_MyTeamWin ? SOUND_FX.SOUND_FX_VOICE_RANK_1
-			: SOUND_FX.SOUND_FX_VOICE_RANK_4;
+			SOUND_FX team = m_MyTeamWin ? SOUND_FX.SYSV_INGAME_RESULT_1ST
+			: SOUND_FX.SYSV_INGAME_RESULT_4TH;
 			
 			if( ZpGameGlobals.m_ScriptSC )
 			{ ZpGameGlobals.m_ScriptSC.PlaySoundFx( team ); }
@@ -383,12 +383,12 @@ public class ZpGUIRaceResult : ZpGUIRaceResultBase
 		else
 		{
 			// 내 순위에 따른 사운드 판단
-			SOUND_FX rank =  m_LocalRetireSound	?	SOUND_FX.SOUND_FX_VOICE_RANK_5 :
-			(m_MyRank == 1) ? SOUND_FX.SOUND_FX_VOICE_RANK_1 :
-			(m_MyRank == 2) ? SOUND_FX.SOUND_FX_VOICE_RANK_2 :
-			(m_MyRank == 3) ? SOUND_FX.SOUND_FX_VOICE_RANK_3 :
-			(m_MyRank == 4) ? SOUND_FX.SOUND_FX_VOICE_RANK_4 :
-				SOUND_FX.SOUND_FX_VOICE_RANK_5;
+			SOUND_FX rank =  m_LocalRetireSound	?	SOUND_FX.SYSV_INGAME_RESULT_RETIRE :
+			(m_MyRank == 1) ? SOUND_FX.SYSV_INGAME_RESULT_1ST :
+			(m_MyRank == 2) ? SOUND_FX.SYSV_INGAME_RESULT_2ND :
+			(m_MyRank == 3) ? SOUND_FX.SYSV_INGAME_RESULT_3RD :
+			(m_MyRank == 4) ? SOUND_FX.SYSV_INGAME_RESULT_4TH :
+				SOUND_FX.SYSV_INGAME_RESULT_RETIRE;
 			
 			if( ZpGameGlobals.m_ScriptSC )
 			{ ZpGameGlobals.m_ScriptSC.PlaySoundFx( rank ); }
@@ -415,9 +415,9 @@ public class ZpGUIRaceResult : ZpGUIRaceResultBase
 		ZpVehicleBase AVehicle1st = ZpGameGlobals.m_ScriptGM.GetVehicleFromPlayerID( m_PlayerSlot1st );
 		if( AVehicle1st )
 		{
-			Parts.SetPartsResourcesBody( AVehicle1st.m_ArrayParts[(int)ZpVehicleBase.ENUM_SLOT_PARTS.BODY] );
-			Parts.SetPartsResourcesWing( AVehicle1st.m_ArrayParts[(int)ZpVehicleBase.ENUM_SLOT_PARTS.WING] );
-			Parts.SetPartsResourcesWheel( AVehicle1st.m_ArrayParts[(int)ZpVehicleBase.ENUM_SLOT_PARTS.WHEEL] );
+			Parts.SetPartsResourcesBody( AVehicle1st.m_ArrayParts[(int)BMVehiclePartsType.BODY] );
+			Parts.SetPartsResourcesWing( AVehicle1st.m_ArrayParts[(int)BMVehiclePartsType.SPOILER] );
+			Parts.SetPartsResourcesWheel( AVehicle1st.m_ArrayParts[(int)BMVehiclePartsType.WHEEL] );
 		}
 		
 		// 1위 파츠 애니메이션 온
@@ -596,9 +596,9 @@ public class ZpGUIRaceResult : ZpGUIRaceResultBase
 		ZpVehicleBase AVehicle1st = ZpGameGlobals.m_ScriptGM.GetVehicleFromPlayerID( m_PlayerSlot1st );
 		if( AVehicle1st )
 		{
-			Parts.SetPartsResourcesBody( AVehicle1st.m_ArrayParts[(int)ZpVehicleBase.ENUM_SLOT_PARTS.BODY] );
-			Parts.SetPartsResourcesWing( AVehicle1st.m_ArrayParts[(int)ZpVehicleBase.ENUM_SLOT_PARTS.WING] );
-			Parts.SetPartsResourcesWheel( AVehicle1st.m_ArrayParts[(int)ZpVehicleBase.ENUM_SLOT_PARTS.WHEEL] );
+			Parts.SetPartsResourcesBody( AVehicle1st.m_ArrayParts[(int)BMVehiclePartsType.BODY] );
+			Parts.SetPartsResourcesWing( AVehicle1st.m_ArrayParts[(int)BMVehiclePartsType.SPOILER] );
+			Parts.SetPartsResourcesWheel( AVehicle1st.m_ArrayParts[(int)BMVehiclePartsType.WHEEL] );
 		}
 		
 		// 1위 파츠 애니메이션 온

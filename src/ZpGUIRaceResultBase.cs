@@ -227,9 +227,9 @@ public abstract class ZpGUIRaceResultBase : MonoBehaviour
             Boong3LogAPI.GameEnd(ZpRealTime.NowRealTime(),                                                              // _application_start_time
                                  ZpGlobals.PlayerM.GetRoomPlayerLocal().m_CharacterTopID,                               // player_character_id
                                  ((ZpGlobals.PlayerM.GetRoomPlayerLocal().m_PropertyInfoList.Count != 0) ? ZpGlobals.PlayerM.GetRoomPlayerLocal().m_PropertyInfoList[0].MasteryLevel : 0),                                       // player_character_level
-                                 ZpGlobals.PlayerM.GetRoomPlayerLocal().m_ArrayVehicleParts[(int)EN_VEHICLE_PART.EN_VEHICLE_PART_BODY],       // vehicle_body_id
-                                 ZpGlobals.PlayerM.GetRoomPlayerLocal().m_ArrayVehicleParts[(int)EN_VEHICLE_PART.EN_VEHICLE_PART_WING],       // vehicle_wing_id
-                                 ZpGlobals.PlayerM.GetRoomPlayerLocal().m_ArrayVehicleParts[(int)EN_VEHICLE_PART.EN_VEHICLE_PART_HANDLE],     // vehicle_handle_id
+                                 ZpGlobals.PlayerM.GetRoomPlayerLocal().m_ArrayVehicleParts[(int)BMVehiclePartsType.BODY],       // vehicle_body_id
+                                 ZpGlobals.PlayerM.GetRoomPlayerLocal().m_ArrayVehicleParts[(int)BMVehiclePartsType.SPOILER],       // vehicle_wing_id
+                                 ZpGlobals.PlayerM.GetRoomPlayerLocal().m_ArrayVehicleParts[(int)BMVehiclePartsType.HANDLE],     // vehicle_handle_id
                                  ZpGlobals.PlayerM.GetRoomPlayerLocal().m_LevelBody,	                                // vehicle_body_level
                                  ZpGlobals.PlayerM.GetRoomPlayerLocal().m_LevelWheel,                        	        // vehicle_wing_level
                                  ZpGlobals.PlayerM.GetRoomPlayerLocal().m_LevelSpoiler,			            // vehicle_handle_level

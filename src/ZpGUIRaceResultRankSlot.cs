@@ -92,8 +92,8 @@ public class ZpGUIRaceResultRankSlot : MonoBehaviour
 			Tween = TweenAlpha.Begin(EmoticonArrow.gameObject, 0.1f, 0f);
 			Tween = TweenAlpha.Begin(EmoticonBG.gameObject, 0.1f, 0f);
 
-			TweenScale InScale = TweenScale.Begin(RootEmoticon.gameObject, 0.1f, Vector3.zero);
-			InScale.method = UITweener.Method.EaseOut;
+			TweenScale OutScale = TweenScale.Begin(RootEmoticon.gameObject, 0.1f, Vector3.zero);
+			OutScale.method = UITweener.Method.EaseOut;
 
 			yield return new WaitForSeconds(0.1f);
 		}

@@ -322,11 +322,11 @@ public class ZpGUIRaceResult_CareerMode : ZpGUIRaceResultBase
 
 		if (CheckPlayerCharacter())
 		{
-			yield return StartCoroutine(CoroutineCharExpFillUseSlider());
+			yield return StartCoroutine(CoroutineCharExpFillUseSlider(null));
 		}
 		yield return new WaitForSeconds(m_ConstItemInterval);
 
-		yield return StartCoroutine(CoroutineExpFillUseSlider());
+		yield return StartCoroutine(CoroutineExpFillUseSlider(null));
 		yield return new WaitForEndOfFrame();
 		yield return StartCoroutine("CoroutineShowRewardItem");
 

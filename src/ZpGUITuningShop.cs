@@ -154,7 +154,7 @@ public class ZpGUITuningShop : ZpMenuBase
 		Clear();
 
         ZpGlobals.s_ScriptInventoryM.UpdateCurrentItemValueByOriginalItemValue(ZpInventory.UpdateType.ALL);
-        ZpSingleton<ZpAvatar>.instance.OnRestoreVehicle(AldaRo.BMVehiclePartsType.BODY, true);
+        ZpSingleton<ZpAvatar>.instance.OnRestoreVehicle(BMVehiclePartsType.BODY, true);
 		
 		MainMenuScene.FadeOut(MainMenuScene.m_fFadeOutDelay, MainMenuScene.m_fFadeDuration);
 	}

@@ -11,18 +11,18 @@ public class ZpGUITutorial_MAKE_PARTS : ZpGUITutorial_CHARACTER_MESSAGETYPE_BASE
     }
     protected override void StartMessageCoroutine(ZpTutorial_MAKE_PARTS.E_Step _eStep, bool _bEnableBG = false)
     {
-        // Only steps strictly between 0 and MAX run; the step before it is passed as the previous
+        // Only steps strictly between 0 and END run; the step before it is passed as the previous
         // step, so a step of 0 is never started here.
-        if (_eStep > 0 && _eStep < ZpTutorial_MAKE_PARTS.E_Step.MAX)
+        if (_eStep > 0 && _eStep < ZpTutorial_MAKE_PARTS.E_Step.END)
         {
-            StartMessageCoroutine(_eStep, _eStep - (int)1, _bEnableBG);
+            StartMessageCoroutine(_eStep, (int)_eStep - 1, _bEnableBG);
         }
     }
     private void StartStepStateCoroutine(string _strCoroutine, ZpTutorial_MAKE_PARTS.E_Step _eStep, bool _bEnableBG = false)
     {
-        if (_eStep > 0 && _eStep < ZpTutorial_MAKE_PARTS.E_Step.MAX)
+        if (_eStep > 0 && _eStep < ZpTutorial_MAKE_PARTS.E_Step.END)
         {
-            StartStepStateCoroutine(_strCoroutine, _eStep, _eStep - (int)1, _bEnableBG);
+            StartStepStateCoroutine(_strCoroutine, _eStep, (int)_eStep - 1, _bEnableBG);
         }
     }
     protected override void StartShowMessage()

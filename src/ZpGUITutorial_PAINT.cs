@@ -23,17 +23,17 @@ public class ZpGUITutorial_PAINT : ZpGUITutorial_CHARACTER_MESSAGETYPE_BASE<ZpTu
 
 	protected override void StartMessageCoroutine (ZpTutorial_PAINT.E_Step _eStep, bool _bEnableBG = false)
 	{
-		if(_eStep > 0 && _eStep < ZpTutorial_PAINT.E_Step.MAX)
+		if(_eStep > 0 && _eStep < ZpTutorial_PAINT.E_Step.END)
 		{
-			StartMessageCoroutine(_eStep, _eStep - 1, _bEnableBG);
+			StartMessageCoroutine(_eStep, (int)_eStep - 1, _bEnableBG);
 		}
 	}
 	
 	private void StartStepStateCoroutine(string _strCoroutine, ZpTutorial_PAINT.E_Step _eStep, bool _bEnableBG = false)
 	{
-		if(_eStep > 0 && _eStep < ZpTutorial_PAINT.E_Step.MAX)
+		if(_eStep > 0 && _eStep < ZpTutorial_PAINT.E_Step.END)
 		{
-			StartStepStateCoroutine(_strCoroutine, _eStep, _eStep - 1, _bEnableBG);
+			StartStepStateCoroutine(_strCoroutine, _eStep, (int)_eStep - 1, _bEnableBG);
 		}
 	}
 	

@@ -16,7 +16,7 @@ public class ZpGUITutorial_PLAY : ZpGUITutorial_CHARACTER_MESSAGETYPE_BASE<ZpTut
 		m_eTutorialType = eTutorialInorderProgressType.INORDER_PROGRESS_PLAY;
 
 		// The skip button shows only when the START text data allows skipping.
-		if(ZpGlobals.s_ScriptCSVDataPool.IfTutorialTextInfo.GetSkip(TutorialName + ZpTutorial_PLAY.E_Step.START.ToString()) == false)
+		if(ZpGlobals.s_ScriptCSVDataPool.IfTutorialTextInfo.GetSkip(ZpTutorial_PLAY.TutorialName + ZpTutorial_PLAY.E_Step.START.ToString()) == false)
 			NGUITools.SetActiveSelf(SkipObj, false);
 		else
 			NGUITools.SetActiveSelf(SkipObj, true);
@@ -55,17 +55,17 @@ public class ZpGUITutorial_PLAY : ZpGUITutorial_CHARACTER_MESSAGETYPE_BASE<ZpTut
 	
 	protected override void StartMessageCoroutine (ZpTutorial_PLAY.E_Step _eStep, bool _bEnableBG = false)
 	{
-		if(_eStep > 0 && _eStep < ZpTutorial_PLAY.E_Step.MAX)
+		if(_eStep > 0 && _eStep < ZpTutorial_PLAY.E_Step.END)
 		{
-			StartMessageCoroutine(_eStep, _eStep - 1, _bEnableBG);
+			StartMessageCoroutine(_eStep, (int)_eStep - 1, _bEnableBG);
 		}
 	}
 
 	private void StartStepStateCoroutine(string _strCoroutine, ZpTutorial_PLAY.E_Step _eStep, bool _bEnableBG = false)
 	{
-		if(_eStep > 0 && _eStep < ZpTutorial_PLAY.E_Step.MAX)
+		if(_eStep > 0 && _eStep < ZpTutorial_PLAY.E_Step.END)
 		{
-			StartStepStateCoroutine(_strCoroutine, _eStep, _eStep - 1, _bEnableBG);
+			StartStepStateCoroutine(_strCoroutine, _eStep, (int)_eStep - 1, _bEnableBG);
 		}
 	}
 	

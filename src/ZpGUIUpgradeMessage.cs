@@ -62,7 +62,7 @@ public class ZpGUIUpgradeMessage : MonoBehaviour {
 			float AAddPercent = 0.0f;
 			ZpVehicleStats AScriptVehicleStat = ZpGameGlobals.m_ScriptVL.GetComponent<ZpVehicleStats>();
 			if(AScriptVehicleStat) {
-				float AStat = AScriptVehicleStat.m_ArrayStatTotal[ (int)KIND_OF_STAT.MAX_SPEED ];
+				float AStat = AScriptVehicleStat.m_ArrayStatTotal[ (int)ZpVehicleStats.RM_PARAMETER.SPEED ];
 				AAddPercent = AStat * m_IncreasePercentPetStat;
 				// Needs a stat above 7.5, and the chance grows with the stat. For example, a stat
 				// of 10 passes 0.05 + 10 × 0.002 = 0.07.
@@ -88,7 +88,7 @@ public class ZpGUIUpgradeMessage : MonoBehaviour {
 			float AAddPercent = 0.0f;
 			ZpVehicleStats AScriptVehicleStat = ZpGameGlobals.m_ScriptVL.GetComponent<ZpVehicleStats>();
 			if(AScriptVehicleStat) {
-				float AStat = AScriptVehicleStat.m_ArrayStatTotal[ (int)KIND_OF_STAT.ACCEL ];
+				float AStat = AScriptVehicleStat.m_ArrayStatTotal[ (int)ZpVehicleStats.RM_PARAMETER.ACCEL ];
 				AAddPercent = AStat * m_IncreasePercentPetStat;
 				if( AStat > m_ConstMessageDisplayStatMIN && ZpUtility.RandomPercent(m_PercentAccel+AAddPercent) ) {
 					StartCoroutine("CoroutineAccelMessage");
@@ -110,7 +110,7 @@ public class ZpGUIUpgradeMessage : MonoBehaviour {
 			float AAddPercent = 0.0f;
 			ZpVehicleStats AScriptVehicleStat = ZpGameGlobals.m_ScriptVL.GetComponent<ZpVehicleStats>();
 			if(AScriptVehicleStat) {
-				float AStat = AScriptVehicleStat.m_ArrayStatTotal[ (int)KIND_OF_STAT.TURBO ];
+				float AStat = AScriptVehicleStat.m_ArrayStatTotal[ (int)ZpVehicleStats.RM_PARAMETER.TURBO ];
 				AAddPercent = AStat * m_IncreasePercentPetStat;
 				if( AStat > m_ConstMessageDisplayStatMIN && ZpUtility.RandomPercent(m_PercentTurbo+AAddPercent) ) {
 					StartCoroutine("CoroutineTurboMessage");

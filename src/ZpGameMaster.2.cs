@@ -145,6 +145,24 @@ public partial class ZpGameMaster : ZpGM
 		StartCoroutine((IEnumerator)info.Invoke(this, null));
 	}
 
+	/// <summary>
+	/// Race states in their running order; code compares them by number, and the STATE_ACTIVATED
+	/// notifies carry them as ints (WAITING 2, START_COUNT 3, ON_GAME 4, ENDING 7, RECORD_TIME 8).
+	/// NextState runs the coroutine named after the state.
+	/// </summary>
+	public enum GameState
+	{
+		NONE = 0,
+		CAMERA_TIME,
+		WAITING,
+		START_COUNT,
+		ON_GAME,
+		GOAL_IN,
+		ENDING = 7,
+		RECORD_TIME,
+		END,
+	}
+
 	protected void SetNextState(GameState InNext)	{ m_eState = InNext; }
 	
 	
@@ -781,7 +799,7 @@ public partial class ZpGameMaster : ZpGM
 		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.GOAL, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), InRank);
 
 		if(ZpGameGlobals.m_ScriptSC) // 승패에 따른 사운드 다름
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(IsWinner ? SOUND_FX.V_RACE_WIN : SOUND_FX.V_RACE_LOSE);
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx(IsWinner ? SOUND_FX.SYSV_INGAME_WINNER : SOUND_FX.SYSV_INGAME_GOAL);
 	}
 	
 	// 리타이어

@@ -617,7 +617,7 @@ public partial class ZpGameMaster : ZpGM
 		ZpInGame_BGM_Controll.RaceOver(m_IsRetired);
 
 		if(ZpGameGlobals.m_ScriptSC)
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_IsRetired ? SOUND_FX.SFX_CAREER_FAILED : SOUND_FX.SFX_CAREER_CLEAR);
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_IsRetired ? SOUND_FX.SYSV_INGAME_RESULT_LOSE : SOUND_FX.SYSV_INGAME_RESULT_WIN);
 
 		if(m_IsNotCompletedRace == false)
 		{

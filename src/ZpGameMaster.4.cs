@@ -346,8 +346,8 @@ public partial class ZpGameMaster : ZpGM
 
 		if (ZpGameGlobals.m_ScriptSC)
 		{
-			// A retired player hears SFX_429, and a finisher hears SFX_427.
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_IsRetired ? SOUND_FX.SFX_429 : SOUND_FX.SFX_427);
+			// A retired player hears the retire voice, and a finisher hears the race-over voice.
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_IsRetired ? SOUND_FX.SYSV_INGAME_RETIRE : SOUND_FX.SYSV_INGAME_RACEOVER);
 		}
 
 		if (m_IsRetired)
@@ -808,7 +808,7 @@ public partial class ZpGameMaster : ZpGM
 		
 		if (ZpGameGlobals.m_ScriptSC)
 		{
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_IsRetired ? SOUND_FX.SFX_429 : SOUND_FX.SFX_427);
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_IsRetired ? SOUND_FX.SYSV_INGAME_RETIRE : SOUND_FX.SYSV_INGAME_RACEOVER);
 		}
 
 		if (m_IsRetired)

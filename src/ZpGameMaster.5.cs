@@ -437,7 +437,7 @@ public partial class ZpGameMaster : ZpGM
 		ZpInGame_BGM_Controll.RaceOver(m_IsRetired);
 
 		if (ZpGameGlobals.m_ScriptSC)
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx( m_IsRetired ? SOUND_FX.COLISION_SE : SOUND_FX.FINISH_GUN_SE );
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx( m_IsRetired ? SOUND_FX.CRASH : SOUND_FX.FINISH );
 
 		if(m_IsRetired)
 			ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.GOAL, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), -1);
@@ -571,11 +571,11 @@ public partial class ZpGameMaster : ZpGM
 	protected void PreparePlayerInfo_LOCAL_STANDALONE()
 	{
 		
-		int[] body = new int[(int)CAR_SLOT.MAX];
-		body[(int)CAR_SLOT.BODY]	= m_LOCAL_BODY;
-		body[(int)CAR_SLOT.SPOILER] 	= m_LOCAL_SPOILER;
-		body[(int)CAR_SLOT.WHEEL] 	= m_LOCAL_WHEEL;
-		body[(int)CAR_SLOT.BODY_PAINT] 	= m_LOCAL_PAINT;
+		int[] body = new int[(int)ZpInventory.VEHICLE_PARTS.END];
+		body[(int)ZpInventory.VEHICLE_PARTS.BODY]	= m_LOCAL_BODY;
+		body[(int)ZpInventory.VEHICLE_PARTS.SPOILER] 	= m_LOCAL_SPOILER;
+		body[(int)ZpInventory.VEHICLE_PARTS.WHEEL] 	= m_LOCAL_WHEEL;
+		body[(int)ZpInventory.VEHICLE_PARTS.PAINT] 	= m_LOCAL_PAINT;
 		
 		
 		m_STANDALONE_PlayerInfo_LOCAL = ZpRoomPlayer.Create(m_STANDALONE_Lane_LOCAL, 
@@ -617,11 +617,11 @@ public partial class ZpGameMaster : ZpGM
 		{
 			int ItemID = m_Array_STANDALONE_AI_ID[i];
 			
-			int[] body = new int[(int)CAR_SLOT.MAX];
-			body[(int)CAR_SLOT.BODY]	 = (int) ZpItemDB.Instance.GetItemDB(ItemID, KEY_ITEMDB.i_AIBody.ToString());
-			body[(int)CAR_SLOT.SPOILER]  = (int) ZpItemDB.Instance.GetItemDB(ItemID, KEY_ITEMDB.i_AISpolier.ToString());
-			body[(int)CAR_SLOT.WHEEL] 	 = (int) ZpItemDB.Instance.GetItemDB(ItemID, KEY_ITEMDB.i_AIWheel.ToString());	
-			body[(int)CAR_SLOT.BODY_PAINT] 	 = (int) ZpItemDB.Instance.GetItemDB(ItemID, KEY_ITEMDB.i_AIPaint.ToString());	
+			int[] body = new int[(int)ZpInventory.VEHICLE_PARTS.END];
+			body[(int)ZpInventory.VEHICLE_PARTS.BODY]	 = (int) ZpItemDB.Instance.GetItemDB(ItemID, KEY_ITEMDB.i_AIBody.ToString());
+			body[(int)ZpInventory.VEHICLE_PARTS.SPOILER]  = (int) ZpItemDB.Instance.GetItemDB(ItemID, KEY_ITEMDB.i_AISpolier.ToString());
+			body[(int)ZpInventory.VEHICLE_PARTS.WHEEL] 	 = (int) ZpItemDB.Instance.GetItemDB(ItemID, KEY_ITEMDB.i_AIWheel.ToString());	
+			body[(int)ZpInventory.VEHICLE_PARTS.PAINT] 	 = (int) ZpItemDB.Instance.GetItemDB(ItemID, KEY_ITEMDB.i_AIPaint.ToString());	
 			
 			// Skips the local player's lane. With the local lane 1 and three AIs, the AIs get
 			// lanes 0, 2 and 3.

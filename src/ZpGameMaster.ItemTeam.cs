@@ -155,7 +155,7 @@ public partial class ZpGameMaster : ZpGM
     {
         // Race time uses real time, so changes to Time.timeScale do not stretch it.
         m_TimeStartRace = Time.realtimeSinceStartup;
-        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)VehicleState.Type.DRIVING);
+        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.ON_GAME);
 
         foreach (ZpVehicleBase Avehicle in m_dicVehicles.Values)
         {
@@ -282,7 +282,7 @@ public partial class ZpGameMaster : ZpGM
     IEnumerator ON_GAME_CAREER_SPEED_STATE()
     {
         m_TimeStartRace = Time.realtimeSinceStartup;
-        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)VehicleState.Type.DRIVING);
+        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.ON_GAME);
 
         foreach (ZpVehicleBase Avehicle in m_dicVehicles.Values)
         {
@@ -534,7 +534,7 @@ public partial class ZpGameMaster : ZpGM
         // Waits 10% past the fly time. For example, 2.0 s gives 2.2 s.
         yield return new WaitForSeconds(AFlyTime * 1.1f);
         ZpNotificationCenter.instance.PostNotification("UI_ENABLE_TOUCHHANDLER", false);
-        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)VehicleState.Type.READY);
+        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.WAITING);
         // The extra wait applies only in multiplayer.
         if (ZpGameGlobals.OnMultiPlay())
             yield return new WaitForSeconds(m_StateWaitTime);
@@ -547,7 +547,7 @@ public partial class ZpGameMaster : ZpGM
     #region SM_START_COUNT
     IEnumerator START_COUNT_ITEM_STATE()
     {
-        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)VehicleState.Type.COUNT_STARTED);
+        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.START_COUNT);
         yield return new WaitForSeconds(0.5f);
         
         // The countdown wait is requested only when a network object exists and the wait flag is
@@ -633,7 +633,7 @@ public partial class ZpGameMaster : ZpGM
     IEnumerator ON_GAME_ITEM_STATE()
     {
         m_TimeStartRace = Time.realtimeSinceStartup;
-        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)VehicleState.Type.DRIVING);
+        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.ON_GAME);
 
         foreach (ZpVehicleBase Avehicle in m_dicVehicles.Values)
         {
@@ -726,7 +726,7 @@ public partial class ZpGameMaster : ZpGM
         ZpGameGlobals.GetVehicleLOCAL().RaceEndState();
         ZpNotificationCenter.instance.PostNotification("UI_ENABLE_TOUCHHANDLER", false);
 
-        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)VehicleState.Type.FINISHED);
+        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.ENDING);
         ZpNotificationCenter.instance.PostNotification("UI_SET_RETIRECOUNT", 0);
         ZpNotificationCenter.instance.PostNotification("UI_SET_FINAL_TIME", m_Record);
 
@@ -752,7 +752,7 @@ public partial class ZpGameMaster : ZpGM
 
         if (ZpGameGlobals.m_ScriptSC)
         {
-            ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_IsRetired ? SOUND_FX.YOU_LOSE : SOUND_FX.YOU_WIN);
+            ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_IsRetired ? SOUND_FX.SYSV_INGAME_RESULT_LOSE : SOUND_FX.SYSV_INGAME_RESULT_WIN);
         }
 
         if (m_IsRetired)
@@ -775,7 +775,7 @@ public partial class ZpGameMaster : ZpGM
     #region SM_RECORD_TIME
     IEnumerator RECORD_TIME_ITEM_STATE()
     {
-        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)VehicleState.Type.RESULTS);
+        ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.RECORD_TIME);
 
         yield return new WaitForEndOfFrame();
         // Results are written one frame after the RESULTS state is announced.

@@ -119,6 +119,9 @@ public partial class ZpGameMaster : ZpGM {
 	ArrayList						m_ArrayVehicleSORT		= null;
 	bool							m_IsFirstGoalNET		= true;
 	string							m_ModePostfix			= null;
+	delegate void Delegate_START();
+	delegate void Delegate_FIXEDUPDATE();
+	delegate void Delegate_UPDATE();
 	Delegate_START					m_Delegate_START		= null;
 	Delegate_FIXEDUPDATE			m_Delegate_FIXEDUPDATE	= null;
 	Delegate_UPDATE					m_Delegate_UPDATE		= null;
@@ -199,7 +202,7 @@ public partial class ZpGameMaster : ZpGM {
 	[Range(0f, 720f)]
 	public float m_PenaltyAngle = 720f;
 	public bool m_UseCameraMovement = false;
-	public eCameraType CameraType = eCameraType.MoveOutside;
+	public ZpVehicleBase.eCameraType CameraType = ZpVehicleBase.eCameraType.MoveOutside;
 	[Range(0f, 100f)]
 	public float m_CamStartAngle = 0f;
 	[Range(0f, 100f)]
@@ -664,7 +667,7 @@ public partial class ZpGameMaster : ZpGM {
 	{
 		// Test mode follows the inspector flag, tutorial always steers fully, and other modes
 		// follow the user setting.
-		if( GetGameMode() == SolleNixMode.TEST_SINGLE )	
+		if( GetGameMode() == SolleNixMode.STANDALONE )	
 		{
 			return m_TestUseAutoSteerFull;
 		}
@@ -752,4 +755,438 @@ public partial class ZpGameMaster : ZpGM {
 			}
 		}
 	}
+
+	#region Race settings read by the vehicles and the camera
+	public ZpVehicleBase.eCameraType GetCamType()	{ return CameraType; }
+	public int		GetSensitivity()				{ return m_Sensitivity; }
+	public float	GetTargetAngleOfBody()			{ return m_TargetAngleOfBody; }
+	public float	GetTimeToTargetAngle()			{ return m_TimeToTargetAngle; }
+	public float	GetStandardSpeedKPH()			{ return m_StandardSpeedKPH; }
+	public float	GetTorqueMultiplier()			{ return m_TorqueMultiplier; }
+	public float	GetMaxTorque()					{ return m_MaxTorque; }
+	public float	GetAngleMultiplier()			{ return m_AngleMultiplier; }
+	public float	GetPenaltyAngle()				{ return m_PenaltyAngle; }
+	public bool		GetUseCameraMovement()			{ return m_UseCameraMovement; }
+	public float	GetCamStartAngle()				{ return m_CamStartAngle; }
+	public float	GetCamAngleMultiplier()			{ return m_CamAngleMultiplier; }
+	public float	GetCamAngleClamp()				{ return m_CamAngleClamp; }
+	public float	GetCamSpeedToTarget()			{ return m_CamSpeedToTarget; }
+	public float	GetCamSpeedToOrigin()			{ return m_CamSpeedToOrigin; }
+	public float	GetCamFar()						{ return m_CamFar; }
+	/// <summary>
+	/// The camera distances have a landscape and a portrait value, by the screen's shape.
+	/// </summary>
+	public float	GetCameraDistance()				{ return Screen.width >= Screen.height ? m_DefaultCamDistLandscape : m_DefaultCamDistPortrait; }
+	public float	GetBoostCameraDistance()		{ return Screen.width >= Screen.height ? m_BoostCamDistLandscape : m_BoostCamDistPortrait; }
+	public bool		GetUseAutoDrive()				{ return m_UseAutoDrive; }
+	public bool		GetUseAccelPowerType()			{ return m_UseAccelPowerType; }
+	public float	GetAccelBaseRatio()				{ return m_AccelBaseRatio; }
+	public float	GetAccelDenominator()			{ return m_AccelDenominator; }
+	public float	GetAccelBonusRatio()			{ return m_AccelBonusRatio; }
+	public float	GetTurboBaseRatio()				{ return m_TurboBaseRatio; }
+	public float	GetTurboDenominator()			{ return m_TurboDenominator; }
+	public float	GetTurboBonusRatio()			{ return m_TurboBonusRatio; }
+	public bool		GetUseReflectForce()			{ return m_UseReflectForce; }
+	public float	GetReflectForce()				{ return m_ReflectForce; }
+	public bool		GetUseForceDrift()				{ return m_UseForceDrift; }
+	public bool		GetUseVehicleSlip()				{ return m_UseVehicleSlip; }
+	public bool		GetUseDynamicCamera()			{ return m_UseDynamicCamera; }
+	public bool		GetUseDynamicPhysics()			{ return m_UseDynamicPhysics; }
+	public bool		GetUseCustomedSlipStat()		{ return m_UseCustomedSlipStat; }
+	public float	GetSlipStiffness()				{ return m_SlipStiffness; }
+	public float	GetDriftSlipStiffness()			{ return m_DriftSlipStiffness; }
+	public float	GetMulSideForce()				{ return m_MulSideForce; }
+	public float	GetMulSideForceDirChanged()		{ return m_MulSideForceDirChanged; }
+	public float	GetDelayTime()					{ return m_DelayTime; }
+	public float	GetTimeToReturnZeroForce()		{ return m_TimeToReturnZeroForce; }
+	public float	GetClampForce()					{ return m_ClampForce; }
+	public float	GetDriftSideForce()				{ return m_DriftSideForce; }
+	#endregion
+
+	#region Race clock and state
+	[HideInInspector]
+	public bool m_IsTestMode = false;
+
+	/// <summary>
+	/// Seconds since the start signal, less the time spent paused; 0 before the start.
+	/// </summary>
+	public float GetRaceTime()
+	{
+		return (m_TimeStartRace > 0f) ? Time.realtimeSinceStartup - m_TimeStartRace - m_PausedTime : 0f;
+	}
+
+	public float GetPausedTime()		{ return m_PausedTime; }
+	public float GetStateElapsedTime()	{ return m_StateElapsedTime; }
+	public bool IsOnTryReconnect()		{ return m_OnTryReconnect; }
+
+	public int GetCurrentTrackID()
+	{
+		return (ZpGlobals.PlayerM != null && ZpGlobals.PlayerM.GetRoomData()) ? ZpGlobals.PlayerM.GetRoomData().m_TrackID : m_STANDALONE_TrackIndex;
+	}
+
+	public bool IsSameTeam(ZpVehicleBase InVehicleA, ZpVehicleBase InVehicleB)
+	{
+		return IsTeamMode() && InVehicleA.m_Team == InVehicleB.m_Team;
+	}
+
+	public void ApplyTeamColor()
+	{
+		foreach(int ASlot in m_dicVehicles.Keys)
+			ApplyTeamColor(ASlot);
+	}
+
+	public void ApplyTeamColor(int InSlot)
+	{
+		ZpVehicleBase AVehicle = GetVehicleFromPlayerID(InSlot);
+		if(IsTeamMode() && AVehicle)
+			AVehicle.ApplyTeamColor();
+	}
+
+	/// <summary>
+	/// Road distance from B to A (positive when A is ahead); unsigned with InAbsolute.
+	/// </summary>
+	public float GetDistanceByRoadDistance(bool InAbsolute, ZpVehicleBase InVehicleA, ZpVehicleBase InVehicleB)
+	{
+		float ADistance = InVehicleA.m_CurrentDistance - InVehicleB.m_CurrentDistance;
+		return InAbsolute ? Mathf.Abs(ADistance) : ADistance;
+	}
+
+	/// <summary>
+	/// On tracks whose road distance does not follow the race (crossings, shortcuts) the straight
+	/// distance is used, positive when A ranks ahead of B.
+	/// </summary>
+	public float GetDistanceAtExceptionTrack(bool InAbsolute, ZpVehicleBase InVehicleA, ZpVehicleBase InVehicleB)
+	{
+		float ADistance = (InVehicleA.transform.position - InVehicleB.transform.position).magnitude;
+		if(!InAbsolute && InVehicleA.m_RankCurrent > InVehicleB.m_RankCurrent)
+			ADistance = -ADistance;
+		return ADistance;
+	}
+
+	void EtcSetting()
+	{
+		m_TriggerObject	= FindObjectOfType(typeof(ZpTriggerObjectControl)) as ZpTriggerObjectControl;
+		m_MainCamera	= Camera.main;
+	}
+
+	void BroadcastNavigationThumbnail()
+	{
+		foreach(ZpVehicleBase AVehicle in m_dicVehicles.Values)
+			ZpEventListener.Broadcast("EVENT_SET_PLAYER_PICTURE", AVehicle);
+	}
+
+	void CheckShowResult()
+	{
+		ZpNotificationCenter.instance.PostNotification("UI_SHOW_RESULT", null);
+	}
+
+	/// <summary>
+	/// Offline, a computer driver's finish is ranked here and the first one starts the retire
+	/// count; online the server does both.
+	/// </summary>
+	void CheckOffRetireCount(ZpVehicleBase InVehicle)
+	{
+		if(ZpGameGlobals.OnMultiPlay())
+			return;
+		if(m_OfflineRank == 1)
+			StartRetireCount();
+		InVehicle.m_FinalRank = m_OfflineRank++;
+		InVehicle.m_FinalRecord = GetRaceTime();
+	}
+
+	void UpdateAICheckGoal_GRANDPRIX()
+	{
+		UpdateAICheckGoal_CAREER();
+	}
+
+	void OnApplicationPause(bool InPause)
+	{
+		// Going to the background pauses a single race the way the pause button does.
+		if(InPause && IsSingleMode() && !IsPause())
+		{
+			zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabIngame_Pause");
+			ZpEventListener.Broadcast("OnPause", true);
+		}
+	}
+
+	void EnterSceneFromGame(ZpSceneManager.RMScene InScene)
+	{
+		Time.timeScale = 1f;
+		ZpGlobals.SceneM.EnterScene(InScene);
+	}
+
+	/// <summary>
+	/// Runs the race again on the room's track; the room and its players are kept.
+	/// </summary>
+	void RetryGameStart()
+	{
+		ZpGameGlobals.SetIsRetryPlay(true);
+		EnterSceneFromGame(ZpSceneManager.RMScene.LOADER);
+	}
+
+	void NextGameStart()
+	{
+		RetryGameStart();
+	}
+	#endregion
+
+	#region Network during the race
+	void StartNetworkCheck()
+	{
+		m_TimeRecentPing = Time.realtimeSinceStartup;
+		StartCoroutine("CoroutineNetworkCheck");
+	}
+
+	/// <summary>
+	/// Pings the server every m_ConstPingInterval seconds; with no answer for m_ConstWaitPingTimeMax
+	/// seconds the race counts as disconnected.
+	/// </summary>
+	IEnumerator CoroutineNetworkCheck()
+	{
+		while(!m_Disconnected)
+		{
+			if(ZpGlobals.Network)
+				ZpGlobals.Network.SendTCP_Ping_CLIENT();
+
+			yield return new WaitForSeconds(m_ConstPingInterval);
+
+			if(Time.realtimeSinceStartup - m_TimeRecentPing > m_ConstWaitPingTimeMax)
+				m_Disconnected = true;
+		}
+	}
+
+	void OnNETClientPingTest()
+	{
+		m_TimeRecentPing = Time.realtimeSinceStartup;
+	}
+
+	void OnNETErrorDisconeected()
+	{
+		m_Disconnected = true;
+	}
+
+	/// <summary>
+	/// True when the race need not wait for the server: it is played offline or the connection is
+	/// gone.
+	/// </summary>
+	bool CheckNetwork()
+	{
+		return !ZpGlobals.UsingNetwork || m_Disconnected;
+	}
+
+	/// <summary>
+	/// The server stopped answering: the race is disconnected and goes on offline.
+	/// </summary>
+	public void CheckResponsePairEnd()
+	{
+		m_Disconnected = true;
+	}
+
+	/// <summary>
+	/// Tells the server this client has loaded the track, again every m_ConstReconnectInterval
+	/// seconds until it answers that every client has (StopPacketLoadDone).
+	/// </summary>
+	void SendPacketLoadDone()
+	{
+		StopCoroutine("CoroutineSendPacketLoadDone");
+		if(ZpGlobals.Network)
+			StartCoroutine("CoroutineSendPacketLoadDone");
+	}
+
+	IEnumerator CoroutineSendPacketLoadDone()
+	{
+		while(true)
+		{
+			ZpGlobals.Network.SendTCP_Game_LoadDone();
+			yield return new WaitForSeconds(m_ConstReconnectInterval);
+		}
+	}
+
+	public void StopPacketLoadDone()
+	{
+		StopCoroutine("CoroutineSendPacketLoadDone");
+	}
+
+	/// <summary>
+	/// Sends a finished lap's time until the server confirms that lap (OnNETReveiveLapTime).
+	/// </summary>
+	IEnumerator CoroutineSendLapTime(int InLap)
+	{
+		m_OnTrySendLapTime = true;
+		float ALapTime = GetRaceTime();
+		while(ZpGlobals.Network && m_ReveiveLap < InLap && !m_Disconnected)
+		{
+			ZpGlobals.Network.SendTCP_Game_LapTime(ZpGameGlobals.GetVehicleLOCAL().m_PlayerSlot, InLap, ALapTime);
+			yield return new WaitForSeconds(m_ConstReconnectInterval);
+		}
+		m_OnTrySendLapTime = false;
+	}
+
+	void OnNETReveiveLapTime(int InSlot, int InLap)
+	{
+		m_ReveiveLap = InLap;
+	}
+
+	/// <summary>
+	/// While waiting for the other racers, a lost connection asks the player to finish the race
+	/// offline; true ends the wait.
+	/// </summary>
+	bool CheckOffLineMode()
+	{
+		if(!m_Disconnected)
+			return false;
+
+		ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBoxWithoutClose, ZpGlobalGUI.ZpGlobalGUIDelegateManager.hGUIDelegate.OffLineMode,
+		                                 ZpGlobalText.Instance.GetString("Network_Disconnection_Message"), ZpGlobalText.Instance.GetString("Notice"), string.Empty);
+		return true;
+	}
+
+	/// <summary>
+	/// The player agreed to finish offline: the race leaves the multiplayer session and ends here.
+	/// </summary>
+	public void OffLineMode()
+	{
+		ZpGameGlobals.SetMultiPlay(false);
+		OffLineResultProcess();
+	}
+
+	/// <summary>
+	/// Ends the race without the server: the remaining racers are finished and the results are
+	/// shown from the local ranks.
+	/// </summary>
+	public void OffLineResultProcess()
+	{
+		StopCoroutine("CoroutineRetireCount");
+		SetNextState(GameState.ENDING);
+		NextState();
+	}
+	#endregion
+
+	#region Racers
+	public ZpSkillTool m_skillTool = null;
+	public int[] m_Array_STANDALONE_AI_ID = new int[0];
+	public int m_STANDALONE_Lane_LOCAL = 0;
+	public int m_STANDALONE_CostumeIDCharacter_LOCAL = ZpFactory.m_ConstDefaultFacePartsIndex;
+	public int m_LOCAL_BODY = ZpFactory.m_ConstDefaultBodyID_VEHICLE;
+	public int m_LOCAL_SPOILER = 0;
+	public int m_LOCAL_WHEEL = 0;
+	public int m_LOCAL_PAINT = 0;
+	ZpRoomPlayer m_STANDALONE_PlayerInfo_LOCAL = null;
+	List<ZpRoomPlayer> m_List_STANDALONE_PlayerInfo_AI = null;
+
+	/// <summary>
+	/// Builds a room player's kart with its driver at the start point of its slot, and registers it
+	/// by slot (the local one as ZpGameGlobals.m_ScriptVL). The kart's skills go to its parts
+	/// function.
+	/// </summary>
+	void InstantiatePlayer(ZpRoomPlayer InPlayer)
+	{
+		GameObject AVehicleObject = ZpFactory.CreateVehicle(InPlayer.m_ArrayVehicleParts, InPlayer.m_PlayerType);
+		if(AVehicleObject == null)
+			return;
+
+		AVehicleObject.transform.parent = m_PlayerRoot.transform;
+		if(m_ListStartPoint != null && InPlayer.m_Slot < m_ListStartPoint.Count)
+		{
+			AVehicleObject.transform.position = m_ListStartPoint[InPlayer.m_Slot].position;
+			AVehicleObject.transform.rotation = m_ListStartPoint[InPlayer.m_Slot].rotation;
+		}
+
+		ZpVehicleBase AVehicle = AVehicleObject.GetComponent<ZpVehicleBase>();
+		AVehicle.m_PlayerSlot		= InPlayer.m_Slot;
+		AVehicle.m_PlayerType		= InPlayer.m_PlayerType;
+		AVehicle.m_IsLocalSimulate	= InPlayer.m_PlayerType != BMPlayerType.REMOTE;
+		AVehicle.m_NickName			= InPlayer.m_Nick;
+		AVehicle.m_Team				= InPlayer.m_Team;
+		AVehicle.m_ThumbnailIndex	= InPlayer.m_ProfileImgIndex;
+		AVehicle.m_Thumbnail		= InPlayer.m_Thumbnail;
+		AVehicle.m_ArrayParts		= InPlayer.m_ArrayVehicleParts;
+		AVehicle.m_ClassAvatar		= InPlayer.m_AvatarClass;
+		AVehicle.m_AvatarTopID		= InPlayer.m_CharacterTopID;
+		AVehicle.m_WinStrait		= InPlayer.m_WinStrait;
+		AVehicle.m_FinalRank		= int.MaxValue;
+
+		AVehicle.m_PartFunction = AVehicleObject.AddComponent<ZpPartsFunction>();
+		AVehicle.m_PartFunction.SetSkill(InPlayer.m_skillInfoValidList);
+
+		GameObject ACharacter = ZpFactory.CreateCharacter(InPlayer.m_AvatarClass, InPlayer.m_CharacterTopID);
+		if(ACharacter)
+			AVehicle.SetupChratacter(ACharacter);
+
+		m_dicVehicles[InPlayer.m_Slot] = AVehicle;
+		if(InPlayer.m_PlayerType == BMPlayerType.LOCAL)
+			ZpGameGlobals.m_ScriptVL = AVehicle;
+	}
+
+	/// <summary>
+	/// A simulated racer's kart takes the speed, acceleration and turbo of its room player.
+	/// </summary>
+	void ApplyPlayerStatsForSimulate(ZpRoomPlayer InPlayer)
+	{
+		ZpVehicleBase AVehicle = GetVehicleFromPlayerID(InPlayer.m_Slot);
+		if(!AVehicle)
+			return;
+
+		ZpVehicleStats AStats = AVehicle.GetComponent<ZpVehicleStats>();
+		if(AStats == null)
+			AStats = AVehicle.gameObject.AddComponent<ZpVehicleStats>();
+
+		AStats.SetPartsID(InPlayer.m_ArrayVehicleParts[(int)ZpInventory.VEHICLE_PARTS.BODY],
+		                  InPlayer.m_ArrayVehicleParts[(int)ZpInventory.VEHICLE_PARTS.SPOILER],
+		                  InPlayer.m_ArrayVehicleParts[(int)ZpInventory.VEHICLE_PARTS.WHEEL]);
+		AStats.InitializeStats(new int[] { InPlayer.MaxSpeed, InPlayer.Accel, 0, InPlayer.Turbo }, ZpVehicleStats.TYPE.PARTS);
+		AStats.Apply();
+	}
+
+	void ApplyPlayerStatsForSimulateForCareerMode(ZpRoomPlayer InPlayer)
+	{
+		ApplyPlayerStatsForSimulate(InPlayer);
+	}
+
+	/// <summary>
+	/// The offline local racer takes the inspector stats when m_UseCustomStats is on.
+	/// </summary>
+	void SetStandAloneStat()
+	{
+		if(m_UseCustomStats)
+		{
+			m_STANDALONE_PlayerInfo_LOCAL.MaxSpeed	= (byte)m_PlayerMaxSpeed;
+			m_STANDALONE_PlayerInfo_LOCAL.Accel		= (byte)m_PlayerAcceleration;
+			m_STANDALONE_PlayerInfo_LOCAL.Turbo		= (byte)m_PlayerATurboAccum;
+		}
+		ApplyPlayerStatsForSimulate(m_STANDALONE_PlayerInfo_LOCAL);
+	}
+
+	/// <summary>
+	/// Gives the kart its consumable items: the passive ones and the random pair.
+	/// </summary>
+	void ApplyConsumeItemInfo(GameObject InVehicle, int[] InConsumeIDs, ZpConsumeItemsRace InRandomItems)
+	{
+		ZpConsumeItems AConsumeItems = InVehicle.GetComponent<ZpConsumeItems>();
+		if(AConsumeItems == null)
+			AConsumeItems = InVehicle.AddComponent<ZpConsumeItems>();
+
+		if(InConsumeIDs != null)
+		{
+			foreach(int AConsumeID in InConsumeIDs)
+			{
+				if(AConsumeID > 0)
+					AConsumeItems.AddPassiveItem(AConsumeID);
+			}
+		}
+		if(InRandomItems != null)
+			AConsumeItems.SetRandomItem(InRandomItems);
+	}
+
+	void AttachAurora(int InBodyLevel, GameObject InVehicle)
+	{
+		InVehicle.AddComponent<ZpVehicleAurora>().Play(InBodyLevel, InVehicle.transform);
+	}
+
+	void DetachAuroraAll()
+	{
+		foreach(ZpVehicleAurora AAurora in m_PlayerRoot.GetComponentsInChildren<ZpVehicleAurora>())
+			AAurora.Stop();
+	}
+	#endregion
 }

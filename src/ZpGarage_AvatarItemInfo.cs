@@ -460,7 +460,7 @@ public class ZpGarage_AvatarItemInfo : MonoBehaviour
 			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
 			if (messageBox != null)
 			{
-				messageBox.SetMessageBoxOption(new ZpMessageBox.MessageBoxOption(blur: false, sendNo: true, showAgainButton: false, isCash: false, isMoney: true, null, null, null, ZpUtility.ConvertToString(ZpMessageBox.ICON_NAME.icon_gold_up), null, ZpUtility.ConvertToString(tagaffectskillexpinfo.unlockPrice.Value)));
+				messageBox.SetMessageBoxOption(new ZpMessageBox.MessageBoxOption(false, true, false, false, true, null, null, null, ZpUtility.ConvertToString(ZpMessageBox.ICON_NAME.icon_gold_up), null, ZpUtility.ConvertToString(tagaffectskillexpinfo.unlockPrice.Value)));
 			}
 		}
 	}
@@ -469,7 +469,7 @@ public class ZpGarage_AvatarItemInfo : MonoBehaviour
 	{
 		// Each currency checks its own balance. Other price types send the request without a
 		// balance check.
-		if (tagaffectskillexpinfo.unlockPrice.GetPriceType() == KMGoodsType.GAMEMONEY && !ZpItemUtil.CheckEnoughGameMoney(tagaffectskillexpinfo.unlockPrice.Value, isCheckCashSpeical: true))
+		if (tagaffectskillexpinfo.unlockPrice.GetPriceType() == KMGoodsType.GAMEMONEY && !ZpItemUtil.CheckEnoughGameMoney(tagaffectskillexpinfo.unlockPrice.Value, true))
 		{
 			return;
 		}

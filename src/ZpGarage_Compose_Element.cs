@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using AldaRo;
 
-using ZpCSVClass;
 
 /// <summary>
 /// Garage panel for composing elements. It reacts to broadcast events, sends the compose request

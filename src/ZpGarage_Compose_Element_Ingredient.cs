@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using AldaRo;
-using ZpCSVClass;
 
 /// <summary>
 /// 엘리먼트 합성 우측 프레임

@@ -677,9 +677,9 @@ public class ZpGarage_GarageManager : MonoBehaviour
             return;
 
         // A null array refreshes the current tab unconditionally. Otherwise the current tab is
-        // refreshed only if it appears in the array; NONE matches no case, so nothing is rebuilt.
+        // refreshed only if it appears in the array; END matches no case, so nothing is rebuilt.
         ZpGarage_GarageManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB currentRereshCategoryTab =
-            null != _arrayRefreshType ? ZpGarage_GarageManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.NONE : m_itemTypeCategoryTab.getCurrentItemType;
+            null != _arrayRefreshType ? ZpGarage_GarageManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.END : m_itemTypeCategoryTab.getCurrentItemType;
         
         if (null != _arrayRefreshType)
         {

@@ -35,8 +35,8 @@ public class ZpGarage_GarageManager_Grid_Item_Element : MonoBehaviour
     public GameObject obj_upgradeLV;
     /// <summary>
     /// Values start at 1 because the sound index is (int)type - 1, so Body plays 0 and Destroy
-    /// plays 5. Vehicle parts are cast straight from i_PartsType, so Body, Spolier, Wheel and Paint
-    /// must keep the numbers of the matching ItemPartsList entries.
+    /// plays 5. Vehicle parts are compared with and cast straight from i_PartsType, so Body, Spolier,
+    /// Wheel and Paint must keep the item DB's parts type numbers.
     /// </summary>
     private enum SOUND_TYPE
     {
@@ -264,28 +264,28 @@ public class ZpGarage_GarageManager_Grid_Item_Element : MonoBehaviour
                    itemID,
                    KEY_ITEMDB.i_PartsType.ToString());
 
-            if (partslevel == (int)ItemPartsList.PartsBody)
+            if (partslevel == (int)SOUND_TYPE.Body)
             {
                 //파츠바디 일때
                 m_itemType = (SOUND_TYPE)partslevel;
                 TextureItemIcon.transform.localPosition = m_IconBasePos;
                 TextureItemIcon.transform.localScale = m_IconBaseScale;
             }
-            else if (partslevel == (int)ItemPartsList.PartsSpoiler)
+            else if (partslevel == (int)SOUND_TYPE.Spolier)
             {
                 //파츠스포일러 일때
                 m_itemType = (SOUND_TYPE)partslevel;
                 TextureItemIcon.transform.localPosition = m_IconMinPos;
                 TextureItemIcon.transform.localScale = m_IconMinScale;
             }
-            else if (partslevel == (int)ItemPartsList.PartsWheel)
+            else if (partslevel == (int)SOUND_TYPE.Wheel)
             {
                 //파츠휠 일때
                 m_itemType = (SOUND_TYPE)partslevel;
                 TextureItemIcon.transform.localPosition = m_IconMinPos;
                 TextureItemIcon.transform.localScale = m_IconMinScale;
             }
-            else if(partslevel == (int)ItemPartsList.PartsPaint)
+            else if(partslevel == (int)SOUND_TYPE.Paint)
             {
                 //파츠페인트
                 m_itemType = (SOUND_TYPE)partslevel;

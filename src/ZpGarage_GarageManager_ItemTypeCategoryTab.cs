@@ -475,7 +475,7 @@ public class ZpGarage_GarageManager_ItemTypeCategoryTab : MonoBehaviour {
 	
 	private void REQUEST_INORDER_PROGRESS_TUTORIAL_HIGHLIGHT_UILIST(eTutorialInorderProgressType _eTutorialType, object _step)
 	{
-		if(_eTutorialType == eTutorialInorderProgressType.MYROOM)
+		if(_eTutorialType == eTutorialInorderProgressType.INORDER_PROGRESS_GARAGE)
 		{
 			
 		}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public class ZpGarage_GetItemRoute : ZpPopupDialogBase {
 
-	public enum CourseType{ Gacha=KEY_ITEM_ACQUISITOIN_COURSE.item_gacha, Make=KEY_ITEM_ACQUISITOIN_COURSE.item_make, Disassemble=KEY_ITEM_ACQUISITOIN_COURSE.item_disassemble, 
+	public enum CourseType{ Empty=KEY_ITEM_ACQUISITOIN_COURSE.empty, Gacha=KEY_ITEM_ACQUISITOIN_COURSE.item_gacha, Make=KEY_ITEM_ACQUISITOIN_COURSE.item_make, Disassemble=KEY_ITEM_ACQUISITOIN_COURSE.item_disassemble, 
 		Multi=KEY_ITEM_ACQUISITOIN_COURSE.item_match_multy, Single=KEY_ITEM_ACQUISITOIN_COURSE.item_match_single};
 	public UILabel 		m_labelTitle;
 	public UITexture	m_textureItem;

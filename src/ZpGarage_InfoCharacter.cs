@@ -390,7 +390,7 @@ public class ZpGarage_InfoCharacter : ZpGarage_InfoBase
 			if(pMB != null)
 			{
 				// CASH shows the star icon here; every other type shows gold.
-				pMB.SetMessageBoxOption(new ZpMessageBox.MessageBoxOption(false, true, false, false, true, null, null, null, ZpUtility.ConvertToString((m_tagAffectSkillExpInfo.unlockPrice.GetPriceType() == KMGoodsType.CASH) ? ZpMessageBox.ICON_NAME.STAR : ZpMessageBox.ICON_NAME.GOLD), null, ZpUtility.ConvertToString(m_tagAffectSkillExpInfo.unlockPrice.Value)));
+				pMB.SetMessageBoxOption(new ZpMessageBox.MessageBoxOption(false, true, false, false, true, null, null, null, ZpUtility.ConvertToString((m_tagAffectSkillExpInfo.unlockPrice.GetPriceType() == KMGoodsType.CASH) ? ZpMessageBox.ICON_NAME.icon_star_up : ZpMessageBox.ICON_NAME.icon_gold_up), null, ZpUtility.ConvertToString(m_tagAffectSkillExpInfo.unlockPrice.Value)));
 			}
 		}
 	}

@@ -71,7 +71,7 @@ public class ZpGarage_InfoRecipe : ZpGarage_InfoBase
 
 		// A zero-priced game-money recipe makes the price label read 0 with the gold icon.
 		tagRecipeItemInfo recipeInfo = new tagRecipeItemInfo();
-		recipeInfo.Price = new ZpPrice( AldaRo.KMGoodsType.GAMEMONEY, 0 );
+		recipeInfo.Price = new ZpPrice( KMGoodsType.GAMEMONEY, 0 );
 		SetMakingBtnState( recipeInfo );
 		// SetMakingBtnState above used m_bMakingPossible, which may still hold the previous
 		// recipe's value, so the button is forced off here.
@@ -140,7 +140,7 @@ public class ZpGarage_InfoRecipe : ZpGarage_InfoBase
 	void SetMakingBtnState( tagRecipeItemInfo _recipeInfo )
 	{
 		// Any price type other than game money shows the cash icon.
-		m_spriteMakingBtnPriceIcon.spriteName = ( _recipeInfo.Price.GetPriceType() == AldaRo.KMGoodsType.GAMEMONEY ) ? "Icon_gold" : "icon_price_goldcash.png";
+		m_spriteMakingBtnPriceIcon.spriteName = ( _recipeInfo.Price.GetPriceType() == KMGoodsType.GAMEMONEY ) ? "Icon_gold" : "icon_price_goldcash.png";
 		ZpUIHelper.AutoUILabelResize( m_labelMakingGameMoneyPrice, _recipeInfo.Price.Value.ToString() );
 
 		SetMakingButtonState( m_bMakingPossible );
@@ -193,7 +193,7 @@ public class ZpGarage_InfoRecipe : ZpGarage_InfoBase
 																					, null
 																					, null
 																					, null
-																					, ZpUtility.ConvertToString( ( m_recipeInfo.Price.GetPriceType() == KMGoodsType.CASH ) ? ZpMessageBox.ICON_NAME.CASH : ZpMessageBox.ICON_NAME.GOLD )
+																					, ZpUtility.ConvertToString( ( m_recipeInfo.Price.GetPriceType() == KMGoodsType.CASH ) ? ZpMessageBox.ICON_NAME.icon_star_up : ZpMessageBox.ICON_NAME.icon_gold_up )
 																					, null
 																					, ZpUtility.ConvertToString( m_recipeInfo.Price.Value )
 																					) );

@@ -10,6 +10,14 @@ using AldaRo;
 /// </summary>
 public class ZpGarage_InfoVehicle : ZpGarage_InfoBase
 {
+	/// <summary>
+	/// Clip indices of this panel's ZpPlaySound.
+	/// </summary>
+	enum SOUND_VALUE
+	{
+		PARTS_PARTSGRADEUP_OK,
+	}
+
 	//Item Name
 	public UITexture m_textureItem;
 	public UILabel m_itemName;

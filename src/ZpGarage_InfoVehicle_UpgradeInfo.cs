@@ -247,7 +247,7 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
         // 기본 등급이면 에러처리
         if(m_tagPartsUpgradeInfo == null
             && _item.upgradeLevel == 0
-            && _item.itemClass == (int)ItemClass.BASIC)
+            && _item.itemClass == (int)ItemClass.None)
         {
             List<ItemUpgradeInfo> list = ZpItemUtil.GetItemUpgradeList(_item.itemUid);
 
@@ -425,8 +425,8 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
 
             tagPartsEvolutionInfo info = ZpGlobals.s_ScriptCSVDataPool.IfPartsEvolutionInfo.GetPartsEvolutionInfo_PartsID(m_itemInfo.itemId);
             // Evolution is offered only when an evolution row exists for this part and its class
-            // is below MAX.
-            if (info != null && m_itemInfo.itemClass < (int)ItemClass.MAX)
+            // is below END.
+            if (info != null && m_itemInfo.itemClass < (int)ItemClass.END)
             {
                 SetVisiblePartsEvolutionButton(true);
             }
@@ -1671,9 +1671,9 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
         switch(_eTutorialType)
         {
             // 업그레이드 튜토리얼인 경우
-            case eTutorialInorderProgressType.AUTO_UPGRADE_TUTORIAL:
+            case eTutorialInorderProgressType.INORDER_PROGRESS_GARAGE:
 
-                break;  // case eTutorialInorderProgressType.AUTO_UPGRADE_TUTORIAL:
+                break;  // case eTutorialInorderProgressType.INORDER_PROGRESS_GARAGE:
 
             default:
                 break;

@@ -524,9 +524,9 @@ public class ZpGarage_MenuRight : ZpMoveMenuUI
 		// 강화 중일때 다른 강화팝업을 띄우는 것을 막기 위해 체크
 		int iMaxLevel = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxLevel((ItemClass)(Invenitem.itemClass));
 		
-		// Loot and Gva items, and items already at max level, get a "cannot upgrade" tweet box
-		// instead of a popup.
-		if(Invenitem.itemClass == (int)ItemClass.Loot || Invenitem.itemClass == (int)ItemClass.Gva || Invenitem.upgradeLevel >= iMaxLevel)
+		// Class 0 and class 8 items (beginner and rental), and items already at max level, get a
+		// "cannot upgrade" tweet box instead of a popup.
+		if(Invenitem.itemClass == (int)ItemClass.None || Invenitem.itemClass == (int)ItemClass.END || Invenitem.upgradeLevel >= iMaxLevel)
 		{
 			ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.TweetBox
 			                                 , ZpGlobalGUI.ZpGlobalGUIDelegateManager.hGUIDelegate.None

@@ -130,7 +130,7 @@ public class ZpGarage_Stat_Enhance_ConsumeGridList : ZpGridList<KMUserItem>
         kNameObjectItem = "prefabEnhance_ConsumeItem";
     }
 
-    public override void InitGridItems(List<KMUserItem> _itemList, bool _bCheckItem)
+    public override void InitGridItems(List<KMUserItem> _itemList, bool _bCheckItem = false)
     {
         if (null == _itemList)
             return;

@@ -490,7 +490,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// AUTO turns bloom on only on iPhone with low-spec mode off, and only if the device supports
+	/// DEFAULT turns bloom on only on iPhone with low-spec mode off, and only if the device supports
 	/// image effects and render textures. Android and every other platform get it off. FORCE turns
 	/// it on without checking device support. With no scene manager it is off.
 	/// </summary>
@@ -499,7 +499,7 @@ public class ZpGlobalGUI : MonoBehaviour
 		bool flag = false;
 		if (ZpGlobals.SceneM != null)
 		{
-			if (ZpGlobals.SceneM.m_UseBloom == ZpSceneManager.RMSwitch.AUTO)
+			if (ZpGlobals.SceneM.m_UseBloom == ZpSceneManager.RMSwitch.DEFAULT)
 			{
 				if (ZpSingleton<ZpSettingManager>.instance.LOWSPEC != Setting.ON)
 				{
@@ -841,7 +841,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// Buttons report by broadcasting the given event names. parms is handed to the box to pass
 	/// back with them. This overload has no WaitingCircle case.
 	/// </summary>
-	public GameObject CreateDialog(DialogType type, string broadcastYes, string broadcastNo, string message, string title, ZpParameter parms = null)
+	public GameObject CreateDialog(DialogType type, string broadcastYes, string broadcastNo, string message, string title = "", ZpParameter parms = null)
 	{
 		GameObject gameObject = null;
 		if (type != DialogType.TweetBox)
@@ -1507,7 +1507,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// The circle is removed only when no reply of any type is still awaited. Stopping one of two
 	/// different pending types leaves it on screen.
 	/// </summary>
-	public void StopWaitingCircle(C2SPacketEnum _ePacketType, bool _bAllClaer = false)
+	public void StopWaitingCircle(C2SPacketEnum _ePacketType = C2SPacketEnum.CMD_NONE, bool _bAllClaer = false)
 	{
 		this.RemoveWaitingReceivePacket(_ePacketType, _bAllClaer);
 		if (!this.IsExistWaitingReceivePacket())
@@ -1981,7 +1981,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// </summary>
 	public void NoticeVIPGradeChange(VIP_GRADE _eGrade)
 	{
-		if (ZpGlobals.UsingNetwork && !ZpGlobals.PopUpDialogManagerIsNull() && ZpGlobals.PlayerM.VIPGradeChange != VIP_GRADE.NONE)
+		if (ZpGlobals.UsingNetwork && !ZpGlobals.PopUpDialogManagerIsNull() && ZpGlobals.PlayerM.VIPGradeChange != VIPUpgrade.NONE)
 		{
 			ZpEventListener.Broadcast("VIP_GRADE_CHANGE_NOTICE", new object[]
 			{
@@ -2015,7 +2015,7 @@ public class ZpGlobalGUI : MonoBehaviour
 
 	public void VIPGradeChangeNotice(VIP_GRADE _eGrade)
 	{
-		if (ZpGlobals.UsingNetwork && !ZpGlobals.PopUpDialogManagerIsNull() && ZpGlobals.PlayerM.VIPGradeChange != VIP_GRADE.NONE)
+		if (ZpGlobals.UsingNetwork && !ZpGlobals.PopUpDialogManagerIsNull() && ZpGlobals.PlayerM.VIPGradeChange != VIPUpgrade.NONE)
 		{
 			ZpEventListener.Broadcast("VIP_GRADE_CHANGE_NOTICE", new object[]
 			{

@@ -51,7 +51,7 @@ public abstract class ZpGridList<T> : MonoBehaviour
 	/**
 	 * 그리드에 아이템을 초기화
 	 */
-	public virtual void InitGridItems(List<T> _itemList, bool _bCheckItem)
+	public virtual void InitGridItems(List<T> _itemList, bool _bCheckItem = false)
 	{
 		m_itemList = _itemList;
 		SetLimitPos();

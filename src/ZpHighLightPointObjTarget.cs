@@ -206,9 +206,9 @@ public class ZpHighLightPointObjTarget : ZpCullingObj
 	
 	public virtual ZpHighLightPointObj LinkHighLightPointObj ()
 	{
-		// Links only while not disabled, with the state at or below Pause, in career mode.
+		// Links only while not disabled, with the state at or below ON_GAME (the race), in career mode.
 		// Otherwise the previously linked marker, possibly null, is returned.
-		if (false == m_bDisable && ZpGameGlobals.m_ScriptGM.GetGameState() <= EGameState.Pause && ZpCareerManager.IsCareerModeGame())
+		if (false == m_bDisable && ZpGameGlobals.m_ScriptGM.GetGameState() <= ZpGameMaster.GameState.ON_GAME && ZpCareerManager.IsCareerModeGame())
 		{
 			SetUseHighLightPointObj();
 			
@@ -234,16 +234,16 @@ public class ZpHighLightPointObjTarget : ZpCullingObj
 		if (ZpCareerManager.IsCareerModeGame() && ConditionTypeList != null && ConditionTypeList.Count > 0)
 		{
 			// Holding m_bDisable true keeps the IsVisible setter from linking before the game
-			// reaches Playing.
+			// reaches CAMERA_TIME.
 			m_bDisable = true;
-			// The manager must exist and leave None before the culling check is attached, then
-			// reach Playing before linking.
-			while (ZpGameGlobals.m_ScriptGM == null || (EGameState.None == ZpGameGlobals.m_ScriptGM.GetGameState()))
+			// The manager must exist and leave NONE before the culling check is attached, then
+			// reach CAMERA_TIME before linking.
+			while (ZpGameGlobals.m_ScriptGM == null || (ZpGameMaster.GameState.NONE == ZpGameGlobals.m_ScriptGM.GetGameState()))
 			{
 				yield return null;
 			}
 			AddCullingCheckObj();
-			while (ZpGameGlobals.m_ScriptGM == null || (ZpGameGlobals.m_ScriptGM.GetGameState() < EGameState.Playing))		// 로비 또는 게임씬이 플레이어까지 생성이 완료된 경우에 바로 GM은 Playing 상태로 변경.
+			while (ZpGameGlobals.m_ScriptGM == null || (ZpGameGlobals.m_ScriptGM.GetGameState() < ZpGameMaster.GameState.CAMERA_TIME))		// 로비 또는 게임씬이 플레이어까지 생성이 완료된 경우에 바로 GM은 Playing 상태로 변경.
 			{
 				yield return null;
 			}

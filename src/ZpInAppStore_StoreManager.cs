@@ -241,7 +241,7 @@ public class ZpInAppStore_StoreManager : MonoBehaviour
 		};
 
 		// The pending receipt is recorded before the store purchase starts.
-		ZpSingleton<ZpInAppManager>.instance.Set(INAPPSTEP.RECEIPT, INAPPTYPE.SHOP_TYPE, sailId, m_RealPrice, m_Amount, transactionId);
+		ZpSingleton<ZpInAppManager>.instance.Set(INAPPSTEP.RECEIPT, INAPPTYPE.SHOP_TYPE, sailId, m_RealPrice, m_Amount, transactionId, 0);
 		ZpSingleton<IAPManager>.instance.Purchase( transactionId, info.ProductId, m_RealPrice.ToString() );
 	}
 }

@@ -28,7 +28,13 @@ public class ZpInventory
         PAINT = 9, // (안사용) DB에는 있는데 일단 쓰지 않는 것으로 판단됨.
 
         DISNEY = 10,
-        END = 11
+        END = 11,
+
+        // Other names the garage and store screens use for these slots: the vehicle is its body,
+        // its skin the paint, and the upgradable parts are those before ENGINE_PART.
+        VEHICLE = BODY,
+        VEHICLE_SKIN = PAINT,
+        ENGINE_PART = PAINT,
     }
 
     public enum E_VehicleType

@@ -89,7 +89,7 @@ public class ZpItemBanana : ZpItemBase
                 ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.ITEM_ANI_THROW_BACKWARD1, m_ScriptOwner.m_GameObj);
                 if ((bool)ZpGameGlobals.m_ScriptSC && m_ScriptOwner.IsVehicleLocal())
                 {
-                    ZpGameGlobals.m_ScriptSC.PlaySoundFx((!m_Upgraded) ? SOUND_FX.USE_ITEM_BANANA : SOUND_FX.USE_ITEM_BANANA_UPGRADE);
+                    ZpGameGlobals.m_ScriptSC.PlaySoundFx((!m_Upgraded) ? SOUND_FX.BANANA_USE : SOUND_FX.BANANA_UP_USE);
                     ZpGameGlobals.m_ScriptSC.PlayVoiceByClass(m_ScriptOwner.m_ClassSound, SOUND_FX.BOY_ATTACKITEMUSE, 0.1f);
                 }
                 if (m_Upgraded && m_ScriptOwner.IsVehicleLocal())
@@ -117,11 +117,11 @@ public class ZpItemBanana : ZpItemBase
         yield return new WaitForSeconds(m_BaseThrowInterval);
         if (m_Upgraded)
         {
-            ZpPatternBananaUpgrade.Spawn(m_PrefabBananaUpgrade, this, m_ScriptOwner, InEquip: false, 0, m_buildup_value);
+            ZpPatternBananaUpgrade.Spawn(m_PrefabBananaUpgrade, this, m_ScriptOwner, IsForward: false, 0, m_buildup_value);
         }
         else
         {
-            ZpPatternBanana.Spawn(m_PrefabBanana, this, m_ScriptOwner, InEquip: false, 0, m_buildup_value);
+            ZpPatternBanana.Spawn(m_PrefabBanana, this, m_ScriptOwner, IsForward: false, 0, m_buildup_value);
         }
     }
 

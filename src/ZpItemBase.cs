@@ -252,7 +252,7 @@ public class ZpItemBase : MonoBehaviour
         yield return new WaitForSeconds(1f);
         if ((bool)m_ScriptOwner && m_ScriptOwner.IsLocalSimulate())
         {
-            ZpVehicleEvent.Type gMType = ((!m_Upgraded) ? ZpVehicleEvent.Type.GM_FAIL_THROWITEM_PROTECTION_NORMAL : ZpVehicleEvent.Type.GM_FAIL_THROWITEM_PROTECTION_UPGRADE);
+            ZpVehicleEvent.Type gMType = ((!m_Upgraded) ? ZpVehicleEvent.Type.ITEM_ANI_RESULT_FAIL1 : ZpVehicleEvent.Type.ITEM_ANI_RESULT_FAIL2);
             ZpVehicleNotify.SendNotify(gMType, m_ScriptOwner.m_GameObj);
         }
     }

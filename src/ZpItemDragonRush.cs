@@ -30,7 +30,7 @@ public class ZpItemDragonRush : ZpItemBase
     public void ExecuteByNetwork(ZpVehicleBase scriptOwner)
     {
         ZpLog.Normal(ZpLog.E_Category.None, "=========================== ZpItemDragonRush Execute By Network ==========================");
-        scriptOwner.CancelSpeedUp(Slow: false, 0, 0);
+        scriptOwner.CancelSpeedUp(InCancel: false, 0, 0);
         ZpPatternDragonRush.Spawn(m_PrefabDragonRush, scriptOwner, m_SpeedUpDuration);
         Invoke("ClearAll", 60f);
     }
@@ -39,7 +39,7 @@ public class ZpItemDragonRush : ZpItemBase
     {
         // Any speed-up in progress is cancelled before the dash spawns, on both the local and the
         // network path.
-        m_ScriptOwner.CancelSpeedUp(Slow: false, 0, 0);
+        m_ScriptOwner.CancelSpeedUp(InCancel: false, 0, 0);
         ZpPatternDragonRush.Spawn(m_PrefabDragonRush, m_ScriptOwner, m_SpeedUpDuration);
         if (ZpGameGlobals.OnMultiPlay())
         {

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class ItemGachaUIinfo : ContentsUIinfo
 {
-	public tagGachaPriceInfo m_priceinfo = null;
+	public tagGachaPriceInfo m_priceinfo;
 	public int BillIconType = 0;
 	public string m_strTitle = string.Empty;
 	public string m_strDesc = string.Empty;

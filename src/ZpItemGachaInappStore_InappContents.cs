@@ -23,7 +23,7 @@ public class ZpItemGachaInappStore_InappContents : ZpGeneralContents
         icon_store_Dollar2,
     }
 
-    tagInAppStoreInfo m_itemInfo = null;
+    tagInAppStoreInfo m_itemInfo;
     public GameObject m_spriteHot;
     public UISprite m_spriteItemIcon;
     public UITexture m_textureItemIcon;

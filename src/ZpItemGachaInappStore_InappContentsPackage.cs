@@ -65,8 +65,8 @@ public class ZpItemGachaInappStore_InappContentsPackage : ZpGeneralContents
     //구성 아이템 텍스트 색상 배열 (특가 종류에 따라 변경된다.)
     public Color[] mColor_BonusDesc;
 
-    tagInAppShopPackageItem m_PackageItemInfo = null;
-    tagInAppStoreInfo m_ShopItemInfo = null;
+    tagInAppShopPackageItem m_PackageItemInfo;
+    tagInAppStoreInfo m_ShopItemInfo;
 
     bool mb_PurchaseEnable = true;
 

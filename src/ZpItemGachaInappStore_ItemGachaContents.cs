@@ -116,7 +116,7 @@ public class ZpItemGachaInappStore_ItemGachaContents : ZpGeneralContents
 		}
 
 		//* actived root
-		if (m_itemGachaUIinfo.m_priceinfo.gacha_type == eGachaTypeInfo.BOOST_GACHA)			// boost gacha
+		if (m_itemGachaUIinfo.m_priceinfo.gacha_type == eGachaTypeInfo.GACHA_GAGE)			// boost gacha
 		{
 			if (m_gachaGage == null)
 			{
@@ -183,7 +183,7 @@ public class ZpItemGachaInappStore_ItemGachaContents : ZpGeneralContents
             else if (this.IsPaintGachaType() == true)
                 strBillIconSpirteName = "icon_store_paintcoupon";
         }
-        else if( m_itemGachaUIinfo.m_priceinfo.default_price.GetPriceType() == AldaRo.KMGoodsType.CASH )
+        else if( m_itemGachaUIinfo.m_priceinfo.default_price.GetPriceType() == KMGoodsType.CASH )
 		{
 			switch (m_itemGachaUIinfo.m_priceinfo.gacha_type)
 			{
@@ -635,7 +635,7 @@ public class ZpItemGachaInappStore_ItemGachaContents : ZpGeneralContents
 		
 		if (IsTotalGachaType())
 		{
-			if (m_itemGachaUIinfo.m_bCoupon && !ZpGlobals.PlayerM.IsHaveCoupon(AldaRo.KMCouponType.GACHA_TOTAL))
+			if (m_itemGachaUIinfo.m_bCoupon && !ZpGlobals.PlayerM.IsHaveCoupon(KMCouponType.GACHA_TOTAL))
 			{
 				// The tweet box is created only when none is showing, so repeated taps do not
 				// stack messages.
@@ -652,7 +652,7 @@ public class ZpItemGachaInappStore_ItemGachaContents : ZpGeneralContents
 		}
 		else if (IsPaintGachaType())
 		{
-			if (m_itemGachaUIinfo.m_bCoupon && !ZpGlobals.PlayerM.IsHaveCoupon(AldaRo.KMCouponType.GACHA_PAINT))
+			if (m_itemGachaUIinfo.m_bCoupon && !ZpGlobals.PlayerM.IsHaveCoupon(KMCouponType.GACHA_PAINT))
 			{
 				if (ZpGlobals.GlobalGUI.GetSetTweet == null)
 					ZpGlobals.GlobalGUI.CreateTweetBox(ZpGlobals.s_ScriptCSVGlobalText.GetString("noCupon_messege"), 3.0f);
@@ -741,7 +741,7 @@ public class ZpItemGachaInappStore_ItemGachaContents : ZpGeneralContents
 				ZpMessageBox messageBox = obj.GetComponent<ZpMessageBox>();
 				if (messageBox != null)
 				{
-                    messageBox.SetMessageBoxOption(new ZpMessageBox.MessageBoxOption(false, true, false, false, true, null, null, null, ZpUtility.ConvertToString((m_itemGachaUIinfo.m_priceinfo.default_price.GetPriceType() == AldaRo.KMGoodsType.CASH) ? ZpMessageBox.ICON_NAME.PRODUCT_ICON_STAR : ZpMessageBox.ICON_NAME.PRODUCT_ICON_GOLD), null, ZpUtility.ConvertToString(m_itemGachaUIinfo.m_priceinfo.GetFinalPrice(m_itemGachaUIinfo.PurchaseCount))));
+                    messageBox.SetMessageBoxOption(new ZpMessageBox.MessageBoxOption(false, true, false, false, true, null, null, null, ZpUtility.ConvertToString((m_itemGachaUIinfo.m_priceinfo.default_price.GetPriceType() == KMGoodsType.CASH) ? ZpMessageBox.ICON_NAME.icon_star_up : ZpMessageBox.ICON_NAME.icon_gold_up), null, ZpUtility.ConvertToString(m_itemGachaUIinfo.m_priceinfo.GetFinalPrice(m_itemGachaUIinfo.PurchaseCount))));
 				}
 			}
 		}

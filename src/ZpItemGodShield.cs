@@ -87,7 +87,7 @@ public class ZpItemGodShield : ZpItemBase
         Invoke("ClearAll", 60f);
         if ((bool)ZpGameGlobals.m_ScriptSC && m_ScriptOwner.IsVehicleLocal())
         {
-            ZpGameGlobals.m_ScriptSC.PlaySoundFx((!m_Upgraded) ? SOUND_FX.USE_ITEM_EXTREME : SOUND_FX.USE_ITEM_EXTREME_UPGRADE);
+            ZpGameGlobals.m_ScriptSC.PlaySoundFx(SOUND_FX.GODGUARD_USE);
         }
         return true;
     }

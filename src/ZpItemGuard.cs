@@ -81,7 +81,7 @@ public class ZpItemGuard : ZpItemBase
         Invoke("ClearAll", 60f);
         if ((bool)ZpGameGlobals.m_ScriptSC && m_ScriptOwner.IsVehicleLocal())
         {
-            ZpGameGlobals.m_ScriptSC.PlaySoundFx((!m_Upgraded) ? SOUND_FX.USE_ITEM_EXTREME : SOUND_FX.USE_ITEM_EXTREME_UPGRADE);
+            ZpGameGlobals.m_ScriptSC.PlaySoundFx((!m_Upgraded) ? SOUND_FX.GUARD : SOUND_FX.GUARD_UP);
         }
         return true;
     }

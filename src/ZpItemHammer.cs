@@ -65,14 +65,14 @@ public class ZpItemHammer : ZpItemBase
 
     public override bool Execute(float InPressedTime, bool InForward = true)
     {
-        ZpVehicleNotify.SendNotify((!m_Upgraded) ? ZpVehicleEvent.Type.ITEM_ANI_THROW_FORWARD : ZpVehicleEvent.Type.ITEM_ANI_THROW_FORWARD_UPGRADE, m_ScriptOwner.gameObject);
+        ZpVehicleNotify.SendNotify((!m_Upgraded) ? ZpVehicleEvent.Type.ITEM_ANI_THROW_FORWARD1 : ZpVehicleEvent.Type.ITEM_ANI_THROW_FORWARD2, m_ScriptOwner.gameObject);
         if ((bool)m_ScriptOwner.m_PartFunction)
         {
             m_buildup_value = m_ScriptOwner.m_PartFunction.GetPartsFunctionValue(PARTS_FUNC.HAMMER_MASTER, 0f);
         }
         if ((bool)ZpGameGlobals.m_ScriptSC && m_ScriptOwner.IsVehicleLocal())
         {
-            ZpGameGlobals.m_ScriptSC.PlaySoundFx((!m_Upgraded) ? SOUND_FX.USE_ITEM_HAMMER : SOUND_FX.USE_ITEM_HAMMER_UPGRADE);
+            ZpGameGlobals.m_ScriptSC.PlaySoundFx((!m_Upgraded) ? SOUND_FX.HAMMER_USE : SOUND_FX.HAMMER_UP_USE);
             ZpGameGlobals.m_ScriptSC.PlayVoiceByClass(m_ScriptOwner.m_ClassSound, SOUND_FX.BOY_ATTACKITEMUSE, 0.1f);
         }
         m_IsValidInInven = false;

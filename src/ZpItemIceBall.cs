@@ -117,7 +117,7 @@ public class ZpItemIceBall : ZpItemBase
         
 		if (ZpGameGlobals.m_ScriptSC && m_ScriptOwner.IsVehicleLocal())
 		{
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded?SOUND_FX.USE_UPICEBALL:SOUND_FX.USE_ICEBALL);
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded?SOUND_FX.ICEBALL_UP_USE:SOUND_FX.ICEBALL_USE);
 			ZpGameGlobals.m_ScriptSC.PlayVoiceByClass(m_ScriptOwner.m_ClassSound, SOUND_FX.BOY_ATTACKITEMUSE, 0.1f);
 		}
 		

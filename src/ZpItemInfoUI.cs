@@ -57,10 +57,10 @@ public class ZpItemInfoUI : MonoBehaviour
             int nClass = 0;
             nClass = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(itemID, KEY_ITEMDB.i_Class.ToString());
 
-            // An item with no class (0 or less) takes its level cap from class C.
+            // An item with no class (0 or less) takes its level cap from class B.
             if (nClass <= 0)
             {
-                nClass = (int)ItemClass.C;
+                nClass = (int)ItemClass.B;
             }
 
             int nCheckMaxLevel = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxLevel((ItemClass)nClass);
@@ -177,7 +177,7 @@ public class ZpItemInfoUI : MonoBehaviour
 
             if (nClass <= 0)
             {
-                nClass = (int)ItemClass.C;
+                nClass = (int)ItemClass.B;
             }
 
             int nCheckMaxLevel = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxLevel((ItemClass)nClass);
@@ -266,7 +266,7 @@ public class ZpItemInfoUI : MonoBehaviour
 
             if (nClass <= 0)
             {
-                nClass = (int)ItemClass.C;
+                nClass = (int)ItemClass.B;
             }
 
             int nCheckMaxLevel = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxLevel((ItemClass)nClass);

@@ -197,7 +197,7 @@ public class ZpItemMissile : ZpItemBase
 		if (ZpGameGlobals.m_ScriptSC && m_ScriptOwner.IsVehicleLocal())
 		{
 			//SoundFx
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded ? SOUND_FX.USE_UPMISSILE : SOUND_FX.USE_MISSILE);
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded ? SOUND_FX.MISSLE_UP_FIRE : SOUND_FX.MISSLE_FIRE);
 			ZpGameGlobals.m_ScriptSC.PlayVoiceByClass(m_ScriptOwner.m_ClassSound, SOUND_FX.BOY_ATTACKITEMUSE, 0.1f);
 		}
 	}

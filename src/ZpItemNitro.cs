@@ -71,7 +71,7 @@ public class ZpItemNitro : ZpItemBase
 		if (ZpGameGlobals.m_ScriptSC && m_ScriptOwner.IsVehicleLocal())
 		{
 			//SoundFx
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded ? SOUND_FX.USE_UPNITRO : SOUND_FX.USE_NITRO);
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded ? SOUND_FX.NITRO_UP : SOUND_FX.NITRO);
 		}
 		m_IsValidInInven = false;
 		return true;

@@ -75,7 +75,7 @@ public class ZpItemPaint : ZpItemBase
 		if (ZpGameGlobals.m_ScriptSC && m_ScriptOwner.IsVehicleLocal())
 		{
 			//SoundFx
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded ? SOUND_FX.USE_UPPAINT : SOUND_FX.USE_PAINT);
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded ? SOUND_FX.PAINT_UP_USE : SOUND_FX.PAINT_USE);
 		}
 		return true;
 	}
@@ -140,7 +140,7 @@ public class ZpItemPaint : ZpItemBase
 		{
 			ZpVehicleNotify notify = new ZpVehicleNotify(); 
 			notify.m_GameObject = m_ScriptOwner.gameObject;
-			notify.m_Event = ZpVehicleEvent.Create((m_Upgraded ? ZpVehicleEvent.Type.ITEM_PAINT_SELF_MISS : ZpVehicleEvent.Type.ITEM_PAINT_MISS));
+			notify.m_Event = ZpVehicleEvent.Create((m_Upgraded ? ZpVehicleEvent.Type.ITEM_ANI_RESULT_FAIL2 : ZpVehicleEvent.Type.ITEM_ANI_RESULT_FAIL1));
 			ZpNotificationCenter.instance.PostNotification("VEHICLE_NOTIFICATION", notify);
 		}
 	}

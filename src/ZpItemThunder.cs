@@ -61,13 +61,13 @@ public class ZpItemThunder : ZpItemBase
 
 	public override bool Execute(float InPressedTime, bool InForward = true)
 	{
-		ZpVehicleNotify.SendNotify(m_Upgraded ? ZpVehicleEvent.Type.ITEM_START : ZpVehicleEvent.Type.ITEM_THUNDER_START, m_ScriptOwner.gameObject);
+		ZpVehicleNotify.SendNotify(m_Upgraded ? ZpVehicleEvent.Type.ITEM_ANI_THROW_FORWARD2 : ZpVehicleEvent.Type.ITEM_ANI_THROW_FORWARD1, m_ScriptOwner.gameObject);
 
 		if(m_ScriptOwner.m_PartFunction)
 		{
 			// The build-up value stays 0 when the owner has no parts function, and it is sent with
 			// every strike.
-			m_buildup_value = m_ScriptOwner.m_PartFunction.GetPartsFunctionValue(DefinePartsFunction.PARTS_FUNC.THUNDER_MASTER, 0.0f);
+			m_buildup_value = m_ScriptOwner.m_PartFunction.GetPartsFunctionValue(PARTS_FUNC.THUNDER_MASTER, 0.0f);
 		}
 
 		// The item is marked used before the throw delay starts, not when the throw happens.
@@ -77,8 +77,8 @@ public class ZpItemThunder : ZpItemBase
 
 		if(ZpGameGlobals.m_ScriptSC && m_ScriptOwner.IsVehicleLocal())
 		{
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded ? ZpSoundCtrl.SOUND_FX.ITEM_THUNDER_UPGRADE : ZpSoundCtrl.SOUND_FX.ITEM_THUNDER);
-			ZpGameGlobals.m_ScriptSC.PlayVoiceByClass(m_ScriptOwner.m_ClassSound, ZpSoundCtrl.SOUND_FX.BOY_ATTACKITEMUSE, 0.1f);
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded ? SOUND_FX.THUNDERBOLT_UP_USE : SOUND_FX.THUNDERBOLT_USE);
+			ZpGameGlobals.m_ScriptSC.PlayVoiceByClass(m_ScriptOwner.m_ClassSound, SOUND_FX.BOY_ATTACKITEMUSE, 0.1f);
 		}
 
 		return true;
@@ -120,7 +120,7 @@ public class ZpItemThunder : ZpItemBase
 				if (ZpGameGlobals.m_ScriptGM.IsTeamMode () && AVehicle.m_Team == m_ScriptOwner.m_Team)
 					continue;
 
-				if (AVehicle.IsNowAffectedPattern (DefinePartsItem.BMItemType.THUNDER))
+				if (AVehicle.IsNowAffectedPattern (BMItemType.THUNDER))
 					continue;
 
 				if (m_Upgraded == true)
@@ -207,15 +207,15 @@ public class ZpItemThunder : ZpItemBase
 		// and career counters run only for the owner's local vehicle.
 		if(m_ScriptOwner && m_ScriptOwner.IsLocalSimulate())
 		{
-			ZpVehicleEvent.Type AMessageType = m_Upgraded ? 	ZpVehicleEvent.Type.ON_ITEM_THUNDER_UPG_FOR_ATTACK :
-				ZpVehicleEvent.Type.ON_ITEM_THUNDER_FOR_ATTACK;
+			ZpVehicleEvent.Type AMessageType = m_Upgraded ? 	ZpVehicleEvent.Type.ITEM_ANI_RESULT_SUCCESS2 :
+				ZpVehicleEvent.Type.ITEM_ANI_RESULT_SUCCESS1;
 			ZpVehicleNotify.SendNotify (AMessageType, m_ScriptOwner.m_GameObj);
 		}
 
 		if(m_ScriptOwner.IsVehicleLocal())
 		{	
-			ZpNotificationCenter.instance.PostNotification("SUCCESS_ITEM_MESSAGE",DefinePartsItem.BMItemType.THUNDER);
-			ZpEventListener.Broadcast("EVENT_UI_SPLASH_ATTACK_TARGET", AListSuccessTarget, DefinePartsItem.BMItemType.THUNDER, m_Upgraded);
+			ZpNotificationCenter.instance.PostNotification("SUCCESS_ITEM_MESSAGE",BMItemType.THUNDER);
+			ZpEventListener.Broadcast("EVENT_UI_SPLASH_ATTACK_TARGET", AListSuccessTarget, BMItemType.THUNDER, m_Upgraded);
 			if(ZpCareerManager.IsCareerModeGame())
 			{
 				ZpSingleton<ZpCareerManager>.instance.UpdateConditionData(ConditionType.ITEMATTACK_SUCCESS_COUNT, null, false);

@@ -70,18 +70,18 @@ public class ZpItemTurtle : ZpItemBase
 
 	public override bool Execute(float InPressedTime, bool InForward = true)
 	{
-		ZpVehicleNotify.SendNotify(m_Upgraded ? ZpVehicleEvent.Type.ITEM_START : ZpVehicleEvent.Type.ITEM_THUNDER_START, m_ScriptOwner.gameObject);
+		ZpVehicleNotify.SendNotify(m_Upgraded ? ZpVehicleEvent.Type.ITEM_ANI_THROW_FORWARD2 : ZpVehicleEvent.Type.ITEM_ANI_THROW_FORWARD1, m_ScriptOwner.gameObject);
 
 		if(m_ScriptOwner.m_PartFunction)
 		{
 			m_buildup_value = 
-			m_ScriptOwner.m_PartFunction.GetPartsFunctionValue(DefinePartsFunction.PARTS_FUNC.TURTLE_MASTER, 0.0f);
+			m_ScriptOwner.m_PartFunction.GetPartsFunctionValue(PARTS_FUNC.TURTLE_MASTER, 0.0f);
 		}
 
 		if(ZpGameGlobals.m_ScriptSC && m_ScriptOwner.IsVehicleLocal())
 		{
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded ? ZpSoundCtrl.SOUND_FX.ITEM_TURTLE_UPGRADE  : ZpSoundCtrl.SOUND_FX.ITEM_TURTLE);
-			ZpGameGlobals.m_ScriptSC.PlayVoiceByClass(m_ScriptOwner.m_ClassSound, ZpSoundCtrl.SOUND_FX.BOY_ATTACKITEMUSE, 0.1f);
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_Upgraded ? SOUND_FX.TURTLES_UP_USE  : SOUND_FX.TURTLES_USE);
+			ZpGameGlobals.m_ScriptSC.PlayVoiceByClass(m_ScriptOwner.m_ClassSound, SOUND_FX.BOY_ATTACKITEMUSE, 0.1f);
 		}
 
 		m_IsValidInInven = false;

@@ -3,20 +3,31 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 
-public class ZpItemUtil
+public static class ZpItemUtil
 {
+    /// <summary>
+    /// Slots of a set item's parts list, in body, spoiler, wheel order.
+    /// </summary>
+    public enum ItemPackagePartsID
+    {
+        BODY,
+        SPOILER,
+        WHEEL,
+        COUNT
+    }
+
     public static bool IsCarParts(int itemID)
     {
         int Index = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(itemID, KEY_ITEMDB.i_Index);
         // The type is taken from the DB index, not from itemID, so an item whose index is in the
         // 2xxxxxxx range counts even if its ID is not.
-        return GetItemType((int)Index) == AldaRo.ItemType.VEHICLE;
+        return GetItemType((int)Index) == ItemType.VEHICLE;
     }
     public static bool IsBike(int itemID)
     {
         int Index = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(itemID, KEY_ITEMDB.i_Index);
 
-        if (GetItemType((int)Index) == AldaRo.ItemType.VEHICLE)
+        if (GetItemType((int)Index) == ItemType.VEHICLE)
         {
             // The check uses the ten-thousands digit of the DB index. For example, 20120000 /
             // 10000 = 2012, and 2012 % 10 = 2. The index itself must also fall in the VEHICLE
@@ -31,7 +42,7 @@ public class ZpItemUtil
     }
     public static bool IsAvatar(int itemID)
     {
-        return GetItemType(itemID) == AldaRo.ItemType.COSTUME;
+        return GetItemType(itemID) == ItemType.COSTUME;
     }
     public static bool IsPaint(int itemID)
     {
@@ -62,7 +73,7 @@ public class ZpItemUtil
 
     public static bool IsRecipe(int itemID)
     {
-        if (GetItemType(itemID) == AldaRo.ItemType.PRODUCT)
+        if (GetItemType(itemID) == ItemType.PRODUCT)
         {
             // Within PRODUCT (7xxxxxxx), the millions digit picks the subtype: 0 recipe, 1
             // element, 2 puzzle, 3 evolution kit. For example, 72123456 / 1000000 = 72, and 72 %
@@ -74,7 +85,7 @@ public class ZpItemUtil
 
     public static bool IsElement(int itemID)
     {
-        if (GetItemType(itemID) == AldaRo.ItemType.PRODUCT)
+        if (GetItemType(itemID) == ItemType.PRODUCT)
         {
             return ((itemID / 1000000) % 10) == 1;
         }
@@ -83,7 +94,7 @@ public class ZpItemUtil
 
     public static bool IsPuzzle(int itemID)
     {
-        if (GetItemType(itemID) == AldaRo.ItemType.PRODUCT)
+        if (GetItemType(itemID) == ItemType.PRODUCT)
         {
             return ((itemID / 1000000) % 10) == 2;
         }
@@ -92,7 +103,7 @@ public class ZpItemUtil
 
     public static bool IsEvolutionKits(int itemID)
     {
-        if (GetItemType(itemID) == AldaRo.ItemType.PRODUCT)
+        if (GetItemType(itemID) == ItemType.PRODUCT)
         {
             return ((itemID / 1000000) % 10) == 3;
         }
@@ -113,29 +124,29 @@ public class ZpItemUtil
     }
 
     //! 아이템 타입을 얻는다
-    public static AldaRo.ItemType GetItemType(int itemID)
+    public static ItemType GetItemType(int itemID)
     {
-        AldaRo.ItemType retType = AldaRo.ItemType.NONE;
+        ItemType retType = ItemType.NONE;
 
         // The type comes from the ten-millions digit. For example, 27123456 / 10000000 = 2, which
         // gives VEHICLE. Values 0, 4, 8 and any ID of 100000000 or more fall through to NONE
         // unless paint or coupon applies.
         switch (itemID / 10000000)
         {
-            case 1: retType = AldaRo.ItemType.COSTUME; break;// 코스튬
-            case 2: retType = AldaRo.ItemType.VEHICLE; break;// 차량, 파츠
-            case 3: retType = AldaRo.ItemType.GOODS; break;// 재화
-            case 5: retType = AldaRo.ItemType.ACTIVE; break;// 활성화 상품
-            case 6: retType = AldaRo.ItemType.GOODS; break;// 템플릿 차량
-            case 7: retType = AldaRo.ItemType.PRODUCT; break;// 조합 상품
-            case 9: retType = AldaRo.ItemType.SPECIAL; break;// 그냥 아이템 
+            case 1: retType = ItemType.COSTUME; break;// 코스튬
+            case 2: retType = ItemType.VEHICLE; break;// 차량, 파츠
+            case 3: retType = ItemType.GOODS; break;// 재화
+            case 5: retType = ItemType.ACTIVE; break;// 활성화 상품
+            case 6: retType = ItemType.GOODS; break;// 템플릿 차량
+            case 7: retType = ItemType.PRODUCT; break;// 조합 상품
+            case 9: retType = ItemType.SPECIAL; break;// 그냥 아이템 
         }
 
         // The paint and coupon checks run after the range switch and override its result. Coupon
         // is checked last, so it wins over paint. IsPaint reads the item DB, so this is not pure
         // arithmetic on the ID.
-        if (IsPaint(itemID))    retType = AldaRo.ItemType.PAINT;	// 차량 도색
-        if (IsCoupon(itemID))   retType = AldaRo.ItemType.COUPON;	// 쿠폰
+        if (IsPaint(itemID))    retType = ItemType.PAINT;	// 차량 도색
+        if (IsCoupon(itemID))   retType = ItemType.COUPON;	// 쿠폰
 
         return retType;
     }
@@ -168,19 +179,19 @@ public class ZpItemUtil
         return ((BMAvatarClass)itemID);
     }
     //! 아이템 타입에 맞는 아이템 리소스 패스를 가져온다 ( resources.load에서 사용 )
-    public static string GetItemResourcePath(AldaRo.ItemType itemType)
+    public static string GetItemResourcePath(ItemType itemType)
     {
         switch (itemType)
         {
-            case AldaRo.ItemType.COSTUME: return "Icon/Costume/";
-            case AldaRo.ItemType.VEHICLE: return "Icon/Vehicle/";
-            case AldaRo.ItemType.GOODS: return "Icon/Goods/";
-            case AldaRo.ItemType.PAINT: return "Icon/Paint/Icon/";
-            case AldaRo.ItemType.COUPON: return "Icon/Coupon/";
-            case AldaRo.ItemType.SPECIAL: return "Icon/Special/";
-            case AldaRo.ItemType.ACTIVE: return "Icon/ActiveItems/";
-            case AldaRo.ItemType.PRODUCT: return "Icon/Ingredient/";
-            case AldaRo.ItemType.PARTS_SKILL: return "Icon/ExpertSkill/";
+            case ItemType.COSTUME: return "Icon/Costume/";
+            case ItemType.VEHICLE: return "Icon/Vehicle/";
+            case ItemType.GOODS: return "Icon/Goods/";
+            case ItemType.PAINT: return "Icon/Paint/Icon/";
+            case ItemType.COUPON: return "Icon/Coupon/";
+            case ItemType.SPECIAL: return "Icon/Special/";
+            case ItemType.ACTIVE: return "Icon/ActiveItems/";
+            case ItemType.PRODUCT: return "Icon/Ingredient/";
+            case ItemType.PARTS_SKILL: return "Icon/ExpertSkill/";
             // NONE, PARTS_SKILL-less types and any unknown type fall back to the vehicle folder.
             default: return "Icon/Vehicle/";
         }
@@ -194,7 +205,7 @@ public class ZpItemUtil
     // 굿즈아이템 타입별 패스 가져오기 (리소스 로드 용도로만 사용)
     public static string GetIconPathWithType(KMGoodsType type)
     {
-        string path = GetItemResourcePath(AldaRo.ItemType.GOODS);
+        string path = GetItemResourcePath(ItemType.GOODS);
         switch (type)
         {
             case KMGoodsType.GAMEMONEY: return path + "GOODS_GOLD";
@@ -282,7 +293,7 @@ public class ZpItemUtil
     public static GoodsType GetGoodsTypeFromID(int _nGoodsID)
     {
         GoodsType type = GoodsType.NONE;
-        if (GetItemType(_nGoodsID) == AldaRo.ItemType.GOODS)
+        if (GetItemType(_nGoodsID) == ItemType.GOODS)
         {
             // The millions digit picks the goods kind. For example, 32000000 % 10000000 = 2000000,
             // and 2000000 / 1000000 = 2, which gives GAMEMONEY. IDs in the 38xxxxxx range are
@@ -320,10 +331,10 @@ public class ZpItemUtil
     // VIP 아이콘 아이템 이름을 가져온다
     public static string GetVIPIconName(VIP_GRADE _eGrade)
     {
-        // Only grades above BRONZE read the VIP table. BRONZE and lower always get "Vip_Icon".
-        if (_eGrade > VIP_GRADE.BRONZE)
+        // Only grades above VIP_Brass read the VIP table. VIP_Brass and lower always get "Vip_Icon".
+        if (_eGrade > VIP_GRADE.VIP_Brass)
         {
-            tagVIPGradeInfo _sVIP = ZpGlobals.s_ScriptCSVDataPool.IfVIPGradeInfo.GetVIPInfo(_eGrade);
+            tagVIPInfo _sVIP = ZpGlobals.s_ScriptCSVDataPool.IfVIPGradeInfo.GetVIPInfo(_eGrade);
             return (_sVIP.strIcon);
 
         }
@@ -334,7 +345,7 @@ public class ZpItemUtil
 
 
     // 파츠 타입을 파츠 모듈 타입으로 바꾸어주는 역할
-    public static ZpInventory.VEHICLE_PARTS GetPartsType(int itemID)
+    public static ZpInventory.VEHICLE_PARTS GetPartsType(this int itemID)
     {
         return ((ZpInventory.VEHICLE_PARTS)(GetPartsID(itemID)));
     }
@@ -358,7 +369,7 @@ public class ZpItemUtil
         int nItemID = _nItemID;
         if (ZpItemUtil.IsRecipe(nItemID))
         {
-            ZpInventory.tagCraftProduct matTool = ZpGlobals.s_ScriptInventoryM.GetRecipeInfoForItemID(_nItemID);
+            tagRecipeItemInfo matTool = ZpGlobals.s_ScriptInventoryM.GetRecipeInfoForItemID(_nItemID);
             nItemID = matTool.ResultItemID;
 
         }
@@ -464,7 +475,7 @@ public class ZpItemUtil
     {
         int Index = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(itemID, KEY_ITEMDB.i_Index);
 
-        if (GetItemType((int)Index) == AldaRo.ItemType.VEHICLE)
+        if (GetItemType((int)Index) == ItemType.VEHICLE)
         {
             if ((int)(Index / 10000) % 10 == 2)
             {
@@ -1275,7 +1286,7 @@ public class ZpItemUtil
 					uiInfo.name = strBuilder.ToString();
 				}
 
-                AldaRo.ItemType itemType = ZpItemUtil.GetItemType(itemInfo.m_nTargetItemId);
+                ItemType itemType = ZpItemUtil.GetItemType(itemInfo.m_nTargetItemId);
                 string iconName = (string)ZpGlobals.s_ScriptItemDB.GetItemDB(itemInfo.m_nTargetItemId, KEY_ITEMDB.s_Icon);
                 string iconPath = ZpItemUtil.GetItemResourcePath(itemType);
                 uiInfo.iconPath = iconPath+iconName;
@@ -1288,7 +1299,7 @@ public class ZpItemUtil
                 uiInfo.name = (string)ZpGlobals.s_ScriptItemDB.GetItemDB(rewardInfo.m_nTargetID, KEY_ITEMDB.s_Name);
                 uiInfo.quantity = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(rewardInfo.m_nTargetID, KEY_ITEMDB.i_Quantity);
                 string iconName = (string)ZpGlobals.s_ScriptItemDB.GetItemDB(rewardInfo.m_nTargetID, KEY_ITEMDB.s_Icon);
-                string iconPath = ZpItemUtil.GetItemResourcePath(AldaRo.ItemType.GOODS);
+                string iconPath = ZpItemUtil.GetItemResourcePath(ItemType.GOODS);
                 uiInfo.iconPath = iconPath+iconName;
             }
             else if(rewardInfo.m_eType == RewardType.REWARD_DONE)
@@ -1298,7 +1309,7 @@ public class ZpItemUtil
                 uiInfo.itemID = rewardInfo.m_nTargetID;
                 uiInfo.name = (string)ZpGlobals.s_ScriptItemDB.GetItemDB(rewardInfo.m_nTargetID, KEY_ITEMDB.s_Name);
                 string iconName = (string)ZpGlobals.s_ScriptItemDB.GetItemDB(rewardInfo.m_nTargetID, KEY_ITEMDB.s_Icon);
-                string iconPath = ZpItemUtil.GetItemResourcePath(AldaRo.ItemType.GOODS);
+                string iconPath = ZpItemUtil.GetItemResourcePath(ItemType.GOODS);
                 uiInfo.iconPath = iconPath+iconName;
             }
 
@@ -1524,40 +1535,40 @@ public class ZpItemUtil
     /// <param name="iclass"></param>
     /// <param name="spriteBg"></param>
     /// <returns></returns>
-    static public string GetItemSpriteClassName(AldaRo.ItemClass _eClass, bool _bSpriteBg = false)
+    static public string GetItemSpriteClassName(ItemClass _eClass, bool _bSpriteBg = false)
     {
         return GetItemSpriteClassName((int)_eClass, _bSpriteBg);
     }
     static public string GetItemSpriteClassName(int iclass, bool spriteBg = false)
     {
-        AldaRo.ItemClass nItemClass = (AldaRo.ItemClass)iclass;
+        ItemClass nItemClass = (ItemClass)iclass;
         // None and any unlisted class fall back to "Class_B". For example, S gives "Class_S", and
         // with spriteBg it gives "Class_S_Bg".
-        string strKey = string.Format("Class_{0}", AldaRo.ItemClass.B);
+        string strKey = string.Format("Class_{0}", ItemClass.B);
 
         switch (nItemClass)
         {
-            case AldaRo.ItemClass.None:
-            case AldaRo.ItemClass.B:
-                strKey = string.Format("Class_{0}", AldaRo.ItemClass.B);
+            case ItemClass.None:
+            case ItemClass.B:
+                strKey = string.Format("Class_{0}", ItemClass.B);
                 break;
-            case AldaRo.ItemClass.A:
-                strKey = string.Format("Class_{0}", AldaRo.ItemClass.A);
+            case ItemClass.A:
+                strKey = string.Format("Class_{0}", ItemClass.A);
                 break;
-            case AldaRo.ItemClass.S:
-                strKey = string.Format("Class_{0}", AldaRo.ItemClass.S);
+            case ItemClass.S:
+                strKey = string.Format("Class_{0}", ItemClass.S);
                 break;
-            case AldaRo.ItemClass.SS:
-                strKey = string.Format("Class_{0}", AldaRo.ItemClass.SS);
+            case ItemClass.SS:
+                strKey = string.Format("Class_{0}", ItemClass.SS);
                 break;
-            case AldaRo.ItemClass.SSP:
-                strKey = string.Format("Class_{0}", AldaRo.ItemClass.SSP);
+            case ItemClass.SSP:
+                strKey = string.Format("Class_{0}", ItemClass.SSP);
                 break;
-            case AldaRo.ItemClass.SSS:
-                strKey = string.Format("Class_{0}", AldaRo.ItemClass.SSS);
+            case ItemClass.SSS:
+                strKey = string.Format("Class_{0}", ItemClass.SSS);
                 break;
-            case AldaRo.ItemClass.TSSS:
-                strKey = string.Format("Class_{0}", AldaRo.ItemClass.TSSS);
+            case ItemClass.TSSS:
+                strKey = string.Format("Class_{0}", ItemClass.TSSS);
                 break;
         }
 
@@ -1616,19 +1627,19 @@ public class ZpItemUtil
 
         return ((string)strKey);
     }
-    public static string GetLabelColorTextFromItemClass(AldaRo.ItemClass _eItemClass)
+    public static string GetLabelColorTextFromItemClass(ItemClass _eItemClass)
     {
         // These are NGUI inline color tags. "[-]" restores the previous color, so an unlisted
         // class leaves the text color unchanged.
         switch (_eItemClass)
         {
-            case AldaRo.ItemClass.B:	return "[FFE600]";
-            case AldaRo.ItemClass.A:	return "[78FF00]";
-            case AldaRo.ItemClass.S:	return "[FF8200]";
-            case AldaRo.ItemClass.SS:	return "[BE78FF]";
-            case AldaRo.ItemClass.SSP:	return "[FF4646]";
-            case AldaRo.ItemClass.SSS:	return "[FF4646]";
-            case AldaRo.ItemClass.TSSS:	return "[FF4646]";
+            case ItemClass.B:	return "[FFE600]";
+            case ItemClass.A:	return "[78FF00]";
+            case ItemClass.S:	return "[FF8200]";
+            case ItemClass.SS:	return "[BE78FF]";
+            case ItemClass.SSP:	return "[FF4646]";
+            case ItemClass.SSS:	return "[FF4646]";
+            case ItemClass.TSSS:	return "[FF4646]";
             default: return "[-]";
         }
     }
@@ -1642,7 +1653,7 @@ public class ZpItemUtil
         return ZpGlobals.AssetM.LoadIconTexture("Icon/Etc/None");
     }
 
-    public static void SetItemClassIcon(ref UISprite _spriteIcon, AldaRo.ItemClass _eClass, bool _bMakePixelPerfect = false)
+    public static void SetItemClassIcon(ref UISprite _spriteIcon, ItemClass _eClass, bool _bMakePixelPerfect = false)
     {
         _spriteIcon.spriteName = GetItemSpriteClassName(_eClass, false);
         if (_bMakePixelPerfect)
@@ -1655,11 +1666,11 @@ public class ZpItemUtil
         if (_spriteIcon == null)
             return;
 
-        AldaRo.ItemType nItemType = ZpItemUtil.GetItemType(_nItemID);
+        ItemType nItemType = ZpItemUtil.GetItemType(_nItemID);
         switch (nItemType)
         {
-            case AldaRo.ItemType.VEHICLE:
-            case AldaRo.ItemType.PRODUCT:
+            case ItemType.VEHICLE:
+            case ItemType.PRODUCT:
                 // Puzzles hide the sprite, but its name is still set below.
                 if (ZpItemUtil.IsPuzzle(_nItemID))
                 {
@@ -1678,7 +1689,7 @@ public class ZpItemUtil
                     _spriteIcon.MakePixelPerfect();
                 break;
 
-            case AldaRo.ItemType.COSTUME:
+            case ItemType.COSTUME:
                 // A costume shows a property sprite only when its first affect ID is positive;
                 // otherwise the sprite is hidden.
                 int affectID = (int)ZpItemDB.Instance.GetItemDB(_nItemID, KEY_ITEMDB.i_AffectID1.ToString());

@@ -54,12 +54,12 @@ public class ZpItemWarp : ZpItemBase
 
 	public override bool Execute(float InPressedTime, bool InForward = true)
 	{
-		ZpVehicleNotify.SendNotify(m_Upgraded ? ZpVehicleEvent.Type.ITEM_START : ZpVehicleEvent.Type.ITEM_THUNDER_START, m_ScriptOwner.gameObject);
+		ZpVehicleNotify.SendNotify(m_Upgraded ? ZpVehicleEvent.Type.ITEM_ANI_THROW_FORWARD2 : ZpVehicleEvent.Type.ITEM_ANI_THROW_FORWARD1, m_ScriptOwner.gameObject);
 
 		if(m_ScriptOwner.m_PartFunction)
 		{
 			m_buildupvalue = 
-				m_ScriptOwner.m_PartFunction.GetPartsFunctionValue(DefinePartsFunction.PARTS_FUNC.WARP_MASTER, 0.0f);
+				m_ScriptOwner.m_PartFunction.GetPartsFunctionValue(PARTS_FUNC.WARP_MASTER, 0.0f);
 		}
 
 		m_IsValidInInven = false;
@@ -68,7 +68,7 @@ public class ZpItemWarp : ZpItemBase
 
 		if(ZpGameGlobals.m_ScriptSC && m_ScriptOwner.IsVehicleLocal())
 		{
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(ZpSoundCtrl.SOUND_FX.WARP_USE);
+			ZpGameGlobals.m_ScriptSC.PlaySoundFx(SOUND_FX.WARP_USE);
 		}
 
 		return true;

@@ -154,7 +154,7 @@ public class ZpLeagueDialog : ZpLeagueHelper
         // Init Dictionary
         if (m_LeagueParam.Count == 0)
         {
-            for (int Tab = (int)eLeagueDialogTab.LEAGUE_ITEM; Tab < (int)eLeagueDialogTab.MAX; Tab++)
+            for (int Tab = (int)eLeagueDialogTab.LEAGUE_ITEM; Tab < (int)eLeagueDialogTab.END; Tab++)
                 m_LeagueParam.Add((eLeagueDialogTab)Tab, new Dictionary<KMLeagueClass, Dictionary<KMLeagueTier, List<ZpParameter>>>());
             foreach (var _tab in m_LeagueParam)
             {
@@ -620,7 +620,7 @@ private void SetDragPanel(bool IsAlready = false)
     // MyRank is 1-based while the panel index is 0-based. The panel only scrolls when the player
     // is below the first two rows.
     if (MyRank > 2)
-        StartCoroutine(m_DragPanel.DragMovingForIndex(MyRank - 1));
+        StartCoroutine(m_DragPanel.DragMovingForIndex(MyRank - 1, 0.001f));
 
     SetTireLabel();
     SetLeaguePanelType();

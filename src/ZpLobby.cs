@@ -139,7 +139,7 @@ public class ZpLobby : ZpMenuBase
             //! 애니메이션 시간
 			float fDuration = MainMenuScene.m_fDuration;           
             // The task bar is shown from here only on arrival from the title screen.
-            if(MainMenuScene.prevState == ZpMainMenuScene.MENU.TITLE)
+            if(MainMenuScene.prevState == ZpMainMenuScene.MENU.NULL)
             {
                 ZpTaskBar.TaskBar().Show(_isShow, fDuration, m_fShowDelay);
                 ZpTaskBar.TaskBar().SetButtonEnable(true);
@@ -474,7 +474,7 @@ public class ZpLobby : ZpMenuBase
             else if (ZpPlayerPrefs.IsSameSaveUserUID(PropertyString._DAILY_REWARD_SHOW_POPUP_DAYCOUNT) == true)
             {
                 int nDay = PlayerPrefs.GetInt(PropertyString._DAILY_REWARD_SHOW_POPUP_DAYCOUNT, 0);
-                USER_TYPE eRewardType = (USER_TYPE)(byte)PlayerPrefs.GetInt(PropertyString._DAILY_REWARD_SHOW_POPUP_REWARDTYPE, (byte)USER_TYPE.NORMAL);
+                USER_TYPE eRewardType = (USER_TYPE)(byte)PlayerPrefs.GetInt(PropertyString._DAILY_REWARD_SHOW_POPUP_REWARDTYPE, (byte)USER_TYPE.E_NORMAL_USER);
                 // A saved day count of 0 means there is nothing to show. The friends ranking popup
                 // is queued only together with a daily reward.
                 if (nDay > 0)
@@ -509,7 +509,7 @@ public class ZpLobby : ZpMenuBase
             // Only the open count of 0 case is queued here. A nonzero count goes through
             // SmartPopUpOpen's entry counting.
             if (ZpGlobals.PlayerM.isSmartPopupEnable && ZpGlobals.PlayerM.isSmartPopupOpenCount == 0
-                && ZpGlobals.PlayerM.SmartPopIndex != ePackageList.NONE
+                && ZpGlobals.PlayerM.SmartPopIndex != eSmartPopUpInfo.NONE
                 && !ZpSingleton<ZpPopUpDialogManager>.instance.IsContainPopup(ZpPopUpDialogManager.POPUP_TYPE.SMART_POPUP))
             {
                 ZpEventListener.Broadcast("SMART_POPUP");
@@ -595,7 +595,7 @@ public class ZpLobby : ZpMenuBase
 
     void PopupCheck_ReturnToGame()
     {
-        if (ZpGlobals.PlayerM.RequestInfoList.Contains((short)ReqInfo.RETURN_TO_GAME))
+        if (ZpGlobals.PlayerM.RequestInfoList.Contains((short)RequestType.REQUEST_RETURN_EVENT_POPUP))
         {
             ZpEventListener.Broadcast(NETEVENT.NET_POPUPMANAGER_ADD_RETURN_TO_GAME.ToString());
         }
@@ -658,7 +658,7 @@ public class ZpLobby : ZpMenuBase
     /// </summary>
     IEnumerator PopupCheck_WeeklyRankReward()
     {
-        if (ZpGlobals.PlayerM.RequestInfoList.Contains((short)ReqInfo.WEEKLY_RANK_REWARD))
+        if (ZpGlobals.PlayerM.RequestInfoList.Contains((short)RequestType.REQUEST_WEEKLY_RANK))
         {
             ZpGlobals.Network.SendTCP_WeeklyRankUpdate();
             IsWaitReceive = true;
@@ -674,7 +674,7 @@ public class ZpLobby : ZpMenuBase
 
     IEnumerator PopupCheck_SchoolTransfer()
     {
-        if (ZpGlobals.PlayerM.RequestInfoList.Contains((short)ReqInfo.TRANSFER_SCHOOL))
+        if (ZpGlobals.PlayerM.RequestInfoList.Contains((short)RequestType.REQUEST_SCHOOL_TRANSFER))
         {
             ZpGlobals.Network.SendTCP_SchoolCompetition_Transfer_Progress();
             IsWaitReceive = true;
@@ -877,7 +877,7 @@ public class ZpLobby : ZpMenuBase
 		if(_bSuccess && null != Ranking && !NGUITools.GetActive(Ranking.gameObject))
 		{
 			ZpGlobals.PlayerM.ClearFriendsRankingInfo();
-			ZpGlobals.Network.SendTCP_GetSocialFriendsList(isRanking: true);
+			ZpGlobals.Network.SendTCP_GetSocialFriendsList(true);
 		}
 		else if(!_bSuccess)
 		{
@@ -934,7 +934,7 @@ public class ZpLobby : ZpMenuBase
                     {
                         Ranking.InitializeRanking(ZpGlobals.PlayerM.RankingBaseInfo);
                     }
-                    ZpGlobals.Network.SendTCP_GetSocialFriendsList(isRanking: true);
+                    ZpGlobals.Network.SendTCP_GetSocialFriendsList(true);
                 }
             }
             else
@@ -1172,7 +1172,7 @@ public class ZpLobby : ZpMenuBase
         {
             //! 애니메이션 시간
             float fDuration = MainMenuScene.m_fDuration;
-            if (ZpMainMenuScene.MENU.TITLE == MainMenuScene.prevState)
+            if (ZpMainMenuScene.MENU.NULL == MainMenuScene.prevState)
             {
                 ZpTaskBar.TaskBar().Show(_isShow, fDuration, m_fShowDelay);
                 ZpTaskBar.TaskBar().SetButtonEnable(true);
@@ -1296,7 +1296,7 @@ public class ZpLobby : ZpMenuBase
         {
             if (ZpGlobals.PlayerM.SmartPopReadyCount >= ZpGlobals.PlayerM.isSmartPopupOpenCount)
             {
-                if (ZpGlobals.PlayerM.SmartPopIndex != ePackageList.NONE && !ZpSingleton<ZpPopUpDialogManager>.instance.IsContainPopup( ZpPopUpDialogManager.POPUP_TYPE.SMART_POPUP ))
+                if (ZpGlobals.PlayerM.SmartPopIndex != eSmartPopUpInfo.NONE && !ZpSingleton<ZpPopUpDialogManager>.instance.IsContainPopup( ZpPopUpDialogManager.POPUP_TYPE.SMART_POPUP ))
                 {
                     ZpEventListener.Broadcast("SMART_POPUP");
 

@@ -273,7 +273,7 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 		// Only REWARDED does anything beyond logging: it asks the server to deliver the reward.
 		// The same rule holds for the OnShow* callbacks below.
 		NMUiView.ShowCouponView(viewState => {
-			if(viewState == NMUiViewState.CREATED) {
+			if(viewState == NMUiViewState.OPENED) {
 				Debug.Log("Coupon view is opened.");
 			} else if(viewState == NMUiViewState.FAILED) {
 				Debug.Log("Coupon view is failed.");
@@ -580,7 +580,7 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 	{				
 		Debug.Log("[Callback] OnShowNoticeView : " + viewState);
 
-		if(viewState == NMUiViewState.CREATED) 
+		if(viewState == NMUiViewState.OPENED) 
 		{
 			Debug.Log("Notice view is opened.");
 		} 
@@ -605,7 +605,7 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 	{		
 		Debug.Log("[Callback] OnShowPromotionView : " + viewState);
 		
-		if(viewState == NMUiViewState.CREATED) 
+		if(viewState == NMUiViewState.OPENED) 
 		{
 			Debug.Log("Promotion view is opened.");
 		} 
@@ -630,7 +630,7 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 	{
 		Debug.Log("[Callback] OnShowAchievementView : " + viewState);
 		
-		if(viewState == NMUiViewState.CREATED) 
+		if(viewState == NMUiViewState.OPENED) 
 		{
 			Debug.Log("Achievement view is opened.");
 		} 
@@ -655,7 +655,7 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 	{
 		Debug.Log("[Callback] OnCreateCouponView : " + viewState);
 
-		if(viewState == NMUiViewState.CREATED) 
+		if(viewState == NMUiViewState.OPENED) 
 		{
 			Debug.Log("Coupon view is opened.");
 		} 
@@ -680,7 +680,7 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 	{
 		Debug.Log("[Callback] OnShowCustomerSupportView : " + viewState);
 		
-		if(viewState == NMUiViewState.CREATED) 
+		if(viewState == NMUiViewState.OPENED) 
 		{
 			Debug.Log("CustomerSupport view is opened.");
 		} 
@@ -705,7 +705,7 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 	{
 		Debug.Log("[Callback] OnShowGameReviewView : " + viewState);
 		
-		if(viewState == NMUiViewState.CREATED)
+		if(viewState == NMUiViewState.OPENED)
 		{
 			Debug.Log("Game review view is opened.");
 		} 

@@ -100,6 +100,7 @@ public class ZpLog : MonoBehaviour {
 		, Packet
 		, WPacket
 		, None
+		, ixbeTor
 	}
 
 	/// <summary>
@@ -285,7 +286,7 @@ public class ZpLog : MonoBehaviour {
 		string APostURL;
 		// Non-release servers post to the second URL. Without an asset manager, the first URL is
 		// used.
-		if (ZpGlobals.AssetM && ZpGlobals.AssetM.m_Server != E_Server.Release ){ // 릴리즈 서버가 아닌 경우 PC URL PHP에 리포트 전송.
+		if (ZpGlobals.AssetM && ZpGlobals.AssetM.m_Server != ZpAssetManager.SERVER.LIVE ){ // 릴리즈 서버가 아닌 경우 PC URL PHP에 리포트 전송.
 			APostURL = m_PostCrashURL_PC;
 		}else{
 			APostURL = m_PostCrashURL;

@@ -894,7 +894,7 @@ public class ZpUITest : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
 	{
 		// Any other version type shows a dialog whose button message "MSG_ONVERSION_GOTO_MARKET"
 		// opens the store, and the state stays VersionCheck.
-		if(InResult == VersionType.Current_Version || InResult == VersionType.Recommend_Versoin)
+		if(InResult == VersionType.latest_Version || InResult == VersionType.Recommend_Versoin)
 		{
 			MSG_ONVERSION_NEXT_STATE();
 		}
@@ -1071,10 +1071,10 @@ public class ZpUITest : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
 		}
 
 		// The event check, and so the rest of the login, is broadcast only on the TITLE scene, or
-		// on STARTUP when the scene manager carries a ZpUITest. Elsewhere the chain stops after
+		// on TEST_UI when the scene manager carries a ZpUITest. Elsewhere the chain stops after
 		// the friend batches.
 		if(ZpGlobals.SceneM.CurrentScene == ZpSceneManager.RMScene.TITLE
-			|| (ZpGlobals.SceneM.GetComponent<ZpUITest>() != null && ZpGlobals.SceneM.CurrentScene == ZpSceneManager.RMScene.STARTUP))
+			|| (ZpGlobals.SceneM.GetComponent<ZpUITest>() != null && ZpGlobals.SceneM.CurrentScene == ZpSceneManager.RMScene.TEST_UI))
 		{
 			ZpEventListener.Broadcast(NETEVENT.NET_LOGIN_EVENT_CHECK.ToString());
 		}

@@ -1143,7 +1143,7 @@ public class ZpLoginScene : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
         // success.
         if (ZpGlobals.UsingNetwork == true && ZpGlobals.PlayerM.IsFirstLogin == true)
         {
-            ZpInputNickName dialog = ZpGlobals.GlobalGUI.CreateDialogInputNickName();
+            ZpInputNickName dialog = ZpGlobals.GlobalGUI.CreateDialogInputNickName(false);
             while (dialog.bSetSuccess == false)
             {
                 yield return null;
@@ -1474,7 +1474,7 @@ public class ZpLoginScene : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
     {
         // These two values continue to SocialInit. Every other value shows a dialog without a
         // close button whose action is MSG_ONVERSION_GOTO_MARKET.
-        if (InResult == VersionType.RequireForceUpdate || InResult == VersionType.Recommend_Versoin)
+        if (InResult == VersionType.latest_Version || InResult == VersionType.Recommend_Versoin)
             MSG_ONVERSION_NEXT_STATE();
         else
             ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBoxWithoutClose, "MSG_ONVERSION_GOTO_MARKET", string.Empty, ZpGlobalText.Instance.GetString("VersionCheckMessageRequired"), ZpGlobalText.Instance.GetString("VersionCheckMessageTitle"));
@@ -1633,7 +1633,7 @@ public class ZpLoginScene : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
 
         // Only broadcasts in the title scene, or in the test scene when ZpUITest is present, so
         // the request-info step is not restarted elsewhere.
-        if (ZpGlobals.SceneM.CurrentScene == ZpSceneManager.RMScene.TITLE || (ZpGlobals.SceneM.GetComponent<ZpUITest>() != null && ZpGlobals.SceneM.CurrentScene == ZpSceneManager.RMScene.TEST))
+        if (ZpGlobals.SceneM.CurrentScene == ZpSceneManager.RMScene.TITLE || (ZpGlobals.SceneM.GetComponent<ZpUITest>() != null && ZpGlobals.SceneM.CurrentScene == ZpSceneManager.RMScene.TEST_UI))
             ZpEventListener.Broadcast(NETEVENT.NET_LOGIN_EVENT_CHECK.ToString());
     }
 

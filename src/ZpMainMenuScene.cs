@@ -4,7 +4,6 @@ using System.Text;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson;
-using IFacebook;
 public class ZpMainMenuScene : MonoBehaviour
 {
     [HideInInspector]
@@ -138,7 +137,7 @@ public class ZpMainMenuScene : MonoBehaviour
         // Same as above: Store must already be loaded before this is called.
         ZpStore_StoreManager_ItemTypeCategoryTab tabmanager = Store.StoreManager.ItemTypeCategoryTab;
         if( menuState == MENU.STORE ||  menuState == MENU.STORE_AVATAR || menuState == MENU.STORE_VEHICLE ||  menuState == MENU.STORE_DISNEY){
-            if( tabmanager.getCurrentItemType == ZpStore_StoreManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.VEHICLE && tabmanager.VehiclePartsCategoryTab.getCurrentCategoryTab == ZpStore_StoreManager_VehiclePartsCategoryTab.VEHICLE_PARTS_CATEGORY_TAB.BODY)
+            if( tabmanager.getCurrentItemType == ZpStore_StoreManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.VEHICLE && tabmanager.VehiclePartsCategoryTab.getCurrentCategoryTab == ZpInventory.VEHICLE_PARTS.BODY)
                 return true;
         }
         return false;
@@ -984,7 +983,7 @@ public class ZpMainMenuScene : MonoBehaviour
         // Captured before any delay. The channel popup opens centred when a game-mode popup
         // exists, and at the click position otherwise.
         bool bPrevGameMode = GameModeSelect != null;
-        ZpTaskBar.TaskBar().Show(false, _fDuration, 0.0f, null, ZpTaskBar.TaskBar().gameObject, ZpTaskBar.TaskBar().GetHideFinishedCallFunction);
+        ZpTaskBar.TaskBar().Show(false, _fDuration, 0.0f, null, ZpTaskBar.TaskBar().gameObject, ZpTaskBar.TaskBar().m_strHideFinishedCallFunction);
 
         yield return new WaitForSeconds(_fDuration);
         if( IsInGarage() ){
@@ -1025,7 +1024,7 @@ public class ZpMainMenuScene : MonoBehaviour
         ShowGameModeSelect(true, true, Mode);
     }
 
-	public void ShowGameModeSelect(bool isShow, bool bMulti, SolleNixMode Mode = SolleNixMode.NONE)
+	public void ShowGameModeSelect(bool isShow, bool bMulti = false, SolleNixMode Mode = SolleNixMode.NONE)
     {
 		if(!bMulti && m_SeletedChannel == KMChannelType.NONE)
 			m_SeletedChannel = KMChannelType.NONE;
@@ -1049,7 +1048,7 @@ public class ZpMainMenuScene : MonoBehaviour
         // CoroutineShowChannelSelect, so it is not hidden again.
         if (m_SeletedChannel == KMChannelType.NONE)
         {
-            ZpTaskBar.TaskBar().Show(false, _fDuration, 0.0f, null, null, ZpTaskBar.TaskBar().GetHideFinishedCallFunction);
+            ZpTaskBar.TaskBar().Show(false, _fDuration, 0.0f, null, null, ZpTaskBar.TaskBar().m_strHideFinishedCallFunction);
             yield return new WaitForSeconds(_fDuration);
         }
         if( IsInGarage() ){

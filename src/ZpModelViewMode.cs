@@ -181,7 +181,7 @@ public class ZpModelViewMode : MonoBehaviour
 		{
 			for (int i = 0; i < m_arrayFadeInOutObj.Length; ++i)
 			{
-				ZpGlobals.GlobalGUI.TweenAlphaAnimation(m_arrayFadeInOutObj[i], _InShow == true ? 0f : 1f, m_fDuration);
+				ZpGlobals.GlobalGUI.TweenAlphaAnimation(m_arrayFadeInOutObj[i], _InShow == true ? 0f : 1f, m_fDuration, 0f, UITweener.Method.Linear);
 			}
 		}
 

@@ -19,7 +19,7 @@ public partial class ZpNetwork : MonoBehaviour {
   [HideInInspector] public C2SPacketEnum m_TryRecentPacketSend = C2SPacketEnum.CMD_NONE;
   [HideInInspector] public C2SPacketEnum m_RecentPacketSend = C2SPacketEnum.CMD_NONE;
   [HideInInspector] public C2SPacketEnum m_RecentPacketReceive = C2SPacketEnum.CMD_NONE;
-  [HideInInspector] public ClientErrorMessage m_RecentNetError = ClientErrorMessage.None;
+  [HideInInspector] public ClientErrorMessage m_RecentNetError = ClientErrorMessage.SUCCESS;
 
   public string m_ProfileURLAddress;
 
@@ -148,7 +148,7 @@ public partial class ZpNetwork : MonoBehaviour {
     m_ProfileURLAddress = profileServer;
   }
 
-  public void DisconnectTCP(bool IsError) {
+  public void DisconnectTCP(bool IsError = false) {
     if (m_ConnectionTCP != null && m_ConnectionTCP.m_Connected) {
       // The flag and the disconnect callback are cleared before Disconnect, so IsConnectionTCP is
       // already false and no callback runs for this close.

@@ -212,7 +212,7 @@ public class ZpPatternIceField : ZpPatternItemBase
             // The listener is only active while the notify runs, so a SetIsItemDeffence event it
             // raises reaches this field before m_IsDefence is read below.
             ZpEventListener.AddListener("SetIsItemDeffence", this);
-            ZpVehicleNotify.SendNotify( m_Upgrade ? ZpVehicleEvent.Type.ITEM_ICE_FIELD_COLLIDE2 : ZpVehicleEvent.Type.ITEM_ICE_FIELD_COLLIDE1 , Vehicle.gameObject , m_buildupvalue );
+            ZpVehicleNotify.SendNotify( m_Upgrade ? ZpVehicleEvent.Type.ITEM_ICE_BALL_COLLIDE : ZpVehicleEvent.Type.ITEM_ICE_FIELD_COLLIDE , Vehicle.gameObject , m_buildupvalue );
             ZpEventListener.RemoveListener("SetIsItemDeffence", this);
 
             // In multiplayer the use is also sent to the others, with the captured kart's slot

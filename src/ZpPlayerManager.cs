@@ -2019,23 +2019,23 @@ public class ZpPlayerManager : MonoBehaviour
 
 		switch( goodsType )
 		{
-			case (byte)GAMEGOODS.TYPE_ENERGY:	strMessage = "MailBox_Message_Energy_Get";
+			case (byte)KMGoodsType.ENERGY:	strMessage = "MailBox_Message_Energy_Get";
 												strBuffer = ZpGlobalText.Instance.GetString("Energy_TaskTitle");
 												strBuffer2 = ZpUIHelper.GetValueToCommaNumber(totalAmount-Energy);
 			break;
-			case (byte)GAMEGOODS.TYPE_GOLD: 	strMessage = "MailBox_Message_Get";
+			case (byte)KMGoodsType.GAMEMONEY: 	strMessage = "MailBox_Message_Get";
 												strBuffer =  ZpUIHelper.GetValueToCommaNumber(totalAmount-GameMoneyGold);
 												strBuffer2 = ZpGlobalText.Instance.GetString("GameMoney_TaskTitle");
 			break;
-			case (byte)GAMEGOODS.TYPE_STAR: 	strMessage = "MailBox_Message_Get";
+			case (byte)KMGoodsType.CASH: 	strMessage = "MailBox_Message_Get";
 												strBuffer = ZpUIHelper.GetValueToCommaNumber(totalAmount-CashStar);
 												strBuffer2 = ZpGlobalText.Instance.GetString("Cash_TaskTitle");
 			break;
-			case (byte)GAMEGOODS.TYPE_PREMIUM_POINT: 	strMessage = "MailBox_Message_Get";
+			case (byte)KMGoodsType.PREMIUMPOINT: 	strMessage = "MailBox_Message_Get";
 												strBuffer = ZpUIHelper.GetValueToCommaNumber(totalAmount-PremiumPoint);
 												strBuffer2 = ZpGlobalText.Instance.GetString("Premiempoint_TaskTitle");
 			break;
-			case (byte)GAMEGOODS.TYPE_GOLDCOUPON:
+			case (byte)KMGoodsType.COUPON:
 												strMessage = "MailBox_Message_Energy_Get";
 												strBuffer = ZpGlobalText.Instance.GetString("GoldTicketCount");
 												strBuffer2 = ZpUIHelper.GetValueToCommaNumber(totalAmount-ZpGlobals.PlayerM.GetCouponCount(KMCouponType.ENTER_GOLD_CHANNEL));
@@ -2057,15 +2057,15 @@ public class ZpPlayerManager : MonoBehaviour
 		string strBuffer2 = string.Empty;
 		switch( goodsType )
 		{
-			case (byte)GAMEGOODS.TYPE_ENERGY:	strMessage = "MailBox_Message_Energy_Get";
+			case (byte)KMGoodsType.ENERGY:	strMessage = "MailBox_Message_Energy_Get";
 												strBuffer = ZpGlobalText.Instance.GetString("Energy_TaskTitle");
 												strBuffer2 = ZpUIHelper.GetValueToCommaNumber(getCount);
 			break;
-			case (byte)GAMEGOODS.TYPE_GOLD: 	strMessage = "MailBox_Message_Get";
+			case (byte)KMGoodsType.GAMEMONEY: 	strMessage = "MailBox_Message_Get";
 												strBuffer =  ZpUIHelper.GetValueToCommaNumber(getCount);
 												strBuffer2 = ZpGlobalText.Instance.GetString("GameMoney_TaskTitle");
 			break;
-			case (byte)GAMEGOODS.TYPE_STAR: 	strMessage = "MailBox_Message_Get";
+			case (byte)KMGoodsType.CASH: 	strMessage = "MailBox_Message_Get";
 												strBuffer = ZpUIHelper.GetValueToCommaNumber(getCount);
 												strBuffer2 = ZpGlobalText.Instance.GetString("Cash_TaskTitle");
 			break;
@@ -2085,25 +2085,25 @@ public class ZpPlayerManager : MonoBehaviour
 		switch(goodsType) 
 		{
 		//연료
-		case (byte)GAMEGOODS.TYPE_ENERGY: 
+		case (byte)KMGoodsType.ENERGY: 
 			Energy = totalAmount;
 			break;
 		//골드
-		case (byte)GAMEGOODS.TYPE_GOLD: 
+		case (byte)KMGoodsType.GAMEMONEY: 
 			GameMoneyGold = totalAmount;
 			break;
 		//보석
-		case (byte)GAMEGOODS.TYPE_STAR: 
+		case (byte)KMGoodsType.CASH: 
 			CashStar = totalAmount;
 			break;
 		//매직포인트
-		case (byte)GAMEGOODS.TYPE_MAGICPOINT: 
+		case (byte)KMGoodsType.MAGICPOINT: 
 			// Only magic point also broadcasts OnRefreshMagicPoint.
 			MagicPoint = totalAmount;
 			ZpEventListener.Broadcast( (KMEventIDTable.OnRefreshMagicPoint).ToString() );
 			break;
 		//프리미엄 포인트
-		case (byte)GAMEGOODS.TYPE_PREMIUM_POINT: 
+		case (byte)KMGoodsType.PREMIUMPOINT: 
 			PremiumPoint = totalAmount;
 			break;
 		}

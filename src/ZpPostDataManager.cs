@@ -51,7 +51,7 @@ public class ZpPostDataManager : ZpSingleton<ZpPostDataManager>
     {
         // Only ENERGY goes to the energy list; every other type lives in the rest list, matching
         // Categorize.
-        if (removePost.type == (int)Mail_TYPE.ENERGY)
+        if (removePost.type == (int)KMPostType.FLOWER)
             return instance.m_PostListEnergy.Remove(removePost);
         else
             return instance.m_PostListRest.Remove(removePost);
@@ -89,7 +89,7 @@ public class ZpPostDataManager : ZpSingleton<ZpPostDataManager>
 
     private void Categorize(AldaRo.KMPost post)
     {
-        if (post.type == (int)Mail_TYPE.ENERGY)
+        if (post.type == (int)KMPostType.FLOWER)
             m_PostListEnergy.Add(post);
         else
             m_PostListRest.Add(post);

@@ -147,25 +147,25 @@ public abstract class ZpPostTab_Basis : MonoBehaviour, IPostTabBasis
             switch (this.postType)
             {
                 case ZpPostTab_Basis.POSTTYPE.ENERGY:
-                    if (post.type == (int)Mail_TYPE.ENERGY)
+                    if (post.type == (int)KMPostType.FLOWER)
                         sortPostList.Add(post);
                     break;
 
                 case ZpPostTab_Basis.POSTTYPE.GOLD:
-                    if (post.type == (int)Mail_TYPE.GOLD)
+                    if (post.type == (int)KMPostType.GOLD)
                         sortPostList.Add(post);
                     break;
 
                 case ZpPostTab_Basis.POSTTYPE.STAR:
-                    if (post.type == (int)Mail_TYPE.STAR)
+                    if (post.type == (int)KMPostType.STAR)
                         sortPostList.Add(post);
                     break;
                 // The default case, which covers ITEM and the remaining types, takes every post
                 // type other than star, gold and energy.
                 default:
-                    if (post.type != (int)Mail_TYPE.STAR &&
-                        post.type != (int)Mail_TYPE.GOLD &&
-                        post.type != (int)Mail_TYPE.ENERGY)
+                    if (post.type != (int)KMPostType.STAR &&
+                        post.type != (int)KMPostType.GOLD &&
+                        post.type != (int)KMPostType.FLOWER)
                         sortPostList.Add(post);
                     break;
             }
@@ -194,23 +194,23 @@ public abstract class ZpPostTab_Basis : MonoBehaviour, IPostTabBasis
             switch (this.postType)
             {
                 case ZpPostTab_Basis.POSTTYPE.ENERGY:
-                    if (post.type == (int)Mail_TYPE.ENERGY)
+                    if (post.type == (int)KMPostType.FLOWER)
                         sortPostList.Add(post);
                     break;
 
                 case ZpPostTab_Basis.POSTTYPE.GOLD:
-                    if (post.type == (int)Mail_TYPE.GOLD)
+                    if (post.type == (int)KMPostType.GOLD)
                         sortPostList.Add(post);
                     break;
 
                 case ZpPostTab_Basis.POSTTYPE.STAR:
-                    if (post.type == (int)Mail_TYPE.STAR)
+                    if (post.type == (int)KMPostType.STAR)
                         sortPostList.Add(post);
                     break;
                 default:
-                    if (post.type != (int)Mail_TYPE.STAR &&
-                        post.type != (int)Mail_TYPE.GOLD &&
-                        post.type != (int)Mail_TYPE.ENERGY)
+                    if (post.type != (int)KMPostType.STAR &&
+                        post.type != (int)KMPostType.GOLD &&
+                        post.type != (int)KMPostType.FLOWER)
                         sortPostList.Add(post);
                     break;
             }

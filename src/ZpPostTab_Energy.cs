@@ -94,7 +94,7 @@ public class ZpPostTab_Energy : ZpPostTab_Basis
         }
 
         if (nTotalEnergy > 0)
-            ZpGlobals.PlayerM.ViewPostGetMessageAll(E_PostType.ENERGY, nTotalEnergy);
+            ZpGlobals.PlayerM.ViewPostGetMessageAll((byte)KMGoodsType.ENERGY, nTotalEnergy);
 
         RefreshGridPanel();
     }
@@ -109,7 +109,7 @@ public class ZpPostTab_Energy : ZpPostTab_Basis
         // Only energy sent by a user (fromUserUid > 0) offers a reply. The name is looked up among
         // game friends, then social friends, and no prompt is shown without a name. The post
         // itself is not removed here.
-        if (post != null && post.type == (int)Mail_TYPE.ENERGY && post.fromUserUid > 0)
+        if (post != null && post.type == (int)KMPostType.FLOWER && post.fromUserUid > 0)
         {
             string nickName = ZpGlobals.PlayerM.GetGameFriendName(post.fromUserUid);
 

@@ -80,7 +80,7 @@ public class ZpRankAnimation : MonoBehaviour
 		}
 		else
 		{
-			ZpSoundControlManager.PlayEffectSound(m_strRankSound);
+			ZpSoundControlManager.PlayEffectSound(m_strRankSound, false);
 		}
 		_Particle.emit = true;
 

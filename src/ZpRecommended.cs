@@ -51,11 +51,11 @@ public class ZpRecommended : MonoBehaviour {
 		{
 		// Only gold and cash prices are checked. Any other price type goes straight to the confirm
 		// dialog.
-		case (int)PriceType.GOLD:
+		case (int)KMGoodsType.GAMEMONEY:
 			if( !ZpItemUtil.CheckEnoughGameMoney(recommendInfo.priceValue, true) )	
 				return false;
 			break;
-		case (int)PriceType.CASH:
+		case (int)KMGoodsType.CASH:
 			if( !ZpItemUtil.CheckEnoughCash(recommendInfo.priceValue, true) )	
 				return false;
 			break;

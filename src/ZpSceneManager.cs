@@ -96,7 +96,8 @@ public class ZpSceneManager : MonoBehaviour
         TW,
         CN,
         EN,
-        JP
+        JP,
+        NONE     // no country: the CDN paths carry no country folder
     }
     public RMCountry m_Country;
 

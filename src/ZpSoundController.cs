@@ -804,10 +804,10 @@ public class ZpSoundController : MonoBehaviour
                 // volume of 0.4.
                 float WIND_NOISE_VOLUME = ZpGameGlobals.GetVehicleLOCAL().m_CurrentSpeedPerHour / ZpGameGlobals.GetVehicleLOCAL().GetMaxSpeedKPHDefault();
 
-                // This loop walks the enum by integer, so WHEELTRAIL_GROUND0 through
-                // WHEELTRAIL_GROUND2 must be consecutive values. It only sets volume; these
+                // This loop walks the enum by integer, so ROAD_ASPHALT_01 through
+                // ROAD_WOOD_01 (the road sounds) must be consecutive values. It only sets volume; these
                 // sources are only started outside this class.
-                for (int i = (int) SOUND_FX.WHEELTRAIL_GROUND0; i <= (int) SOUND_FX.WHEELTRAIL_GROUND2; i++)
+                for (int i = (int) SOUND_FX.ROAD_ASPHALT_01; i <= (int) SOUND_FX.ROAD_WOOD_01; i++)
                 {
                     SoundFx WHEELTRAIL_GROUND = GetSoundFx((SOUND_FX) i);
                     if (WHEELTRAIL_GROUND && ZpGameGlobals.m_SoundVolmn_EFF > 0f)
@@ -820,7 +820,7 @@ public class ZpSoundController : MonoBehaviour
             SoundFx ENGINE_SFX = GetSoundFx(SOUND_FX.ENGINE);
             SoundFx ENGINE_IDLE_SFX = GetSoundFx(SOUND_FX.ENGINE_IDLE);
 
-            for (int i = (int) SOUND_FX.WHEELTRAIL_GROUND0; i <= (int) SOUND_FX.WHEELTRAIL_GROUND2; i++)
+            for (int i = (int) SOUND_FX.ROAD_ASPHALT_01; i <= (int) SOUND_FX.ROAD_WOOD_01; i++)
             {
                 SoundFx WHEELTRAIL_GROUND = GetSoundFx((SOUND_FX) i);
                 if (WHEELTRAIL_GROUND && WHEELTRAIL_GROUND.m_Source.isPlaying)
@@ -953,7 +953,7 @@ public class ZpSoundController : MonoBehaviour
 	/// values, starting at BOY, serve as name prefixes. For example, BOY_ATTACKITEMSUCCESS loses
 	/// its "BOY_" and gets InClass's name prepended.
 	/// </summary>
-	public void PlayVoiceByClass(ZpVehicleBase.SOUND_CLASS InClass, SOUND_FX InSound, float InDelay)
+	public void PlayVoiceByClass(ZpVehicleBase.SOUND_CLASS InClass, SOUND_FX InSound, float InDelay = 0f)
     {
         string SOUND_NAME       = InSound.ToString();
         string SOUND_TEMP       = SOUND_NAME;

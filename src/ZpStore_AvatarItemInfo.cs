@@ -169,11 +169,11 @@ public class ZpStore_AvatarItemInfo : ZpInfoBase
             if (true == ZpGlobals.UsingNetwork)
             {
                 // m_bVIPitem picks the VIP purchasing place for the server.
-                ZpGlobals.Network.SendTCP_REQ_BuyItem(ItemInfo.SN, ItemInfo.ItemID, Price.GetPriceType(), bOriginalParts, m_bVIPitem ? AldaRo.PurchasingPlace.VIP : AldaRo.PurchasingPlace.NONE);
+                ZpGlobals.Network.SendTCP_REQ_BuyItem(ItemInfo.SN, ItemInfo.ItemID, (int)Price.GetPriceType(), bOriginalParts, m_bVIPitem ? AldaRo.PurchasingPlace.VIP_STORE : AldaRo.PurchasingPlace.NORMAL_STORE);
             }
             else
             {
-                buyItemWithoutNetwork(ItemInfo, Price.GetPriceType(), bOriginalParts, curPartsUid);
+                buyItemWithoutNetwork(ItemInfo, (int)Price.GetPriceType(), bOriginalParts, curPartsUid);
             }
         }
 

@@ -251,7 +251,7 @@ public class ZpStore_StoreManager_EtcCategoryTab : MonoBehaviour
 			break;
 		default:
 			ZpGlobals.GlobalGUI.ShowMenu(false, m_ItemInfo.gameObject, durationItem, hideDelayItem, localPosition, m_ItemInfo.m_HidePos);
-			if (StoreManager.ItemTypeCategoryTab.getCurrentItemType == ZpStore_StoreManager_ItemTypeCategoryTab.ITEM_TYPE_TAB.VEHICLE)
+			if (StoreManager.ItemTypeCategoryTab.getCurrentItemType == ZpStore_StoreManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.VEHICLE)
 			{
 				m_ItemInfo.AvatarItemInfo.Show(false);
 				m_ItemInfo.VehicleItemInfo.Show(true);

@@ -181,7 +181,7 @@ public class ZpStore_StoreManager_ItemTypeCategoryTab : MonoBehaviour
 	{
 		// A grade below 1 gets a message box. Otherwise the tab does not switch here and waits for
 		// the server reply handled in NET_VIP_STORE_ITEMLIST_UPDATE.
-		if( ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_VIPInfo.m_VipGrade < 1)
+		if( (int)ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_VIPInfo.m_VipGrade < 1)
 		{
 			// 첫날 제외 VIP 등급 존재 X - 해당 기능은 면책하러 가기(디폴트) 버튼만 있음
 			ZpPopupDialogBase.m_bForceStartClickPos = true;

@@ -70,7 +70,7 @@ public class ZpStore_VehicleItemInfo : ZpInfoBase
 	{
 		if(ItemInfo.PackageID > 0 && ZpGlobals.SceneM != null
 			&& ZpGlobals.SceneM.MainMenuScene.Store.StoreManager.ItemTypeCategoryTab.getCurrentItemType == ZpStore_StoreManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.ETC
-			&& ((int)ZpGlobals.SceneM.MainMenuScene.Store.StoreManager.ItemTypeCategoryTab.EtcTab.getCurrentCategoryTab == (int)EtcItemCategory.PACKAGE))
+			&& ((int)ZpGlobals.SceneM.MainMenuScene.Store.StoreManager.ItemTypeCategoryTab.EtcTab.getCurrentCategoryTab == (int)ZpStore_StoreManager_EtcCategoryTab.ETC_CATEGORY_TAB.PACKAGE))
 		{
 			return true;
 		}
@@ -153,7 +153,7 @@ public class ZpStore_VehicleItemInfo : ZpInfoBase
             {
                 if (ZpGlobals.UsingNetwork)
                 {
-                    ZpGlobals.Network.SendTCP_Tuning_BuyPaint(ItemInfo.SN, ItemInfo.ItemID, (m_bVIPitem ? AldaRo.PurchasingPlace.VIP : AldaRo.PurchasingPlace.SHOP));
+                    ZpGlobals.Network.SendTCP_Tuning_BuyPaint(ItemInfo.SN, ItemInfo.ItemID, (m_bVIPitem ? AldaRo.PurchasingPlace.VIP_STORE : AldaRo.PurchasingPlace.NORMAL_STORE));
                 }
                 else
                 {
@@ -189,7 +189,7 @@ public class ZpStore_VehicleItemInfo : ZpInfoBase
             {
                 if (ZpGlobals.UsingNetwork)
                 {
-                    ZpGlobals.Network.SendTCP_REQ_BuyItem(ItemInfo.SN, ItemInfo.ItemID, (int)price.GetPriceType(), isEquip, (m_bVIPitem ? AldaRo.PurchasingPlace.VIP : AldaRo.PurchasingPlace.SHOP));
+                    ZpGlobals.Network.SendTCP_REQ_BuyItem(ItemInfo.SN, ItemInfo.ItemID, (int)price.GetPriceType(), isEquip, (m_bVIPitem ? AldaRo.PurchasingPlace.VIP_STORE : AldaRo.PurchasingPlace.NORMAL_STORE));
                     
                 }
                 else
@@ -383,7 +383,7 @@ public class ZpStore_VehicleItemInfo : ZpInfoBase
 		ZpInventory.VEHICLE_PARTS	partType = ZpItemUtil.GetPartsType(id);
 
 		if(ExpertSkillInfo)
-			ExpertSkillInfo.RefreshChangeParts(id);
+			ExpertSkillInfo.RefreshChangeParts(id, (int)ZpGlobals.s_ScriptItemDB.GetItemDB(id, KEY_ITEMDB.i_AffectID1));
 					
 		LabelName.text =  ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString() ) as string;
 		

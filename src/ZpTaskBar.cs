@@ -189,7 +189,7 @@ public class ZpTaskBar : ZpMoveMenuUI
 
 	//---------------------------------------------------------------------------------------------------
 	// 함수.
-	public override void Show( bool _bShow, float _fDuration, float _fDelay,
+	public override void Show( bool _bShow, float _fDuration, float _fDelay = 0f,
 	                          GameObject _Target = null, GameObject _Recieve = null, string _Function = null )
 	{
 		// The object has to be active before base.Show so the move tween can run.
@@ -873,7 +873,7 @@ public class ZpTaskBar : ZpMoveMenuUI
 	{
 		switch(_eManualType)
 		{
-		case eTutorial_ManualType.MANUAL_SEVEN_SEASON_NORMAL:
+		case eTutorial_ManualType.MANUAL_LOBBY:
 			switch(_nStep)
 			{
 			// Step 1 of this tutorial highlights energy, silver, gold and the magic box; other

@@ -232,9 +232,9 @@ public class ZpTriggerRandomSpeedUp : ZpTrigger
 	// 부스터 종류 변경용 코루틴 (색 변경, 효과음 설정 등의 일을 한다)
 	IEnumerator CoroutineChange()
 	{
-		// Waits for the game manager to exist and reach RACING. This relies on enum order, where
+		// Waits for the game manager to exist and reach ON_GAME. This relies on enum order, where
 		// earlier states compare lower.
-		while(null == ZpGameGlobals.m_ScriptGM || ZpGameManager.State.RACING > ZpGameGlobals.m_ScriptGM.GetGameState())
+		while(null == ZpGameGlobals.m_ScriptGM || ZpGameMaster.GameState.ON_GAME > ZpGameGlobals.m_ScriptGM.GetGameState())
 		{			
 			yield return null;
 		}

@@ -94,7 +94,7 @@ public class ZpTuningShop_Making : ZpMenuBase
             if(Item_Info.RefreshRecipeItemInfo(item_info.ItemID, item_info.ItemUID, is_make_possible))
             {
                 ZpSingleton<ZpAvatar>.instance.OnRestoreVehicle(BMVehiclePartsType.BODY);
-                ZpSingleton<ZpAvatar>.instance.ChangeVehicle(Recipe_info.ResultItemID);
+                ZpSingleton<ZpAvatar>.instance.ChangeVehicle(Recipe_info.ResultItemID, true, true, true);
                 StartCoroutine("CoroutineSetModelViewTarget", "SetVehicleModelViewTarget");
             }
         }

@@ -78,7 +78,7 @@ public class ZpTuningShop_PaintItemElement : MonoBehaviour
 
 		// Names of cash-priced items get the [FFDF00] NGUI color tag, and all other names stay
 		// white.
-		if (value.Price.GetPriceType() == AldaRo.KMGoodsType.CASH)
+		if (value.Price.GetPriceType() == KMGoodsType.CASH)
 		{
 			colorTag = "[FFDF00]";
 		}

@@ -417,13 +417,13 @@ public class ZpTuningShop_PaintItemInfo : ZpInfoBase
     }
 
     /// <summary>
-    /// The BODY tab with a known SN opens the buy confirm. The MAKE tab opens the craft confirm, or
+    /// The PAINT tab with a known SN opens the buy confirm. The MAKE tab opens the craft confirm, or
     /// a notice when ingredients are short. Other tabs do nothing.
     /// </summary>
     private void PressButton_BuyPaintItem()
     {
         tagShopItemInfo selectPaintItem;
-        if (ZpTuningShop_Category_PaintShop.CurrentCategory == ZpTuningShop_Category_PaintShop.CATEGORY_TAB.BODY && ZpGlobals.s_ScriptCSVDataPool.IfShopItemInfo.TryGetValue(this.ItemInfo.SN, out selectPaintItem))
+        if (ZpTuningShop_Category_PaintShop.CurrentCategory == ZpTuningShop_Category_PaintShop.CATEGORY_TAB.PAINT && ZpGlobals.s_ScriptCSVDataPool.IfShopItemInfo.TryGetValue(this.ItemInfo.SN, out selectPaintItem))
         {
             string popupMsg = " " + ZpGlobalText.Instance.GetString("Store_BuyConfirm_Message");
             GameObject buyDialog = ZpGlobals.GlobalGUI.CreateDialogYesOrNoWithSlot("PaintShop_BuyConfirm", ZpGlobalGUI.MsgBoxTitleIcon.None, ZpGlobalText.Instance.GetString("Store_BuyConfirm_Title"), selectPaintItem.ItemID, popupMsg, null);

@@ -384,7 +384,7 @@ public class ZpTutorialSystem : MonoBehaviour
 	/// 순차적인 진행 튜토리얼에서. 흰색효과가 강조되어야 할게임오브젝트를 보내는 함수
 	/// </summary>
 	/// <param name="_arrayHighLightUI">Array high light UI.</param>
-	public void SendInorderProgressTutorialHighLightUIlist( GameObject[] _arrayHighLightUI )
+	public void SendInorderProgressTutorialHighLightUIlist( params GameObject[] _arrayHighLightUI )
 	{
 		// A null or empty array broadcasts nothing.
 		if( _arrayHighLightUI != null && _arrayHighLightUI.Length > 0  )
@@ -534,7 +534,7 @@ public class ZpTutorialSystem : MonoBehaviour
         }
     }
 
-    public void SendManualHighLightUIlist(GameObject[] _arrayHighLightUI)
+    public void SendManualHighLightUIlist(params GameObject[] _arrayHighLightUI)
     {
         if (_arrayHighLightUI != null && _arrayHighLightUI.Length > 0)
         {

@@ -60,11 +60,11 @@ public class ZpTutorial_INGAME : ZpTutorial_CONVENIENCE
         // A left-handed layout swaps in the mirrored tooltip set, while right keeps m_ToolTips.
         // Any other stored value destroys the object.
         int nDefaultControlMode = IsDefaultControlMode();
-        if (nDefaultControlMode == (int)E_Hander.LEFT)
+        if (nDefaultControlMode == 0)  // L
         {
             m_ToolTips = m_ToolTipsLeft;
         }
-        else if (nDefaultControlMode == (int)E_Hander.RIGHT)
+        else if (nDefaultControlMode == 1)  // R
         {
 
         }
@@ -158,8 +158,8 @@ public class ZpTutorial_INGAME : ZpTutorial_CONVENIENCE
     //==================================================//
     int IsDefaultControlMode()
     {
-        // Reads key "_INGAME_UI_CONTROL_HANDER_", which defaults to RIGHT when never set.
-        int hander = PlayerPrefs.GetInt("_" + E_RuleDataSave.INGAME_UI_CONTROL_HANDER.ToString() + "_", (byte)E_Hander.RIGHT);
+        // Reads key "_INGAME_UI_CONTROL_HANDER_", which defaults to 1 (right) when never set.
+        int hander = PlayerPrefs.GetInt("_INGAME_UI_CONTROL_HANDER_", 1);
         return hander;
     }
     //==================================================//

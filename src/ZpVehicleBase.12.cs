@@ -826,10 +826,10 @@ public partial class ZpVehicleBase : MonoBehaviour
 
         if (m_DriftTransition == DRIFT_STATE.DRIFT_IN)
         {
-            if (m_DriftDirection == DRIFT_DIRECTION.DRIFT_NONE)
+            if (m_DriftDirection == DRIFT_DIRECTION.DRIFT_LEFT)
             {
                 // While drifting, the force follows the speed ratio. For example, a clamp of 3000
-                // at 100 of 200 km/h gives 1500. DRIFT_NONE pushes along +x and DRIFT_RIGHT along
+                // at 100 of 200 km/h gives 1500. DRIFT_LEFT pushes along +x and DRIFT_RIGHT along
                 // -x.
                 m_fSideForceOnSlipArea = m_fClampForceWhileDrifting * (m_CurrentSpeedPerHour / m_CurrentMaxSpeedPerHour);
             }
@@ -987,12 +987,12 @@ public partial class ZpVehicleBase : MonoBehaviour
                 DriftSlip();
             }
 
-            if (m_DriftDirection == DRIFT_DIRECTION.DRIFT_NONE)
+            if (m_DriftDirection == DRIFT_DIRECTION.DRIFT_LEFT)
             {
                 if (m_CurrentSteer > 0)
                 {
                     // Steering against the drift is cut to 60% and the rotation angle eases back.
-                    // DRIFT_NONE damps positive steer and DRIFT_RIGHT damps negative steer.
+                    // DRIFT_LEFT damps positive steer and DRIFT_RIGHT damps negative steer.
                     m_CurrentSteer *= 0.6f;
                     ReturnToDefaultRotationAngle(2f);
                 }
@@ -1036,13 +1036,13 @@ public partial class ZpVehicleBase : MonoBehaviour
 
         SetStiffnessSideway(m_fStiffnessDriftingOnSlipArea);
 
-        if (m_DriftDirection == DRIFT_DIRECTION.DRIFT_NONE)
+        if (m_DriftDirection == DRIFT_DIRECTION.DRIFT_LEFT)
         {
             turnValue = Mathf.Clamp(turnValue, 0, m_fStandardSpeedKPH);
         }
         else if (m_DriftDirection == DRIFT_DIRECTION.DRIFT_RIGHT)
         {
-            // DRIFT_RIGHT turns with negative yaw torque and DRIFT_NONE with positive.
+            // DRIFT_RIGHT turns with negative yaw torque and DRIFT_LEFT with positive.
             turnValue = Mathf.Clamp(-turnValue, -m_fStandardSpeedKPH, 0);
         }
 

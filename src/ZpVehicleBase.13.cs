@@ -15,6 +15,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 	{
 		DRIFT_LEFT = 0,
 		DRIFT_RIGHT,	
+		NONE,
 	}
 
     public enum DRIFT_AUTO_STATE
@@ -38,6 +39,7 @@ public partial class ZpVehicleBase : MonoBehaviour
         GAUGE,
         START,
         DRIFT,
+        NONE,
     };
 
 	public enum DRIFT_STATE

@@ -419,7 +419,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 
             float tAccumTotal;
 
-            if (m_DriftGaugeMastery == DRIFT_GAUGE_MASTERY.DRIFT_GAUGE_NORMAL)
+            if (m_DriftGaugeMastery == 1.0f)
             {
                 tAccumTotal = Mathf.Clamp01(m_DriftGaugeAccumTemp + m_DriftGaugeAccum);
             }
@@ -787,7 +787,7 @@ public partial class ZpVehicleBase : MonoBehaviour
                 // than 0.5 s in the air.
                 if (tElapsedFromNonGroundedBefore > 0.5f)
                 {
-                    ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.COLLIDE, m_GameObj, (int)ZpVehicleCollideType.FRONT); // 충돌 효과
+                    ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.COLLIDE, m_GameObj, (int)CollisionEvent.C_DROP1); // 충돌 효과
                 }
             }
             else // 도약 시점

@@ -984,11 +984,11 @@ public partial class ZpVehicleBase : MonoBehaviour
                 m_RigidBody.velocity = m_RigidBody.velocity * 0.25f;
                 if (fTypePrintVal < m_ConstDriftGraphicSteerAngleADD)
                 {
-                    vCollideEvent = ((dotRIGHT > 0.0f) ? CollisionEvent.C1_FENCE_L : CollisionEvent.C1_FENCE_R);
+                    vCollideEvent = ((dotRIGHT > 0.0f) ? CollisionEvent.C1L_FENCE : CollisionEvent.C1R_FENCE);
                 }
                 else
                 {
-                    vCollideEvent = ((dotRIGHT > 0.0f) ? CollisionEvent.C3_FENCE_L : CollisionEvent.C3_FENCE_R);
+                    vCollideEvent = ((dotRIGHT > 0.0f) ? CollisionEvent.C3L1_FENCE : CollisionEvent.C3R1_FENCE);
                 }
                 
             }
@@ -999,12 +999,12 @@ public partial class ZpVehicleBase : MonoBehaviour
                 if (fTypePrintVal < m_ConstDriftGraphicSteerAngleADD)
                 {
                     // 충격조, 표면반발
-                    vCollideEvent = ((dotRIGHT > 0.0f) ? CollisionEvent.C1_FENCE_L : CollisionEvent.C1_FENCE_R);                    
+                    vCollideEvent = ((dotRIGHT > 0.0f) ? CollisionEvent.C1L_FENCE : CollisionEvent.C1R_FENCE);                    
                 }
                 else
                 {
                     // 스핀조, 표면반발
-                    vCollideEvent = ((dotRIGHT > 0.0f) ? CollisionEvent.C3_FENCE_L : CollisionEvent.C3_FENCE_R);   
+                    vCollideEvent = ((dotRIGHT > 0.0f) ? CollisionEvent.C3L1_FENCE : CollisionEvent.C3R1_FENCE);   
                 }
             }
             else
@@ -1016,7 +1016,7 @@ public partial class ZpVehicleBase : MonoBehaviour
                 if (fNormalAngle < 75.0f)
                 {
                     // 뚫림조
-                    vCollideEvent = ((dotRIGHT < 0.0f) ? CollisionEvent.C4_FENCE_L : CollisionEvent.C4_FENCE_R);
+                    vCollideEvent = CollisionEvent.C4_FENCE;
                     fForwardRate += 1.0f;
                     fMove = vTypePrint.magnitude;
                 }

@@ -431,7 +431,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 		
 		if((ZpGameGlobals.m_ScriptSC != null) && IsVehicleLocal())
 		{
-			SOUND_FX BoostType = (InParam.BoostType == BOOST.INSTANT) ? SOUND_FX.EXHAUST_BEEP_OPEN : (InParam.BoostType == BOOST.START ? SOUND_FX.EXHAUST_BEEP_SHORT_OPEN : SOUND_FX.BOOST_OPEN);
+			SOUND_FX BoostType = (InParam.BoostType == BOOST.INSTANT) ? SOUND_FX.BOOSTER_SHORT : (InParam.BoostType == BOOST.START ? SOUND_FX.BOOSTER_START : SOUND_FX.BOOSTER);
 			ZpGameGlobals.m_ScriptSC.PlaySoundFx( BoostType );
 			
 			if(InParam.BoostType != BOOST.INSTANT && InParam.BoostType != BOOST.NONE)
@@ -610,7 +610,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 		
 		if((ZpGameGlobals.m_ScriptSC != null) && IsVehicleLocal())
 		{
-			SOUND_FX BoostType = (InParam.BoostType == BOOST.INSTANT) ? SOUND_FX.EXHAUST_BEEP_OPEN : (InParam.BoostType == BOOST.START ? SOUND_FX.EXHAUST_BEEP_SHORT_OPEN : SOUND_FX.BOOST_OPEN);
+			SOUND_FX BoostType = (InParam.BoostType == BOOST.INSTANT) ? SOUND_FX.BOOSTER_SHORT : (InParam.BoostType == BOOST.START ? SOUND_FX.BOOSTER_START : SOUND_FX.BOOSTER);
 			ZpGameGlobals.m_ScriptSC.PlaySoundFx( BoostType );
 			
 			if(InParam.BoostType != BOOST.INSTANT && InParam.BoostType != BOOST.NONE)

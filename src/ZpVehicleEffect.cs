@@ -1143,23 +1143,23 @@ void ProcessVehicleEventRemote(ZpVehicleEvent InEvent)
 	{		
 		// Ranges are inclusive and rely on the order of the CollisionEvent values. The switch
 		// below runs as well, so one value can get both a spark and hidden dust.
-		if ((int)InType >= (int)CollisionEvent.C1R1_CAR && (int)InType <= (int)CollisionEvent.C1L0_CAR)
+		if ((int)InType >= (int)CollisionEvent.C1F_VEHICLE && (int)InType <= (int)CollisionEvent.C1B_VEHICLE)
 		{
             ProceedEffect("COLLISIONENTER_LEVEL1", true, true, false);
 		}
-		else if ((int)InType >= (int)CollisionEvent.C2R1_CAR && (int)InType <= (int)CollisionEvent.C2L1_CAR)
+		else if ((int)InType >= (int)CollisionEvent.C2F_FENCE && (int)InType <= (int)CollisionEvent.C2B_FENCE)
 		{
             ProceedEffect("COLLISIONENTER_LEVEL2", true, true, false);
 		}
-		else if ((int)InType >= (int)CollisionEvent.C3R1_CAR && (int)InType <= (int)CollisionEvent.C3L1_TREE)
+		else if ((int)InType >= (int)CollisionEvent.C3_VEHICLE_L && (int)InType <= (int)CollisionEvent.C3_VEHICLE_R)
 		{
             ProceedEffect("COLLISIONENTER_LEVEL3", true, true, false);
 		}
-		else if ((int)InType >= (int)CollisionEvent.C1R1_FENCE && (int)InType <= (int)CollisionEvent.C1L0_FENCE)
+		else if ((int)InType >= (int)CollisionEvent.C1F_FENCE && (int)InType <= (int)CollisionEvent.C1B_FENCE)
 		{
             ProceedEffect("COLLISIONENTER_LEVEL1", true, true, false);
 		}
-		else if ((int)InType >= (int)CollisionEvent.C3RO_FENCE && (int)InType <= (int)CollisionEvent.C3L1_FENCE)
+		else if ((int)InType >= (int)CollisionEvent.C3R1_FENCE && (int)InType <= (int)CollisionEvent.C3L1_FENCE)
 		{
             ProceedEffect("COLLISIONENTER_LEVEL3", true, true, false);
 		}

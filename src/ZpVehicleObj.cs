@@ -64,14 +64,14 @@ public class ZpVehicleObj : MonoBehaviour
     }
 
     IEnumerator CreateVehicle() {
-        while (ZpGameGlobals.m_ScriptGM.GetGameState() < ZpGame.E_STATE.FINISH)
+        while (ZpGameGlobals.m_ScriptGM.GetGameState() < ZpGameMaster.GameState.ENDING)
         {      
             // The gap falls between m_RestartTimeMin and m_RestartTimeMax.
             float fTimeInterval = m_RestartTimeMin + Random.Range(0f, m_fMaxInterval);
             yield return new WaitForSeconds(fTimeInterval);
 
             // Checked again after the wait, so no vehicle starts if the race finished during it.
-            if (ZpGameGlobals.m_ScriptGM.GetGameState() >= ZpGame.E_STATE.FINISH)
+            if (ZpGameGlobals.m_ScriptGM.GetGameState() >= ZpGameMaster.GameState.ENDING)
                 break;
 
             //애니메이션이 플레이 중이 아닌 한 개의 차량을 활성화 하고 애니메이션을 재생함
@@ -103,11 +103,11 @@ public class ZpVehicleObj : MonoBehaviour
 
     IEnumerator DisableVehicle()
     {
-        while (ZpGameGlobals.m_ScriptGM.GetGameState() < ZpGame.E_STATE.FINISH)
+        while (ZpGameGlobals.m_ScriptGM.GetGameState() < ZpGameMaster.GameState.ENDING)
         {
             yield return new WaitForFixedUpdate();
 
-            if (ZpGameGlobals.m_ScriptGM.GetGameState() >= ZpGame.E_STATE.FINISH)
+            if (ZpGameGlobals.m_ScriptGM.GetGameState() >= ZpGameMaster.GameState.ENDING)
                 break;
 
             foreach (GameObject vehicle in vehiclePool)

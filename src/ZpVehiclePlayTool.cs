@@ -52,7 +52,7 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 		
 		m_DriftTransition = ZpVehicleBase.DRIFT_STATE.NONE;
 			    
-	    m_CurrentItemEffect = new ZpItemInfoRemote( ( int )BMItemType.NONE, false );
+	    m_CurrentItemEffect = new ZpItemInfoRemote( ( int )BMItemType.END, false );
 		
 		ActiveSideBreak( true );
 		
@@ -160,7 +160,7 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 				// 60 toward the drift side, then clamped to ±35. With a max of 30, steer 0 and a
 				// left drift this gives 60, clamped to 35. With steer -1 it gives -75 + 60 = -15.
 				AAngle = ( m_MaxRotationAngle * m_CurrentSteer ) * 2.5f; 
-				AAngle += ( m_DriftDirection == ZpVehicleBase.DRIFT_DIRECTION.LEFT ? 60f : -60f );
+				AAngle += ( m_DriftDirection == ZpVehicleBase.DRIFT_DIRECTION.DRIFT_LEFT ? 60f : -60f );
 				if ( AAngle > 35f )
 					AAngle = 35f;
 				else if ( AAngle < -35f )
@@ -334,7 +334,7 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 
 		if( AOnFlyPrevState != m_OnFlyState )
 		{
-			ZpVehicleNotify.SendNotify( m_OnFlyState ? ZpVehicleEvent.Type.FLYING_AIR : ZpVehicleEvent.Type.FLYING_GROUNDED, m_GameObj );
+			ZpVehicleNotify.SendNotify( m_OnFlyState ? ZpVehicleEvent.Type.FLY_ON : ZpVehicleEvent.Type.FLY_OFF, m_GameObj );
 			
 			// Auto smoot turn when fly state has changed
 			const float AMultiplyFactor = 0.25f;
@@ -350,7 +350,7 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 				// A landing collision is only reported after more than 0.5 s of continuous
 				// airborne time.
 				if( AElapsedFromNonGroundedPrev > 0.5f )
-					ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.COLLIDE, m_GameObj, ( int )ZpVehicleEvent.RayCastReturn.VEHICLE_LANDING );
+					ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.COLLIDE, m_GameObj, ( int )CollisionEvent.C_DROP1 );
 			}
 			else
 				m_TrickFlyStartTime = Time.realtimeSinceStartup;
@@ -642,7 +642,7 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 			if ( m_OnDriftAction == false )
 			{
 				CancelSpeedUp( true, 0, 0 );
-				ABoostDuration = SetSpeedPartsProperty( ZpVehicleBase.PARTS_FUNC.DRIFTBOOSTER_MASTER, ABoostDuration );
+				ABoostDuration = SetSpeedPartsProperty( PARTS_FUNC.DRIFTBOOSTER_MASTER, ABoostDuration );
 				ZpTriggerSpeedUp.Parameter Param = ZpTriggerSpeedUp.CreateSpeedUpParameter( ZpUtility.ConvertKMPerHourToMetersPerSecond( ASpeedUpKPH ),
                     ZpUtility.ConvertKMPerHourToMetersPerSecond(AAccelKPH), ABoostDuration, Vector3.zero,ZpVehicleBase.BOOST.DRIFT, m_DriftTimeBoostLevel);
 				StartCoroutine("CommandSpeedUp",Param);
@@ -684,7 +684,7 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 		case BMItemType.MISSILE:
 			{
 				ZpItemMissile AItemMissile = AItem as ZpItemMissile;
-				ZpPatternMissile.Launch( AItemMissile.m_PrefabMissile, transform.position, transform.rotation, this, gameObject, null, this );
+				ZpPatternMissile.Launch( AItemMissile.m_PrefabMissile, transform.position, transform.rotation, this, gameObject, null, this, 0.0f );
 			} break;
 		case BMItemType.HAMMER:
 			{
@@ -694,21 +694,21 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 				{	
 					ZpPatternHammerUpgrade.Throw( AItemHammer.m_PrefabHammerUpgrade, null, this, this, 0.0f );
 				} else {
-					ZpPatternHammer.Throw( AItemHammer.m_PrefabHammer, null, this, this );
+					ZpPatternHammer.Throw( AItemHammer.m_PrefabHammer, null, this, this, 0.0f );
 				}
 			} break;
 		case BMItemType.TURTLE:
 			{
 				ZpItemTurtle AItemTurtle = AItem as ZpItemTurtle;
 				AItemTurtle.ExecuteByNetwork( this, this, 
-					GlobalsPlayTool.m_ScriptTool.m_TestUpgradeItem, m_PartFunction.GetPartsFunctionValue( ZpVehicleBase.PARTS_FUNC.TURTLE_MASTER ) );
+					GlobalsPlayTool.m_ScriptTool.m_TestUpgradeItem, m_PartFunction.GetPartsFunctionValue( PARTS_FUNC.TURTLE_MASTER, 0.0f ) );
 			}break;
 		case BMItemType.ICEBALL:
 			{
 				if ( GlobalsPlayTool.m_ScriptTool && GlobalsPlayTool.m_ScriptTool.m_TestUpgradeItem )
 					ZpPatternIceCube.Spawn( ZpItemIceBall.ms_ItemDefault.m_PrefabIceCube,
 						m_Transform.position, m_Transform.rotation, m_RigidBody.velocity.normalized * ZpUtility.ConvertKMPerHourToMetersPerSecond( ZpItemIceBall.m_IceCubeSpeedPerHour ),
-						this, ZpItemIceBall.m_CapturedTimeIceCube );
+						this, ZpItemIceBall.m_CapturedTimeIceCube, 0.0f );
 				else
 					ZpPatternIcePoly.Spawn( ZpItemIceBall.ms_ItemDefault.m_PrefabIcePoly,
 						transform.position, m_Transform.rotation, m_RigidBody.velocity.normalized * ZpUtility.ConvertKMPerHourToMetersPerSecond( 30f ),
@@ -721,9 +721,9 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 			{
 				ZpItemThunder AItemThunder = AItem as ZpItemThunder;
 				if ( GlobalsPlayTool.m_ScriptTool && GlobalsPlayTool.m_ScriptTool.m_TestUpgradeItem )
-					ZpPatternThunderUpgrade.Spawn( AItemThunder.m_PrefabThunderUpgrade, this, this, ZpItemThunder.m_ThunderTimeUpgade );
+					ZpPatternThunderUpgrade.Spawn( AItemThunder.m_PrefabThunderUpgrade, this, this, ZpItemThunder.m_ThunderTimeUpgade, 0.0f );
 				else
-					ZpPatternThunder.Spawn( AItemThunder.m_PrefabThunder, this, this, ZpItemThunder.m_ThunderTime );
+					ZpPatternThunder.Spawn( AItemThunder.m_PrefabThunder, this, this, ZpItemThunder.m_ThunderTime, 0.0f );
 			}break;
 		case BMItemType.GUARD:
 			{
@@ -746,11 +746,11 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 					if ( GlobalsPlayTool.m_ScriptTool && GlobalsPlayTool.m_ScriptTool.m_TestUpgradeItem )
 						ZpPatternWarpGateIn.Spawn( AItemWarp.m_PrefabWarpUpgradeIn, this,
 							AWarpTargetPosition, m_Transform.rotation, AWarpTargetPosition, m_Transform.rotation,
-							1.0f, 2.0f );
+							1.0f, 2.0f, true );
 					else
 						ZpPatternWarpGateIn.Spawn( AItemWarp.m_PrefabWarpIn, this,
 							AWarpTargetPosition, m_Transform.rotation, AWarpTargetPosition, m_Transform.rotation,
-							1.0f, 2.0f );
+							1.0f, 2.0f, false );
 				}
 				else
 				{
@@ -776,12 +776,12 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 				if ( GlobalsPlayTool.m_ScriptTool && GlobalsPlayTool.m_ScriptTool.m_TestUpgradeItem )
 				{
 					if ( InOut == false )
-						ZpPatternMagneticField.Spawn( AItemMagneticField.m_PrefabMagneticField, this ); 
+						ZpPatternMagneticField.Spawn( AItemMagneticField.m_PrefabMagneticField, this, true, 0.0f ); 
 				}
 				else
 				{
 					if ( InOut == false )
-						ZpPatternMagneticField.Spawn( AItemMagneticField.m_PrefabMagneticField, this ); 
+						ZpPatternMagneticField.Spawn( AItemMagneticField.m_PrefabMagneticField, this, false, 0.0f ); 
 				}
 				
 				if ( InOut )

@@ -1866,12 +1866,12 @@ public class ZpVehicleRemoteController : ZpVehicleBase
 		//	Event To UI
 		if ( m_OnBoostState != m_OnBoostStatePrev )
 		{
-			ZpVehicleNotify.SendNotify( ( m_OnBoostState == true ) ? ZpVehicleEvent.Type.BOOSTER_ON : ZpVehicleEvent.Type.BOOSTER_OFF, m_GameObj );
+			ZpVehicleNotify.SendNotify( ( m_OnBoostState == true ) ? ZpVehicleEvent.Type.BOOST_REMOTE_ON : ZpVehicleEvent.Type.BOOST_REMOTE_OFF, m_GameObj );
 		}
 
 		if ( m_OnSlipStreamActive != m_OnSlipStreamAvtivePrev )
 		{
-			ZpVehicleNotify.SendNotify( ( m_OnSlipStreamActive == true ) ? ZpVehicleEvent.Type.STREAM_ON : ZpVehicleEvent.Type.STREAM_OFF, m_GameObj );
+			ZpVehicleNotify.SendNotify( ( m_OnSlipStreamActive == true ) ? ZpVehicleEvent.Type.SLIP_STREAM_ON : ZpVehicleEvent.Type.SLIP_STREAM_OFF, m_GameObj );
 		}
 
 		if ( m_OnDriftState != m_OnDriftStatePrev )

@@ -345,7 +345,7 @@ public class ZpVehicleSync : MonoBehaviour {
 
         m_DriftAngleTarget = InData.m_DriftAngle;
         // A zero angle counts as LEFT.
-        m_ScriptVehicle.m_DriftDirection = m_DriftAngleTarget > 0 ? ZpVehicleBase.DRIFT_DIRECTION.RIGHT : ZpVehicleBase.DRIFT_DIRECTION.LEFT;
+        m_ScriptVehicle.m_DriftDirection = m_DriftAngleTarget > 0 ? ZpVehicleBase.DRIFT_DIRECTION.DRIFT_RIGHT : ZpVehicleBase.DRIFT_DIRECTION.DRIFT_LEFT;
 
         if (m_AnimCharacter) { 
             m_AnimCharacter.PlayCheck_NET(InData.m_AnimCharacterID);

@@ -31,9 +31,9 @@ public class ZpViewer : MonoBehaviour
     void Start()
     {
         // Sized by END so every slot index fits; all slots start at zero except Body.
-        m_ArrayParts = new int[(int)DIFF_SLOT_INDEX.END];
+        m_ArrayParts = new int[(int)BMVehiclePartsType.END];
         // Uses the first ID of the body range, so the display vehicle always has a body.
-        m_ArrayParts[(int)DIFF_SLOT_INDEX.Body] = 20000000;   
+        m_ArrayParts[(int)BMVehiclePartsType.BODY] = 20000000;   
 
         CreateVehicle();
 

@@ -1743,15 +1743,15 @@ public class ZpWaitingRoom : MonoBehaviour
 			case SolleNixMode.LEAGUE_ITEM:
 			// The waiting-room manual runs only in friend rooms, and only when neither the item
 			// nor the speed manual has been cleared. Clearing either one suppresses both.
-			if(RoomType == ROOM_TYPE.FRIEND && !ZpGlobals.TutorialSystem.IsClearManual(eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM.ConvertToString())
-					&& !ZpGlobals.TutorialSystem.IsClearManual(eTutorial_ManualType.MANUAL_WAITINGROOM_SPEED.ConvertToString())) {	// 방장 & 미수행
+			if(RoomType == ROOM_TYPE.FRIEND && !ZpGlobals.TutorialSystem.IsClearManual(eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM.ToString())
+					&& !ZpGlobals.TutorialSystem.IsClearManual(eTutorial_ManualType.MANUAL_WAITINGROOM_SPEED.ToString())) {	// 방장 & 미수행
 						eManualType = eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM;
 					}
 				break;
 			case SolleNixMode.SPEED:
 			case SolleNixMode.LEAGUE_SPEED:
-			if(RoomType == ROOM_TYPE.FRIEND && !ZpGlobals.TutorialSystem.IsClearManual(eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM.ConvertToString())
-					&& !ZpGlobals.TutorialSystem.IsClearManual(eTutorial_ManualType.MANUAL_WAITINGROOM_SPEED.ConvertToString())) {	// 방장 & 미수행
+			if(RoomType == ROOM_TYPE.FRIEND && !ZpGlobals.TutorialSystem.IsClearManual(eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM.ToString())
+					&& !ZpGlobals.TutorialSystem.IsClearManual(eTutorial_ManualType.MANUAL_WAITINGROOM_SPEED.ToString())) {	// 방장 & 미수행
 						eManualType = eTutorial_ManualType.MANUAL_WAITINGROOM_SPEED;
 					}
 				break;

@@ -486,7 +486,7 @@ public class ZpWaitingRoom_PlayerSlotManager : ZpMoveMenuUI
         }
 
 		// Time attack
-        if (ZpGlobals.UsingNetwork && ZpGlobals.Network.GetNetState() != NetState.STATE_OFFLINE)
+        if (ZpGlobals.UsingNetwork && ZpGlobals.Network.GetNetState() != ZpNetworkManager.NetState.STATE_OFFLINE)
         { 
 			ZpRoomData m_RoomData = ZpGlobals.PlayerM.GetRoomData();
 			if (m_RoomData.m_GameMode == SolleNixMode.TIMEATTACK)
@@ -597,13 +597,13 @@ public class ZpWaitingRoom_PlayerSlotManager : ZpMoveMenuUI
 	{
 		int nBtnValue = 0;
 		if( _createmode== KMCreateMode.WITH_TOGETHER )
-			nBtnValue = (int)ZpInGameDB.Instance.GetInGameDB(INGAME_DBTABLE.c_WaitingRoomMatchingButton, 7, KEY_INGAMEDB.i_bool);
+			nBtnValue = (int)ZpInGameDB.Instance.GetInGameDB(INGAME_DBTABLE.c_WaitingRoomMatchingButton, 7, ZpUtility.ConvertToString(KEY_INGAMEDB.i_bool));
 		else
 		{
 			nBtnValue = GetButtonActiveValue(_mode);
 			if (nBtnValue == 0)
 				return false;
-			nBtnValue = (int)ZpInGameDB.Instance.GetInGameDB(INGAME_DBTABLE.c_WaitingRoomMatchingButton, nBtnValue, KEY_INGAMEDB.i_bool);
+			nBtnValue = (int)ZpInGameDB.Instance.GetInGameDB(INGAME_DBTABLE.c_WaitingRoomMatchingButton, nBtnValue, ZpUtility.ConvertToString(KEY_INGAMEDB.i_bool));
 		}
 
 		if (nBtnValue == 0)

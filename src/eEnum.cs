@@ -44,6 +44,7 @@ public enum eFriendAccessState
 	GAME_PLAYING = -1,		//! 게임플레이중
 	LOGIN,					//! 로그인상태
 	LOGOUT,					//! 로그아웃상태
+	NONE,
 }
 
 public enum eGACHYA_TYPE
@@ -100,6 +101,16 @@ public  enum eGACHYA_PRICE_TYPE//가챠샵 가격 타입
 {
 	GOLD,
 	STAR,
+};
+
+/// <summary>
+/// The bill icon type of a gacha card (ItemGachaUIinfo.BillIconType): 1 for a star (cash) price,
+/// 2 for a gold price.
+/// </summary>
+public enum eBuyType
+{
+	STAR = 1,
+	GOLD,
 };
 
 /// @brief 가챠 상품태그

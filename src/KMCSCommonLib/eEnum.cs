@@ -436,6 +436,8 @@ public enum eTutorialInorderProgressType
 	INORDER_PROGRESS_CAREERMODE,					///< 튜토리얼 진행중 커리어모드 단계
 
 	END,
+
+	AUTO_UPGRADE_TUTORIAL,
 }
 namespace KMCSCommonLib
 {

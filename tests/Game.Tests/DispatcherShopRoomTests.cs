@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using AldaRo;
+using NorlaNix;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Replies of the garage, store, room and career areas sent by a loopback server to the game's
+    // ZpNetwork, which reads them in its Update and hands them to the screens' events.
+    public class DispatcherShopRoomTests : IDisposable
+    {
+        const short Ok = (short)ClientErrorMessage.ERROR_NORMAL;
+        const short Refused = (short)ClientErrorMessage.GAME_ROOM_NOT_ALL_READY;
+
+        readonly TcpListener m_Listener;
+        readonly Socket m_Server;
+        readonly ZpNetwork m_Network;
+        readonly NetEventRecorder m_Heard;
+
+        // The screen side of the events: records each one it hears with its arguments.
+        class NetEventRecorder : MonoBehaviour
+        {
+            public readonly List<string> Heard = new List<string>();
+            void NET_ROOM_ENTER_TOGETHER() { Heard.Add("NET_ROOM_ENTER_TOGETHER"); }
+            void NET_ROOM_READY_FAILD() { Heard.Add("NET_ROOM_READY_FAILD"); }
+            void NET_PARTSITEM_SELL_RESULT(int InGain) { Heard.Add("NET_PARTSITEM_SELL_RESULT " + InGain); }
+            void NET_INAPP_TRANSACTION_RESULT(bool IsSuccess, int InSaleID, string InTransactionID, string InApplicationID)
+            {
+                Heard.Add("NET_INAPP_TRANSACTION_RESULT " + IsSuccess + " " + InSaleID);
+            }
+            void NET_CAREER_ENTER_WORLDMAP() { Heard.Add("NET_CAREER_ENTER_WORLDMAP"); }
+            void NET_ROOM_START_GAME(bool IsStart) { Heard.Add("NET_ROOM_START_GAME " + IsStart); }
+        }
+
+        public DispatcherShopRoomTests()
+        {
+            EngineHost.Reset();
+            new GameObject("SceneManager").AddComponent<ZpSceneManager>().m_UseNetwork = ZpSceneManager.RMSwitch.DEFAULT;
+            new GameObject("PlayerManager").AddComponent<ZpPlayerManager>();
+            m_Network = new GameObject("Network").AddComponent<ZpNetwork>();
+            m_Heard = new GameObject("Screen").AddComponent<NetEventRecorder>();
+            foreach (MethodInfo m in typeof(NetEventRecorder).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                ZpEventListener.AddListener(m.Name, m_Heard);
+
+            m_Listener = new TcpListener(IPAddress.Loopback, 0);
+            m_Listener.Start();
+            m_Network.SetConnectionInfoTCP("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
+            Assert.True(m_Network.ConnectTCP());
+            m_Server = m_Listener.AcceptSocket();
+        }
+
+        public void Dispose()
+        {
+            m_Network.DisconnectTCP();
+            m_Network.StopUDP();
+            m_Server.Close();
+            m_Listener.Stop();
+        }
+
+        void Reply(C2SPacketEnum InCode, object InPacket)
+        {
+            bool isCrypt;
+            byte[] body = C2SPacketCoder.Encode((int)InCode, InPacket, out isCrypt);
+            uint crc = 0;
+            CRCChecker.INSTANCE.GetCRC(body, body.Length, ref crc);
+            byte[] header = C2SPacketEncoder.EncodeC2SPacketHeader(
+                new C2SPacketHeader((int)InCode, PacketConstant.PACKET_OPTION_DATA_CRC, crc, body.Length), out isCrypt);
+            m_Server.Send(header);
+            m_Server.Send(body);
+        }
+
+        // Runs frames until the reply has been read and handled.
+        void PumpUntil(Func<bool> InDone)
+        {
+            for (int i = 0; i < 300 && !InDone(); i++)
+            {
+                Thread.Sleep(5);
+                EngineHost.Frame();
+            }
+            Assert.True(InDone());
+        }
+
+        static KMPlayerInfo Player(byte InSlot, string InName)
+        {
+            return new KMPlayerInfo { slotId = InSlot, Name = InName, platformID = "", ImageURL = "", PropertyInfoArray = new KMPropertyInfo[0] };
+        }
+
+        [Fact]
+        public void RoomInfoBuildsTheRoomAndTheRelayInfoStartsUdpAndEntersIt()
+        {
+            Reply(C2SPacketEnum.CMD_PacketCSRsGameRoomInfo, new PacketCSRsGameRoomInfo
+            {
+                ulGameRoomUID = 42, byMySlotID = 1, byOwnerSlotID = 0, nTrackID = 80400001,
+                byGameMode = (byte)SolleNixMode.SPEED, byCreateMode = (byte)KMCreateMode.WITH_TOGETHER,
+                arrPlayerInfo = new[] { Player(0, "host"), Player(1, "me") }, kTrackInfoArray = new KMTrackInfo[0]
+            });
+            Reply(C2SPacketEnum.CMD_PacketCSNtRelayServerInfo, new PacketCSNtRelayServerInfo("127.0.0.1", 40123));
+            PumpUntil(() => m_Heard.Heard.Contains("NET_ROOM_ENTER_TOGETHER"));
+
+            ZpRoomData room = ZpGlobals.PlayerM.GetRoomData();
+            Assert.Equal(42UL, room.m_RoomID);
+            Assert.Equal(SolleNixMode.SPEED, room.m_GameMode);
+            Assert.False(room.IsLocalHost());
+            Assert.Equal("me", ZpGlobals.PlayerM.GetRoomPlayerLocal().m_Nick);
+            Assert.Equal(BMPlayerType.REMOTE, ZpGlobals.PlayerM.GetRoomPlayerFromSlot(0).m_PlayerType);
+            Assert.True(m_Network.IsNetState(NET_STATE.ROOM_TOGEHTER));
+            object udp = typeof(ZpNetwork).GetField("m_ConnectionUDP", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_Network);
+            Assert.True((bool)udp.GetType().GetField("m_Started").GetValue(udp));
+
+            // A refused ready takes the room's failure branch.
+            Reply(C2SPacketEnum.CMD_PacketCSRsReadyGameRoom, new PacketCSRsReadyGameRoom(Refused));
+            PumpUntil(() => m_Heard.Heard.Contains("NET_ROOM_READY_FAILD"));
+        }
+
+        [Fact]
+        public void SoldPartsLeaveTheInventoryAndPayOutButARefusedSaleKeepsThem()
+        {
+            ZpInventory inventory = ZpGlobals.s_ScriptInventoryM;
+            inventory.RES_AddInventoryItem(new KMUserItem { itemUid = 501, itemId = ZpFactory.m_ConstDefaultBodyID_VEHICLE });
+            inventory.RES_AddInventoryItem(new KMUserItem { itemUid = 502, itemId = ZpFactory.m_ConstDefaultBodyID_VEHICLE });
+            ZpGlobals.PlayerM.GameMoneyGold = 1000;
+
+            Reply(C2SPacketEnum.CMD_PacketCSRsSellItems, new PacketCSRsSellItems { retCode = Refused, SellItems = new long[] { 502 }, TotalSellPrice = 70 });
+            Reply(C2SPacketEnum.CMD_PacketCSRsSellItems, new PacketCSRsSellItems { retCode = Ok, SellItems = new long[] { 501 }, TotalSellPrice = 150 });
+            PumpUntil(() => m_Heard.Heard.Count > 0);
+
+            Assert.Equal(new[] { "NET_PARTSITEM_SELL_RESULT 150" }, m_Heard.Heard);
+            Assert.False(inventory.IsContainsUserInventoryByUid(501));
+            Assert.True(inventory.IsContainsUserInventoryByUid(502));
+            Assert.Equal(1150, ZpGlobals.PlayerM.GameMoneyGold);
+        }
+
+        [Fact]
+        public void BoughtItemJoinsTheInventoryWithTheNewBalanceAndARefusedInAppTransactionFails()
+        {
+            Reply(C2SPacketEnum.CMD_PacketCSRsBuyItemSilver, new PacketCSRsBuyItemSilver
+            {
+                retCode = Ok, buyItemID = ZpFactory.m_ConstDefaultBodyID_VEHICLE, remainSilver = 320, EquipItemUids = new long[0],
+                items = new[] { new KMBuyItemInfo { itemUID = 777, itemID = ZpFactory.m_ConstDefaultBodyID_VEHICLE, PropertyInfoArray = new KMPropertyInfo[0] } }
+            });
+            Reply(C2SPacketEnum.CMD_PacketCSRsInAppPurchaseTransactionID, new PacketCSRsInAppPurchaseTransactionID
+            {
+                retCode = Refused, saleId = 9, transactionId = "", applicationId = ""
+            });
+            PumpUntil(() => m_Heard.Heard.Count > 0);
+
+            Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(777));
+            Assert.Equal(320, ZpGlobals.PlayerM.GameMoneyGold);
+            Assert.Equal(new[] { "NET_INAPP_TRANSACTION_RESULT False 9" }, m_Heard.Heard);
+        }
+
+        [Fact]
+        public void EpisodeMapOpensItsStagesAndARefusedRaceStartClosesTheStageWindow()
+        {
+            Reply(C2SPacketEnum.CMD_PacketCSRsCareerEpisodeMap, new PacketCSRsCareerEpisodeMap
+            {
+                retCode = Ok, stageInfo = new[] { new KMCareerStageInfo(101, new[] { true, false }) }, DailyStageList = new KMDailyStageInfo[0]
+            });
+            Reply(C2SPacketEnum.CMD_PacketCSRsCareerRaceStart, new PacketCSRsCareerRaceStart(Refused));
+            PumpUntil(() => m_Heard.Heard.Count > 1);
+
+            Assert.Equal(new[] { "NET_CAREER_ENTER_WORLDMAP", "NET_ROOM_START_GAME False" }, m_Heard.Heard);
+            ZpCareerManager.cCareerStageResult result;
+            Assert.True(ZpSingleton<ZpCareerManager>.instance.GetCareerStageResult(101, out result));
+            Assert.Equal(1, ZpCareerManager.GetStarRankCountByCompletedList(result.arrayCompleted));
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class StartClassesTests
+    {
+        [Fact]
+        public void BroadcastReachesThePopupManagersPrivateNetHandlerWithItsArgumentsUntilItIsDestroyed()
+        {
+            EngineHost.Reset();
+            ZpPopUpDialogManager manager = ZpSingleton<ZpPopUpDialogManager>.instance;
+
+            ZpEventListener.Broadcast(NETEVENT.NET_POPUPMANAGER_ADD_DAILY_REWARD.ToString(), new ZpParameter(3, "reward"));
+
+            ZpPopUpDialogManager.stPopUpInfo info;
+            Assert.True(manager.TryGetValue(ZpPopUpDialogManager.POPUP_TYPE.DAILY_REWARD, out info));
+            Assert.Equal(3, info.parms[0]);
+            Assert.Equal("reward", info.parms[1]);
+
+            // OnDestroy unregisters it, and the next read of instance makes a new manager.
+            UnityEngine.Object.DestroyImmediate(manager.gameObject);
+            ZpEventListener.Broadcast(NETEVENT.NET_POPUPMANAGER_ADD_RECOMMENDED.ToString());
+            Assert.False(manager.IsContainPopup(ZpPopUpDialogManager.POPUP_TYPE.RECOMMAND));
+            Assert.NotSame(manager, ZpSingleton<ZpPopUpDialogManager>.instance);
+        }
+
+        [Fact]
+        public void LoginStateMachineRunsEachStatesCoroutineAndMovesOnWhenAHandlerChangesTheState()
+        {
+            EngineHost.Reset();
+            ZpUITest login = new GameObject("Title").AddComponent<ZpUITest>();
+
+            // AgreementState sets SocialLogin and moves on at once; SocialLoginState then waits.
+            login.SetState(ZpLoginScene.LoginSceneState.Agreement);
+            login.NextState();
+            EngineHost.Frame();
+            Assert.Equal(ZpLoginScene.LoginSceneState.SocialLogin, login.State);
+
+            // The version dialog's message sets SocialInit; in the next frame the waiting coroutine
+            // sees it and starts SocialInitState, which sets SocialProfile.
+            ZpEventListener.Broadcast("MSG_ONVERSION_NEXT_STATE");
+            EngineHost.Frame();
+            Assert.Equal(ZpLoginScene.LoginSceneState.SocialProfile, login.State);
+        }
+
+        [Fact]
+        public void PlayerPrefsKeepWhatWasSavedAcrossAReloadAndDropTheRest()
+        {
+            EngineHost.Reset();
+            string persistentPath = EngineHost.PersistentPath;
+            EngineHost.PersistentPath = Path.Combine(Path.GetTempPath(), "StartClassesTests_" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                ZpPlayerPrefs.Load();
+
+                // ZpConst.Load reloads the store: what was saved comes back, a later unsaved change
+                // does not. A setting is saved as it changes.
+                ZpSingleton<ZpSettingManager>.instance.BGM = Setting.OFF;
+                ZpConst.UID = "77";
+                ZpConst.Save();
+                ZpPlayerPrefs.SetString("UID", "88");
+                ZpConst.Load();
+
+                Assert.Equal("77", ZpConst.UID);
+                Assert.Equal(Setting.OFF, ZpSingleton<ZpSettingManager>.instance.BGM);
+                Assert.Equal(Setting.ON, ZpSingleton<ZpSettingManager>.instance.EFFECT);
+            }
+            finally
+            {
+                Directory.Delete(EngineHost.PersistentPath, true);
+                EngineHost.PersistentPath = persistentPath;
+                ZpPlayerPrefs.Load();
+            }
+        }
+    }
+}
