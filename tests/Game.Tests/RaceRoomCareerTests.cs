@@ -1,6 +1,3 @@
-// Left out of the build (RACE_ROOM_CAREER_TESTS) until ZpPlayerManager, ZpGameModeSelect,
-// ZpGameMaster, ZpVehicleBase and ZpCareerManager build; then drop this line and the #endif.
-#if RACE_ROOM_CAREER_TESTS
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -169,4 +166,3 @@ namespace Game.Tests
         }
     }
 }
-#endif

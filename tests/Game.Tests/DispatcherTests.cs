@@ -1,0 +1,276 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using AldaRo;
+using NorlaNix;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Replies of the login, lobby, social, post, ranking and mission areas sent by a loopback
+    // server to the game's ZpNetwork, which reads them in its Update and hands them on through
+    // ProcessPacketTCP.
+    public class DispatcherTests : IDisposable
+    {
+        const short Ok = (short)ClientErrorMessage.ERROR_NORMAL;
+        const short Refused = (short)ClientErrorMessage.LOGIN_GAME_SERVER_NOT_AUTH;
+
+        readonly List<TcpListener> m_Listeners = new List<TcpListener>();
+        Socket m_Server;
+        readonly ZpNetwork m_Network;
+        readonly NetEventRecorder m_Heard;
+
+        // The screen side of the events: records each one it hears with its arguments.
+        class NetEventRecorder : MonoBehaviour
+        {
+            public readonly List<string> Heard = new List<string>();
+            public ZpParameter Parameter;
+            void OnNETClientPingTest() { Heard.Add("OnNETClientPingTest"); }
+            void NET_LOGIN_PLATFORM_RESULT(bool IsSuccess) { Heard.Add("NET_LOGIN_PLATFORM_RESULT " + IsSuccess); }
+            void NET_LOGIN_GAMESERVER_RESULT(bool IsSuccess) { Heard.Add("NET_LOGIN_GAMESERVER_RESULT " + IsSuccess); }
+            void NET_LOGIN_USER_INFO_RESULT() { Heard.Add("NET_LOGIN_USER_INFO_RESULT"); }
+            void NET_LOGIN_USER_SOCIAL_INFO_RESULT(bool IsFirst) { Heard.Add("NET_LOGIN_USER_SOCIAL_INFO_RESULT " + IsFirst); }
+            void NET_LOGIN_USER_INVENTORY_RESULT(bool IsFirst) { Heard.Add("NET_LOGIN_USER_INVENTORY_RESULT"); }
+            void NET_RECEIVE_GAMEFRIENDSLIST() { Heard.Add("NET_RECEIVE_GAMEFRIENDSLIST"); }
+            void NET_RESPONSE_FRIEND(int InCount, bool IsSuccess) { Heard.Add("NET_RESPONSE_FRIEND " + InCount + " " + IsSuccess); }
+            void NET_SEND_ENERGY_RESULT(long InUid, long InNext, bool IsSuccess) { Heard.Add("NET_SEND_ENERGY_RESULT " + InUid + " " + IsSuccess); }
+            void NET_SEND_ENERGY_RESULT_FAILED(long InUid, int InCount) { Heard.Add("NET_SEND_ENERGY_RESULT_FAILED " + InUid + " " + InCount); }
+            void NET_POST_NEW_CHECK(bool HasPost) { Heard.Add("NET_POST_NEW_CHECK " + HasPost); }
+            void NET_LOGIN_CONTINUE_REQUEST_RESULT() { Heard.Add("NET_LOGIN_CONTINUE_REQUEST_RESULT"); }
+            void NET_POPUPMANAGER_ADD_WEEKLY_RANKING_REWARD(ZpParameter InParam) { Heard.Add("NET_POPUPMANAGER_ADD_WEEKLY_RANKING_REWARD"); Parameter = InParam; }
+            void SetRankingTrackRewardInfo(bool IsSuccess) { Heard.Add("SetRankingTrackRewardInfo " + IsSuccess); }
+            void NET_MISSION_UPDATE() { Heard.Add("NET_MISSION_UPDATE"); }
+            void NET_DAILYMISSION_SHOW(KMMissionInfo[] InMissions, KMMissionRewardInfo[] InRewards) { Heard.Add("NET_DAILYMISSION_SHOW " + InMissions.Length + " " + InRewards.Length); }
+        }
+
+        public DispatcherTests()
+        {
+            EngineHost.Reset();
+            new GameObject("SceneManager").AddComponent<ZpSceneManager>().m_UseNetwork = ZpSceneManager.RMSwitch.DEFAULT;
+            new GameObject("PlayerManager").AddComponent<ZpPlayerManager>();
+            m_Network = new GameObject("Network").AddComponent<ZpNetwork>();
+            m_Heard = new GameObject("Screen").AddComponent<NetEventRecorder>();
+            foreach (MethodInfo m in typeof(NetEventRecorder).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                ZpEventListener.AddListener(m.Name, m_Heard);
+
+            int port = Listen();
+            m_Network.SetConnectionInfoTCP("127.0.0.1", port);
+            Assert.True(m_Network.ConnectTCP());
+            m_Server = m_Listeners[0].AcceptSocket();
+        }
+
+        public void Dispose()
+        {
+            m_Network.DisconnectTCP();
+            m_Server.Close();
+            foreach (TcpListener listener in m_Listeners)
+                listener.Stop();
+        }
+
+        int Listen()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            m_Listeners.Add(listener);
+            return ((IPEndPoint)listener.LocalEndpoint).Port;
+        }
+
+        void Reply(C2SPacketEnum InCode, object InPacket)
+        {
+            bool isCrypt;
+            // A packet with no fields has no body.
+            byte[] body = C2SPacketCoder.Encode((int)InCode, InPacket, out isCrypt) ?? new byte[0];
+            uint crc = 0;
+            CRCChecker.INSTANCE.GetCRC(body, body.Length, ref crc);
+            byte[] header = C2SPacketEncoder.EncodeC2SPacketHeader(
+                new C2SPacketHeader((int)InCode, PacketConstant.PACKET_OPTION_DATA_CRC, crc, body.Length), out isCrypt);
+            m_Server.Send(header);
+            m_Server.Send(body);
+        }
+
+        // The code of the next request the game sent; its body is left unread.
+        C2SPacketEnum ReadRequest()
+        {
+            byte[] code = new byte[4];
+            m_Server.ReceiveTimeout = 2000;
+            int read = 0;
+            while (read < code.Length)
+                read += m_Server.Receive(code, read, code.Length - read, SocketFlags.None);
+            return (C2SPacketEnum)BitConverter.ToInt32(code, 0);
+        }
+
+        // Runs frames until the replies have been read and handled.
+        void PumpUntil(Func<bool> InDone)
+        {
+            for (int i = 0; i < 300 && !InDone(); i++)
+            {
+                Thread.Sleep(5);
+                EngineHost.Frame();
+            }
+            Assert.True(InDone());
+        }
+
+        [Fact]
+        public void PlatformLoginAsksForTheGameServerConnectsToItAndItsLoginLeavesTheLobbyState()
+        {
+            Reply(C2SPacketEnum.CMD_PacketCSRsLoginKakaoGuest, new PacketCSRsLoginKakaoGuest { retCode = Ok, authTicket = 777 });
+            PumpUntil(() => ZpGlobals.PlayerM.GetAuthTicket() == 777);
+            Assert.Equal(C2SPacketEnum.CMD_PacketC2SReqPossibleLoginGameServerInfo, ReadRequest());
+
+            int gamePort = Listen();
+            Reply(C2SPacketEnum.CMD_PacketS2CResPossibleLoginGameServerInfo, new PacketS2CResPossibleLoginGameServerInfo { retCode = Ok, strServerIP = "127.0.0.1", nServerPort = gamePort, uidChannel = 5 });
+            PumpUntil(() => m_Heard.Heard.Contains("NET_LOGIN_PLATFORM_RESULT True"));
+            Assert.Equal(5u, ZpGlobals.PlayerM.LoginChannelUID);
+            m_Server.Close();
+            m_Server = m_Listeners[1].AcceptSocket();
+
+            // A refused game server login takes the failure branch; the accepted one enters the lobby.
+            Reply(C2SPacketEnum.CMD_PacketCSRsLoginGameServer, new PacketCSRsLoginGameServer { retCode = Refused });
+            PumpUntil(() => m_Heard.Heard.Contains("NET_LOGIN_GAMESERVER_RESULT False"));
+            Assert.False(m_Network.IsNetState(NET_STATE.LOBBY));
+            Reply(C2SPacketEnum.CMD_PacketCSRsLoginGameServer, new PacketCSRsLoginGameServer { retCode = Ok, userUid = 31, giftFlag = true });
+            PumpUntil(() => m_Heard.Heard.Contains("NET_LOGIN_GAMESERVER_RESULT True"));
+            Assert.True(m_Network.IsNetState(NET_STATE.LOBBY));
+            Assert.Equal(31, ZpGlobals.PlayerM.GetUserUID());
+            Assert.True(ZpGlobals.PlayerM.NewPostNoti);
+
+            Reply(C2SPacketEnum.CMD_PacketCSRsPing, new PacketCSRsPing(12));
+            PumpUntil(() => m_Heard.Heard.Contains("OnNETClientPingTest"));
+        }
+
+        [Fact]
+        public void UserInfoSetsLevelAndGoodsAndSocialInfoTheNickname()
+        {
+            Reply(C2SPacketEnum.CMD_PacketCSRsUserInfo, new PacketCSRsUserInfo
+            {
+                retCode = Ok,
+                userInfo = new KMUserInfo { selectedCharacter = (int)BMAvatarClass.VANILLA, level = 7, exp = 350, silver = 1200, gold = 30, energy = 4, user_id = "", FixedChargeData = new KMFixedChargeData() },
+                TutorialInfo = new KMTutorialInfo[0],
+                ItemMode = new KMLeagueInfo { CurrentClass = 2, CurrentTier = 3 },
+                SpeedMode = new KMLeagueInfo()
+            });
+            Reply(C2SPacketEnum.CMD_PacketCSRsUserSocialInfo, new PacketCSRsUserSocialInfo
+            {
+                retCode = Ok,
+                socialInfo = new KMSocialInfo
+                {
+                    SocialUserInfo = new KMSocialUserInfo { UserUID = 31, Name = "Racer", Level = 7 },
+                    SocialProfileInfo = new KMSocialProfileInfo { ProfileImgURL = "", Notice = "" }
+                }
+            });
+            PumpUntil(() => m_Heard.Heard.Contains("NET_LOGIN_USER_SOCIAL_INFO_RESULT True"));
+
+            ZpPlayerManager player = ZpGlobals.PlayerM;
+            Assert.Equal(new[] { "NET_LOGIN_USER_INFO_RESULT", "NET_LOGIN_USER_SOCIAL_INFO_RESULT True" }, m_Heard.Heard);
+            Assert.Equal(7, player.Level);
+            Assert.Equal(1200, player.GameMoneyGold);
+            Assert.Equal(30, player.CashStar);
+            Assert.Equal(4, player.Energy);
+            Assert.Equal(2, player.LeagueInfos.LItemClass);
+            Assert.Equal(BMAvatarClass.VANILLA, ZpGlobals.s_ScriptInventoryM.getCurrentAvatarType);
+            Assert.Equal("Racer", player.SocialUser.m_UserInfo.m_NickName);
+            Assert.Equal(31, player.GetUserUID());
+        }
+
+        [Fact]
+        public void InventoryPagesLoadTogetherOnTheLastPage()
+        {
+            // Loading a vehicle part reads the skill tables.
+            ZpCSVDataPool.Instance.InitAllData();
+            ZpInventory inventory = ZpGlobals.s_ScriptInventoryM;
+            inventory.UserInventory_Clear();
+            Reply(C2SPacketEnum.CMD_PacketCSNtUserGeneralItem, new PacketCSNtUserGeneralItem { items = new[] { new KMUserItem { itemUid = 601, itemId = ZpFactory.m_ConstDefaultBodyID_VEHICLE, PropertyInfoArray = new KMPropertyInfo[0] } }, IsEnd = false });
+            Reply(C2SPacketEnum.CMD_PacketCSNtUserGeneralItem, new PacketCSNtUserGeneralItem { items = new[] { new KMUserItem { itemUid = 602, itemId = ZpFactory.m_ConstDefaultBodyID_VEHICLE, PropertyInfoArray = new KMPropertyInfo[0] } }, IsEnd = true });
+            Reply(C2SPacketEnum.CMD_PacketCSRsUserInventory, new PacketCSRsUserInventory { retCode = Ok });
+            PumpUntil(() => m_Heard.Heard.Contains("NET_LOGIN_USER_INVENTORY_RESULT"));
+
+            Assert.True(inventory.IsContainsUserInventoryByUid(601));
+            Assert.True(inventory.IsContainsUserInventoryByUid(602));
+        }
+
+        [Fact]
+        public void FriendListFillsTheGameFriendsAndEnergyResultsGoToEachFriend()
+        {
+            Reply(C2SPacketEnum.CMD_PacketCSRsFriendList, new PacketCSRsFriendList
+            {
+                retCode = Ok,
+                socialInfoList = new[] { new KMSocialProfile { UserUID = 41, name = "Ann", profileImgURL = "", PlatformID = "" }, new KMSocialProfile { UserUID = 42, name = "Bo", profileImgURL = "", PlatformID = "" } }
+            });
+            Reply(C2SPacketEnum.CMD_PacketCSRsResponseFriend, new PacketCSRsResponseFriend { retCode = Refused, FriendCount = 2 });
+            Reply(C2SPacketEnum.CMD_PacketCSRsSendRefreshFatigueGoods, new PacketCSRsSendRefreshFatigueGoods
+            {
+                retCodeArray = new[] { Ok, Refused }, UserUIDArray = new long[] { 41, 42 }, SendToNextTimeArray = new long[] { 9000, 0 }
+            });
+            PumpUntil(() => m_Heard.Heard.Count >= 5);
+
+            Assert.Equal(new[]
+            {
+                "NET_RECEIVE_GAMEFRIENDSLIST", "NET_RESPONSE_FRIEND 2 False",
+                "NET_SEND_ENERGY_RESULT 41 True", "NET_SEND_ENERGY_RESULT 42 False", "NET_SEND_ENERGY_RESULT_FAILED 42 1"
+            }, m_Heard.Heard);
+            Assert.Equal("Ann", ZpGlobals.PlayerM.GetGameFriendName(41));
+            Assert.Equal(9000, ZpGlobals.PlayerM.GetGameFriendInfo(41).sendEnergyRefreshTime);
+        }
+
+        [Fact]
+        public void PostBoxLoadSortsThePostsAndANewPostLightsTheNotice()
+        {
+            bool loaded = false;
+            ZpPostDataManager.UpdatePost(E_PostType.ALL, () => loaded = true);
+            Assert.Equal(C2SPacketEnum.CMD_PacketCSRqLoadPostBox, ReadRequest());
+            Reply(C2SPacketEnum.CMD_PacketCSRsLoadPostBox, new PacketCSRsLoadPostBox
+            {
+                retCode = Ok,
+                posts = new[] { new KMPost { postUid = 1, type = (byte)KMPostType.FLOWER, info = "" }, new KMPost { postUid = 2, type = (byte)KMPostType.GOLD, info = "" } }
+            });
+            Reply(C2SPacketEnum.CMD_PacketCSNtAddPost, new PacketCSNtAddPost());
+            PumpUntil(() => m_Heard.Heard.Contains("NET_POST_NEW_CHECK True"));
+
+            Assert.True(loaded);
+            Assert.Single(ZpPostDataManager.GetEnergyPostList());
+            Assert.Equal(2, ZpPostDataManager.GetRestPostList()[0].postUid);
+            Assert.True(ZpGlobals.PlayerM.NewPostNoti);
+        }
+
+        [Fact]
+        public void WeeklyRankQueuesItsRewardAndLetsTheLobbyGoOnAndARefusedRankingInfoFails()
+        {
+            Reply(C2SPacketEnum.CMD_PacketCSRsWeeklyRankUpdate, new PacketCSRsWeeklyRankUpdate
+            {
+                retCode = Ok, rank = 2, score = 800, nextUpdateDate = 123456, friendCount = 1,
+                topRankingFriendInfo = new[] { new KMTopRankingFriendInfo { userUID = 41, score = 900 } }
+            });
+            Reply(C2SPacketEnum.CMD_PacketCSRsSocialRankInfo, new PacketCSRsSocialRankInfo { resultCode = Refused, NextRenewalTime = 99, listReward = new SocialRankReward[0] });
+            PumpUntil(() => m_Heard.Heard.Count >= 3);
+
+            Assert.Equal(new[] { "NET_POPUPMANAGER_ADD_WEEKLY_RANKING_REWARD", "NET_LOGIN_CONTINUE_REQUEST_RESULT", "SetRankingTrackRewardInfo False" }, m_Heard.Heard);
+            Assert.Equal(800, (int)m_Heard.Parameter[2]);
+            Assert.Equal(2, (int)m_Heard.Parameter[3]);
+            Assert.Equal(123456, ZpGlobals.PlayerM.NextWeeklyUpdateDate);
+            Assert.NotEqual(99, ZpGlobals.PlayerM.RankingBaseInfo.refreshRankingTimeTick);
+        }
+
+        [Fact]
+        public void MissionListFillsTheMissionsAndShowsThemAndACompletedDailyMissionIsKept()
+        {
+            ZpGlobals.PlayerM.ChageDay = true;
+            Reply(C2SPacketEnum.CMD_PacketCSRsMissionList, new PacketCSRsMissionList
+            {
+                retCode = Ok,
+                MissionInfoArray = new[] { new KMMissionInfo { MissionID = 11, CurrentValue = 3 } },
+                MissionRewardInfoArray = new[] { new KMMissionRewardInfo { ScheduleID = 1, RewardID = 70 } }
+            });
+            Reply(C2SPacketEnum.CMD_PacketCSNtCompleteDailyMission, new PacketCSNtCompleteDailyMission { MissionID = 11 });
+            PumpUntil(() => ZpGlobals.PlayerM.IsDailyComplete);
+
+            Assert.Equal(new[] { "NET_MISSION_UPDATE", "NET_DAILYMISSION_SHOW 1 1" }, m_Heard.Heard);
+            Assert.Equal(3, ZpGlobals.PlayerM.MissionInfoArrayData[11].CurrentValue);
+            Assert.Equal(70, ZpGlobals.PlayerM.MissionRewardInfoArrayData[1].RewardID);
+            Assert.True(ZpGlobals.PlayerM.ChageOneDayMisstionList);
+        }
+    }
+}
