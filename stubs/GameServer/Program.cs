@@ -1,0 +1,162 @@
+// Stand-in for the game's server (a game's server is not rebuilt): it listens on 127.0.0.1 and
+// answers each request of the client with its reply packet (Responder.cs), framed both ways as the
+// client's TCPClientSocket frames them, with the game's own C2SPacketCoder, C2SPacketHeader, CRC and
+// cipher. It logs each request and reply code to standard output.
+//
+// Start: dotnet run --project stubs/GameServer [-- port]   (port 9000 when none is given)
+//
+// The client finds it through the files the patch step reads, in stubs/GameServer/Patch/: that
+// folder stands for ZpAssetManager's asset root (the start points the URL field at it as a file:
+// URL). Config/_config_iPhone.txt names 127.0.0.1 and port 9000; Resources/KR/Live/Common/ holds
+// _application.txt and the other text files the step reads; Resources/KR/Live/iPhone/_version.txt
+// the asset versions.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using AldaRo;
+using NorlaNix;
+
+namespace GameServer
+{
+	public static class Program
+	{
+		public const int DEFAULT_PORT = 9000;
+
+		public static void Main(string[] args)
+		{
+			int port = args.Length > 0 ? int.Parse(args[0]) : DEFAULT_PORT;
+			new Server(port).Start();
+			Console.WriteLine("GameServer stand-in listening on 127.0.0.1:" + port);
+			Thread.Sleep(Timeout.Infinite);
+		}
+	}
+
+	/// <summary>
+	/// Accepts the client's connections (the login step and the game server are both this one) and
+	/// serves each on its own thread until it closes.
+	/// </summary>
+	public sealed class Server
+	{
+		private readonly int m_port;
+		private TcpListener m_listener;
+		private readonly List<TcpClient> m_clients = new List<TcpClient>();
+
+		public Server(int port)
+		{
+			m_port = port;
+		}
+
+		public void Start()
+		{
+			m_listener = new TcpListener(IPAddress.Loopback, m_port);
+			m_listener.Start();
+			new Thread(AcceptLoop) { IsBackground = true }.Start();
+		}
+
+		public void Stop()
+		{
+			m_listener.Stop();
+			lock (m_clients)
+			{
+				foreach (TcpClient client in m_clients)
+					client.Close();
+				m_clients.Clear();
+			}
+		}
+
+		private void AcceptLoop()
+		{
+			try
+			{
+				while (true)
+				{
+					TcpClient client = m_listener.AcceptTcpClient();
+					lock (m_clients)
+						m_clients.Add(client);
+					new Thread(() => Serve(client)) { IsBackground = true }.Start();
+				}
+			}
+			catch (Exception)
+			{
+				// Stop() closed the listener.
+			}
+		}
+
+		private void Serve(TcpClient client)
+		{
+			Responder responder = new Responder(m_port);
+			try
+			{
+				NetworkStream stream = client.GetStream();
+				while (true)
+				{
+					byte[] headerBuffer = new byte[C2SPacketHeader.LENGTH];
+					stream.ReadExactly(headerBuffer);
+					C2SPacketHeader header = C2SPacketDecoder.DecodeC2SPacketHeader(headerBuffer);
+					byte[] body = new byte[header.mBodySize];
+					stream.ReadExactly(body);
+
+					object request = header.mBodySize > 0 ? DecodeBody(header, body) : null;
+					foreach (KeyValuePair<int, object> reply in responder.Answer(header.mCode, request))
+					{
+						byte[] packet = EncodePacket(reply.Key, reply.Value);
+						stream.Write(packet, 0, packet.Length);
+					}
+				}
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("connection closed: " + e.Message);
+			}
+			client.Close();
+		}
+
+		// As TCPClientSocket.Receive: CRC check, then decryption, then the coder.
+		private static object DecodeBody(C2SPacketHeader header, byte[] body)
+		{
+			if (PacketConstant.IsDataCRC(header.mOption))
+			{
+				uint crc = 0;
+				CRCChecker.INSTANCE.GetCRC(body, body.Length, ref crc);
+				if (crc != header.mCRC)
+					throw new InvalidDataException("Incorrect CRC Data cmd " + header.mCode);
+			}
+			if (PacketConstant.IsEncrypt(header.mOption))
+				Encryptor.INSTANCE.Decrypt(ref body, body.Length);
+			return C2SPacketCoder.Decode(header.mCode, body);
+		}
+
+		// As TCPClientSocket.Send: the coder, encryption where the packet's encoder asks for it, CRC,
+		// then the header in front.
+		private static byte[] EncodePacket(int code, object body)
+		{
+			ushort option = PacketConstant.PACKET_CRYPT_OPTION;
+			byte[] encodedBody = new byte[0];
+			uint crc = 0;
+			if (body == null)
+			{
+				option = PacketConstant.PACKET_OPTION_NONE;
+			}
+			else
+			{
+				bool isCrypt;
+				encodedBody = C2SPacketCoder.Encode(code, body, out isCrypt);
+				if (isCrypt)
+					Encryptor.INSTANCE.Encrypt(ref encodedBody, encodedBody.Length);
+				else
+					option = (ushort)(option & ~PacketConstant.PACKET_OPTION_ENCRYPTION);
+				CRCChecker.INSTANCE.GetCRC(encodedBody, encodedBody.Length, ref crc);
+			}
+
+			bool isCryptHeader;
+			byte[] header = C2SPacketEncoder.EncodeC2SPacketHeader(new C2SPacketHeader(code, option, crc, encodedBody.Length), out isCryptHeader);
+			byte[] packet = new byte[header.Length + encodedBody.Length];
+			header.CopyTo(packet, 0);
+			encodedBody.CopyTo(packet, header.Length);
+			return packet;
+		}
+	}
+}
