@@ -709,11 +709,13 @@ public class ZpUtility
 	}
 
 	/// <summary>
-	/// True for the kinds of asset that a patch delivers as asset bundles.
+	/// True for the kinds of asset that are read from the patch's asset bundles. None are here: the
+	/// data files ship under Resources and art is a blank placeholder, so every loader of the asset
+	/// manager takes its Resources path, offline (where no bundle was ever loaded) as online.
 	/// </summary>
 	public static bool IsAssetBundle(ZpAssetManager.KIND kind)
 	{
-		return Enum.IsDefined(typeof(ZpAssetManager.KIND_PATCH), kind.ToString());
+		return false;
 	}
 
 	/// <summary>

@@ -1,0 +1,131 @@
+// The start: a console program that does the engine's part for the game's scripts on the engine
+// stand-in, and no more. It fills the scene table (Scenes.cs), loads the first scene, runs the frame
+// loop at the engine's pace until Application.Quit or the frame limit, and sends each line read from
+// standard input to the object it names, as a tap would. The game's log goes to standard output.
+//
+//   dotnet run --project player [-- [--offline] [frames]]
+//
+// Online (the default) it logs in to the game-server stand-in (stubs/GameServer) that the patch files
+// in stubs/GameServer/Patch name; --offline takes the code's own no-server path.
+// An input line is "<object or component name> <method> [argument]", e.g. "Press OnClick"; it waits
+// until an active object of that name, or a component of that type on an active object, is there.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+public static class Player
+{
+	public static void Main(string[] args)
+	{
+		bool offline = false;
+		int frames = int.MaxValue;
+		foreach (string arg in args)
+		{
+			if (arg == "--offline")
+			{
+				offline = true;
+			}
+			else
+			{
+				frames = int.Parse(arg);
+			}
+		}
+
+		ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
+		Thread reader = new Thread(() =>
+		{
+			string line;
+			while ((line = Console.In.ReadLine()) != null)
+			{
+				lines.Enqueue(line);
+			}
+		});
+		reader.IsBackground = true;
+		reader.Start();
+
+		Start(offline);
+		Stopwatch clock = Stopwatch.StartNew();
+		string held = null;
+		while (!EngineHost.QuitRequested && EngineHost.FrameCount < frames)
+		{
+			string line;
+			while (lines.TryPeek(out line))
+			{
+				if (!Send(line))
+				{
+					if (line != held)
+					{
+						held = line;
+						Console.WriteLine("(waiting for " + line + ")");
+					}
+					break;
+				}
+				lines.TryDequeue(out line);
+			}
+			EngineHost.Frame();
+			int ahead = (int)(EngineHost.FrameCount * 1000L / 30 - clock.ElapsedMilliseconds);
+			if (ahead > 0)
+			{
+				Thread.Sleep(ahead);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Fills the scene table and loads the first scene, as the engine does when the game starts.
+	/// </summary>
+	public static void Start(bool offline)
+	{
+		Scenes.Register(offline);
+		Application.LoadLevelAsync(Scenes.First);
+	}
+
+	/// <summary>
+	/// Sends "method [argument]" to the object the line names; false while no such object is there.
+	/// </summary>
+	public static bool Send(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length < 2)
+		{
+			return true;
+		}
+		GameObject target = GameObject.Find(words[0]);
+		if (target == null)
+		{
+			Type type = FindType(words[0]);
+			Component component = type != null ? UnityEngine.Object.FindObjectOfType(type) as Component : null;
+			if (component == null)
+			{
+				return false;
+			}
+			target = component.gameObject;
+		}
+		Console.WriteLine("> " + line);
+		if (words.Length > 2)
+		{
+			target.SendMessage(words[1], words[2], SendMessageOptions.RequireReceiver);
+		}
+		else
+		{
+			target.SendMessage(words[1], SendMessageOptions.RequireReceiver);
+		}
+		return true;
+	}
+
+	private static Type FindType(string name)
+	{
+		foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+		{
+			Type type = assembly.GetType(name);
+			if (type != null && typeof(Component).IsAssignableFrom(type))
+			{
+				return type;
+			}
+		}
+		return null;
+	}
+}

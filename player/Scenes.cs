@@ -1,0 +1,312 @@
+// The start's share of the engine: the game's scenes, which the engine would load from its scene
+// files. Each builder makes the objects a scene holds and the code expects to find, with the
+// scene's settings as the scene sets them, and only the inspector fields that the start's path
+// reads; art stays a blank placeholder. The prefabs that the path loads by Resources.Load are built
+// the same plain way in EngineHost.Prefabs.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+	public const string First = "000_LogoScene";
+
+	/// <summary>
+	/// Fills the engine's scene table; offline takes the code's own no-server path (m_UseNetwork SKIP).
+	/// </summary>
+	public static void Register(bool offline)
+	{
+		Add(First, () => LogoScene(offline));
+		Add("005_ResolutionScene", ResolutionScene);
+		Add("020_TitleScene", TitleScene);
+		Add("030_MainMenuScene", MainMenuScene);
+		Add("031_WaitingRoom", WaitingRoomScene);
+		Add("040_LoadScene", LoadScene);
+		Add("060_CarreerMode", CareerModeScene);
+		foreach (string track in TrackSceneNames())
+		{
+			Add(track, TrackScene);
+		}
+
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabTweetBox", TweetBox);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox", () => new GameObject("prefabMessageBox", typeof(ZpMessageBox)));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox", () => new GameObject("prefabYesorNoMessageBox", typeof(ZpMessageBox)));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabWaitingCircle", () => new GameObject("prefabWaitingCircle", typeof(ZpWaitingCircle)));
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Lobby)", () => new GameObject("prefabMainMenu(Lobby)", typeof(ZpLobby)));
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabTaskBar", TaskBar);
+		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialSystem", TutorialSystem);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabWaitingRoom", () => new GameObject("prefabWaitingRoom", typeof(ZpWaitingRoom)));
+	}
+
+	// Each scene entered is told on one line, before its objects wake.
+	private static void Add(string name, Action build)
+	{
+		EngineHost.Scenes[name] = () =>
+		{
+			Console.WriteLine("[scene] " + name);
+			build();
+		};
+	}
+
+	private static void Prefab(string path, Func<GameObject> build)
+	{
+		EngineHost.Prefabs[path] = build;
+	}
+
+	// ---- scenes ----
+
+	// The objects that live across scenes (the managers, with the global GUI under them) and the
+	// logo's script.
+	private static void LogoScene(bool offline)
+	{
+		GameObject managers = Root("ZpSceneManager");
+		ZpSceneManager sceneM = managers.AddComponent<ZpSceneManager>();
+		sceneM.m_UseNetwork = offline ? ZpSceneManager.RMSwitch.SKIP : ZpSceneManager.RMSwitch.DEFAULT;
+		// A phone build run on this machine: iPhone's patch folder and guest login, the guest
+		// button shown, and the device certification (which a desktop cannot answer) off.
+		sceneM.m_UseDevice = ZpSceneManager.RMDevice.iPhone;
+		sceneM.m_UseGuest = ZpSceneManager.RMSwitch.FORCE;
+		sceneM.m_UseCertification = ZpSceneManager.RMSwitch.SKIP;
+		managers.AddComponent<ZpLog>();
+		managers.AddComponent<ZpPlayerManager>();
+		managers.AddComponent<ZpNetwork>();
+		managers.AddComponent<ZpSceneStackManager>();
+		ZpAssetManager assetM = managers.AddComponent<ZpAssetManager>();
+
+		GameObject gui = Child("ZpGlobalGUI", managers);
+		ZpGlobalGUI globalGUI = gui.AddComponent<ZpGlobalGUI>();
+		globalGUI.m_Collider = gui.AddComponent<BoxCollider>();
+		GameObject fade = Child("Fade", gui);
+		globalGUI.m_FadeObj = fade.AddComponent<UISprite>();
+		globalGUI.m_FadeInOut = fade.AddComponent<WidgetAlpha>();
+		globalGUI.mPrefabTweetBox = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabTweetBox");
+		globalGUI.mPrefabMessageBox = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox");
+		globalGUI.mPrefabMessageBoxYesOrNo = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox");
+		globalGUI.mPrefabWaitingCircle = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabWaitingCircle");
+		managers.SetActive(true);
+
+		if (!offline)
+		{
+			PointAssetURL(assetM);
+		}
+
+		new GameObject("ZpLogoScene", typeof(ZpLogoScene));
+	}
+
+	private static void ResolutionScene()
+	{
+		new GameObject("ZpResolutionScene", typeof(ZpResolutionScene));
+	}
+
+	// The title: the login state machine with its panels; the buttons tell it of a tap through a
+	// UIButtonMessage, and the agreement boxes are checkboxes.
+	private static void TitleScene()
+	{
+		GameObject title = Root("ZpLoginScene");
+		title.AddComponent<ZpPlaySound>();
+		ZpLoginScene login = title.AddComponent<ZpLoginScene>();
+
+		GameObject agreement = Child("Agreement", title);
+		login.m_Agreement = agreement.AddComponent<Agreement>();
+		login.m_AgreementLeft = Child("AgreementLeft", agreement).AddComponent<UICheckbox>();
+		login.m_AgreementRight = Child("AgreementRight", agreement).AddComponent<UICheckbox>();
+		login.m_AgreementButton = Button("AgreementButton", agreement, title, "PressButton_Agreement").GetComponent<UIButton>();
+
+		login.m_Login = Button("Login", title, title, "PressButton_Login");
+		login.spr_Login_Button = Child("Btn_Touch", login.m_Login).AddComponent<UISprite>();
+		login.m_GuestLogin = Button("GuestLogin", title, title, "PressButton_Guest");
+		login.m_Press = Button("Press", title, title, "PressButton_Title");
+
+		login.m_Progress = Child("Progress", title);
+		login.m_ProgressSlider = Child("ProgressSlider", login.m_Progress).AddComponent<UISlider>();
+		login.m_ProgressCar = Child("ProgressCar", login.m_Progress);
+		login.m_ProgressLabel = Label("ProgressLabel", login.m_Progress);
+
+		login.m_BottomLabel = Label("BottomLabel", title);
+		login.m_VersionLabel = Label("VersionLabel", title);
+		login.m_IsQALabel = Label("IsQALabel", title);
+		login.m_lblPatch = Label("lblPatch", title);
+		title.SetActive(true);
+	}
+
+	// The loader between scenes: its tip labels and the turning circle, which lives on a root of
+	// its own.
+	private static void LoadScene()
+	{
+		GameObject loader = Root("ZpLoadScene");
+		ZpLoadScene load = loader.AddComponent<ZpLoadScene>();
+		load.m_TipImg = Child("TipImg", loader).AddComponent<UISprite>();
+		load.m_tipTitle = Label("tipTitle", loader);
+		load.m_tipInfo = new UILabel[] { Label("tipInfo", loader) };
+		load.m_TipInTipInfo = Label("TipInTipInfo", loader);
+		load.spr_text_loading = Child("text_loading", loader).AddComponent<UISprite>();
+		load.spr_texT_tip = Child("text_tip", loader).AddComponent<UISprite>();
+		load.m_objRotateCircleRoot = Root("RotateCircleRoot");
+		load.m_RotateCircle = Child("RotateCircle", load.m_objRotateCircleRoot);
+		load.m_objRotateCircleRoot.SetActive(true);
+		loader.SetActive(true);
+	}
+
+	// The main menu: its script, and the camera that the menu prefabs go under.
+	private static void MainMenuScene()
+	{
+		GameObject mainMenu = Root("ZpMainMenuScene");
+		mainMenu.AddComponent<ZpMainMenuScene>();
+		UICameraChild(mainMenu);
+		mainMenu.SetActive(true);
+	}
+
+	private static void WaitingRoomScene()
+	{
+		GameObject waitingRoom = Root("ZpWaitingRoom_Scene");
+		ZpWaitingRoom_Scene scene = waitingRoom.AddComponent<ZpWaitingRoom_Scene>();
+		scene.camera_ = UICameraChild(waitingRoom);
+		waitingRoom.SetActive(true);
+	}
+
+	private static void CareerModeScene()
+	{
+		GameObject career = Root("ZpCareerMode");
+		ZpCareerMode mode = career.AddComponent<ZpCareerMode>();
+		mode.m_Player = Child("Player", career).AddComponent<ZpCareerMode_Player>();
+		mode.m_WorldMng = Child("WorldManager", career).AddComponent<ZpCareerMode_WorldManager>();
+		mode.m_CareerUI = Child("MenuUI", career).AddComponent<ZpCareerMode_MenuUI>();
+		mode.m_DragCam = UICameraChild(career).gameObject.AddComponent<ZpCareerMode_DraggableCamera>();
+		career.SetActive(true);
+	}
+
+	// A track: the start points and the level's item boxes that ZpGameMaster finds by name
+	// (m_NameStartPoints, m_NameAStartPoint, m_NameLevelItemBox); the game master itself comes from
+	// the loader (Resources.Load("@GM")).
+	private static void TrackScene()
+	{
+		GameObject startPoints = new GameObject("@StartPointRoot");
+		GameObject startPoint = Child("StartPoint", startPoints);
+		for (int i = 0; i < ZpWaitingRoom.MAX_PLAYER; i++)
+		{
+			Child("@StartPoint" + i, startPoint);
+		}
+		new GameObject("@LevelItemBox");
+	}
+
+	// The track scenes that the item table names (Table/cs_Track, column s_Scenename).
+	private static IEnumerable<string> TrackSceneNames()
+	{
+		TextAsset table = Resources.Load("Table/cs_Track", typeof(TextAsset)) as TextAsset;
+		string[] rows = table.text.Split('\n');
+		int column = Array.IndexOf(rows[0].Trim().Split(','), KEY_ITEMDB.s_Scenename.ToString());
+		HashSet<string> names = new HashSet<string>();
+		for (int i = 1; i < rows.Length; i++)
+		{
+			string[] cells = rows[i].Trim().Split(',');
+			if (cells.Length > column && cells[column] != string.Empty)
+			{
+				names.Add(cells[column]);
+			}
+		}
+		return names;
+	}
+
+	// ---- prefabs ----
+
+	// The network's note, whose opening tween moves its own child.
+	private static GameObject TweetBox()
+	{
+		GameObject go = new GameObject("prefabTweetBox");
+		go.AddComponent<ZpTweetBox>().m_TweenScale = Child("TweenScale", go);
+		return go;
+	}
+
+	// The bar over the menus: its counters, buttons and the magic box.
+	private static GameObject TaskBar()
+	{
+		GameObject go = new GameObject("prefabTaskBar");
+		ZpTaskBar bar = go.AddComponent<ZpTaskBar>();
+		bar.MoveTaskBar = Child("MoveTaskBar", go);
+		bar.task_bar_camera_ = Child("Camera", go).AddComponent<Camera>();
+		bar.LabelTitle = Label("LabelTitle", bar.MoveTaskBar);
+		bar.Post_Full = Child("Post_Full", bar.MoveTaskBar);
+		bar.LabelEnergyHaveCount = Label("LabelEnergyHaveCount", bar.MoveTaskBar);
+		bar.LabelEnergyRemainTime = Label("LabelEnergyRemainTime", bar.MoveTaskBar);
+		bar.Goods = Child("Goods", bar.MoveTaskBar);
+		bar.Energy = Child("Energy", bar.Goods);
+		bar.Silver = Child("Silver", bar.Goods);
+		bar.SilverIcon = Child("SilverIcon", bar.Silver);
+		bar.Gold = Child("Gold", bar.Goods);
+		bar.GoldIcon = Child("GoldIcon", bar.Gold);
+		bar.PremiumPoint = Child("PremiumPoint", bar.Goods);
+		GameObject magicBox = Child("MagicBox", bar.MoveTaskBar);
+		bar.MagicBoxManager = magicBox.AddComponent<ZpLobby_MagicBox>();
+		bar.MagicBoxManager.m_MagicBoxBtn = Child("MagicBoxBtn", magicBox);
+		bar.MagicBoxManager.m_MagicBoxBtn.AddComponent<UIButtonMessage>();
+		return go;
+	}
+
+	private static GameObject TutorialSystem()
+	{
+		GameObject go = new GameObject("prefabTutorialSystem");
+		go.AddComponent<ZpTutorialSystem>().m_SoundControllerRoot = Child("SoundController", go);
+		return go;
+	}
+
+	// ---- the machine's settings ----
+
+	// The patch step reads its files (the server's address among them) under ZpAssetManager's
+	// asset URL; here that is the server stand-in's patch folder, as a file: URL.
+	private static void PointAssetURL(ZpAssetManager assetM)
+	{
+		string root = Path.GetFullPath(Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", "Patch"));
+		FieldInfo field = typeof(ZpAssetManager).GetField("m_ArrayAssetURL", BindingFlags.Instance | BindingFlags.NonPublic);
+		string[] urls = (string[])field.GetValue(assetM);
+		urls[(int)assetM.m_AssetURL] = new Uri(root + Path.DirectorySeparatorChar).AbsoluteUri;
+	}
+
+	// ---- building ----
+
+	// A root made inactive, so that its components wake only once their fields are set, as a
+	// scene's do.
+	private static GameObject Root(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	private static GameObject Child(string name, GameObject parent)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	private static UILabel Label(string name, GameObject parent)
+	{
+		return Child(name, parent).AddComponent<UILabel>();
+	}
+
+	// A button whose tap sends functionName to target.
+	private static GameObject Button(string name, GameObject parent, GameObject target, string functionName)
+	{
+		GameObject go = Child(name, parent);
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<UIButton>();
+		UIButtonMessage message = go.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = functionName;
+		return go;
+	}
+
+	private static Camera UICameraChild(GameObject parent)
+	{
+		GameObject go = Child("Camera", parent);
+		go.AddComponent<UICamera>();
+		return go.AddComponent<Camera>();
+	}
+
+	private static GameObject Load(string path)
+	{
+		return (GameObject)Resources.Load(path, typeof(GameObject));
+	}
+}
