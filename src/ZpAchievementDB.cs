@@ -51,6 +51,27 @@ public class ZpAchievementDB
 	}
 
 	/// <summary>
+	/// Takes an achievement as the server reports it: the count gained, the grades completed out of
+	/// its LastStep grades and the goal (Condition) of the grade in progress. One the list does not
+	/// hold yet is added.
+	/// </summary>
+	public void setAchievementInfo(AldaRo.KMAchievement _Achievement)
+	{
+		AchievementInfo info = getAchievementInfo((KEY_ACHIEVEMENT)_Achievement.GoalID);
+		if (info == null)
+		{
+			info = new AchievementInfo();
+			info.index = _Achievement.GoalID;
+			m_listAchievement.Add(info);
+		}
+		info.value = _Achievement.GainedCount;
+		info.completedGrade = _Achievement.CurrentStep;
+		System.Array.Resize(ref info.contents, _Achievement.LastStep);
+		if (info.completedGrade < info.contents.Length)
+			info.contents[info.completedGrade].goal = _Achievement.Condition;
+	}
+
+	/// <summary>
 	/// The number of grades of one achievement; 0 for one the list does not hold.
 	/// </summary>
 	public int getAchievementInfoCount(int _nIndex)

@@ -422,6 +422,18 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 		return nRemain.ToString();
 	}
 
+	/// <summary>
+	/// The plays left today on each daily limited stage, as the server counts them.
+	/// </summary>
+	public void SetPlayCountLimitedStageInfo(KMDailyStageInfo[] _arrayDailyStage)
+	{
+		if(_arrayDailyStage == null)
+			return;
+
+		foreach(KMDailyStageInfo info in _arrayDailyStage)
+			m_dicDailyRemainCount[info.StageNumber] = info.RemainCount;
+	}
+
 	public void UpdatePlayCountLimitedStageInfo(int _nEpisodStage)
 	{
 		int nRemain;

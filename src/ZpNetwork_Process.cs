@@ -811,9 +811,19 @@ public partial class ZpNetwork : MonoBehaviour
 				ZpEventListener.Broadcast(NETEVENT.NET_WEEKLY_SHOW_LASTWEEK_RANKING.ToString());
 			break;
 		case C2SPacketEnum.CMD_PacketCSRsAppFriendsRankScore:
-			// The waiting room asks for its friends' scores a batch at a time.
-			if (CheckReply(C2SPacketEnum.CMD_PacketCSRqAppFriendsRankScore, (InBody as PacketCSRsAppFriendsRankScore).retCode))
+			{
+				// The waiting room asks for its friends' scores a batch at a time, by platform ID.
+				PacketCSRsAppFriendsRankScore packet = InBody as PacketCSRsAppFriendsRankScore;
+				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqAppFriendsRankScore, packet.retCode))
+					break;
+				KMAppFriendInfo appFriend;
+				foreach (KMAppFriendRankScoreInfo rankScore in packet.rankScores)
+				{
+					if (player.KMAppFriends.TryGetValue(rankScore.platformID.ToString(), out appFriend))
+						appFriend.score = rankScore.score;
+				}
 				ZpEventListener.Broadcast(NETEVENT.NET_WEEKLY_FRIENDS_SCOUR.ToString());
+			}
 			break;
 
 		case C2SPacketEnum.CMD_PacketCSRsRankListInfo:
@@ -958,8 +968,18 @@ public partial class ZpNetwork : MonoBehaviour
 		switch (InCode)
 		{
 		case C2SPacketEnum.CMD_PacketCSRsAchievementList:
-			if (CheckReply(C2SPacketEnum.CMD_PacketCSRqAchievementList, (InBody as PacketCSRsAchievementList).retCode))
+			{
+				PacketCSRsAchievementList packet = InBody as PacketCSRsAchievementList;
+				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqAchievementList, packet.retCode))
+					break;
+				foreach (KMAchievement achievement in packet.ProgressAchievementArray)
+					ZpAchievementDB.Instance.setAchievementInfo(achievement);
 				ZpEventListener.Broadcast(NETEVENT.NET_ACHIEVEMENT_UPDATE.ToString());
+			}
+			break;
+		case C2SPacketEnum.CMD_PacketCSNtUpdateAchievementList:
+			foreach (KMAchievement achievement in (InBody as PacketCSNtUpdateAchievementList).AchievementInfoList)
+				ZpAchievementDB.Instance.setAchievementInfo(achievement);
 			break;
 		case C2SPacketEnum.CMD_PacketCSNtCompleteAchievement:
 			player.isAchivementNew = true;

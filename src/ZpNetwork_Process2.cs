@@ -1091,7 +1091,15 @@ public partial class ZpNetwork : MonoBehaviour
 				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqCareerEpisodeMap, packet.retCode))
 					break;
 				careerM.AddNewOpenStage(packet.stageInfo);
+				careerM.SetPlayCountLimitedStageInfo(packet.DailyStageList);
 				ZpEventListener.Broadcast(NETEVENT.NET_CAREER_ENTER_WORLDMAP.ToString());
+			}
+			break;
+		case C2SPacketEnum.CMD_PacketCSNtDailyStageInfo:
+			{
+				PacketCSNtDailyStageInfo packet = InBody as PacketCSNtDailyStageInfo;
+				if (CheckAndHandleErrorMessage(packet.retCode))
+					careerM.SetPlayCountLimitedStageInfo(packet.DailyStage);
 			}
 			break;
 

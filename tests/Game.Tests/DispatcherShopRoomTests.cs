@@ -156,19 +156,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EpisodeMapOpensItsStagesAndARefusedRaceStartClosesTheStageWindow()
+        public void EpisodeMapOpensItsStagesAndDailyPlaysAndARefusedRaceStartClosesTheStageWindow()
         {
             Reply(C2SPacketEnum.CMD_PacketCSRsCareerEpisodeMap, new PacketCSRsCareerEpisodeMap
             {
-                retCode = Ok, stageInfo = new[] { new KMCareerStageInfo(101, new[] { true, false }) }, DailyStageList = new KMDailyStageInfo[0]
+                retCode = Ok, stageInfo = new[] { new KMCareerStageInfo(101, new[] { true, false }) }, DailyStageList = new[] { new KMDailyStageInfo(124, 2) }
             });
             Reply(C2SPacketEnum.CMD_PacketCSRsCareerRaceStart, new PacketCSRsCareerRaceStart(Refused));
             PumpUntil(() => m_Heard.Heard.Count > 1);
 
             Assert.Equal(new[] { "NET_CAREER_ENTER_WORLDMAP", "NET_ROOM_START_GAME False" }, m_Heard.Heard);
+            ZpCareerManager careerM = ZpSingleton<ZpCareerManager>.instance;
             ZpCareerManager.cCareerStageResult result;
-            Assert.True(ZpSingleton<ZpCareerManager>.instance.GetCareerStageResult(101, out result));
+            Assert.True(careerM.GetCareerStageResult(101, out result));
             Assert.Equal(1, ZpCareerManager.GetStarRankCountByCompletedList(result.arrayCompleted));
+            Assert.Equal("2", careerM.GetPlayCountLimitedStagePlayCountString(124));
+
+            // The notice after the plays are used up closes the stage until more are bought.
+            Reply(C2SPacketEnum.CMD_PacketCSNtDailyStageInfo, new PacketCSNtDailyStageInfo(Ok, new[] { new KMDailyStageInfo(124, 0) }));
+            PumpUntil(() => !careerM.IsPossiblePlayPlayCountLimitedStage(124));
         }
     }
 }

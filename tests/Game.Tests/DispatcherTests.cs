@@ -45,6 +45,8 @@ namespace Game.Tests
             void SetRankingTrackRewardInfo(bool IsSuccess) { Heard.Add("SetRankingTrackRewardInfo " + IsSuccess); }
             void NET_MISSION_UPDATE() { Heard.Add("NET_MISSION_UPDATE"); }
             void NET_DAILYMISSION_SHOW(KMMissionInfo[] InMissions, KMMissionRewardInfo[] InRewards) { Heard.Add("NET_DAILYMISSION_SHOW " + InMissions.Length + " " + InRewards.Length); }
+            void NET_WEEKLY_FRIENDS_SCOUR() { Heard.Add("NET_WEEKLY_FRIENDS_SCOUR"); }
+            void NET_ACHIEVEMENT_UPDATE() { Heard.Add("NET_ACHIEVEMENT_UPDATE"); }
         }
 
         public DispatcherTests()
@@ -255,6 +257,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AppFriendsRankScoresUpdateTheFriendsTheWaitingRoomRanks()
+        {
+            ZpGlobals.PlayerM.KMAppFriends["5001"] = new KMAppFriendInfo { platformID = "5001", score = 10 };
+            Reply(C2SPacketEnum.CMD_PacketCSRsAppFriendsRankScore, new PacketCSRsAppFriendsRankScore(Ok, new[] { new KMAppFriendRankScoreInfo { platformID = 5001, score = 900 } }));
+            PumpUntil(() => m_Heard.Heard.Contains("NET_WEEKLY_FRIENDS_SCOUR"));
+
+            Assert.Equal(900, ZpGlobals.PlayerM.KMAppFriends["5001"].score);
+        }
+
+        [Fact]
         public void MissionListFillsTheMissionsAndShowsThemAndACompletedDailyMissionIsKept()
         {
             ZpGlobals.PlayerM.ChageDay = true;
@@ -271,6 +283,28 @@ namespace Game.Tests
             Assert.Equal(3, ZpGlobals.PlayerM.MissionInfoArrayData[11].CurrentValue);
             Assert.Equal(70, ZpGlobals.PlayerM.MissionRewardInfoArrayData[1].RewardID);
             Assert.True(ZpGlobals.PlayerM.ChageOneDayMisstionList);
+        }
+
+        [Fact]
+        public void AchievementListFillsWhatTheAchievementScreenReadsAndAnUpdateMovesItOn()
+        {
+            ZpAchievementDB db = ZpAchievementDB.Instance;
+            db.InitAchievementList();
+            Reply(C2SPacketEnum.CMD_PacketCSRsAchievementList, new PacketCSRsAchievementList(Ok,
+                new[] { new KMAchievement((int)KEY_ACHIEVEMENT.GOAL_PLAY_PLAY_MATCH, 40, 50, 1, 3) }, new int[0]));
+            PumpUntil(() => m_Heard.Heard.Contains("NET_ACHIEVEMENT_UPDATE"));
+
+            AchievementInfo info = db.getAchievementInfo(KEY_ACHIEVEMENT.GOAL_PLAY_PLAY_MATCH);
+            Assert.Equal(40, info.value);
+            Assert.Equal(50, info.getGradeInfo((ACHIEVEMENT_GRADE)info.completedGrade).goal);
+            Assert.Equal(3, db.getAchievementInfoCount(info.index));
+            Assert.Equal(0, db.getCompletedCount());
+
+            // The last grade done completes it, in the same entry.
+            Reply(C2SPacketEnum.CMD_PacketCSNtUpdateAchievementList, new PacketCSNtUpdateAchievementList(
+                new[] { new KMAchievement((int)KEY_ACHIEVEMENT.GOAL_PLAY_PLAY_MATCH, 200, 200, 3, 3) }));
+            PumpUntil(() => db.getCompletedCount() == 1);
+            Assert.Equal(1, db.getTotalCount());
         }
     }
 }
