@@ -510,6 +510,7 @@ public partial class ZpNetwork : MonoBehaviour
 				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqFriendList, packet.retCode))
 					break;
 				player.GameFriendsListUpdate(packet.socialInfoList ?? new KMSocialProfile[0]);
+				player.IsSocialFriendsListUpdateEnd = true;
 				ZpEventListener.Broadcast(NETEVENT.NET_RECEIVE_GAMEFRIENDSLIST.ToString());
 			}
 			break;

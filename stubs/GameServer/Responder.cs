@@ -96,8 +96,8 @@ namespace GameServer
 		}
 
 		// Public fields of a reply or of a record in it: echoed from the request where it has the same
-		// name and type, else success for retCode, this server for a ...ServerIp and ...ServerPort,
-		// and a value that encodes elsewhere (other numbers stay 0).
+		// name and type, else success for retCode (resultCode in some replies), this server for a
+		// ...ServerIp and ...ServerPort, and a value that encodes elsewhere (other numbers stay 0).
 		private void Fill(object packet, object request, int depth)
 		{
 			foreach (FieldInfo field in packet.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
@@ -108,7 +108,7 @@ namespace GameServer
 
 				if (echoed != null)
 					field.SetValue(packet, echoed);
-				else if (field.Name == "retCode")
+				else if (field.Name == "retCode" || field.Name == "resultCode")
 					field.SetValue(packet, Convert.ChangeType((int)ClientErrorMessage.ERROR_NORMAL, type));
 				else if (type == typeof(string))
 					field.SetValue(packet, field.Name.EndsWith("ServerIp", StringComparison.OrdinalIgnoreCase) ? "127.0.0.1" : string.Empty);
@@ -126,16 +126,19 @@ namespace GameServer
 		}
 
 		// The first rows of the default vehicle (body and parts) and default character tables, as
-		// equipped items.
+		// equipped items. Of the vehicle, only the parts that the parts table holds: the client takes
+		// an item that its tables do not hold for a body.
 		private KMUserItem[] DefaultItems()
 		{
 			List<KMUserItem> items = new List<KMUserItem>();
+			List<string> carParts = Column("cs_CarParts.csv", "i_Index");
 			foreach (string table in new string[] { "cs_DefaultVehicle.csv", "cs_DefaultCharacter.csv" })
 			{
 				foreach (KeyValuePair<string, string> column in FirstRow(table))
 				{
 					int itemId;
-					if ((column.Key == "i_Index" || column.Key.StartsWith("i_Default")) && int.TryParse(column.Value, out itemId) && itemId != 0)
+					if ((column.Key == "i_Index" || column.Key.StartsWith("i_Default")) && int.TryParse(column.Value, out itemId) && itemId != 0
+						&& (table != "cs_DefaultVehicle.csv" || carParts.Contains(column.Value)))
 					{
 						KMUserItem item = new KMUserItem();
 						Fill(item, null, 0);
@@ -150,20 +153,39 @@ namespace GameServer
 			return items.ToArray();
 		}
 
-		// Column name to value of the first data row of src/Resources/Table/<fileName>, found from
-		// the folder holding Game.sln above this program.
+		// Column name to value of the first data row of a table.
 		private static Dictionary<string, string> FirstRow(string fileName)
 		{
-			DirectoryInfo root = new DirectoryInfo(AppContext.BaseDirectory);
-			while (!File.Exists(Path.Combine(root.FullName, "Game.sln")))
-				root = root.Parent;
-			string[] lines = File.ReadAllLines(Path.Combine(root.FullName, "src", "Resources", "Table", fileName));
+			string[] lines = File.ReadAllLines(TablePath(fileName));
 			string[] names = lines[0].Split(',');
 			string[] values = lines[1].Split(',');
 			Dictionary<string, string> row = new Dictionary<string, string>();
 			for (int i = 0; i < names.Length && i < values.Length; ++i)
 				row[names[i].Trim()] = values[i].Trim();
 			return row;
+		}
+
+		// The values of one column in every data row of a table.
+		private static List<string> Column(string fileName, string name)
+		{
+			string[] lines = File.ReadAllLines(TablePath(fileName));
+			int at = Array.IndexOf(lines[0].Split(','), name);
+			List<string> values = new List<string>();
+			for (int i = 1; i < lines.Length; ++i)
+			{
+				if (lines[i].Trim() != string.Empty)
+					values.Add(lines[i].Split(',')[at].Trim());
+			}
+			return values;
+		}
+
+		// src/Resources/Table/<fileName>, found from the folder holding Game.sln above this program.
+		private static string TablePath(string fileName)
+		{
+			DirectoryInfo root = new DirectoryInfo(AppContext.BaseDirectory);
+			while (!File.Exists(Path.Combine(root.FullName, "Game.sln")))
+				root = root.Parent;
+			return Path.Combine(root.FullName, "src", "Resources", "Table", fileName);
 		}
 	}
 }

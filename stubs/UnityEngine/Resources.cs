@@ -298,6 +298,7 @@ namespace UnityEngine
         private readonly string m_url;
         private byte[] m_bytes = new byte[0];
         private string m_error;
+        private AssetBundle m_assetBundle;
 
         public ThreadPriority threadPriority = ThreadPriority.Normal;
         public Dictionary<string, string> responseHeaders = new Dictionary<string, string>();
@@ -317,6 +318,7 @@ namespace UnityEngine
                 if (File.Exists(path))
                 {
                     m_bytes = File.ReadAllBytes(path);
+                    m_assetBundle = new AssetBundle();
                 }
                 else
                 {
@@ -340,7 +342,9 @@ namespace UnityEngine
         public string error { get { return m_error; } }
         public byte[] bytes { get { return m_bytes; } }
         public string text { get { return Encoding.UTF8.GetString(m_bytes).TrimStart('\uFEFF'); } }
-        public AssetBundle assetBundle { get { return null; } }
+        // A file read stands for an asset bundle with nothing in it: the game's loaders take their
+        // Resources path here (ZpUtility.IsAssetBundle).
+        public AssetBundle assetBundle { get { return m_assetBundle; } }
 
         // Images are not decoded: a blank placeholder texture.
         public Texture2D texture { get { return new Texture2D(2, 2); } }
