@@ -173,6 +173,17 @@ public abstract class UITweener : MonoBehaviour
 
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
+	// Begin's last step: a tween of no duration takes its end value at once and stops.
+	protected static T EndIfInstant<T>(T comp) where T : UITweener
+	{
+		if (comp.duration <= 0f)
+		{
+			comp.OnUpdate(1f, true);
+			comp.enabled = false;
+		}
+		return comp;
+	}
+
 	// Starts a tween of type T on the object from its first frame, with no finished callbacks.
 	public static T Begin<T>(GameObject go, float duration) where T : UITweener
 	{
@@ -210,12 +221,7 @@ public class TweenPosition : UITweener
 		TweenPosition comp = Begin<TweenPosition>(go, duration);
 		comp.from = go.transform.localPosition;
 		comp.to = pos;
-		if (duration <= 0f)
-		{
-			comp.OnUpdate(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		return EndIfInstant(comp);
 	}
 
 	public static TweenPosition Begin(GameObject go, float duration, Vector3 from, Vector3 to, Method method)
@@ -242,12 +248,7 @@ public class TweenScale : UITweener
 		TweenScale comp = Begin<TweenScale>(go, duration);
 		comp.from = go.transform.localScale;
 		comp.to = scale;
-		if (duration <= 0f)
-		{
-			comp.OnUpdate(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		return EndIfInstant(comp);
 	}
 }
 
@@ -295,12 +296,7 @@ public class TweenAlpha : UITweener
 		TweenAlpha comp = Begin<TweenAlpha>(go, duration);
 		comp.from = comp.alpha;
 		comp.to = alpha;
-		if (duration <= 0f)
-		{
-			comp.OnUpdate(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		return EndIfInstant(comp);
 	}
 
 	public static TweenAlpha Begin(GameObject go, float duration, float from, float to, Style style, Method method)
@@ -334,12 +330,7 @@ public class TweenAlphas : UITweener
 		UIWidget w = go.GetComponentInChildren<UIWidget>();
 		comp.from = (w != null) ? w.alpha : 1f;
 		comp.to = alpha;
-		if (duration <= 0f)
-		{
-			comp.OnUpdate(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		return EndIfInstant(comp);
 	}
 
 	public static TweenAlphas Begin(GameObject go, float duration, float from, float to, Style style, Method method)
@@ -372,12 +363,7 @@ public class TweenColor : UITweener
 		UIWidget w = go.GetComponent<UIWidget>();
 		comp.from = (w != null) ? w.color : Color.white;
 		comp.to = color;
-		if (duration <= 0f)
-		{
-			comp.OnUpdate(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		return EndIfInstant(comp);
 	}
 }
 
@@ -396,12 +382,7 @@ public class TweenRotation : UITweener
 		TweenRotation comp = Begin<TweenRotation>(go, duration);
 		comp.from = go.transform.localRotation;
 		comp.to = rot;
-		if (duration <= 0f)
-		{
-			comp.OnUpdate(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		return EndIfInstant(comp);
 	}
 }
 
@@ -442,12 +423,7 @@ public class TweenTransform : UITweener
 		comp.m_scale = go.transform.localScale;
 		comp.from = from;
 		comp.to = to;
-		if (duration <= 0f)
-		{
-			comp.OnUpdate(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		return EndIfInstant(comp);
 	}
 }
 
@@ -469,12 +445,7 @@ public class TweenFactor : UITweener
 		comp.from = from;
 		comp.to = to;
 		comp.factor = from;
-		if (duration <= 0f)
-		{
-			comp.OnUpdate(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		return EndIfInstant(comp);
 	}
 
 	public static TweenFactor Begin(GameObject go, float duration, float from, float to, Method method)

@@ -1,5 +1,6 @@
 // Stand-in for the security SDK's secure-variable store (CNmssSvWrapper, E_VARTYPE): each value is kept in memory under its handle.
 using System.Collections.Generic;
+using System.Numerics;
 
 namespace NMSSSV
 {
@@ -47,12 +48,7 @@ namespace NMSSSV
 
 		public static long getnvl(long handle)
 		{
-			lock (s_Lock)
-			{
-				long value;
-				s_Whole.TryGetValue(handle, out value);
-				return value;
-			}
+			return Get(s_Whole, handle);
 		}
 
 		public static bool setnvl(long handle, long value)
@@ -92,12 +88,7 @@ namespace NMSSSV
 
 		public static double getdvl(long handle)
 		{
-			lock (s_Lock)
-			{
-				double value;
-				s_Real.TryGetValue(handle, out value);
-				return value;
-			}
+			return Get(s_Real, handle);
 		}
 
 		public static bool setdvl(long handle, double value)
@@ -115,24 +106,22 @@ namespace NMSSSV
 			return Change(s_Real, handle, -value, true);
 		}
 
-		// Stores value under the handle, or adds it to the value kept there.
-		static bool Change(Dictionary<long, long> store, long handle, long value, bool add)
+		static T Get<T>(Dictionary<long, T> store, long handle)
 		{
 			lock (s_Lock)
 			{
-				long current;
-				if (!store.TryGetValue(handle, out current))
-					return false;
-				store[handle] = add ? current + value : value;
-				return true;
+				T value;
+				store.TryGetValue(handle, out value);
+				return value;
 			}
 		}
 
-		static bool Change(Dictionary<long, double> store, long handle, double value, bool add)
+		// Stores value under the handle, or adds it to the value kept there.
+		static bool Change<T>(Dictionary<long, T> store, long handle, T value, bool add) where T : INumber<T>
 		{
 			lock (s_Lock)
 			{
-				double current;
+				T current;
 				if (!store.TryGetValue(handle, out current))
 					return false;
 				store[handle] = add ? current + value : value;

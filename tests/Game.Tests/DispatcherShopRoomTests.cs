@@ -1,9 +1,5 @@
-using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using AldaRo;
 using NorlaNix;
 using UnityEngine;
@@ -13,18 +9,13 @@ namespace Game.Tests
 {
     // Replies of the garage, store, room and career areas sent by a loopback server to the game's
     // ZpNetwork, which reads them in its Update and hands them to the screens' events.
-    public class DispatcherShopRoomTests : IDisposable
+    public class DispatcherShopRoomTests : LoopbackServerTests<DispatcherShopRoomTests.NetEventRecorder>
     {
         const short Ok = (short)ClientErrorMessage.ERROR_NORMAL;
         const short Refused = (short)ClientErrorMessage.GAME_ROOM_NOT_ALL_READY;
 
-        readonly TcpListener m_Listener;
-        readonly Socket m_Server;
-        readonly ZpNetwork m_Network;
-        readonly NetEventRecorder m_Heard;
-
         // The screen side of the events: records each one it hears with its arguments.
-        class NetEventRecorder : MonoBehaviour
+        public class NetEventRecorder : MonoBehaviour
         {
             public readonly List<string> Heard = new List<string>();
             void NET_ROOM_ENTER_TOGETHER() { Heard.Add("NET_ROOM_ENTER_TOGETHER"); }
@@ -36,54 +27,6 @@ namespace Game.Tests
             }
             void NET_CAREER_ENTER_WORLDMAP() { Heard.Add("NET_CAREER_ENTER_WORLDMAP"); }
             void NET_ROOM_START_GAME(bool IsStart) { Heard.Add("NET_ROOM_START_GAME " + IsStart); }
-        }
-
-        public DispatcherShopRoomTests()
-        {
-            EngineHost.Reset();
-            new GameObject("SceneManager").AddComponent<ZpSceneManager>().m_UseNetwork = ZpSceneManager.RMSwitch.DEFAULT;
-            new GameObject("PlayerManager").AddComponent<ZpPlayerManager>();
-            m_Network = new GameObject("Network").AddComponent<ZpNetwork>();
-            m_Heard = new GameObject("Screen").AddComponent<NetEventRecorder>();
-            foreach (MethodInfo m in typeof(NetEventRecorder).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                ZpEventListener.AddListener(m.Name, m_Heard);
-
-            m_Listener = new TcpListener(IPAddress.Loopback, 0);
-            m_Listener.Start();
-            m_Network.SetConnectionInfoTCP("127.0.0.1", ((IPEndPoint)m_Listener.LocalEndpoint).Port);
-            Assert.True(m_Network.ConnectTCP());
-            m_Server = m_Listener.AcceptSocket();
-        }
-
-        public void Dispose()
-        {
-            m_Network.DisconnectTCP();
-            m_Network.StopUDP();
-            m_Server.Close();
-            m_Listener.Stop();
-        }
-
-        void Reply(C2SPacketEnum InCode, object InPacket)
-        {
-            bool isCrypt;
-            byte[] body = C2SPacketCoder.Encode((int)InCode, InPacket, out isCrypt);
-            uint crc = 0;
-            CRCChecker.INSTANCE.GetCRC(body, body.Length, ref crc);
-            byte[] header = C2SPacketEncoder.EncodeC2SPacketHeader(
-                new C2SPacketHeader((int)InCode, PacketConstant.PACKET_OPTION_DATA_CRC, crc, body.Length), out isCrypt);
-            m_Server.Send(header);
-            m_Server.Send(body);
-        }
-
-        // Runs frames until the reply has been read and handled.
-        void PumpUntil(Func<bool> InDone)
-        {
-            for (int i = 0; i < 300 && !InDone(); i++)
-            {
-                Thread.Sleep(5);
-                EngineHost.Frame();
-            }
-            Assert.True(InDone());
         }
 
         static KMPlayerInfo Player(byte InSlot, string InName)

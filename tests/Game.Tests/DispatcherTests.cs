@@ -1,9 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Threading;
 using AldaRo;
 using NorlaNix;
 using UnityEngine;
@@ -14,18 +9,13 @@ namespace Game.Tests
     // Replies of the login, lobby, social, post, ranking and mission areas sent by a loopback
     // server to the game's ZpNetwork, which reads them in its Update and hands them on through
     // ProcessPacketTCP.
-    public class DispatcherTests : IDisposable
+    public class DispatcherTests : LoopbackServerTests<DispatcherTests.NetEventRecorder>
     {
         const short Ok = (short)ClientErrorMessage.ERROR_NORMAL;
         const short Refused = (short)ClientErrorMessage.LOGIN_GAME_SERVER_NOT_AUTH;
 
-        readonly List<TcpListener> m_Listeners = new List<TcpListener>();
-        Socket m_Server;
-        readonly ZpNetwork m_Network;
-        readonly NetEventRecorder m_Heard;
-
         // The screen side of the events: records each one it hears with its arguments.
-        class NetEventRecorder : MonoBehaviour
+        public class NetEventRecorder : MonoBehaviour
         {
             public readonly List<string> Heard = new List<string>();
             public ZpParameter Parameter;
@@ -49,73 +39,6 @@ namespace Game.Tests
             void NET_ACHIEVEMENT_UPDATE() { Heard.Add("NET_ACHIEVEMENT_UPDATE"); }
         }
 
-        public DispatcherTests()
-        {
-            EngineHost.Reset();
-            new GameObject("SceneManager").AddComponent<ZpSceneManager>().m_UseNetwork = ZpSceneManager.RMSwitch.DEFAULT;
-            new GameObject("PlayerManager").AddComponent<ZpPlayerManager>();
-            m_Network = new GameObject("Network").AddComponent<ZpNetwork>();
-            m_Heard = new GameObject("Screen").AddComponent<NetEventRecorder>();
-            foreach (MethodInfo m in typeof(NetEventRecorder).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                ZpEventListener.AddListener(m.Name, m_Heard);
-
-            int port = Listen();
-            m_Network.SetConnectionInfoTCP("127.0.0.1", port);
-            Assert.True(m_Network.ConnectTCP());
-            m_Server = m_Listeners[0].AcceptSocket();
-        }
-
-        public void Dispose()
-        {
-            m_Network.DisconnectTCP();
-            m_Server.Close();
-            foreach (TcpListener listener in m_Listeners)
-                listener.Stop();
-        }
-
-        int Listen()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            m_Listeners.Add(listener);
-            return ((IPEndPoint)listener.LocalEndpoint).Port;
-        }
-
-        void Reply(C2SPacketEnum InCode, object InPacket)
-        {
-            bool isCrypt;
-            // A packet with no fields has no body.
-            byte[] body = C2SPacketCoder.Encode((int)InCode, InPacket, out isCrypt) ?? new byte[0];
-            uint crc = 0;
-            CRCChecker.INSTANCE.GetCRC(body, body.Length, ref crc);
-            byte[] header = C2SPacketEncoder.EncodeC2SPacketHeader(
-                new C2SPacketHeader((int)InCode, PacketConstant.PACKET_OPTION_DATA_CRC, crc, body.Length), out isCrypt);
-            m_Server.Send(header);
-            m_Server.Send(body);
-        }
-
-        // The code of the next request the game sent; its body is left unread.
-        C2SPacketEnum ReadRequest()
-        {
-            byte[] code = new byte[4];
-            m_Server.ReceiveTimeout = 2000;
-            int read = 0;
-            while (read < code.Length)
-                read += m_Server.Receive(code, read, code.Length - read, SocketFlags.None);
-            return (C2SPacketEnum)BitConverter.ToInt32(code, 0);
-        }
-
-        // Runs frames until the replies have been read and handled.
-        void PumpUntil(Func<bool> InDone)
-        {
-            for (int i = 0; i < 300 && !InDone(); i++)
-            {
-                Thread.Sleep(5);
-                EngineHost.Frame();
-            }
-            Assert.True(InDone());
-        }
-
         [Fact]
         public void PlatformLoginAsksForTheGameServerConnectsToItAndItsLoginLeavesTheLobbyState()
         {
@@ -127,8 +50,7 @@ namespace Game.Tests
             Reply(C2SPacketEnum.CMD_PacketS2CResPossibleLoginGameServerInfo, new PacketS2CResPossibleLoginGameServerInfo { retCode = Ok, strServerIP = "127.0.0.1", nServerPort = gamePort, uidChannel = 5 });
             PumpUntil(() => m_Heard.Heard.Contains("NET_LOGIN_PLATFORM_RESULT True"));
             Assert.Equal(5u, ZpGlobals.PlayerM.LoginChannelUID);
-            m_Server.Close();
-            m_Server = m_Listeners[1].AcceptSocket();
+            Accept(1);
 
             // A refused game server login takes the failure branch; the accepted one enters the lobby.
             Reply(C2SPacketEnum.CMD_PacketCSRsLoginGameServer, new PacketCSRsLoginGameServer { retCode = Refused });

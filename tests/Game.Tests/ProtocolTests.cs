@@ -12,11 +12,27 @@ namespace Game.Tests
     // listener on the other.
     public class ProtocolTests
     {
-        private static Socket Accept(TcpListener listener)
+        // Runs the test with a TCPClientSocket connected to a loopback listener, and the socket the
+        // listener accepted.
+        private static void OverLoopback(Action<TCPClientSocket, Socket> test)
         {
-            Socket server = listener.AcceptSocket();
-            server.ReceiveTimeout = 5000;
-            return server;
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var client = new TCPClientSocket();
+            try
+            {
+                Assert.True(client.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+                using (Socket server = listener.AcceptSocket())
+                {
+                    server.ReceiveTimeout = 5000;
+                    test(client, server);
+                }
+            }
+            finally
+            {
+                client.Disconnect();
+                listener.Stop();
+            }
         }
 
         private static byte[] ReadExactly(Socket socket, int count)
@@ -58,94 +74,70 @@ namespace Game.Tests
         [Fact]
         public void EncryptedLoginCrossesTheSocketAndDecodesOnBothEnds()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var client = new TCPClientSocket();
-            try
+            OverLoopback((client, server) =>
             {
-                Assert.True(client.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
-                using (Socket server = Accept(listener))
-                {
-                    int code = (int)C2SPacketEnum.CMD_PacketCSRqLoginKakao;
-                    Assert.True(client.Send(code, new PacketCSRqLoginKakao("kakao-7", "player-42")));
+                int code = (int)C2SPacketEnum.CMD_PacketCSRqLoginKakao;
+                Assert.True(client.Send(code, new PacketCSRqLoginKakao("kakao-7", "player-42")));
 
-                    byte[] headerBytes = ReadExactly(server, C2SPacketHeader.LENGTH);
-                    C2SPacketHeader header = C2SPacketDecoder.DecodeC2SPacketHeader(headerBytes);
-                    Assert.Equal(14, header.mCode);
-                    Assert.Equal(AldaRo.PacketConstant.PACKET_CRYPT_OPTION, header.mOption);
-                    byte[] body = ReadExactly(server, header.mBodySize);
+                byte[] headerBytes = ReadExactly(server, C2SPacketHeader.LENGTH);
+                C2SPacketHeader header = C2SPacketDecoder.DecodeC2SPacketHeader(headerBytes);
+                Assert.Equal(14, header.mCode);
+                Assert.Equal(AldaRo.PacketConstant.PACKET_CRYPT_OPTION, header.mOption);
+                byte[] body = ReadExactly(server, header.mBodySize);
 
-                    // The CRC covers the body as sent, that is after the cipher.
-                    uint crc = 0;
-                    CRCChecker.INSTANCE.GetCRC(body, body.Length, ref crc);
-                    Assert.Equal(header.mCRC, crc);
-                    Assert.Equal(0, server.Available);
+                // The CRC covers the body as sent, that is after the cipher.
+                uint crc = 0;
+                CRCChecker.INSTANCE.GetCRC(body, body.Length, ref crc);
+                Assert.Equal(header.mCRC, crc);
+                Assert.Equal(0, server.Available);
 
-                    byte[] plain = (byte[])body.Clone();
-                    Encryptor.INSTANCE.Decrypt(ref plain, plain.Length);
-                    Assert.NotEqual(plain, body);
-                    var sent = (PacketCSRqLoginKakao)C2SPacketCoder.Decode(header.mCode, plain);
-                    Assert.Equal("kakao-7", sent.kakaoID);
-                    Assert.Equal("player-42", sent.playerID);
+                byte[] plain = (byte[])body.Clone();
+                Encryptor.INSTANCE.Decrypt(ref plain, plain.Length);
+                Assert.NotEqual(plain, body);
+                var sent = (PacketCSRqLoginKakao)C2SPacketCoder.Decode(header.mCode, plain);
+                Assert.Equal("kakao-7", sent.kakaoID);
+                Assert.Equal("player-42", sent.playerID);
 
-                    // The same frame sent back goes through the client's receive path.
-                    server.Send(headerBytes);
-                    server.Send(body);
-                    WaitForBytes(client);
-                    object received;
-                    Assert.Equal(ClientSocketCodes.SUCCESS, Receive(client, out code, out received));
-                    Assert.Equal((int)C2SPacketEnum.CMD_PacketCSRqLoginKakao, code);
-                    Assert.Equal("player-42", ((PacketCSRqLoginKakao)received).playerID);
-                }
-            }
-            finally
-            {
-                client.Disconnect();
-                listener.Stop();
-            }
+                // The same frame sent back goes through the client's receive path.
+                server.Send(headerBytes);
+                server.Send(body);
+                WaitForBytes(client);
+                object received;
+                Assert.Equal(ClientSocketCodes.SUCCESS, Receive(client, out code, out received));
+                Assert.Equal((int)C2SPacketEnum.CMD_PacketCSRqLoginKakao, code);
+                Assert.Equal("player-42", ((PacketCSRqLoginKakao)received).playerID);
+            });
         }
 
         [Fact]
         public void TornFrameWaitsForItsRestAndACorruptFrameIsRejected()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var client = new TCPClientSocket();
-            try
+            OverLoopback((client, server) =>
             {
-                Assert.True(client.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
-                using (Socket server = Accept(listener))
-                {
-                    int pingCode = (int)C2SPacketEnum.CMD_PacketCSRqPing;
-                    byte[] frame = Frame(pingCode, new PacketCSRqPing(1234));
-                    int code;
-                    object body;
+                int pingCode = (int)C2SPacketEnum.CMD_PacketCSRqPing;
+                byte[] frame = Frame(pingCode, new PacketCSRqPing(1234));
+                int code;
+                object body;
 
-                    // Header and half the body: nothing comes out, and the bytes are kept.
-                    int cut = C2SPacketHeader.LENGTH + 2;
-                    server.Send(frame, 0, cut, SocketFlags.None);
-                    WaitForBytes(client);
-                    Assert.Equal(ClientSocketCodes.NO_DATA, Receive(client, out code, out body));
+                // Header and half the body: nothing comes out, and the bytes are kept.
+                int cut = C2SPacketHeader.LENGTH + 2;
+                server.Send(frame, 0, cut, SocketFlags.None);
+                WaitForBytes(client);
+                Assert.Equal(ClientSocketCodes.NO_DATA, Receive(client, out code, out body));
 
-                    server.Send(frame, cut, frame.Length - cut, SocketFlags.None);
-                    WaitForBytes(client);
-                    Assert.Equal(ClientSocketCodes.SUCCESS, Receive(client, out code, out body));
-                    Assert.Equal(pingCode, code);
-                    Assert.Equal(1234, ((PacketCSRqPing)body).time);
+                server.Send(frame, cut, frame.Length - cut, SocketFlags.None);
+                WaitForBytes(client);
+                Assert.Equal(ClientSocketCodes.SUCCESS, Receive(client, out code, out body));
+                Assert.Equal(pingCode, code);
+                Assert.Equal(1234, ((PacketCSRqPing)body).time);
 
-                    // One body byte changed on the way: the CRC no longer matches.
-                    frame[C2SPacketHeader.LENGTH] ^= 0x5A;
-                    server.Send(frame);
-                    WaitForBytes(client);
-                    Assert.Equal(ClientSocketCodes.ERROR, Receive(client, out code, out body));
-                    Assert.Null(body);
-                }
-            }
-            finally
-            {
-                client.Disconnect();
-                listener.Stop();
-            }
+                // One body byte changed on the way: the CRC no longer matches.
+                frame[C2SPacketHeader.LENGTH] ^= 0x5A;
+                server.Send(frame);
+                WaitForBytes(client);
+                Assert.Equal(ClientSocketCodes.ERROR, Receive(client, out code, out body));
+                Assert.Null(body);
+            });
         }
     }
 }
