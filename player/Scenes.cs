@@ -75,6 +75,22 @@ public static class Scenes
 		managers.AddComponent<ZpSceneStackManager>();
 		ZpAssetManager assetM = managers.AddComponent<ZpAssetManager>();
 
+		GlobalGUI(managers);
+		managers.SetActive(true);
+
+		if (!offline)
+		{
+			PointAssetURL(assetM);
+		}
+
+		new GameObject("ZpLogoScene", typeof(ZpLogoScene));
+	}
+
+	/// <summary>
+	/// The global GUI under the managers, with the boxes it opens (the prefabs that Register names).
+	/// </summary>
+	public static void GlobalGUI(GameObject managers)
+	{
 		GameObject gui = Child("ZpGlobalGUI", managers);
 		ZpGlobalGUI globalGUI = gui.AddComponent<ZpGlobalGUI>();
 		globalGUI.m_Collider = gui.AddComponent<BoxCollider>();
@@ -85,14 +101,6 @@ public static class Scenes
 		globalGUI.mPrefabMessageBox = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox");
 		globalGUI.mPrefabMessageBoxYesOrNo = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox");
 		globalGUI.mPrefabWaitingCircle = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabWaitingCircle");
-		managers.SetActive(true);
-
-		if (!offline)
-		{
-			PointAssetURL(assetM);
-		}
-
-		new GameObject("ZpLogoScene", typeof(ZpLogoScene));
 	}
 
 	private static void ResolutionScene()

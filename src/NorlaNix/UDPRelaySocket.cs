@@ -269,7 +269,7 @@ namespace NorlaNix
             catch(System.Net.Sockets.SocketException e)
             {
                 // no data in non-blocking socket
-                if(e.ErrorCode == 10035)
+                if(e.SocketErrorCode == SocketError.WouldBlock)
                 {
                     return 2; //no data
                 }

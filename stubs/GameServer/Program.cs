@@ -1,7 +1,9 @@
 // Stand-in for the game's server (a game's server is not rebuilt): it listens on 127.0.0.1 and
 // answers each request of the client with its reply packet (Responder.cs), framed both ways as the
 // client's TCPClientSocket frames them, with the game's own C2SPacketCoder, C2SPacketHeader, CRC and
-// cipher. It logs each request and reply code to standard output.
+// cipher. It logs each request and reply code to standard output. The player it answers about is
+// the data file Player.json beside it (PlayerData.cs). The same port number on UDP is the race's
+// relay: it answers the client's relay ping.
 //
 // Start: dotnet run --project stubs/GameServer [-- port]   (port 9000 when none is given)
 //
@@ -41,7 +43,9 @@ namespace GameServer
 	public sealed class Server
 	{
 		private readonly int m_port;
+		private readonly PlayerData m_player = new PlayerData(PlayerData.DefaultPath);
 		private TcpListener m_listener;
+		private UdpClient m_relay;
 		private readonly List<TcpClient> m_clients = new List<TcpClient>();
 
 		public Server(int port)
@@ -53,12 +57,15 @@ namespace GameServer
 		{
 			m_listener = new TcpListener(IPAddress.Loopback, m_port);
 			m_listener.Start();
+			m_relay = new UdpClient(new IPEndPoint(IPAddress.Loopback, m_port));
 			new Thread(AcceptLoop) { IsBackground = true }.Start();
+			new Thread(RelayLoop) { IsBackground = true }.Start();
 		}
 
 		public void Stop()
 		{
 			m_listener.Stop();
+			m_relay.Close();
 			lock (m_clients)
 			{
 				foreach (TcpClient client in m_clients)
@@ -85,9 +92,28 @@ namespace GameServer
 			}
 		}
 
+		// A relay ping (UDPRelaySocket's 10-byte header, then its body) goes back to its sender.
+		private void RelayLoop()
+		{
+			try
+			{
+				while (true)
+				{
+					IPEndPoint sender = null;
+					byte[] datagram = m_relay.Receive(ref sender);
+					if (datagram.Length > 10 && RelayPacketDecoder.DecodeRelayPacketHeader(datagram).packetCode == (int)RelayPacketEnum.CMD_RelayPacketPing)
+						m_relay.Send(datagram, datagram.Length, sender);
+				}
+			}
+			catch (Exception)
+			{
+				// Stop() closed the relay.
+			}
+		}
+
 		private void Serve(TcpClient client)
 		{
-			Responder responder = new Responder(m_port);
+			Responder responder = new Responder(m_port, m_player);
 			try
 			{
 				NetworkStream stream = client.GetStream();

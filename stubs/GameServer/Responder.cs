@@ -1,28 +1,57 @@
-// Stand-in for the game's server: builds the reply to each request from the game's packet classes.
-// The reply of CMD_PacketCSRq<X> is CMD_PacketCSRs<X> (C2SReq<X>: S2CRes<X>) with retCode
-// ClientErrorMessage.ERROR_NORMAL (what the client takes as success), the request's fields echoed
-// where the reply has a field of the same name, itself as the game-server address, and empty
-// strings, arrays and records elsewhere. The login conversation gets a user (nickname, level) and
-// an inventory with the default vehicle and character of the data tables; nothing is stored
-// between requests.
+// Stand-in for the game's server: builds the reply to each request from the game's packet classes
+// and the player data file (Player.json, read by PlayerData.cs). The reply of CMD_PacketCSRq<X> is
+// CMD_PacketCSRs<X> (C2SReq<X>: S2CRes<X>), of the other requests the packet that OTHER_REPLIES
+// names. A packet takes the fields that the data file gives its class, then the request's fields
+// echoed where the packet has a field of the same name, ClientErrorMessage.ERROR_NORMAL (what the
+// client takes as success) in retCode, resultCode and Result, itself as the game-server and relay
+// address, and empty strings, arrays and records elsewhere (Fill). The packets that follow a reply
+// (room, race, career, post) are in Conversation.cs. Within a connection it keeps only the room it
+// put the player in; nothing is stored between runs, and purchases stay unpaid.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using AldaRo;
 
 namespace GameServer
 {
-	public sealed class Responder
+	public sealed partial class Responder
 	{
-		public const string NICKNAME = "Player";
-		public const byte LEVEL = 1;
+		// The requests whose reply the Rq -> Rs rule of ReplyCode does not name.
+		private static readonly Dictionary<C2SPacketEnum, C2SPacketEnum> OTHER_REPLIES = new Dictionary<C2SPacketEnum, C2SPacketEnum>
+		{
+			{ C2SPacketEnum.CMD_PacketCSRqDecomposeItem, C2SPacketEnum.CMD_PacketCSRsDecomposedItem },
+			{ C2SPacketEnum.CMD_PacketCSRqRefreshTime, C2SPacketEnum.CMD_PacketCSRsUserVIPShopInfo },
+			{ C2SPacketEnum.CMD_PacketCSCnInviteFriendInGameRoom, C2SPacketEnum.CMD_PacketCSCnInviteFriendInGameRoom },
+			{ C2SPacketEnum.CMD_PacketCSNtLoadDone, C2SPacketEnum.CMD_PacketCSNtAllLoadDone },
+			{ C2SPacketEnum.CMD_PacketCSNtWaitCountdown, C2SPacketEnum.CMD_PacketCSRqStartCountdown },
+			{ C2SPacketEnum.CMD_PacketCSNtRewardDone, C2SPacketEnum.CMD_PacketCSNtMoveWaitRoom },
+			{ C2SPacketEnum.CMD_PacketCSNtExitRace, C2SPacketEnum.CMD_PacketCSNtMoveWaitRoom },
+		};
+
+		// The fields that tell whether a reply succeeded.
+		private static readonly string[] SUCCESS_FIELDS = { "retCode", "resultCode", "Result" };
+
+		// A reply's remaining balance, by the user info's field it reports (the client reads
+		// remainRara as its silver).
+		private static readonly Dictionary<string, string> BALANCES = new Dictionary<string, string>
+		{
+			{ "remainSilver", "silver" }, { "remainRara", "silver" }, { "remainGold", "gold" },
+		};
 
 		private readonly int m_port;
+		private readonly PlayerData m_player;
+		private readonly KMUserInfo m_user;
+		private long m_lastItemUid;
 
-		public Responder(int port)
+		public Responder(int port, PlayerData player)
 		{
 			m_port = port;
+			m_player = player;
+			m_user = player.Read<PacketCSRsUserInfo>().userInfo;
+			foreach (KMUserItem item in player.Read<PacketCSNtUserGeneralItem>().items ?? new KMUserItem[0])
+				m_lastItemUid = Math.Max(m_lastItemUid, item.itemUid);
+			foreach (KMProductItem item in player.Read<PacketCSNtUserProductItem>().productItems ?? new KMProductItem[0])
+				m_lastItemUid = Math.Max(m_lastItemUid, item.ItemUID);
 		}
 
 		/// <summary>
@@ -32,88 +61,141 @@ namespace GameServer
 		public List<KeyValuePair<int, object>> Answer(int code, object request)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
-			string name = ((C2SPacketEnum)code).ToString();
-			C2SPacketEnum replyCode = ReplyCode(name);
+			List<KeyValuePair<int, object>> after = new List<KeyValuePair<int, object>>();
+			C2SPacketEnum requestCode = (C2SPacketEnum)code;
+			C2SPacketEnum replyCode = requestCode == C2SPacketEnum.CMD_PacketCSRqPostGetAttachment
+				? AttachmentCode(((PacketCSRqPostGetAttachment)request).postUid) : ReplyCode(requestCode);
 			if (replyCode == C2SPacketEnum.CMD_NONE)
 			{
-				Console.WriteLine(code + " " + name + " -> no reply");
+				Console.WriteLine(code + " " + requestCode + " -> no reply");
 				return replies;
 			}
 
-			// A reply code that the coder has no decoder for travels as a header alone.
-			MethodInfo decoder = typeof(C2SPacketDecoder).GetMethod("Decode" + replyCode.ToString().Substring("CMD_".Length));
-			object reply = null;
-			if (decoder != null)
+			object reply = Build(replyCode, request);
+			switch (requestCode)
 			{
-				reply = Activator.CreateInstance(decoder.ReturnType);
-				Fill(reply, request, 0);
-			}
-
-			switch ((C2SPacketEnum)code)
-			{
-			case C2SPacketEnum.CMD_PacketCSRqUserInfo:
-				{
-					KMUserInfo user = ((PacketCSRsUserInfo)reply).userInfo;
-					user.level = LEVEL;
-					user.selectedCharacter = int.Parse(FirstRow("cs_DefaultCharacter.csv")["i_AvartarType"]);
-				}
-				break;
-			case C2SPacketEnum.CMD_PacketCSRqUserSocialInfo:
-				{
-					KMSocialUserInfo social = ((PacketCSRsUserSocialInfo)reply).socialInfo.SocialUserInfo;
-					social.Name = NICKNAME;
-					social.Level = LEVEL;
-				}
-				break;
 			case C2SPacketEnum.CMD_PacketCSRqUserInventory:
 				// The items come first, in one page, then the reply that ends the inventory step.
-				replies.Add(new KeyValuePair<int, object>((int)C2SPacketEnum.CMD_PacketCSNtUserGeneralItem, new PacketCSNtUserGeneralItem(DefaultItems(), true)));
+				Add(replies, C2SPacketEnum.CMD_PacketCSNtUserGeneralItem, null);
+				Add(replies, C2SPacketEnum.CMD_PacketCSNtUserProductItem, null);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqPostGetAttachment:
+				TakeAttachment(reply, ((PacketCSRqPostGetAttachment)request).postUid);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyItemSilver:
+			case C2SPacketEnum.CMD_PacketCSRqBuyItemGold:
+			case C2SPacketEnum.CMD_PacketCSRqBuyPeriodItem:
+				AddBoughtItem(reply, request);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqInAppPurchaseVerify:
+			case C2SPacketEnum.CMD_PacketCSRqInAppGiftPurchaseVerify:
+			case C2SPacketEnum.CMD_PacketCSRqInAppGiftVerify:
+				// Purchases stay unpaid: no transaction is verified.
+				FieldInfo transactions = reply.GetType().GetField("transactionID");
+				if (transactions != null)
+					transactions.SetValue(reply, new KMBillingData[0]);
+				SetRetCode(reply, ClientErrorMessage.ITEM_IAP_VERIFY_FAIL);
+				break;
+			default:
+				Converse(requestCode, request, reply, after);
 				break;
 			}
 
 			replies.Add(new KeyValuePair<int, object>((int)replyCode, reply));
-			string log = code + " " + name + " ->";
-			foreach (KeyValuePair<int, object> sent in replies)
-				log += " " + sent.Key + " " + (C2SPacketEnum)sent.Key;
-			FieldInfo retCode = reply == null ? null : reply.GetType().GetField("retCode");
-			Console.WriteLine(log + (retCode != null ? " retCode " + retCode.GetValue(reply) : string.Empty));
+			replies.AddRange(after);
+			Log(code, replies);
 			return replies;
 		}
 
 		// CMD_PacketCSRq<X> gets CMD_PacketCSRs<X> (whatever the case of the letters before it),
-		// C2SReq<X> gets S2CRes<X> and CSRq<X> SCRs<X>; CMD_NONE when the enum has none of them.
-		private static C2SPacketEnum ReplyCode(string name)
+		// C2SReq<X> gets S2CRes<X> and CSRq<X> SCRs<X>; the others what OTHER_REPLIES names, else
+		// CMD_NONE.
+		private static C2SPacketEnum ReplyCode(C2SPacketEnum code)
 		{
+			C2SPacketEnum replyCode;
+			if (OTHER_REPLIES.TryGetValue(code, out replyCode))
+				return replyCode;
+			string name = code.ToString();
 			int at = name.IndexOf("Rq", StringComparison.Ordinal);
 			string[] candidates = { at < 0 ? name : name.Substring(0, at) + "Rs" + name.Substring(at + 2), name.Replace("C2SReq", "S2CRes"), name.Replace("CSRq", "SCRs") };
 			foreach (string candidate in candidates)
 			{
-				C2SPacketEnum replyCode;
 				if (candidate != name && Enum.TryParse(candidate, true, out replyCode))
 					return replyCode;
 			}
 			return C2SPacketEnum.CMD_NONE;
 		}
 
-		// Public fields of a reply or of a record in it: echoed from the request where it has the same
-		// name and type, else success for retCode (resultCode in some replies), this server for a
-		// ...ServerIp and ...ServerPort, and a value that encodes elsewhere (other numbers stay 0).
+		// A packet of the code from the data file and the request (Fill); null for a code that the
+		// coder has no decoder for, which travels as a header alone.
+		private object Build(C2SPacketEnum code, object request)
+		{
+			MethodInfo decoder = typeof(C2SPacketDecoder).GetMethod("Decode" + code.ToString().Substring("CMD_".Length));
+			if (decoder == null)
+				return null;
+			object packet = Activator.CreateInstance(decoder.ReturnType);
+			m_player.Apply(packet);
+			Fill(packet, request, 0);
+			return packet;
+		}
+
+		private object Add(List<KeyValuePair<int, object>> packets, C2SPacketEnum code, object request)
+		{
+			object packet = Build(code, request);
+			packets.Add(new KeyValuePair<int, object>((int)code, packet));
+			return packet;
+		}
+
+		// Public fields of a packet or of a record in it. A field that the request has, under the same
+		// name whatever the case or under the end of the packet's name (targetItemUid / itemUid), and
+		// of the same type, is echoed. Else, where the data file gave no value: success for retCode,
+		// resultCode and Result, the player's balance for a remain... field (BALANCES), this server
+		// for a ...ServerIp and a ...Port, and a value that encodes (other numbers stay 0); records
+		// and arrays of records from the file are filled the same way. Arrays of numbers that a reply
+		// indexes alongside an echoed array come back as long as it, retCode arrays as successes.
 		private void Fill(object packet, object request, int depth)
 		{
-			foreach (FieldInfo field in packet.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			int echoedLength = 0;
+			FieldInfo[] fields = packet.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance);
+			foreach (FieldInfo field in fields)
 			{
 				Type type = field.FieldType;
-				FieldInfo source = request == null ? null : request.GetType().GetField(field.Name);
-				object echoed = source != null && type.IsAssignableFrom(source.FieldType) ? source.GetValue(request) : null;
+				object value = field.GetValue(packet);
+				object echoed = Echoed(field, request);
+				string balance;
 
 				if (echoed != null)
+				{
 					field.SetValue(packet, echoed);
-				else if (field.Name == "retCode" || field.Name == "resultCode")
-					field.SetValue(packet, Convert.ChangeType((int)ClientErrorMessage.ERROR_NORMAL, type));
+					if (type.IsArray)
+						echoedLength = Math.Max(echoedLength, ((Array)echoed).Length);
+				}
+				else if (type.IsValueType)
+				{
+					if (!value.Equals(Activator.CreateInstance(type)))
+						continue;
+					if (Array.IndexOf(SUCCESS_FIELDS, field.Name) >= 0)
+						field.SetValue(packet, Convert.ChangeType((int)ClientErrorMessage.ERROR_NORMAL, type));
+					else if (type == typeof(int) && field.Name.EndsWith("Port", StringComparison.Ordinal))
+						field.SetValue(packet, m_port);
+					else if (m_user != null && BALANCES.TryGetValue(field.Name, out balance))
+						field.SetValue(packet, typeof(KMUserInfo).GetField(balance).GetValue(m_user));
+				}
+				else if (value is Array)
+				{
+					foreach (object record in (Array)value)
+					{
+						if (record != null && !record.GetType().IsValueType && !(record is string))
+							Fill(record, null, depth + 1);
+					}
+				}
+				else if (value != null)
+				{
+					if (!(value is string))
+						Fill(value, null, depth + 1);
+				}
 				else if (type == typeof(string))
 					field.SetValue(packet, field.Name.EndsWith("ServerIp", StringComparison.OrdinalIgnoreCase) ? "127.0.0.1" : string.Empty);
-				else if (type == typeof(int) && field.Name.EndsWith("ServerPort", StringComparison.OrdinalIgnoreCase))
-					field.SetValue(packet, m_port);
 				else if (type.IsArray)
 					field.SetValue(packet, Array.CreateInstance(type.GetElementType(), 0));
 				else if (type.IsClass && depth < 4 && type.GetConstructor(Type.EmptyTypes) != null)
@@ -123,69 +205,80 @@ namespace GameServer
 					field.SetValue(packet, record);
 				}
 			}
+
+			foreach (FieldInfo field in fields)
+			{
+				Array array = field.GetValue(packet) as Array;
+				if (echoedLength == 0 || array == null || array.Length > 0 || !field.FieldType.GetElementType().IsValueType)
+					continue;
+				array = Array.CreateInstance(field.FieldType.GetElementType(), echoedLength);
+				if (field.Name.StartsWith("retCode", StringComparison.Ordinal))
+				{
+					for (int i = 0; i < echoedLength; ++i)
+						array.SetValue(Convert.ChangeType((int)ClientErrorMessage.ERROR_NORMAL, array.GetType().GetElementType()), i);
+				}
+				field.SetValue(packet, array);
+			}
 		}
 
-		// The first rows of the default vehicle (body and parts) and default character tables, as
-		// equipped items. Of the vehicle, only the parts that the parts table holds: the client takes
-		// an item that its tables do not hold for a body.
-		private KMUserItem[] DefaultItems()
+		// The request's value for a packet's field, or null.
+		private static object Echoed(FieldInfo field, object request)
 		{
-			List<KMUserItem> items = new List<KMUserItem>();
-			List<string> carParts = Column("cs_CarParts.csv", "i_Index");
-			foreach (string table in new string[] { "cs_DefaultVehicle.csv", "cs_DefaultCharacter.csv" })
+			if (request == null)
+				return null;
+			foreach (FieldInfo source in request.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
-				foreach (KeyValuePair<string, string> column in FirstRow(table))
+				if (field.Name.EndsWith(source.Name, StringComparison.OrdinalIgnoreCase) && field.FieldType.IsAssignableFrom(source.FieldType))
+					return source.GetValue(request);
+			}
+			return null;
+		}
+
+		private static void SetRetCode(object packet, ClientErrorMessage code)
+		{
+			FieldInfo retCode = packet.GetType().GetField("retCode");
+			if (retCode != null)
+				retCode.SetValue(packet, Convert.ChangeType((int)code, retCode.FieldType));
+		}
+
+		private long NewItemUid()
+		{
+			return ++m_lastItemUid;
+		}
+
+		// A purchase of one item by its id: the item bought, with a new uid, unless the file names
+		// the reply's items.
+		private void AddBoughtItem(object reply, object request)
+		{
+			FieldInfo items = reply.GetType().GetField("items");
+			if (((Array)items.GetValue(reply)).Length > 0)
+				return;
+			KMBuyItemInfo item = new KMBuyItemInfo();
+			Fill(item, request, 1);
+			item.itemUID = NewItemUid();
+			item.itemID = (int)request.GetType().GetField("buyItemID").GetValue(request);
+			items.SetValue(reply, new KMBuyItemInfo[] { item });
+		}
+
+		// Each packet's code, the rows of its lists and its success field, after the request's code.
+		private static void Log(int code, List<KeyValuePair<int, object>> replies)
+		{
+			string log = code + " " + (C2SPacketEnum)code + " ->";
+			foreach (KeyValuePair<int, object> sent in replies)
+			{
+				log += " " + sent.Key + " " + (C2SPacketEnum)sent.Key;
+				if (sent.Value == null)
+					continue;
+				foreach (FieldInfo field in sent.Value.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 				{
-					int itemId;
-					if ((column.Key == "i_Index" || column.Key.StartsWith("i_Default")) && int.TryParse(column.Value, out itemId) && itemId != 0
-						&& (table != "cs_DefaultVehicle.csv" || carParts.Contains(column.Value)))
-					{
-						KMUserItem item = new KMUserItem();
-						Fill(item, null, 0);
-						item.itemUid = items.Count + 1;
-						item.itemId = itemId;
-						item.isEquip = true;
-						item.Quantity = 1;
-						items.Add(item);
-					}
+					Array rows = field.GetValue(sent.Value) as Array;
+					if (rows != null && rows.Length > 0)
+						log += " [" + field.Name + " " + rows.Length + "]";
+					else if (Array.IndexOf(SUCCESS_FIELDS, field.Name) >= 0)
+						log += " " + field.Name + " " + field.GetValue(sent.Value);
 				}
 			}
-			return items.ToArray();
-		}
-
-		// Column name to value of the first data row of a table.
-		private static Dictionary<string, string> FirstRow(string fileName)
-		{
-			string[] lines = File.ReadAllLines(TablePath(fileName));
-			string[] names = lines[0].Split(',');
-			string[] values = lines[1].Split(',');
-			Dictionary<string, string> row = new Dictionary<string, string>();
-			for (int i = 0; i < names.Length && i < values.Length; ++i)
-				row[names[i].Trim()] = values[i].Trim();
-			return row;
-		}
-
-		// The values of one column in every data row of a table.
-		private static List<string> Column(string fileName, string name)
-		{
-			string[] lines = File.ReadAllLines(TablePath(fileName));
-			int at = Array.IndexOf(lines[0].Split(','), name);
-			List<string> values = new List<string>();
-			for (int i = 1; i < lines.Length; ++i)
-			{
-				if (lines[i].Trim() != string.Empty)
-					values.Add(lines[i].Split(',')[at].Trim());
-			}
-			return values;
-		}
-
-		// src/Resources/Table/<fileName>, found from the folder holding Game.sln above this program.
-		private static string TablePath(string fileName)
-		{
-			DirectoryInfo root = new DirectoryInfo(AppContext.BaseDirectory);
-			while (!File.Exists(Path.Combine(root.FullName, "Game.sln")))
-				root = root.Parent;
-			return Path.Combine(root.FullName, "src", "Resources", "Table", fileName);
+			Console.WriteLine(log);
 		}
 	}
 }

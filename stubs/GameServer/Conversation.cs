@@ -1,0 +1,148 @@
+// Stand-in for the game's server: the packets that follow a reply in the room, race, career and
+// post conversations, as the client waits for them (ZpNetwork_Process2.cs, ZpNetwork_Game.cs).
+// The room is the one that the data file gives (PacketCSRsGameRoomInfo), in the mode that the
+// request asks for; the race ends when the local player's lap time reaches the track's last lap.
+using System;
+using System.Collections.Generic;
+using AldaRo;
+
+namespace GameServer
+{
+	public sealed partial class Responder
+	{
+		// The goods that an energy, gold or star post carries.
+		private static readonly Dictionary<byte, KMGoodsType> POST_GOODS = new Dictionary<byte, KMGoodsType>
+		{
+			{ (byte)KMPostType.FLOWER, KMGoodsType.ENERGY }, { (byte)KMPostType.GOLD, KMGoodsType.GAMEMONEY }, { (byte)KMPostType.STAR, KMGoodsType.CASH },
+		};
+
+		private PacketCSRsGameRoomInfo m_room;
+		private readonly List<SolleNixResult> m_finished = new List<SolleNixResult>();
+
+		// The room entered in this connection, else the data file's.
+		private PacketCSRsGameRoomInfo Room
+		{
+			get { return m_room ?? (PacketCSRsGameRoomInfo)Build(C2SPacketEnum.CMD_PacketCSRsGameRoomInfo, null); }
+		}
+
+		private void Converse(C2SPacketEnum requestCode, object request, object reply, List<KeyValuePair<int, object>> after)
+		{
+			switch (requestCode)
+			{
+			case C2SPacketEnum.CMD_PacketCSRqCreateGameRoom:
+				EnterRoom(KMCreateMode.WITH_FRIEND, request, after);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqQuickJoinGameRoom:
+				EnterRoom(KMCreateMode.WITH_TOGETHER, request, after);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqCreatePracticeGameRoom:
+				EnterRoom(KMCreateMode.PRACTICE, request, after);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqReadyGameRoom:
+				((PacketCSSnChangeReadyState)Add(after, C2SPacketEnum.CMD_PacketCSSnChangeReadyState, request)).slotId = Room.byMySlotID;
+				((PacketCSSnEnableGameStart)Add(after, C2SPacketEnum.CMD_PacketCSSnEnableGameStart, request)).enableStart = true;
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqStartGame:
+				m_finished.Clear();
+				((PacketCSNtStartGame)Add(after, C2SPacketEnum.CMD_PacketCSNtStartGame, request)).trackId = Room.nTrackID;
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqMultiLapTime:
+				FinishLap((PacketCSRqMultiLapTime)request, after);
+				break;
+			case C2SPacketEnum.CMD_PacketCSNtRewardDone:
+			case C2SPacketEnum.CMD_PacketCSNtExitRace:
+				((PacketCSNtMoveWaitRoom)reply).slotId = Room.byMySlotID;
+				((PacketCSNtMoveWaitRoom)reply).isRewardDone = true;
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd:
+				{
+					// The stage played opens with the goals it completed.
+					PacketCSRqCareerRaceEnd raceEnd = (PacketCSRqCareerRaceEnd)request;
+					((PacketCSRsCareerRaceEnd)reply).openStageInfo = new KMCareerStageInfo[] { new KMCareerStageInfo(raceEnd.stageNumber, raceEnd.Complete) };
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:
+				// The daily stages with their plays, as the episode map gives them.
+				((PacketCSNtDailyStageInfo)Add(after, C2SPacketEnum.CMD_PacketCSNtDailyStageInfo, null)).DailyStage
+					= ((PacketCSRsCareerEpisodeMap)Build(C2SPacketEnum.CMD_PacketCSRsCareerEpisodeMap, null)).DailyStageList;
+				break;
+			}
+		}
+
+		// The room of the data file in the request's mode, then the relay to race through.
+		private void EnterRoom(KMCreateMode mode, object request, List<KeyValuePair<int, object>> after)
+		{
+			m_room = (PacketCSRsGameRoomInfo)Add(after, C2SPacketEnum.CMD_PacketCSRsGameRoomInfo, request);
+			m_room.byCreateMode = (byte)mode;
+			Add(after, C2SPacketEnum.CMD_PacketCSNtRelayServerInfo, null);
+		}
+
+		// A slot that reaches the track's last lap has finished, in the order of arrival; the local
+		// player's finish ends the race, with the others that have not finished retired.
+		private void FinishLap(PacketCSRqMultiLapTime lap, List<KeyValuePair<int, object>> after)
+		{
+			PacketCSRsGameRoomInfo room = Room;
+			KMTrackInfo track = Array.Find(room.kTrackInfoArray, info => info.TrackID == room.nTrackID);
+			if (track == null || lap.lapCount < track.MaxLapCount || m_finished.Exists(result => result.slotId == lap.slotID))
+				return;
+			m_finished.Add(new SolleNixResult { slotId = lap.slotID, rank = (byte)(m_finished.Count + 1), raceTime = lap.clientTick });
+			if (lap.slotID != room.byMySlotID)
+				return;
+
+			if (room.byGameMode == (byte)SolleNixMode.TIMEATTACK)
+			{
+				// The local record first, then the data file's other records.
+				PacketCSNtTimeAttackEndGame end = (PacketCSNtTimeAttackEndGame)Add(after, C2SPacketEnum.CMD_PacketCSNtTimeAttackEndGame, null);
+				KMPlayerInfo local = Array.Find(room.arrPlayerInfo, player => player.slotId == room.byMySlotID);
+				List<KMTimeAttackResult> results = new List<KMTimeAttackResult>(end.ResultArray);
+				results.Insert(0, new KMTimeAttackResult { NickName = local != null ? local.Name : string.Empty, RaceRecordTime = lap.clientTick });
+				end.ResultArray = results.ToArray();
+				return;
+			}
+			List<SolleNixResult> gameResults = new List<SolleNixResult>(m_finished);
+			foreach (KMPlayerInfo player in room.arrPlayerInfo)
+			{
+				if (!m_finished.Exists(result => result.slotId == player.slotId))
+					gameResults.Add(new SolleNixResult { slotId = player.slotId, rank = (byte)(gameResults.Count + 1), retire = true });
+			}
+			((PacketCSNtEndGame)Add(after, C2SPacketEnum.CMD_PacketCSNtEndGame, null)).gameResults = gameResults.ToArray();
+		}
+
+		// The notice for the post's kind: energy, gold and star posts carry goods, the others an item.
+		private C2SPacketEnum AttachmentCode(long postUid)
+		{
+			KMPost post = Post(postUid);
+			return post != null && !POST_GOODS.ContainsKey(post.type) ? C2SPacketEnum.CMD_PacketCSNotiPostGetAttachmentItem : C2SPacketEnum.CMD_PacketCSNotiPostGetAttachmentGoods;
+		}
+
+		// The post's goods, added to the player's balance of them, or its item with a new uid.
+		private void TakeAttachment(object notice, long postUid)
+		{
+			KMPost post = Post(postUid);
+			PacketCSNotiPostGetAttachmentGoods goods = notice as PacketCSNotiPostGetAttachmentGoods;
+			if (post == null)
+			{
+				SetRetCode(notice, ClientErrorMessage.POST_NOT_EXIST_POST);
+			}
+			else if (goods != null)
+			{
+				KMGoodsType goodsType = POST_GOODS[post.type];
+				goods.goodsType = (byte)goodsType;
+				goods.totalAmount = post.quantity + (goodsType == KMGoodsType.ENERGY ? m_user.energy : goodsType == KMGoodsType.GAMEMONEY ? m_user.silver : m_user.gold);
+			}
+			else
+			{
+				KMUserItem item = ((PacketCSNotiPostGetAttachmentItem)notice).item;
+				item.itemUid = NewItemUid();
+				item.itemId = post.itemID;
+				item.Quantity = (short)post.quantity;
+			}
+		}
+
+		private KMPost Post(long postUid)
+		{
+			PacketCSRsLoadPostBox box = (PacketCSRsLoadPostBox)Build(C2SPacketEnum.CMD_PacketCSRsLoadPostBox, null);
+			return Array.Find(box.posts, post => post.postUid == postUid);
+		}
+	}
+}

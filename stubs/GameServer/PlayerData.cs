@@ -1,0 +1,96 @@
+// The player that the game-server stand-in answers about, read from Player.json beside it: the
+// stand-in's input (it keeps nothing between runs and computes no game rules).
+//
+// How a reply is filled from the file: each top-level key is the class name of a packet that the
+// server sends (PacketCSRsFriendList, PacketCSNtUserGeneralItem, ...); its value holds that
+// packet's public fields under the packet's own names, with records and arrays of records as JSON
+// objects and arrays, and enums as their numbers. Responder sets the fields that the file names on
+// each new packet before its default fill (Responder.Fill), so a field the file leaves out is
+// echoed from the request or gets the fill's default. To fill another reply from the file, add its
+// class with the fields it carries: no code is needed.
+// The code reads some sections for other packets too: PacketCSRsUserInfo.userInfo (silver, gold:
+// the balances that buy and upgrade replies report), PacketCSNtUserGeneralItem.items (the item uids
+// in use), PacketCSRsLoadPostBox.posts (what a post's attachment is), PacketCSRsGameRoomInfo (the
+// room that a create, quick-join or practice request enters) and PacketCSRsCareerEpisodeMap
+// (the daily stages told after a daily-stage purchase).
+using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Text.Json;
+
+namespace GameServer
+{
+	public sealed class PlayerData
+	{
+		private readonly JsonElement m_root;
+
+		public PlayerData(string path)
+		{
+			using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(path)))
+				m_root = document.RootElement.Clone();
+		}
+
+		/// <summary>Player.json, which the build copies beside the server.</summary>
+		public static string DefaultPath
+		{
+			get { return Path.Combine(AppContext.BaseDirectory, "Player.json"); }
+		}
+
+		/// <summary>
+		/// Sets on the packet the fields that the file gives its class; false when the file has none.
+		/// </summary>
+		public bool Apply(object packet)
+		{
+			JsonElement values;
+			if (!m_root.TryGetProperty(packet.GetType().Name, out values))
+				return false;
+			Set(packet, values);
+			return true;
+		}
+
+		/// <summary>A new packet or record of type T with the fields that the file gives it.</summary>
+		public T Read<T>() where T : new()
+		{
+			T packet = new T();
+			Apply(packet);
+			return packet;
+		}
+
+		private static void Set(object target, JsonElement values)
+		{
+			foreach (JsonProperty property in values.EnumerateObject())
+			{
+				FieldInfo field = target.GetType().GetField(property.Name);
+				if (field == null)
+					throw new InvalidDataException("Player.json: " + target.GetType().Name + " has no field " + property.Name);
+				field.SetValue(target, Value(field.FieldType, property.Value));
+			}
+		}
+
+		private static object Value(Type type, JsonElement value)
+		{
+			if (type.IsArray)
+			{
+				Array array = Array.CreateInstance(type.GetElementType(), value.GetArrayLength());
+				int index = 0;
+				foreach (JsonElement element in value.EnumerateArray())
+					array.SetValue(Value(type.GetElementType(), element), index++);
+				return array;
+			}
+			if (value.ValueKind == JsonValueKind.Object)
+			{
+				object record = Activator.CreateInstance(type);
+				Set(record, value);
+				return record;
+			}
+			if (type == typeof(string))
+				return value.GetString();
+			if (type == typeof(bool))
+				return value.GetBoolean();
+			if (type.IsEnum)
+				return Enum.ToObject(type, value.GetInt64());
+			return Convert.ChangeType(value.GetDecimal(), type, CultureInfo.InvariantCulture);
+		}
+	}
+}
