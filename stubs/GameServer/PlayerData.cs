@@ -9,10 +9,10 @@
 // echoed from the request or gets the fill's default. To fill another reply from the file, add its
 // class with the fields it carries: no code is needed.
 // The code reads some sections for other packets too: PacketCSRsUserInfo.userInfo (silver, gold:
-// the balances that buy and upgrade replies report), PacketCSNtUserGeneralItem.items (the item uids
-// in use), PacketCSRsLoadPostBox.posts (what a post's attachment is), PacketCSRsGameRoomInfo (the
-// room that a create, quick-join or practice request enters) and PacketCSRsCareerEpisodeMap
-// (the daily stages told after a daily-stage purchase).
+// the balances that buy and upgrade replies report), PacketCSRsLoadPostBox.posts (what a post's
+// attachment is), PacketCSRsGameRoomInfo (the room that a create, quick-join or practice request
+// enters) and PacketCSRsCareerEpisodeMap (the daily stages told after a daily-stage purchase); a
+// new item's uid comes after every item uid that the file names.
 using System;
 using System.Globalization;
 using System.IO;
@@ -55,6 +55,31 @@ namespace GameServer
 			T packet = new T();
 			Apply(packet);
 			return packet;
+		}
+
+		/// <summary>The highest item uid that the file names, which new items come after.</summary>
+		public long LastItemUid()
+		{
+			return LastItemUid(m_root);
+		}
+
+		private static long LastItemUid(JsonElement element)
+		{
+			long last = 0;
+			if (element.ValueKind == JsonValueKind.Array)
+			{
+				foreach (JsonElement item in element.EnumerateArray())
+					last = Math.Max(last, LastItemUid(item));
+			}
+			else if (element.ValueKind == JsonValueKind.Object)
+			{
+				foreach (JsonProperty property in element.EnumerateObject())
+				{
+					bool isItemUid = string.Equals(property.Name, "itemUid", StringComparison.OrdinalIgnoreCase) && property.Value.ValueKind == JsonValueKind.Number;
+					last = Math.Max(last, isItemUid ? property.Value.GetInt64() : LastItemUid(property.Value));
+				}
+			}
+			return last;
 		}
 
 		private static void Set(object target, JsonElement values)

@@ -48,10 +48,7 @@ namespace GameServer
 			m_port = port;
 			m_player = player;
 			m_user = player.Read<PacketCSRsUserInfo>().userInfo;
-			foreach (KMUserItem item in player.Read<PacketCSNtUserGeneralItem>().items ?? new KMUserItem[0])
-				m_lastItemUid = Math.Max(m_lastItemUid, item.itemUid);
-			foreach (KMProductItem item in player.Read<PacketCSNtUserProductItem>().productItems ?? new KMProductItem[0])
-				m_lastItemUid = Math.Max(m_lastItemUid, item.ItemUID);
+			m_lastItemUid = player.LastItemUid();
 		}
 
 		/// <summary>
@@ -90,6 +87,7 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqInAppPurchaseVerify:
 			case C2SPacketEnum.CMD_PacketCSRqInAppGiftPurchaseVerify:
 			case C2SPacketEnum.CMD_PacketCSRqInAppGiftVerify:
+			case C2SPacketEnum.CMD_PacketCSRqConfirmBilling:
 				// Purchases stay unpaid: no transaction is verified.
 				FieldInfo transactions = reply.GetType().GetField("transactionID");
 				if (transactions != null)

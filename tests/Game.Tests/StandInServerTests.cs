@@ -31,6 +31,7 @@ namespace Game.Tests
             void EnterSceneFromGame(ZpSceneManager.RMScene InScene) { Heard.Add("EnterSceneFromGame " + InScene); }
             void NET_CAREER_RECEIVE_REWARDINFO() { Heard.Add("NET_CAREER_RECEIVE_REWARDINFO"); }
             void NET_INAPP_VERIFY_RESULT(ZpParameter InParam) { Heard.Add("NET_INAPP_VERIFY_RESULT " + ((KMBillingData[])InParam[0]).Length); }
+            void NET_INAPP_GIFT_VERIFY_RESULT(ZpParameter InParam) { Heard.Add("NET_INAPP_GIFT_VERIFY_RESULT " + ((KMBillingData[])InParam[0]).Length); }
         }
 
         public StandInServerTests() : base(true)
@@ -166,13 +167,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PurchaseVerifyIsRefused()
+        public void PurchaseAndGiftVerifiesAreRefused()
         {
             BillingPurchaseData[] purchase = { new BillingPurchaseData("t1", "", "", "", "") };
             m_Network.SendTCP_InApp_Verify(BuyType.NONE, 0, "", "", purchase);
-            PumpUntil(() => m_Heard.Heard.Count > 0);
+            m_Network.SendTCP_InApp_Gift_Verify(2001, 1, 0, "", "", purchase);
+            PumpUntil(() => m_Heard.Heard.Count > 1);
 
-            Assert.Equal(new[] { "NET_INAPP_VERIFY_RESULT 0" }, m_Heard.Heard);
+            Assert.Equal(new[] { "NET_INAPP_VERIFY_RESULT 0", "NET_INAPP_GIFT_VERIFY_RESULT 0" }, m_Heard.Heard);
         }
     }
 }
