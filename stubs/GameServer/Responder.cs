@@ -93,6 +93,7 @@ namespace GameServer
 				if (transactions != null)
 					transactions.SetValue(reply, new KMBillingData[0]);
 				SetRetCode(reply, ClientErrorMessage.ITEM_IAP_VERIFY_FAIL);
+				Console.WriteLine(code + " " + requestCode + " refused: purchases stay unpaid");
 				break;
 			default:
 				Converse(requestCode, request, reply, after);
