@@ -8,7 +8,8 @@
 // Online (the default) it logs in to the game-server stand-in (stubs/GameServer) that the patch files
 // in stubs/GameServer/Patch name; --offline takes the code's own no-server path.
 // An input line is "<object or component name> <method> [argument]", e.g. "Press OnClick"; it waits
-// until an active object of that name, or a component of that type on an active object, is there.
+// until an active object of that name (with its collider on, if it has one), or a component of that
+// type on an active object, is there.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -94,6 +95,11 @@ public static class Player
 			return true;
 		}
 		GameObject target = GameObject.Find(words[0]);
+		// A button whose collider is off takes no tap yet.
+		if (target != null && target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled)
+		{
+			return false;
+		}
 		if (target == null)
 		{
 			Type type = FindType(words[0]);

@@ -9,7 +9,7 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	public const string First = "000_LogoScene";
 
@@ -25,18 +25,19 @@ public static class Scenes
 		Add("031_WaitingRoom", WaitingRoomScene);
 		Add("040_LoadScene", LoadScene);
 		Add("060_CarreerMode", CareerModeScene);
-		foreach (string track in TrackSceneNames())
+		foreach (string track in TableColumn("Table/cs_Track", KEY_ITEMDB.s_Scenename.ToString()))
 		{
 			Add(track, TrackScene);
 		}
 
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabTweetBox", TweetBox);
-		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox", () => new GameObject("prefabMessageBox", typeof(ZpMessageBox)));
-		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox", () => new GameObject("prefabYesorNoMessageBox", typeof(ZpMessageBox)));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox", MessageBox);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox", MessageBox);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabWaitingCircle", () => new GameObject("prefabWaitingCircle", typeof(ZpWaitingCircle)));
-		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Lobby)", () => new GameObject("prefabMainMenu(Lobby)", typeof(ZpLobby)));
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Lobby)", Lobby);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabTaskBar", TaskBar);
-		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialSystem", TutorialSystem);
+		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialSystem", () => PrefabBuilder.Build<ZpTutorialSystem>("prefabTutorialSystem"));
+		RegisterLobby();
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabWaitingRoom", () => new GameObject("prefabWaitingRoom", typeof(ZpWaitingRoom)));
 	}
 
@@ -73,6 +74,7 @@ public static class Scenes
 		managers.AddComponent<ZpPlayerManager>();
 		managers.AddComponent<ZpNetwork>();
 		managers.AddComponent<ZpSceneStackManager>();
+		managers.AddComponent<ZpPopUpDialogManager>();
 		ZpAssetManager assetM = managers.AddComponent<ZpAssetManager>();
 
 		GameObject gui = Child("ZpGlobalGUI", managers);
@@ -191,12 +193,13 @@ public static class Scenes
 		new GameObject("@LevelItemBox");
 	}
 
-	// The track scenes that the item table names (Table/cs_Track, column s_Scenename).
-	private static IEnumerable<string> TrackSceneNames()
+	// The values a table holds in a column, e.g. the track scenes that the item table names
+	// (Table/cs_Track, column s_Scenename).
+	private static IEnumerable<string> TableColumn(string path, string name)
 	{
-		TextAsset table = Resources.Load("Table/cs_Track", typeof(TextAsset)) as TextAsset;
+		TextAsset table = Resources.Load(path, typeof(TextAsset)) as TextAsset;
 		string[] rows = table.text.Split('\n');
-		int column = Array.IndexOf(rows[0].Trim().Split(','), KEY_ITEMDB.s_Scenename.ToString());
+		int column = Array.IndexOf(rows[0].Trim().Split(','), name);
 		HashSet<string> names = new HashSet<string>();
 		for (int i = 1; i < rows.Length; i++)
 		{
@@ -219,35 +222,35 @@ public static class Scenes
 		return go;
 	}
 
-	// The bar over the menus: its counters, buttons and the magic box.
-	private static GameObject TaskBar()
+	// A message box, with the tween it opens and closes with, and its yes and no buttons.
+	private static GameObject MessageBox()
 	{
-		GameObject go = new GameObject("prefabTaskBar");
-		ZpTaskBar bar = go.AddComponent<ZpTaskBar>();
-		bar.MoveTaskBar = Child("MoveTaskBar", go);
-		bar.task_bar_camera_ = Child("Camera", go).AddComponent<Camera>();
-		bar.LabelTitle = Label("LabelTitle", bar.MoveTaskBar);
-		bar.Post_Full = Child("Post_Full", bar.MoveTaskBar);
-		bar.LabelEnergyHaveCount = Label("LabelEnergyHaveCount", bar.MoveTaskBar);
-		bar.LabelEnergyRemainTime = Label("LabelEnergyRemainTime", bar.MoveTaskBar);
-		bar.Goods = Child("Goods", bar.MoveTaskBar);
-		bar.Energy = Child("Energy", bar.Goods);
-		bar.Silver = Child("Silver", bar.Goods);
-		bar.SilverIcon = Child("SilverIcon", bar.Silver);
-		bar.Gold = Child("Gold", bar.Goods);
-		bar.GoldIcon = Child("GoldIcon", bar.Gold);
-		bar.PremiumPoint = Child("PremiumPoint", bar.Goods);
-		GameObject magicBox = Child("MagicBox", bar.MoveTaskBar);
-		bar.MagicBoxManager = magicBox.AddComponent<ZpLobby_MagicBox>();
-		bar.MagicBoxManager.m_MagicBoxBtn = Child("MagicBoxBtn", magicBox);
-		bar.MagicBoxManager.m_MagicBoxBtn.AddComponent<UIButtonMessage>();
-		return go;
+		ZpMessageBox box = PrefabBuilder.Fill(PrefabBuilder.New<ZpMessageBox>("prefabMessageBox"));
+		PrefabBuilder.Button(box.ComfirmButton.gameObject, box.gameObject, "Press_Comfirm");
+		PrefabBuilder.Button(box.CancelButton.gameObject, box.gameObject, "Press_Cancel");
+		return box.gameObject;
 	}
 
-	private static GameObject TutorialSystem()
+	// The bar over the menus: its goods counters (each opens its store), buttons and the magic box.
+	private static GameObject TaskBar()
 	{
-		GameObject go = new GameObject("prefabTutorialSystem");
-		go.AddComponent<ZpTutorialSystem>().m_SoundControllerRoot = Child("SoundController", go);
+		ZpTaskBar bar = PrefabBuilder.New<ZpTaskBar>("prefabTaskBar");
+		GameObject go = bar.gameObject;
+		bar.btn_golobby_ = Child("btn_golobby_", go);
+		bar.m_BtnMessageGoLobby = PrefabBuilder.Button(bar.btn_golobby_, null, null).GetComponent<UIButtonMessage>();
+		PrefabBuilder.Fill(bar);
+		foreach (GameObject icon in new GameObject[] { bar.SilverIcon, bar.GoldIcon, bar.PremiumPointIcon })
+		{
+			icon.AddComponent<UISprite>();
+		}
+		PrefabBuilder.Button(bar.Energy, go, "PressButtonFlower");
+		PrefabBuilder.Button(bar.Silver, go, "PressButtonGold");
+		PrefabBuilder.Button(bar.Gold, go, "PressButtonStar");
+		PrefabBuilder.Button(bar.PremiumPoint, go, "PressButtonPremiumPoint");
+		PrefabBuilder.Button(Child("PostBtn", go), go, "PressShowPostBox");
+		PrefabBuilder.Button(bar.btn_option_root, go, "PressButtonOption");
+		PrefabBuilder.Button(bar.btn_coupon, go, "PressButton_Coupon");
+		PrefabBuilder.Button(bar.MagicBoxManager.m_MagicBoxBtn, bar.MagicBoxManager.gameObject, "OnPressShowMagicBox");
 		return go;
 	}
 
@@ -276,9 +279,7 @@ public static class Scenes
 
 	private static GameObject Child(string name, GameObject parent)
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
+		return PrefabBuilder.Child(name, parent);
 	}
 
 	private static UILabel Label(string name, GameObject parent)
@@ -289,13 +290,7 @@ public static class Scenes
 	// A button whose tap sends functionName to target.
 	private static GameObject Button(string name, GameObject parent, GameObject target, string functionName)
 	{
-		GameObject go = Child(name, parent);
-		go.AddComponent<BoxCollider>();
-		go.AddComponent<UIButton>();
-		UIButtonMessage message = go.AddComponent<UIButtonMessage>();
-		message.target = target;
-		message.functionName = functionName;
-		return go;
+		return PrefabBuilder.Button(Child(name, parent), target, functionName);
 	}
 
 	private static Camera UICameraChild(GameObject parent)

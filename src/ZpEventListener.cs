@@ -6,7 +6,8 @@ using System.Reflection;
 /// <summary>
 /// The game's event bus. A component registers for an event name; Broadcast then calls the
 /// component's method of that name, private ones included, whose parameters take the broadcast
-/// arguments. Listeners are called in the order they registered; destroyed ones are dropped.
+/// arguments, or else the one that takes none. Listeners are called in the order they registered;
+/// destroyed ones are dropped.
 /// </summary>
 public class ZpEventListener
 {
@@ -67,12 +68,19 @@ public class ZpEventListener
 				continue;
 			}
 			MethodInfo method = FindMethod(listener.GetType(), evt, args);
+			object[] called = args;
+			// As SendMessage does, a method that takes no parameter is called without the arguments.
+			if (method == null)
+			{
+				called = new object[0];
+				method = FindMethod(listener.GetType(), evt, called);
+			}
 			if (method == null)
 			{
 				Debug.LogWarning("ZpEventListener : " + listener.GetType().Name + " has no " + evt + " for " + args.Length + " argument(s)");
 				continue;
 			}
-			method.Invoke(listener, args);
+			method.Invoke(listener, called);
 		}
 	}
 

@@ -163,7 +163,9 @@ public class ZpLobby : ZpMenuBase
 			// widget is hidden.
 			if ( !ZpGlobals.GlobalGUI.NRateEventEnd )
 			{
-				ZpGlobals.Network.SendTCP_RqGameRewardEvent();
+				// Offline there is no server to ask.
+				if ( ZpGlobals.UsingNetwork )
+					ZpGlobals.Network.SendTCP_RqGameRewardEvent();
 			}
 			else
 			{

@@ -394,8 +394,11 @@ public partial class ZpNetwork : MonoBehaviour
 		case C2SPacketEnum.CMD_PacketCSRsCompleteTutorial:
 			{
 				PacketCSRsCompleteTutorial packet = InBody as PacketCSRsCompleteTutorial;
-				if (CheckReply(C2SPacketEnum.CMD_PacketCSRqCompleteTutorial, packet.retCode))
+				bool completed = CheckReply(C2SPacketEnum.CMD_PacketCSRqCompleteTutorial, packet.retCode);
+				if (completed)
 					player.SetTutorialState((KMTutorialType)packet.TutorialType, false);
+				// The running tutorial closes on the result (ZpTutorial_INORDER_PROGRESS).
+				ZpEventListener.Broadcast(E_TutorialEvent.TUTORIAL_COMPLETE_RESULT.ToString(), (eTutorialInorderProgressType)packet.TutorialType, completed);
 			}
 			break;
 

@@ -1164,7 +1164,7 @@ public partial class ZpNetwork : MonoBehaviour
 		case C2SPacketEnum.CMD_PacketCSRsCareerNewFavorAskCheck:
 			{
 				PacketCSRsCareerNewFavorAskCheck packet = InBody as PacketCSRsCareerNewFavorAskCheck;
-				if (!CheckAndHandleErrorMessage(packet.retCode))
+				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqCareerNewFavorAskCheck, packet.retCode))
 					break;
 				ZpCareerManager.SetCareerFavorRequestExistNoti(packet.IsNewFavorRequest);
 				ZpEventListener.Broadcast(NETEVENT.NET_CAREER_NEWREQUEST_FAVOR_NOTICE.ToString(), packet.IsNewFavorRequest, true);

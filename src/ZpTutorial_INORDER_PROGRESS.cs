@@ -240,10 +240,11 @@ public abstract class ZpTutorial_INORDER_PROGRESS<T> : MonoBehaviour
     {
         Debug.Log(string.Format("[{0}] - TUTORIAL_COMPLETE()", m_eTutorialType));
 
-        // Finished locally as success when the player can no longer play this tutorial or
-        // tutorials are forced. Otherwise it closes when TUTORIAL_COMPLETE_RESULT arrives.
+        // Finished locally as success when the player can no longer play this tutorial, tutorials
+        // are forced or there is no server (offline). Otherwise it closes when
+        // TUTORIAL_COMPLETE_RESULT arrives.
         if (ZpGlobals.PlayerM.IsAblePlayTutorial((KMTutorialType)(byte)m_eTutorialType) == false
-            ||ZpGlobals.SceneM.m_UseTutorial == ZpSceneManager.RMSwitch.FORCE )
+            ||ZpGlobals.SceneM.m_UseTutorial == ZpSceneManager.RMSwitch.FORCE || !ZpGlobals.UsingNetwork )
         {
             TUTORIAL_COMPLETE_RESULT(m_eTutorialType, true);
         }

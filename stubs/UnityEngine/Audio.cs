@@ -121,7 +121,7 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() { return m_states.GetEnumerator(); }
         public int GetClipCount() { return m_states.Count; }
 
-        private void AddClip(AnimationClip clip, string newName)
+        public void AddClip(AnimationClip clip, string newName)
         {
             AnimationState s = new AnimationState();
             s.clip = clip;

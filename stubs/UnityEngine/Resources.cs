@@ -104,7 +104,7 @@ namespace UnityEngine
                 GameObject go = BuildAsset(() => new GameObject(name));
                 placeholder = typeof(Component).IsAssignableFrom(type) ? go.AddComponent(type) : go;
             }
-            else if (type == typeof(Texture))
+            else if (type == typeof(Texture) || type == typeof(Texture2D))
             {
                 placeholder = new Texture2D(2, 2);
             }

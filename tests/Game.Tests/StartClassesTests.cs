@@ -8,7 +8,7 @@ namespace Game.Tests
     public class StartClassesTests
     {
         [Fact]
-        public void BroadcastReachesThePopupManagersPrivateNetHandlerWithItsArgumentsUntilItIsDestroyed()
+        public void BroadcastReachesThePopupManagersPrivateHandlersWithOrWithoutItsArgumentsUntilItIsDestroyed()
         {
             EngineHost.Reset();
             ZpPopUpDialogManager manager = ZpSingleton<ZpPopUpDialogManager>.instance;
@@ -19,6 +19,9 @@ namespace Game.Tests
             Assert.True(manager.TryGetValue(ZpPopUpDialogManager.POPUP_TYPE.DAILY_REWARD, out info));
             Assert.Equal(3, info.parms[0]);
             Assert.Equal("reward", info.parms[1]);
+            // A handler that takes no parameter is called without the broadcast's arguments.
+            ZpEventListener.Broadcast(ZpEventString.POPUPMANAGER_ADD_DAILY_MISSION_COMPLETE, new ZpParameter(1));
+            Assert.True(manager.IsContainPopup(ZpPopUpDialogManager.POPUP_TYPE.DAILY_MISSION_COMPLETE));
 
             // OnDestroy unregisters it, and the next read of instance makes a new manager.
             UnityEngine.Object.DestroyImmediate(manager.gameObject);

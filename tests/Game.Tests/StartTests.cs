@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -13,86 +14,144 @@ namespace Game.Tests
     // The start (player/): the game's own scenes and scripts, from the logo to the main menu.
     public class StartTests
     {
+        // What a person types online: the agreements, a guest login, Yes on its warning, the title.
+        private static readonly string[] OnlineLogin = { "AgreementLeft OnClick", "AgreementRight OnClick", "GuestLogin OnClick", "ZpMessageBox Press_Comfirm", "Press OnClick" };
+        // The gacha-store tutorial's taps: its touch prompt, then the highlighted item gacha button.
+        private static readonly string[] GachaTutorial = { "Touch OnClick", "m_objItemGachaBtn(Clone) OnClick" };
+
         [Fact]
         public void OfflineStartGoesThroughTheTitleToTheMainMenuLobby()
         {
-            EngineHost.Reset();
-            Player.Start(true);
-
-            // What a person types: the title waits for a tap on its press area.
-            Queue<string> lines = new Queue<string>(new[] { "Press OnClick" });
-            for (int frame = 0; frame < 1200 && !IsInLobby(); frame++)
+            using (Start start = new Start(true))
             {
-                if (lines.Count > 0 && Player.Send(lines.Peek()))
-                {
-                    lines.Dequeue();
-                }
-                EngineHost.Frame();
-            }
+                start.Drive(new[] { "Press OnClick" }, IsInLobby, 1200);
 
-            Assert.Empty(lines);
-            Assert.Equal("030_MainMenuScene", Application.loadedLevelName);
-            Assert.True(IsInLobby());
-            Assert.False(ZpGlobals.UsingNetwork);
+                Assert.Equal("030_MainMenuScene", Application.loadedLevelName);
+                Assert.False(ZpGlobals.UsingNetwork);
+            }
         }
 
         [Fact]
         public void OnlineStartLogsInAsAGuestToTheServerStandInAndReachesTheMainMenuLobby()
         {
-            // The server stand-in in-process on a free port, named by a copy of its patch files.
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string patch = Path.Combine(Path.GetTempPath(), "patch-" + Guid.NewGuid().ToString("N"));
-            string source = Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", "Patch");
-            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            using (Start start = new Start(false))
             {
-                string copy = Path.Combine(patch, Path.GetRelativePath(source, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                File.WriteAllText(copy, File.ReadAllText(file).Replace("\"port\": 9000", "\"port\": " + port));
-            }
-            GameServer.Server server = new GameServer.Server(port);
-            server.Start();
-            TextWriter console = Console.Out;
-            StringWriter log = new StringWriter();
-            Console.SetOut(TextWriter.Synchronized(log));
-            Queue<string> lines = new Queue<string>(new[] { "AgreementLeft OnClick", "AgreementRight OnClick", "GuestLogin OnClick", "ZpMessageBox Press_Comfirm", "Press OnClick" });
-            try
-            {
-                EngineHost.Reset();
-                Player.Start(false);
-                ZpAssetManager assetM = UnityEngine.Object.FindObjectOfType<ZpAssetManager>();
-                string[] urls = (string[])typeof(ZpAssetManager).GetField("m_ArrayAssetURL", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(assetM);
-                urls[(int)assetM.m_AssetURL] = new Uri(patch + Path.DirectorySeparatorChar).AbsoluteUri;
+                start.Drive(OnlineLogin, IsInLobby, 3000);
 
-                // What a person types; the frames keep a pace at which the server's replies come in.
-                for (int frame = 0; frame < 3000 && !IsInLobby(); frame++)
+                Assert.True(ZpGlobals.UsingNetwork);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest + " -> ", start.Log);
+            }
+        }
+
+        // The lobby shows its menus and the task bar's counters, the main menu's tutorials run to
+        // their end (online the server logs each completion, offline they complete on the spot),
+        // and the garage button leaves the lobby.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void LobbyRunsTheGachaStoreTutorialToItsEndAndItsGarageButtonLeavesIt(bool offline)
+        {
+            using (Start start = new Start(offline))
+            {
+                start.Drive((offline ? new[] { "Press OnClick" } : OnlineLogin).Concat(GachaTutorial), TutorialsDone, 4000);
+
+                ZpLobby lobby = ZpGlobals.SceneM.MainMenuScene.Lobby;
+                Assert.True(lobby.m_rightMenu.IsShowState() && lobby.m_bottomMenu.IsShowState() && lobby.m_leftMenu.IsShowState());
+                Assert.Equal(ZpUIHelper.GetValueToCommaNumber(ZpGlobals.PlayerM.GameMoneyGold), ZpTaskBar.TaskBar().LabelSilver.text);
+                Assert.Equal(offline ? 0 : 4, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqCompleteTutorial + " -> ").Length - 1);
+
+                start.Drive(new[] { "m_obtGarageBtn OnClick" }, () => !lobby.gameObject.activeSelf, 300);
+                Assert.Equal(ZpMainMenuScene.MENU.MYROOM, ZpGlobals.SceneM.MainMenuScene.menuState);
+                foreach (string script in new[] { "ZpLobby", "ZpTaskBar", "ZpTutorial", "ZpGUITutorial", "ZpFactory" })
                 {
-                    if (lines.Count > 0 && Player.Send(lines.Peek()))
-                    {
-                        lines.Dequeue();
-                    }
-                    EngineHost.Frame();
-                    Thread.Sleep(2);
+                    Assert.DoesNotContain(" at " + script, start.Log);
                 }
             }
-            finally
-            {
-                Console.SetOut(console);
-                server.Stop();
-                Directory.Delete(patch, true);
-            }
-
-            Assert.Empty(lines);
-            Assert.True(IsInLobby());
-            Assert.True(ZpGlobals.UsingNetwork);
-            Assert.Contains(C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest + " -> ", log.ToString());
         }
 
         private static bool IsInLobby()
         {
             return ZpGlobals.SceneM != null && ZpGlobals.SceneM.MainMenuScene != null && ZpGlobals.SceneM.MainMenuScene.IsInLobby();
+        }
+
+        private static bool TutorialsDone()
+        {
+            return IsInLobby() && ZpGlobals.TutorialSystem != null && ZpGlobals.PlayerM.IsCompleteTutorialInMainMenu
+                && !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.PLAY_TUTORIAL) && !ZpGlobals.TutorialSystem.IsProgressingTutorialInMainMenu();
+        }
+
+        // The start with its log captured; online, with the server stand-in in-process on a free
+        // port, named by a copy of its patch files.
+        private sealed class Start : IDisposable
+        {
+            private readonly TextWriter m_console = Console.Out;
+            private readonly StringWriter m_log = new StringWriter();
+            private readonly GameServer.Server m_server;
+            private readonly string m_patch;
+            private readonly bool m_offline;
+
+            public Start(bool offline)
+            {
+                m_offline = offline;
+                Console.SetOut(TextWriter.Synchronized(m_log));
+                EngineHost.Reset();
+                if (offline)
+                {
+                    Player.Start(true);
+                    return;
+                }
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                m_patch = Path.Combine(Path.GetTempPath(), "patch-" + Guid.NewGuid().ToString("N"));
+                string source = Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", "Patch");
+                foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+                {
+                    string copy = Path.Combine(m_patch, Path.GetRelativePath(source, file));
+                    Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                    File.WriteAllText(copy, File.ReadAllText(file).Replace("\"port\": 9000", "\"port\": " + port));
+                }
+                m_server = new GameServer.Server(port);
+                m_server.Start();
+                Player.Start(false);
+                ZpAssetManager assetM = UnityEngine.Object.FindObjectOfType<ZpAssetManager>();
+                string[] urls = (string[])typeof(ZpAssetManager).GetField("m_ArrayAssetURL", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(assetM);
+                urls[(int)assetM.m_AssetURL] = new Uri(m_patch + Path.DirectorySeparatorChar).AbsoluteUri;
+            }
+
+            public string Log { get { return m_log.ToString(); } }
+
+            // Sends the lines as a person types them and runs frames until done holds; online the
+            // frames keep a pace at which the server's replies come in.
+            public void Drive(IEnumerable<string> lines, Func<bool> done, int frames)
+            {
+                Queue<string> queue = new Queue<string>(lines);
+                for (int frame = 0; frame < frames && !(queue.Count == 0 && done()); frame++)
+                {
+                    if (queue.Count > 0 && Player.Send(queue.Peek()))
+                    {
+                        queue.Dequeue();
+                    }
+                    EngineHost.Frame();
+                    if (!m_offline)
+                    {
+                        Thread.Sleep(2);
+                    }
+                }
+                Assert.Empty(queue);
+                Assert.True(done());
+            }
+
+            public void Dispose()
+            {
+                Console.SetOut(m_console);
+                if (m_server != null)
+                {
+                    m_server.Stop();
+                    Directory.Delete(m_patch, true);
+                }
+            }
         }
     }
 }
