@@ -30,7 +30,7 @@ public static partial class Scenes
 			Add(track, TrackScene);
 		}
 
-		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabTweetBox", TweetBox);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabTweetBox", () => PrefabBuilder.Build<ZpTweetBox>("prefabTweetBox"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox", MessageBox);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox", MessageBox);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabWaitingCircle", () => new GameObject("prefabWaitingCircle", typeof(ZpWaitingCircle)));
@@ -213,14 +213,6 @@ public static partial class Scenes
 	}
 
 	// ---- prefabs ----
-
-	// The network's note, whose opening tween moves its own child.
-	private static GameObject TweetBox()
-	{
-		GameObject go = new GameObject("prefabTweetBox");
-		go.AddComponent<ZpTweetBox>().m_TweenScale = Child("TweenScale", go);
-		return go;
-	}
 
 	// A message box, with the tween it opens and closes with, and its yes and no buttons.
 	private static GameObject MessageBox()

@@ -45,7 +45,7 @@ namespace Game.Tests
 
         // The lobby shows its menus and the task bar's counters, the main menu's tutorials run to
         // their end (online the server logs each completion, offline they complete on the spot),
-        // and the garage button leaves the lobby.
+        // and the garage button leaves the lobby, closing its pop-ups.
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
@@ -60,9 +60,17 @@ namespace Game.Tests
                 Assert.Equal(ZpUIHelper.GetValueToCommaNumber(ZpGlobals.PlayerM.GameMoneyGold), ZpTaskBar.TaskBar().LabelSilver.text);
                 Assert.Equal(offline ? 0 : 4, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqCompleteTutorial + " -> ").Length - 1);
 
+                // The menu switch closes the open pop-ups, each when its tween ends.
+                ZpPopupDialogBase[] popups =
+                {
+                    ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBox, ZpGlobalGUI.ZpGlobalGUIDelegateManager.hGUIDelegate.None, "message", "title").GetComponent<ZpPopupDialogBase>(),
+                    ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBoxYesOrNo, ZpGlobalGUI.ZpGlobalGUIDelegateManager.hGUIDelegate.None, "question", "title").GetComponent<ZpPopupDialogBase>(),
+                };
+                start.Drive(new string[0], () => popups.All(popup => popup.IsClosePossible()), 60);
                 start.Drive(new[] { "m_obtGarageBtn OnClick" }, () => !lobby.gameObject.activeSelf, 300);
                 Assert.Equal(ZpMainMenuScene.MENU.MYROOM, ZpGlobals.SceneM.MainMenuScene.menuState);
-                foreach (string script in new[] { "ZpLobby", "ZpTaskBar", "ZpTutorial", "ZpGUITutorial", "ZpFactory" })
+                Assert.False(ZpGlobals.GlobalGUI.IsExistPopup());
+                foreach (string script in new[] { "ZpLobby", "ZpTaskBar", "ZpTutorial", "ZpGUITutorial", "ZpFactory", "ZpGlobalGUI" })
                 {
                     Assert.DoesNotContain(" at " + script, start.Log);
                 }
