@@ -3,12 +3,16 @@ using System.Collections.Generic;
 /// <summary>
 /// The player's achievements, one AchievementInfo for each, found by its index, the
 /// KEY_ACHIEVEMENT value. InitAchievementList empties the list before a login fills it again.
+/// What each achievement is (its type, description and each grade's goal, title and reward) comes
+/// from the table cs_Achievement, one row a grade, read when the tables load.
 /// </summary>
 public class ZpAchievementDB
 {
 	private static ZpAchievementDB instance;
 
 	private List<AchievementInfo> m_listAchievement = new List<AchievementInfo>();
+
+	private Dictionary<int, AchievementInfo> m_definitions = new Dictionary<int, AchievementInfo>();
 
 	public static ZpAchievementDB Instance
 	{
@@ -19,6 +23,37 @@ public class ZpAchievementDB
 				instance = new ZpAchievementDB();
 			}
 			return instance;
+		}
+	}
+
+	private ZpAchievementDB()
+	{
+		ZpCSVParser parser = new ZpCSVParser("cs_Achievement");
+		parser.readTextString(ZpLocalResource.GetCSVTextAsset("cs_Achievement").text);
+		int rows = 0, columns = 0;
+		parser.getFileRowCol(ref rows, ref columns);
+		for (int column = 0; column < columns; ++column)
+		{
+			parser.getString();
+		}
+		for (int i = 1; i < rows; ++i)
+		{
+			int index = parser.getInt();
+			AchievementInfo definition;
+			if (!m_definitions.TryGetValue(index, out definition))
+			{
+				definition = new AchievementInfo();
+				definition.index = index;
+				m_definitions[index] = definition;
+			}
+			definition.type = ZpUtility.ParsingStringToEnumType<ACHIEVEMENT_TYPE>(parser.getString());
+			definition.desc = parser.getString();
+			tagAchievementGradeInfo grade = new tagAchievementGradeInfo();
+			grade.goal = parser.getInt();
+			grade.title = parser.getString();
+			grade.rewardId = parser.getInt();
+			System.Array.Resize(ref definition.contents, definition.contents.Length + 1);
+			definition.contents[definition.contents.Length - 1] = grade;
 		}
 	}
 
@@ -62,6 +97,13 @@ public class ZpAchievementDB
 		{
 			info = new AchievementInfo();
 			info.index = _Achievement.GoalID;
+			AchievementInfo definition;
+			if (m_definitions.TryGetValue(info.index, out definition))
+			{
+				info.type = definition.type;
+				info.desc = definition.desc;
+				info.contents = (tagAchievementGradeInfo[])definition.contents.Clone();
+			}
 			m_listAchievement.Add(info);
 		}
 		info.value = _Achievement.GainedCount;

@@ -265,10 +265,13 @@ public class UIButtonSound : MonoBehaviour
 {
 }
 
-// A tap toggles the box; boxes under one radioButtonRoot form a group with one checked.
+// A tap toggles the box; boxes under one radioButtonRoot form a group with one checked. Each change
+// is told to functionName on eventReceiver, with the new state.
 public class UICheckbox : MonoBehaviour
 {
 	public Transform radioButtonRoot;
+	public GameObject eventReceiver;
+	public string functionName = "OnActivate";
 
 	private bool m_bChecked;
 
@@ -292,6 +295,10 @@ public class UICheckbox : MonoBehaviour
 				}
 			}
 			m_bChecked = value;
+			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+			{
+				eventReceiver.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
+			}
 		}
 	}
 

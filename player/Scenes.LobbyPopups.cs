@@ -1,0 +1,200 @@
+// The start's share of the engine: the lobby's pop-ups (profile, missions, achievements, league,
+// rankings, daily attendance, nickname, options, GM console); see Scenes.cs and PrefabBuilder.cs.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	private static void RegisterLobbyPopups()
+	{
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabProfile", Profile);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyMission", MissionDialog);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabDailyMission_GridSlot", () => PrefabBuilder.Build<ZpMissionGridSlotItem>("PrefabDailyMission_GridSlot"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabAchievement", Achievement);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabAchievement_List", AchievementRow);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueDialog", LeagueDialog);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRanking", Ranking);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabRanking_FriendsList", () => PrefabBuilder.Build<ZpRanking_FriendsListContents>("prefabRanking_FriendsList"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabOptionWindow", OptionWindow);
+	}
+
+	// A player's profile: the photos to choose from (the last one the league's) and the four
+	// equipment slots (character, body, spoiler, wheel).
+	private static GameObject Profile()
+	{
+		ZpLobby_Profile profile = PrefabBuilder.New<ZpLobby_Profile>("prefabProfile");
+		profile.m_SelPhotoList = new UITexture[3];
+		profile.m_EquipItems = new ZpLobby_ProfileEquipment[4];
+		PrefabBuilder.Fill(profile);
+		profile.m_SelectPhotoMenu.m_FoldingTargets = new GameObject[] { Child("FoldingTarget", profile.m_SelectPhotoMenu.gameObject) };
+		foreach (UITexture photo in profile.m_SelPhotoList)
+		{
+			photo.transform.parent = Child(photo.name + "Slot", profile.gameObject).transform;
+		}
+		Button("CloseBtn", profile.gameObject, profile.gameObject, "PressButton_Close");
+		return profile.gameObject;
+	}
+
+	// The league: its two modes (item, speed) in each tab, label and button pair.
+	private static GameObject LeagueDialog()
+	{
+		ZpLeagueDialog league = PrefabBuilder.New<ZpLeagueDialog>("prefabLeagueDialog");
+		league.m_TextureWeekComp = new UITexture[2];
+		league.m_LabelWeekComp = new UILabel[2];
+		league.m_LabelInfoClassTitle = new UILabel[2];
+		league.m_TextureInfoTabClass = new UITexture[2];
+		league.m_LabelInfoClassNone = new UILabel[2];
+		league.m_LabelMainTab = new UILabel[2];
+		league.m_LabelGameModTab = new UILabel[2];
+		league.m_SpriteGameModTab = new UISprite[2];
+		league.m_ButtenTierUpDown = new GameObject[2];
+		PrefabBuilder.Fill(league);
+		Button("CloseBtn", league.gameObject, league.gameObject, "PressButton_Close");
+		return league.gameObject;
+	}
+
+	// The missions: the day, week and month tabs (each with its new-mission mark) over the list of
+	// mission rows.
+	private static GameObject MissionDialog()
+	{
+		ZpMissionDialog dialog = PrefabBuilder.New<ZpMissionDialog>("prefabDailyMission");
+		dialog.mArrSprite_NewMission = new UISprite[3];
+		PrefabBuilder.Fill(dialog);
+		Button("DailyTab", dialog.gameObject, dialog.gameObject, "PressBtn_DailyMission");
+		Button("WeeklyTab", dialog.gameObject, dialog.gameObject, "PressBtn_WeeklyMission");
+		Button("MonthlyTab", dialog.gameObject, dialog.gameObject, "PressBtn_MonthlyMission");
+		Button("CloseBtn", dialog.gameObject, dialog.gameObject, "PressButton_Close");
+		return dialog.gameObject;
+	}
+
+	// The achievements: the drag panel of rows (prefabAchievement_List, ZpAchievement's row name).
+	private static GameObject Achievement()
+	{
+		ZpAchievement achievement = PrefabBuilder.Fill(PrefabBuilder.New<ZpAchievement>("prefabAchievement"));
+		DragPanel(achievement.m_DragPanel, "prefabAchievement_List");
+		Button("CloseBtn", achievement.gameObject, achievement.gameObject, "PressButton_Close");
+		return achievement.gameObject;
+	}
+
+	// An achievement row: a row of stars for each count of grades (one to five).
+	private static GameObject AchievementRow()
+	{
+		ZpAchievementItem row = PrefabBuilder.New<ZpAchievementItem>("prefabAchievement_List");
+		row.m_StarCount = new ZpAchievementStarCount[(int)ACHIEVEMENT_GRADE.GRADE_COUNT];
+		PrefabBuilder.Fill(row);
+		foreach (ZpAchievementStarCount stars in row.m_StarCount)
+		{
+			stars.spr_OnStar = new GameObject[] { Child("OnStar", stars.gameObject) };
+			stars.spr_OffStar = new GameObject[] { Child("OffStar", stars.gameObject) };
+		}
+		return row.gameObject;
+	}
+
+	// The friends' ranking: the item and speed tabs, the reward of each rank range and the list of
+	// ranking rows.
+	private static GameObject Ranking()
+	{
+		ZpRanking_Friends ranking = PrefabBuilder.New<ZpRanking_Friends>("prefabRanking");
+		ranking.m_arrayRewardInfo = new ZpRanking_RewardInfo[3];
+		ranking.go_TrackBtnBg = new GameObject[2];
+		PrefabBuilder.Fill(ranking);
+		DragPanel(ranking.m_dragPanelEx, "prefabRanking_FriendsList");
+		Tab(ranking.m_checkBoxItemModeRankTab, ranking.gameObject, "PressButton_ItemModeTab");
+		Tab(ranking.m_checkBoxSpeedModeRankTab, ranking.gameObject, "PressButton_SpeedModeTab");
+		Button("CloseBtn", ranking.gameObject, ranking.gameObject, "PressButton_Close");
+		return ranking.gameObject;
+	}
+
+	// A drag panel whose rows are the grid contents prefab of that name.
+	private static void DragPanel(ZpUIDraggablePanelEx panel, string rows)
+	{
+		panel.m_prefebContentsName = rows;
+	}
+
+	// The options: the game tab's switches (music, effects, push), the information tab's buttons
+	// (withdrawal, coupon, customer service) and the control tab's radio groups (control type, the
+	// auto mode's handling level, the manual mode's sensitivity), each option with its own type.
+	private static GameObject OptionWindow()
+	{
+		ZpLobby_OptionWindow window = PrefabBuilder.New<ZpLobby_OptionWindow>("prefabOptionWindow");
+		GameObject go = window.gameObject;
+		window.m_ArrayControlType = new GameObject[0];
+		window.m_ArrayLabelDrift = new UILabel[0];
+		window.m_ArrayLabelItem = new UILabel[0];
+		window.m_LabelSensor = new UILabel[4];
+		window.m_ArraySensorDesc = new GameObject[4];
+		window.m_ArrayLabelSensorDesc = new UILabel[4];
+		window.m_ArrayCheckBoxHander = new UICheckbox[0];
+		window.m_ArrayCheckBoxUIType = new UICheckbox[0];
+		PrefabBuilder.Fill(window, "m_ArrayCheckBoxSensor", "m_ArrayCheckBoxControlType", "m_ArrayCheckBoxSensitivity");
+
+		OptionGame game = new OptionGame();
+		game.m_Type = OPTION_TYPE.GAME;
+		game.m_BGM = Switch("m_BGM", "Label_BGM", window.m_OptionGameTab, go, "PressCheck_BGM");
+		game.m_SFX = Switch("m_SFX", "Label_SFX", window.m_OptionGameTab, go, "PressCheck_SFX");
+		game.m_Push = Switch("m_Push", "Label_Push", window.m_OptionGameTab, go, "PressCheck_PushMessage");
+		game.OnPosition = Child("OnPosition", window.m_OptionGameTab).transform;
+		game.OffPosition = Child("OffPosition", window.m_OptionGameTab).transform;
+		window.m_Option_Game = game;
+		window.m_Option_Tutorial = new OptionPlayTutorial();
+		window.m_Option_Tutorial.m_Type = OPTION_TYPE.TUTORIAL;
+		window.m_Option_Information = new OptionInformation();
+		window.m_Option_Information.m_Type = OPTION_TYPE.INFORMATION;
+		window.m_Option_Information.m_LabelInfo = new UILabel[] { Label("LabelInfo0", window.m_OptionInfoTab), Label("LabelInfo1", window.m_OptionInfoTab) };
+		window.m_Option_Information.m_IdCopy = Label("IdCopy", window.m_OptionInfoTab);
+		window.m_Option_Profile = new OptionProfile();
+		window.m_Option_Profile.m_Type = OPTION_TYPE.PROFILE;
+		window.m_Option_RestorePurchases = new OptionRestorePurchases();
+		window.m_Option_RestorePurchases.m_Type = OPTION_TYPE.RESTOREPURCHASES;
+		window.m_Option_CostumerCare = new OptionCostumerCare();
+		window.m_Option_CostumerCare.m_Type = OPTION_TYPE.COSTUMERCARE;
+
+		Tab(window.m_checkBoxGameTab, go, "PressButton_GameTab");
+		Tab(window.m_checkBoxInfoTab, go, "PressButton_InfoTab");
+		Tab(window.m_checkBoxControlTab, go, "PressButton_ControlTab");
+		Button("UnregisterBtn", window.m_OptionInfoTab, go, "PressButton_Unregister");
+		Button("CouponBtn", window.m_OptionInfoTab, go, "PressButton_Cupon");
+		Button("CustomerServiceBtn", window.m_OptionInfoTab, go, "PressButton_ShowManage");
+		window.m_ArrayCheckBoxControlType = Radios("ControlType", window.m_OptionControlTab, go, "OnRadioButtonAutoMode", "OnRadioButtonManualMode");
+		window.m_ArrayCheckBoxSensor = Radios("Sensor", window.m_GameObjectAutoSensitive, go, "OnRadioButtonSensorEasy", "OnRadioButtonSensorNormal", "OnRadioButtonSensorHard", "OnRadioButtonSensorMostHard");
+		window.m_ArrayCheckBoxSensitivity = Radios("Sensitivity", window.m_GameObjectManualSensitive, go, "OnRadioButtonSensor0", "OnRadioButtonSensor1", "OnRadioButtonSensor2", "OnRadioButtonSensor3", "OnRadioButtonSensor4");
+		Button("CloseBtn", go, go, "PressButton_Close");
+		return go;
+	}
+
+	// A switch of the game tab: the check box with its label and the check mark that slides on it.
+	private static UICheckbox Switch(string name, string label, GameObject parent, GameObject receiver, string function)
+	{
+		UICheckbox box = Child(name, parent).AddComponent<UICheckbox>();
+		box.gameObject.AddComponent<BoxCollider>();
+		Label(label, box.gameObject);
+		Child("Checkmark", box.gameObject).AddComponent<UISprite>();
+		Child("Checkmark_Bg", box.gameObject).AddComponent<UISprite>();
+		box.eventReceiver = receiver;
+		box.functionName = function;
+		return box;
+	}
+
+	private static void Tab(ZpUICheckbox tab, GameObject receiver, string function)
+	{
+		tab.gameObject.AddComponent<BoxCollider>();
+		tab.radioButtonRoot = tab.transform.parent;
+		tab.eventReceiver = receiver;
+		tab.functionName = function;
+	}
+
+	// A radio group: one check box a function, named name + index.
+	private static UICheckbox[] Radios(string name, GameObject parent, GameObject receiver, params string[] functions)
+	{
+		GameObject root = Child(name, parent);
+		UICheckbox[] boxes = new UICheckbox[functions.Length];
+		for (int i = 0; i < functions.Length; i++)
+		{
+			boxes[i] = Child(name + i, root).AddComponent<UICheckbox>();
+			boxes[i].gameObject.AddComponent<BoxCollider>();
+			boxes[i].radioButtonRoot = root.transform;
+			boxes[i].eventReceiver = receiver;
+			boxes[i].functionName = functions[i];
+		}
+		return boxes;
+	}
+}

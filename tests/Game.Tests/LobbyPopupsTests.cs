@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The lobby's pop-ups from the start (player/Scenes.LobbyPopups.cs): each job as a person runs
+    // it after the login, against the server stand-in's player data.
+    public class LobbyPopupsTests
+    {
+        // Online, logged in and through the main menu's tutorials.
+        private static StartTests.Start InLobby()
+        {
+            StartTests.Start start = new StartTests.Start(false);
+            start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+            return start;
+        }
+
+        private static ZpLobby Lobby
+        {
+            get { return ZpGlobals.SceneM.MainMenuScene.Lobby; }
+        }
+
+        private static void AssertNoException(StartTests.Start start)
+        {
+            Assert.DoesNotContain("Exception", start.Log);
+        }
+
+        [Fact]
+        public void ProfileShowsThePlayersNicknameLevelAndEquipment()
+        {
+            using (StartTests.Start start = InLobby())
+            {
+                start.Drive(new[] { "ProfileBtn OnClick" }, () => Lobby.Profile != null, 300);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
+                Assert.Equal("Racer", Lobby.Profile.m_LabelName.text);
+                Assert.EndsWith("InfoLabelLevel5", Lobby.Profile.m_LabelLevel.text);
+                Assert.Equal("Basic Kart", Lobby.Profile.m_EquipItems[(int)ZpLobby_ProfileEquipment.EquipmentType.BODY].m_LabelEquipName.text);
+                AssertNoException(start);
+            }
+        }
+
+        // The day's mission row with its progress and reward, and the achievement row of the grade
+        // in progress, its definition read from the achievement table.
+        [Fact]
+        public void DailyMissionsAndAchievementsShowTheirRows()
+        {
+            using (StartTests.Start start = InLobby())
+            {
+                start.Drive(new[] { "DailyMissionBtn OnClick", "DailyTab OnClick" }, () => Lobby.MissionDialog != null && Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>() != null, 300);
+                ZpMissionGridSlotItem mission = Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>();
+                Assert.Equal("Race", mission.mLabel_MissionName.text);
+                Assert.Equal("1/3", mission.mLabel_ConditionCount.text);
+                Assert.Equal("100", mission.mLabel_RewardItemQuantity.text);
+
+                start.Drive(new[] { "CloseBtn OnClick", "m_obtAchiBtn OnClick" }, () => Lobby.Achievement != null && Lobby.Achievement.GetComponentInChildren<ZpAchievementItem>() != null, 300);
+                ZpAchievementItem achievement = Lobby.Achievement.GetComponentInChildren<ZpAchievementItem>();
+                Assert.Equal("Body collector II", achievement.m_LabelTitle.text);
+                Assert.Equal("Collect 5 bodies", achievement.m_LabelConditionDesc.text);
+                Assert.Equal("40%", achievement.m_LabelObtainNum.text);
+                Assert.Equal("0 / 1", Lobby.Achievement.m_LabelCompleted.text);
+                AssertNoException(start);
+            }
+        }
+
+        [Fact]
+        public void LeagueShowsTheRankOfEachMode()
+        {
+            using (StartTests.Start start = InLobby())
+            {
+                start.Drive(new[] { "LeagueBtn OnClick" }, () => Lobby.League != null, 300);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqMyLeagueInfo + " -> ", start.Log);
+                Assert.Contains("BRONZE_CLASS 2", Lobby.League.m_LabeliClassAndTear.text);
+                Assert.Contains("BRONZE_CLASS 1", Lobby.League.m_LabelsClassAndTear.text);
+                AssertNoException(start);
+            }
+        }
+
+        [Fact]
+        public void RankingShowsTheFriendsRows()
+        {
+            using (StartTests.Start start = InLobby())
+            {
+                start.Drive(new[] { "RankingBtn OnClick" }, () => Lobby.Ranking != null && Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>().Length == 2, 300);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqSocialItemRaceRank + " -> ", start.Log);
+                ZpRanking_FriendsListContents[] rows = Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>();
+                Assert.Equal(new[] { "1 Eve", "2 Racer" }, rows.Select(row => row.m_LabelRank.text + " " + row.m_LabelID.text));
+                AssertNoException(start);
+            }
+        }
+
+        // Offline: the music switch is stored, and read back by the option window after a restart
+        // that reads the saved values again; the control tab's choices go to PlayerPrefs; the
+        // coupon and customer-service web views end in their failure.
+        [Fact]
+        public void OptionsStoreTheSoundSettingAcrossARestartAndTheControlChoices()
+        {
+            string persistentPath = EngineHost.PersistentPath;
+            EngineHost.PersistentPath = Path.Combine(Path.GetTempPath(), "LobbyPopupsTests_" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                string[] options = { "Press OnClick", "btn_option_root OnClick" };
+                using (StartTests.Start start = new StartTests.Start(true))
+                {
+                    start.Drive(options.Concat(new[] { "m_BGM OnClick", "m_checkBoxControlTab OnClick", "ControlType1 OnClick", "Sensitivity4 OnClick",
+                        "m_checkBoxInfoTab OnClick", "CouponBtn OnClick", "CustomerServiceBtn OnClick" }), () => start.Log.Contains("CustomerSupport view is failed."), 1200);
+
+                    Assert.Equal(Setting.OFF, ZpSingleton<ZpSettingManager>.instance.BGM);
+                    Assert.Equal(1, PlayerPrefs.GetInt("_INGAME_CONTROL_TYPE_"));
+                    Assert.Equal(4, PlayerPrefs.GetInt("_INGAME_CONTROL_SENSITIVITY_"));
+                    Assert.Contains("Coupon view is failed.", start.Log);
+                    AssertNoException(start);
+                }
+
+                ZpPlayerPrefs.Load();
+                using (StartTests.Start start = new StartTests.Start(true))
+                {
+                    start.Drive(options, () => Lobby.OptionWindow != null, 1200);
+                    Assert.False(Lobby.OptionWindow.m_Option_Game.m_BGM.isChecked);
+                    Assert.True(Lobby.OptionWindow.m_Option_Game.m_SFX.isChecked);
+                }
+            }
+            finally
+            {
+                Directory.Delete(EngineHost.PersistentPath, true);
+                EngineHost.PersistentPath = persistentPath;
+                ZpPlayerPrefs.Load();
+            }
+        }
+
+        // Online: the push switch goes to the server, and the withdrawal asks the server, whose yes
+        // the sign-in SDK's stand-in cannot carry out.
+        [Fact]
+        public void OptionsSendThePushFlagAndTheWithdrawal()
+        {
+            using (StartTests.Start start = InLobby())
+            {
+                start.Drive(new[] { "btn_option_root OnClick", "m_Push OnClick", "m_checkBoxInfoTab OnClick", "UnregisterBtn OnClick", "ZpMessageBox Press_Comfirm" },
+                    () => start.Log.Contains("Unregister Failed."), 600);
+
+                Assert.Equal(Setting.OFF, ZpSingleton<ZpSettingManager>.instance.PUSH);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqChangeOption + " -> ", start.Log);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqWithdrawalAccount + " -> ", start.Log);
+                ZpSingleton<ZpSettingManager>.instance.PUSH = Setting.ON;
+                AssertNoException(start);
+            }
+        }
+    }
+}
