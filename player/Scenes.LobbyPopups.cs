@@ -15,6 +15,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRanking", Ranking);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabRanking_FriendsList", () => PrefabBuilder.Build<ZpRanking_FriendsListContents>("prefabRanking_FriendsList"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabOptionWindow", OptionWindow);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyRewardDialog", DailyRewardDialog);
 	}
 
 	// A player's profile: the photos to choose from (the last one the league's) and the four
@@ -108,6 +109,26 @@ public static partial class Scenes
 	private static void DragPanel(ZpUIDraggablePanelEx panel, string rows)
 	{
 		panel.m_prefebContentsName = rows;
+	}
+
+	// The daily attendance: the grid that the day slots go in (each a copy of the slot prefab, whose
+	// check animation has its two clips), and the close button, which the dialog turns on once
+	// the day is checked.
+	private static GameObject DailyRewardDialog()
+	{
+		ZpDailyRewardDialog dialog = PrefabBuilder.New<ZpDailyRewardDialog>("prefabDailyRewardDialog");
+		dialog.m_CloseBtn = Button("CloseBtn", dialog.gameObject, dialog.gameObject, "PressButton_Close").GetComponent<UIButton>();
+		ZpDailyRewardDialogSlot slot = PrefabBuilder.Fill(PrefabBuilder.New<ZpDailyRewardDialogSlot>("DailyRewardSlot"));
+		foreach (string clip in new[] { "check_Animation", "check_vibration_Animation" })
+		{
+			AnimationClip blank = new AnimationClip();
+			blank.length = 1f;
+			slot.m_CheckAni.AddClip(blank, clip);
+		}
+		dialog.m_prefabRewardSlots = slot.gameObject;
+		PrefabBuilder.Fill(dialog);
+		dialog.m_RewardInfo.m_ArrayLabelInfo = new UILabel[0];
+		return dialog.gameObject;
 	}
 
 	// The options: the game tab's switches (music, effects, push), the information tab's buttons

@@ -1711,6 +1711,7 @@ public class ZpLoginScene : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
 
     private void NET_LOGIN_ENTER_GAMESERVER_RESULT()
     {
+        RequestEventDailyReward();
         ZpGlobals.Network.SendTCP_RequestAchievementList();
     }
 

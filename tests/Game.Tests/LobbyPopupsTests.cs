@@ -94,6 +94,25 @@ namespace Game.Tests
             }
         }
 
+        // The login asks for the day's attendance, and the lobby's pop-up queue shows its reward
+        // dialog with the days up to the server's second checked, until its close button.
+        [Fact]
+        public void DailyAttendanceShowsTheDayInTheLobbysQueue()
+        {
+            using (StartTests.Start start = InLobby())
+            {
+                start.Drive(new string[0], () => UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>() != null && UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>().IsClosePossible(), 300);
+                ZpDailyRewardDialogSlot[] slots = UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>().m_Grid.GetComponentsInChildren<ZpDailyRewardDialogSlot>(true);
+                Assert.Equal(new[] { true, true, false, false }, slots.Select(slot => slot.m_CheckAni.gameObject.activeSelf));
+                Assert.Equal("Silver", slots[0].mLabel_MsyhItemName.text);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqDailyEvent + " -> ", start.Log);
+
+                start.Drive(new[] { "CloseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>() == null, 600);
+                Assert.Equal(0, PlayerPrefs.GetInt(PropertyString._DAILY_REWARD_SHOW_POPUP_DAYCOUNT));
+                AssertNoException(start);
+            }
+        }
+
         // Offline: the music switch is stored, and read back by the option window after a restart
         // that reads the saved values again; the control tab's choices go to PlayerPrefs; the
         // coupon and customer-service web views end in their failure.
