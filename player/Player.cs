@@ -9,7 +9,7 @@
 // in stubs/GameServer/Patch name; --offline takes the code's own no-server path.
 // An input line is "<object or component name> <method> [argument]", e.g. "Press OnClick"; it waits
 // until an active object of that name (with its collider on, if it has one), or a component of that
-// type on an active object, is there.
+// type on an active object (the newest of them), is there and no longer moving (Moving).
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -102,13 +102,19 @@ public static class Player
 		}
 		if (target == null)
 		{
+			// Of several, the newest: the one on top.
 			Type type = FindType(words[0]);
-			Component component = type != null ? UnityEngine.Object.FindObjectOfType(type) as Component : null;
+			UnityEngine.Object[] found = type != null ? UnityEngine.Object.FindObjectsOfType(type) : new UnityEngine.Object[0];
+			Component component = found.Length > 0 ? found[found.Length - 1] as Component : null;
 			if (component == null)
 			{
 				return false;
 			}
 			target = component.gameObject;
+		}
+		if (Moving(target))
+		{
+			return false;
 		}
 		Console.WriteLine("> " + line);
 		if (words.Length > 2)
@@ -120,6 +126,20 @@ public static class Player
 			target.SendMessage(words[1], SendMessageOptions.RequireReceiver);
 		}
 		return true;
+	}
+
+	// A person taps once what the tap lands on has stopped moving: while a tween that plays once
+	// runs on the object's root or under it (a pop-up opening or closing, a menu sliding in).
+	private static bool Moving(GameObject target)
+	{
+		foreach (UITweener tween in target.transform.root.GetComponentsInChildren<UITweener>())
+		{
+			if (tween.enabled && tween.style == UITweener.Style.Once)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	private static Type FindType(string name)

@@ -16,6 +16,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabRanking_FriendsList", () => PrefabBuilder.Build<ZpRanking_FriendsListContents>("prefabRanking_FriendsList"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabOptionWindow", OptionWindow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyRewardDialog", DailyRewardDialog);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInputNickName", InputNickName);
 	}
 
 	// A player's profile: the photos to choose from (the last one the league's) and the four
@@ -129,6 +130,20 @@ public static partial class Scenes
 		PrefabBuilder.Fill(dialog);
 		dialog.m_RewardInfo.m_ArrayLabelInfo = new UILabel[0];
 		return dialog.gameObject;
+	}
+
+	// The nickname box: the input that the nickname is typed in ("NickNameInput OnInput <name>"),
+	// its OK and cancel buttons.
+	private static GameObject InputNickName()
+	{
+		ZpInputNickName dialog = PrefabBuilder.New<ZpInputNickName>("prefabInputNickName");
+		GameObject go = dialog.gameObject;
+		dialog.m_ButtonOK = Button("m_ButtonOK", go, go, "PressButton_Confirm").GetComponent<UIButton>();
+		dialog.m_ButtonClose = Button("m_ButtonClose", go, go, "PressButton_Close").GetComponent<UIButton>();
+		PrefabBuilder.Fill(dialog);
+		UIInput input = Child("NickNameInput", go).AddComponent<UIInput>();
+		input.label = dialog.m_LabelNickName;
+		return go;
 	}
 
 	// The options: the game tab's switches (music, effects, push), the information tab's buttons

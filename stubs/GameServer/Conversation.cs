@@ -61,6 +61,11 @@ namespace GameServer
 					((PacketCSRsCareerRaceEnd)reply).openStageInfo = new KMCareerStageInfo[] { new KMCareerStageInfo(raceEnd.stageNumber, raceEnd.Complete) };
 				}
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest:
+			case C2SPacketEnum.CMD_PacketCSRqRestoreAccount:
+			case C2SPacketEnum.CMD_PacketCSRqLoginGameServer:
+				Login(requestCode, reply, after);
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:
 				// The daily stages with their plays, as the episode map gives them.
 				((PacketCSNtDailyStageInfo)Add(after, C2SPacketEnum.CMD_PacketCSNtDailyStageInfo, null)).DailyStage

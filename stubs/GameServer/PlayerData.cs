@@ -7,17 +7,20 @@
 // objects and arrays, and enums as their numbers. Responder sets the fields that the file names on
 // each new packet before its default fill (Responder.Fill), so a field the file leaves out is
 // echoed from the request or gets the fill's default. To fill another reply from the file, add its
-// class with the fields it carries: no code is needed.
+// class with the fields it carries: no code is needed. Another data file named when the server starts
+// lays its sections over this file's (e.g. FirstLogin.json: the login's user on a first login).
 // The code reads some sections for other packets too: PacketCSRsUserInfo.userInfo (silver, gold:
 // the balances that buy and upgrade replies report), PacketCSRsLoadPostBox.posts (what a post's
 // attachment is), PacketCSRsGameRoomInfo (the room that a create, quick-join or practice request
 // enters) and PacketCSRsCareerEpisodeMap (the daily stages told after a daily-stage purchase); a
 // new item's uid comes after every item uid that the file names.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 
 namespace GameServer
 {
@@ -25,9 +28,19 @@ namespace GameServer
 	{
 		private readonly JsonElement m_root;
 
-		public PlayerData(string path)
+		/// <summary>
+		/// The file at path, each section of the overlays (other data files) taking the place of
+		/// the section of that name.
+		/// </summary>
+		public PlayerData(string path, params string[] overlays)
 		{
-			using (JsonDocument document = JsonDocument.Parse(File.ReadAllText(path)))
+			JsonObject root = JsonNode.Parse(File.ReadAllText(path)).AsObject();
+			foreach (string overlay in overlays)
+			{
+				foreach (KeyValuePair<string, JsonNode> section in JsonNode.Parse(File.ReadAllText(overlay)).AsObject())
+					root[section.Key] = section.Value.DeepClone();
+			}
+			using (JsonDocument document = JsonDocument.Parse(root.ToJsonString()))
 				m_root = document.RootElement.Clone();
 		}
 

@@ -5,7 +5,8 @@
 // the data file Player.json beside it (PlayerData.cs). The same port number on UDP is the race's
 // relay: it answers the client's relay ping.
 //
-// Start: dotnet run --project stubs/GameServer [-- port]   (port 9000 when none is given)
+// Start: dotnet run --project stubs/GameServer [-- port [data files...]]   (port 9000 when none is
+// given; each data file named after the port lays its sections over Player.json's, see PlayerData)
 //
 // The client finds it through the files the patch step reads, in stubs/GameServer/Patch/: that
 // folder stands for ZpAssetManager's asset root (the start points the URL field at it as a file:
@@ -15,6 +16,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -30,7 +32,7 @@ namespace GameServer
 		public static void Main(string[] args)
 		{
 			int port = args.Length > 0 ? int.Parse(args[0]) : DEFAULT_PORT;
-			new Server(port).Start();
+			new Server(port, args.Skip(1).ToArray()).Start();
 			Console.WriteLine("GameServer stand-in listening on 127.0.0.1:" + port);
 			Thread.Sleep(Timeout.Infinite);
 		}
@@ -43,14 +45,15 @@ namespace GameServer
 	public sealed class Server
 	{
 		private readonly int m_port;
-		private readonly PlayerData m_player = new PlayerData(PlayerData.DefaultPath);
+		private readonly PlayerData m_player;
 		private TcpListener m_listener;
 		private UdpClient m_relay;
 		private readonly List<TcpClient> m_clients = new List<TcpClient>();
 
-		public Server(int port)
+		public Server(int port, params string[] overlays)
 		{
 			m_port = port;
+			m_player = new PlayerData(PlayerData.DefaultPath, overlays);
 		}
 
 		public void Start()

@@ -439,6 +439,12 @@ public class UIInput : MonoBehaviour
 		UpdateLabel();
 	}
 
+	// Typed text, as the camera hands the keys typed to the selected input.
+	public void OnInput(string input)
+	{
+		text = m_text + input;
+	}
+
 	public void UpdateLabel()
 	{
 		if (label == null)

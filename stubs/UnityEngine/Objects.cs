@@ -78,6 +78,20 @@ namespace UnityEngine
         }
 
         // The first component of the type on an active object.
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> found = new List<Object>();
+            foreach (GameObject go in EngineHost.s_objects)
+            {
+                Component c = go.activeInHierarchy ? go.GetComponent(type) : null;
+                if (c != null)
+                {
+                    found.Add(c);
+                }
+            }
+            return found.ToArray();
+        }
+
         public static Object FindObjectOfType(Type type)
         {
             foreach (GameObject go in EngineHost.s_objects)

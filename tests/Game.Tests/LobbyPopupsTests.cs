@@ -113,6 +113,54 @@ namespace Game.Tests
             }
         }
 
+        // A data file of the server stand-in laid over its player data.
+        private static string Data(string name)
+        {
+            return Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", name);
+        }
+
+        // A first login asks for a nickname, which goes to the server and back before the title.
+        [Fact]
+        public void FirstLoginRegistersTheNicknameTyped()
+        {
+            using (StartTests.Start start = new StartTests.Start(false, Data("FirstLogin.json")))
+            {
+                string[] lines = StartTests.OnlineLogin.Take(4).Concat(new[] { "NickNameInput OnInput Neo", "m_ButtonOK OnClick", "Press OnClick" }).ToArray();
+                start.Drive(lines, StartTests.IsInLobby, 3000);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRegistNickName + " -> ", start.Log);
+                Assert.Equal("Neo", ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_NickName);
+                AssertNoException(start);
+            }
+        }
+
+        // A leaving account is restored on Yes, then logs in.
+        [Fact]
+        public void LeavingAccountIsRestoredAndLogsIn()
+        {
+            using (StartTests.Start start = new StartTests.Start(false, Data("Leaving.json")))
+            {
+                string[] lines = StartTests.OnlineLogin.Take(4).Concat(new[] { "ZpMessageBox Press_Comfirm", "ZpMessageBox Press_Comfirm", "Press OnClick" }).ToArray();
+                start.Drive(lines, StartTests.IsInLobby, 3000);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRestoreAccount + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
+        // A first-season player is asked at the login to move the account, and Yes goes to the server.
+        [Fact]
+        public void FirstSeasonPlayerMovesTheAccount()
+        {
+            using (StartTests.Start start = new StartTests.Start(false, Data("Season1.json")))
+            {
+                string[] lines = StartTests.OnlineLogin.Concat(new[] { "ZpMessageBox Press_Comfirm" }).ToArray();
+                start.Drive(lines, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqMoveToSeason2 + " -> "), 3000);
+                start.Drive(new string[0], StartTests.IsInLobby, 3000);
+                AssertNoException(start);
+            }
+        }
+
         // Offline: the music switch is stored, and read back by the option window after a restart
         // that reads the saved values again; the control tab's choices go to PlayerPrefs; the
         // coupon and customer-service web views end in their failure.

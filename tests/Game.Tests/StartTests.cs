@@ -89,7 +89,7 @@ namespace Game.Tests
         }
 
         // The start with its log captured; online, with the server stand-in in-process on a free
-        // port, named by a copy of its patch files.
+        // port, named by a copy of its patch files, its player data laid over by the data files named.
         internal sealed class Start : IDisposable
         {
             private readonly TextWriter m_console = Console.Out;
@@ -98,7 +98,7 @@ namespace Game.Tests
             private readonly string m_patch;
             private readonly bool m_offline;
 
-            public Start(bool offline)
+            public Start(bool offline, params string[] overlays)
             {
                 m_offline = offline;
                 Console.SetOut(TextWriter.Synchronized(m_log));
@@ -120,7 +120,7 @@ namespace Game.Tests
                     Directory.CreateDirectory(Path.GetDirectoryName(copy));
                     File.WriteAllText(copy, File.ReadAllText(file).Replace("\"port\": 9000", "\"port\": " + port));
                 }
-                m_server = new GameServer.Server(port);
+                m_server = new GameServer.Server(port, overlays);
                 m_server.Start();
                 Player.Start(false);
                 ZpAssetManager assetM = UnityEngine.Object.FindObjectOfType<ZpAssetManager>();

@@ -1,0 +1,24 @@
+// Stand-in for the game's server: what the login tells when the player data says so. An account
+// that is leaving (the platform login's retCode LOGIN_WILL_LEAVE in the data) logs in once this
+// connection has asked to restore it; a player of the first season (a PacketCSNtSeason1User
+// section in the data) is told so after the game-server login.
+using System.Collections.Generic;
+using AldaRo;
+
+namespace GameServer
+{
+	public sealed partial class Responder
+	{
+		private bool m_restored;
+
+		private void Login(C2SPacketEnum requestCode, object reply, List<KeyValuePair<int, object>> after)
+		{
+			if (requestCode == C2SPacketEnum.CMD_PacketCSRqRestoreAccount)
+				m_restored = true;
+			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest && m_restored)
+				SetRetCode(reply, ClientErrorMessage.ERROR_NORMAL);
+			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer && m_player.Apply(new PacketCSNtSeason1User()))
+				Add(after, C2SPacketEnum.CMD_PacketCSNtSeason1User, null);
+		}
+	}
+}
