@@ -50,6 +50,7 @@ public static partial class Scenes
 		ZpLobby_MenuRight right = lobby.m_rightMenu;
 		PrefabBuilder.Button(Child("DailyMissionBtn", right.gameObject), right.gameObject, "PressButton_DailyMission");
 		PrefabBuilder.Button(Child("LeagueBtn", right.gameObject), right.gameObject, "PressButton_League");
+		PrefabBuilder.Button(Child("WeeklyRankingEventBtn", right.gameObject), go, "PressButtonWeeklyRankingEvent");
 		return go;
 	}
 

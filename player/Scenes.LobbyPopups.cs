@@ -17,6 +17,9 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabOptionWindow", OptionWindow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyRewardDialog", DailyRewardDialog);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInputNickName", InputNickName);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCheat", CheatWindow);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefebLobbyWeeklyRankingEventDialog", WeeklyRankingEvent);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabWholeNoticeMessage", () => PrefabBuilder.Build<ZpLobby_WholeNoticeMessage>("PrefabWholeNoticeMessage"));
 	}
 
 	// A player's profile: the photos to choose from (the last one the league's) and the four
@@ -143,6 +146,24 @@ public static partial class Scenes
 		PrefabBuilder.Fill(dialog);
 		UIInput input = Child("NickNameInput", go).AddComponent<UIInput>();
 		input.label = dialog.m_LabelNickName;
+		return go;
+	}
+
+	// The weekly ranking event: the player's rank among the app friends' weekly scores; a second
+	// tap on the lobby's button closes it.
+	private static GameObject WeeklyRankingEvent()
+	{
+		ZpLobby_WeeklyRankingEvent dialog = PrefabBuilder.New<ZpLobby_WeeklyRankingEvent>("prefebLobbyWeeklyRankingEventDialog");
+		dialog.gameObject.AddComponent<ZpWeeklyRank>();
+		return PrefabBuilder.Fill(dialog).gameObject;
+	}
+
+	// The GM console: its send and close buttons.
+	private static GameObject CheatWindow()
+	{
+		GameObject go = PrefabBuilder.New<ZpCheatWindow>("prefabCheat").gameObject;
+		Button("SendCheatBtn", go, go, "SendCheat");
+		Button("CloseBtn", go, go, "PressButton_Close");
 		return go;
 	}
 

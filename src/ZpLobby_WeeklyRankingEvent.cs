@@ -25,6 +25,9 @@ public class ZpLobby_WeeklyRankingEvent : MonoBehaviour
 	private void Awake()
 	{
 		ZpEventListener.AddListener(NETEVENT.NET_WEEKLY_SHOW_LASTWEEK_RANKING.ToString(), this);
+		// The ranking of the app friends' weekly scores, which the dialog holds.
+		WeeklyRankM = GetComponent<ZpWeeklyRank>();
+		WeeklyRankM.Initialize();
 		m_myRank = WeeklyRankM.GetMyRank();
 		m_myScore = ZpGlobals.PlayerM.Score;
 		m_friendCount = WeeklyRankM.GetFriendCount();

@@ -63,9 +63,10 @@ public partial class ZpNetwork : MonoBehaviour
 
 		case C2SPacketEnum.CMD_PacketCSRsGMCommand:
 			{
+				// The console tells a success by SUCCESS, the reply by ERROR_NORMAL.
 				PacketCSRsGMCommand packet = InBody as PacketCSRsGMCommand;
-				StopReplyWaiting(C2SPacketEnum.CMD_PacketCSRqGMCommand);
-				ZpEventListener.Broadcast("CheatSucces", packet.retCode);
+				bool isSuccess = CheckReply(C2SPacketEnum.CMD_PacketCSRqGMCommand, packet.retCode);
+				ZpEventListener.Broadcast("CheatSucces", isSuccess ? (short)ClientErrorMessage.SUCCESS : packet.retCode);
 			}
 			break;
 

@@ -64,7 +64,8 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest:
 			case C2SPacketEnum.CMD_PacketCSRqRestoreAccount:
 			case C2SPacketEnum.CMD_PacketCSRqLoginGameServer:
-				Login(requestCode, reply, after);
+			case C2SPacketEnum.CMD_PacketCSRqNewRequestCheck:
+				Tell(requestCode, reply, after);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:
 				// The daily stages with their plays, as the episode map gives them.

@@ -161,6 +161,47 @@ namespace Game.Tests
             }
         }
 
+        // The GM console (which its menu switches off, so it is opened as the menu's button would):
+        // the command goes to the server, and the console reads the reply as a success.
+        [Fact]
+        public void GMConsoleSendsTheCommandAndReadsTheSuccess()
+        {
+            using (StartTests.Start start = InLobby())
+            {
+                zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabCheat");
+                start.Drive(new[] { "SendCheatBtn OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqGMCommand + " -> "), 300);
+                start.Drive(new string[0], () => start.Log.Contains("teat"), 60);
+                AssertNoException(start);
+            }
+        }
+
+        // An announcement that the server tells scrolls by in the lobby's right menu.
+        [Fact]
+        public void AnnouncementScrollsByInTheRightMenu()
+        {
+            using (StartTests.Start start = new StartTests.Start(false, Data("Announcement.json")))
+            {
+                start.Drive(StartTests.OnlineLogin, () => StartTests.IsInLobby() && UnityEngine.Object.FindObjectOfType<ZpLobby_WholeNoticeMessage>() != null, 3000);
+
+                ZpLobby_WholeNoticeMessage notice = UnityEngine.Object.FindObjectOfType<ZpLobby_WholeNoticeMessage>();
+                Assert.Equal("Ann drew Basic Paint from the paint gacha", notice.m_labelMessage.text);
+                Assert.Same(Lobby.m_rightMenu.m_wholeNoticeMessageList.gameObject, notice.transform.parent.gameObject);
+                AssertNoException(start);
+            }
+        }
+
+        // The weekly ranking event opens on the lobby's button and closes on the next tap.
+        [Fact]
+        public void WeeklyRankingEventOpensAndClosesOnTheLobbysButton()
+        {
+            using (StartTests.Start start = InLobby())
+            {
+                start.Drive(new[] { "WeeklyRankingEventBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpLobby_WeeklyRankingEvent>() != null, 60);
+                start.Drive(new[] { "WeeklyRankingEventBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpLobby_WeeklyRankingEvent>() == null, 60);
+                AssertNoException(start);
+            }
+        }
+
         // Offline: the music switch is stored, and read back by the option window after a restart
         // that reads the saved values again; the control tab's choices go to PlayerPrefs; the
         // coupon and customer-service web views end in their failure.

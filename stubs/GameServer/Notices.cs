@@ -1,7 +1,8 @@
-// Stand-in for the game's server: what the login tells when the player data says so. An account
+// Stand-in for the game's server: what it tells by itself when the player data says so. An account
 // that is leaving (the platform login's retCode LOGIN_WILL_LEAVE in the data) logs in once this
 // connection has asked to restore it; a player of the first season (a PacketCSNtSeason1User
-// section in the data) is told so after the game-server login.
+// section) is told so after the game-server login; an announcement (a PacketCSNtAnnouncement
+// section) is told when the lobby asks for new requests.
 using System.Collections.Generic;
 using AldaRo;
 
@@ -11,7 +12,7 @@ namespace GameServer
 	{
 		private bool m_restored;
 
-		private void Login(C2SPacketEnum requestCode, object reply, List<KeyValuePair<int, object>> after)
+		private void Tell(C2SPacketEnum requestCode, object reply, List<KeyValuePair<int, object>> after)
 		{
 			if (requestCode == C2SPacketEnum.CMD_PacketCSRqRestoreAccount)
 				m_restored = true;
@@ -19,6 +20,8 @@ namespace GameServer
 				SetRetCode(reply, ClientErrorMessage.ERROR_NORMAL);
 			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer && m_player.Apply(new PacketCSNtSeason1User()))
 				Add(after, C2SPacketEnum.CMD_PacketCSNtSeason1User, null);
+			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqNewRequestCheck && m_player.Apply(new PacketCSNtAnnouncement()))
+				Add(after, C2SPacketEnum.CMD_PacketCSNtAnnouncement, null);
 		}
 	}
 }
