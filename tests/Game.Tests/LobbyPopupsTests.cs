@@ -90,6 +90,7 @@ namespace Game.Tests
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqSocialItemRaceRank + " -> ", start.Log);
                 ZpRanking_FriendsListContents[] rows = Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>();
                 Assert.Equal(new[] { "1 Eve", "2 Racer" }, rows.Select(row => row.m_LabelRank.text + " " + row.m_LabelID.text));
+                Assert.Equal("Win item races to climb the friends' ranking", Lobby.Ranking.m_labelRankingTypeExplanation.text);
                 AssertNoException(start);
             }
         }
