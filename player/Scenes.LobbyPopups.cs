@@ -1,5 +1,6 @@
 // The start's share of the engine: the lobby's pop-ups (profile, missions, achievements, league,
-// rankings, daily attendance, nickname, options, GM console); see Scenes.cs and PrefabBuilder.cs.
+// rankings and the weekly ranking event, daily attendance, nickname, options, GM console) and the
+// right menu's scrolling notice; see Scenes.cs and PrefabBuilder.cs.
 using UnityEngine;
 
 public static partial class Scenes
@@ -75,7 +76,7 @@ public static partial class Scenes
 	private static GameObject Achievement()
 	{
 		ZpAchievement achievement = PrefabBuilder.Fill(PrefabBuilder.New<ZpAchievement>("prefabAchievement"));
-		DragPanel(achievement.m_DragPanel, "prefabAchievement_List");
+		achievement.m_DragPanel.m_prefebContentsName = "prefabAchievement_List";
 		Button("CloseBtn", achievement.gameObject, achievement.gameObject, "PressButton_Close");
 		return achievement.gameObject;
 	}
@@ -102,17 +103,11 @@ public static partial class Scenes
 		ranking.m_arrayRewardInfo = new ZpRanking_RewardInfo[3];
 		ranking.go_TrackBtnBg = new GameObject[2];
 		PrefabBuilder.Fill(ranking);
-		DragPanel(ranking.m_dragPanelEx, "prefabRanking_FriendsList");
+		ranking.m_dragPanelEx.m_prefebContentsName = "prefabRanking_FriendsList";
 		Tab(ranking.m_checkBoxItemModeRankTab, ranking.gameObject, "PressButton_ItemModeTab");
 		Tab(ranking.m_checkBoxSpeedModeRankTab, ranking.gameObject, "PressButton_SpeedModeTab");
 		Button("CloseBtn", ranking.gameObject, ranking.gameObject, "PressButton_Close");
 		return ranking.gameObject;
-	}
-
-	// A drag panel whose rows are the grid contents prefab of that name.
-	private static void DragPanel(ZpUIDraggablePanelEx panel, string rows)
-	{
-		panel.m_prefebContentsName = rows;
 	}
 
 	// The daily attendance: the grid that the day slots go in (each a copy of the slot prefab, whose
