@@ -38,7 +38,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabTaskBar", TaskBar);
 		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialSystem", () => PrefabBuilder.Build<ZpTutorialSystem>("prefabTutorialSystem"));
 		RegisterLobby();
-		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabWaitingRoom", () => new GameObject("prefabWaitingRoom", typeof(ZpWaitingRoom)));
+		RegisterWaitingRoom();
 	}
 
 	// Each scene entered is told on one line, before its objects wake.
@@ -75,6 +75,7 @@ public static partial class Scenes
 		managers.AddComponent<ZpNetwork>();
 		managers.AddComponent<ZpSceneStackManager>();
 		managers.AddComponent<ZpPopUpDialogManager>();
+		managers.AddComponent<SocialManager>();
 		ZpAssetManager assetM = managers.AddComponent<ZpAssetManager>();
 
 		GlobalGUI(managers);

@@ -130,6 +130,14 @@ public class ZpItemDB
 		return list;
 	}
 
+	/// <summary>
+	/// The tracks that the track table shows (i_show 1), in the order they were read.
+	/// </summary>
+	public List<int> GetShownTrackList()
+	{
+		return m_listID.FindAll(nItemID => (int)GetItemDB(nItemID, CS_TRACK.i_show.ToString()) == 1);
+	}
+
 	public static bool IsVehicleTypeForItemID(int _nItemID)
 	{
 		return ZpItemUtil.GetItemType(_nItemID) == ItemType.VEHICLE;

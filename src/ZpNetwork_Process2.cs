@@ -1062,12 +1062,13 @@ public partial class ZpNetwork : MonoBehaviour
 	/// Leaving the room, by request or by a kick: the room and the relay are dropped before the
 	/// waiting room goes back to the lobby.
 	/// </summary>
+	// The room is told first: its panels read the room's mode as they slide out.
 	private void LeaveRoom(bool IsKick)
 	{
-		ZpGlobals.PlayerM.ClearRoom();
 		StopUDP();
 		SetNetState(NET_STATE.LOBBY);
 		ZpEventListener.Broadcast(NETEVENT.NET_ROOM_LEAVE.ToString(), IsKick);
+		ZpGlobals.PlayerM.ClearRoom();
 	}
 
 	private void SetRoomPublic(ZpRoomData InRoom)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using AldaRo;
 
 /// <summary>
@@ -15,7 +16,7 @@ public class ZpRoomData
 	public KMCreateMode		m_CreateMode		= KMCreateMode.NONE;
 	public KMChannelType	m_ChannelType		= KMChannelType.NONE;
 	public bool				m_StartEnabled		= false;
-	public KMTrackInfo[]	m_TrackInfoArray	= null;
+	public KMTrackInfo[]	m_TrackInfoArray	= ShownTracks();
 
 	float		m_MyTimeAttackRecordTime		= 0f;
 	float		m_MyTimeAttackBestRecordTime	= 0f;
@@ -30,6 +31,20 @@ public class ZpRoomData
 	public static ZpRoomData CreateDefaultRoomData()
 	{
 		return new ZpRoomData();
+	}
+
+	/// <summary>
+	/// The track list of a room that no server fills (offline): the tracks that the track table
+	/// shows, with their laps.
+	/// </summary>
+	static KMTrackInfo[] ShownTracks()
+	{
+		List<KMTrackInfo> tracks = new List<KMTrackInfo>();
+		foreach (int nTrackID in ZpItemDB.Instance.GetShownTrackList())
+		{
+			tracks.Add(new KMTrackInfo(nTrackID, (byte)(int)ZpItemDB.Instance.GetItemDB(nTrackID, CS_TRACK.i_TrackLap.ToString())));
+		}
+		return tracks.ToArray();
 	}
 
 	public bool IsLocalHost()

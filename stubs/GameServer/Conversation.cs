@@ -42,6 +42,13 @@ namespace GameServer
 				((PacketCSSnChangeReadyState)Add(after, C2SPacketEnum.CMD_PacketCSSnChangeReadyState, request)).slotId = Room.byMySlotID;
 				((PacketCSSnEnableGameStart)Add(after, C2SPacketEnum.CMD_PacketCSSnEnableGameStart, request)).enableStart = true;
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqChangeTrack:
+				if (m_room != null)
+					m_room.nTrackID = ((PacketCSRqChangeTrack)request).trackId;
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqTeamChange:
+				ChangeTeam((PacketCSRsTeamChange)reply);
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqStartGame:
 				m_finished.Clear();
 				((PacketCSNtStartGame)Add(after, C2SPacketEnum.CMD_PacketCSNtStartGame, request)).trackId = Room.nTrackID;
@@ -69,12 +76,29 @@ namespace GameServer
 			}
 		}
 
-		// The room of the data file in the request's mode, then the relay to race through.
+		// The room of the data file in the request's mode, then the relay to race through. Quick join
+		// finds the file's room, which another player may own; a created or practice room is the
+		// player's own, with the player alone in it.
 		private void EnterRoom(KMCreateMode mode, object request, List<KeyValuePair<int, object>> after)
 		{
 			m_room = (PacketCSRsGameRoomInfo)Add(after, C2SPacketEnum.CMD_PacketCSRsGameRoomInfo, request);
 			m_room.byCreateMode = (byte)mode;
+			if (mode != KMCreateMode.WITH_TOGETHER)
+			{
+				m_room.byOwnerSlotID = m_room.byMySlotID;
+				m_room.arrPlayerInfo = Array.FindAll(m_room.arrPlayerInfo, player => player.slotId == m_room.byMySlotID);
+			}
 			Add(after, C2SPacketEnum.CMD_PacketCSNtRelayServerInfo, null);
+		}
+
+		// The slot moves to the other team (from none to red).
+		private void ChangeTeam(PacketCSRsTeamChange reply)
+		{
+			KMPlayerInfo player = Array.Find(Room.arrPlayerInfo, info => info.slotId == reply.slotId);
+			if (player == null)
+				return;
+			player.teamType = (byte)(player.teamType == (byte)BMTeamColor.RED ? BMTeamColor.BLUE : BMTeamColor.RED);
+			reply.teamType = player.teamType;
 		}
 
 		// A slot that reaches the track's last lap has finished, in the order of arrival; the local

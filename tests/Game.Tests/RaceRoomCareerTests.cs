@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using AldaRo;
 using UnityEngine;
@@ -26,7 +27,9 @@ namespace Game.Tests
             Assert.True((bool)room);
             Assert.Equal(SolleNixMode.SPEED, playerM.GetGameMode());
             Assert.True(room.IsLocalHost());
-            Assert.Equal(-1, room.GetTrackMaxLapCount());
+            // With no server to name them, the room lists the tracks that the track table shows.
+            Assert.Equal(new[] { 89999999, 80500001, 80400001 }, room.m_TrackInfoArray.Select(track => track.TrackID));
+            Assert.Equal(3, room.GetTrackMaxLapCount());
 
             ZpRoomPlayer local = playerM.GetRoomPlayerLocal();
             Assert.Equal(0, local.m_Slot);

@@ -1,0 +1,161 @@
+// The start's share of the engine: the prefabs of the channel select, the game mode select and the
+// waiting room (see Scenes.cs and PrefabBuilder.cs).
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	private static void RegisterWaitingRoom()
+	{
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabChannelSelect", ChannelSelect);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGameModeSelect", GameModeSelect);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabWaitingRoom", WaitingRoom);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabSelectTrackItem", TrackItem);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRandomUseItemBox", MagicItemDialog);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabChatting", Chatting);
+	}
+
+	// The channel select: the premium check and a button for each way in (normal, league item,
+	// league speed).
+	private static GameObject ChannelSelect()
+	{
+		ZpChannelSelect select = PrefabBuilder.New<ZpChannelSelect>("prefabChannelSelect");
+		select.m_LabelTitles = new UILabel[1];
+		select.m_LabelTooltip = new UILabel[1];
+		PrefabBuilder.Fill(select);
+		GameObject go = select.gameObject;
+		PrefabBuilder.Button(Child("Premium", go), go, "OnPremium");
+		PrefabBuilder.Button(Child("DefaultJoin", go), go, "OnDefaultJoin");
+		PrefabBuilder.Button(Child("LeagueItemJoin", go), go, "OnLeagueItemJoin");
+		PrefabBuilder.Button(Child("LeagueSpeedJoin", go), go, "OnLeagueSpeedJoin");
+		return go;
+	}
+
+	// The game mode select: the multi panels (item, speed and team, with friends or with anyone;
+	// the league's quick join), the single panel (time attack, career) and the league screen.
+	private static GameObject GameModeSelect()
+	{
+		ZpGameModeSelect select = PrefabBuilder.New<ZpGameModeSelect>("prefabGameModeSelect");
+		select.m_LabelFastStart = new UILabel[1];
+		select.m_LabelMakeRoom = new UILabel[1];
+		select.m_BTLeagueCreate = new UILabel[1];
+		select.m_UILbLeagueCentertxt = new UILabel[4];
+		select.m_DefaultChennelObj = new GameObject[0];
+		select.m_LeagueChennelObj = new GameObject[0];
+		GameObject go = select.gameObject;
+		ZpGameModeLeague league = Child("m_MultiLeague", go).AddComponent<ZpGameModeLeague>();
+		league.m_UIButtonMsg = new UIButtonMessage[3];
+		league.m_spriteTabBtn = new UISprite[0];
+		league.m_labelTabBtn = new UILabel[0];
+		league.m_LabelToGlobals = new UILabel[0];
+		select.m_MultiLeague = league;
+		PrefabBuilder.Fill(league);
+		PrefabBuilder.Fill(select);
+		Label("Label", select.m_objNewEpisodNoti);
+
+		ZpGameModeMulti multi = select.m_Multi;
+		PrefabBuilder.Button(Child("Personal_WithFriend", multi._MultiItemNormal), go, "PressButton_Personal_WithFriend");
+		PrefabBuilder.Button(Child("Personal_WithTogether", multi._MultiItemNormal), go, "PressButton_Personal_WithTogether");
+		PrefabBuilder.Button(Child("Speed_WithFriend", multi._MultilSpeedNormal), go, "PressButton_Speed_WithFriend");
+		PrefabBuilder.Button(Child("Speed_WithTogether", multi._MultilSpeedNormal), go, "PressButton_Speed_WithTogether");
+		PrefabBuilder.Button(Child("Team_WithFriend", multi.gameObject), go, "PressButton_Team_WithFriend");
+		PrefabBuilder.Button(Child("Team_WithTogether", multi.gameObject), go, "PressButton_Team_WithTogether");
+		PrefabBuilder.Button(Child("LeagueQuick", league.gameObject), go, "PressButton_LeagueQuick");
+		PrefabBuilder.Button(Child("TimeAttack", select.m_Single), go, "PressButton_TimeAttack");
+		PrefabBuilder.Button(Child("CareerMode", select.m_Single), go, "PressButton_CareerMode");
+		return go;
+	}
+
+	// The waiting room: the slots, the left menu (shop, track list, the user infos), the friend
+	// list to invite from, the start and ready buttons.
+	private static GameObject WaitingRoom()
+	{
+		ZpWaitingRoom room = PrefabBuilder.New<ZpWaitingRoom>("prefabWaitingRoom");
+		GameObject go = room.gameObject;
+		ZpWaitingRoom_PlayerSlotManager slots = Child("PlayerSlotManager", go).AddComponent<ZpWaitingRoom_PlayerSlotManager>();
+		slots.OtherSlot = new ZpWaitingRoom_PlayerSlot[ZpWaitingRoom.MAX_PLAYER - 1];
+		slots.OtherSlot_Empty = new ZpWaitingRoom_PlayerEmptySlot[ZpWaitingRoom.MAX_PLAYER - 1];
+		room.PlayerSlotManager = slots;
+		ZpWaitingRoom_LeftMenuUI left = Child("LeftMenuUI", go).AddComponent<ZpWaitingRoom_LeftMenuUI>();
+		ZpWaitingRoom_ConsumableShop shop = Child("m_ConsumableShop", left.gameObject).AddComponent<ZpWaitingRoom_ConsumableShop>();
+		shop.MagicItemTexture = new UITexture[1];
+		left.m_ConsumableShop = shop;
+		ZpWaitingRoom_TrackListManager tracks = Child("m_TrackListManager", left.gameObject).AddComponent<ZpWaitingRoom_TrackListManager>();
+		tracks.Grid = TrackGrid(tracks.gameObject);
+		left.m_TrackListManager = tracks;
+		room.LeftMenuUI = left;
+		PrefabBuilder.Fill(shop, "MagicItemDialog");
+		foreach (Component script in new Component[] { slots, tracks.Grid, tracks, left, room })
+		{
+			PrefabBuilder.Fill(script);
+		}
+		Label("Label", room.obj_UseEnergyEffect);
+		Label("Label", room.StartBtnEffect);
+		Label("Label", shop.m_LockMessage2);
+		// A slot's time attack record is a button around its time attack layout; the slot's own
+		// collider is the host's kick.
+		foreach (ZpWaitingRoom_PlayerSlot slot in new List<ZpWaitingRoom_PlayerSlot>(slots.OtherSlot) { slots.SelfSlot })
+		{
+			slot.gameObject.AddComponent<BoxCollider>();
+			slot.objTimeAttackModeCollider.AddComponent<BoxCollider>();
+			slot.TimeAttackMode.transform.parent = slot.objTimeAttackModeCollider.transform;
+		}
+		foreach (ZpWaitingRoom_PlayerEmptySlot empty in slots.OtherSlot_Empty)
+		{
+			Label("Label", empty.OtherSlot_Empty_InvBtn);
+			empty.OtherSlot_TimeAttack_Record.AddComponent<BoxCollider>();
+		}
+
+		PrefabBuilder.Button(room.StartButton.gameObject, go, "PressButtonStartGame");
+		PrefabBuilder.Button(room.ReadyButton.gameObject, go, "PressButtonReady");
+		PrefabBuilder.Button(slots.m_ButtonTeamChange, go, "PressButton_TeamChange");
+		PrefabBuilder.Button(shop.MagicItem.gameObject, shop.gameObject, "PressButton_MagicItem");
+		PrefabBuilder.Button(Child("TrackLeft", tracks.gameObject), tracks.gameObject, "PressButton_Left");
+		PrefabBuilder.Button(Child("TrackRight", tracks.gameObject), tracks.gameObject, "PressButton_Right");
+		// The left menu starts hidden, its buttons off until it has slid in (EndShowUI).
+		foreach (Collider button in left.GetComponentsInChildren<Collider>(true))
+		{
+			button.enabled = false;
+		}
+		return go;
+	}
+
+	// The host's track list: a grid of one track a cell in a panel that shows one cell, scrolled
+	// sideways; the track centred in it is the room's.
+	private static ZpWaitingRoom_GridTrackList TrackGrid(GameObject parent)
+	{
+		GameObject panel = Child("DraggablePanel", parent);
+		panel.AddComponent<UIPanel>().clipRange = new Vector4(0f, 0f, 200f, 200f);
+		UIDraggablePanel drag = panel.AddComponent<UIDraggablePanel>();
+		drag.scale = new Vector3(1f, 0f, 0f);
+		GameObject grid = Child("Grid", panel);
+		grid.AddComponent<UIGrid>();
+		grid.AddComponent<UICenterOnChild>();
+		ZpWaitingRoom_GridTrackList list = grid.AddComponent<ZpWaitingRoom_GridTrackList>();
+		list.DraggablePanel = drag;
+		return list;
+	}
+
+	// A track in the waiting room's list: its picture, name and check box.
+	private static GameObject TrackItem()
+	{
+		return PrefabBuilder.Build<ZpWaitingRoom_GridTrackListItem>("prefabSelectTrackItem");
+	}
+
+	// The pop-up of the random consumable bought in the waiting room.
+	private static GameObject MagicItemDialog()
+	{
+		ZpWaitingRoom_ConsumableShoe_MagicItemDialog dialog = PrefabBuilder.New<ZpWaitingRoom_ConsumableShoe_MagicItemDialog>("prefabRandomUseItemBox");
+		dialog.gameObject.AddComponent<ZpPlaySound>();
+		return PrefabBuilder.Fill(dialog).gameObject;
+	}
+
+	// The room's chat: the panel that slides up, its input and the send button.
+	private static GameObject Chatting()
+	{
+		ZpChattingSystem chat = PrefabBuilder.Fill(PrefabBuilder.New<ZpChattingSystem>("prefabChatting"));
+		Label("Label", chat.m_BtnSendMessage.gameObject);
+		PrefabBuilder.Button(chat.m_BtnSendMessage.gameObject, chat.gameObject, "PressButtonMacroSend");
+		return chat.gameObject;
+	}
+}

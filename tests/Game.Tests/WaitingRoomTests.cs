@@ -1,0 +1,100 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The game mode select and the waiting room, from the start (the lobby's tutorial first).
+    public partial class StartTests
+    {
+        // The multiplayer modes through the channel select (the normal channel: the premium check
+        // taken off), then an item race with friends or with anyone.
+        private static readonly string[] ItemWithFriends = { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" };
+        private static readonly string[] ItemWithAnyone = { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithTogether OnClick" };
+        private static readonly string[] TimeAttack = { "m_objSPlayBtn OnClick", "TimeAttack OnClick" };
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AModeChosenThroughTheChannelSelectOpensTheWaitingRoomWithItsSlots(bool offline)
+        {
+            using (Start start = EnterRoom(offline, ItemWithFriends))
+            {
+                ZpWaitingRoom_PlayerSlotManager slots = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager;
+                Assert.Equal(SolleNixMode.ITEM, ZpGlobals.SceneM.WaitingRoom.GameMode);
+                Assert.Equal(offline ? "Player" : "Racer", slots.SelfSlot.LabelName.text);
+                // Offline the room's other slots hold the AI players of the AI table.
+                string[] others = slots.OtherSlot.Where(slot => slot.gameObject.activeSelf).Select(slot => slot.LabelName.text).ToArray();
+                Assert.Equal(offline ? new[] { "AI Ace", "AI Bolt", "AI Comet" } : new string[0], others);
+                Assert.Equal(!offline, start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqCreateGameRoom + " -> "));
+            }
+        }
+
+        // The host turns the track list to the next track, sends a chat line whose listed word
+        // shows as stars, buys the random consumable, and leaves for the lobby.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void TheHostChoosesATrackChatsFilteredBuysAConsumableAndLeaves(bool offline)
+        {
+            using (Start start = EnterRoom(offline, ItemWithFriends))
+            {
+                ZpWaitingRoom room = ZpGlobals.SceneM.WaitingRoom;
+                start.Drive(new[] { "TrackRight OnClick" }, () => ZpGlobals.PlayerM.GetRoomData().m_TrackID == (offline ? 80500001 : 80400001), 300);
+                start.Drive(new[] { "ZpChattingSystem SetMacroText you idiot", "m_BtnSendMessage OnClick" }, () => room.PlayerSlotManager.SelfSlot.textballoon_.txt_label_.text == "you *****", 300);
+                start.Drive(new[] { "MagicItem OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog != null, 300);
+                foreach (C2SPacketEnum request in new[] { C2SPacketEnum.CMD_PacketCSRqChangeTrack, C2SPacketEnum.CMD_PacketCSRqRoomChatMessage, C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha })
+                {
+                    Assert.Equal(!offline, start.Log.Contains(request + " -> "));
+                }
+
+                start.Drive(new[] { "btn_golobby_ OnClick" }, IsInLobby, 900);
+                Assert.Equal(!offline, start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveGameRoom + " -> "));
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // A quick join puts the player in another's room, where the player gets ready and changes
+        // team.
+        [Fact]
+        public void AGuestOfAQuickJoinedRoomGetsReadyAndChangesTeam()
+        {
+            using (Start start = EnterRoom(false, ItemWithAnyone))
+            {
+                ZpWaitingRoom_PlayerSlot self = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.SelfSlot;
+                Assert.Equal("Ann", ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.OtherSlot[0].LabelName.text);
+                start.Drive(new[] { "ReadyButton OnClick" }, () => self.SpriteSlotState.spriteName == ZpWaitingRoom_PlayerSlot.SlotState.Multi_Slot_Ready_Font.ToString(), 300);
+                start.Drive(new[] { "ZpWaitingRoom PressButton_TeamChange" }, () => ZpGlobals.PlayerM.GetRoomPlayerLocal().m_Team == BMTeamColor.RED, 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqReadyGameRoom + " -> ", start.Log);
+            }
+        }
+
+        // Start loads the room's track: offline the random track is the fixed one, online the
+        // server's start names it.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void StartLoadsTheTrackScene(bool offline)
+        {
+            using (Start start = EnterRoom(offline, TimeAttack))
+            {
+                start.Drive(new[] { "StartButton OnClick" }, () => Application.loadedLevelName.StartsWith("Track"), 600);
+                Assert.Equal(offline ? "Track02" : "Track01", Application.loadedLevelName);
+                Assert.Equal(!offline, start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqStartGame + " -> "));
+            }
+        }
+
+        // The start, through the lobby's tutorial and the mode's lines, into the waiting room once
+        // its panels are shown; the channel select's premium check is on, as in a new run.
+        private static Start EnterRoom(bool offline, string[] mode)
+        {
+            typeof(ZpChannelSelect).GetField("IsPremium", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+            Start start = new Start(offline);
+            start.Drive((offline ? new[] { "Press OnClick" } : OnlineLogin).Concat(GachaTutorial), TutorialsDone, 4000);
+            start.Drive(mode, () => ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 1200);
+            return start;
+        }
+    }
+}
