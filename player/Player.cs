@@ -9,7 +9,7 @@
 // in stubs/GameServer/Patch name; --offline takes the code's own no-server path.
 // An input line is "<object or component name> <method> [argument]", e.g. "Press OnClick"; it waits
 // until an active object of that name (with its collider on, if it has one), or a component of that
-// type on an active object, is there.
+// type on an active object, is there, and while no loader's screen or fade covers the scene.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -93,6 +93,12 @@ public static class Player
 		if (words.Length < 2)
 		{
 			return true;
+		}
+		// No tap gets through the loader's screen, which covers a scene until the scene is ready
+		// and takes it away, or the global GUI's screen-wide collider, on while a fade is.
+		if ((ZpGlobals.SceneM != null && ZpGlobals.SceneM.m_RootOfLoader != null) || (ZpGlobals.GlobalGUI != null && ZpGlobals.GlobalGUI.m_Collider.enabled))
+		{
+			return false;
 		}
 		GameObject target = GameObject.Find(words[0]);
 		// A button whose collider is off takes no tap yet.
