@@ -13,6 +13,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabSelectTrackItem", TrackItem);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRandomUseItemBox", MagicItemDialog);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabChatting", Chatting);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabWaitingRoomFriendListItem", FriendListItem);
 	}
 
 	// The channel select: the premium check and a button for each way in (normal, league item,
@@ -103,8 +104,10 @@ public static partial class Scenes
 		foreach (ZpWaitingRoom_PlayerEmptySlot empty in slots.OtherSlot_Empty)
 		{
 			Label("Label", empty.OtherSlot_Empty_InvBtn);
+			PrefabBuilder.Button(empty.OtherSlot_Empty_InvBtn, go, "Show_FriendList");
 			empty.OtherSlot_TimeAttack_Record.AddComponent<BoxCollider>();
 		}
+		FriendList(room.FriendList);
 
 		PrefabBuilder.Button(room.StartButton.gameObject, go, "PressButtonStartGame");
 		PrefabBuilder.Button(room.ReadyButton.gameObject, go, "PressButtonReady");
@@ -134,6 +137,33 @@ public static partial class Scenes
 		ZpWaitingRoom_GridTrackList list = grid.AddComponent<ZpWaitingRoom_GridTrackList>();
 		list.DraggablePanel = drag;
 		return list;
+	}
+
+	// The friends to invite: a tab for the social friends and one for the game friends, and their
+	// list, a row each.
+	private static void FriendList(ZpWaitingRoom_FriendList list)
+	{
+		foreach (ZpUICheckbox tab in new[] { list.m_socialFriendsTabBtn, list.m_gameFriendsTabBtn })
+		{
+			tab.gameObject.AddComponent<BoxCollider>();
+			tab.radioButtonRoot = list.transform;
+			tab.eventReceiver = list.gameObject;
+		}
+		list.m_socialFriendsTabBtn.functionName = "PressCheckBtn_SocialFriendsTab";
+		list.m_gameFriendsTabBtn.functionName = "PressCheckBtn_GameFriendsTab";
+		list.m_DraggablePanelEx.m_prefebContentsName = "prefabWaitingRoomFriendListItem";
+		list.m_DraggablePanelEx.gameObject.AddComponent<UIPanel>().clipRange = new Vector4(0f, 0f, 300f, 400f);
+		UIGrid grid = Child("Grid", list.m_DraggablePanelEx.gameObject).AddComponent<UIGrid>();
+		grid.arrangement = UIGrid.Arrangement.Vertical;
+		grid.cellHeight = 100f;
+	}
+
+	// A friend in the list: the photo, the name, the invite button and its waiting count.
+	private static GameObject FriendListItem()
+	{
+		ZpWaitingRoom_FriendListItem item = PrefabBuilder.Fill(PrefabBuilder.New<ZpWaitingRoom_FriendListItem>("prefabWaitingRoomFriendListItem"));
+		PrefabBuilder.Button(item.m_BtnInvite, item.gameObject, "PressButton_InviteFriend");
+		return item.gameObject;
 	}
 
 	// A track in the waiting room's list: its picture, name and check box.

@@ -71,6 +71,19 @@ namespace Game.Tests
             }
         }
 
+        // The host of a friends' room opens the friend list from an empty slot, takes the game
+        // friends' tab and invites the first friend, whose invite then counts down.
+        [Fact]
+        public void TheHostOfAFriendsRoomInvitesAGameFriend()
+        {
+            using (Start start = EnterRoom(false, ItemWithFriends))
+            {
+                ZpWaitingRoom_FriendList friends = ZpGlobals.SceneM.WaitingRoom.FriendList;
+                start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick", "m_BtnInvite OnClick" }, () => friends.GetGameFriendInviteListCount() == 1, 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSCnInviteFriendInGameRoom + " -> ", start.Log);
+            }
+        }
+
         // Start loads the room's track: offline the random track is the fixed one, online the
         // server's start names it.
         [Theory]
