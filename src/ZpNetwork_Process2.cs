@@ -872,7 +872,7 @@ public partial class ZpNetwork : MonoBehaviour
 		case C2SPacketEnum.CMD_PacketCSRsTeamChange:
 			{
 				PacketCSRsTeamChange packet = InBody as PacketCSRsTeamChange;
-				if (!CheckAndHandleErrorMessage(packet.retCode))
+				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqTeamChange, packet.retCode))
 					break;
 				ZpRoomPlayer player = ZpGlobals.PlayerM.GetRoomPlayerFromSlot(packet.slotId);
 				if (player)

@@ -66,7 +66,9 @@ namespace Game.Tests
                 ZpWaitingRoom_PlayerSlot self = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.SelfSlot;
                 Assert.Equal("Ann", ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.OtherSlot[0].LabelName.text);
                 start.Drive(new[] { "ReadyButton OnClick" }, () => self.SpriteSlotState.spriteName == ZpWaitingRoom_PlayerSlot.SlotState.Multi_Slot_Ready_Font.ToString(), 300);
+                // The reply ends the request's wait.
                 start.Drive(new[] { "ZpWaitingRoom PressButton_TeamChange" }, () => ZpGlobals.PlayerM.GetRoomPlayerLocal().m_Team == BMTeamColor.RED, 300);
+                start.Drive(new string[0], () => !ZpGlobals.GlobalGUI.IsExistWaitingReceivePacket(C2SPacketEnum.CMD_PacketCSRqTeamChange), 30);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqReadyGameRoom + " -> ", start.Log);
             }
         }
