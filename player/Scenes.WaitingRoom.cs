@@ -21,7 +21,6 @@ public static partial class Scenes
 	private static GameObject ChannelSelect()
 	{
 		ZpChannelSelect select = PrefabBuilder.New<ZpChannelSelect>("prefabChannelSelect");
-		select.m_LabelTitles = new UILabel[1];
 		select.m_LabelTooltip = new UILabel[1];
 		PrefabBuilder.Fill(select);
 		GameObject go = select.gameObject;
@@ -41,14 +40,12 @@ public static partial class Scenes
 		select.m_LabelMakeRoom = new UILabel[1];
 		select.m_BTLeagueCreate = new UILabel[1];
 		select.m_UILbLeagueCentertxt = new UILabel[4];
-		select.m_DefaultChennelObj = new GameObject[0];
-		select.m_LeagueChennelObj = new GameObject[0];
 		GameObject go = select.gameObject;
 		ZpGameModeLeague league = Child("m_MultiLeague", go).AddComponent<ZpGameModeLeague>();
 		league.m_UIButtonMsg = new UIButtonMessage[3];
-		league.m_spriteTabBtn = new UISprite[0];
-		league.m_labelTabBtn = new UILabel[0];
-		league.m_LabelToGlobals = new UILabel[0];
+		league.m_spriteTabBtn = new UISprite[2];
+		league.m_labelTabBtn = new UILabel[2];
+		league.m_LabelToGlobals = new UILabel[4];
 		select.m_MultiLeague = league;
 		PrefabBuilder.Fill(league);
 		PrefabBuilder.Fill(select);
