@@ -39,7 +39,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialSystem", () => PrefabBuilder.Build<ZpTutorialSystem>("prefabTutorialSystem"));
 		RegisterLobby();
 		RegisterLobbyPopups();
-		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabWaitingRoom", () => new GameObject("prefabWaitingRoom", typeof(ZpWaitingRoom)));
+		RegisterWaitingRoom();
 	}
 
 	// Each scene entered is told on one line, before its objects wake.
@@ -76,6 +76,7 @@ public static partial class Scenes
 		managers.AddComponent<ZpNetwork>();
 		managers.AddComponent<ZpSceneStackManager>();
 		managers.AddComponent<ZpPopUpDialogManager>();
+		managers.AddComponent<SocialManager>();
 		ZpAssetManager assetM = managers.AddComponent<ZpAssetManager>();
 
 		GlobalGUI(managers);
