@@ -38,6 +38,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabTaskBar", TaskBar);
 		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialSystem", () => PrefabBuilder.Build<ZpTutorialSystem>("prefabTutorialSystem"));
 		RegisterLobby();
+		RegisterRace();
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabWaitingRoom", () => new GameObject("prefabWaitingRoom", typeof(ZpWaitingRoom)));
 	}
 
@@ -196,9 +197,10 @@ public static partial class Scenes
 		GameObject startPoint = Child("StartPoint", startPoints);
 		for (int i = 0; i < ZpWaitingRoom.MAX_PLAYER; i++)
 		{
-			Child("@StartPoint" + i, startPoint);
+			Child("@StartPoint" + i, startPoint).transform.position = GridPosition(i);
 		}
 		new GameObject("@LevelItemBox");
+		TrackObjects();
 	}
 
 	// The values a table holds in a column, e.g. the track scenes that the item table names

@@ -234,17 +234,21 @@ public partial class ZpVehicleBase : MonoBehaviour
 	[HideInInspector]
 	public bool m_CharPropertyLock;
 	
-	public string m_NameCameraTarget;
+	/// <summary>
+	/// The names of the model's nodes (the ones ZpFactory puts the parts on) and of the nodes that
+	/// SetupStructure adds.
+	/// </summary>
+	public string m_NameCameraTarget = "CameraTarget";
 	public Vector3 m_LocalPosCameraTarget;
-	public string m_NameCenterOfMass;
+	public string m_NameCenterOfMass = "CenterOfMass";
 	public Vector3 m_LocalPosCenterOfMass;
-	public string[] m_ArrayNameFrontDisk;
-	public string[] m_ArrayNameRearDisk;
-	public string m_NameMainRoot;
-	public string m_NameBodyRoot;
-	public string m_NameAvatarRoot;
-	public string m_NameCollision;
-	public string m_NameHandle;
+	public string[] m_ArrayNameFrontDisk = { "DiscBrakeFL", "DiscBrakeFR" };
+	public string[] m_ArrayNameRearDisk = { "DiscBrakeRL", "DiscBrakeRR" };
+	public string m_NameMainRoot = "MainRoot";
+	public string m_NameBodyRoot = "BodyRoot";
+	public string m_NameAvatarRoot = "Avatar_Root";
+	public string m_NameCollision = "Collision";
+	public string m_NameHandle = "M_Handle_C1";
 	
 	/// <summary>
 	/// Public and serialized by Unity, so a value saved in a scene or prefab replaces 1666 at load.
@@ -326,11 +330,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 	public float m_DriftGaugeInc1PercentMeterForTop = 0.0f;
 	public float m_DriftGaugeIncPercentForTopMax = 0.0f;
 	
-	/// <summary>
-	/// Private and null until assigned. Reading a member of it before assignment throws
-	/// NullReferenceException.
-	/// </summary>
-	NmssSvFloat MaxSpeedPerHourDefault = null;
+	NmssSvFloat MaxSpeedPerHourDefault = new NmssSvFloat(0f);
 	
 	public float m_TimeToMaxSpeedForward = 0.0f;
 	
@@ -573,10 +573,9 @@ public partial class ZpVehicleBase : MonoBehaviour
 	/// </summary>
 	public BitArray m_HashGroundTag = new BitArray(new bool[]{false, false, false, false, false, false, false});
 	/// <summary>
-	/// Starts null, unlike m_HashGroundTag, so every reader needs it to be assigned first or must
-	/// check for null.
+	/// The ground tags the wheels touch now, as many as m_HashGroundTag holds.
 	/// </summary>
-	public BitArray m_ListCurrentGroundTag = null;
+	public BitArray m_ListCurrentGroundTag = new BitArray(7);
 	
 	protected float m_CurrentSuspentionAngle = 0.0f;
 
@@ -671,15 +670,11 @@ public partial class ZpVehicleBase : MonoBehaviour
 	
 	protected int m_MissileTargetCount = 0;
 	
-	/// <summary>
-	/// These three target lists start null, unlike m_ListRaceItem. Each needs creating before Add
-	/// or iteration.
-	/// </summary>
-	protected List<ZpVehicleBase> m_ListMissilePrevTarget;
+	protected List<ZpVehicleBase> m_ListMissilePrevTarget = new List<ZpVehicleBase>();
 	
-	protected List<ZpVehicleBase> m_ListMissileDeletedTarget;
+	protected List<ZpVehicleBase> m_ListMissileDeletedTarget = new List<ZpVehicleBase>();
 	
-	protected List<ZpVehicleBase> m_ListMissileAddedTarget;
+	protected List<ZpVehicleBase> m_ListMissileAddedTarget = new List<ZpVehicleBase>();
 	
 	protected float m_UpdateSearchTargetDuration;
 	
@@ -950,11 +945,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 	protected float m_DriftXAccumDistance = 0.0f;
 	protected float m_DriftGaugeAccumTemp = 0.0f;
 	
-	/// <summary>
-	/// Private and null until assigned, like MaxSpeedPerHourDefault. Any use before assignment
-	/// throws NullReferenceException.
-	/// </summary>
-	NmssSvFloat DriftGaugeAccum = null;
+	NmssSvFloat DriftGaugeAccum = new NmssSvFloat(0f);
 	
 	protected float m_DriftGaugeFirstTouchTime = 0.0f;
 	protected float m_DriftGaugeIncreaseUpdateTime = 0.1f;
@@ -1143,7 +1134,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 	[HideInInspector]
 	public int m_CurrentEffectBoostLevelZone;
 	
-	public SideForceValues m_SideForceValues;
+	public SideForceValues m_SideForceValues = new SideForceValues();
 	
 	[HideInInspector]
 	public int m_iCurrentTrackID;

@@ -148,6 +148,7 @@ public class UISprite : UIWidget
 	public UIAtlas atlas;
 	public float fillAmount = 1f;
 
+	[SerializeField]
 	private string m_spriteName;
 
 	public string spriteName

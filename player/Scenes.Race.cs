@@ -1,0 +1,257 @@
+// The start's share of the engine: the race's prefabs and the objects a track scene holds (see
+// Scenes.cs and PrefabBuilder.cs).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	// The track's main road: a closed loop through these corners, 20 m wide, cut into one
+	// segment a side.
+	private static readonly Vector3[] s_TrackCorners = { new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 200f), new Vector3(100f, 0f, 200f), new Vector3(100f, 0f, 0f) };
+	private const float c_TrackHalfWidth = 10f;
+
+	private static readonly string s_VehiclePlayPath = ZpFactory.m_ConstVehiclePath + ZpSceneManager.RMCountry.KR + "/Play/Prefabs/";
+
+	private static void RegisterRace()
+	{
+		Prefab("@GM", GameMaster);
+		Prefab(s_VehiclePlayPath + "Bone" + ZpFactory.m_ConstDefaultBodyPartsIndex, PlayBone);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabGameUI", GameUI);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabIngame_Pause", PausePopup);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabRaceResult", RaceResult);
+		foreach (int face in ZpFactory.ms_ArrayFace_CHARACTER)
+		{
+			Prefab(s_VehiclePlayPath + "Bone" + face, () => Animated("Bone"));
+		}
+		foreach (string item in TableColumn("Table/cs_DefaultVehicle", "i_DefaultMuffler"))
+		{
+			Prefab(s_VehiclePlayPath + "Item" + item, () => Muffler("Item" + item));
+		}
+	}
+
+	// A racer's place on the grid: two abreast on the first segment, past the line.
+	private static Vector3 GridPosition(int slot)
+	{
+		return new Vector3(slot % 2 == 0 ? -3f : 3f, 0.5f, 40f - 5f * slot);
+	}
+
+	// The objects of a track that the race finds by type: the track system with its road, as the
+	// editor bakes it (MakeTrackData), and the start camera with its shots.
+	private static void TrackObjects()
+	{
+		GameObject track = new GameObject("@TrackSystem");
+		ZpTrackSystem system = track.AddComponent<ZpTrackSystem>();
+		ZpRoadInfo road = Child("MainRoad", track).AddComponent<ZpRoadInfo>();
+		road.m_MainRoad = true;
+		road.m_TrackSystem = system;
+		road.m_NumOfSegs = s_TrackCorners.Length;
+		road.m_RoadPlanes = new ZpRoadPlane[s_TrackCorners.Length];
+		for (int i = 0; i < s_TrackCorners.Length; i++)
+		{
+			road.m_RoadPlanes[i] = RoadPlane("Road" + i, road.gameObject, s_TrackCorners[i], s_TrackCorners[(i + 1) % s_TrackCorners.Length]);
+		}
+		system.MakeTrackData();
+		system.MakeTrackPostData();
+
+		// The computer drivers' paths: each set holds a point for each segment of the road.
+		GameObject wayPoints = Root("@WayPoint");
+		wayPoints.AddComponent<ZpWayPointManager>();
+		for (int set = 0; set < (int)ZpWayPointManager.SET.S_MAX; set++)
+		{
+			GameObject path = Child(((ZpWayPointManager.SET)set).ToString(), wayPoints);
+			foreach (ZpRoadPlane plane in road.m_RoadPlanes)
+			{
+				Child("WP" + plane.name, path);
+			}
+		}
+		wayPoints.SetActive(true);
+
+		GameObject cameras = Root("@StartCamera");
+		ZpStartCameraControl startCamera = cameras.AddComponent<ZpStartCameraControl>();
+		startCamera.m_CameraFullShot = Child("FullShot", cameras).AddComponent<Camera>();
+		Shot("Camera_First", startCamera.m_CameraFullShot.gameObject).AddClip(ShotClip(), "Camera_First2");
+		startCamera.m_ArrayAnimation = new Animation[ZpWaitingRoom.MAX_PLAYER];
+		startCamera.m_ArrayAnimationCareer = new Animation[1];
+		for (int i = 0; i < startCamera.m_ArrayAnimation.Length; i++)
+		{
+			startCamera.m_ArrayAnimation[i] = Shot("Slot" + i, cameras);
+		}
+		startCamera.m_ArrayAnimationCareer[0] = Shot("Career", cameras);
+		cameras.SetActive(true);
+	}
+
+	// A straight segment from one corner to the next: a strip of two rows of two vertices.
+	private static ZpRoadPlane RoadPlane(string name, GameObject road, Vector3 from, Vector3 to)
+	{
+		GameObject go = Child(name, road);
+		Vector3 side = Vector3.Cross(Vector3.up, to - from).normalized * c_TrackHalfWidth;
+		Mesh mesh = new Mesh();
+		mesh.vertices = new Vector3[] { from - side, from + side, to - side, to + side };
+		mesh.normals = new Vector3[] { Vector3.up, Vector3.up, Vector3.up, Vector3.up };
+		go.AddComponent<MeshFilter>().sharedMesh = mesh;
+		go.layer = ZpGameGlobals.m_LayerRoad;
+		return go.AddComponent<ZpRoadPlane>();
+	}
+
+	// A camera shot: its camera, and its animation whose clip runs half a second.
+	private static Animation Shot(string name, GameObject parent)
+	{
+		GameObject go = Child(name, parent);
+		go.AddComponent<Camera>().enabled = false;
+		Animation animation = go.AddComponent<Animation>();
+		animation.clip = ShotClip();
+		animation.clip.name = name;
+		animation.AddClip(animation.clip, name);
+		return animation;
+	}
+
+	private static AnimationClip ShotClip()
+	{
+		AnimationClip clip = new AnimationClip();
+		clip.length = 0.5f;
+		return clip;
+	}
+
+	// The racing model of a vehicle: the bone with the clips that ZpVehicleAnimation switches
+	// between when a drift ends, the nodes that ZpFactory puts the parts on and
+	// ZpVehicleBase.SetupStructure finds, and a wheel at each corner (a tire with its mesh).
+	private static GameObject PlayBone()
+	{
+		GameObject bone = Animated("Bone", "DrivingNormal", "DriftNormal");
+		GameObject main = Child("MainRoot", bone);
+		Child("BodyKeyRoot", Child("BodyRoot", main));
+		Child("Avatar_Root", main);
+		Child("Collision", main).AddComponent<BoxCollider>();
+		foreach (string corner in new string[] { "FL", "FR", "RL", "RR" })
+		{
+			GameObject disk = Child("DiscBrake" + corner, main);
+			disk.transform.localPosition = new Vector3(corner[1] == 'L' ? -0.6f : 0.6f, 0.26f, corner[0] == 'F' ? 0.8f : -0.8f);
+			Child("Mesh", Child("Tire", disk)).AddComponent<MeshRenderer>();
+		}
+		foreach (string side in new string[] { "L", "Z", "R" })
+		{
+			Child("M_Muffler_" + side + "1", main);
+		}
+		return bone;
+	}
+
+	// The race master with the prefabs it puts in the race (the race camera, the item pool, the
+	// music) and the computer drivers of an offline race (the AI rows of the item table).
+	private static GameObject GameMaster()
+	{
+		ZpGameMaster gm = PrefabBuilder.New<ZpGameMaster>("@GM");
+		gm.m_PrefabRaceCamera = new GameObject("RaceCamera", typeof(Camera), typeof(AudioListener), typeof(ZVehicleCamera), typeof(ZpSoundController));
+		gm.m_PrefabItemPool = ItemPool();
+		gm.m_PrefabBGM = new GameObject("BGM");
+		gm.m_Array_STANDALONE_AI_ID = new int[] { 1, 2, 3 };
+		return gm.gameObject;
+	}
+
+	// The race's screen: its camera, the HUD (ZpGUI_RacingItem) with its panels and messages, and
+	// the touch controls of the default layout (a held handle on the right) with the pause button.
+	private static GameObject GameUI()
+	{
+		ZpGUI_RacingItem hud = PrefabBuilder.New<ZpGUI_RacingItem>("prefabGameUI");
+		GameObject go = hud.gameObject;
+		UICameraChild(go);
+		hud.m_LeftPanel = MovePanel<ZpGUILeftPanel>("m_LeftPanel", go).gameObject;
+		hud.m_RightPanel = MovePanel<ZpGUIRightPanel>("m_RightPanel", go).gameObject;
+		hud.m_RightPanelNew = MovePanel<ZpGUIRightPanel>("m_RightPanelNew", go).gameObject;
+		hud.Navigation = Navigation("Navigation", go);
+		hud.NavigationLeft = Navigation("NavigationLeft", go);
+		hud.NavigationRight = Navigation("NavigationRight", go);
+		hud.m_LapMessage = Child("m_LapMessage", go).AddComponent<UISprite>().gameObject;
+		hud.m_AutoDriveMessage = Child("m_AutoDriveMessage", go).AddComponent<UISprite>().gameObject;
+		ZpRetire retire = Child("m_RetireMessage", go).AddComponent<ZpRetire>();
+		retire.m_RetireCount = Child("m_RetireCount", retire.gameObject).AddComponent<UISprite>().gameObject;
+		hud.m_RetireMessage = PrefabBuilder.Fill(retire).gameObject;
+		hud.m_PuzzleGetMessage = Child("m_PuzzleGetMessage", go);
+		Child("Sprite", hud.m_PuzzleGetMessage).AddComponent<UISprite>();
+		Child("Label", hud.m_PuzzleGetMessage).AddComponent<UILabel>().font = PrefabBuilder.Font();
+		PrefabBuilder.Fill(hud, "m_ObjectItemButton", "m_ButtonConsumeFirst");
+		PrefabBuilder.Fill(hud.m_LeftPanel.GetComponent<ZpGUILeftPanel>());
+		PrefabBuilder.Fill(hud.m_RightPanel.GetComponent<ZpGUIRightPanel>());
+		PrefabBuilder.Fill(hud.m_RightPanelNew.GetComponent<ZpGUIRightPanel>());
+		Child("Sprite", hud.m_Warning.gameObject).AddComponent<UISprite>();
+		Child("Picture", hud.m_Warning.gameObject).AddComponent<UITexture>();
+
+		TouchManager touch = PrefabBuilder.New<TouchManager>("TouchRightHeld");
+		touch.transform.parent = go.transform;
+		touch.m_ObjectItemUse = new GameObject[2];
+		touch.m_ObjectConsume1 = Child("m_ObjectConsume1", touch.gameObject);
+		touch.m_ObjectConsume1.AddComponent<Animation>().clip = ShotClip();
+		PrefabBuilder.Fill(touch.m_ObjectConsume1.AddComponent<ZpItemButtonConsume>());
+		Child("DriftRight_Btn", touch.gameObject).AddComponent<UIImageButton>();
+		PrefabBuilder.Fill(touch);
+		touch.m_SpriteGauge.atlas = Atlas();
+		touch.m_SpriteGauge.spriteName = "Gauge";
+		Child("Sprite", touch.m_PauseBtn).AddComponent<UISprite>();
+		Child("Sprite", touch.m_AutoBtn).AddComponent<UISprite>();
+		PrefabBuilder.Button(touch.m_PauseBtn, touch.gameObject, "PressButton_Pause");
+		PrefabBuilder.Button(touch.m_AutoBtn, touch.gameObject, "PressButton_Auto");
+		ZpTouchScreenSetting setting = go.AddComponent<ZpTouchScreenSetting>();
+		setting.m_RacingItem = hud;
+		setting.m_InstrumentPanel = hud.m_RightPanel.GetComponent<ZpGUIRightPanel>();
+		setting.m_ArrayTouchScreenType = new TouchManager[] { null, null, null, touch };
+		return go;
+	}
+
+	// The pause pop-up: continue (its close), race again and leave the race.
+	private static GameObject PausePopup()
+	{
+		ZpPauseGamePopup pause = PrefabBuilder.Fill(PrefabBuilder.New<ZpPauseGamePopup>("prefabIngame_Pause"));
+		GameObject go = pause.gameObject;
+		PrefabBuilder.Button(Child("ContinueBtn", go), go, "PressButton_Close");
+		PrefabBuilder.Button(pause.m_btnRetry.gameObject, go, "PressButton_RetryRace");
+		PrefabBuilder.Button(pause.m_btnExit.gameObject, go, "PressButton_ExitRace");
+		return go;
+	}
+
+	// The result screen: a row for each racer, the rewards, and the time attack's records.
+	private static GameObject RaceResult()
+	{
+		ZpGUIRaceResult result = PrefabBuilder.New<ZpGUIRaceResult>("prefabRaceResult");
+		result.Slot = new ZpGUIRaceResultRankSlot[ZpWaitingRoom.MAX_PLAYER];
+		result.m_ArrayArrow = new UISprite[ZpWaitingRoom.MAX_PLAYER];
+		result.m_ArrayLabelBonusRate = new UILabel[2];
+		result.m_Tropy = Child("m_Tropy", result.gameObject).AddComponent<ZpGUITropy>();
+		result.m_Tropy._ArrayTropy = new GameObject[ZpWaitingRoom.MAX_PLAYER];
+		PrefabBuilder.Fill(result.m_Tropy);
+		return PrefabBuilder.Fill(result).gameObject;
+	}
+
+	// A panel that slides in and out by its anchor's margin.
+	private static T MovePanel<T>(string name, GameObject parent) where T : ZpGUIMovePanel
+	{
+		GameObject go = Child(name, parent);
+		go.AddComponent<ZpUIAnchor>();
+		return go.AddComponent<T>();
+	}
+
+	// The mini map: the player's mark, a mark for each other racer and the ghost's.
+	private static ZpNavigation Navigation(string name, GameObject parent)
+	{
+		ZpNavigation navigation = Child(name, parent).AddComponent<ZpNavigation>();
+		navigation.m_MoveRoot = MovePanel<ZpGUIMovePanel>("m_MoveRoot", navigation.gameObject);
+		navigation.m_ArrayOtherObject = new ZpNavigationItem_Other[ZpWaitingRoom.MAX_PLAYER - 1];
+		return PrefabBuilder.Fill(navigation);
+	}
+
+	// A blank atlas: each sprite name it is asked for is a blank one-pixel sprite.
+	private static UIAtlas Atlas()
+	{
+		return (UIAtlas)Resources.Load("Atlases/Blank", typeof(UIAtlas));
+	}
+
+	// The pool of the race items, one prefab for each BMItemType in its order.
+	private static GameObject ItemPool()
+	{
+		System.Type[] items =
+		{
+			typeof(ZpItemNitro), typeof(ZpItemMissile), typeof(ZpItemHammer), typeof(ZpItemIceBall), typeof(ZpItemTurtle), typeof(ZpItemGuard), typeof(ZpItemBanana),
+			typeof(ZpItemWarp), typeof(ZpItemThunder), typeof(ZpItemPaint), typeof(ZpItemDragonRush), typeof(ZpItemGodShield), typeof(ZpItemBallon), typeof(ZpItemMagneticField),
+		};
+		ZpItemPool pool = PrefabBuilder.New<ZpItemPool>("ItemPool");
+		pool.m_ArrayPrefabItem = System.Array.ConvertAll(items, item => new GameObject(item.Name, item));
+		return pool.gameObject;
+	}
+}
