@@ -111,12 +111,14 @@ public static partial class Scenes
 		return clip;
 	}
 
-	// The racing model of a vehicle: the bone with the clips that ZpVehicleAnimation switches
-	// between when a drift ends, the nodes that ZpFactory puts the parts on and
-	// ZpVehicleBase.SetupStructure finds, and a wheel at each corner (a tire with its mesh).
+	// The racing model of a vehicle: the bone with its sync (the race's network and ghost frames),
+	// the clips that ZpVehicleAnimation switches between when a drift ends, the nodes that
+	// ZpFactory puts the parts on and ZpVehicleBase.SetupStructure finds, and a wheel at each
+	// corner (a tire with its mesh).
 	private static GameObject PlayBone()
 	{
 		GameObject bone = Animated("Bone", "DrivingNormal", "DriftNormal");
+		bone.AddComponent<ZpVehicleSync>();
 		GameObject main = Child("MainRoot", bone);
 		Child("BodyKeyRoot", Child("BodyRoot", main));
 		Child("Avatar_Root", main);

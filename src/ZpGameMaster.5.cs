@@ -311,6 +311,18 @@ public partial class ZpGameMaster : ZpGM
 		NextState();
 	}
 
+	// The start booster's timing: the seconds from the start signal, which comes when the count
+	// drops below 1, m_StartCount + 1 seconds into it; negative while the count runs.
+	private IEnumerator CoroutineStartSignal()
+	{
+		float ACountStart = Time.time;
+		while((int)m_eState <= (int)GameState.ON_GAME)
+		{
+			m_StartSignalTime = Time.time - ACountStart - (m_StartCount + 1);
+			yield return null;
+		}
+	}
+
 	private IEnumerator ON_GAME_SPEED_STATE()
 	{
 		m_TimeStartRace = Time.realtimeSinceStartup;

@@ -614,13 +614,17 @@ public partial class ZpGameMaster : ZpGM {
 			m_ModePostfix = SolleNixMode.ITEM.ToString();
 			break;
 		case SolleNixMode.LEAGUE_SPEED:
+		case SolleNixMode.GRANDPRIX_SPEED:
 			m_ModePostfix = SolleNixMode.SPEED.ToString();
+			break;
+		case SolleNixMode.GRANDPRIX_ITEM:
+			m_ModePostfix = SolleNixMode.ITEM.ToString();
 			break;
 		}
 
 		// The method is looked up by name on this class, so Start_, FixedUpdate_ and Update_ plus
 		// the postfix must exist with the delegate's signature, or CreateDelegate throws and Start
-		// stops here. LEAGUE_ITEM and LEAGUE_SPEED reuse the ITEM and SPEED routines.
+		// stops here. The league and grand prix modes reuse the ITEM and SPEED routines.
 		m_Delegate_START		= (Delegate_START)Delegate.CreateDelegate(typeof(Delegate_START),this,"Start_" + m_ModePostfix);
 		m_Delegate_FIXEDUPDATE	= (Delegate_FIXEDUPDATE)Delegate.CreateDelegate(typeof(Delegate_FIXEDUPDATE),this,"FixedUpdate_" + m_ModePostfix);	
 		m_Delegate_UPDATE		= (Delegate_UPDATE)Delegate.CreateDelegate(typeof(Delegate_UPDATE),this,"Update_" + m_ModePostfix);

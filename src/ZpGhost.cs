@@ -30,6 +30,15 @@ public class ZpGhost
 		m_ListRecording.Add(new ZpGhostDataUnit(InSyncData, InStateData));
 	}
 
+	/// <summary>
+	/// A new run: the frames recorded from here on replace any unsaved ones.
+	/// </summary>
+	public void startRecording()
+	{
+		m_ListRecording = new List<ZpGhostDataUnit>();
+		m_IsRecording = true;
+	}
+
 	public void endRecording(float InRecordTime)
 	{
 		m_IsRecording = false;
