@@ -92,12 +92,18 @@ public static partial class Scenes
 		return go.AddComponent<ZpRoadPlane>();
 	}
 
-	// A camera shot: its camera, and its animation whose clip runs half a second.
+	// A camera shot: its camera, and its animation.
 	private static Animation Shot(string name, GameObject parent)
 	{
-		GameObject go = Child(name, parent);
-		go.AddComponent<Camera>().enabled = false;
-		Animation animation = go.AddComponent<Animation>();
+		Animation animation = Clip(name, parent);
+		animation.gameObject.AddComponent<Camera>().enabled = false;
+		return animation;
+	}
+
+	// An animation whose clip, named after it, runs half a second.
+	private static Animation Clip(string name, GameObject parent)
+	{
+		Animation animation = Child(name, parent).AddComponent<Animation>();
 		animation.clip = ShotClip();
 		animation.clip.name = name;
 		animation.AddClip(animation.clip, name);
@@ -183,6 +189,12 @@ public static partial class Scenes
 		touch.m_ObjectConsume1.AddComponent<Animation>().clip = ShotClip();
 		PrefabBuilder.Fill(touch.m_ObjectConsume1.AddComponent<ZpItemButtonConsume>());
 		Child("DriftRight_Btn", touch.gameObject).AddComponent<UIImageButton>();
+		touch.m_ObjectStartBooster = Child("m_ObjectStartBooster", touch.gameObject);
+		touch.m_ObjectStartBooster.AddComponent<UIImageButton>();
+		touch.m_ButtonFireBooster = Child("m_ButtonFireBooster", touch.gameObject).AddComponent<UIImageButton>();
+		Child("Sprite", touch.m_ButtonFireBooster.gameObject).AddComponent<UISprite>();
+		touch.m_AnimGetNitro = Clip("m_AnimGetNitro", touch.gameObject);
+		touch.m_AnimGaugeFull = Clip("m_AnimGaugeFull", touch.gameObject);
 		PrefabBuilder.Fill(touch);
 		touch.m_SpriteGauge.atlas = Atlas();
 		touch.m_SpriteGauge.spriteName = "Gauge";
@@ -218,7 +230,31 @@ public static partial class Scenes
 		result.m_Tropy = Child("m_Tropy", result.gameObject).AddComponent<ZpGUITropy>();
 		result.m_Tropy._ArrayTropy = new GameObject[ZpWaitingRoom.MAX_PLAYER];
 		PrefabBuilder.Fill(result.m_Tropy);
+		result.m_TimeAttack = TimeAttackResult(result.gameObject);
 		return PrefabBuilder.Fill(result).gameObject;
+	}
+
+	// The time attack's records: the run's and the best time, the track's top three (each row in a
+	// panel of its own that fades in), and the buttons that race again or leave.
+	private static ZpGUIRaceResultTimeAttack TimeAttackResult(GameObject parent)
+	{
+		ZpGUIRaceResultTimeAttack timeAttack = Child("m_TimeAttack", parent).AddComponent<ZpGUIRaceResultTimeAttack>();
+		int ranks = (int)ZpGUIRaceResultTimeAttack.RANK.THIRD + 1;
+		timeAttack.m_ArrayRankRecord = new GameObject[ranks];
+		for (int i = 0; i < ranks; i++)
+		{
+			timeAttack.m_ArrayRankRecord[i] = Child("m_ArrayRankRecord" + i, Child("Rank" + i, timeAttack.gameObject));
+		}
+		timeAttack.m_ArrayRankRecordRotation = new GameObject[ranks];
+		timeAttack.m_ArrayRankLabelName = new UILabel[ranks];
+		timeAttack.m_ArrayRankLabelRecordTime = new UILabel[ranks];
+		timeAttack.m_ArrayTransformRank = new Transform[ranks];
+		timeAttack.m_RenewalObj = Child("m_RenewalObj", timeAttack.gameObject);
+		timeAttack.m_RenewalObj.AddComponent<UIPanel>();
+		PrefabBuilder.Fill(timeAttack);
+		PrefabBuilder.Button(timeAttack.m_RetryBtn, timeAttack.gameObject, "PressButton_Retry");
+		PrefabBuilder.Button(timeAttack.m_QuitBtn, timeAttack.gameObject, "PressButton_Quit");
+		return timeAttack;
 	}
 
 	// A panel that slides in and out by its anchor's margin.

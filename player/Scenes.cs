@@ -39,7 +39,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialSystem", () => PrefabBuilder.Build<ZpTutorialSystem>("prefabTutorialSystem"));
 		RegisterLobby();
 		RegisterRace();
-		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabWaitingRoom", () => new GameObject("prefabWaitingRoom", typeof(ZpWaitingRoom)));
+		RegisterRaceWayIn();
 	}
 
 	// Each scene entered is told on one line, before its objects wake.

@@ -46,11 +46,12 @@ public class ZpGhost
 	}
 
 	/// <summary>
-	/// The recorded run becomes the ghost when it has frames and beats the saved one.
+	/// The recorded run becomes the ghost when it has frames and a time (a run left before the
+	/// goal has none) that beats the saved one.
 	/// </summary>
 	public void save()
 	{
-		if (m_ListRecording.Count > 0 && (!isLoaded() || m_RecordTime < m_GhostTime))
+		if (m_ListRecording.Count > 0 && m_RecordTime > 0f && (!isLoaded() || m_RecordTime < m_GhostTime))
 		{
 			m_ListGhost = m_ListRecording;
 			m_GhostTime = m_RecordTime;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -47,6 +48,92 @@ namespace Game.Tests
                     Assert.Equal("CAREER_" + track, typeof(ZpGameMaster).GetField("m_ModePostfix", Private).GetValue(gm));
                 }
             }
+        }
+
+        // Offline any mode's room starts the standalone race: the track loads, the race master
+        // and the HUD start, the count ends and the racing state runs; leaving it through the
+        // pause pop-up finishes the racers still driving and the result screen shows the player's
+        // time and rank, then goes back to the lobby.
+        [Fact]
+        public void OfflineRaceRunsThroughItsCountAndLeavingShowsTheResultThenTheLobby()
+        {
+            using (StartTests.Start start = new StartTests.Start(true))
+            {
+                ZpGUIRaceResult result = Race(start, new[] { "Press OnClick" }, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_Personal_WithTogether" }, SolleNixMode.STANDALONE);
+
+                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
+                ZpGUIRaceResultRankSlot row = result.Slot[local.m_FinalRank - 1];
+                Assert.Equal(local.m_NickName, row.Name.text);
+                Assert.Equal(ZpUtility.RecordTimeToString(local.m_FinalRecord), row.Point.text);
+                Assert.True(local.m_FinalRecord >= 3f);
+                Assert.Equal(ZpGameGlobals.m_ScriptGM.CountVehicles(), result.Slot.Count(slot => slot.Name.text != string.Empty));
+                start.Drive(new string[0], StartTests.IsInLobby, 1200);
+            }
+        }
+
+        // Online the practice room's time attack waits for the server's load and count, records
+        // the player's run as the ghost while it races (until the result closes the run), and its
+        // result is the time attack's; its quit button leaves the race for the waiting room.
+        [Fact]
+        public void OnlineTimeAttackRacesAfterTheServersCountAndQuitsToTheWaitingRoom()
+        {
+            using (StartTests.Start start = new StartTests.Start(false))
+            {
+                ZpGUIRaceResult result = Race(start, StartTests.OnlineLogin, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_TimeAttack" }, SolleNixMode.TIMEATTACK);
+
+                Assert.True(result.m_TimeAttack.gameObject.activeSelf);
+                Assert.Equal("Track 01", result.m_TimeAttack.m_LabelTrackName.text);
+                Assert.False(ZpGhost.getInstance().isRecording());
+                foreach (C2SPacketEnum request in new[] { C2SPacketEnum.CMD_PacketCSRqCreatePracticeGameRoom, C2SPacketEnum.CMD_PacketCSRqStartGame, C2SPacketEnum.CMD_PacketCSNtLoadDone, C2SPacketEnum.CMD_PacketCSNtWaitCountdown })
+                {
+                    Assert.Contains(request + " -> ", start.Log);
+                }
+                start.Drive(new[] { "m_QuitBtn OnClick" }, () => Application.loadedLevelName == "031_WaitingRoom", 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSNtExitRace + " -> ", start.Log);
+            }
+        }
+
+        // The tutorial race (the mode select as the play tutorial opens it) steers itself, waits
+        // for no server, and ends like the offline race.
+        [Fact]
+        public void OnlineTutorialRaceSteersItselfAndLeavingShowsTheResultThenTheLobby()
+        {
+            using (StartTests.Start start = new StartTests.Start(false))
+            {
+                ZpGUIRaceResult result = Race(start, StartTests.OnlineLogin, new[] { "ZpMainMenuScene TutorialGameSelectShow", "ZpGameModeSelect PressButton_Personal_WithTogether" }, SolleNixMode.TUTORIAL);
+
+                Assert.True(result.m_MultiMode.activeSelf);
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSNtLoadDone + " -> ", start.Log);
+                start.Drive(new string[0], () => Application.loadedLevelName == "030_MainMenuScene", 1200);
+            }
+        }
+
+        // From the lobby through the mode select and the room's start to the race, which races
+        // for three seconds (a time attack recording its ghost), then is left through the pause
+        // pop-up up to its result screen.
+        private static ZpGUIRaceResult Race(StartTests.Start start, string[] login, string[] modeSelect, SolleNixMode raceMode)
+        {
+            start.Drive(login.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+            start.Drive(modeSelect.Concat(new[] { "ZpWaitingRoom PressButtonStartGame" }), () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 3000);
+            ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
+            Assert.Equal(raceMode, gm.GetGameMode());
+            Assert.Equal(raceMode == SolleNixMode.TUTORIAL, gm.IsEnableAutoFullSteer());
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<ZpGUI_RacingItem>());
+            Assert.Contains(gm.m_dicVehicles.Values, vehicle => vehicle.IsVehicleLocal());
+            start.Drive(new string[0], () => gm.GetRaceTime() >= 3f, 300);
+            Assert.True(gm.IsOnGame());
+            Assert.Equal(raceMode == SolleNixMode.TIMEATTACK, ZpGhost.getInstance().isRecording());
+
+            start.Drive(new[] { "m_PauseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpPauseGamePopup>().IsClosePossible(), 300);
+            // The result screen shows one of its panels, the time attack's or the other modes'.
+            ZpGUI_RacingItem hud = UnityEngine.Object.FindObjectOfType<ZpGUI_RacingItem>();
+            Func<ZpGUIRaceResult> result = () => hud.m_RaceResult != null ? hud.m_RaceResult.GetComponent<ZpGUIRaceResult>() : null;
+            start.Drive(new[] { "m_btnExit OnClick" }, () => result() != null && result().gameObject.activeSelf && result().m_MultiMode.activeSelf != result().m_TimeAttack.gameObject.activeSelf, 900);
+            foreach (string script in new[] { "ZpGameMaster", "ZpVehicle", "ZpGUI", "TouchManager", "ZpTrackSystem", "ZpRoadPlane" })
+            {
+                Assert.DoesNotContain(" at " + script, start.Log);
+            }
+            return result();
         }
 
         private static void AssertBinds(ZpGameMaster gm, string initialize)
