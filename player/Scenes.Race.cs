@@ -34,10 +34,21 @@ public static partial class Scenes
 		return new Vector3(slot % 2 == 0 ? -3f : 3f, 0.5f, 40f - 5f * slot);
 	}
 
-	// The objects of a track that the race finds by type: the track system with its road, as the
-	// editor bakes it (MakeTrackData), and the start camera with its shots.
+	// The objects of a track: the level's item boxes, a row across the first segment ahead of the
+	// grid; the track system with its road, as the editor bakes it (MakeTrackData); the computer
+	// drivers' way points; and the start camera with its shots.
 	private static void TrackObjects()
 	{
+		GameObject itemBoxes = new GameObject("@LevelItemBox");
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject box = Child("ItemBox" + i, itemBoxes);
+			box.transform.position = new Vector3(-7.5f + 5f * i, 1f, 120f);
+			box.AddComponent<BoxCollider>().isTrigger = true;
+			box.AddComponent<MeshRenderer>();
+			box.AddComponent<ZpTriggerItemBox>();
+		}
+
 		GameObject track = new GameObject("@TrackSystem");
 		ZpTrackSystem system = track.AddComponent<ZpTrackSystem>();
 		ZpRoadInfo road = Child("MainRoad", track).AddComponent<ZpRoadInfo>();
@@ -52,7 +63,7 @@ public static partial class Scenes
 		system.MakeTrackData();
 		system.MakeTrackPostData();
 
-		// The computer drivers' paths: each set holds a point for each segment of the road.
+		// Each set of way points holds a point for each segment of the road.
 		GameObject wayPoints = Root("@WayPoint");
 		wayPoints.AddComponent<ZpWayPointManager>();
 		for (int set = 0; set < (int)ZpWayPointManager.SET.S_MAX; set++)

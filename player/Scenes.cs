@@ -189,8 +189,8 @@ public static partial class Scenes
 	}
 
 	// A track: the start points and the level's item boxes that ZpGameMaster finds by name
-	// (m_NameStartPoints, m_NameAStartPoint, m_NameLevelItemBox); the game master itself comes from
-	// the loader (Resources.Load("@GM")).
+	// (m_NameStartPoints, m_NameAStartPoint, m_NameLevelItemBox), and the track's objects
+	// (Scenes.Race.cs); the game master itself comes from the loader (Resources.Load("@GM")).
 	private static void TrackScene()
 	{
 		GameObject startPoints = new GameObject("@StartPointRoot");
@@ -199,7 +199,6 @@ public static partial class Scenes
 		{
 			Child("@StartPoint" + i, startPoint).transform.position = GridPosition(i);
 		}
-		new GameObject("@LevelItemBox");
 		TrackObjects();
 	}
 

@@ -108,10 +108,51 @@ namespace Game.Tests
             }
         }
 
+        // Driven along the road (the physics stand-in moves no kart, so the test moves it), the
+        // player's laps count at the line and the last one is the goal: the player finishes first,
+        // the computer drivers after it in their order, and the result shows the player's record
+        // at the top.
+        [Fact]
+        public void OfflineRaceDrivenToTheGoalRanksThePlayerFirstWithItsRecord()
+        {
+            using (StartTests.Start start = new StartTests.Start(true))
+            {
+                ZpGameMaster gm = EnterRace(start, new[] { "Press OnClick" }, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_Personal_WithTogether" }, SolleNixMode.STANDALONE);
+                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
+                // Steps longer than the road is wide leave each segment at its corner.
+                for (int frame = 0; frame < 600 && gm.IsOnGame(); frame++)
+                {
+                    Vector3 normal;
+                    local.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(local.gameObject, 25f, out normal) + normal * 0.5f;
+                    EngineHost.Frame();
+                }
+                Assert.Equal(ZpGameMaster.GameState.GOAL_IN, gm.GetGameState());
+                Assert.Equal(gm.m_TotalLaps, ZpGameGlobals.m_ScriptTrackM.GetLapCount(local.gameObject));
+
+                ZpGUIRaceResult result = Result(start, new string[0]);
+                Assert.Equal(1, local.m_FinalRank);
+                Assert.Equal(local.m_NickName, result.Slot[0].Name.text);
+                Assert.Equal(ZpUtility.RecordTimeToString(local.m_FinalRecord), result.Slot[0].Point.text);
+                Assert.Equal(new[] { 2, 3, 4 }, gm.m_dicVehicles.Values.Where(vehicle => !vehicle.IsVehicleLocal()).Select(vehicle => vehicle.m_FinalRank).OrderBy(rank => rank));
+            }
+        }
+
         // From the lobby through the mode select and the room's start to the race, which races
         // for three seconds (a time attack recording its ghost), then is left through the pause
         // pop-up up to its result screen.
         private static ZpGUIRaceResult Race(StartTests.Start start, string[] login, string[] modeSelect, SolleNixMode raceMode)
+        {
+            ZpGameMaster gm = EnterRace(start, login, modeSelect, raceMode);
+            start.Drive(new string[0], () => gm.GetRaceTime() >= 3f, 300);
+            Assert.True(gm.IsOnGame());
+            Assert.Equal(raceMode == SolleNixMode.TIMEATTACK, ZpGhost.getInstance().isRecording());
+
+            start.Drive(new[] { "m_PauseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpPauseGamePopup>().IsClosePossible(), 300);
+            return Result(start, new[] { "m_btnExit OnClick" });
+        }
+
+        // The race master with the player's kart and the HUD, in the racing state.
+        private static ZpGameMaster EnterRace(StartTests.Start start, string[] login, string[] modeSelect, SolleNixMode raceMode)
         {
             start.Drive(login.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
             start.Drive(modeSelect.Concat(new[] { "ZpWaitingRoom PressButtonStartGame" }), () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 3000);
@@ -120,15 +161,16 @@ namespace Game.Tests
             Assert.Equal(raceMode == SolleNixMode.TUTORIAL, gm.IsEnableAutoFullSteer());
             Assert.NotNull(UnityEngine.Object.FindObjectOfType<ZpGUI_RacingItem>());
             Assert.Contains(gm.m_dicVehicles.Values, vehicle => vehicle.IsVehicleLocal());
-            start.Drive(new string[0], () => gm.GetRaceTime() >= 3f, 300);
-            Assert.True(gm.IsOnGame());
-            Assert.Equal(raceMode == SolleNixMode.TIMEATTACK, ZpGhost.getInstance().isRecording());
+            return gm;
+        }
 
-            start.Drive(new[] { "m_PauseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpPauseGamePopup>().IsClosePossible(), 300);
-            // The result screen shows one of its panels, the time attack's or the other modes'.
+        // The race's end up to its result screen, which shows one of its panels (the time
+        // attack's or the other modes'), with no fault in the race's scripts.
+        private static ZpGUIRaceResult Result(StartTests.Start start, string[] lines)
+        {
             ZpGUI_RacingItem hud = UnityEngine.Object.FindObjectOfType<ZpGUI_RacingItem>();
             Func<ZpGUIRaceResult> result = () => hud.m_RaceResult != null ? hud.m_RaceResult.GetComponent<ZpGUIRaceResult>() : null;
-            start.Drive(new[] { "m_btnExit OnClick" }, () => result() != null && result().gameObject.activeSelf && result().m_MultiMode.activeSelf != result().m_TimeAttack.gameObject.activeSelf, 900);
+            start.Drive(lines, () => result() != null && result().gameObject.activeSelf && result().m_MultiMode.activeSelf != result().m_TimeAttack.gameObject.activeSelf, 900);
             foreach (string script in new[] { "ZpGameMaster", "ZpVehicle", "ZpGUI", "TouchManager", "ZpTrackSystem", "ZpRoadPlane" })
             {
                 Assert.DoesNotContain(" at " + script, start.Log);
