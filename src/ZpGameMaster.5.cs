@@ -829,42 +829,15 @@ public partial class ZpGameMaster : ZpGM
 		NextState();
 	}
 
+	// The practice race's, with the random items and the pause button.
 	private IEnumerator ON_GAME_STANDALONE_STATE()
 	{
-		m_TimeStartRace = Time.realtimeSinceStartup;
-		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 4);
-
-		foreach(ZpVehicleBase Avehicle in m_dicVehicles.Values)
-		{
-			if(Avehicle)
-			{
-				Avehicle.m_OnDriving = true;
-				Avehicle.ActiveSideBreak(false);
-				Avehicle.rigidbody.useGravity = true;
-			}
-		}
-
-		ZpGameGlobals.GetVehicleLOCAL().m_RigidBody.useGravity = true;
-		ZpGameGlobals.GetVehicleLOCAL().EnableInputAll(true);
-		ZpGameGlobals.GetVehicleLOCAL().EnableSteer(true);
-		ZpGameGlobals.GetVehicleLOCAL().EnableThrottle(true);
-		ZpGameGlobals.GetVehicleLOCAL().StartBoosterOnItemMode();
-		ZpGameGlobals.GetVehicleLOCAL().SetFreeDriftButtonState();
 		ZpEventListener.Broadcast("EVENT_GUI_RANDOMITEM_UNBLOCK");
 		ZpEventListener.Broadcast("EVENT_GUI_ACTIVE_PAUSEBTN", true);
 
-		while(m_eState == GameState.ON_GAME)
-		{
-			ZpNotificationCenter.instance.PostNotification("UI_SET_SPEED", ZpGameGlobals.GetVehicleLOCAL().m_CurrentSpeedPerHour);
-			ZpNotificationCenter.instance.PostNotification("UI_SET_CUR_RANK", m_CurrentRank);
-			ZpNotificationCenter.instance.PostNotification("UI_SET_CUR_LAP", m_CurrentLap);
-
-			yield return new WaitForSeconds(m_ConstUpdateIntervalOnGame);
-		}
+		yield return StartCoroutine("ON_GAME_PRACTICE_STATE");
 
 		ZpEventListener.Broadcast("EVENT_GUI_ACTIVE_PAUSEBTN", false);
-		ZpGameGlobals.GetVehicleLOCAL().m_OnAccel = false;
-		NextState();
 	}
 
 	// The local player crossed the last line: with no server to wait for, the ending follows the
@@ -895,16 +868,15 @@ public partial class ZpGameMaster : ZpGM
 	}
 
 	// The race is over (a goal, or the player left it): the racers still driving are finished in
-	// their current order at the current time, then the results follow. A player who asked to
-	// race again starts over instead.
+	// their current order at the current time, then the practice race's ending leads to the
+	// results. A player who asked to race again starts over instead.
 	private IEnumerator ENDING_STANDALONE_STATE()
 	{
-		ZpGameGlobals.m_ScriptCamera.EnableFinishCamera();
-
-		ZpNotificationCenter.instance.PostNotification("UI_HIDE");
-		ZpGameGlobals.GetVehicleLOCAL().RaceEndState();
-		ZpNotificationCenter.instance.PostNotification("UI_ENABLE_TOUCHHANDLER", false);
-		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 7);
+		if(m_IsNotCompletedRace && ZpGameGlobals.GetIsRetryPlay())
+		{
+			RetryGameStart();
+			yield break;
+		}
 
 		ArrayList ARankList;
 		TakeCurrentRankList(out ARankList);
@@ -917,36 +889,9 @@ public partial class ZpGameMaster : ZpGM
 			AVehicle.m_FinalRecord = GetRaceTime();
 			if(AVehicle.IsVehicleLocal())
 				m_Record = AVehicle.m_FinalRecord;
-			else if(AVehicle is ZpVehicleRemoteController)
-				((ZpVehicleRemoteController)AVehicle).Goal();
 		}
 
-		ZpNotificationCenter.instance.PostNotification("UI_SET_RETIRECOUNT", 0);
-		ZpNotificationCenter.instance.PostNotification("UI_SET_FINAL_TIME", m_Record);
-
-		yield return new WaitForSeconds(0.5f);
-
-		ZpNotificationCenter.instance.PostNotification("UI_SHOW_RACEOVER", m_IsRetired);
-		ZpInGame_BGM_Controll.RaceOver(m_IsRetired);
-
-		if(ZpGameGlobals.m_ScriptSC)
-			ZpGameGlobals.m_ScriptSC.PlaySoundFx(m_IsRetired ? SOUND_FX.SYSV_INGAME_RETIRE : SOUND_FX.SYSV_INGAME_RACEOVER);
-
-		if(m_IsRetired)
-			ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.GOAL, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), -1);
-
-		yield return new WaitForSeconds(m_StateEndRaceTime);
-
-		if(m_IsNotCompletedRace && ZpGameGlobals.GetIsRetryPlay())
-		{
-			RetryGameStart();
-			yield break;
-		}
-
-		DestroyItemBox();
-
-		SetNextState(GameState.RECORD_TIME);
-		NextState();
+		yield return StartCoroutine("ENDING_PRACTICE_STATE");
 	}
 
 	// The results come from the local ranks; the result screen goes back to the lobby when its

@@ -10,19 +10,8 @@ public partial class ZpGameMaster : ZpGM
 	// screen shows the records and saves the ghost.
 	void Start_TIMEATTACK()
 	{
-		if(!ZpGameGlobals.m_ScriptTrackM)
-			ZpLog.Error(ZpLog.E_Category.None, "ZpGameMaster - Start_TIMEATTACK : Track System is missing...");
-
-		if(ZpGlobals.PlayerM)
-			InstantiatePlayersByPlayerM();
-		else
-			IntantiatePlayersForStandAlone();
-
+		Start_SPEED();
 		InstantiateGhostPlayer();
-		ZpEventListener.Broadcast("EVNET_DESTROY_ITEMBOX");
-
-		SetNextState(GameState.CAMERA_TIME);
-		NextState();
 	}
 
 	// The saved run's vehicle: the local player's kart, replayed by time and never ranked.
@@ -107,18 +96,7 @@ public partial class ZpGameMaster : ZpGM
 	// No reward step: the result screen's own buttons race again or leave the race.
 	IEnumerator RECORD_TIME_TIMEATTACK_STATE()
 	{
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.RECORD_TIME);
-
-		yield return new WaitForEndOfFrame();
-
-		WriteRaceResults();
-
-		yield return new WaitForEndOfFrame();
-
-		if(!IsHackCondition() || m_IsRetired)
-			CheckShowResult();
-		else
-			SaveHackCountAndShutdown();
+		yield return StartCoroutine("RECORD_TIME_STANDALONE_STATE");
 	}
 	#endregion
 
@@ -127,19 +105,7 @@ public partial class ZpGameMaster : ZpGM
 	// items and waits for no server.
 	void Start_TUTORIAL()
 	{
-		if(!ZpGameGlobals.m_ScriptTrackM)
-			ZpLog.Error(ZpLog.E_Category.None, "ZpGameMaster - Start_TUTORIAL : Track System is missing...");
-
-		if(ZpGlobals.PlayerM)
-			InstantiatePlayersByPlayerM();
-		else
-			IntantiatePlayersForStandAlone();
-
-		m_OnWaitLoadDone = false;
-		m_OnWaitCountDown = false;
-
-		SetNextState(GameState.CAMERA_TIME);
-		NextState();
+		Start_ITEM();
 	}
 
 	void Update_TUTORIAL()
