@@ -40,6 +40,7 @@ public static partial class Scenes
 		RegisterLobby();
 		RegisterLobbyPopups();
 		RegisterWaitingRoom();
+		RegisterRace();
 	}
 
 	// Each scene entered is told on one line, before its objects wake.
@@ -190,17 +191,17 @@ public static partial class Scenes
 	}
 
 	// A track: the start points and the level's item boxes that ZpGameMaster finds by name
-	// (m_NameStartPoints, m_NameAStartPoint, m_NameLevelItemBox); the game master itself comes from
-	// the loader (Resources.Load("@GM")).
+	// (m_NameStartPoints, m_NameAStartPoint, m_NameLevelItemBox), and the track's objects
+	// (Scenes.Race.cs); the game master itself comes from the loader (Resources.Load("@GM")).
 	private static void TrackScene()
 	{
 		GameObject startPoints = new GameObject("@StartPointRoot");
 		GameObject startPoint = Child("StartPoint", startPoints);
 		for (int i = 0; i < ZpWaitingRoom.MAX_PLAYER; i++)
 		{
-			Child("@StartPoint" + i, startPoint);
+			Child("@StartPoint" + i, startPoint).transform.position = GridPosition(i);
 		}
-		new GameObject("@LevelItemBox");
+		TrackObjects();
 	}
 
 	// The values a table holds in a column, e.g. the track scenes that the item table names

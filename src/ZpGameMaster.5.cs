@@ -311,6 +311,18 @@ public partial class ZpGameMaster : ZpGM
 		NextState();
 	}
 
+	// The start booster's timing: the seconds from the start signal, which comes when the count
+	// drops below 1, m_StartCount + 1 seconds into it; negative while the count runs.
+	private IEnumerator CoroutineStartSignal()
+	{
+		float ACountStart = Time.time;
+		while((int)m_eState <= (int)GameState.ON_GAME)
+		{
+			m_StartSignalTime = Time.time - ACountStart - (m_StartCount + 1);
+			yield return null;
+		}
+	}
+
 	private IEnumerator ON_GAME_SPEED_STATE()
 	{
 		m_TimeStartRace = Time.realtimeSinceStartup;
@@ -815,6 +827,89 @@ public partial class ZpGameMaster : ZpGM
 		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.ACCEL_ON, ZpGameGlobals.GetVehicleLOCAL().m_GameObj);
 		
 		NextState();
+	}
+
+	// The practice race's, with the random items and the pause button.
+	private IEnumerator ON_GAME_STANDALONE_STATE()
+	{
+		ZpEventListener.Broadcast("EVENT_GUI_RANDOMITEM_UNBLOCK");
+		ZpEventListener.Broadcast("EVENT_GUI_ACTIVE_PAUSEBTN", true);
+
+		yield return StartCoroutine("ON_GAME_PRACTICE_STATE");
+
+		ZpEventListener.Broadcast("EVENT_GUI_ACTIVE_PAUSEBTN", false);
+	}
+
+	// The local player crossed the last line: with no server to wait for, the ending follows the
+	// ceremony.
+	private IEnumerator GOAL_IN_STANDALONE_STATE()
+	{
+		SetRetired(false);
+		ZpGameGlobals.GetVehicleLOCAL().RaceEndState();
+		ZpInGame_BGM_Controll.PlayGoal();
+
+		ZpNotificationCenter.instance.PostNotification("UI_SET_RETIRECOUNT", 0);
+		ZpNotificationCenter.instance.PostNotification("UI_SET_FINAL_TIME", m_Record);
+		ZpNotificationCenter.instance.PostNotification("UI_SET_CUR_RANK", -1);
+		ZpNotificationCenter.instance.PostNotification("UI_SET_CUR_LAP", m_TotalLaps - 1);
+		ZpGameGlobals.m_ScriptCamera.EnableFinishCamera();
+
+		int AFinalRank = ZpGameGlobals.GetVehicleLOCAL().m_FinalRank;
+		GoalCeremony(AFinalRank == 1, AFinalRank);
+
+		yield return new WaitForSeconds(4f);
+
+		ZpNotificationCenter.instance.PostNotification("UI_HIDE");
+		ZpNotificationCenter.instance.PostNotification("UI_ENABLE_TOUCHHANDLER", false);
+
+		if(m_eState == GameState.GOAL_IN)
+			SetNextState(GameState.ENDING);
+		NextState();
+	}
+
+	// The race is over (a goal, or the player left it): the racers still driving are finished in
+	// their current order at the current time, then the practice race's ending leads to the
+	// results. A player who asked to race again starts over instead.
+	private IEnumerator ENDING_STANDALONE_STATE()
+	{
+		if(m_IsNotCompletedRace && ZpGameGlobals.GetIsRetryPlay())
+		{
+			RetryGameStart();
+			yield break;
+		}
+
+		ArrayList ARankList;
+		TakeCurrentRankList(out ARankList);
+		foreach(ZpVehicleBase AVehicle in ARankList)
+		{
+			if(AVehicle.m_FinalRank != int.MaxValue)
+				continue;
+
+			AVehicle.m_FinalRank = m_OfflineRank++;
+			AVehicle.m_FinalRecord = GetRaceTime();
+			if(AVehicle.IsVehicleLocal())
+				m_Record = AVehicle.m_FinalRecord;
+		}
+
+		yield return StartCoroutine("ENDING_PRACTICE_STATE");
+	}
+
+	// The results come from the local ranks; the result screen goes back to the lobby when its
+	// reward step ends.
+	private IEnumerator RECORD_TIME_STANDALONE_STATE()
+	{
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 8);
+
+		yield return new WaitForEndOfFrame();
+
+		WriteRaceResults();
+
+		yield return new WaitForEndOfFrame();
+
+		if(!IsHackCondition() || m_IsRetired)
+			CheckShowResult();
+		else
+			SaveHackCountAndShutdown();
 	}
 	#endregion	//STATE_FUNCTION
 	#endregion	//STANDALONE_MODE

@@ -27,7 +27,7 @@ namespace Game.Tests
                 Assert.Equal(offline ? "Player" : "Racer", slots.SelfSlot.LabelName.text);
                 // Offline the room's other slots hold the AI players of the AI table.
                 string[] others = slots.OtherSlot.Where(slot => slot.gameObject.activeSelf).Select(slot => slot.LabelName.text).ToArray();
-                Assert.Equal(offline ? new[] { "AI Ace", "AI Bolt", "AI Comet" } : new string[0], others);
+                Assert.Equal(offline ? new[] { "Ace", "Bolt", "Comet" } : new string[0], others);
                 Assert.Equal(!offline, start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqCreateGameRoom + " -> "));
             }
         }
@@ -96,7 +96,7 @@ namespace Game.Tests
             using (Start start = EnterRoom(offline, TimeAttack))
             {
                 start.Drive(new[] { "StartButton OnClick" }, () => Application.loadedLevelName.StartsWith("Track"), 600);
-                Assert.Equal(offline ? "Track02" : "Track01", Application.loadedLevelName);
+                Assert.Equal(offline ? "Track04" : "Track01", Application.loadedLevelName);
                 Assert.Equal(!offline, start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqStartGame + " -> "));
             }
         }

@@ -1,0 +1,198 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The race (ZpGameMaster and the race's prefabs in player/Scenes.Race.cs).
+    public class RaceTests
+    {
+        private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        // Each mode binds its start and update routines by name and finds a routine for each state
+        // that NextState runs; the career binds the routines of its track's mode.
+        [Fact]
+        public void EveryModeBindsItsRoutinesAndStates()
+        {
+            EngineHost.Reset();
+            GameObject go = new GameObject("@GM");
+            go.SetActive(false);
+            ZpGameMaster gm = go.AddComponent<ZpGameMaster>();
+            foreach (SolleNixMode mode in Enum.GetValues(typeof(SolleNixMode)))
+            {
+                if (mode == SolleNixMode.NONE || mode == SolleNixMode.MAX)
+                {
+                    continue;
+                }
+                gm.m_GameMode = mode;
+                if (mode != SolleNixMode.CAREER)
+                {
+                    AssertBinds(gm, "InitializeMode");
+                    continue;
+                }
+                foreach (CareerGameMode track in Enum.GetValues(typeof(CareerGameMode)))
+                {
+                    if (track == CareerGameMode.END)
+                    {
+                        continue;
+                    }
+                    CareerStageInfo stage = new CareerStageInfo();
+                    stage.track = new CareerTrack();
+                    stage.track.trackID = new[] { 80500001 };
+                    stage.track.gameMode = new[] { track };
+                    stage.track.ResetTrackIndex();
+                    ZpSingleton<ZpCareerManager>.instance.CurrentPlayCareerInfo = stage;
+                    AssertBinds(gm, "InitializeCareerMode");
+                    Assert.Equal("CAREER_" + track, typeof(ZpGameMaster).GetField("m_ModePostfix", Private).GetValue(gm));
+                }
+            }
+        }
+
+        // Offline any mode's room starts the standalone race: the track loads, the race master
+        // and the HUD start, the count ends and the racing state runs; leaving it through the
+        // pause pop-up finishes the racers still driving and the result screen shows the player's
+        // time and rank, then goes back to the lobby.
+        [Fact]
+        public void OfflineRaceRunsThroughItsCountAndLeavingShowsTheResultThenTheLobby()
+        {
+            using (StartTests.Start start = new StartTests.Start(true))
+            {
+                ZpGUIRaceResult result = Race(start, new[] { "Press OnClick" }, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_Personal_WithTogether" }, SolleNixMode.STANDALONE);
+
+                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
+                ZpGUIRaceResultRankSlot row = result.Slot[local.m_FinalRank - 1];
+                Assert.Equal(local.m_NickName, row.Name.text);
+                Assert.Equal(ZpUtility.RecordTimeToString(local.m_FinalRecord), row.Point.text);
+                Assert.True(local.m_FinalRecord >= 3f);
+                Assert.Equal(ZpGameGlobals.m_ScriptGM.CountVehicles(), result.Slot.Count(slot => slot.Name.text != string.Empty));
+                start.Drive(new string[0], StartTests.IsInLobby, 1200);
+            }
+        }
+
+        // Online the practice room's time attack waits for the server's load and count, records
+        // the player's run as the ghost while it races (until the result closes the run), and its
+        // result is the time attack's; its quit button leaves the race for the waiting room.
+        [Fact]
+        public void OnlineTimeAttackRacesAfterTheServersCountAndQuitsToTheWaitingRoom()
+        {
+            using (StartTests.Start start = new StartTests.Start(false))
+            {
+                ZpGUIRaceResult result = Race(start, StartTests.OnlineLogin, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_TimeAttack" }, SolleNixMode.TIMEATTACK);
+
+                Assert.True(result.m_TimeAttack.gameObject.activeSelf);
+                Assert.Equal("Track 01", result.m_TimeAttack.m_LabelTrackName.text);
+                Assert.False(ZpGhost.getInstance().isRecording());
+                foreach (C2SPacketEnum request in new[] { C2SPacketEnum.CMD_PacketCSRqCreatePracticeGameRoom, C2SPacketEnum.CMD_PacketCSRqStartGame, C2SPacketEnum.CMD_PacketCSNtLoadDone, C2SPacketEnum.CMD_PacketCSNtWaitCountdown })
+                {
+                    Assert.Contains(request + " -> ", start.Log);
+                }
+                start.Drive(new[] { "m_QuitBtn OnClick" }, () => Application.loadedLevelName == "031_WaitingRoom", 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSNtExitRace + " -> ", start.Log);
+            }
+        }
+
+        // The tutorial race (the mode select as the play tutorial opens it) steers itself, waits
+        // for no server, and ends like the offline race.
+        [Fact]
+        public void OnlineTutorialRaceSteersItselfAndLeavingShowsTheResultThenTheLobby()
+        {
+            using (StartTests.Start start = new StartTests.Start(false))
+            {
+                ZpGUIRaceResult result = Race(start, StartTests.OnlineLogin, new[] { "ZpMainMenuScene TutorialGameSelectShow", "ZpGameModeSelect PressButton_Personal_WithTogether" }, SolleNixMode.TUTORIAL);
+
+                Assert.True(result.m_MultiMode.activeSelf);
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSNtLoadDone + " -> ", start.Log);
+                start.Drive(new string[0], () => Application.loadedLevelName == "030_MainMenuScene", 1200);
+            }
+        }
+
+        // Driven along the road (the physics stand-in moves no kart, so the test moves it), the
+        // player's laps count at the line and the last one is the goal: the player finishes first,
+        // the computer drivers after it in their order, and the result shows the player's record
+        // at the top.
+        [Fact]
+        public void OfflineRaceDrivenToTheGoalRanksThePlayerFirstWithItsRecord()
+        {
+            using (StartTests.Start start = new StartTests.Start(true))
+            {
+                ZpGameMaster gm = EnterRace(start, new[] { "Press OnClick" }, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_Personal_WithTogether" }, SolleNixMode.STANDALONE);
+                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
+                // Steps longer than the road is wide leave each segment at its corner.
+                for (int frame = 0; frame < 600 && gm.IsOnGame(); frame++)
+                {
+                    Vector3 normal;
+                    local.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(local.gameObject, 25f, out normal) + normal * 0.5f;
+                    EngineHost.Frame();
+                }
+                Assert.Equal(ZpGameMaster.GameState.GOAL_IN, gm.GetGameState());
+                Assert.Equal(gm.m_TotalLaps, ZpGameGlobals.m_ScriptTrackM.GetLapCount(local.gameObject));
+
+                ZpGUIRaceResult result = Result(start, new string[0]);
+                Assert.Equal(1, local.m_FinalRank);
+                Assert.Equal(local.m_NickName, result.Slot[0].Name.text);
+                Assert.Equal(ZpUtility.RecordTimeToString(local.m_FinalRecord), result.Slot[0].Point.text);
+                Assert.Equal(new[] { 2, 3, 4 }, gm.m_dicVehicles.Values.Where(vehicle => !vehicle.IsVehicleLocal()).Select(vehicle => vehicle.m_FinalRank).OrderBy(rank => rank));
+            }
+        }
+
+        // From the lobby through the mode select and the room's start to the race, which races
+        // for three seconds (a time attack recording its ghost), then is left through the pause
+        // pop-up up to its result screen.
+        private static ZpGUIRaceResult Race(StartTests.Start start, string[] login, string[] modeSelect, SolleNixMode raceMode)
+        {
+            ZpGameMaster gm = EnterRace(start, login, modeSelect, raceMode);
+            start.Drive(new string[0], () => gm.GetRaceTime() >= 3f, 300);
+            Assert.True(gm.IsOnGame());
+            Assert.Equal(raceMode == SolleNixMode.TIMEATTACK, ZpGhost.getInstance().isRecording());
+
+            start.Drive(new[] { "m_PauseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpPauseGamePopup>().IsClosePossible(), 300);
+            return Result(start, new[] { "m_btnExit OnClick" });
+        }
+
+        // The race master with the player's kart and the HUD, in the racing state.
+        private static ZpGameMaster EnterRace(StartTests.Start start, string[] login, string[] modeSelect, SolleNixMode raceMode)
+        {
+            start.Drive(login.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+            start.Drive(modeSelect.Concat(new[] { "ZpWaitingRoom PressButtonStartGame" }), () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 3000);
+            ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
+            Assert.Equal(raceMode, gm.GetGameMode());
+            Assert.Equal(raceMode == SolleNixMode.TUTORIAL, gm.IsEnableAutoFullSteer());
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<ZpGUI_RacingItem>());
+            Assert.Contains(gm.m_dicVehicles.Values, vehicle => vehicle.IsVehicleLocal());
+            return gm;
+        }
+
+        // The race's end up to its result screen, which shows one of its panels (the time
+        // attack's or the other modes'), with no fault in the race's scripts.
+        private static ZpGUIRaceResult Result(StartTests.Start start, string[] lines)
+        {
+            ZpGUI_RacingItem hud = UnityEngine.Object.FindObjectOfType<ZpGUI_RacingItem>();
+            Func<ZpGUIRaceResult> result = () => hud.m_RaceResult != null ? hud.m_RaceResult.GetComponent<ZpGUIRaceResult>() : null;
+            start.Drive(lines, () => result() != null && result().gameObject.activeSelf && result().m_MultiMode.activeSelf != result().m_TimeAttack.gameObject.activeSelf, 900);
+            foreach (string script in new[] { "ZpGameMaster", "ZpVehicle", "ZpGUI", "TouchManager", "ZpTrackSystem", "ZpRoadPlane" })
+            {
+                Assert.DoesNotContain(" at " + script, start.Log);
+            }
+            return result();
+        }
+
+        private static void AssertBinds(ZpGameMaster gm, string initialize)
+        {
+            typeof(ZpGameMaster).GetMethod(initialize, Private).Invoke(gm, null);
+            foreach (string routine in new[] { "m_Delegate_START", "m_Delegate_UPDATE", "m_Delegate_FIXEDUPDATE" })
+            {
+                Assert.NotNull(typeof(ZpGameMaster).GetField(routine, Private).GetValue(gm));
+            }
+            string postfix = (string)typeof(ZpGameMaster).GetField("m_ModePostfix", Private).GetValue(gm);
+            for (ZpGameMaster.GameState state = ZpGameMaster.GameState.CAMERA_TIME; state <= ZpGameMaster.GameState.RECORD_TIME; state++)
+            {
+                if (Enum.IsDefined(typeof(ZpGameMaster.GameState), state))
+                {
+                    Assert.True(typeof(ZpGameMaster).GetMethod(state + "_" + postfix + "_STATE", Private) != null, gm.m_GameMode + ": " + state + "_" + postfix + "_STATE");
+                }
+            }
+        }
+    }
+}
