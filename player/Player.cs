@@ -8,8 +8,8 @@
 // Online (the default) it logs in to the game-server stand-in (stubs/GameServer) that the patch files
 // in stubs/GameServer/Patch name; --offline takes the code's own no-server path.
 // An input line is "<object or component name> <method> [argument]", e.g. "Press OnClick"; it waits
-// until an active object of that name (with its collider on, if it has one), or a component of that
-// type on an active object, is there.
+// until an active object of that name, or a component of that type on an active object, is there
+// with its collider on (if it has one), its scripts started and its pop-up (if it is on one) open.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -95,20 +95,19 @@ public static class Player
 			return true;
 		}
 		GameObject target = GameObject.Find(words[0]);
-		// A button whose collider is off takes no tap yet.
-		if (target != null && target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled)
-		{
-			return false;
-		}
 		if (target == null)
 		{
 			Type type = FindType(words[0]);
 			Component component = type != null ? UnityEngine.Object.FindObjectOfType(type) as Component : null;
-			if (component == null)
-			{
-				return false;
-			}
-			target = component.gameObject;
+			target = component != null ? component.gameObject : null;
+		}
+		// A button whose collider is off, whose scripts have not started, or whose pop-up is still
+		// opening or closing (its tween running), takes no tap yet.
+		ZpPopupDialogBase popup = target != null ? NGUITools.FindInParents<ZpPopupDialogBase>(target) : null;
+		if (target == null || target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled || !EngineHost.Started(target)
+			|| popup != null && popup.m_TweenScale != null && Array.Exists(popup.m_TweenScale.GetComponents<UITweener>(), tween => tween.enabled))
+		{
+			return false;
 		}
 		Console.WriteLine("> " + line);
 		if (words.Length > 2)

@@ -425,6 +425,12 @@ public class UIInput : MonoBehaviour
 		}
 	}
 
+	// Text typed on a keyboard, which the UI camera hands to the input: it joins the text.
+	public void OnInput(string input)
+	{
+		text += input;
+	}
+
 	public void OnSelect(bool isSelected)
 	{
 		m_bSelected = isSelected;

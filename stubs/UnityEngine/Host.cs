@@ -196,6 +196,15 @@ namespace UnityEngine
             return list;
         }
 
+        /// <summary>
+        /// True once the live scripts of the object have started, as they have before a frame's
+        /// input reaches them.
+        /// </summary>
+        public static bool Started(GameObject go)
+        {
+            return go.m_components.TrueForAll(c => !(c is MonoBehaviour) || ((MonoBehaviour)c).m_started || !IsLive((MonoBehaviour)c));
+        }
+
         private static bool IsLive(Behaviour b)
         {
             return !b.m_destroyed && b.m_enabled && b.m_awoken && b.m_gameObject != null && b.m_gameObject.isLive;
