@@ -38,6 +38,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabTaskBar", TaskBar);
 		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialSystem", () => PrefabBuilder.Build<ZpTutorialSystem>("prefabTutorialSystem"));
 		RegisterLobby();
+		RegisterFriends();
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabWaitingRoom", () => new GameObject("prefabWaitingRoom", typeof(ZpWaitingRoom)));
 	}
 
@@ -75,6 +76,7 @@ public static partial class Scenes
 		managers.AddComponent<ZpNetwork>();
 		managers.AddComponent<ZpSceneStackManager>();
 		managers.AddComponent<ZpPopUpDialogManager>();
+		managers.AddComponent<SocialManager>();
 		ZpAssetManager assetM = managers.AddComponent<ZpAssetManager>();
 
 		GlobalGUI(managers);

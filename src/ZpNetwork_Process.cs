@@ -587,14 +587,16 @@ public partial class ZpNetwork : MonoBehaviour
 
 		case C2SPacketEnum.CMD_PacketCSRsSendRefreshFatigueGoods:
 			{
-				// One result per friend the energy went to; the next send time is kept on the friend.
+				// One result per friend the energy went to, as far as all three arrays reach; the next
+				// send time is kept on the friend.
 				PacketCSRsSendRefreshFatigueGoods packet = InBody as PacketCSRsSendRefreshFatigueGoods;
 				StopReplyWaiting(C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods);
 				if (packet.UserUIDArray == null)
 					break;
 				int failCount = 0;
 				long failUserUid = 0;
-				for (int i = 0; i < packet.UserUIDArray.Length; i++)
+				int results = Math.Min(packet.UserUIDArray.Length, Math.Min(packet.SendToNextTimeArray.Length, packet.retCodeArray.Length));
+				for (int i = 0; i < results; i++)
 				{
 					long userUid = packet.UserUIDArray[i];
 					long nextTime = packet.SendToNextTimeArray[i];
@@ -612,6 +614,7 @@ public partial class ZpNetwork : MonoBehaviour
 					ZpEventListener.Broadcast(NETEVENT.NET_SEND_ENERGY_RESULT.ToString(), userUid, nextTime, isSuccess);
 				}
 				ZpEventListener.Broadcast(NETEVENT.NET_SEND_ENERGY_RESULT_FAILED.ToString(), failUserUid, failCount);
+				ZpEventListener.Broadcast("SendAllFriendEnergy", packet);
 			}
 			break;
 

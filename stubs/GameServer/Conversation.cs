@@ -61,6 +61,12 @@ namespace GameServer
 					((PacketCSRsCareerRaceEnd)reply).openStageInfo = new KMCareerStageInfo[] { new KMCareerStageInfo(raceEnd.stageNumber, raceEnd.Complete) };
 				}
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqFriendListInfo:
+			case C2SPacketEnum.CMD_PacketCSRqResponseFriend:
+			case C2SPacketEnum.CMD_PacketCSRqSearchFriend:
+			case C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods:
+				ConverseFriends(requestCode, request, reply);
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:
 				// The daily stages with their plays, as the episode map gives them.
 				((PacketCSNtDailyStageInfo)Add(after, C2SPacketEnum.CMD_PacketCSNtDailyStageInfo, null)).DailyStage

@@ -15,9 +15,9 @@ namespace Game.Tests
     public class StartTests
     {
         // What a person types online: the agreements, a guest login, Yes on its warning, the title.
-        private static readonly string[] OnlineLogin = { "AgreementLeft OnClick", "AgreementRight OnClick", "GuestLogin OnClick", "ZpMessageBox Press_Comfirm", "Press OnClick" };
+        internal static readonly string[] OnlineLogin = { "AgreementLeft OnClick", "AgreementRight OnClick", "GuestLogin OnClick", "ZpMessageBox Press_Comfirm", "Press OnClick" };
         // The gacha-store tutorial's taps: its touch prompt, then the highlighted item gacha button.
-        private static readonly string[] GachaTutorial = { "Touch OnClick", "m_objItemGachaBtn(Clone) OnClick" };
+        internal static readonly string[] GachaTutorial = { "Touch OnClick", "m_objItemGachaBtn(Clone) OnClick" };
 
         [Fact]
         public void OfflineStartGoesThroughTheTitleToTheMainMenuLobby()
@@ -77,12 +77,12 @@ namespace Game.Tests
             }
         }
 
-        private static bool IsInLobby()
+        internal static bool IsInLobby()
         {
             return ZpGlobals.SceneM != null && ZpGlobals.SceneM.MainMenuScene != null && ZpGlobals.SceneM.MainMenuScene.IsInLobby();
         }
 
-        private static bool TutorialsDone()
+        internal static bool TutorialsDone()
         {
             return IsInLobby() && ZpGlobals.TutorialSystem != null && ZpGlobals.PlayerM.IsCompleteTutorialInMainMenu
                 && !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.PLAY_TUTORIAL) && !ZpGlobals.TutorialSystem.IsProgressingTutorialInMainMenu();
@@ -90,7 +90,7 @@ namespace Game.Tests
 
         // The start with its log captured; online, with the server stand-in in-process on a free
         // port, named by a copy of its patch files.
-        private sealed class Start : IDisposable
+        internal sealed class Start : IDisposable
         {
             private readonly TextWriter m_console = Console.Out;
             private readonly StringWriter m_log = new StringWriter();

@@ -1,0 +1,128 @@
+// The start's share of the engine: the friends list, with its rows (see Scenes.cs and
+// PrefabBuilder.cs).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	private const string kRowFriendGame = "prefabContentsFriendGame";
+	private const string kRowFriendSocial = "prefabContentsFriendSocial";
+	private const string kRowFriendRequest = "prefabContentsFriendRequestGame";
+	private const string kRowFriendRecommended = "prefabContentsFriendRecommended";
+	private const string kRowFriendInvite = "prefabContentsFriendInviteSocial";
+	// The check boxes' fields that Check sets.
+	private static readonly string[] s_checkSet = { "eventReceiver", "radioButtonRoot" };
+
+	private static void RegisterFriends()
+	{
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabFriends", Friends);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendGame, () => Row<ZpContentsFriendGame>(kRowFriendGame,
+			"m_buttonEnergy", "PressButton_SendEnergy", "RemoveFriendBtn", "PressButton_RequestRemoveFriend"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendSocial, () => Row<ZpContentsFriendSocial>(kRowFriendSocial, "m_buttonEnergy", "PressButton_SendEnergy"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRequest, () => Row<ZpContentsFriendRequestGame>(kRowFriendRequest,
+			"m_objAcceptBtn", "PressButton_Accept", "RefuseBtn", "PressButton_Refuse"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRecommended, () => Row<ZpContentsFriendRecommended>(kRowFriendRecommended, "RequestBtn", "PressButton_Request"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendInvite, () => Row<ZpContentsFriendInviteSocial>(kRowFriendInvite, "InviteBtn", "PressButton_Invite"));
+	}
+
+	// The friends list: four tabs (social friends, game friends, invites, requests), each with its
+	// check button in one group and its lists under its root; the two friend tabs with their sort
+	// buttons (access time, name), the game friends' button that sends energy to all, the request
+	// tab with its two child tabs (received, sent) and its search, the invite tab with its reward
+	// milestones.
+	private static GameObject Friends()
+	{
+		ZpFriendsListDialog dialog = PrefabBuilder.Fill(PrefabBuilder.New<ZpFriendsListDialog>("prefabFriends"), s_checkSet);
+		Transform tabs = dialog.transform;
+		FriendTab(dialog.m_socialFriends, "SocialFriendsTab", tabs, kRowFriendSocial);
+		FriendTab(dialog.m_gameFriends, "GameFriendsTab", tabs, kRowFriendGame);
+		FriendTab(dialog.m_inviteSocialFriends, "InviteFriendsTab", tabs, kRowFriendInvite);
+		FriendTab(dialog.m_requestGameFriend, "RequestFriendsTab", tabs, kRowFriendRequest, kRowFriendRequest, kRowFriendRecommended);
+		foreach (ZpFriendTabMenuBasis friends in new ZpFriendTabMenuBasis[] { dialog.m_socialFriends, dialog.m_gameFriends })
+		{
+			friends.m_arrayCheckBoxSortStandard = new ZpUICheckbox[] { Check("SortByAccessTime", friends.m_root, null, null, null), Check("SortByName", friends.m_root, null, null, null) };
+		}
+		PrefabBuilder.Button(Child("SendEnergyToAllBtn", dialog.m_gameFriends.m_root), dialog.m_gameFriends.gameObject, "PressButton_SendEnergyToAllFriends");
+
+		ZpFriendTabMenu_RequestGameFriend requests = dialog.m_requestGameFriend;
+		string[] childTabs = { "ReceivedRequestsTab", "SentRequestsTab" };
+		for (int i = 0; i < childTabs.Length; i++)
+		{
+			ZpUITabMenuBase child = Child(childTabs[i] + "Menu", requests.gameObject).AddComponent<ZpUITabMenuBase>();
+			child.m_nTabMenuType = i;
+			child.m_strTabStateChangeListener = "OnRequestFriendsListTab";
+			child.m_checkBtn = Check(childTabs[i], requests.m_root, child.gameObject, "PressCheckButton_Tab", requests.transform);
+		}
+		requests.m_FriendsSearch.m_inputName.label = Label("Text", requests.m_FriendsSearch.m_inputName.gameObject);
+		requests.m_FriendsSearch.m_inputName.label.font = PrefabBuilder.Font();
+		PrefabBuilder.Button(Child("SearchBtn", requests.m_FriendsSearch.gameObject), requests.m_FriendsSearch.gameObject, "PressButton_SearchFriend");
+
+		ZpFriendTabMenu_InviteSocialFriends invites = dialog.m_inviteSocialFriends;
+		invites.m_ArrayRewardItem = new ZpFriendsInviteRewardItem[3];
+		invites.m_ArrayRewardCount = new UILabel[invites.m_ArrayRewardItem.Length + 1];
+		PrefabBuilder.Fill(invites);
+		return dialog.gameObject;
+	}
+
+	// A tab of the friends list: its check button (one of the group under tabs), and its lists
+	// under its root, a list a row prefab.
+	private static void FriendTab(ZpUITabMenu_Contents tab, string name, Transform tabs, params string[] rows)
+	{
+		Check(tab.m_checkBtn, tab.gameObject, "PressCheckButton_Tab", tabs).name = name;
+		ZpContentsListInDraggablePanelEx_Controller lists = tab.m_dpeContentsList_Controller;
+		lists.transform.parent = tab.m_root.transform;
+		lists.m_arrayDpeContents = new ZpContentsListInDraggablePanelEx[rows.Length];
+		for (int i = 0; i < rows.Length; i++)
+		{
+			lists.m_arrayDpeContents[i] = Child("List" + i, lists.gameObject).AddComponent<ZpContentsListInDraggablePanelEx>();
+			lists.m_arrayDpeContents[i].m_dragPanelEx = RowPanel(lists.m_arrayDpeContents[i].gameObject, rows[i]);
+		}
+	}
+
+	// A row of a list: its script with its fields, and its buttons, each named with the function it
+	// calls (a field's object, or a child of that name).
+	private static GameObject Row<T>(string name, params string[] buttons) where T : ZpGeneralContents
+	{
+		T row = PrefabBuilder.Build<T>(name).GetComponent<T>();
+		for (int i = 0; i < buttons.Length; i += 2)
+		{
+			System.Reflection.FieldInfo field = typeof(T).GetField(buttons[i]);
+			object value = field != null ? field.GetValue(row) : null;
+			GameObject button = value is Component ? ((Component)value).gameObject : value as GameObject ?? Child(buttons[i], row.gameObject);
+			PrefabBuilder.Button(button, row.gameObject, buttons[i + 1]);
+		}
+		return row.gameObject;
+	}
+
+	// A panel that shows five rows of its grid at a time, the rows being the prefab rowPrefab under
+	// GridContents.
+	private static ZpUIDraggablePanelEx RowPanel(GameObject parent, string rowPrefab)
+	{
+		GameObject go = Child("Panel", parent);
+		go.AddComponent<UIPanel>().clipRange = new Vector4(0f, 0f, 600f, 500f);
+		ZpUIDraggablePanelEx panel = go.AddComponent<ZpUIDraggablePanelEx>();
+		panel.m_prefebContentsName = rowPrefab;
+		panel.m_Grid = Child("Grid", go).AddComponent<UIGrid>();
+		panel.m_Grid.arrangement = UIGrid.Arrangement.Vertical;
+		panel.m_Grid.cellHeight = 100f;
+		return panel;
+	}
+
+	// A check box named name under parent, with its label and sprite; a tap checks it (within the
+	// group under group, if any), which sends function to receiver.
+	private static ZpUICheckbox Check(string name, GameObject parent, GameObject receiver, string function, Transform group)
+	{
+		return Check(PrefabBuilder.Fill(Child(name, parent).AddComponent<ZpUICheckbox>(), s_checkSet), receiver, function, group);
+	}
+
+	private static ZpUICheckbox Check(ZpUICheckbox box, GameObject receiver, string function, Transform group)
+	{
+		if (box.GetComponent<Collider>() == null)
+		{
+			box.gameObject.AddComponent<BoxCollider>();
+		}
+		box.eventReceiver = receiver;
+		box.functionName = function;
+		box.radioButtonRoot = group;
+		return box;
+	}
+}

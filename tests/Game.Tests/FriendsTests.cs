@@ -1,0 +1,150 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The friends list, online from the start against the server stand-in.
+    public class FriendsTests
+    {
+        private const string Confirm = "ZpMessageBox Press_Comfirm";
+
+        // The lobby after the login and its tutorials.
+        private static StartTests.Start Lobby()
+        {
+            StartTests.Start start = new StartTests.Start(false);
+            start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+            return start;
+        }
+
+        // The friends list, once it has opened on the social friends tab (it checks its first tab
+        // again 0.2 s after it opens).
+        private static StartTests.Start OpenFriends()
+        {
+            StartTests.Start start = Lobby();
+            int shown = 0;
+            start.Drive(new[] { "FriendsBtn OnClick" }, () => Dialog() != null && Names(Dialog().m_socialFriends).Length == 1 && ++shown > 10, 600);
+            return start;
+        }
+
+        private static ZpFriendsListDialog Dialog()
+        {
+            return ZpGlobals.SceneM.MainMenuScene.FriendsDialog;
+        }
+
+        // The nicknames that a list of a tab shows, in its order.
+        private static string[] Names(ZpUITabMenu_Contents tab, int list = 0)
+        {
+            ZpUIDraggablePanelEx panel = tab.GetDragPanelEx(list);
+            return Enumerable.Range(0, tab.GetContentsCount(list)).Select(i => panel.GetGridItem(i).contents)
+                .Select(row => ((UILabel)row.GetType().GetField("m_labelNickName").GetValue(row)).text).ToArray();
+        }
+
+        private static int Requests(StartTests.Start start, C2SPacketEnum code)
+        {
+            return start.Log.Split(code + " -> ").Length - 1;
+        }
+
+        [Fact]
+        public void FriendsListShowsItsTabsAndSortsTheGameFriendsByName()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                Assert.Equal(new[] { "Eve" }, Names(Dialog().m_socialFriends));
+                start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 2, 300);
+                start.Drive(new[] { "SortByName OnClick" }, () => Names(Dialog().m_gameFriends).SequenceEqual(new[] { "Bo", "Ann" }), 60);
+                start.Drive(new[] { "InviteFriendsTab OnClick" }, () => Dialog().m_inviteSocialFriends.IsInitializeTab(), 60);
+                start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(Dialog().m_requestGameFriend, 2).Length == 1, 300);
+                Assert.Equal(new[] { "Cy" }, Names(Dialog().m_requestGameFriend));
+                Assert.Equal(new[] { "Dee" }, Names(Dialog().m_requestGameFriend, 2));
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // A player found by nickname takes the place of the recommendations; a name nobody has
+        // finds no one.
+        [Fact]
+        public void SearchShowsThePlayerOfThatNickname()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(Dialog().m_requestGameFriend, 2).Length == 1, 300);
+                start.Drive(new[] { "m_inputName OnInput Cy", "SearchBtn OnClick" }, () => Names(Dialog().m_requestGameFriend, 2).SequenceEqual(new[] { "Cy" }), 300);
+                start.Drive(new[] { "m_inputName OnInput Zed", "SearchBtn OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqSearchFriend) == 2 && ZpGlobals.GlobalGUI.IsExistPopup(), 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRsSearchFriend + " retCode " + (int)ClientErrorMessage.SOCIAL_NOT_FOUND_USER, start.Log);
+                Assert.Equal(new[] { "Cy" }, Names(Dialog().m_requestGameFriend, 2));
+            }
+        }
+
+        // A received request is refused; a recommended player asked is a sent request, which is
+        // cancelled; the request received again is accepted and joins the friends; a friend is
+        // removed.
+        [Fact]
+        public void RequestsAreRefusedSentCancelledAndAcceptedAndAFriendIsRemoved()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                ZpFriendTabMenu_RequestGameFriend requests = Dialog().m_requestGameFriend;
+                start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(requests, 2).Length == 1, 300);
+                start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests).Length == 0, 300);
+                start.Drive(new[] { "SentRequestsTab OnClick", "RequestBtn OnClick", Confirm }, () => Names(requests, 1).SequenceEqual(new[] { "Dee" }) && Names(requests, 2).Length == 0, 300);
+                start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests, 1).Length == 0, 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveRequestFriend + " -> ", start.Log);
+                start.Drive(new[] { "ReceivedRequestsTab OnClick", "m_objAcceptBtn OnClick", Confirm }, () => ZpGlobals.PlayerM.GetGameFriendInfo(2003) != null, 300);
+                Assert.Empty(Names(requests));
+                Assert.Equal(2, Requests(start, C2SPacketEnum.CMD_PacketCSRqResponseFriend));
+                start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 3, 300);
+                start.Drive(new[] { "RemoveFriendBtn OnClick", Confirm }, () => Names(Dialog().m_gameFriends).Length == 2, 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveFriend + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // Energy goes to the social friend, to a game friend, then to all the game friends who can
+        // take it; each can take energy again only later.
+        [Fact]
+        public void EnergyIsSentToOneFriendAndToAll()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                start.Drive(new[] { "m_buttonEnergy OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyInSocialFriends(2005), 300);
+                start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 2, 300);
+                start.Drive(new[] { "m_buttonEnergy OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001), 300);
+                start.Drive(new[] { "SendEnergyToAllBtn OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2002), 300);
+                Assert.Equal(3, Requests(start, C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods));
+                Assert.All(Dialog().m_gameFriends.GetComponentsInChildren<ZpContentsFriendGame>().Where(row => row.gameObject.activeSelf),
+                    row => Assert.False(row.m_buttonEnergy.collider.enabled));
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The invite tab lists the social platform's friends who do not play yet (a guest has none:
+        // the test hands in one, as the platform's friend list would at the login); an invite is
+        // confirmed, then the platform's stand-in cannot send it and its failure dialog shows.
+        [Fact]
+        public void InvitingASocialFriendEndsInThePlatformsFailureDialog()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                ZpGlobals.PlayerM.Friends.Add(new ZpPlayerManager.SocialFriendInfo { m_strPlatformID = "-9", m_strNickName = "Fay" });
+                start.Drive(new[] { "InviteFriendsTab OnClick" }, () => Names(Dialog().m_inviteSocialFriends).SequenceEqual(new[] { "Fay" }), 60);
+                ZpMessageBox failure = null;
+                start.Drive(new[] { "InviteBtn OnClick", Confirm }, () => (failure = UnityEngine.Object.FindObjectOfType<ZpMessageBox>()) != null && failure.MessageObject.text.StartsWith("NMResult("), 120);
+                Assert.Equal(ZpGlobalText.Instance.GetString("Send_Invite_Title"), failure.m_LabelTitle.text);
+            }
+        }
+
+        // The waiting room's friend list names the social platform through the social manager
+        // that the start creates.
+        [Fact]
+        public void WaitingRoomFriendListReadsTheSocialManager()
+        {
+            using (StartTests.Start start = Lobby())
+            {
+                EngineHost.Prefabs["FriendListTest"] = () => PrefabBuilder.Build<ZpWaitingRoom_FriendList>("FriendListTest");
+                ZpWaitingRoom_FriendList list = zpPrefabLoadUtil.PrefabLoad(null, "FriendListTest").GetComponent<ZpWaitingRoom_FriendList>();
+                Assert.Equal(ZpGlobalText.Instance.GetString("FriendGame_List_KAKAO"), list.m_socialFriendsTabBtn.nameLabel.text);
+            }
+        }
+    }
+}
