@@ -1,5 +1,5 @@
-// The start's share of the engine: the friends list, with its rows (see Scenes.cs and
-// PrefabBuilder.cs).
+// The start's share of the engine: the friends list and the post box, with their rows (see
+// Scenes.cs and PrefabBuilder.cs).
 using UnityEngine;
 
 public static partial class Scenes
@@ -9,12 +9,14 @@ public static partial class Scenes
 	private const string kRowFriendRequest = "prefabContentsFriendRequestGame";
 	private const string kRowFriendRecommended = "prefabContentsFriendRecommended";
 	private const string kRowFriendInvite = "prefabContentsFriendInviteSocial";
+	private const string kRowPost = "prefabContentsTakePost";
 	// The check boxes' fields that Check sets.
 	private static readonly string[] s_checkSet = { "eventReceiver", "radioButtonRoot" };
 
 	private static void RegisterFriends()
 	{
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabFriends", Friends);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Post)", PostBox);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendGame, () => Row<ZpContentsFriendGame>(kRowFriendGame,
 			"m_buttonEnergy", "PressButton_SendEnergy", "RemoveFriendBtn", "PressButton_RequestRemoveFriend"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendSocial, () => Row<ZpContentsFriendSocial>(kRowFriendSocial, "m_buttonEnergy", "PressButton_SendEnergy"));
@@ -22,6 +24,7 @@ public static partial class Scenes
 			"m_objAcceptBtn", "PressButton_Accept", "RefuseBtn", "PressButton_Refuse"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRecommended, () => Row<ZpContentsFriendRecommended>(kRowFriendRecommended, "RequestBtn", "PressButton_Request"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendInvite, () => Row<ZpContentsFriendInviteSocial>(kRowFriendInvite, "InviteBtn", "PressButton_Invite"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowPost, () => Row<ZpContentsTakePost>(kRowPost, "TakePostBtn", "PressButton_Accept"));
 	}
 
 	// The friends list: four tabs (social friends, game friends, invites, requests), each with its
@@ -76,6 +79,35 @@ public static partial class Scenes
 			lists.m_arrayDpeContents[i] = Child("List" + i, lists.gameObject).AddComponent<ZpContentsListInDraggablePanelEx>();
 			lists.m_arrayDpeContents[i].m_dragPanelEx = RowPanel(lists.m_arrayDpeContents[i].gameObject, rows[i]);
 		}
+	}
+
+	// The post box: a pop-up menu with its four tabs (energy, gold, item, star), each with its
+	// check button in one group and its list of posts, and the button that takes all.
+	private static GameObject PostBox()
+	{
+		ZpPost post = PrefabBuilder.New<ZpPost>("prefabMainMenu(Post)");
+		GameObject go = post.gameObject;
+		PrefabBuilder.Anchor(go);
+		post.checkmarks = new GameObject[(int)ZpPost.E_PostCategory.End];
+		post.m_ArrayViewScript = new ZpPostTab_Basis[]
+		{
+			PostTab<ZpPostTab_Energy>(post, ZpPostTab_Basis.POSTTYPE.ENERGY, "EnergyPostTab", "PressCheckButton_EnergyTab"),
+			PostTab<ZpPostTab_Rest>(post, ZpPostTab_Basis.POSTTYPE.GOLD, "GoldPostTab", "PressCheckButton_Gold"),
+			PostTab<ZpPostTab_Rest>(post, ZpPostTab_Basis.POSTTYPE.ITEM, "ItemPostTab", "PressCheckButton_Item"),
+			PostTab<ZpPostTab_Rest>(post, ZpPostTab_Basis.POSTTYPE.STAR, "StarPostTab", "PressCheckButton_Star"),
+		};
+		PrefabBuilder.Fill(post, s_checkSet);
+		PrefabBuilder.Button(post.btn_AllAccept, go, "PressButton_AcceptPostAll");
+		return go;
+	}
+
+	private static T PostTab<T>(ZpPost post, ZpPostTab_Basis.POSTTYPE type, string name, string function) where T : ZpPostTab_Basis
+	{
+		T tab = Child(type + "Posts", post.gameObject).AddComponent<T>();
+		tab.postType = type;
+		tab.m_checkBtnTab = Check(name, post.gameObject, post.gameObject, function, post.transform);
+		tab.m_DragPanelEx = RowPanel(tab.gameObject, kRowPost);
+		return PrefabBuilder.Fill(tab, s_checkSet);
 	}
 
 	// A row of a list: its script with its fields, and its buttons, each named with the function it

@@ -65,6 +65,8 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqResponseFriend:
 			case C2SPacketEnum.CMD_PacketCSRqSearchFriend:
 			case C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods:
+			case C2SPacketEnum.CMD_PacketCSRqAcceptAllGameMoney:
+			case C2SPacketEnum.CMD_PacketCSRqAcceptAllCash:
 				ConverseFriends(requestCode, request, reply);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:

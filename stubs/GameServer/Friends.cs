@@ -1,8 +1,10 @@
-// Stand-in for the game's server: the friends replies that carry more than the data file gives. A
-// search finds the player of that nickname among those the file names; the friends and request
-// counts are the file's lists, one more friend after a request is accepted; a friend sent energy
-// can be sent energy again a day later.
+// Stand-in for the game's server: the friends and post box replies that carry more than the data
+// file gives. A search finds the player of that nickname among those the file names; the friends
+// and request counts are the file's lists, one more friend after a request is accepted; a friend
+// sent energy can be sent energy again a day later; taking all gold or star posts takes each post
+// of that kind that the file holds.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using AldaRo;
 
@@ -54,7 +56,18 @@ namespace GameServer
 						nextTimes[i] = DateTime.Now.AddDays(1).Ticks;
 				}
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqAcceptAllGameMoney:
+				((PacketCSRsAcceptAllGameMoney)reply).RemovePostUIDArray = Posts(KMPostType.GOLD).Select(post => post.postUid).ToArray();
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqAcceptAllCash:
+				((PacketCSRsAcceptAllCash)reply).RemovePostUIDArray = Posts(KMPostType.STAR).Select(post => post.postUid).ToArray();
+				break;
 			}
+		}
+
+		private IEnumerable<KMPost> Posts(KMPostType type)
+		{
+			return ((PacketCSRsLoadPostBox)Build(C2SPacketEnum.CMD_PacketCSRsLoadPostBox, null)).posts.Where(post => post.type == (byte)type);
 		}
 	}
 }

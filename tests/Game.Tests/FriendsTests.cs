@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The friends list, online from the start against the server stand-in.
+    // The friends list and the post box, online from the start against the server stand-in.
     public class FriendsTests
     {
         private const string Confirm = "ZpMessageBox Press_Comfirm";
@@ -144,6 +144,38 @@ namespace Game.Tests
                 EngineHost.Prefabs["FriendListTest"] = () => PrefabBuilder.Build<ZpWaitingRoom_FriendList>("FriendListTest");
                 ZpWaitingRoom_FriendList list = zpPrefabLoadUtil.PrefabLoad(null, "FriendListTest").GetComponent<ZpWaitingRoom_FriendList>();
                 Assert.Equal(ZpGlobalText.Instance.GetString("FriendGame_List_KAKAO"), list.m_socialFriendsTabBtn.nameLabel.text);
+            }
+        }
+
+        // Offline the post box has no path of its own: its tap loads nothing, and later taps work.
+        [Fact]
+        public void OfflineThePostBoxTapLeavesLaterTapsWorking()
+        {
+            using (StartTests.Start start = new StartTests.Start(true))
+            {
+                start.Drive(new[] { "Press OnClick" }, StartTests.IsInLobby, 1200);
+                start.Drive(new[] { "PostBtn OnClick", "PostBtn OnClick", "m_obtGarageBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM, 300);
+                Assert.NotNull(ZpGlobals.SceneM.MainMenuScene.MailBox);
+            }
+        }
+
+        // The post box opens on its energy post; taking it raises the energy counter and offers
+        // energy back to its sender; the item tab's post is taken, then all the gold tab's.
+        [Fact]
+        public void PostBoxTakesAPostAndAllPostsOfATab()
+        {
+            using (StartTests.Start start = Lobby())
+            {
+                start.Drive(new[] { "PostBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.MailBox.GetComponentInChildren<ZpContentsTakePost>() != null, 300);
+                int energy = ZpGlobals.PlayerM.Energy;
+                start.Drive(new[] { "TakePostBtn OnClick" }, () => ZpPostDataManager.GetEnergyPostList().Count == 0, 300);
+                Assert.Equal(energy + 1, ZpGlobals.PlayerM.Energy);
+                start.Drive(new string[0], () => ZpTaskBar.TaskBar().LabelEnergyHaveCount.text.StartsWith(energy + 1 + "/"), 120);
+                start.Drive(new[] { Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001), 300);
+                start.Drive(new[] { "ItemPostTab OnClick", "TakePostBtn OnClick" }, () => ZpPostDataManager.GetRestPostList().Count == 2, 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSNotiPostGetAttachmentItem.ToString(), start.Log);
+                start.Drive(new[] { "GoldPostTab OnClick", "btn_AllAccept OnClick" }, () => ZpPostDataManager.GetRestPostList().Count == 1, 300);
+                Assert.DoesNotContain("Exception", start.Log);
             }
         }
     }
