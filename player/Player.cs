@@ -8,9 +8,9 @@
 // Online (the default) it logs in to the game-server stand-in (stubs/GameServer) that the patch files
 // in stubs/GameServer/Patch name; --offline takes the code's own no-server path.
 // An input line is "<object or component name> <method> [argument]", e.g. "Press OnClick"; it waits
-// until an active object of that name (with its collider on, if it has one), or a component of that
-// type on an active object (the newest of them), is there and no longer moving (Moving), and while no
-// loader's screen or fade covers the scene.
+// until an active object of that name, or a component of that type on an active object (the newest
+// of them), is there with its collider on (if it has one), its scripts started and no longer moving
+// (Moving), and while no loader's screen or fade covers the scene.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -102,24 +102,17 @@ public static class Player
 			return false;
 		}
 		GameObject target = GameObject.Find(words[0]);
-		// A button whose collider is off takes no tap yet.
-		if (target != null && target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled)
-		{
-			return false;
-		}
 		if (target == null)
 		{
 			// Of several, the newest: the one on top.
 			Type type = FindType(words[0]);
 			UnityEngine.Object[] found = type != null ? UnityEngine.Object.FindObjectsOfType(type) : new UnityEngine.Object[0];
 			Component component = found.Length > 0 ? found[found.Length - 1] as Component : null;
-			if (component == null)
-			{
-				return false;
-			}
-			target = component.gameObject;
+			target = component != null ? component.gameObject : null;
 		}
-		if (Moving(target))
+		// A button whose collider is off, whose scripts have not started, or that is still moving
+		// (a pop-up opening or closing), takes no tap yet.
+		if (target == null || target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled || !EngineHost.Started(target) || Moving(target))
 		{
 			return false;
 		}

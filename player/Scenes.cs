@@ -41,6 +41,7 @@ public static partial class Scenes
 		RegisterLobbyPopups();
 		RegisterWaitingRoom();
 		RegisterRace();
+		RegisterFriends();
 	}
 
 	// Each scene entered is told on one line, before its objects wake.

@@ -74,6 +74,14 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqNewRequestCheck:
 				Tell(requestCode, reply, after);
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqFriendListInfo:
+			case C2SPacketEnum.CMD_PacketCSRqResponseFriend:
+			case C2SPacketEnum.CMD_PacketCSRqSearchFriend:
+			case C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods:
+			case C2SPacketEnum.CMD_PacketCSRqAcceptAllGameMoney:
+			case C2SPacketEnum.CMD_PacketCSRqAcceptAllCash:
+				ConverseFriends(requestCode, request, reply);
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:
 				// The daily stages with their plays, as the episode map gives them.
 				((PacketCSNtDailyStageInfo)Add(after, C2SPacketEnum.CMD_PacketCSNtDailyStageInfo, null)).DailyStage

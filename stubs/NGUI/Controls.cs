@@ -432,17 +432,17 @@ public class UIInput : MonoBehaviour
 		}
 	}
 
+	// Text typed on a keyboard, which the UI camera hands to the input: it joins the text.
+	public void OnInput(string input)
+	{
+		text += input;
+	}
+
 	public void OnSelect(bool isSelected)
 	{
 		m_bSelected = isSelected;
 		m_keyboard = isSelected ? TouchScreenKeyboard.Open(m_text) : null;
 		UpdateLabel();
-	}
-
-	// Typed text, as the camera hands the keys typed to the selected input.
-	public void OnInput(string input)
-	{
-		text = m_text + input;
 	}
 
 	public void UpdateLabel()
