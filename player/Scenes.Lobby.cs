@@ -77,6 +77,8 @@ public static partial class Scenes
 		GameObject bone = Animated("Bone", ZpVehicleAnimationDisplay.m_AnimNormal, ZpVehicleAnimationDisplay.m_AnimGreeting1, ZpVehicleAnimationDisplay.m_AnimGarageStand1,
 			ZpVehicleAnimationDisplay.m_AnimChangeParts1, ZpVehicleAnimationDisplay.m_AnimChangeBody11, ZpVehicleAnimationDisplay.m_AnimChangeTire1);
 		Child("BodyKeyRoot", Child("BodyRoot", bone));
+		// The body's centre, which the display shadow goes under, so that it goes with the body.
+		Child("MainRoot", bone);
 		foreach (string side in new string[] { "L", "Z", "R" })
 		{
 			Child("M_Muffler_" + side + "1", bone);
@@ -92,6 +94,8 @@ public static partial class Scenes
 		clips.AddRange(ZpCharacterAnimationCommunity.m_strCharacterActionTypeName_Vehicle);
 		clips.Add(ZpCharacterAnimationCommunity.m_AnimIdle1);
 		clips.Add(ZpCharacterAnimationCommunity.m_AnimIdle2);
+		// The clips ZpAvatar plays as the garage changes the character's outfit or greets.
+		clips.AddRange(new string[] { "ChangeShirt1", ZpVehicleAnimationDisplay.m_AnimGreeting1 });
 		return Animated("Bone", clips.ToArray());
 	}
 

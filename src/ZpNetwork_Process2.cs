@@ -102,6 +102,13 @@ public partial class ZpNetwork : MonoBehaviour
 			}
 			break;
 
+		case C2SPacketEnum.CMD_PacketCSRsEquipItem:
+			// The whole equipment that SendPacketChangeEquipItems sent is now the saved one.
+			if (CheckReply(C2SPacketEnum.CMD_PacketCSRqEquipItem, (InBody as PacketCSRsEquipItem).retCode))
+				inventory.UpdateOriginalItemValueByCurrentItemValue();
+			ZpEventListener.Broadcast("CompleteChangeEquipItems");
+			break;
+
 		case C2SPacketEnum.CMD_PacketCSRsSellItems:
 			{
 				PacketCSRsSellItems packet = InBody as PacketCSRsSellItems;

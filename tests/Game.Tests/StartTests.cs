@@ -12,7 +12,7 @@ using Xunit;
 namespace Game.Tests
 {
     // The start (player/): the game's own scenes and scripts, from the logo to the main menu.
-    public class StartTests
+    public partial class StartTests
     {
         // What a person types online: the agreements, a guest login, Yes on its warning, the title.
         private static readonly string[] OnlineLogin = { "AgreementLeft OnClick", "AgreementRight OnClick", "GuestLogin OnClick", "ZpMessageBox Press_Comfirm", "Press OnClick" };

@@ -1,0 +1,66 @@
+// The start's share of the engine: the garage's and the tuning shop's prefabs (see Scenes.cs and
+// PrefabBuilder.cs).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	private static void RegisterGarage()
+	{
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Garage)", Garage);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGarageManager_Grid_Item", () => GridRow<ZpGarage_Grid_Item_Element>("prefabGarageManager_Grid_Item", "PressCheckBox_Element"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGarageManager_Grid_MakingItem", () => GridRow<ZpGarage_Grid_Item_MakingElement>("prefabGarageManager_Grid_MakingItem", "PressCheckBox_Element"));
+	}
+
+	// The garage: its three menus, the item tabs (each a check box of one group that tells the tab
+	// manager of a tap), the grid of items, and the buttons of the right menu and the part's info.
+	private static GameObject Garage()
+	{
+		ZpGarage garage = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage>("prefabMainMenu(Garage)"), "m_disassemble", "m_partsAlchemy", "m_StatEnhanceManager");
+		GameObject go = garage.gameObject;
+		PrefabBuilder.Anchor(go);
+
+		ZpGarage_GarageManager_ItemTypeCategoryTab tabs = garage.m_bottomMenu.m_garageMng.m_itemTypeCategoryTab;
+		tabs.ClassArrow = new UISprite[] { Child("ClassArrow0", tabs.gameObject).AddComponent<UISprite>(), Child("ClassArrow1", tabs.gameObject).AddComponent<UISprite>() };
+		tabs.LevelArrow = new UISprite[] { Child("LevelArrow0", tabs.gameObject).AddComponent<UISprite>(), Child("LevelArrow1", tabs.gameObject).AddComponent<UISprite>() };
+		tabs.LabelArrow = new UILabel[] { Label("LabelArrow0", tabs.gameObject), Label("LabelArrow1", tabs.gameObject) };
+		Tab(tabs.m_checkBoxBodyTab, "PressCheckBox_Vehicle_Body");
+		Tab(tabs.m_checkBoxSpoilerTab, "PressCheckBox_Vehicle_Spoiler");
+		Tab(tabs.m_checkBoxWheelTab, "PressCheckBox_Vehicle_Wheel");
+		Tab(tabs.m_checkBoxCharacterTab, "PressCheckBox_Character");
+		Tab(tabs.m_checkBoxRecipeTab, "PressCheckBox_Recipe");
+		Tab(tabs.m_checkBoxElementTab, "PressCheckBox_Element");
+		Tab(tabs.m_checkBoxEvolutionKitsTab, "PressCheckBox_EvolutionKits");
+
+		ZpGarage_MenuRight right = garage.m_rightMenu;
+		PrefabBuilder.Button(right.go_btn_disassemble, right.gameObject, "PressButton_DisassemblePopup");
+		PrefabBuilder.Button(right.go_btn_PartsAlchemy, right.gameObject, "PressButton_PartsAlchemyPopup");
+		PrefabBuilder.Button(right.go_btn_partsItemSell, right.gameObject, "PressButton_PartsItemSell");
+		PrefabBuilder.Button(right.go_btn_Synthesis, right.gameObject, "PressButton_AllSynthesisComposePopup");
+		ZpGarage_InfoVehicle_UpgradeInfo upgrade = right.m_infoVehicle.m_upgradeInfo;
+		upgrade.gameObject.AddComponent<ZpPlaySound>();
+		PrefabBuilder.Button(upgrade.m_btnUpgradePopup.gameObject, upgrade.gameObject, "PressButton_UpgradePopup");
+		PrefabBuilder.Button(upgrade.m_btnSkillUpgradePopup.gameObject, upgrade.gameObject, "PressButton_SkillUpgradePopup");
+		Button("UpgradeGameMoneyBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeGameMoney");
+		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
+		return go;
+	}
+
+	// A tab of the garage's group: its tap checks it and sends function to the tab manager.
+	private static void Tab(ZpUICheckbox tab, string function)
+	{
+		tab.radioButtonRoot = tab.transform.parent;
+		tab.eventReceiver = tab.transform.parent.gameObject;
+		tab.functionName = function;
+	}
+
+	// A grid row: the element script with its check box, whose tap sends function to the element.
+	private static GameObject GridRow<T>(string name, string function) where T : ZpGeneralContents
+	{
+		T row = PrefabBuilder.Build<T>(name).GetComponent<T>();
+		row.gameObject.AddComponent<ZpPlaySound>();
+		ZpUICheckbox check = row.GetComponentsInChildren<ZpUICheckbox>(true)[0];
+		check.eventReceiver = row.gameObject;
+		check.functionName = function;
+		return row.gameObject;
+	}
+}
