@@ -7,6 +7,13 @@ public static partial class Scenes
 	private static void RegisterGarage()
 	{
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Garage)", Garage);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox_SelectItem", () => MessageBox<ZpMessageBoxSelectItem>("prefabMessageBox_SelectItem"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEnhancePopup", EnhancePopup);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabEnhance_ConsumeItem", () => TappedRow<ZPGarage_Stat_Enhance_ConsumeGridListItem>("prefabEnhance_ConsumeItem", "PressCheckItem"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabEnhance_SelectConsumeItem", () => PrefabBuilder.Build<ZpGarage_Stat_Enhance_SelectConsumeItem>("prefabEnhance_SelectConsumeItem"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabUpgradePopup", UpgradePopup);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabContentsExpertSkillPreView", () => PrefabBuilder.Build<ZpContentsExpertSkillPreView>("prefabContentsExpertSkillPreView"));
+		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabCarPartsLevelUpgradeEffect", () => new GameObject("prefabCarPartsLevelUpgradeEffect", typeof(BlankEffect)));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGarageManager_Grid_Item", () => GridRow<ZpGarage_Grid_Item_Element>("prefabGarageManager_Grid_Item", "PressCheckBox_Element"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGarageManager_Grid_MakingItem", () => GridRow<ZpGarage_Grid_Item_MakingElement>("prefabGarageManager_Grid_MakingItem", "PressCheckBox_Element"));
 	}
@@ -42,7 +49,51 @@ public static partial class Scenes
 		PrefabBuilder.Button(upgrade.m_btnSkillUpgradePopup.gameObject, upgrade.gameObject, "PressButton_SkillUpgradePopup");
 		Button("UpgradeGameMoneyBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeGameMoney");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
+		// Shown once the info shows a locked property.
+		PrefabBuilder.Button(right.m_infoCharacter.m_btnSkillUnlock.gameObject, right.m_infoCharacter.gameObject, "PressButton_CharacterSkillUnlock").SetActive(false);
 		return go;
+	}
+
+	// The stat enhance pop-up: the part and its stats, the material grid with its tabs and sort
+	// buttons, the chosen materials, and the enhance button.
+	private static GameObject EnhancePopup()
+	{
+		ZpGarage_Stat_Enhance_Manager popup = PrefabBuilder.New<ZpGarage_Stat_Enhance_Manager>("prefabPartsEnhancePopup");
+		popup.mArrCheckBtn_Tab = new ZpUICheckbox[3];
+		popup.mArrCheckBtn_Sort = new ZpUICheckbox[2];
+		popup.mArrSpr_SortType = new UISprite[2];
+		PrefabBuilder.Fill(popup);
+		ZpGarage_Stat_Enhance_PartsStatInfo stats = popup.m_PartsStatInfo;
+		int count = System.Enum.GetValues(typeof(ZpGarage_Stat_Enhance_PartsStatInfo.E_STAT_TYPE)).Length;
+		stats.mArrLabel_Title = new UILabel[count];
+		stats.mArrLabel_Stat = new UILabel[count];
+		stats.mArrLabel_EnhanceStat = new UILabel[count];
+		stats.mArrSlider_Stat = new UISlider[count];
+		stats.mArrSlider_EnhanceStat = new UISlider[count];
+		PrefabBuilder.Fill(stats);
+		foreach (ZpUICheckbox tab in popup.mArrCheckBtn_Tab)
+		{
+			tab.radioButtonRoot = popup.transform;
+		}
+		popup.mArrCheckBtn_Tab[0].isChecked = true;
+		PrefabBuilder.Button(popup.mEnhanceButton.gameObject, popup.gameObject, "PressButton_Enhance");
+		return popup.gameObject;
+	}
+
+	// The pop-up that asks how to pay for a skill's upgrade: in game money or in cash.
+	private static GameObject UpgradePopup()
+	{
+		GameObject go = PrefabBuilder.Build<ZpUpgradePopUp>("prefabUpgradePopup");
+		Button("PayGameMoneyBtn", go, go, "PressButton_UpgradeGameMoney");
+		Button("PayCashBtn", go, go, "PressButton_UpgradeCash");
+		return go;
+	}
+
+	// A grid row whose tap sends function to its script.
+	private static GameObject TappedRow<T>(string name, string function) where T : Component
+	{
+		GameObject row = PrefabBuilder.Build<T>(name);
+		return PrefabBuilder.Button(row, row, function);
 	}
 
 	// A tab of the garage's group: its tap checks it and sends function to the tab manager.
@@ -62,5 +113,15 @@ public static partial class Scenes
 		check.eventReceiver = row.gameObject;
 		check.functionName = function;
 		return row.gameObject;
+	}
+}
+
+// An effect's blank art: it plays for a second, then its object is gone, as an effect prefab's
+// particles end and take the object with them.
+public class BlankEffect : MonoBehaviour
+{
+	void Start()
+	{
+		Destroy(gameObject, 1f);
 	}
 }

@@ -31,8 +31,8 @@ public static partial class Scenes
 		}
 
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabTweetBox", () => PrefabBuilder.Build<ZpTweetBox>("prefabTweetBox"));
-		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox", MessageBox);
-		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox", MessageBox);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox", () => MessageBox<ZpMessageBox>("prefabMessageBox"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox", () => MessageBox<ZpMessageBox>("prefabMessageBox"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabWaitingCircle", () => new GameObject("prefabWaitingCircle", typeof(ZpWaitingCircle)));
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Lobby)", Lobby);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabTaskBar", TaskBar);
@@ -223,11 +223,13 @@ public static partial class Scenes
 
 	// ---- prefabs ----
 
-	// A message box, with the tween it opens and closes with, and its yes and no buttons.
-	private static GameObject MessageBox()
+	// A message box, with the tween it opens and closes with, and its yes and no buttons (a box
+	// that asks for a price shows its price button in place of yes).
+	private static GameObject MessageBox<T>(string name) where T : ZpMessageBox
 	{
-		ZpMessageBox box = PrefabBuilder.Fill(PrefabBuilder.New<ZpMessageBox>("prefabMessageBox"));
+		T box = PrefabBuilder.Fill(PrefabBuilder.New<T>(name));
 		PrefabBuilder.Button(box.ComfirmButton.gameObject, box.gameObject, "Press_Comfirm");
+		PrefabBuilder.Button(box.m_SelectItemBtn_2.gameObject, box.gameObject, "Press_Comfirm");
 		PrefabBuilder.Button(box.CancelButton.gameObject, box.gameObject, "Press_Cancel");
 		return box.gameObject;
 	}

@@ -305,6 +305,16 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
         int nMaxLevel = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxLevel((ItemClass)_item.itemClass);
         int nUpgradeLevel = Mathf.Min(nMaxLevel, _item.upgradeLevel + 1);
 
+        // The next level's price (cs_PartsUpgradePrice's entry at the current level), in game money
+        // and in cash, as the item upgrade slot reads it.
+        tagPartsUpgradePriceInfo priceInfo;
+        if(_item.upgradeLevel < nUpgradeLevel && ZpGlobals.s_ScriptCSVDataPool.IfPartsUpgradePriceInfo.TryGetValue(_item.itemId, out priceInfo))
+        {
+            m_upgradeDelayGameMoneyPrice = new ZpPrice(priceInfo.LevelUpPrice[_item.upgradeLevel]);
+            m_upgradeCashPrice = new ZpPrice(priceInfo.LevelUpPrice[_item.upgradeLevel]);
+            m_upgradeCashPrice.ChangePriceType(KMGoodsType.CASH, true);
+        }
+
         // 업그레이드 오픈 되었는지 아닌지.
         bool bOpenSkillUpgrade = ZpGlobals.s_ScriptCSVDataPool.IfAffect.IsContainAffectID(m_itemInfo.SkillInfo);
 
@@ -395,7 +405,8 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
 
         // Order matters. Period items hide every button first, then an unmet level requirement
         // disables the upgrade button, then the max level turns it into the max or evolution
-        // state.
+        // state. Only a part at its max level may draw its hidden skill (the info's draw buttons).
+        m_bAbleSkill = false;
         if (_item.bPeriod == true)
         {
             string descText = string.Empty;
@@ -418,6 +429,7 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
         }
         else if (m_itemInfo.upgradeLevel >= nMaxLevel)
         {
+            m_bAbleSkill = true;
             SetLabelTextAndResizing(m_labelUpgradeBtn, ZpGlobals.s_ScriptCSVGlobalText.GetString("CharacterAffectSkillLevelMax"));
             SetLabelTextAndResizing(mLabel_Upgrade, ZpGlobals.s_ScriptCSVGlobalText.GetString("Evolution_Title"));
             SetVisibleUpagradeButton(true, m_itemInfo);
@@ -1023,7 +1035,14 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
     // 패킷 보내기
     private void SendPackettItemUpgrade(KMGoodsType _billType,bool _bTutorial = false)
     {
+        if(m_itemInfo == null)
+        {
+            return;
+        }
 
+        // The reply (RsUpgradeItem) raises the level and plays the effect, which ends the wait.
+        m_bReceivePacket = false;
+        ZpGlobals.Network.SendTCP_REQ_UpgradeItem(m_itemInfo.itemUid);
     }
     //----------------------------------
     private void SendPackettItemSkillUpgrade(KMGoodsType _billType)
@@ -1470,6 +1489,15 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
         soundObj.PlaySoundByIndex(0);     // sfx_buynew 사운드 재생
 
         ResetSkillUpgradeProgressingEffect(itemUID);
+    }
+
+    // The shown part's hidden skill opened: its skill upgrade button follows the new skill.
+    private void NET_OPEN_HIDDEN_SKILL_RESULT(ZpParameter parameter)
+    {
+        if (m_itemInfo != null && m_itemInfo.itemUid == (long)parameter[0])
+        {
+            RefreshUI(m_itemInfo);
+        }
     }
 
     private void NET_COUPON_COUNT_UPDATE()

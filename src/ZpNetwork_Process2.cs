@@ -207,8 +207,10 @@ public partial class ZpNetwork : MonoBehaviour
 		case C2SPacketEnum.CMD_PacketCSRsUnLockProperty:
 			{
 				PacketCSRsUnLockProperty packet = InBody as PacketCSRsUnLockProperty;
-				if (CheckReply(C2SPacketEnum.CMD_PacketCSRqUnLockProperty, packet.retCode))
-					inventory.ChangeUserItem(packet.item);
+				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqUnLockProperty, packet.retCode))
+					break;
+				inventory.ChangeUserItem(packet.item);
+				ZpEventListener.Broadcast("ConfirmSkillUnlock");
 			}
 			break;
 
@@ -238,6 +240,22 @@ public partial class ZpNetwork : MonoBehaviour
 				}
 				inventory.RES_UpgradeInventoryItemLv(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId);
 				inventory.DeleteItem_ToCount_ID(packet.useElementItemID, packet.useElementItemQty);
+				ZpGlobals.PlayerM.CashStar = packet.remainGold;
+				RefreshGoodsUI();
+				ZpEventListener.Broadcast(NETEVENT.NET_UPGRADE_ITEM_RESULT.ToString(), new ZpParameter(packet.targetItemUid));
+				ZpEventListener.Broadcast("StartPartsUpgradeEffectCoroutine", packet.targetItemUid);
+			}
+			break;
+
+		case C2SPacketEnum.CMD_PacketCSRsUpgradeItem:
+			{
+				PacketCSRsUpgradeItem packet = InBody as PacketCSRsUpgradeItem;
+				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqUpgradeItem, packet.retCode))
+				{
+					ReleaseGUICollider();
+					break;
+				}
+				inventory.RES_UpgradeInventoryItemLv(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId);
 				ZpGlobals.PlayerM.CashStar = packet.remainGold;
 				RefreshGoodsUI();
 				ZpEventListener.Broadcast(NETEVENT.NET_UPGRADE_ITEM_RESULT.ToString(), new ZpParameter(packet.targetItemUid));

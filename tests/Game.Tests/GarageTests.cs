@@ -36,6 +36,74 @@ namespace Game.Tests
             }
         }
 
+        // The shown part's upgrade, confirmed in its box, raises its level when the reply comes.
+        [Fact]
+        public void GarageUpgradesTheShownPartsLevel()
+        {
+            using (Start start = EnterGarage())
+            {
+                ZpGarage_InfoVehicle_UpgradeInfo upgrade = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_upgradeInfo;
+                start.Drive(new[] { "UpgradeGameMoneyBtn OnClick", "m_SelectItemBtn_2 OnClick" }, () => ItemLevel(1) == 2 && upgrade.IsEndUpgradeEffect && !ZpGlobals.GlobalGUI.m_Collider.enabled, 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqUpgradeItem + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
+        // The shown part is enhanced with the material chosen in the enhance pop-up, which it takes.
+        [Fact]
+        public void GarageEnhancesTheShownPartWithTheChosenMaterial()
+        {
+            using (Start start = EnterGarage())
+            {
+                start.Drive(new[] { "m_btnUpgradePopup OnClick", "prefabEnhance_ConsumeItem OnClick", "mEnhanceButton OnClick", "ComfirmButton OnClick" },
+                    () => ItemLevel(1) == 2 && ItemLevel(7) == -1 && !ZpGlobals.GlobalGUI.m_Collider.enabled, 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqItemEnhance + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
+        // The wheel at its max level draws its hidden skill, then upgrades it with an element.
+        [Fact]
+        public void GarageOpensThePartsHiddenSkillAndUpgradesIt()
+        {
+            using (Start start = EnterGarage())
+            {
+                AldaRo.KMUserItem wheel;
+                ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(12, out wheel);
+                start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600100) != null, 300);
+                start.Drive(new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick", "ComfirmButton OnClick" }, () => wheel.isOpenSkill && !ZpGlobals.GlobalGUI.m_Collider.enabled, 600);
+                start.Drive(new[] { "m_btnSkillUpgradePopup OnClick", "PayGameMoneyBtn OnClick" }, () => wheel.SkillInfo.SkillLevel == 2, 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill + " -> ", start.Log);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
+        // The character's locked property is unlocked for its price.
+        [Fact]
+        public void GarageUnlocksTheCharactersProperty()
+        {
+            using (Start start = EnterGarage())
+            {
+                start.Drive(new[] { "m_checkBoxCharacterTab OnClick", "m_btnSkillUnlock OnClick", "m_SelectItemBtn_2 OnClick" }, () => !IsPropertyLocked(11) && ZpGlobals.GlobalGUI.IsExistPopup(), 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqUnLockProperty + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
+        private static bool IsPropertyLocked(long itemUid)
+        {
+            AldaRo.KMUserItem item;
+            ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(itemUid, out item);
+            return item.PropertyInfoArray[0].IsLock;
+        }
+
+        private static int ItemLevel(long itemUid)
+        {
+            AldaRo.KMUserItem item;
+            return ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(itemUid, out item) ? item.upgradeLevel : -1;
+        }
+
         // The online start, through the lobby's tutorial, to the garage showing its grid.
         private static Start EnterGarage()
         {
