@@ -1,5 +1,7 @@
 // The start's share of the engine: the garage's and the tuning shop's prefabs (see Scenes.cs and
 // PrefabBuilder.cs).
+using System;
+using System.Reflection;
 using UnityEngine;
 
 public static partial class Scenes
@@ -12,6 +14,13 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabEnhance_ConsumeItem", () => TappedRow<ZPGarage_Stat_Enhance_ConsumeGridListItem>("prefabEnhance_ConsumeItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabEnhance_SelectConsumeItem", () => PrefabBuilder.Build<ZpGarage_Stat_Enhance_SelectConsumeItem>("prefabEnhance_SelectConsumeItem"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabUpgradePopup", UpgradePopup);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsItemSellPopup", SellPopup);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassemblePopup", DisassemblePopup);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabDisassemble_GridItem", () => TappedRow<ZpGarage_Disassemble_GridListItem>("PrefabDisassemble_GridItem", "PressCheckItem"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassembleResultPopup", () => Slots<ZpGarage_Disassemble_ResultPopup>("prefabDisassembleResultPopup", 1));
+		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabMaking_Effect", () => PrefabBuilder.Build<ZpTuningShop_Making_Effect>("prefabMaking_Effect"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_GridItem", () => TappedRow<ZpGarage_PartsItemSell_GridListItem>("PrefabPartsItemSell_GridItem", "PressCheckItem"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_SelectedItem", () => TappedRow<ZpGarage_PartsItemSell_SelectedItemInfo>("PrefabPartsItemSell_SelectedItem", "PressButton_Unselected"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabContentsExpertSkillPreView", () => PrefabBuilder.Build<ZpContentsExpertSkillPreView>("prefabContentsExpertSkillPreView"));
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabCarPartsLevelUpgradeEffect", () => new GameObject("prefabCarPartsLevelUpgradeEffect", typeof(BlankEffect)));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGarageManager_Grid_Item", () => GridRow<ZpGarage_Grid_Item_Element>("prefabGarageManager_Grid_Item", "PressCheckBox_Element"));
@@ -30,13 +39,13 @@ public static partial class Scenes
 		tabs.ClassArrow = new UISprite[] { Child("ClassArrow0", tabs.gameObject).AddComponent<UISprite>(), Child("ClassArrow1", tabs.gameObject).AddComponent<UISprite>() };
 		tabs.LevelArrow = new UISprite[] { Child("LevelArrow0", tabs.gameObject).AddComponent<UISprite>(), Child("LevelArrow1", tabs.gameObject).AddComponent<UISprite>() };
 		tabs.LabelArrow = new UILabel[] { Label("LabelArrow0", tabs.gameObject), Label("LabelArrow1", tabs.gameObject) };
-		Tab(tabs.m_checkBoxBodyTab, "PressCheckBox_Vehicle_Body");
-		Tab(tabs.m_checkBoxSpoilerTab, "PressCheckBox_Vehicle_Spoiler");
-		Tab(tabs.m_checkBoxWheelTab, "PressCheckBox_Vehicle_Wheel");
-		Tab(tabs.m_checkBoxCharacterTab, "PressCheckBox_Character");
-		Tab(tabs.m_checkBoxRecipeTab, "PressCheckBox_Recipe");
-		Tab(tabs.m_checkBoxElementTab, "PressCheckBox_Element");
-		Tab(tabs.m_checkBoxEvolutionKitsTab, "PressCheckBox_EvolutionKits");
+		Tab(tabs.m_checkBoxBodyTab, tabs.transform, tabs.gameObject, "PressCheckBox_Vehicle_Body");
+		Tab(tabs.m_checkBoxSpoilerTab, tabs.transform, tabs.gameObject, "PressCheckBox_Vehicle_Spoiler");
+		Tab(tabs.m_checkBoxWheelTab, tabs.transform, tabs.gameObject, "PressCheckBox_Vehicle_Wheel");
+		Tab(tabs.m_checkBoxCharacterTab, tabs.transform, tabs.gameObject, "PressCheckBox_Character");
+		Tab(tabs.m_checkBoxRecipeTab, tabs.transform, tabs.gameObject, "PressCheckBox_Recipe");
+		Tab(tabs.m_checkBoxElementTab, tabs.transform, tabs.gameObject, "PressCheckBox_Element");
+		Tab(tabs.m_checkBoxEvolutionKitsTab, tabs.transform, tabs.gameObject, "PressCheckBox_EvolutionKits");
 
 		ZpGarage_MenuRight right = garage.m_rightMenu;
 		PrefabBuilder.Button(right.go_btn_disassemble, right.gameObject, "PressButton_DisassemblePopup");
@@ -89,6 +98,54 @@ public static partial class Scenes
 		return go;
 	}
 
+	// The sell pop-up: its controller's part tabs and sort boxes (two groups), the grid of the parts
+	// that may be sold, the chosen parts and the sell button.
+	private static GameObject SellPopup()
+	{
+		ZpGarage_PartsItemSellPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsItemSellPopup>("prefabPartsItemSellPopup"));
+		ZpGarage_PartsItemSell_Controller controller = popup.m_partsItemSellController;
+		GameObject go = controller.gameObject;
+		Tab(controller.m_checkBoxBodyTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_BodyTab");
+		Tab(controller.m_checkBoxSpoilerTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_SpoilerTab");
+		Tab(controller.m_checkBoxWheelTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_WheelTab");
+		Tab(controller.m_checkBoxClassSort, popup.m_objSortBtnRoot.transform, go, "PressCheckButton_SortInClass");
+		Tab(controller.m_checkBoxUpgradeSort, popup.m_objSortBtnRoot.transform, go, "PressCheckButton_SortInUpgradeLevel");
+		PrefabBuilder.Button(controller.m_btnPartsItemSell.gameObject, go, "PressButton_PartsItemSell");
+		return popup.gameObject;
+	}
+
+	// The disassemble pop-up: as the sell pop-up, with the ten slots of the chosen parts.
+	private static GameObject DisassemblePopup()
+	{
+		ZpGarage_DisassemblePopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_DisassemblePopup>("prefabDisassemblePopup"), "m_resultPopup");
+		ZpGarage_Disassemble_Controller controller = popup.m_disassembleController;
+		GameObject go = controller.gameObject;
+		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_Disassemble_SelectedItemInfo[10];
+		controller.m_selectedList.m_nItemListHeight = 100;
+		PrefabBuilder.Fill(controller.m_selectedList);
+		Tab(controller.m_checkBoxBodyTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_BodyTab");
+		Tab(controller.m_checkBoxSpoilerTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_SpoilerTab");
+		Tab(controller.m_checkBoxWheelTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_WheelTab");
+		Tab(controller.m_checkBoxClassSort, popup.m_objSortBtnRoot.transform, go, "PressCheckButton_SortInClass");
+		Tab(controller.m_checkBoxUpgradeSort, popup.m_objSortBtnRoot.transform, go, "PressCheckButton_SortInUpgradeLevel");
+		PrefabBuilder.Button(controller.m_btnDisassemble.gameObject, go, "PressButton_Disassemble");
+		return popup.gameObject;
+	}
+
+	// A pop-up whose arrays (its result slots) each hold count elements.
+	private static GameObject Slots<T>(string name, int count) where T : Component
+	{
+		T script = PrefabBuilder.New<T>(name);
+		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+		{
+			if (field.FieldType.IsArray)
+			{
+				field.SetValue(script, Array.CreateInstance(field.FieldType.GetElementType(), count));
+			}
+		}
+		return PrefabBuilder.Fill(script).gameObject;
+	}
+
 	// A grid row whose tap sends function to its script.
 	private static GameObject TappedRow<T>(string name, string function) where T : Component
 	{
@@ -96,11 +153,13 @@ public static partial class Scenes
 		return PrefabBuilder.Button(row, row, function);
 	}
 
-	// A tab of the garage's group: its tap checks it and sends function to the tab manager.
-	private static void Tab(ZpUICheckbox tab, string function)
+	// A check box of the group under root: its tap checks it (and unchecks the others) and sends
+	// function to receiver.
+	private static void Tab(ZpUICheckbox tab, Transform root, GameObject receiver, string function)
 	{
-		tab.radioButtonRoot = tab.transform.parent;
-		tab.eventReceiver = tab.transform.parent.gameObject;
+		tab.transform.parent = root;
+		tab.radioButtonRoot = root;
+		tab.eventReceiver = receiver;
 		tab.functionName = function;
 	}
 

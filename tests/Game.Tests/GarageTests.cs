@@ -91,6 +91,33 @@ namespace Game.Tests
             }
         }
 
+        // The part chosen in the sell pop-up is sold for its price.
+        [Fact]
+        public void GarageSellsThePartChosenInTheSellPopup()
+        {
+            using (Start start = EnterGarage())
+            {
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
+                start.Drive(new[] { "go_btn_partsItemSell OnClick", "PrefabPartsItemSell_GridItem OnClick", "m_btnPartsItemSell OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => ItemLevel(7) == -1 && ZpGlobals.PlayerM.GameMoneyGold == silver + 300, 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqSellItems + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
+        // The part chosen in the disassemble pop-up is taken apart into elements.
+        [Fact]
+        public void GarageDisassemblesThePartChosenIntoElements()
+        {
+            using (Start start = EnterGarage())
+            {
+                start.Drive(new[] { "go_btn_disassemble OnClick", "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
+                    () => ItemLevel(7) == -1 && ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(71000001) == 22 && UnityEngine.Object.FindObjectOfType<ZpGarage_Disassemble_ResultPopup>() != null, 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqDecomposeItem + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
         private static bool IsPropertyLocked(long itemUid)
         {
             AldaRo.KMUserItem item;
