@@ -9,7 +9,8 @@
 // in stubs/GameServer/Patch name; --offline takes the code's own no-server path.
 // An input line is "<object or component name> <method> [argument]", e.g. "Press OnClick"; it waits
 // until an active object of that name (with its collider on, if it has one), or a component of that
-// type on an active object, is there.
+// type on an active object, is there; "<name>#<n>" names the n-th of the objects of that name under
+// one parent.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -94,7 +95,14 @@ public static class Player
 		{
 			return true;
 		}
-		GameObject target = GameObject.Find(words[0]);
+		// "<name>#<n>": the n-th of the active objects of that name under one parent (the rows of a
+		// list share their name).
+		string[] indexed = words[0].Split('#');
+		GameObject target = GameObject.Find(indexed[0]);
+		if (target != null && indexed.Length > 1)
+		{
+			target = Sibling(target, int.Parse(indexed[1]));
+		}
 		// A button whose collider is off takes no tap yet.
 		if (target != null && target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled)
 		{
@@ -120,6 +128,18 @@ public static class Player
 			target.SendMessage(words[1], SendMessageOptions.RequireReceiver);
 		}
 		return true;
+	}
+
+	private static GameObject Sibling(GameObject first, int n)
+	{
+		foreach (Transform child in first.transform.parent)
+		{
+			if (child.name == first.name && child.gameObject.activeInHierarchy && --n == 0)
+			{
+				return child.gameObject;
+			}
+		}
+		return null;
 	}
 
 	private static Type FindType(string name)

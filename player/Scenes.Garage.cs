@@ -18,6 +18,10 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassemblePopup", DisassemblePopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabDisassemble_GridItem", () => TappedRow<ZpGarage_Disassemble_GridListItem>("PrefabDisassemble_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassembleResultPopup", () => Slots<ZpGarage_Disassemble_ResultPopup>("prefabDisassembleResultPopup", 1));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemy", AlchemyPopup);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsAlchemy_GridItem", () => TappedRow<ZpGarage_PartsAlchemy_GridListItem>("PrefabPartsAlchemy_GridItem", "PressCheckItem"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () => PrefabBuilder.Build<ZpPopupListItem>("Prefab_IllustratedBook_SerchItem"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemyResultPopup", () => AnimatedResult<ZpGarage_PartsAlchemy_ResultPopup>("prefabPartsAlchemyResultPopup", 3));
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabMaking_Effect", () => PrefabBuilder.Build<ZpTuningShop_Making_Effect>("prefabMaking_Effect"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_GridItem", () => TappedRow<ZpGarage_PartsItemSell_GridListItem>("PrefabPartsItemSell_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_SelectedItem", () => TappedRow<ZpGarage_PartsItemSell_SelectedItemInfo>("PrefabPartsItemSell_SelectedItem", "PressButton_Unselected"));
@@ -130,6 +134,33 @@ public static partial class Scenes
 		Tab(controller.m_checkBoxUpgradeSort, popup.m_objSortBtnRoot.transform, go, "PressCheckButton_SortInUpgradeLevel");
 		PrefabBuilder.Button(controller.m_btnDisassemble.gameObject, go, "PressButton_Disassemble");
 		return popup.gameObject;
+	}
+
+	// The alchemy pop-up: as the sell pop-up, with the two slots of the chosen parts and the grade
+	// list of its grid.
+	private static GameObject AlchemyPopup()
+	{
+		ZpGarage_PartsAlchemyPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsAlchemyPopup>("prefabPartsAlchemy"), "m_resultPopup");
+		ZpGarage_PartsAlchemy_Controller controller = popup.m_PartsAlchemyController;
+		GameObject go = controller.gameObject;
+		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_PartsAlchemy_SelectedItemInfo[2];
+		PrefabBuilder.Fill(controller.m_selectedList);
+		Tab(controller.m_checkBoxBodyTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_BodyTab");
+		Tab(controller.m_checkBoxSpoilerTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_SpoilerTab");
+		Tab(controller.m_checkBoxWheelTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_WheelTab");
+		PrefabBuilder.Button(controller.m_btnPartsAlchemy.gameObject, go, "PressButton_PartsAlchemy");
+		return popup.gameObject;
+	}
+
+	// A result pop-up whose script sits under the root it shows and moves (its m_root), with count
+	// result slots.
+	private static GameObject AnimatedResult<T>(string name, int count) where T : Component
+	{
+		GameObject root = new GameObject(name);
+		GameObject popup = Slots<T>("ResultPopup", count);
+		popup.transform.parent = root.transform;
+		typeof(T).GetField("m_root").SetValue(popup.GetComponent<T>(), root);
+		return root;
 	}
 
 	// A pop-up whose arrays (its result slots) each hold count elements.

@@ -112,8 +112,21 @@ namespace Game.Tests
             using (Start start = EnterGarage())
             {
                 start.Drive(new[] { "go_btn_disassemble OnClick", "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
-                    () => ItemLevel(7) == -1 && ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(71000001) == 22 && UnityEngine.Object.FindObjectOfType<ZpGarage_Disassemble_ResultPopup>() != null, 600);
+                    () => ItemLevel(13) == -1 && ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(71000001) == 22 && UnityEngine.Object.FindObjectOfType<ZpGarage_Disassemble_ResultPopup>() != null, 600);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqDecomposeItem + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
+        // The two parts chosen in the alchemy pop-up make a new part.
+        [Fact]
+        public void GarageMakesANewPartOfTheTwoChosenInTheAlchemyPopup()
+        {
+            using (Start start = EnterGarage())
+            {
+                start.Drive(new[] { "go_btn_PartsAlchemy OnClick", "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemy OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => ItemLevel(13) == -1 && ItemLevel(14) == -1 && ItemLevel(15) == 1, 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqItemCompose + " -> ", start.Log);
                 AssertNoException(start);
             }
         }
