@@ -22,6 +22,11 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsAlchemy_GridItem", () => TappedRow<ZpGarage_PartsAlchemy_GridListItem>("PrefabPartsAlchemy_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () => PrefabBuilder.Build<ZpPopupListItem>("Prefab_IllustratedBook_SerchItem"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemyResultPopup", () => AnimatedResult<ZpGarage_PartsAlchemy_ResultPopup>("prefabPartsAlchemyResultPopup", 3));
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Tuning)", TuningShop);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "PrefabGachaSystem", () => PrefabBuilder.Build<ZpGachaSystem>("PrefabGachaSystem"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_PaintItem", PaintRow);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot", () => MessageBox<ZpMessageBoxWithSlot>("prefabMessageBoxWithSlot"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_WithSlot", () => MessageBox<ZpMessageBoxWithSlot>("prefabMessageBoxWithSlot"));
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabMaking_Effect", () => PrefabBuilder.Build<ZpTuningShop_Making_Effect>("prefabMaking_Effect"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_GridItem", () => TappedRow<ZpGarage_PartsItemSell_GridListItem>("PrefabPartsItemSell_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_SelectedItem", () => TappedRow<ZpGarage_PartsItemSell_SelectedItemInfo>("PrefabPartsItemSell_SelectedItem", "PressButton_Unselected"));
@@ -182,6 +187,39 @@ public static partial class Scenes
 	{
 		GameObject row = PrefabBuilder.Build<T>(name);
 		return PrefabBuilder.Button(row, row, function);
+	}
+
+	// The tuning shop: its paint shop (the grid of paints, the MAKE tab's making list) beside the
+	// info of the chosen paint or recipe, which both hold; its tab buttons and the buy button.
+	private static GameObject TuningShop()
+	{
+		ZpGUITuningShop shop = PrefabBuilder.New<ZpGUITuningShop>("prefabMainMenu(Tuning)");
+		GameObject go = shop.gameObject;
+		PrefabBuilder.Anchor(go);
+		shop.m_PaintItemInfo = PrefabBuilder.Fill(Child("m_PaintItemInfo", go).AddComponent<ZpTuningShop_PaintItemInfo>());
+		PrefabBuilder.Fill(shop, "GachaDialog");
+		ZpTuningShop_Category_PaintShop paintShop = shop.m_TuningShopM.Category_PaintShop;
+		paintShop.MakingTab.DraggablePanel_Making.gameObject.AddComponent<UIPanel>();
+		paintShop.MakingTab.Grid_Making.gameObject.AddComponent<UIGrid>();
+		PrefabBuilder.Button(Child("PaintTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Paint");
+		PrefabBuilder.Button(Child("MakeTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Make");
+		PrefabBuilder.Button(shop.m_PaintItemInfo.ButtonBuy.gameObject, shop.m_PaintItemInfo.gameObject, "PressButton_BuyPaintItem");
+		return go;
+	}
+
+	// A row of two paints, each a check box whose tap chooses it.
+	private static GameObject PaintRow()
+	{
+		ZpTuningShop_PaintItem row = PrefabBuilder.New<ZpTuningShop_PaintItem>("prefabTuningShop_PaintItem");
+		row.ItemElementPare = new ZpTuningShop_PaintItemElement[2];
+		PrefabBuilder.Fill(row);
+		foreach (ZpTuningShop_PaintItemElement element in row.ItemElementPare)
+		{
+			element.CheckBoxItem = element.gameObject.AddComponent<UICheckbox>();
+			element.gameObject.AddComponent<ZpPlaySound>();
+			PrefabBuilder.Button(element.gameObject, element.gameObject, "PressCheckBox_Element");
+		}
+		return row.gameObject;
 	}
 
 	// A check box of the group under root: its tap checks it (and unchecks the others) and sends

@@ -842,7 +842,11 @@ public class ZpGarage_GarageManager : MonoBehaviour
 
     public void RefreshGridItemCheck(long _uID)
     {
-        
+        // Only the row of the item stays checked, as the grid shows it again.
+        foreach (ZpGarage_Grid_Item_Element element in m_draggablePanel.GetComponentsInChildren<ZpGarage_Grid_Item_Element>())
+        {
+            element.CheckBoxItem.isChecked = null != element.getValue && element.getValue.itemUid == _uID;
+        }
     }
 
     public void ShowMakingResultItemInfo(AldaRo.KMProductItem _itemInfo, tagRecipeItemInfo _recipeInfo, bool _bmakePossible, bool _bChecked)

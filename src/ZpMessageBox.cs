@@ -53,7 +53,7 @@ public class ZpMessageBox : ZpPopupDialogBase
 	/// Stays true until a button is pressed. PressButton_Close treats a close while it is true as a
 	/// back-button close.
 	/// </summary>
-	private bool backBtnCall = true;
+	protected bool backBtnCall = true;
 
 	public class MessageBoxOption
 	{

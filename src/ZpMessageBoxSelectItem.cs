@@ -58,7 +58,7 @@ public class ZpMessageBoxSelectItem : ZpMessageBoxWithSlot {
 	/// Stays true until confirm or cancel is pressed. While true, a close counts as a back-button
 	/// dismissal and sends the "no" message.
 	/// </summary>
-	private bool backBtnCall = true;
+	private new bool backBtnCall = true;
 
 	private void Awake()
 	{

@@ -306,6 +306,9 @@ public class ZpMessageBoxWithSlot : ZpMessageBox
 			ZpGlobals.GlobalGUI.GUI_Comfirm(hDelegate);
 		}
 
+		// As in the base: the close below is no back-button close, which would send the Yes event
+		// again.
+		backBtnCall = false;
 		PressButton_Close();
 	}
 

@@ -151,6 +151,14 @@ public class ZpTuningShop_Category_PaintShop : ZpMoveMenuUI
 
 	public void RefreshGridItem()
 	{
+		Grid.ClearGridItem();
+
+		// The shop's paints, two to a row.
+		List<tagShopItemInfo> paints = ZpGlobals.s_ScriptInventoryM.GetVehicleItemInventory_Store(ZpInventory.VEHICLE_PARTS.PAINT);
+		for (int i = 0; i < paints.Count; i += 2)
+		{
+			Grid.AddGridItem(paints.GetRange(i, Mathf.Min(2, paints.Count - i)).ToArray());
+		}
 	}
     
 

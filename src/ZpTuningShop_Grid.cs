@@ -41,7 +41,20 @@ public class ZpTuningShop_Grid : MonoBehaviour
 
     public void AddGridItem( tagShopItemInfo[] pareShopItemInfo )
 	{
+        // Adds one row of paints, one to each element; an element left without a paint is hidden.
+        GameObject go = zpPrefabLoadUtil.PrefabLoad(gameObject, zpPrefabLoadUtil.kPathGridContents + m_PrefabItemName);
 
+        ZpTuningShop_PaintItem paintItem = go.GetComponent<ZpTuningShop_PaintItem>();
+
+        for (int i = 0; i < paintItem.ItemElementPare.Length; ++i)
+        {
+            if (i < pareShopItemInfo.Length)
+                paintItem.ItemElementPare[i].RefreshElement(pareShopItemInfo[i]);
+            else
+                NGUITools.SetActive(paintItem.ItemElementPare[i].gameObject, false);
+        }
+
+        ListGridItem.Add(paintItem);
 	}
     
     public void AddGridItemGachapon(tagShopItemInfo _ShopItemInfo)

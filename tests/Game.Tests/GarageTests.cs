@@ -144,6 +144,19 @@ namespace Game.Tests
             return ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(itemUid, out item) ? item.upgradeLevel : -1;
         }
 
+        // The tuning shop lists the shop's paints; the chosen one is bought for the equipped body.
+        [Fact]
+        public void TuningShopBuysTheChosenPaint()
+        {
+            using (Start start = new Start(false))
+            {
+                start.Drive(OnlineLogin.Concat(GachaTutorial).Concat(new[] { "TuningShopBtn OnClick", "ItemElementPare0 OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" }),
+                    () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPaint + " -> ") && UnityEngine.Object.FindObjectOfType<ZpMessageBoxWithSlot>() != null, 5000);
+                Assert.True(ZpGlobals.SceneM.MainMenuScene.InInTuning());
+                AssertNoException(start);
+            }
+        }
+
         // The online start, through the lobby's tutorial, to the garage showing its grid.
         private static Start EnterGarage()
         {
