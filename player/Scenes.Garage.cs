@@ -25,6 +25,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Tuning)", TuningShop);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "PrefabGachaSystem", () => PrefabBuilder.Build<ZpGachaSystem>("PrefabGachaSystem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_PaintItem", PaintRow);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_RecipeItem", RecipeRow);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot", () => MessageBox<ZpMessageBoxWithSlot>("prefabMessageBoxWithSlot"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_WithSlot", () => MessageBox<ZpMessageBoxWithSlot>("prefabMessageBoxWithSlot"));
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabMaking_Effect", () => PrefabBuilder.Build<ZpTuningShop_Making_Effect>("prefabMaking_Effect"));
@@ -57,6 +58,9 @@ public static partial class Scenes
 		Tab(tabs.m_checkBoxEvolutionKitsTab, tabs.transform, tabs.gameObject, "PressCheckBox_EvolutionKits");
 
 		ZpGarage_MenuRight right = garage.m_rightMenu;
+		right.m_infoRecipe.m_arrayIngredientInfo = new ZpGarage_InfoRecipe_IngredientInfo[4];
+		PrefabBuilder.Fill(right.m_infoRecipe);
+		PrefabBuilder.Button(right.m_infoRecipe.m_btnMakingGameMoney.gameObject, right.m_infoRecipe.gameObject, "PressButton_Making");
 		PrefabBuilder.Button(right.go_btn_disassemble, right.gameObject, "PressButton_DisassemblePopup");
 		PrefabBuilder.Button(right.go_btn_PartsAlchemy, right.gameObject, "PressButton_PartsAlchemyPopup");
 		PrefabBuilder.Button(right.go_btn_partsItemSell, right.gameObject, "PressButton_PartsItemSell");
@@ -220,6 +224,17 @@ public static partial class Scenes
 			PrefabBuilder.Button(element.gameObject, element.gameObject, "PressCheckBox_Element");
 		}
 		return row.gameObject;
+	}
+
+	// A recipe of the making tab: a check box whose tap shows what it makes, with its four
+	// ingredients.
+	private static GameObject RecipeRow()
+	{
+		ZpTuningShop_Making_Grid_RecipeItem row = PrefabBuilder.New<ZpTuningShop_Making_Grid_RecipeItem>("prefabTuningShop_RecipeItem");
+		row.CheckGridItem = row.gameObject.AddComponent<UICheckbox>();
+		row.Ingredient_info_list = new zpTuningShop_IngredientInfo[4];
+		PrefabBuilder.Fill(row);
+		return PrefabBuilder.Button(row.gameObject, row.gameObject, "PressButtonItem");
 	}
 
 	// A check box of the group under root: its tap checks it (and unchecks the others) and sends

@@ -172,7 +172,17 @@ public partial class ZpNetwork : MonoBehaviour
 		case C2SPacketEnum.CMD_PacketCSRsMakeProduct:
 			{
 				PacketCSRsMakeProduct packet = InBody as PacketCSRsMakeProduct;
-				if (CheckReply(C2SPacketEnum.CMD_PacketCSRqMakeProduct, packet.retCode))
+				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqMakeProduct, packet.retCode))
+					break;
+				// The garage takes the whole reply; the tuning shop's making tab takes the part made,
+				// once the recipe and its ingredients are used.
+				ZpMainMenuScene mainMenu = ZpGlobals.SceneM.MainMenuScene;
+				if (mainMenu != null && mainMenu.InInTuning())
+				{
+					inventory.ChangeProductItem(packet.consumedItems);
+					ZpEventListener.Broadcast("MakePartsConfirm", packet.producedItem);
+				}
+				else
 					ZpEventListener.Broadcast("MakePartsConfirm", packet);
 			}
 			break;

@@ -157,6 +157,32 @@ namespace Game.Tests
             }
         }
 
+        // The recipe of the garage's recipe tab makes its part of the ingredients.
+        [Fact]
+        public void GarageMakesThePartOfTheChosenRecipe()
+        {
+            using (Start start = EnterGarage())
+            {
+                start.Drive(new[] { "m_checkBoxRecipeTab OnClick", "m_checkBtn OnClick", "m_btnMakingGameMoney OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => ItemLevel(17) == 1 && ZpGlobals.s_ScriptInventoryM.GetRecipeList().Count == 0 && UnityEngine.Object.FindObjectOfType<ZpMessageBoxWithSlot>() != null, 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqMakeProduct + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
+        // The recipe of the tuning shop's making tab makes its part of the ingredients.
+        [Fact]
+        public void TuningShopMakesThePartOfTheChosenRecipe()
+        {
+            using (Start start = new Start(false))
+            {
+                start.Drive(OnlineLogin.Concat(GachaTutorial).Concat(new[] { "TuningShopBtn OnClick", "MakeTabBtn OnClick", "prefabTuningShop_RecipeItem OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" }),
+                    () => ItemLevel(17) == 1 && ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(71000001) == 8, 5000);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqMakeProduct + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
         // The online start, through the lobby's tutorial, to the garage showing its grid.
         private static Start EnterGarage()
         {
