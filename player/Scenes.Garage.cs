@@ -22,6 +22,8 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsAlchemy_GridItem", () => TappedRow<ZpGarage_PartsAlchemy_GridListItem>("PrefabPartsAlchemy_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () => PrefabBuilder.Build<ZpPopupListItem>("Prefab_IllustratedBook_SerchItem"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemyResultPopup", () => AnimatedResult<ZpGarage_PartsAlchemy_ResultPopup>("prefabPartsAlchemyResultPopup", 3));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolution", EvolutionPopup);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolutionResultPopup", () => AnimatedResult<PartsEvolution_ResultPopup>("prefabPartsEvolutionResultPopup", 3));
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Tuning)", TuningShop);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "PrefabGachaSystem", () => PrefabBuilder.Build<ZpGachaSystem>("PrefabGachaSystem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_PaintItem", PaintRow);
@@ -70,6 +72,7 @@ public static partial class Scenes
 		PrefabBuilder.Button(upgrade.m_btnUpgradePopup.gameObject, upgrade.gameObject, "PressButton_UpgradePopup");
 		PrefabBuilder.Button(upgrade.m_btnSkillUpgradePopup.gameObject, upgrade.gameObject, "PressButton_SkillUpgradePopup");
 		Button("UpgradeGameMoneyBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeGameMoney");
+		PrefabBuilder.Button(upgrade.mBtn_PartsEvolution.gameObject, right.m_infoVehicle.gameObject, "PressButton_PartsEvolution");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
 		// Shown once the info shows a locked property.
 		PrefabBuilder.Button(right.m_infoCharacter.m_btnSkillUnlock.gameObject, right.m_infoCharacter.gameObject, "PressButton_CharacterSkillUnlock").SetActive(false);
@@ -170,6 +173,15 @@ public static partial class Scenes
 		popup.transform.parent = root.transform;
 		typeof(T).GetField("m_root").SetValue(popup.GetComponent<T>(), root);
 		return root;
+	}
+
+	// The evolution pop-up: the part, the kits it takes, the part it becomes and the evolve button.
+	private static GameObject EvolutionPopup()
+	{
+		PartsEvolution_Manager popup = PrefabBuilder.Fill(PrefabBuilder.New<PartsEvolution_Manager>("prefabPartsEvolution"));
+		PartsEvolution_Controller controller = popup.m_PartsEvolutionController;
+		PrefabBuilder.Button(controller.mBtn_PartsEvolution.gameObject, controller.gameObject, "PressButton_PartsEvolution");
+		return popup.gameObject;
 	}
 
 	// A pop-up whose arrays (its result slots) each hold count elements.

@@ -157,6 +157,26 @@ namespace Game.Tests
             }
         }
 
+        // The wheel at its max level evolves into the part its evolution tree names.
+        [Fact]
+        public void GarageEvolvesThePartAtItsMaxLevel()
+        {
+            using (Start start = EnterGarage())
+            {
+                start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600100) != null, 300);
+                start.Drive(new[] { "CheckBoxItem OnClick", "mBtn_PartsEvolution OnClick", "prefabPartsEvolution/m_PartsEvolutionController/mBtn_PartsEvolution OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => ItemId(12) == 20600200 && UnityEngine.Object.FindObjectOfType<PartsEvolution_ResultPopup>() != null, 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqItemEvolution + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
+        private static int ItemId(long itemUid)
+        {
+            AldaRo.KMUserItem item;
+            return ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(itemUid, out item) ? item.itemId : 0;
+        }
+
         // The recipe of the garage's recipe tab makes its part of the ingredients.
         [Fact]
         public void GarageMakesThePartOfTheChosenRecipe()
