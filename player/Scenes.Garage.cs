@@ -24,6 +24,9 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemyResultPopup", () => AnimatedResult<ZpGarage_PartsAlchemy_ResultPopup>("prefabPartsAlchemyResultPopup", 3));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolution", EvolutionPopup);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolutionResultPopup", () => AnimatedResult<PartsEvolution_ResultPopup>("prefabPartsEvolutionResultPopup", 3));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabAllSynthesisPopup", SynthesisPopup);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabSynthesis_GridItem", () => TappedRow<ZpGarage_Compose_Element_GridItem>("PrefabSynthesis_GridItem", "PressCheckItem"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageComposeResult", () => PrefabBuilder.Build<ZpGarage_Composs_Element_Result>("prefabMessageComposeResult"));
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Tuning)", TuningShop);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "PrefabGachaSystem", () => PrefabBuilder.Build<ZpGachaSystem>("PrefabGachaSystem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_PaintItem", PaintRow);
@@ -181,6 +184,29 @@ public static partial class Scenes
 		PartsEvolution_Manager popup = PrefabBuilder.Fill(PrefabBuilder.New<PartsEvolution_Manager>("prefabPartsEvolution"));
 		PartsEvolution_Controller controller = popup.m_PartsEvolutionController;
 		PrefabBuilder.Button(controller.mBtn_PartsEvolution.gameObject, controller.gameObject, "PressButton_PartsEvolution");
+		return popup.gameObject;
+	}
+
+	// The synthesis pop-up: a window for each of its tabs (parts, elements, evolution kits) holding
+	// that tab's panel; the element window lists the elements that can be made, and the chosen
+	// one's count and compose button.
+	private static GameObject SynthesisPopup()
+	{
+		prefabAllSynthesisPopup popup = PrefabBuilder.New<prefabAllSynthesisPopup>("prefabAllSynthesisPopup");
+		popup.checkBtn = new ZpUICheckbox[3];
+		popup.menuWindow = new GameObject[3];
+		PrefabBuilder.Fill(popup, "m_resultPopup");
+		popup.PartsAlchemy.transform.parent = popup.menuWindow[0].transform;
+		popup.ElementCompose.transform.parent = popup.menuWindow[1].transform;
+		popup.EvolutionKitsCompose.transform.parent = popup.menuWindow[2].transform;
+		ZpGarage_Compose_Element compose = popup.ElementCompose;
+		ZpGarage_Compose_Element_GridList list = compose.Compose_Element_Inventory.item_grid_stuff;
+		ZpUIDraggablePanelEx listPanel = Child("ListPanel", list.gameObject).AddComponent<ZpUIDraggablePanelEx>();
+		listPanel.m_prefebContentsName = "PrefabSynthesis_GridItem";
+		list.m_dragPanel = listPanel;
+		ZpGarage_Compose_Element_Ingredient ingredient = compose.element_compose;
+		PrefabBuilder.Button(ingredient.btnPlusCount.gameObject, ingredient.gameObject, "PressButtonPlusCount");
+		PrefabBuilder.Button(ingredient.btnCompose.gameObject, compose.gameObject, "PressButtonCompose");
 		return popup.gameObject;
 	}
 

@@ -177,6 +177,19 @@ namespace Game.Tests
             return ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(itemUid, out item) ? item.itemId : 0;
         }
 
+        // Elements chosen in the synthesis pop-up make an element of the next class.
+        [Fact]
+        public void GarageComposesElementsIntoTheOneChosen()
+        {
+            using (Start start = EnterGarage())
+            {
+                start.Drive(new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick", "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" },
+                    () => ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(71000002) == 1 && ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(71000001) == 5, 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqElementCompose + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
         // The recipe of the garage's recipe tab makes its part of the ingredients.
         [Fact]
         public void GarageMakesThePartOfTheChosenRecipe()
