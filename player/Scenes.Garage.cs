@@ -27,6 +27,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabAllSynthesisPopup", SynthesisPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabSynthesis_GridItem", () => TappedRow<ZpGarage_Compose_Element_GridItem>("PrefabSynthesis_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageComposeResult", () => PrefabBuilder.Build<ZpGarage_Composs_Element_Result>("prefabMessageComposeResult"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGetRoutePopup", GetRoutePopup);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Tuning)", TuningShop);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "PrefabGachaSystem", () => PrefabBuilder.Build<ZpGachaSystem>("PrefabGachaSystem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_PaintItem", PaintRow);
@@ -77,6 +78,7 @@ public static partial class Scenes
 		Button("UpgradeGameMoneyBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeGameMoney");
 		PrefabBuilder.Button(upgrade.mBtn_PartsEvolution.gameObject, right.m_infoVehicle.gameObject, "PressButton_PartsEvolution");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
+		Button("GetRouteBtn", right.m_infoVehicle.gameObject, right.m_infoVehicle.gameObject, "PressButton_GetVehiclePartsPopup");
 		// Shown once the info shows a locked property.
 		PrefabBuilder.Button(right.m_infoCharacter.m_btnSkillUnlock.gameObject, right.m_infoCharacter.gameObject, "PressButton_CharacterSkillUnlock").SetActive(false);
 		return go;
@@ -208,6 +210,20 @@ public static partial class Scenes
 		PrefabBuilder.Button(ingredient.btnPlusCount.gameObject, ingredient.gameObject, "PressButtonPlusCount");
 		PrefabBuilder.Button(ingredient.btnCompose.gameObject, compose.gameObject, "PressButtonCompose");
 		return popup.gameObject;
+	}
+
+	// The pop-up that tells where an item is got: a set of one, two or three route buttons.
+	private static GameObject GetRoutePopup()
+	{
+		ZpGarage_GetItemRoute popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_GetItemRoute>("prefabGetRoutePopup"));
+		GameObject go = popup.gameObject;
+		PrefabBuilder.Button(popup.m_objBtnSet1, go, "PressButton_Set1");
+		Button("Set2A", popup.m_objBtnSet2, go, "PressButton_Set2A");
+		Button("Set2B", popup.m_objBtnSet2, go, "PressButton_Set2B");
+		Button("Set3A", popup.m_objBtnSet3, go, "PressButton_Set3A");
+		Button("Set3B", popup.m_objBtnSet3, go, "PressButton_Set3B");
+		Button("Set3C", popup.m_objBtnSet3, go, "PressButton_Set3C");
+		return go;
 	}
 
 	// A pop-up whose arrays (its result slots) each hold count elements.

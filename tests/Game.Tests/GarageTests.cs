@@ -190,6 +190,21 @@ namespace Game.Tests
             }
         }
 
+        // The route pop-up of a part that a recipe makes leads to the recipe tab.
+        [Fact]
+        public void GarageRoutePopupLeadsToTheRecipeThatMakesThePart()
+        {
+            using (Start start = EnterGarage())
+            {
+                ZpGarage_GarageManager_ItemTypeCategoryTab tabs = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_bottomMenu.m_garageMng.m_itemTypeCategoryTab;
+                start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600100) != null, 300);
+                start.Drive(new[] { "CheckBoxItem OnClick", "GetRouteBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpGarage_GetItemRoute>() != null && UnityEngine.Object.FindObjectOfType<ZpGarage_GetItemRoute>().IsClosePossible(), 300);
+                start.Drive(new[] { "m_objBtnSet1 OnClick" },
+                    () => tabs.getCurrentItemType == ZpGarage_GarageManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.RECIPE && UnityEngine.Object.FindObjectOfType<ZpGarage_GetItemRoute>() == null, 300);
+                AssertNoException(start);
+            }
+        }
+
         // The recipe of the garage's recipe tab makes its part of the ingredients.
         [Fact]
         public void GarageMakesThePartOfTheChosenRecipe()
