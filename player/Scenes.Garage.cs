@@ -125,14 +125,7 @@ public static partial class Scenes
 	{
 		ZpGarage_PartsItemSellPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsItemSellPopup>("prefabPartsItemSellPopup"));
 		ZpGarage_PartsItemSell_Controller controller = popup.m_partsItemSellController;
-		GameObject go = controller.gameObject;
-		Tab(controller.m_checkBoxBodyTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_BodyTab");
-		Tab(controller.m_checkBoxSpoilerTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_SpoilerTab");
-		Tab(controller.m_checkBoxWheelTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_WheelTab");
-		Tab(controller.m_checkBoxClassSort, popup.m_objSortBtnRoot.transform, go, "PressCheckButton_SortInClass");
-		Tab(controller.m_checkBoxUpgradeSort, popup.m_objSortBtnRoot.transform, go, "PressCheckButton_SortInUpgradeLevel");
-		PrefabBuilder.Button(controller.m_btnPartsItemSell.gameObject, go, "PressButton_PartsItemSell");
-		return popup.gameObject;
+		return PartsPopup(popup, controller, controller.m_btnPartsItemSell, "PressButton_PartsItemSell");
 	}
 
 	// The disassemble pop-up: as the sell pop-up, with the ten slots of the chosen parts.
@@ -140,17 +133,10 @@ public static partial class Scenes
 	{
 		ZpGarage_DisassemblePopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_DisassemblePopup>("prefabDisassemblePopup"), "m_resultPopup");
 		ZpGarage_Disassemble_Controller controller = popup.m_disassembleController;
-		GameObject go = controller.gameObject;
 		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_Disassemble_SelectedItemInfo[10];
 		controller.m_selectedList.m_nItemListHeight = 100;
 		PrefabBuilder.Fill(controller.m_selectedList);
-		Tab(controller.m_checkBoxBodyTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_BodyTab");
-		Tab(controller.m_checkBoxSpoilerTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_SpoilerTab");
-		Tab(controller.m_checkBoxWheelTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_WheelTab");
-		Tab(controller.m_checkBoxClassSort, popup.m_objSortBtnRoot.transform, go, "PressCheckButton_SortInClass");
-		Tab(controller.m_checkBoxUpgradeSort, popup.m_objSortBtnRoot.transform, go, "PressCheckButton_SortInUpgradeLevel");
-		PrefabBuilder.Button(controller.m_btnDisassemble.gameObject, go, "PressButton_Disassemble");
-		return popup.gameObject;
+		return PartsPopup(popup, controller, controller.m_btnDisassemble, "PressButton_Disassemble");
 	}
 
 	// The alchemy pop-up: as the sell pop-up, with the two slots of the chosen parts and the grade
@@ -159,14 +145,9 @@ public static partial class Scenes
 	{
 		ZpGarage_PartsAlchemyPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsAlchemyPopup>("prefabPartsAlchemy"), "m_resultPopup");
 		ZpGarage_PartsAlchemy_Controller controller = popup.m_PartsAlchemyController;
-		GameObject go = controller.gameObject;
 		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_PartsAlchemy_SelectedItemInfo[2];
 		PrefabBuilder.Fill(controller.m_selectedList);
-		Tab(controller.m_checkBoxBodyTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_BodyTab");
-		Tab(controller.m_checkBoxSpoilerTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_SpoilerTab");
-		Tab(controller.m_checkBoxWheelTab, popup.m_objTabBtnRoot.transform, go, "PressCheckButton_WheelTab");
-		PrefabBuilder.Button(controller.m_btnPartsAlchemy.gameObject, go, "PressButton_PartsAlchemy");
-		return popup.gameObject;
+		return PartsPopup(popup, controller, controller.m_btnPartsAlchemy, "PressButton_PartsAlchemy");
 	}
 
 	// A result pop-up whose script sits under the root it shows and moves (its m_root), with count
@@ -224,6 +205,31 @@ public static partial class Scenes
 		Button("Set3B", popup.m_objBtnSet3, go, "PressButton_Set3B");
 		Button("Set3C", popup.m_objBtnSet3, go, "PressButton_Set3C");
 		return go;
+	}
+
+	// A parts pop-up's check boxes, each telling the controller of its tap: its part tabs in one
+	// group, its sort boxes in another.
+	private static readonly string[,] s_PartCheckBoxes =
+	{
+		{ "m_checkBoxBodyTab", "PressCheckButton_BodyTab" }, { "m_checkBoxSpoilerTab", "PressCheckButton_SpoilerTab" }, { "m_checkBoxWheelTab", "PressCheckButton_WheelTab" },
+		{ "m_checkBoxClassSort", "PressCheckButton_SortInClass" }, { "m_checkBoxUpgradeSort", "PressCheckButton_SortInUpgradeLevel" },
+	};
+
+	// The rest of a parts pop-up (sell, disassemble, alchemy): the check boxes of its controller
+	// under the pop-up's tab and sort roots, and the button that sends function to the controller.
+	private static GameObject PartsPopup(Component popup, Component controller, Component button, string function)
+	{
+		for (int i = 0; i < s_PartCheckBoxes.GetLength(0); i++)
+		{
+			FieldInfo field = controller.GetType().GetField(s_PartCheckBoxes[i, 0]);
+			if (field != null)
+			{
+				GameObject root = (GameObject)popup.GetType().GetField(i < 3 ? "m_objTabBtnRoot" : "m_objSortBtnRoot").GetValue(popup);
+				Tab((ZpUICheckbox)field.GetValue(controller), root.transform, controller.gameObject, s_PartCheckBoxes[i, 1]);
+			}
+		}
+		PrefabBuilder.Button(button.gameObject, controller.gameObject, function);
+		return popup.gameObject;
 	}
 
 	// A pop-up whose arrays (its result slots) each hold count elements.

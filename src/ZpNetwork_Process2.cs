@@ -248,12 +248,8 @@ public partial class ZpNetwork : MonoBehaviour
 					ReleaseGUICollider();
 					break;
 				}
-				inventory.RES_UpgradeInventoryItemLv(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId);
 				inventory.DeleteItem_ToCount_ID(packet.useElementItemID, packet.useElementItemQty);
-				ZpGlobals.PlayerM.CashStar = packet.remainGold;
-				RefreshGoodsUI();
-				ZpEventListener.Broadcast(NETEVENT.NET_UPGRADE_ITEM_RESULT.ToString(), new ZpParameter(packet.targetItemUid));
-				ZpEventListener.Broadcast("StartPartsUpgradeEffectCoroutine", packet.targetItemUid);
+				ReceiveItemUpgrade(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId, packet.remainGold);
 			}
 			break;
 
@@ -265,11 +261,7 @@ public partial class ZpNetwork : MonoBehaviour
 					ReleaseGUICollider();
 					break;
 				}
-				inventory.RES_UpgradeInventoryItemLv(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId);
-				ZpGlobals.PlayerM.CashStar = packet.remainGold;
-				RefreshGoodsUI();
-				ZpEventListener.Broadcast(NETEVENT.NET_UPGRADE_ITEM_RESULT.ToString(), new ZpParameter(packet.targetItemUid));
-				ZpEventListener.Broadcast("StartPartsUpgradeEffectCoroutine", packet.targetItemUid);
+				ReceiveItemUpgrade(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId, packet.remainGold);
 			}
 			break;
 
@@ -282,11 +274,7 @@ public partial class ZpNetwork : MonoBehaviour
 					break;
 				}
 				inventory.RES_StartUpgradeTick(packet.targetItemUid, 0, 0);
-				inventory.RES_UpgradeInventoryItemLv(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId);
-				ZpGlobals.PlayerM.CashStar = packet.remainGold;
-				RefreshGoodsUI();
-				ZpEventListener.Broadcast(NETEVENT.NET_UPGRADE_ITEM_RESULT.ToString(), new ZpParameter(packet.targetItemUid));
-				ZpEventListener.Broadcast("StartPartsUpgradeEffectCoroutine", packet.targetItemUid);
+				ReceiveItemUpgrade(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId, packet.remainGold);
 			}
 			break;
 
@@ -406,6 +394,19 @@ public partial class ZpNetwork : MonoBehaviour
 	{
 		if (!ZpGlobals.GlobalGUIIsNull())
 			ZpGlobals.GlobalGUI.ActiveCollider(false);
+	}
+
+	/// <summary>
+	/// A part's level the server raised: the level goes to the item, the remaining gold to the
+	/// player, and the upgrade screen plays its effect.
+	/// </summary>
+	private void ReceiveItemUpgrade(long InItemUID, int InLevel, int InItemID, int InRemainGold)
+	{
+		ZpGlobals.s_ScriptInventoryM.RES_UpgradeInventoryItemLv(InItemUID, InLevel, InItemID);
+		ZpGlobals.PlayerM.CashStar = InRemainGold;
+		RefreshGoodsUI();
+		ZpEventListener.Broadcast(NETEVENT.NET_UPGRADE_ITEM_RESULT.ToString(), new ZpParameter(InItemUID));
+		ZpEventListener.Broadcast("StartPartsUpgradeEffectCoroutine", InItemUID);
 	}
 
 	/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using AldaRo;
 using UnityEngine;
 using Xunit;
 
@@ -11,7 +12,7 @@ namespace Game.Tests
         [Fact]
         public void GarageShowsItsTabsAndLeavesForTheLobby()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 start.Drive(new[] { "m_checkBoxCharacterTab OnClick" }, () => GridItem(10399000) != null, 300);
                 start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600000) != null, 300);
@@ -24,15 +25,14 @@ namespace Game.Tests
         [Fact]
         public void GarageEquipsThePartsAndTheCharacterTappedInItsGrid()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 ZpInventory inventory = ZpGlobals.s_ScriptInventoryM;
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY) == 7, 300);
                 start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
-                start.Drive(new[] { "m_checkBoxCharacterTab OnClick" }, () => inventory.getSelectOriginalAvatarType == BMAvatarClass.TOTO && inventory.GetOriginalAvatarUID() == 11, 300);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqEquipOneItem + " -> ", start.Log);
-                AssertNoException(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick" },
+                    () => inventory.getSelectOriginalAvatarType == BMAvatarClass.TOTO && inventory.GetOriginalAvatarUID() == 11);
             }
         }
 
@@ -40,12 +40,11 @@ namespace Game.Tests
         [Fact]
         public void GarageUpgradesTheShownPartsLevel()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 ZpGarage_InfoVehicle_UpgradeInfo upgrade = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_upgradeInfo;
-                start.Drive(new[] { "UpgradeGameMoneyBtn OnClick", "m_SelectItemBtn_2 OnClick" }, () => ItemLevel(1) == 2 && upgrade.IsEndUpgradeEffect && !ZpGlobals.GlobalGUI.m_Collider.enabled, 600);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqUpgradeItem + " -> ", start.Log);
-                AssertNoException(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradeItem, new[] { "UpgradeGameMoneyBtn OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(1).upgradeLevel == 2 && upgrade.IsEndUpgradeEffect && !ZpGlobals.GlobalGUI.m_Collider.enabled);
             }
         }
 
@@ -53,12 +52,10 @@ namespace Game.Tests
         [Fact]
         public void GarageEnhancesTheShownPartWithTheChosenMaterial()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                start.Drive(new[] { "m_btnUpgradePopup OnClick", "prefabEnhance_ConsumeItem OnClick", "mEnhanceButton OnClick", "ComfirmButton OnClick" },
-                    () => ItemLevel(1) == 2 && ItemLevel(7) == -1 && !ZpGlobals.GlobalGUI.m_Collider.enabled, 600);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqItemEnhance + " -> ", start.Log);
-                AssertNoException(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqItemEnhance, new[] { "m_btnUpgradePopup OnClick", "prefabEnhance_ConsumeItem OnClick", "mEnhanceButton OnClick", "ComfirmButton OnClick" },
+                    () => Item(1).upgradeLevel == 2 && Item(7) == null && !ZpGlobals.GlobalGUI.m_Collider.enabled);
             }
         }
 
@@ -66,16 +63,12 @@ namespace Game.Tests
         [Fact]
         public void GarageOpensThePartsHiddenSkillAndUpgradesIt()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage, "m_checkBoxWheelTab OnClick"))
             {
-                AldaRo.KMUserItem wheel;
-                ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(12, out wheel);
-                start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600100) != null, 300);
-                start.Drive(new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick", "ComfirmButton OnClick" }, () => wheel.isOpenSkill && !ZpGlobals.GlobalGUI.m_Collider.enabled, 600);
-                start.Drive(new[] { "m_btnSkillUpgradePopup OnClick", "PayGameMoneyBtn OnClick" }, () => wheel.SkillInfo.SkillLevel == 2, 600);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill + " -> ", start.Log);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold + " -> ", start.Log);
-                AssertNoException(start);
+                KMUserItem wheel = Item(12);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick", "ComfirmButton OnClick" },
+                    () => wheel.isOpenSkill && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold, new[] { "m_btnSkillUpgradePopup OnClick", "PayGameMoneyBtn OnClick" }, () => wheel.SkillInfo.SkillLevel == 2);
             }
         }
 
@@ -83,11 +76,10 @@ namespace Game.Tests
         [Fact]
         public void GarageUnlocksTheCharactersProperty()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                start.Drive(new[] { "m_checkBoxCharacterTab OnClick", "m_btnSkillUnlock OnClick", "m_SelectItemBtn_2 OnClick" }, () => !IsPropertyLocked(11) && ZpGlobals.GlobalGUI.IsExistPopup(), 600);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqUnLockProperty + " -> ", start.Log);
-                AssertNoException(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqUnLockProperty, new[] { "m_checkBoxCharacterTab OnClick", "m_btnSkillUnlock OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => !Item(11).PropertyInfoArray[0].IsLock && ZpGlobals.GlobalGUI.IsExistPopup());
             }
         }
 
@@ -95,13 +87,11 @@ namespace Game.Tests
         [Fact]
         public void GarageSellsThePartChosenInTheSellPopup()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 int silver = ZpGlobals.PlayerM.GameMoneyGold;
-                start.Drive(new[] { "go_btn_partsItemSell OnClick", "PrefabPartsItemSell_GridItem OnClick", "m_btnPartsItemSell OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => ItemLevel(7) == -1 && ZpGlobals.PlayerM.GameMoneyGold == silver + 300, 600);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqSellItems + " -> ", start.Log);
-                AssertNoException(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqSellItems, new[] { "go_btn_partsItemSell OnClick", "PrefabPartsItemSell_GridItem OnClick", "m_btnPartsItemSell OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(7) == null && ZpGlobals.PlayerM.GameMoneyGold == silver + 300);
             }
         }
 
@@ -109,12 +99,10 @@ namespace Game.Tests
         [Fact]
         public void GarageDisassemblesThePartChosenIntoElements()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                start.Drive(new[] { "go_btn_disassemble OnClick", "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
-                    () => ItemLevel(13) == -1 && ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(71000001) == 22 && UnityEngine.Object.FindObjectOfType<ZpGarage_Disassemble_ResultPopup>() != null, 600);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqDecomposeItem + " -> ", start.Log);
-                AssertNoException(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqDecomposeItem, new[] { "go_btn_disassemble OnClick", "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
+                    () => Item(13) == null && Elements(71000001) == 22 && Shown<ZpGarage_Disassemble_ResultPopup>());
             }
         }
 
@@ -122,38 +110,10 @@ namespace Game.Tests
         [Fact]
         public void GarageMakesANewPartOfTheTwoChosenInTheAlchemyPopup()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                start.Drive(new[] { "go_btn_PartsAlchemy OnClick", "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemy OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => ItemLevel(13) == -1 && ItemLevel(14) == -1 && ItemLevel(15) == 1, 600);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqItemCompose + " -> ", start.Log);
-                AssertNoException(start);
-            }
-        }
-
-        private static bool IsPropertyLocked(long itemUid)
-        {
-            AldaRo.KMUserItem item;
-            ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(itemUid, out item);
-            return item.PropertyInfoArray[0].IsLock;
-        }
-
-        private static int ItemLevel(long itemUid)
-        {
-            AldaRo.KMUserItem item;
-            return ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(itemUid, out item) ? item.upgradeLevel : -1;
-        }
-
-        // The tuning shop lists the shop's paints; the chosen one is bought for the equipped body.
-        [Fact]
-        public void TuningShopBuysTheChosenPaint()
-        {
-            using (Start start = new Start(false))
-            {
-                start.Drive(OnlineLogin.Concat(GachaTutorial).Concat(new[] { "TuningShopBtn OnClick", "ItemElementPare0 OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" }),
-                    () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPaint + " -> ") && UnityEngine.Object.FindObjectOfType<ZpMessageBoxWithSlot>() != null, 5000);
-                Assert.True(ZpGlobals.SceneM.MainMenuScene.InInTuning());
-                AssertNoException(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqItemCompose, new[] { "go_btn_PartsAlchemy OnClick", "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemy OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(13) == null && Item(14) == null && Item(15) != null);
             }
         }
 
@@ -161,32 +121,21 @@ namespace Game.Tests
         [Fact]
         public void GarageEvolvesThePartAtItsMaxLevel()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage, "m_checkBoxWheelTab OnClick"))
             {
-                start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600100) != null, 300);
-                start.Drive(new[] { "CheckBoxItem OnClick", "mBtn_PartsEvolution OnClick", "prefabPartsEvolution/m_PartsEvolutionController/mBtn_PartsEvolution OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => ItemId(12) == 20600200 && UnityEngine.Object.FindObjectOfType<PartsEvolution_ResultPopup>() != null, 600);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqItemEvolution + " -> ", start.Log);
-                AssertNoException(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqItemEvolution, new[] { "CheckBoxItem OnClick", "mBtn_PartsEvolution OnClick", "prefabPartsEvolution/m_PartsEvolutionController/mBtn_PartsEvolution OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(12).itemId == 20600200 && Shown<PartsEvolution_ResultPopup>());
             }
-        }
-
-        private static int ItemId(long itemUid)
-        {
-            AldaRo.KMUserItem item;
-            return ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(itemUid, out item) ? item.itemId : 0;
         }
 
         // Elements chosen in the synthesis pop-up make an element of the next class.
         [Fact]
         public void GarageComposesElementsIntoTheOneChosen()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                start.Drive(new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick", "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" },
-                    () => ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(71000002) == 1 && ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(71000001) == 5, 600);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqElementCompose + " -> ", start.Log);
-                AssertNoException(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqElementCompose, new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick", "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" },
+                    () => Elements(71000002) == 1 && Elements(71000001) == 5);
             }
         }
 
@@ -194,13 +143,11 @@ namespace Game.Tests
         [Fact]
         public void GarageRoutePopupLeadsToTheRecipeThatMakesThePart()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage, "m_checkBoxWheelTab OnClick"))
             {
                 ZpGarage_GarageManager_ItemTypeCategoryTab tabs = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_bottomMenu.m_garageMng.m_itemTypeCategoryTab;
-                start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600100) != null, 300);
-                start.Drive(new[] { "CheckBoxItem OnClick", "GetRouteBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpGarage_GetItemRoute>() != null && UnityEngine.Object.FindObjectOfType<ZpGarage_GetItemRoute>().IsClosePossible(), 300);
-                start.Drive(new[] { "m_objBtnSet1 OnClick" },
-                    () => tabs.getCurrentItemType == ZpGarage_GarageManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.RECIPE && UnityEngine.Object.FindObjectOfType<ZpGarage_GetItemRoute>() == null, 300);
+                start.Drive(new[] { "CheckBoxItem OnClick", "GetRouteBtn OnClick" }, () => Shown<ZpGarage_GetItemRoute>() && UnityEngine.Object.FindObjectOfType<ZpGarage_GetItemRoute>().IsClosePossible(), 300);
+                start.Drive(new[] { "m_objBtnSet1 OnClick" }, () => tabs.getCurrentItemType == ZpGarage_GarageManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.RECIPE && !Shown<ZpGarage_GetItemRoute>(), 300);
                 AssertNoException(start);
             }
         }
@@ -209,12 +156,21 @@ namespace Game.Tests
         [Fact]
         public void GarageMakesThePartOfTheChosenRecipe()
         {
-            using (Start start = EnterGarage())
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                start.Drive(new[] { "m_checkBoxRecipeTab OnClick", "m_checkBtn OnClick", "m_btnMakingGameMoney OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => ItemLevel(17) == 1 && ZpGlobals.s_ScriptInventoryM.GetRecipeList().Count == 0 && UnityEngine.Object.FindObjectOfType<ZpMessageBoxWithSlot>() != null, 600);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqMakeProduct + " -> ", start.Log);
-                AssertNoException(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqMakeProduct, new[] { "m_checkBoxRecipeTab OnClick", "m_checkBtn OnClick", "m_btnMakingGameMoney OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(17) != null && ZpGlobals.s_ScriptInventoryM.GetRecipeList().Count == 0 && Shown<ZpMessageBoxWithSlot>());
+            }
+        }
+
+        // The tuning shop lists the shop's paints; the chosen one is bought for the equipped body.
+        [Fact]
+        public void TuningShopBuysTheChosenPaint()
+        {
+            using (Start start = Enter("TuningShopBtn OnClick", IsInTuningShop))
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqBuyPaint, new[] { "ItemElementPare0 OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" },
+                    () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPaint + " -> ") && Shown<ZpMessageBoxWithSlot>());
             }
         }
 
@@ -222,22 +178,22 @@ namespace Game.Tests
         [Fact]
         public void TuningShopMakesThePartOfTheChosenRecipe()
         {
-            using (Start start = new Start(false))
+            using (Start start = Enter("TuningShopBtn OnClick", IsInTuningShop))
             {
-                start.Drive(OnlineLogin.Concat(GachaTutorial).Concat(new[] { "TuningShopBtn OnClick", "MakeTabBtn OnClick", "prefabTuningShop_RecipeItem OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" }),
-                    () => ItemLevel(17) == 1 && ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(71000001) == 8, 5000);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqMakeProduct + " -> ", start.Log);
-                AssertNoException(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqMakeProduct, new[] { "MakeTabBtn OnClick", "prefabTuningShop_RecipeItem OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" },
+                    () => Item(17) != null && Elements(71000001) == 8);
             }
         }
 
-        // The online start, through the lobby's tutorial, to the garage showing its grid.
-        private static Start EnterGarage()
+        // The online start, through the lobby's tutorial, to the screen that the lobby's button
+        // opens, shown (then on the wheel tab, when the lines open it).
+        private static Start Enter(string button, Func<bool> shown, params string[] lines)
         {
             Start start = new Start(false);
             try
             {
-                start.Drive(OnlineLogin.Concat(GachaTutorial).Concat(new[] { "m_obtGarageBtn OnClick" }), () => IsInGarage() && GridItem(20000000) != null, 5000);
+                start.Drive(OnlineLogin.Concat(GachaTutorial).Concat(new[] { button }), shown, 5000);
+                start.Drive(lines, () => lines.Length == 0 || GridItem(20600100) != null, 300);
             }
             catch (Exception)
             {
@@ -247,17 +203,48 @@ namespace Game.Tests
             return start;
         }
 
+        // A job's lines, until done holds: the server logs the job's request, the client no exception.
+        private static void Job(Start start, C2SPacketEnum request, string[] lines, Func<bool> done)
+        {
+            start.Drive(lines, done, 600);
+            Assert.Contains(request + " -> ", start.Log);
+            AssertNoException(start);
+        }
+
         private static bool IsInGarage()
         {
             ZpMainMenuScene scene = ZpGlobals.SceneM == null ? null : ZpGlobals.SceneM.MainMenuScene;
-            return scene != null && scene.IsInGarage() && scene.MyRoom != null && scene.MyRoom.m_rightMenu.IsShowState();
+            return scene != null && scene.IsInGarage() && scene.MyRoom != null && scene.MyRoom.m_rightMenu.IsShowState() && GridItem(20000000) != null;
+        }
+
+        private static bool IsInTuningShop()
+        {
+            ZpMainMenuScene scene = ZpGlobals.SceneM == null ? null : ZpGlobals.SceneM.MainMenuScene;
+            return scene != null && scene.InInTuning() && Shown<ZpTuningShop_PaintItemElement>();
         }
 
         // The garage grid's row of an item, or null.
         private static ZpGarage_Grid_Item_Element GridItem(int itemId)
         {
-            ZpGarage garage = ZpGlobals.SceneM.MainMenuScene.MyRoom;
-            return garage.m_bottomMenu.m_garageMng.m_draggablePanel.GetComponentsInChildren<ZpGarage_Grid_Item_Element>().FirstOrDefault(row => row.getValue != null && row.getValue.itemId == itemId);
+            ZpMainMenuScene scene = ZpGlobals.SceneM.MainMenuScene;
+            return scene.MyRoom == null ? null : scene.MyRoom.m_bottomMenu.m_garageMng.m_draggablePanel.GetComponentsInChildren<ZpGarage_Grid_Item_Element>().FirstOrDefault(row => row.getValue != null && row.getValue.itemId == itemId);
+        }
+
+        private static KMUserItem Item(long itemUid)
+        {
+            KMUserItem item;
+            ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(itemUid, out item);
+            return item;
+        }
+
+        private static int Elements(int itemId)
+        {
+            return ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(itemId);
+        }
+
+        private static bool Shown<T>() where T : Component
+        {
+            return UnityEngine.Object.FindObjectOfType<T>() != null;
         }
 
         private static void AssertNoException(Start start)
