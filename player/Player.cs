@@ -10,7 +10,8 @@
 // An input line is "<object or component name> <method> [argument]", e.g. "Press OnClick"; it waits
 // until an active object of that name, or a component of that type on an active object (the newest
 // of them), is there with its collider on (if it has one), its scripts started and no longer moving
-// (Moving), and while no loader's screen or fade covers the scene.
+// (Moving), and while no loader's screen or fade covers the scene; "<name>#<n>" names the n-th of
+// the objects of that name under one parent.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -101,7 +102,14 @@ public static class Player
 		{
 			return false;
 		}
-		GameObject target = GameObject.Find(words[0]);
+		// "<name>#<n>": the n-th of the active objects of that name under one parent (the rows of a
+		// list share their name).
+		string[] indexed = words[0].Split('#');
+		GameObject target = GameObject.Find(indexed[0]);
+		if (target != null && indexed.Length > 1)
+		{
+			target = Sibling(target, int.Parse(indexed[1]));
+		}
 		if (target == null)
 		{
 			// Of several, the newest: the one on top.
@@ -140,6 +148,18 @@ public static class Player
 			}
 		}
 		return false;
+	}
+
+	private static GameObject Sibling(GameObject first, int n)
+	{
+		foreach (Transform child in first.transform.parent)
+		{
+			if (child.name == first.name && child.gameObject.activeInHierarchy && --n == 0)
+			{
+				return child.gameObject;
+			}
+		}
+		return null;
 	}
 
 	private static Type FindType(string name)

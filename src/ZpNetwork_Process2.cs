@@ -102,6 +102,13 @@ public partial class ZpNetwork : MonoBehaviour
 			}
 			break;
 
+		case C2SPacketEnum.CMD_PacketCSRsEquipItem:
+			// The whole equipment that SendPacketChangeEquipItems sent is now the saved one.
+			if (CheckReply(C2SPacketEnum.CMD_PacketCSRqEquipItem, (InBody as PacketCSRsEquipItem).retCode))
+				inventory.UpdateOriginalItemValueByCurrentItemValue();
+			ZpEventListener.Broadcast("CompleteChangeEquipItems");
+			break;
+
 		case C2SPacketEnum.CMD_PacketCSRsSellItems:
 			{
 				PacketCSRsSellItems packet = InBody as PacketCSRsSellItems;
@@ -165,7 +172,17 @@ public partial class ZpNetwork : MonoBehaviour
 		case C2SPacketEnum.CMD_PacketCSRsMakeProduct:
 			{
 				PacketCSRsMakeProduct packet = InBody as PacketCSRsMakeProduct;
-				if (CheckReply(C2SPacketEnum.CMD_PacketCSRqMakeProduct, packet.retCode))
+				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqMakeProduct, packet.retCode))
+					break;
+				// The garage takes the whole reply; the tuning shop's making tab takes the part made,
+				// once the recipe and its ingredients are used.
+				ZpMainMenuScene mainMenu = ZpGlobals.SceneM.MainMenuScene;
+				if (mainMenu != null && mainMenu.InInTuning())
+				{
+					inventory.ChangeProductItem(packet.consumedItems);
+					ZpEventListener.Broadcast("MakePartsConfirm", packet.producedItem);
+				}
+				else
 					ZpEventListener.Broadcast("MakePartsConfirm", packet);
 			}
 			break;
@@ -200,8 +217,10 @@ public partial class ZpNetwork : MonoBehaviour
 		case C2SPacketEnum.CMD_PacketCSRsUnLockProperty:
 			{
 				PacketCSRsUnLockProperty packet = InBody as PacketCSRsUnLockProperty;
-				if (CheckReply(C2SPacketEnum.CMD_PacketCSRqUnLockProperty, packet.retCode))
-					inventory.ChangeUserItem(packet.item);
+				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqUnLockProperty, packet.retCode))
+					break;
+				inventory.ChangeUserItem(packet.item);
+				ZpEventListener.Broadcast("ConfirmSkillUnlock");
 			}
 			break;
 
@@ -229,12 +248,20 @@ public partial class ZpNetwork : MonoBehaviour
 					ReleaseGUICollider();
 					break;
 				}
-				inventory.RES_UpgradeInventoryItemLv(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId);
 				inventory.DeleteItem_ToCount_ID(packet.useElementItemID, packet.useElementItemQty);
-				ZpGlobals.PlayerM.CashStar = packet.remainGold;
-				RefreshGoodsUI();
-				ZpEventListener.Broadcast(NETEVENT.NET_UPGRADE_ITEM_RESULT.ToString(), new ZpParameter(packet.targetItemUid));
-				ZpEventListener.Broadcast("StartPartsUpgradeEffectCoroutine", packet.targetItemUid);
+				ReceiveItemUpgrade(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId, packet.remainGold);
+			}
+			break;
+
+		case C2SPacketEnum.CMD_PacketCSRsUpgradeItem:
+			{
+				PacketCSRsUpgradeItem packet = InBody as PacketCSRsUpgradeItem;
+				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqUpgradeItem, packet.retCode))
+				{
+					ReleaseGUICollider();
+					break;
+				}
+				ReceiveItemUpgrade(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId, packet.remainGold);
 			}
 			break;
 
@@ -247,11 +274,7 @@ public partial class ZpNetwork : MonoBehaviour
 					break;
 				}
 				inventory.RES_StartUpgradeTick(packet.targetItemUid, 0, 0);
-				inventory.RES_UpgradeInventoryItemLv(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId);
-				ZpGlobals.PlayerM.CashStar = packet.remainGold;
-				RefreshGoodsUI();
-				ZpEventListener.Broadcast(NETEVENT.NET_UPGRADE_ITEM_RESULT.ToString(), new ZpParameter(packet.targetItemUid));
-				ZpEventListener.Broadcast("StartPartsUpgradeEffectCoroutine", packet.targetItemUid);
+				ReceiveItemUpgrade(packet.targetItemUid, packet.targetItemLevel, packet.targetItemId, packet.remainGold);
 			}
 			break;
 
@@ -371,6 +394,19 @@ public partial class ZpNetwork : MonoBehaviour
 	{
 		if (!ZpGlobals.GlobalGUIIsNull())
 			ZpGlobals.GlobalGUI.ActiveCollider(false);
+	}
+
+	/// <summary>
+	/// A part's level the server raised: the level goes to the item, the remaining gold to the
+	/// player, and the upgrade screen plays its effect.
+	/// </summary>
+	private void ReceiveItemUpgrade(long InItemUID, int InLevel, int InItemID, int InRemainGold)
+	{
+		ZpGlobals.s_ScriptInventoryM.RES_UpgradeInventoryItemLv(InItemUID, InLevel, InItemID);
+		ZpGlobals.PlayerM.CashStar = InRemainGold;
+		RefreshGoodsUI();
+		ZpEventListener.Broadcast(NETEVENT.NET_UPGRADE_ITEM_RESULT.ToString(), new ZpParameter(InItemUID));
+		ZpEventListener.Broadcast("StartPartsUpgradeEffectCoroutine", InItemUID);
 	}
 
 	/// <summary>

@@ -1,0 +1,330 @@
+// The start's share of the engine: the garage's and the tuning shop's prefabs (see Scenes.cs and
+// PrefabBuilder.cs).
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	private static void RegisterGarage()
+	{
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Garage)", Garage);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox_SelectItem", () => MessageBox<ZpMessageBoxSelectItem>("prefabMessageBox_SelectItem"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEnhancePopup", EnhancePopup);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabEnhance_ConsumeItem", () => TappedRow<ZPGarage_Stat_Enhance_ConsumeGridListItem>("prefabEnhance_ConsumeItem", "PressCheckItem"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabEnhance_SelectConsumeItem", () => PrefabBuilder.Build<ZpGarage_Stat_Enhance_SelectConsumeItem>("prefabEnhance_SelectConsumeItem"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabUpgradePopup", UpgradePopup);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsItemSellPopup", SellPopup);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassemblePopup", DisassemblePopup);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabDisassemble_GridItem", () => TappedRow<ZpGarage_Disassemble_GridListItem>("PrefabDisassemble_GridItem", "PressCheckItem"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassembleResultPopup", () => Slots<ZpGarage_Disassemble_ResultPopup>("prefabDisassembleResultPopup", 1));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemy", AlchemyPopup);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsAlchemy_GridItem", () => TappedRow<ZpGarage_PartsAlchemy_GridListItem>("PrefabPartsAlchemy_GridItem", "PressCheckItem"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () => PrefabBuilder.Build<ZpPopupListItem>("Prefab_IllustratedBook_SerchItem"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemyResultPopup", () => AnimatedResult<ZpGarage_PartsAlchemy_ResultPopup>("prefabPartsAlchemyResultPopup", 3));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolution", EvolutionPopup);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolutionResultPopup", () => AnimatedResult<PartsEvolution_ResultPopup>("prefabPartsEvolutionResultPopup", 3));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabAllSynthesisPopup", SynthesisPopup);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabSynthesis_GridItem", () => TappedRow<ZpGarage_Compose_Element_GridItem>("PrefabSynthesis_GridItem", "PressCheckItem"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageComposeResult", () => PrefabBuilder.Build<ZpGarage_Composs_Element_Result>("prefabMessageComposeResult"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGetRoutePopup", GetRoutePopup);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Tuning)", TuningShop);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "PrefabGachaSystem", () => PrefabBuilder.Build<ZpGachaSystem>("PrefabGachaSystem"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_PaintItem", PaintRow);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_RecipeItem", RecipeRow);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot", () => MessageBox<ZpMessageBoxWithSlot>("prefabMessageBoxWithSlot"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_WithSlot", () => MessageBox<ZpMessageBoxWithSlot>("prefabMessageBoxWithSlot"));
+		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabMaking_Effect", () => PrefabBuilder.Build<ZpTuningShop_Making_Effect>("prefabMaking_Effect"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_GridItem", () => TappedRow<ZpGarage_PartsItemSell_GridListItem>("PrefabPartsItemSell_GridItem", "PressCheckItem"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_SelectedItem", () => TappedRow<ZpGarage_PartsItemSell_SelectedItemInfo>("PrefabPartsItemSell_SelectedItem", "PressButton_Unselected"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabContentsExpertSkillPreView", () => PrefabBuilder.Build<ZpContentsExpertSkillPreView>("prefabContentsExpertSkillPreView"));
+		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabCarPartsLevelUpgradeEffect", () => new GameObject("prefabCarPartsLevelUpgradeEffect", typeof(BlankEffect)));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGarageManager_Grid_Item", () => GridRow<ZpGarage_Grid_Item_Element>("prefabGarageManager_Grid_Item", "PressCheckBox_Element"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGarageManager_Grid_MakingItem", () => GridRow<ZpGarage_Grid_Item_MakingElement>("prefabGarageManager_Grid_MakingItem", "PressCheckBox_Element"));
+	}
+
+	// The garage: its three menus, the item tabs (each a check box of one group that tells the tab
+	// manager of a tap), the grid of items, and the buttons of the right menu and the part's info.
+	private static GameObject Garage()
+	{
+		ZpGarage garage = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage>("prefabMainMenu(Garage)"), "m_disassemble", "m_partsAlchemy", "m_StatEnhanceManager");
+		GameObject go = garage.gameObject;
+		PrefabBuilder.Anchor(go);
+
+		ZpGarage_GarageManager_ItemTypeCategoryTab tabs = garage.m_bottomMenu.m_garageMng.m_itemTypeCategoryTab;
+		tabs.ClassArrow = new UISprite[] { Child("ClassArrow0", tabs.gameObject).AddComponent<UISprite>(), Child("ClassArrow1", tabs.gameObject).AddComponent<UISprite>() };
+		tabs.LevelArrow = new UISprite[] { Child("LevelArrow0", tabs.gameObject).AddComponent<UISprite>(), Child("LevelArrow1", tabs.gameObject).AddComponent<UISprite>() };
+		tabs.LabelArrow = new UILabel[] { Label("LabelArrow0", tabs.gameObject), Label("LabelArrow1", tabs.gameObject) };
+		Tab(tabs.m_checkBoxBodyTab, tabs.transform, tabs.gameObject, "PressCheckBox_Vehicle_Body");
+		Tab(tabs.m_checkBoxSpoilerTab, tabs.transform, tabs.gameObject, "PressCheckBox_Vehicle_Spoiler");
+		Tab(tabs.m_checkBoxWheelTab, tabs.transform, tabs.gameObject, "PressCheckBox_Vehicle_Wheel");
+		Tab(tabs.m_checkBoxCharacterTab, tabs.transform, tabs.gameObject, "PressCheckBox_Character");
+		Tab(tabs.m_checkBoxRecipeTab, tabs.transform, tabs.gameObject, "PressCheckBox_Recipe");
+		Tab(tabs.m_checkBoxElementTab, tabs.transform, tabs.gameObject, "PressCheckBox_Element");
+		Tab(tabs.m_checkBoxEvolutionKitsTab, tabs.transform, tabs.gameObject, "PressCheckBox_EvolutionKits");
+
+		ZpGarage_MenuRight right = garage.m_rightMenu;
+		right.m_infoRecipe.m_arrayIngredientInfo = new ZpGarage_InfoRecipe_IngredientInfo[4];
+		PrefabBuilder.Fill(right.m_infoRecipe);
+		PrefabBuilder.Button(right.m_infoRecipe.m_btnMakingGameMoney.gameObject, right.m_infoRecipe.gameObject, "PressButton_Making");
+		PrefabBuilder.Button(right.go_btn_disassemble, right.gameObject, "PressButton_DisassemblePopup");
+		PrefabBuilder.Button(right.go_btn_PartsAlchemy, right.gameObject, "PressButton_PartsAlchemyPopup");
+		PrefabBuilder.Button(right.go_btn_partsItemSell, right.gameObject, "PressButton_PartsItemSell");
+		PrefabBuilder.Button(right.go_btn_Synthesis, right.gameObject, "PressButton_AllSynthesisComposePopup");
+		ZpGarage_InfoVehicle_UpgradeInfo upgrade = right.m_infoVehicle.m_upgradeInfo;
+		upgrade.gameObject.AddComponent<ZpPlaySound>();
+		PrefabBuilder.Button(upgrade.m_btnUpgradePopup.gameObject, upgrade.gameObject, "PressButton_UpgradePopup");
+		PrefabBuilder.Button(upgrade.m_btnSkillUpgradePopup.gameObject, upgrade.gameObject, "PressButton_SkillUpgradePopup");
+		Button("UpgradeGameMoneyBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeGameMoney");
+		PrefabBuilder.Button(upgrade.mBtn_PartsEvolution.gameObject, right.m_infoVehicle.gameObject, "PressButton_PartsEvolution");
+		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
+		Button("GetRouteBtn", right.m_infoVehicle.gameObject, right.m_infoVehicle.gameObject, "PressButton_GetVehiclePartsPopup");
+		// Shown once the info shows a locked property.
+		PrefabBuilder.Button(right.m_infoCharacter.m_btnSkillUnlock.gameObject, right.m_infoCharacter.gameObject, "PressButton_CharacterSkillUnlock").SetActive(false);
+		return go;
+	}
+
+	// The stat enhance pop-up: the part and its stats, the material grid with its tabs and sort
+	// buttons, the chosen materials, and the enhance button.
+	private static GameObject EnhancePopup()
+	{
+		ZpGarage_Stat_Enhance_Manager popup = PrefabBuilder.New<ZpGarage_Stat_Enhance_Manager>("prefabPartsEnhancePopup");
+		popup.mArrCheckBtn_Tab = new ZpUICheckbox[3];
+		popup.mArrCheckBtn_Sort = new ZpUICheckbox[2];
+		popup.mArrSpr_SortType = new UISprite[2];
+		PrefabBuilder.Fill(popup);
+		ZpGarage_Stat_Enhance_PartsStatInfo stats = popup.m_PartsStatInfo;
+		int count = System.Enum.GetValues(typeof(ZpGarage_Stat_Enhance_PartsStatInfo.E_STAT_TYPE)).Length;
+		stats.mArrLabel_Title = new UILabel[count];
+		stats.mArrLabel_Stat = new UILabel[count];
+		stats.mArrLabel_EnhanceStat = new UILabel[count];
+		stats.mArrSlider_Stat = new UISlider[count];
+		stats.mArrSlider_EnhanceStat = new UISlider[count];
+		PrefabBuilder.Fill(stats);
+		foreach (ZpUICheckbox tab in popup.mArrCheckBtn_Tab)
+		{
+			tab.radioButtonRoot = popup.transform;
+		}
+		popup.mArrCheckBtn_Tab[0].isChecked = true;
+		PrefabBuilder.Button(popup.mEnhanceButton.gameObject, popup.gameObject, "PressButton_Enhance");
+		return popup.gameObject;
+	}
+
+	// The pop-up that asks how to pay for a skill's upgrade: in game money or in cash.
+	private static GameObject UpgradePopup()
+	{
+		GameObject go = PrefabBuilder.Build<ZpUpgradePopUp>("prefabUpgradePopup");
+		Button("PayGameMoneyBtn", go, go, "PressButton_UpgradeGameMoney");
+		Button("PayCashBtn", go, go, "PressButton_UpgradeCash");
+		return go;
+	}
+
+	// The sell pop-up: its controller's part tabs and sort boxes (two groups), the grid of the parts
+	// that may be sold, the chosen parts and the sell button.
+	private static GameObject SellPopup()
+	{
+		ZpGarage_PartsItemSellPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsItemSellPopup>("prefabPartsItemSellPopup"));
+		ZpGarage_PartsItemSell_Controller controller = popup.m_partsItemSellController;
+		return PartsPopup(popup, controller, controller.m_btnPartsItemSell, "PressButton_PartsItemSell");
+	}
+
+	// The disassemble pop-up: as the sell pop-up, with the ten slots of the chosen parts.
+	private static GameObject DisassemblePopup()
+	{
+		ZpGarage_DisassemblePopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_DisassemblePopup>("prefabDisassemblePopup"), "m_resultPopup");
+		ZpGarage_Disassemble_Controller controller = popup.m_disassembleController;
+		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_Disassemble_SelectedItemInfo[10];
+		controller.m_selectedList.m_nItemListHeight = 100;
+		PrefabBuilder.Fill(controller.m_selectedList);
+		return PartsPopup(popup, controller, controller.m_btnDisassemble, "PressButton_Disassemble");
+	}
+
+	// The alchemy pop-up: as the sell pop-up, with the two slots of the chosen parts and the grade
+	// list of its grid.
+	private static GameObject AlchemyPopup()
+	{
+		ZpGarage_PartsAlchemyPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsAlchemyPopup>("prefabPartsAlchemy"), "m_resultPopup");
+		ZpGarage_PartsAlchemy_Controller controller = popup.m_PartsAlchemyController;
+		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_PartsAlchemy_SelectedItemInfo[2];
+		PrefabBuilder.Fill(controller.m_selectedList);
+		return PartsPopup(popup, controller, controller.m_btnPartsAlchemy, "PressButton_PartsAlchemy");
+	}
+
+	// A result pop-up whose script sits under the root it shows and moves (its m_root), with count
+	// result slots.
+	private static GameObject AnimatedResult<T>(string name, int count) where T : Component
+	{
+		GameObject root = new GameObject(name);
+		GameObject popup = Slots<T>("ResultPopup", count);
+		popup.transform.parent = root.transform;
+		typeof(T).GetField("m_root").SetValue(popup.GetComponent<T>(), root);
+		return root;
+	}
+
+	// The evolution pop-up: the part, the kits it takes, the part it becomes and the evolve button.
+	private static GameObject EvolutionPopup()
+	{
+		PartsEvolution_Manager popup = PrefabBuilder.Fill(PrefabBuilder.New<PartsEvolution_Manager>("prefabPartsEvolution"));
+		PartsEvolution_Controller controller = popup.m_PartsEvolutionController;
+		PrefabBuilder.Button(controller.mBtn_PartsEvolution.gameObject, controller.gameObject, "PressButton_PartsEvolution");
+		return popup.gameObject;
+	}
+
+	// The synthesis pop-up: a window for each of its tabs (parts, elements, evolution kits) holding
+	// that tab's panel; the element window lists the elements that can be made, and the chosen
+	// one's count and compose button.
+	private static GameObject SynthesisPopup()
+	{
+		prefabAllSynthesisPopup popup = PrefabBuilder.New<prefabAllSynthesisPopup>("prefabAllSynthesisPopup");
+		popup.checkBtn = new ZpUICheckbox[3];
+		popup.menuWindow = new GameObject[3];
+		PrefabBuilder.Fill(popup, "m_resultPopup");
+		popup.PartsAlchemy.transform.parent = popup.menuWindow[0].transform;
+		popup.ElementCompose.transform.parent = popup.menuWindow[1].transform;
+		popup.EvolutionKitsCompose.transform.parent = popup.menuWindow[2].transform;
+		ZpGarage_Compose_Element compose = popup.ElementCompose;
+		ZpGarage_Compose_Element_GridList list = compose.Compose_Element_Inventory.item_grid_stuff;
+		ZpUIDraggablePanelEx listPanel = Child("ListPanel", list.gameObject).AddComponent<ZpUIDraggablePanelEx>();
+		listPanel.m_prefebContentsName = "PrefabSynthesis_GridItem";
+		list.m_dragPanel = listPanel;
+		ZpGarage_Compose_Element_Ingredient ingredient = compose.element_compose;
+		PrefabBuilder.Button(ingredient.btnPlusCount.gameObject, ingredient.gameObject, "PressButtonPlusCount");
+		PrefabBuilder.Button(ingredient.btnCompose.gameObject, compose.gameObject, "PressButtonCompose");
+		return popup.gameObject;
+	}
+
+	// The pop-up that tells where an item is got: a set of one, two or three route buttons.
+	private static GameObject GetRoutePopup()
+	{
+		ZpGarage_GetItemRoute popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_GetItemRoute>("prefabGetRoutePopup"));
+		GameObject go = popup.gameObject;
+		PrefabBuilder.Button(popup.m_objBtnSet1, go, "PressButton_Set1");
+		Button("Set2A", popup.m_objBtnSet2, go, "PressButton_Set2A");
+		Button("Set2B", popup.m_objBtnSet2, go, "PressButton_Set2B");
+		Button("Set3A", popup.m_objBtnSet3, go, "PressButton_Set3A");
+		Button("Set3B", popup.m_objBtnSet3, go, "PressButton_Set3B");
+		Button("Set3C", popup.m_objBtnSet3, go, "PressButton_Set3C");
+		return go;
+	}
+
+	// A parts pop-up's check boxes, each telling the controller of its tap: its part tabs in one
+	// group, its sort boxes in another.
+	private static readonly string[,] s_PartCheckBoxes =
+	{
+		{ "m_checkBoxBodyTab", "PressCheckButton_BodyTab" }, { "m_checkBoxSpoilerTab", "PressCheckButton_SpoilerTab" }, { "m_checkBoxWheelTab", "PressCheckButton_WheelTab" },
+		{ "m_checkBoxClassSort", "PressCheckButton_SortInClass" }, { "m_checkBoxUpgradeSort", "PressCheckButton_SortInUpgradeLevel" },
+	};
+
+	// The rest of a parts pop-up (sell, disassemble, alchemy): the check boxes of its controller
+	// under the pop-up's tab and sort roots, and the button that sends function to the controller.
+	private static GameObject PartsPopup(Component popup, Component controller, Component button, string function)
+	{
+		for (int i = 0; i < s_PartCheckBoxes.GetLength(0); i++)
+		{
+			FieldInfo field = controller.GetType().GetField(s_PartCheckBoxes[i, 0]);
+			if (field != null)
+			{
+				GameObject root = (GameObject)popup.GetType().GetField(i < 3 ? "m_objTabBtnRoot" : "m_objSortBtnRoot").GetValue(popup);
+				Tab((ZpUICheckbox)field.GetValue(controller), root.transform, controller.gameObject, s_PartCheckBoxes[i, 1]);
+			}
+		}
+		PrefabBuilder.Button(button.gameObject, controller.gameObject, function);
+		return popup.gameObject;
+	}
+
+	// A pop-up whose arrays (its result slots) each hold count elements.
+	private static GameObject Slots<T>(string name, int count) where T : Component
+	{
+		T script = PrefabBuilder.New<T>(name);
+		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+		{
+			if (field.FieldType.IsArray)
+			{
+				field.SetValue(script, Array.CreateInstance(field.FieldType.GetElementType(), count));
+			}
+		}
+		return PrefabBuilder.Fill(script).gameObject;
+	}
+
+	// A grid row whose tap sends function to its script.
+	private static GameObject TappedRow<T>(string name, string function) where T : Component
+	{
+		GameObject row = PrefabBuilder.Build<T>(name);
+		return PrefabBuilder.Button(row, row, function);
+	}
+
+	// The tuning shop: its paint shop (the grid of paints, the MAKE tab's making list) beside the
+	// info of the chosen paint or recipe, which both hold; its tab buttons and the buy button.
+	private static GameObject TuningShop()
+	{
+		ZpGUITuningShop shop = PrefabBuilder.New<ZpGUITuningShop>("prefabMainMenu(Tuning)");
+		GameObject go = shop.gameObject;
+		PrefabBuilder.Anchor(go);
+		shop.m_PaintItemInfo = PrefabBuilder.Fill(Child("m_PaintItemInfo", go).AddComponent<ZpTuningShop_PaintItemInfo>());
+		PrefabBuilder.Fill(shop, "GachaDialog");
+		ZpTuningShop_Category_PaintShop paintShop = shop.m_TuningShopM.Category_PaintShop;
+		paintShop.MakingTab.DraggablePanel_Making.gameObject.AddComponent<UIPanel>();
+		paintShop.MakingTab.Grid_Making.gameObject.AddComponent<UIGrid>();
+		PrefabBuilder.Button(Child("PaintTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Paint");
+		PrefabBuilder.Button(Child("MakeTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Make");
+		PrefabBuilder.Button(shop.m_PaintItemInfo.ButtonBuy.gameObject, shop.m_PaintItemInfo.gameObject, "PressButton_BuyPaintItem");
+		return go;
+	}
+
+	// A row of two paints, each a check box whose tap chooses it.
+	private static GameObject PaintRow()
+	{
+		ZpTuningShop_PaintItem row = PrefabBuilder.New<ZpTuningShop_PaintItem>("prefabTuningShop_PaintItem");
+		row.ItemElementPare = new ZpTuningShop_PaintItemElement[2];
+		PrefabBuilder.Fill(row);
+		foreach (ZpTuningShop_PaintItemElement element in row.ItemElementPare)
+		{
+			element.CheckBoxItem = element.gameObject.AddComponent<UICheckbox>();
+			element.gameObject.AddComponent<ZpPlaySound>();
+			PrefabBuilder.Button(element.gameObject, element.gameObject, "PressCheckBox_Element");
+		}
+		return row.gameObject;
+	}
+
+	// A recipe of the making tab: a check box whose tap shows what it makes, with its four
+	// ingredients.
+	private static GameObject RecipeRow()
+	{
+		ZpTuningShop_Making_Grid_RecipeItem row = PrefabBuilder.New<ZpTuningShop_Making_Grid_RecipeItem>("prefabTuningShop_RecipeItem");
+		row.CheckGridItem = row.gameObject.AddComponent<UICheckbox>();
+		row.Ingredient_info_list = new zpTuningShop_IngredientInfo[4];
+		PrefabBuilder.Fill(row);
+		return PrefabBuilder.Button(row.gameObject, row.gameObject, "PressButtonItem");
+	}
+
+	// A check box of the group under root: its tap checks it (and unchecks the others) and sends
+	// function to receiver.
+	private static void Tab(ZpUICheckbox tab, Transform root, GameObject receiver, string function)
+	{
+		tab.transform.parent = root;
+		tab.radioButtonRoot = root;
+		tab.eventReceiver = receiver;
+		tab.functionName = function;
+	}
+
+	// A grid row: the element script with its check box, whose tap sends function to the element.
+	private static GameObject GridRow<T>(string name, string function) where T : ZpGeneralContents
+	{
+		T row = PrefabBuilder.Build<T>(name).GetComponent<T>();
+		row.gameObject.AddComponent<ZpPlaySound>();
+		ZpUICheckbox check = row.GetComponentsInChildren<ZpUICheckbox>(true)[0];
+		check.eventReceiver = row.gameObject;
+		check.functionName = function;
+		return row.gameObject;
+	}
+}
+
+// An effect's blank art: it plays for a second, then its object is gone, as an effect prefab's
+// particles end and take the object with them.
+public class BlankEffect : MonoBehaviour
+{
+	void Start()
+	{
+		Destroy(gameObject, 1f);
+	}
+}

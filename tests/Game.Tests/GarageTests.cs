@@ -1,0 +1,255 @@
+using System;
+using System.Linq;
+using AldaRo;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The garage and the tuning shop, from the lobby of the online start (StartTests.cs).
+    public partial class StartTests
+    {
+        [Fact]
+        public void GarageShowsItsTabsAndLeavesForTheLobby()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                start.Drive(new[] { "m_checkBoxCharacterTab OnClick" }, () => GridItem(10399000) != null, 300);
+                start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600000) != null, 300);
+                start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && ZpGlobals.SceneM.MainMenuScene.Lobby.m_rightMenu.IsShowState(), 600);
+                AssertNoException(start);
+            }
+        }
+
+        // A tap in the grid equips the body, then a spoiler; the character tab equips its character.
+        [Fact]
+        public void GarageEquipsThePartsAndTheCharacterTappedInItsGrid()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                ZpInventory inventory = ZpGlobals.s_ScriptInventoryM;
+                start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY) == 7, 300);
+                start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
+                start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick" },
+                    () => inventory.getSelectOriginalAvatarType == BMAvatarClass.TOTO && inventory.GetOriginalAvatarUID() == 11);
+            }
+        }
+
+        // The shown part's upgrade, confirmed in its box, raises its level when the reply comes.
+        [Fact]
+        public void GarageUpgradesTheShownPartsLevel()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                ZpGarage_InfoVehicle_UpgradeInfo upgrade = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_upgradeInfo;
+                Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradeItem, new[] { "UpgradeGameMoneyBtn OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(1).upgradeLevel == 2 && upgrade.IsEndUpgradeEffect && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+            }
+        }
+
+        // The shown part is enhanced with the material chosen in the enhance pop-up, which it takes.
+        [Fact]
+        public void GarageEnhancesTheShownPartWithTheChosenMaterial()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqItemEnhance, new[] { "m_btnUpgradePopup OnClick", "prefabEnhance_ConsumeItem OnClick", "mEnhanceButton OnClick", "ComfirmButton OnClick" },
+                    () => Item(1).upgradeLevel == 2 && Item(7) == null && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+            }
+        }
+
+        // The wheel at its max level draws its hidden skill, then upgrades it with an element.
+        [Fact]
+        public void GarageOpensThePartsHiddenSkillAndUpgradesIt()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage, "m_checkBoxWheelTab OnClick"))
+            {
+                KMUserItem wheel = Item(12);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick", "ComfirmButton OnClick" },
+                    () => wheel.isOpenSkill && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold, new[] { "m_btnSkillUpgradePopup OnClick", "PayGameMoneyBtn OnClick" }, () => wheel.SkillInfo.SkillLevel == 2);
+            }
+        }
+
+        // The character's locked property is unlocked for its price.
+        [Fact]
+        public void GarageUnlocksTheCharactersProperty()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqUnLockProperty, new[] { "m_checkBoxCharacterTab OnClick", "m_btnSkillUnlock OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => !Item(11).PropertyInfoArray[0].IsLock && ZpGlobals.GlobalGUI.IsExistPopup());
+            }
+        }
+
+        // The part chosen in the sell pop-up is sold for its price.
+        [Fact]
+        public void GarageSellsThePartChosenInTheSellPopup()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
+                Job(start, C2SPacketEnum.CMD_PacketCSRqSellItems, new[] { "go_btn_partsItemSell OnClick", "PrefabPartsItemSell_GridItem OnClick", "m_btnPartsItemSell OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(7) == null && ZpGlobals.PlayerM.GameMoneyGold == silver + 300);
+            }
+        }
+
+        // The part chosen in the disassemble pop-up is taken apart into elements.
+        [Fact]
+        public void GarageDisassemblesThePartChosenIntoElements()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqDecomposeItem, new[] { "go_btn_disassemble OnClick", "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
+                    () => Item(13) == null && Elements(71000001) == 22 && Shown<ZpGarage_Disassemble_ResultPopup>());
+            }
+        }
+
+        // The two parts chosen in the alchemy pop-up make a new part.
+        [Fact]
+        public void GarageMakesANewPartOfTheTwoChosenInTheAlchemyPopup()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqItemCompose, new[] { "go_btn_PartsAlchemy OnClick", "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemy OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(13) == null && Item(14) == null && Item(15) != null);
+            }
+        }
+
+        // The wheel at its max level evolves into the part its evolution tree names.
+        [Fact]
+        public void GarageEvolvesThePartAtItsMaxLevel()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage, "m_checkBoxWheelTab OnClick"))
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqItemEvolution, new[] { "CheckBoxItem OnClick", "mBtn_PartsEvolution OnClick", "prefabPartsEvolution/m_PartsEvolutionController/mBtn_PartsEvolution OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(12).itemId == 20600200 && Shown<PartsEvolution_ResultPopup>());
+            }
+        }
+
+        // Elements chosen in the synthesis pop-up make an element of the next class.
+        [Fact]
+        public void GarageComposesElementsIntoTheOneChosen()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqElementCompose, new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick", "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" },
+                    () => Elements(71000002) == 1 && Elements(71000001) == 5);
+            }
+        }
+
+        // The route pop-up of a part that a recipe makes leads to the recipe tab.
+        [Fact]
+        public void GarageRoutePopupLeadsToTheRecipeThatMakesThePart()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage, "m_checkBoxWheelTab OnClick"))
+            {
+                ZpGarage_GarageManager_ItemTypeCategoryTab tabs = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_bottomMenu.m_garageMng.m_itemTypeCategoryTab;
+                start.Drive(new[] { "CheckBoxItem OnClick", "GetRouteBtn OnClick" }, () => Shown<ZpGarage_GetItemRoute>() && UnityEngine.Object.FindObjectOfType<ZpGarage_GetItemRoute>().IsClosePossible(), 300);
+                start.Drive(new[] { "m_objBtnSet1 OnClick" }, () => tabs.getCurrentItemType == ZpGarage_GarageManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.RECIPE && !Shown<ZpGarage_GetItemRoute>(), 300);
+                AssertNoException(start);
+            }
+        }
+
+        // The recipe of the garage's recipe tab makes its part of the ingredients.
+        [Fact]
+        public void GarageMakesThePartOfTheChosenRecipe()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqMakeProduct, new[] { "m_checkBoxRecipeTab OnClick", "m_checkBtn OnClick", "m_btnMakingGameMoney OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(17) != null && ZpGlobals.s_ScriptInventoryM.GetRecipeList().Count == 0 && Shown<ZpMessageBoxWithSlot>());
+            }
+        }
+
+        // The tuning shop lists the shop's paints; the chosen one is bought for the equipped body.
+        [Fact]
+        public void TuningShopBuysTheChosenPaint()
+        {
+            using (Start start = Enter("TuningShopBtn OnClick", IsInTuningShop))
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqBuyPaint, new[] { "ItemElementPare0 OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" },
+                    () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPaint + " -> ") && Shown<ZpMessageBoxWithSlot>());
+            }
+        }
+
+        // The recipe of the tuning shop's making tab makes its part of the ingredients.
+        [Fact]
+        public void TuningShopMakesThePartOfTheChosenRecipe()
+        {
+            using (Start start = Enter("TuningShopBtn OnClick", IsInTuningShop))
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqMakeProduct, new[] { "MakeTabBtn OnClick", "prefabTuningShop_RecipeItem OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" },
+                    () => Item(17) != null && Elements(71000001) == 8);
+            }
+        }
+
+        // The online start, through the lobby's tutorial, to the screen that the lobby's button
+        // opens, shown (then on the wheel tab, when the lines open it).
+        private static Start Enter(string button, Func<bool> shown, params string[] lines)
+        {
+            Start start = new Start(false);
+            try
+            {
+                start.Drive(OnlineLogin.Concat(GachaTutorial).Concat(new[] { button }), shown, 5000);
+                start.Drive(lines, () => lines.Length == 0 || GridItem(20600100) != null, 300);
+            }
+            catch (Exception)
+            {
+                start.Dispose();
+                throw;
+            }
+            return start;
+        }
+
+        // A job's lines, until done holds: the server logs the job's request, the client no exception.
+        private static void Job(Start start, C2SPacketEnum request, string[] lines, Func<bool> done)
+        {
+            start.Drive(lines, done, 600);
+            Assert.Contains(request + " -> ", start.Log);
+            AssertNoException(start);
+        }
+
+        private static bool IsInGarage()
+        {
+            ZpMainMenuScene scene = ZpGlobals.SceneM == null ? null : ZpGlobals.SceneM.MainMenuScene;
+            return scene != null && scene.IsInGarage() && scene.MyRoom != null && scene.MyRoom.m_rightMenu.IsShowState() && GridItem(20000000) != null;
+        }
+
+        private static bool IsInTuningShop()
+        {
+            ZpMainMenuScene scene = ZpGlobals.SceneM == null ? null : ZpGlobals.SceneM.MainMenuScene;
+            return scene != null && scene.InInTuning() && Shown<ZpTuningShop_PaintItemElement>();
+        }
+
+        // The garage grid's row of an item, or null.
+        private static ZpGarage_Grid_Item_Element GridItem(int itemId)
+        {
+            ZpMainMenuScene scene = ZpGlobals.SceneM.MainMenuScene;
+            return scene.MyRoom == null ? null : scene.MyRoom.m_bottomMenu.m_garageMng.m_draggablePanel.GetComponentsInChildren<ZpGarage_Grid_Item_Element>().FirstOrDefault(row => row.getValue != null && row.getValue.itemId == itemId);
+        }
+
+        private static KMUserItem Item(long itemUid)
+        {
+            KMUserItem item;
+            ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(itemUid, out item);
+            return item;
+        }
+
+        private static int Elements(int itemId)
+        {
+            return ZpGlobals.s_ScriptInventoryM.GetIngredientCountByItemID(itemId);
+        }
+
+        private static bool Shown<T>() where T : Component
+        {
+            return UnityEngine.Object.FindObjectOfType<T>() != null;
+        }
+
+        private static void AssertNoException(Start start)
+        {
+            Assert.DoesNotContain("Exception", start.Log);
+        }
+    }
+}
