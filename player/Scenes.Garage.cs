@@ -29,11 +29,8 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageComposeResult", () => PrefabBuilder.Build<ZpGarage_Composs_Element_Result>("prefabMessageComposeResult"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGetRoutePopup", GetRoutePopup);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Tuning)", TuningShop);
-		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "PrefabGachaSystem", () => PrefabBuilder.Build<ZpGachaSystem>("PrefabGachaSystem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_PaintItem", PaintRow);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_RecipeItem", RecipeRow);
-		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot", () => MessageBox<ZpMessageBoxWithSlot>("prefabMessageBoxWithSlot"));
-		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_WithSlot", () => MessageBox<ZpMessageBoxWithSlot>("prefabMessageBoxWithSlot"));
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabMaking_Effect", () => PrefabBuilder.Build<ZpTuningShop_Making_Effect>("prefabMaking_Effect"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_GridItem", () => TappedRow<ZpGarage_PartsItemSell_GridListItem>("PrefabPartsItemSell_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_SelectedItem", () => TappedRow<ZpGarage_PartsItemSell_SelectedItemInfo>("PrefabPartsItemSell_SelectedItem", "PressButton_Unselected"));

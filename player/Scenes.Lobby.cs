@@ -72,7 +72,7 @@ public static partial class Scenes
 	}
 
 	// The vehicle's display model: the bone with the anchors that ZpFactory.CreateVehicle puts the
-	// parts on.
+	// parts on, and its centre (MainRoot) that carries the rendered shadow away with the body.
 	private static GameObject VehicleBone()
 	{
 		GameObject bone = Animated("Bone", ZpVehicleAnimationDisplay.m_AnimNormal, ZpVehicleAnimationDisplay.m_AnimGreeting1, ZpVehicleAnimationDisplay.m_AnimGarageStand1,
@@ -88,7 +88,8 @@ public static partial class Scenes
 	}
 
 	// A character's display model (found beside the vehicles', ZpUtility.GetModelPathForLocale):
-	// the bone with a clip for each action and idle that ZpCharacterAnimationCommunity plays.
+	// the bone with a clip for each action and idle that ZpCharacterAnimationCommunity plays, and
+	// the change of costume that ZpAvatar plays.
 	private static GameObject CharacterBone()
 	{
 		List<string> clips = new List<string>(ZpCharacterAnimationCommunity.m_strCharacterActionTypeName_Square);

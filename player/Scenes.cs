@@ -43,6 +43,7 @@ public static partial class Scenes
 		RegisterRace();
 		RegisterFriends();
 		RegisterGarage();
+		RegisterStore();
 	}
 
 	// Each scene entered is told on one line, before its objects wake.

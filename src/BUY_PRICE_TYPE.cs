@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// icon_silver_m3 is 0, so an unset price type reads as silver.
 /// </summary>
-internal enum BUY_PRICE_TYPE {
+public enum BUY_PRICE_TYPE {
     icon_silver_m3,
     icon_gold_m3
 }

@@ -167,9 +167,10 @@ public class ZpGUITutorial_GACHASTORE : ZpGUITutorial_CHARACTER_MESSAGETYPE_BASE
 
 	private void TUTORIAL_GACHASTORE_GACHA_PICK()
 	{
-		// When the tutorial is forced or the player is no longer eligible, no completion is sent.
-		// The flag also makes the result step skip waiting for the draw animation.
-		m_TitleSkipType = (ZpGlobals.SceneM.m_UseTutorial == ZpSceneManager.RMSwitch.FORCE || !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.GACHA_TUTORIAL));
+		// When the tutorial is forced, the player is no longer eligible or there is no server
+		// (offline), no completion is sent. The flag also makes the result step skip waiting for
+		// the draw animation.
+		m_TitleSkipType = (ZpGlobals.SceneM.m_UseTutorial == ZpSceneManager.RMSwitch.FORCE || !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.GACHA_TUTORIAL) || !ZpGlobals.UsingNetwork);
 		if (!m_TitleSkipType)
 		{
 			ZpGlobals.Network.SendTCP_RqCompleteGachaTutorial();

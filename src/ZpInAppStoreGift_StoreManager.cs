@@ -141,5 +141,8 @@ public class ZpInAppStoreGift_StoreManager : MonoBehaviour
 
         // The transaction is recorded at the RECEIPT step as a present for the friend.
         ZpSingleton<ZpInAppManager>.instance.Set( INAPPSTEP.RECEIPT, INAPPTYPE.PRESENT_TYPE, sailId, m_RealPrice, m_Amount, transactionId, FriendInfo.userUID );
+        // The store is asked to charge, as the purchase for oneself does; its answer comes to
+        // _PurchaseResult.
+        ZpSingleton<IAPManager>.instance.Purchase( transactionId, info.ProductId, m_RealPrice.ToString() );
     }
 }

@@ -147,6 +147,20 @@ public class ZpMagicBoxNew : ZpPopupDialogBase
 			ZpLog.Normal( ZpLog.E_Category.MagicBox, "=====Send Message MagicBox Open=====" );
 			ZpLog.Normal( ZpLog.E_Category.MagicBox, "MagicBox Gacha Type : " + gacha_type.ToString( ) );
 			ZpLog.Normal( ZpLog.E_Category.MagicBox, "MagicBox Price Type : " + price_type.ToString( ) );
+			// The box is opened with the goods it is paid in; the reply comes back as
+			// ConfirmMagicBoxOpen.
+			switch (price_type)
+			{
+				case eMAGICBOX_PRICE_TYPE.point:
+					ZpGlobals.Network.SendTCP_MagicBox_Open(is_one_more_gacha);
+					break;
+				case eMAGICBOX_PRICE_TYPE.gold:
+					ZpGlobals.Network.SendTCP_MagicBox_Open_ByGold(is_one_more_gacha);
+					break;
+				case eMAGICBOX_PRICE_TYPE.silver:
+					ZpGlobals.Network.SendTCP_Magicbox_Open_BySilver(is_one_more_gacha);
+					break;
+			}
         }
     }
 

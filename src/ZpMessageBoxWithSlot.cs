@@ -306,8 +306,8 @@ public class ZpMessageBoxWithSlot : ZpMessageBox
 			ZpGlobals.GlobalGUI.GUI_Comfirm(hDelegate);
 		}
 
-		// As in the base: the close below is no back-button close, which would send the Yes event
-		// again.
+		// Cleared so the close below does not broadcast the Yes event a second time, as the
+		// back button would.
 		backBtnCall = false;
 		PressButton_Close();
 	}

@@ -40,11 +40,16 @@ public class ZpMoveMenuUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Moves _Target from _vFrom to the shown or hidden position.
+	/// Moves _Target from _vFrom to the shown or hidden position; a target shown while inactive is
+	/// activated first, so that it moves in.
 	/// </summary>
 	public void Show(bool _bShow, float _fDuration, float _fDelay, GameObject _Target, Vector3 _vFrom, UITweener.Method _method, GameObject _Recieve, string _Function)
 	{
 		m_objMove = _Target;
+		if (_bShow && !_Target.activeSelf)
+		{
+			_Target.SetActive(true);
+		}
 
 		TweenPosition tween = TweenPosition.Begin(_Target, _fDuration, _bShow ? m_ShowPos : m_HidePos);
 		tween.from = _vFrom;

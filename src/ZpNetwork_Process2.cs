@@ -591,6 +591,7 @@ public partial class ZpNetwork : MonoBehaviour
 					break;
 				ZpGlobals.PlayerM.MagicPoint = packet.currentMagicPoint;
 				ZpEventListener.Broadcast(NETEVENT.NET_MAGICBOX_BUY_BY_MAGICPOINT_RESULT.ToString(), new ZpParameter(packet._rewardItemID[0]));
+				ZpEventListener.Broadcast("ConfirmMagicBoxOpen", packet._rewardItemID, eMAGICBOX_PRICE_TYPE.point);
 			}
 			break;
 
@@ -601,6 +602,7 @@ public partial class ZpNetwork : MonoBehaviour
 					break;
 				ZpGlobals.PlayerM.CashStar -= packet.openPrice;
 				ZpEventListener.Broadcast(NETEVENT.NET_MAGICBOX_BUY_BY_STAR_RESULT.ToString(), new ZpParameter(packet.countOpenByGold, packet._rewardItemID[0]));
+				ZpEventListener.Broadcast("ConfirmMagicBoxOpen", packet._rewardItemID, eMAGICBOX_PRICE_TYPE.gold);
 			}
 			break;
 
@@ -611,6 +613,7 @@ public partial class ZpNetwork : MonoBehaviour
 					break;
 				ZpGlobals.PlayerM.GameMoneyGold -= packet.openPrice;
 				ZpEventListener.Broadcast(NETEVENT.NET_MAGICBOX_BUY_BY_GOLD_RESULT.ToString(), new ZpParameter(packet.countOpenBySilver, packet._rewardItemID[0]));
+				ZpEventListener.Broadcast("ConfirmMagicBoxOpen", packet._rewardItemID, eMAGICBOX_PRICE_TYPE.silver);
 			}
 			break;
 

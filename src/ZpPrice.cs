@@ -44,7 +44,7 @@ public class ZpPrice
 	{
 	}
 
-	public KMGoodsType GetPriceType()
+	public PriceType GetPriceType()
 	{
 		return m_ePriceType;
 	}
@@ -106,5 +106,63 @@ public class ZpPrice
 	public override string ToString()
 	{
 		return m_nValue.ToString();
+	}
+}
+
+/// <summary>
+/// The goods a price is paid in. It compares and converts as a KMGoodsType; as a number it is the
+/// store's price type that the buy requests, the buy icons and the gacha bills read: GOLD (0) for
+/// game money, CASH (1) for cash.
+/// </summary>
+public struct PriceType
+{
+	public const int GOLD = 0;
+	public const int CASH = 1;
+
+	readonly KMGoodsType m_eGoods;
+
+	PriceType(KMGoodsType _eGoods)
+	{
+		m_eGoods = _eGoods;
+	}
+
+	public static implicit operator KMGoodsType(PriceType _type)
+	{
+		return _type.m_eGoods;
+	}
+
+	public static implicit operator PriceType(KMGoodsType _eGoods)
+	{
+		return new PriceType(_eGoods);
+	}
+
+	public static explicit operator int(PriceType _type)
+	{
+		return _type.m_eGoods == KMGoodsType.CASH ? CASH : GOLD;
+	}
+
+	public static explicit operator BUY_PRICE_TYPE(PriceType _type)
+	{
+		return (BUY_PRICE_TYPE)(int)_type;
+	}
+
+	public static bool operator ==(PriceType _lhs, PriceType _rhs)
+	{
+		return _lhs.m_eGoods == _rhs.m_eGoods;
+	}
+
+	public static bool operator !=(PriceType _lhs, PriceType _rhs)
+	{
+		return _lhs.m_eGoods != _rhs.m_eGoods;
+	}
+
+	public override bool Equals(object _obj)
+	{
+		return _obj is PriceType && (PriceType)_obj == this;
+	}
+
+	public override int GetHashCode()
+	{
+		return (int)m_eGoods;
 	}
 }

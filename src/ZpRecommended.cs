@@ -51,11 +51,11 @@ public class ZpRecommended : MonoBehaviour {
 		{
 		// Only gold and cash prices are checked. Any other price type goes straight to the confirm
 		// dialog.
-		case (int)KMGoodsType.GAMEMONEY:
+		case (int)PriceType.GOLD:
 			if( !ZpItemUtil.CheckEnoughGameMoney(recommendInfo.priceValue, true) )	
 				return false;
 			break;
-		case (int)KMGoodsType.CASH:
+		case (int)PriceType.CASH:
 			if( !ZpItemUtil.CheckEnoughCash(recommendInfo.priceValue, true) )	
 				return false;
 			break;

@@ -228,7 +228,7 @@ public class ZpStore_VehicleItemInfo : ZpInfoBase
 
         ZpGlobals.PlayerM.MagicPoint += item.GetMagicPoint;
 
-        if (priceType == (int)KMGoodsType.GAMEMONEY)
+        if (priceType == PriceType.GOLD)
         {
             ZpGlobals.PlayerM.GameMoneyGold -= item.Price.Value;
         }

@@ -113,7 +113,7 @@ public class ZpTuningShop_PaintItemInfo : ZpInfoBase
         NGUITools.SetActive(this.LabelPrice.gameObject, true);
         if (iValue != this.ItemInfo.ItemID)
         {
-            this.m_PriceType = (ZpTuningShop_PaintItemInfo.E_PRICE_TYPE)this.ItemInfo.Price.GetPriceType();
+            this.m_PriceType = (ZpTuningShop_PaintItemInfo.E_PRICE_TYPE)(int)this.ItemInfo.Price.GetPriceType();
             this.SpriteBuyIcon.spriteName = this.ChangeGetBuyPriceType((int)this.m_PriceType).ToString();
             // The icon follows the base price's type, but the label shows the discounted amount.
             this.LabelPrice.text = this.ItemInfo.GetDiscountPrice(this.ItemInfo.Price).ToString();
@@ -148,7 +148,7 @@ public class ZpTuningShop_PaintItemInfo : ZpInfoBase
         if (iValue != this.ItemInfo.ItemID)
         {
             NGUITools.SetActive(this.SpriteBuyIcon.gameObject, true);
-            this.m_PriceType = (ZpTuningShop_PaintItemInfo.E_PRICE_TYPE)this.ItemInfo.Price.GetPriceType();
+            this.m_PriceType = (ZpTuningShop_PaintItemInfo.E_PRICE_TYPE)(int)this.ItemInfo.Price.GetPriceType();
             this.SpriteBuyIcon.spriteName = this.ChangeGetBuyPriceType((int)this.m_PriceType).ToString();
             this.LabelPrice.text = this.ItemInfo.GetDiscountPrice(this.ItemInfo.Price).ToString();
             this.ButtonBuy.isEnabled = true;

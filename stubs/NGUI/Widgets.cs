@@ -96,6 +96,8 @@ public class UILabel : UIWidget
 	public bool shrinkToFit;
 	public Color effectColor = Color.black;
 
+	// Kept in the prefab, as NGUI serializes it: a copy holds the text its prefab gave.
+	[SerializeField]
 	private string m_text = "";
 
 	public string text

@@ -28,7 +28,7 @@ namespace Game.Tests
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 ZpInventory inventory = ZpGlobals.s_ScriptInventoryM;
-                start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY) == 7, 300);
+                start.Drive(new[] { "CheckBoxItem OnClick" }, () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId == 20000100, 300);
                 start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick" },
@@ -192,7 +192,8 @@ namespace Game.Tests
             Start start = new Start(false);
             try
             {
-                start.Drive(OnlineLogin.Concat(GachaTutorial).Concat(new[] { button }), shown, 5000);
+                start.Drive(OnlineLogin.Concat(GachaTutorial), TutorialsDone, 4000);
+                start.Drive(new[] { button }, shown, 1000);
                 start.Drive(lines, () => lines.Length == 0 || GridItem(20600100) != null, 300);
             }
             catch (Exception)

@@ -16,8 +16,10 @@ namespace Game.Tests
     {
         // What a person types online: the agreements, a guest login, Yes on its warning, the title.
         internal static readonly string[] OnlineLogin = { "AgreementLeft OnClick", "AgreementRight OnClick", "GuestLogin OnClick", "ZpMessageBox Press_Comfirm", "Press OnClick" };
-        // The gacha-store tutorial's taps: its touch prompt, then the highlighted item gacha button.
-        internal static readonly string[] GachaTutorial = { "Touch OnClick", "m_objItemGachaBtn(Clone) OnClick" };
+        // The gacha-store tutorial's taps: its touch prompt, the highlighted item gacha button, the
+        // highlighted body gacha card that draws, the touch prompt under the drawn part, and the
+        // close of the store that the tutorial leaves open.
+        internal static readonly string[] GachaTutorial = { "Touch OnClick", "m_objItemGachaBtn(Clone) OnClick", "PrefabContentsItemGacha_GridItem(Clone) OnClick", "Touch OnClick", "InappStoreCloseBtn OnClick" };
 
         [Fact]
         public void OfflineStartGoesThroughTheTitleToTheMainMenuLobby()

@@ -1,0 +1,235 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Start = Game.Tests.StartTests.Start;
+
+namespace Game.Tests
+{
+    // The store's jobs from the start (player/): the item gacha and in-app store pop-up, the
+    // store menu, the magic box.
+    public class StoreTests
+    {
+        private static readonly string[] OfflineLobby = new[] { "Press OnClick" }.Concat(StartTests.GachaTutorial).ToArray();
+        private static readonly string[] OnlineLobby = StartTests.OnlineLogin.Concat(StartTests.GachaTutorial).ToArray();
+
+        // The tutorial's pick draws from the body gacha card: the server sends the part, which
+        // joins the inventory once the draw's result is shown.
+        [Fact]
+        public void GachaStoreTutorialPickDrawsAPartThatJoinsTheInventory()
+        {
+            using (Start start = Lobby(false))
+            {
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCompleteGachaTutorial + " -> ", start.Log);
+                AldaRo.KMUserItem part;
+                Assert.True(ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(18, out part));
+                Assert.Equal(20000100, part.itemId);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // Each goods counter of the task bar opens the in-app store on its tab, with that tab's
+        // goods as rows.
+        [Fact]
+        public void TaskBarCountersOpenTheInAppStoreOnTheirTabs()
+        {
+            using (Start start = Lobby(true))
+            {
+                foreach (string counter in new[] { "Energy", "Silver", "Gold" })
+                {
+                    start.Drive(new[] { counter + " OnClick" }, () => Popup() != null && Popup().IsShowState(), 120);
+                    ZpItemGachaInappStoreTabMenu_Base tab = counter == "Energy" ? Popup().m_tabMenuEnergy
+                        : counter == "Silver" ? (ZpItemGachaInappStoreTabMenu_Base)Popup().m_tabMenuGameMoney : Popup().m_tabMenuCash;
+                    Assert.True(tab.m_checkBtn.isChecked);
+                    Assert.Single(tab.GetComponentsInChildren<ZpItemGachaInappStore_InappContents>().Where(row => row.gameObject.activeInHierarchy));
+                }
+            }
+        }
+
+        // A real-money row asks the server for a transaction, the app store's stand-in leaves it
+        // unpaid, and the fail dialog says so.
+        [Fact]
+        public void RealMoneyPurchaseFromTheInAppStoreEndsUnpaid()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "Gold OnClick", "PrefabContentsInappStore_GridItemType2 OnClick", "ComfirmButton OnClick" }, () => FailShown(), 600);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The store opens on its vehicle tab with the body on sale, and its avatar and etc tabs
+        // switch the list.
+        [Fact]
+        public void StoreOpensOnItsVehicleTabAndSwitchesToItsAvatarAndEtcTabs()
+        {
+            using (Start start = Lobby(true))
+            {
+                start.Drive(new[] { "StoreBtn OnClick" }, () => Store() != null && ShownItems().Length > 0, 300);
+                Assert.Equal(ZpMainMenuScene.MENU.STORE, ZpGlobals.SceneM.MainMenuScene.menuState);
+                Assert.Equal(new[] { 20000100 }, ShownItems().Select(item => item.getValue.ItemID));
+
+                start.Drive(new[] { "AvatarTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.ItemID == 10101004), 60);
+                Assert.Equal(ZpStore_StoreManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.AVATAR, Store().StoreManager.ItemTypeCategoryTab.getCurrentItemType);
+                start.Drive(new[] { "EtcTabBtn OnClick" }, () => Store().StoreManager.ItemTypeCategoryTab.getCurrentItemType == ZpStore_StoreManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.ETC, 60);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // Offline a body is bought with silver (it joins the inventory) and a coat with stars:
+        // each lowers its own counter by its price.
+        [Fact]
+        public void StoreBuysABodyWithSilverAndACostumeWithStars()
+        {
+            using (Start start = Lobby(true))
+            {
+                int silver = ZpGlobals.PlayerM.GameMoneyGold, stars = ZpGlobals.PlayerM.CashStar;
+                start.Drive(new[] { "StoreBtn OnClick", "ItemElementPare1 OnClick", "VehicleBuyBtn OnClick" }, () => Open("prefabYesorNoMessageBox_WithSlot"), 300);
+                start.Drive(new[] { "ComfirmButton OnClick" }, () => Open("prefabMessageBoxWithSlot") && GameObject.Find("prefabYesorNoMessageBox_WithSlot") == null, 300);
+                Assert.Equal(silver - 1000, ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.Equal(stars, ZpGlobals.PlayerM.CashStar);
+                Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsItemID(20000100));
+                start.Drive(new[] { "ComfirmButton OnClick" }, () => GameObject.Find("prefabMessageBoxWithSlot") == null, 300);
+                start.Drive(new[] { "AvatarTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.ItemID == 10101005), 60);
+                start.Drive(new[] { "ItemElementPare1 OnClick", "AvatarBuyBtn OnClick" }, () => Open("prefabYesorNoMessageBox_WithSlot"), 300);
+                start.Drive(new[] { "ComfirmButton OnClick" }, () => ZpGlobals.PlayerM.CashStar != stars, 300);
+                Assert.Equal(stars - 10, ZpGlobals.PlayerM.CashStar);
+                Assert.Equal(silver - 1000, ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The store's gacha cell opens its gacha; a draw for silver asks the server, whose part
+        // joins the inventory and shows in the result once the draw's animation has played.
+        [Fact]
+        public void StoreGachaDrawsForSilverAndShowsThePartDrawn()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "StoreBtn OnClick" }, () => Store() != null && ShownItems().Length > 0 && !Store().StoreManager.GetComponent<TweenPosition>().enabled, 300);
+                start.Drive(new[] { "m_BtnGachapon OnClick" }, () => Store().StoreManager.GachaDialog.btn_silver.gameObject.activeInHierarchy, 300);
+                start.Drive(new[] { "SilverGachaBtn OnClick" }, () => Open("prefabMessageBoxGachaResult"), 600);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
+                Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(11));
+                Assert.Equal(ZpItemDB.Instance.GetItemDB(20600100, KEY_ITEMDB.s_Name.ToString()), GameObject.Find("prefabMessageBoxGachaResult").GetComponent<ZpMessageBoxGachaResultPop>().txt_item_name.text);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // A period item (a spoiler by the day) is bought for the period picked, in stars: the
+        // server logs the request, and the period box closes.
+        [Fact]
+        public void StoreBuysAPeriodItemForThePeriodPicked()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "StoreBtn OnClick" }, () => Store() != null && ShownItems().Length > 0, 300);
+                start.Drive(new[] { "SpoilerTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.IsPeriodFlag), 60);
+                start.Drive(new[] { "ItemElementPare0 OnClick", "VehicleBuyBtn OnClick" }, () => Open("prefabBuyConfirmPeriodItem"), 300);
+                start.Drive(new[] { "m_arrayPriceSlot1 OnClick", "ConfirmBtn OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPeriodItem + " -> ") && GameObject.Find("prefabBuyConfirmPeriodItem") == null, 300);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The task bar's premium point counter (shown in the league mode select) opens the special
+        // store on its premium tab; a row whose goal is met is bought for premium points and the
+        // server logs the request.
+        [Fact]
+        public void SpecialStoreBuysARowForPremiumPoints()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "ZpTaskBar PressButtonPremiumPoint" }, () => GameObject.Find("SpecialStoreBuyBtn") != null, 300);
+                start.Drive(new[] { "SpecialStoreBuyBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuySpecialItem + " -> "), 300);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The VIP tab asks the server for the VIP shop's sale list and shows its items; the
+        // refresh button asks for a new list once the refresh time has passed.
+        [Fact]
+        public void VipTabShowsTheServersSaleListAndRefreshesIt()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "StoreBtn OnClick" }, () => Store() != null && ShownItems().Length > 0, 300);
+                start.Drive(new[] { "VIPTabBtn OnClick" }, () => VipItems().Contains(20300100), 300);
+                Assert.Equal(ZpStore_StoreManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.VIP, Store().StoreManager.ItemTypeCategoryTab.getCurrentItemType);
+                start.Drive(new[] { "m_BtnVIPRefresh OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqRefreshTime + " -> "), 300);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqUserVIPShopInfo + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The items the VIP list shows.
+        private static int[] VipItems()
+        {
+            return Store().StoreManager.Grid_VIP.GetComponentsInChildren<ZpStore_StoreManager_Grid_Item_Element>().Where(item => item.gameObject.activeInHierarchy).Select(item => item.getValue.ItemID).ToArray();
+        }
+
+        // The magic box (once the lobby's queue, the attendance and the ranking, is closed) opens one box for magic
+        // points: the server sends the reward, which the result of one shows once the box's
+        // opening has played.
+        [Fact]
+        public void MagicBoxOpensABoxForMagicPointsAndShowsItsReward()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "CloseBtn OnClick", "CloseBtn OnClick", "m_MagicBoxBtn OnClick", "MagicBoxOnePointBtn OnClick" }, () => MagicBox() != null && MagicBox().GetIsOpenMagicBoxComplete(), 600);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyMagicBox + " -> ", start.Log);
+                Assert.Equal(ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), MagicBox().popup_result_one.result_item_list[0].txt_name.text);
+                Assert.Equal(900, ZpGlobals.PlayerM.MagicPoint);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        private static ZpMagicBoxNew MagicBox()
+        {
+            return ZpGlobals.SceneM.MainMenuScene.Lobby.MagicBox;
+        }
+
+        // The items the store's list shows.
+        private static ZpStore_StoreManager_Grid_Item_Element[] ShownItems()
+        {
+            return Store().StoreManager.Grid.GetComponentsInChildren<ZpStore_StoreManager_Grid_Item_Element>().Where(item => item.gameObject.activeInHierarchy).ToArray();
+        }
+
+        // The start through the lobby's tutorials, online or offline.
+        private static Start Lobby(bool offline)
+        {
+            Start start = new Start(offline);
+            start.Drive(offline ? OfflineLobby : OnlineLobby, StartTests.TutorialsDone, 4000);
+            return start;
+        }
+
+        private static ZpStore Store()
+        {
+            return ZpGlobals.SceneM.MainMenuScene.Store;
+        }
+
+        private static ZpItemGachaInappStorePopup Popup()
+        {
+            return ZpGlobals.GlobalGUI.ItemGachaInappStorePopup;
+        }
+
+        // Whether the pop-up of the prefab is open (its opening has ended).
+        private static bool Open(string prefab)
+        {
+            GameObject popup = GameObject.Find(prefab);
+            return popup != null && popup.GetComponent<ZpPopupDialogBase>().IsClosePossible();
+        }
+
+        // Whether the in-app fail dialog is shown.
+        private static bool FailShown()
+        {
+            ZpMessageBox box = UnityEngine.Object.FindObjectOfType<ZpMessageBox>();
+            return box != null && box.MessageObject.text == ZpGlobalText.Instance.GetString("InApp_Fail_Message");
+        }
+    }
+}
