@@ -35,6 +35,19 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGachya", GachaLever);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGachaResult", GachaResult);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore", AppStoreMessageBox);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRecommended", Recommended);
+	}
+
+	// The recommended items that the lobby's pop-up queue shows (ZpPopUpDialogManager's
+	// prefebRecommand): the warning, the items' image, a buy button for each of the two items and
+	// the close button, which passes on to the queue's next pop-up.
+	private static GameObject Recommended()
+	{
+		GameObject go = PrefabBuilder.Build<ZpRecommended>("prefabRecommended");
+		Button("RecommendBuyLeftBtn", go, go, "PressButton_Buy_Left");
+		Button("RecommendBuyRightBtn", go, go, "PressButton_Buy_Right");
+		Button("RecommendCloseBtn", go, go, "PressButton_Close");
+		return go;
 	}
 
 	// The store menu: the item type tabs with their sub-tabs (a tap on each, e.g. "AvatarTabBtn

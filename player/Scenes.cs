@@ -79,7 +79,7 @@ public static partial class Scenes
 		managers.AddComponent<ZpPlayerManager>();
 		managers.AddComponent<ZpNetwork>();
 		managers.AddComponent<ZpSceneStackManager>();
-		managers.AddComponent<ZpPopUpDialogManager>();
+		managers.AddComponent<ZpPopUpDialogManager>().prefebRecommand = Load(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRecommended");
 		managers.AddComponent<SocialManager>();
 		ZpAssetManager assetM = managers.AddComponent<ZpAssetManager>();
 

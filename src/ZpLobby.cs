@@ -532,6 +532,8 @@ public class ZpLobby : ZpMenuBase
                 ZpEventListener.Broadcast(ZpPopUpDialogManager.POPUP_TYPE.CASHGUIDE_POPUP.ToString());
             }
 
+            PopupCheck_Recommended();
+
             ZpGlobals.GlobalGUI.ShowNextPopupDialog();
 
             // The review view waits, polling once per frame, until the task bar reports it is

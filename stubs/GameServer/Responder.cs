@@ -79,6 +79,15 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqPostGetAttachment:
 				TakeAttachment(reply, ((PacketCSRqPostGetAttachment)request).postUid);
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyEnterTicket:
+				// The tickets and the silver left (the file's) come before the reply, which shows
+				// them; a recommended item's buy tells its silver left the same way.
+				Add(replies, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null);
+				Add(replies, C2SPacketEnum.CMD_PacketCSSnUserGold, null);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyRecommandItem:
+				Add(replies, C2SPacketEnum.CMD_PacketCSSnUserGold, null);
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyItemSilver:
 			case C2SPacketEnum.CMD_PacketCSRqBuyItemGold:
 			case C2SPacketEnum.CMD_PacketCSRqBuyPeriodItem:

@@ -96,13 +96,14 @@ namespace Game.Tests
         }
 
         // The login asks for the day's attendance, and the lobby's pop-up queue shows its reward
-        // dialog with the days up to the server's second checked, until its close button.
+        // dialog (after the recommended items) with the days up to the server's second checked,
+        // until its close button.
         [Fact]
         public void DailyAttendanceShowsTheDayInTheLobbysQueue()
         {
             using (StartTests.Start start = InLobby())
             {
-                start.Drive(new string[0], () => UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>() != null && UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>().IsClosePossible(), 300);
+                start.Drive(new[] { "RecommendCloseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>() != null && UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>().IsClosePossible(), 300);
                 ZpDailyRewardDialogSlot[] slots = UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>().m_Grid.GetComponentsInChildren<ZpDailyRewardDialogSlot>(true);
                 Assert.Equal(new[] { true, true, false, false }, slots.Select(slot => slot.m_CheckAni.gameObject.activeSelf));
                 Assert.Equal("Silver", slots[0].mLabel_MsyhItemName.text);

@@ -172,19 +172,51 @@ namespace Game.Tests
             return Store().StoreManager.Grid_VIP.GetComponentsInChildren<ZpStore_StoreManager_Grid_Item_Element>().Where(item => item.gameObject.activeInHierarchy).Select(item => item.getValue.ItemID).ToArray();
         }
 
-        // The magic box (once the lobby's queue, the attendance and the ranking, is closed) opens one box for magic
-        // points: the server sends the reward, which the result of one shows once the box's
-        // opening has played.
+        // The magic box (once the lobby's queue, the recommended items, the attendance and the
+        // ranking, is closed) opens one box for magic points: the server sends the reward, which
+        // the result of one shows once the box's opening has played.
         [Fact]
         public void MagicBoxOpensABoxForMagicPointsAndShowsItsReward()
         {
             using (Start start = Lobby(false))
             {
-                start.Drive(new[] { "CloseBtn OnClick", "CloseBtn OnClick", "m_MagicBoxBtn OnClick", "MagicBoxOnePointBtn OnClick" }, () => MagicBox() != null && MagicBox().GetIsOpenMagicBoxComplete(), 600);
+                start.Drive(new[] { "RecommendCloseBtn OnClick", "CloseBtn OnClick", "CloseBtn OnClick", "m_MagicBoxBtn OnClick", "MagicBoxOnePointBtn OnClick" }, () => MagicBox() != null && MagicBox().GetIsOpenMagicBoxComplete(), 600);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyMagicBox + " -> ", start.Log);
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), MagicBox().popup_result_one.result_item_list[0].txt_name.text);
                 Assert.Equal(900, ZpGlobals.PlayerM.MagicPoint);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The lobby's pop-up queue starts with the recommended items; the left one is bought for
+        // silver once the question is answered: the server logs the buy and tells the silver left.
+        [Fact]
+        public void RecommendedItemsShowFirstInTheLobbysQueueAndBuyTheLeftItem()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "RecommendBuyLeftBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuyRecommandItem + " -> ") && ZpGlobals.PlayerM.GameMoneyGold == 49000, 600);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm", "RecommendCloseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>() != null, 600);
+
+                Assert.Null(UnityEngine.Object.FindObjectOfType<ZpRecommended>());
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The premium channel without a gold ticket offers one for silver: the server logs the buy,
+        // and the channel select shows the tickets got and the task bar the silver left.
+        [Fact]
+        public void PremiumChannelBuysGoldTicketsForSilver()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "m_objMPlayBtn OnClick", "DefaultJoin OnClick" }, () => Open("prefabMessageBox_SelectItem"), 600);
+                start.Drive(new[] { "m_SelectItemBtn_2 OnClick" }, () => ZpGlobals.PlayerM.GetCouponCount(KMCouponType.ENTER_GOLD_CHANNEL) == 10, 300);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyEnterTicket + " -> ", start.Log);
+                Assert.Equal("10", ZpGlobals.SceneM.MainMenuScene.ChannelSelect.m_LabelTicket.text);
+                Assert.Equal(49000, ZpGlobals.PlayerM.GameMoneyGold);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
