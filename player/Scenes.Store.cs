@@ -160,6 +160,7 @@ public static partial class Scenes
 		box.popup_result_ten = MagicBoxResult(box.gameObject, "popup_result_ten", 10);
 		box.ani_magicbox_animation = Child("ani_magicbox_animation", box.gameObject).AddComponent<Animation>();
 		box.ani_magicbox_animation.gameObject.AddComponent<ZpPlaySound>();
+		MagicBoxInfo(box);
 		PrefabBuilder.Fill(box);
 		// The box and the pop-ups inside it stay out of the global list, so that a pop-up inside
 		// is not moved apart from the box (it cannot move, and its overlap check would not end).
@@ -175,6 +176,20 @@ public static partial class Scenes
 		box.btn_close.name = "MagicBoxCloseBtn";
 		Tapped(box.btn_close.gameObject, box.gameObject, "PressButtonClose");
 		return box.gameObject;
+	}
+
+	// The magic box's two lists, each opened by its button ("btn_point_info OnClick",
+	// "btn_result_info OnClick"): the magic point rows in their draggable panel, and the goods a box
+	// may give in their slot.
+	private static void MagicBoxInfo(ZpMagicBoxNew box)
+	{
+		box.point_info = Child("point_info", box.gameObject).AddComponent<ZpMagicBox_PointInfo>();
+		box.point_info.m_dragPanel = Child("m_dragPanel", box.point_info.gameObject).AddComponent<UIDraggablePanel>();
+		box.point_info.m_dragPanel.gameObject.AddComponent<UIPanel>();
+		PrefabBuilder.Fill(box.point_info);
+		box.result_info = PrefabBuilder.Fill(Sized(Child("result_info", box.gameObject).AddComponent<ZpMagicBox_ProductList>(), 1));
+		box.btn_point_info = Button("btn_point_info", box.gameObject, box.gameObject, "PressButtonPointInfo").GetComponent<UIButton>();
+		box.btn_result_info = Button("btn_result_info", box.gameObject, box.gameObject, "PressButtonResultInfo").GetComponent<UIButton>();
 	}
 
 	private static ZpMagicBoxResultPopup MagicBoxResult(GameObject box, string name, int items)

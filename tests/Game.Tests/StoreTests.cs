@@ -221,6 +221,21 @@ namespace Game.Tests
             }
         }
 
+        // The magic box's info buttons list the magic points (cs_MagicPoint) and the goods a box
+        // may give (c_magicboxGoodsList).
+        [Fact]
+        public void MagicBoxListsItsMagicPointsAndTheGoodsItGives()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "RecommendCloseBtn OnClick", "CloseBtn OnClick", "CloseBtn OnClick", "m_MagicBoxBtn OnClick", "btn_point_info OnClick", "btn_result_info OnClick" }, () => MagicBox() != null && MagicBox().result_info.gameObject.activeSelf, 600);
+
+                Assert.Equal("100", MagicBox().point_info.m_magicPointInfoContents.m_labelMagicPoint.text);
+                Assert.Equal(ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), MagicBox().result_info.SlotLabel[0].text);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         private static ZpMagicBoxNew MagicBox()
         {
             return ZpGlobals.SceneM.MainMenuScene.Lobby.MagicBox;
