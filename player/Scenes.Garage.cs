@@ -268,7 +268,8 @@ public static partial class Scenes
 		return go;
 	}
 
-	// A row of two paints, each a check box whose tap chooses it.
+	// A row of two paints, each a check box whose tap chooses it, and the paint gacha's button
+	// ("PaintGachaBtn OnClick").
 	private static GameObject PaintRow()
 	{
 		ZpTuningShop_PaintItem row = PrefabBuilder.New<ZpTuningShop_PaintItem>("prefabTuningShop_PaintItem");
@@ -280,6 +281,8 @@ public static partial class Scenes
 			element.gameObject.AddComponent<ZpPlaySound>();
 			PrefabBuilder.Button(element.gameObject, element.gameObject, "PressCheckBox_Element");
 		}
+		row.m_BtnGachapon.name = "PaintGachaBtn";
+		Tapped(row.m_BtnGachapon.gameObject, row.gameObject, "PressButton_Gachapon_Normal");
 		return row.gameObject;
 	}
 

@@ -360,11 +360,14 @@ public class ZpGachaSystem : ZpMoveMenuUI
 			ZpLog.Normal( ZpLog.E_Category.Gacha, "PriceType : " + price_type );
 			ZpLog.Normal( ZpLog.E_Category.Gacha, "Is_UseCoupon : " + is_use_coupon );
 
-			// Only these two types send a request from here.
 			switch( gacha_type )
 			{
 			case eGachaType.TOTAL_GACHA:
 	            ZpGlobals.Network.SendTCP_REQ_GachaTotal((byte)price_type, is_use_coupon);
+				break;
+			case eGachaType.PAINT_NORMAL_GACHA:
+			case eGachaType.PAINT_HIGH_GACHA:
+				ZpGlobals.Network.SendTCP_Tuning_GachaPaint((byte)gacha_type, (byte)price_type);
 				break;
 			case eGachaType.SKILL_GACHA:
 				ZpGlobals.Network.SendTCP_REQ_OpenHiddenSkill( skill_olny_itemUID, is_use_coupon );

@@ -525,6 +525,20 @@ public partial class ZpNetwork : MonoBehaviour
 		SendTCP(C2SPacketEnum.CMD_PacketCSRqBuyPaint, _msgData);
 	}
 
+	/// <summary>
+	/// A paint gacha draw for the equipped body: the paint's kind, the goods it is paid in and the
+	/// coupon used (0: none).
+	/// </summary>
+	public void SendTCP_Tuning_GachaPaint(byte paintType, byte billType, int couponID = 0)
+	{
+		if (ZpGlobals.GlobalGUIIsNull() == false)
+		{
+			ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGachaPaint, 2.0f, 15.0f, 0.0f, true);
+		}
+
+		SendTCP(C2SPacketEnum.CMD_PacketCSRqGachaPaint, new PacketCSRqGachaPaint(paintType, billType, couponID));
+	}
+
 	public void SendTCP_GachaGuagePoint()
 	{
 		if (ZpGlobals.GlobalGUIIsNull() == false)

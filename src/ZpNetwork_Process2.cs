@@ -372,6 +372,16 @@ public partial class ZpNetwork : MonoBehaviour
 			}
 			break;
 
+		case C2SPacketEnum.CMD_PacketCSRsGachaPaint:
+			{
+				PacketCSRsGachaPaint packet = InBody as PacketCSRsGachaPaint;
+				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqGachaPaint, packet.retCode))
+					break;
+				RefreshGoodsUI();
+				ZpEventListener.Broadcast("ConfirmPaintGachaResult", packet.bodyItemUID, packet.acqurePaintItemID);
+			}
+			break;
+
 		case C2SPacketEnum.CMD_PacketCSRsCompletePaintTutorial:
 			{
 				PacketCSRsCompletePaintTutorial packet = InBody as PacketCSRsCompletePaintTutorial;

@@ -236,6 +236,22 @@ namespace Game.Tests
             }
         }
 
+        // The tuning shop's paint gacha draws a paint for silver: the server logs the draw, and
+        // after the draw's animation the result shows the paint.
+        [Fact]
+        public void TuningShopPaintGachaDrawsAPaintForSilver()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "TuningShopBtn OnClick", "PaintGachaBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.GUITuningShop.m_TuningShopM.GachaDialog.btn_silver.gameObject.activeInHierarchy, 300);
+                start.Drive(new[] { "SilverGachaBtn OnClick" }, () => Open("prefabMessageBoxGachaResult"), 600);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGachaPaint + " -> ", start.Log);
+                Assert.Equal(ZpItemDB.Instance.GetItemDB(20900100, KEY_ITEMDB.s_Name.ToString()), GameObject.Find("prefabMessageBoxGachaResult").GetComponent<ZpMessageBoxGachaResultPop>().txt_item_name.text);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         private static ZpMagicBoxNew MagicBox()
         {
             return ZpGlobals.SceneM.MainMenuScene.Lobby.MagicBox;
