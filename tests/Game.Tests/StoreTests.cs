@@ -212,10 +212,10 @@ namespace Game.Tests
             using (Start start = Lobby(false))
             {
                 start.Drive(new[] { "m_objMPlayBtn OnClick", "DefaultJoin OnClick" }, () => Open("prefabMessageBox_SelectItem"), 600);
-                start.Drive(new[] { "m_SelectItemBtn_2 OnClick" }, () => ZpGlobals.PlayerM.GetCouponCount(KMCouponType.ENTER_GOLD_CHANNEL) == 10, 300);
+                start.Drive(new[] { "m_SelectItemBtn_2 OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.ChannelSelect.m_LabelTicket.text == "10", 300);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyEnterTicket + " -> ", start.Log);
-                Assert.Equal("10", ZpGlobals.SceneM.MainMenuScene.ChannelSelect.m_LabelTicket.text);
+                Assert.Equal(10, ZpGlobals.PlayerM.GetCouponCount(KMCouponType.ENTER_GOLD_CHANNEL));
                 Assert.Equal(49000, ZpGlobals.PlayerM.GameMoneyGold);
                 Assert.DoesNotContain("Exception", start.Log);
             }
