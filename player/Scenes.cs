@@ -24,7 +24,6 @@ public static partial class Scenes
 		Add("030_MainMenuScene", MainMenuScene);
 		Add("031_WaitingRoom", WaitingRoomScene);
 		Add("040_LoadScene", LoadScene);
-		Add("060_CarreerMode", CareerModeScene);
 		foreach (string track in TableColumn("Table/cs_Track", KEY_ITEMDB.s_Scenename.ToString()))
 		{
 			Add(track, TrackScene);
@@ -44,6 +43,7 @@ public static partial class Scenes
 		RegisterFriends();
 		RegisterGarage();
 		RegisterStore();
+		RegisterCareer();
 	}
 
 	// Each scene entered is told on one line, before its objects wake.
@@ -180,17 +180,6 @@ public static partial class Scenes
 		ZpWaitingRoom_Scene scene = waitingRoom.AddComponent<ZpWaitingRoom_Scene>();
 		scene.camera_ = UICameraChild(waitingRoom);
 		waitingRoom.SetActive(true);
-	}
-
-	private static void CareerModeScene()
-	{
-		GameObject career = Root("ZpCareerMode");
-		ZpCareerMode mode = career.AddComponent<ZpCareerMode>();
-		mode.m_Player = Child("Player", career).AddComponent<ZpCareerMode_Player>();
-		mode.m_WorldMng = Child("WorldManager", career).AddComponent<ZpCareerMode_WorldManager>();
-		mode.m_CareerUI = Child("MenuUI", career).AddComponent<ZpCareerMode_MenuUI>();
-		mode.m_DragCam = UICameraChild(career).gameObject.AddComponent<ZpCareerMode_DraggableCamera>();
-		career.SetActive(true);
 	}
 
 	// A track: the start points and the level's item boxes that ZpGameMaster finds by name

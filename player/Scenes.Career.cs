@@ -1,0 +1,100 @@
+// The start's share of the engine: the career world map (060_CarreerMode) and its prefabs (see
+// Scenes.cs and PrefabBuilder.cs).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	private const int CareerStageCount = 24;
+
+	private static void RegisterCareer()
+	{
+		Add("060_CarreerMode", CareerModeScene);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_WorldMap", () => PrefabBuilder.Build<ZpCareerMode_WorldMap>("prefabCareer_WorldMap"));
+		for (int episod = 1; episod <= 3; episod++)
+		{
+			string name = "prefabCareer_WorldMapObj_EP" + episod;
+			Prefab(zpPrefabLoadUtil.kPathGridContents + name, () => PrefabBuilder.Build<ZpCareerMode_WorldMapObjManager>(name));
+		}
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
+	}
+
+	// The world map: the map's scroll with its episodes, the stage manager with a slot for each
+	// episode it loads, the player's token, the menus with the stage window, and the camera dragged
+	// over the map.
+	private static void CareerModeScene()
+	{
+		GameObject career = Root("ZpCareerMode");
+		ZpCareerMode mode = career.AddComponent<ZpCareerMode>();
+
+		ZpCareerMode_Player player = Child("Player", career).AddComponent<ZpCareerMode_Player>();
+		player.m_AnimEnter = player.gameObject.AddComponent<Animation>();
+		player.m_objModel = Child("m_objModel", player.gameObject);
+		mode.m_Player = player;
+
+		ZpCareerMode_WorldManager world = Child("WorldManager", career).AddComponent<ZpCareerMode_WorldManager>();
+		world.m_Player = player;
+		world.m_MapMovingObjParent = Child("m_MapMovingObjParent", world.gameObject);
+		ZpCareerMode_ReuseMapScroll scroll = Child("m_MapScroll", world.gameObject).AddComponent<ZpCareerMode_ReuseMapScroll>();
+		scroll.m_Target = scroll.transform;
+		scroll.m_Grid = Child("m_Grid", scroll.gameObject).AddComponent<UIGrid>();
+		scroll.m_Grid.arrangement = UIGrid.Arrangement.Vertical;
+		scroll.m_Grid.cellHeight = 1024f;
+		scroll.m_ViewRange = new Vector2(ZpConst.SCREEN_WIDTH, 1024f);
+		scroll.m_prefebContentsName = "prefabCareer_WorldMap";
+		world.m_MapScroll = scroll;
+		world.m_StageMng = Child("m_StageMng", world.gameObject).AddComponent<ZpCareerMode_StageManager>();
+		world.m_StageMng.m_Episod = new GameObject[3];
+		for (int i = 0; i < world.m_StageMng.m_Episod.Length; i++)
+		{
+			world.m_StageMng.m_Episod[i] = Child("m_Episod" + i, world.m_StageMng.gameObject);
+		}
+		mode.m_WorldMng = world;
+
+		ZpCareerMode_MenuUI menu = Child("MenuUI", career).AddComponent<ZpCareerMode_MenuUI>();
+		menu.m_ArrayMenu = new ZpMoveMenuUI[] { Child("Menu", menu.gameObject).AddComponent<ZpMoveMenuUI>() };
+		menu.StageWindow = Child("StageWindow", menu.gameObject).AddComponent<ZpCareerMode_StageWindow>();
+		menu.CutScene = Child("CutScene", menu.gameObject).AddComponent<ZpCareerMode_CutScene>();
+		// The scene's own windows stay out of the global pop-up list (which moves a pop-up that
+		// overlaps another, and cannot move one under a parent).
+		menu.StageWindow.m_bAddPopupList = false;
+		menu.CutScene.m_bAddPopupList = false;
+		PrefabBuilder.Fill(menu.StageWindow);
+		PrefabBuilder.Fill(menu.CutScene);
+		PrefabBuilder.Fill(menu);
+		mode.m_CareerUI = menu;
+
+		Camera camera = UICameraChild(career);
+		ZpCareerMode_DraggableCamera drag = camera.gameObject.AddComponent<ZpCareerMode_DraggableCamera>();
+		drag.sourceCamera = camera;
+		drag.rootForBounds = scroll.m_Grid.transform;
+		drag.m_ViewportArea = Child("m_ViewportArea", camera.gameObject).transform;
+		drag.m_TopLeft = Child("m_TopLeft", camera.gameObject).transform;
+		drag.m_BottomRight = Child("m_BottomRight", camera.gameObject).transform;
+		drag.fullSize = 1f;
+		drag.m_fMinCamSize = 0.5f;
+		drag.m_fMaxCamSize = 2f;
+		drag.m_fMinViewCamSize = 0.6f;
+		drag.m_fMaxViewCamSize = 1.5f;
+		mode.m_DragCam = drag;
+		career.SetActive(true);
+	}
+
+	// An episode's stages, in order: each with its stage button and its lock button, which the
+	// stage manager points at the career map (StageBtn<n>, StageLockBtn<n>).
+	private static GameObject CareerStages()
+	{
+		GameObject stages = new GameObject("prefabCareer_Stages");
+		for (int i = 1; i <= CareerStageCount; i++)
+		{
+			ZpCareerMode_StageInfo stage = Child("Stage" + i, stages).AddComponent<ZpCareerMode_StageInfo>();
+			GameObject stageBtn = Child("StageBtn" + i, stage.gameObject);
+			stage.m_StageBtn = stageBtn.AddComponent<ZpUIButton>();
+			stageBtn.AddComponent<BoxCollider>();
+			stageBtn.AddComponent<UIButtonMessage>();
+			stage.m_StageLockBtn = PrefabBuilder.Button(Child("StageLockBtn" + i, stage.gameObject), null, null).GetComponent<UIButton>();
+			stage.m_RankObj = new Transform[0];
+			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot");
+		}
+		return stages;
+	}
+}
