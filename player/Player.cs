@@ -120,7 +120,7 @@ public static class Player
 		}
 		// A button whose collider is off, whose scripts have not started, or that is still moving
 		// (a pop-up opening or closing), takes no tap yet.
-		if (target == null || target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled || !EngineHost.Started(target) || Moving(target))
+		if (target == null || target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled || !EngineHost.Started(target) || Moving(target) || Unseen(target))
 		{
 			return false;
 		}
@@ -143,6 +143,20 @@ public static class Player
 		foreach (UITweener tween in target.transform.root.GetComponentsInChildren<UITweener>())
 		{
 			if (tween.enabled && tween.style == UITweener.Style.Once)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	// A tap reaches no object while the camera that takes the taps of its scene is off (the career
+	// map's camera, during the map's own moves).
+	private static bool Unseen(GameObject target)
+	{
+		foreach (UICamera camera in target.transform.root.GetComponentsInChildren<UICamera>())
+		{
+			if (!camera.enabled)
 			{
 				return true;
 			}

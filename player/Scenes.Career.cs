@@ -16,6 +16,7 @@ public static partial class Scenes
 			Prefab(zpPrefabLoadUtil.kPathGridContents + name, () => PrefabBuilder.Build<ZpCareerMode_WorldMapObjManager>(name));
 		}
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Mission", () => PrefabBuilder.Build<ZpCareerMode_StageMission>("prefabCareer_Mission"));
 	}
 
 	// The world map: the map's scroll with its episodes, the stage manager with a slot for each
