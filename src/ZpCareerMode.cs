@@ -563,6 +563,14 @@ public class ZpCareerMode : MonoBehaviour
     }
 
     /// <summary>
+    /// 로비로 돌아가기: 서버가 커리어 맵을 떠난 것을 알리면 MainMenuScene으로 전환
+    /// </summary>
+    void NET_CAREER_LEAVE_LOBBY()
+    {
+        ZpGlobals.SceneM.EnterScene(ZpSceneManager.RMScene.LOAD_MAIN);
+    }
+
+    /// <summary>
     /// 다음 스테이지 기본 개방(강제개방 안 함) 취소
     /// </summary>
     void CancelOpenNextStage()
@@ -887,6 +895,7 @@ public class ZpCareerMode : MonoBehaviour
         ZpEventListener.AddListener(NETEVENT.NET_CAREER_OPEN_NEXT_STAGE.ToString(), this);
         ZpEventListener.AddListener(NETEVENT.NET_REQUEST_USERINFO.ToString(), this);
         ZpEventListener.AddListener(NETEVENT.NET_CAREER_SHOW_FAVOR_DIALOG.ToString(), this);
+        ZpEventListener.AddListener(NETEVENT.NET_CAREER_LEAVE_LOBBY.ToString(), this);
         #endregion
 
         ZpEventListener.AddListener("SetStageAnimationFlag", this);

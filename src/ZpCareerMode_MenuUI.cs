@@ -14,6 +14,18 @@ public class ZpCareerMode_MenuUI : MonoBehaviour
 	public ZpCareerMode_FavorDialog		FavorWindow				{ get; set; }
 	public ZpPopupDialogBase			ForcedOpenStagePopup	{ get; private set; }
 
+	/// <summary>
+	/// The task bar's back button on the map: leaves the career map for the lobby, through the
+	/// server when there is one (its reply raises NET_CAREER_LEAVE_LOBBY).
+	/// </summary>
+	void PressButton_GoLobby()
+	{
+		if(ZpGlobals.UsingNetwork)
+			ZpGlobals.Network.SendTCP_LeaveCareerMode();
+		else
+			ZpEventListener.Broadcast(NETEVENT.NET_CAREER_LEAVE_LOBBY.ToString());
+	}
+
 	public void ShowUI(bool _bShow, float _fDuration, float _fDelay = 0f)
 	{
 		foreach(ZpMoveMenuUI menu in m_ArrayMenu)

@@ -1159,6 +1159,11 @@ public partial class ZpNetwork : MonoBehaviour
 			}
 			break;
 
+		case C2SPacketEnum.CMD_PacketCSRsLeaveCareerMap:
+			if (CheckReply(C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap, (InBody as PacketCSRsLeaveCareerMap).retCode))
+				ZpEventListener.Broadcast(NETEVENT.NET_CAREER_LEAVE_LOBBY.ToString());
+			break;
+
 		case C2SPacketEnum.CMD_PacketCSRsCareerRaceStart:
 			ZpEventListener.Broadcast(NETEVENT.NET_ROOM_START_GAME.ToString(), CheckReply(C2SPacketEnum.CMD_PacketCSRqCareerRaceStart, (InBody as PacketCSRsCareerRaceStart).retCode));
 			break;
