@@ -15,22 +15,18 @@ namespace Game.Tests
             using (Start start = Enter("m_objSPlayBtn OnClick", () => UnityEngine.Object.FindObjectOfType<ZpGameModeSelect>() != null))
             {
                 start.Drive(new[] { "CareerMode OnClick" }, () => ZpGlobals.SceneM.CareerMode != null, 1000);
-                for (int i = 0; i < 20; i++)
+                for (int k = 0; k < 60; k++) { EngineHost.Frame(); System.Threading.Thread.Sleep(2); }
+                System.IO.File.AppendAllText("/tmp/h25/dbg.txt", "\nlast=" + ZpCareerManager.instance.LastOpenEpisodStage + " locks=" + string.Join(",", ZpGlobals.SceneM.CareerMode.GetComponentsInChildren<ZpCareerMode_StageInfo>(true).Where(x => x.m_StageLockBtn.gameObject.activeInHierarchy && x.m_StageLockBtn.isEnabled).Select(x => x.transform.parent.parent.name + x.name)) + " open=" + string.Join(",", ZpGlobals.SceneM.CareerMode.GetComponentsInChildren<ZpCareerMode_StageInfo>(true).Where(x => x.m_StageBtn.gameObject.activeInHierarchy).Select(x => x.transform.parent.parent.name + x.name)));
+                string[] lines = System.IO.File.ReadAllLines("/tmp/h25/lines.txt");
+                foreach (string line in lines)
                 {
-                    start.Drive(new string[0], () => true, 1);
-                    for (int k = 0; k < 30; k++) { EngineHost.Frame(); System.Threading.Thread.Sleep(2); }
-                    ZpCareerMode mode = ZpGlobals.SceneM.CareerMode;
-                    System.IO.File.AppendAllText("/tmp/h25/dbg.txt", "\n" + "t" + i + " anim=" + mode.m_bPlayStageAnimation + " cam=" + mode.m_DragCam.GetComponent<UICamera>().enabled + " sel=" + mode.m_bEnableChangeSelected);
+                    start.Drive(new[] { line }, () => true, 2000);
+                    for (int k = 0; k < 60; k++) { EngineHost.Frame(); System.Threading.Thread.Sleep(2); }
+                    ZpCareerMode m = ZpGlobals.SceneM.CareerMode;
+                    if (m != null)
+                        System.IO.File.AppendAllText("/tmp/h25/dbg.txt", "\nafter " + line + ": sel=" + (m.m_SelectedStage == null ? "null" : m.m_SelectedStage.name) + " anim=" + m.m_bPlayStageAnimation + " win=" + m.m_CareerUI.StageWindow.IsShowState() + " last=" + ZpCareerManager.instance.LastOpenEpisodStage);
                 }
-                { GameObject bk = GameObject.Find("btn_golobby_"); System.IO.File.AppendAllText("/tmp/h25/dbg.txt", "\nback0=" + (bk == null ? "null" : bk.GetComponent<UIButtonMessage>().target + "/" + bk.GetComponent<UIButtonMessage>().functionName)); }
-                start.Drive(new[] { "StageBtn1 OnClick" }, () => true, 100);
-                for (int k = 0; k < 100; k++) { EngineHost.Frame(); System.Threading.Thread.Sleep(2); }
-                ZpCareerMode m = ZpGlobals.SceneM.CareerMode;
-                GameObject b = GameObject.Find("StageBtn1");
-                System.IO.File.AppendAllText("/tmp/h25/dbg.txt", "\nsel=" + (m.m_SelectedStage == null ? "null" : m.m_SelectedStage.name) + " btn=" + b.GetComponent<UIButtonMessage>().target + "/" + b.GetComponent<UIButtonMessage>().functionName + " path=" + b.transform.parent.parent.parent.name + " win=" + m.m_CareerUI.StageWindow.IsShowState() + " missions=" + string.Join("|", m.m_CareerUI.StageWindow.GetComponentsInChildren<ZpCareerMode_StageMission>().Select(x => x.m_LabelMission.text)));
-                GameObject back = GameObject.Find("btn_golobby_");
-                System.IO.File.AppendAllText("/tmp/h25/dbg.txt", "\nback=" + (back == null ? "null" : back.GetComponent<UIButtonMessage>().target + "/" + back.GetComponent<UIButtonMessage>().functionName));
-                start.Drive(new[] { "btn_golobby_ OnClick" }, () => true, 1); for (int k = 0; k < 100; k++) { EngineHost.Frame(); System.Threading.Thread.Sleep(2); } System.IO.File.AppendAllText("/tmp/h25/dbg.txt", "\nback2=" + back.GetComponent<UIButtonMessage>().target + "/" + back.GetComponent<UIButtonMessage>().functionName); start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby(), 1000);
+                for (int k = 0; k < 300; k++) { EngineHost.Frame(); System.Threading.Thread.Sleep(2); }
                 System.IO.File.WriteAllText("/tmp/h25/log.txt", start.Log);
             }
         }
