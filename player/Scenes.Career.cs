@@ -60,6 +60,12 @@ public static partial class Scenes
 		menu.StageWindow.m_bAddPopupList = false;
 		menu.CutScene.m_bAddPopupList = false;
 		PrefabBuilder.Fill(menu.StageWindow);
+		// The start button is a collider with its message, which the window switches itself while its
+		// missions show (the menus' switch of all their buttons passes it by).
+		menu.StageWindow.m_objStartBtn.AddComponent<BoxCollider>();
+		UIButtonMessage start = menu.StageWindow.m_objStartBtn.AddComponent<UIButtonMessage>();
+		start.target = menu.StageWindow.gameObject;
+		start.functionName = "PressButton_Start";
 		PrefabBuilder.Fill(menu.CutScene);
 		PrefabBuilder.Fill(menu);
 		mode.m_CareerUI = menu;

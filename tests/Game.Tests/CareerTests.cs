@@ -1,34 +1,67 @@
 using System;
 using System.Linq;
-using AldaRo;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    // The career mode: its world map, from the single-play mode select of the online start.
+    // The career mode's world map, from the single-play mode select of the online start.
     public partial class StartTests
     {
+        // The map loads its episodes' stages (asking for the friends' stages), and a stage button
+        // opens the stage window with the stage's missions.
         [Fact]
-        public void CareerDebug()
+        public void CareerMapOpensAStagesWindowWithItsMissions()
         {
-            using (Start start = Enter("m_objSPlayBtn OnClick", () => UnityEngine.Object.FindObjectOfType<ZpGameModeSelect>() != null))
+            using (Start start = EnterCareer())
             {
-                start.Drive(new[] { "CareerMode OnClick" }, () => ZpGlobals.SceneM.CareerMode != null, 1000);
-                for (int k = 0; k < 60; k++) { EngineHost.Frame(); System.Threading.Thread.Sleep(2); }
-                System.IO.File.AppendAllText("/tmp/h25/dbg.txt", "\nlast=" + ZpCareerManager.instance.LastOpenEpisodStage + " locks=" + string.Join(",", ZpGlobals.SceneM.CareerMode.GetComponentsInChildren<ZpCareerMode_StageInfo>(true).Where(x => x.m_StageLockBtn.gameObject.activeInHierarchy && x.m_StageLockBtn.isEnabled).Select(x => x.transform.parent.parent.name + x.name)) + " open=" + string.Join(",", ZpGlobals.SceneM.CareerMode.GetComponentsInChildren<ZpCareerMode_StageInfo>(true).Where(x => x.m_StageBtn.gameObject.activeInHierarchy).Select(x => x.transform.parent.parent.name + x.name)));
-                string[] lines = System.IO.File.ReadAllLines("/tmp/h25/lines.txt");
-                foreach (string line in lines)
-                {
-                    start.Drive(new[] { line }, () => true, 2000);
-                    for (int k = 0; k < 60; k++) { EngineHost.Frame(); System.Threading.Thread.Sleep(2); }
-                    ZpCareerMode m = ZpGlobals.SceneM.CareerMode;
-                    if (m != null)
-                        System.IO.File.AppendAllText("/tmp/h25/dbg.txt", "\nafter " + line + ": sel=" + (m.m_SelectedStage == null ? "null" : m.m_SelectedStage.name) + " anim=" + m.m_bPlayStageAnimation + " win=" + m.m_CareerUI.StageWindow.IsShowState() + " last=" + ZpCareerManager.instance.LastOpenEpisodStage);
-                }
-                for (int k = 0; k < 300; k++) { EngineHost.Frame(); System.Threading.Thread.Sleep(2); }
-                System.IO.File.WriteAllText("/tmp/h25/log.txt", start.Log);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerFriendsStageInfo, new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3);
+                Assert.Equal(101, ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber());
             }
+        }
+
+        // The next stage's lock button offers it for gold; yes opens it.
+        [Fact]
+        public void CareerLockedStageOpensForGold()
+        {
+            using (Start start = EnterCareer())
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "StageLockBtn2 OnClick", "ZpMessageBox Press_Comfirm" },
+                    () => ZpCareerManager.instance.LastOpenEpisodStage == 102);
+            }
+        }
+
+        // The task bar's back button closes the stage window, then leaves the map for the lobby.
+        [Fact]
+        public void CareerBackButtonLeavesTheMapForTheLobby()
+        {
+            using (Start start = EnterCareer())
+            {
+                start.Drive(new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3, 600);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap, new[] { "btn_golobby_ OnClick", "btn_golobby_ OnClick" }, IsInLobby);
+            }
+        }
+
+        private static Start EnterCareer()
+        {
+            Start start = Enter("m_objSPlayBtn OnClick", () => UnityEngine.Object.FindObjectOfType<ZpGameModeSelect>() != null);
+            try
+            {
+                start.Drive(new[] { "CareerMode OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1000);
+            }
+            catch (Exception)
+            {
+                start.Dispose();
+                throw;
+            }
+            return start;
+        }
+
+        // The missions shown in the open stage window.
+        private static ZpCareerMode_StageMission[] Missions()
+        {
+            ZpCareerMode mode = ZpGlobals.SceneM.CareerMode;
+            return mode == null ? new ZpCareerMode_StageMission[0] : mode.m_CareerUI.StageWindow.GetComponentsInChildren<ZpCareerMode_StageMission>();
         }
     }
 }
