@@ -207,6 +207,9 @@ public static partial class Scenes
 		touch.m_AnimGetNitro = Clip("m_AnimGetNitro", touch.gameObject);
 		touch.m_AnimGaugeFull = Clip("m_AnimGaugeFull", touch.gameObject);
 		PrefabBuilder.Fill(touch);
+		// The career race's notice of the puzzle piece picked up: its sprite and name.
+		Child("Sprite", touch.m_PuzzleNotification).AddComponent<UISprite>();
+		Label("Label", touch.m_PuzzleNotification);
 		touch.m_SpriteGauge.atlas = Atlas();
 		touch.m_SpriteGauge.spriteName = "Gauge";
 		Child("Sprite", touch.m_PauseBtn).AddComponent<UISprite>();

@@ -870,6 +870,7 @@ public class TouchManager:MonoBehaviour
 		ZpEventListener.AddListener("EVENT_GUI_UPDATE_PUZZLE_NOTIFICATION" , this );
 		
 		ZpEventListener.AddListener("UpdateCareerModeMissionList" , this);
+		ZpEventListener.AddListener("UpdateCareerModeConditionMinimumDescBeforRaceStart" , this);
 		
 	    ZpNotificationCenter.instance.AddObserver(this, this.EnableTouchUI, "UI_ENABLE_TOUCHHANDLER");
         

@@ -653,6 +653,8 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 			data.fLastCheckTime = 0f;
 			m_dicCondition[condition.conditionType] = data;
 		}
+		// The race's touch screen shows the first condition's text, which the count waits for.
+		ZpEventListener.Broadcast("UpdateCareerModeConditionMinimumDescBeforRaceStart");
 	}
 
 	public bool IsContainCondition(ConditionType _eType)

@@ -98,15 +98,16 @@ public class ZpMoveMenuUI : MonoBehaviour
 		if (m_sColliderList == null)
 			m_sColliderList = new List<Collider>();
 
-		if (_bEnable)
-			m_sColliderList.Clear();
-
+		// Enabling takes back only this panel's colliders: those another panel switched off stay
+		// listed for its EnableButton.
 		Collider[] colliders = MoveTarget.GetComponentsInChildren<Collider>(true);
 		for (int i = 0; i < colliders.Length; ++i)
 		{
 			colliders[i].enabled = _bEnable;
 			if (!_bEnable)
 				m_sColliderList.Add(colliders[i]);
+			else
+				m_sColliderList.Remove(colliders[i]);
 		}
 	}
 

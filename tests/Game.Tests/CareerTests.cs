@@ -26,8 +26,24 @@ namespace Game.Tests
         {
             using (Start start = EnterCareer())
             {
-                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "StageLockBtn2 OnClick", "ZpMessageBox Press_Comfirm" },
-                    () => ZpCareerManager.instance.LastOpenEpisodStage == 102);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "StageLockBtn3 OnClick", "ZpMessageBox Press_Comfirm" },
+                    () => ZpCareerManager.instance.LastOpenEpisodStage == 103);
+            }
+        }
+
+        // The stage window's start loads the stage's track with its computer drivers, and the
+        // count starts the race; leaving it from the pause pop-up ends it and goes back to the map.
+        [Fact]
+        public void CareerRaceStartsFromTheStageWindowAndItsExitReturnsToTheMap()
+        {
+            using (Start start = EnterCareer())
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerRaceStart, new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" },
+                    () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame());
+                Assert.Equal("Track01", Application.loadedLevelName);
+                Assert.Equal(4, ZpGlobals.PlayerM.GetCountPlayer());
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd, new[] { "m_PauseBtn OnClick", "m_btnExit OnClick" },
+                    () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation);
             }
         }
 
