@@ -50,6 +50,18 @@ public static partial class Scenes
 			world.m_StageMng.m_Episod[i] = Child("m_Episod" + i, world.m_StageMng.gameObject);
 		}
 		mode.m_WorldMng = world;
+		// The road between the stages: each stage's path (stage_<episode stage>), from the stage
+		// before it, whose end is where the stage stands and the token stops.
+		GameObject paths = Child("Paths", world.gameObject);
+		for (int episod = 1; episod <= world.m_StageMng.m_Episod.Length; episod++)
+		{
+			for (int stage = 1; stage <= CareerStageCount; stage++)
+			{
+				iTweenPath path = Child(ZpCareerMode.CAREER_STAGENAME + ZpCareerManager.GetEpisodStageWithIndex(episod, stage), paths).AddComponent<iTweenPath>();
+				path.pathName = path.name;
+				path.nodes = new[] { CareerStagePosition(episod, stage - 1), CareerStagePosition(episod, stage) };
+			}
+		}
 
 		ZpCareerMode_MenuUI menu = Child("MenuUI", career).AddComponent<ZpCareerMode_MenuUI>();
 		menu.m_ArrayMenu = new ZpMoveMenuUI[] { Child("Menu", menu.gameObject).AddComponent<ZpMoveMenuUI>() };
@@ -71,12 +83,21 @@ public static partial class Scenes
 		mode.m_CareerUI = menu;
 
 		Camera camera = UICameraChild(career);
+		camera.orthographic = true;
+		camera.orthographicSize = 1f;
 		ZpCareerMode_DraggableCamera drag = camera.gameObject.AddComponent<ZpCareerMode_DraggableCamera>();
-		drag.sourceCamera = camera;
+		// The screen's camera, which the corners of the map's view are seen by: the view is the
+		// whole screen.
+		Camera screen = Child("ScreenCamera", career).AddComponent<Camera>();
+		screen.orthographic = true;
+		screen.orthographicSize = 1f;
+		drag.sourceCamera = screen;
 		drag.rootForBounds = scroll.m_Grid.transform;
 		drag.m_ViewportArea = Child("m_ViewportArea", camera.gameObject).transform;
-		drag.m_TopLeft = Child("m_TopLeft", camera.gameObject).transform;
-		drag.m_BottomRight = Child("m_BottomRight", camera.gameObject).transform;
+		drag.m_TopLeft = Child("m_TopLeft", screen.gameObject).transform;
+		drag.m_TopLeft.position = screen.ScreenToWorldPoint(new Vector3(0f, Screen.height, 0f));
+		drag.m_BottomRight = Child("m_BottomRight", screen.gameObject).transform;
+		drag.m_BottomRight.position = screen.ScreenToWorldPoint(new Vector3(Screen.width, 0f, 0f));
 		drag.fullSize = 1f;
 		drag.m_fMinCamSize = 0.5f;
 		drag.m_fMaxCamSize = 2f;
@@ -84,6 +105,12 @@ public static partial class Scenes
 		drag.m_fMaxViewCamSize = 1.5f;
 		mode.m_DragCam = drag;
 		career.SetActive(true);
+	}
+
+	// A stage's place on the map, in world space (an episode's map a unit high).
+	private static Vector3 CareerStagePosition(int episod, int stage)
+	{
+		return new Vector3(stage * 0.03f, 1f - episod, 0f);
 	}
 
 	// An episode's stages, in order: each with its stage button and its lock button, which the

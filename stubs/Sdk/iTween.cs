@@ -133,22 +133,43 @@ public class iTween : MonoBehaviour
 }
 
 /// <summary>
-/// The named paths are drawn in the engine's scenes, which are not written here, so no path is
-/// found and the callers keep their no-path branch.
+/// A named path that a scene holds (its nodes in world space): while enabled it is found by its
+/// name.
 /// </summary>
 public class iTweenPath : MonoBehaviour
 {
+	private static readonly System.Collections.Generic.Dictionary<string, iTweenPath> s_paths = new System.Collections.Generic.Dictionary<string, iTweenPath>();
+
+	public string pathName = "";
+	public Vector3[] nodes = new Vector3[0];
+
+	void OnEnable()
+	{
+		s_paths[pathName] = this;
+	}
+
+	void OnDisable()
+	{
+		iTweenPath path;
+		if (s_paths.TryGetValue(pathName, out path) && path == this)
+			s_paths.Remove(pathName);
+	}
+
 	public static Vector3[] GetPath(string requestedName)
 	{
-		return null;
+		iTweenPath path;
+		return s_paths.TryGetValue(requestedName, out path) && path != null ? (Vector3[])path.nodes.Clone() : null;
 	}
 
 	public static Vector3[] GetPathReversed(string requestedName)
 	{
-		return null;
+		Vector3[] nodes = GetPath(requestedName);
+		if (nodes != null)
+			Array.Reverse(nodes);
+		return nodes;
 	}
 
-	// Fits the paths to the screen's aspect; there are none to fit.
+	// Fits the paths to the screen's aspect; the scene's paths are drawn for this screen.
 	public static void ChageViewRateToPostion()
 	{
 	}
