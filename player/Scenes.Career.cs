@@ -16,6 +16,8 @@ public static partial class Scenes
 			Prefab(zpPrefabLoadUtil.kPathGridContents + name, () => PrefabBuilder.Build<ZpCareerMode_WorldMapObjManager>(name));
 		}
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorGiveDialog", FavorGiveDialog);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorGiveDialogContents", FavorGiveRow);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Mission", () => PrefabBuilder.Build<ZpCareerMode_StageMission>("prefabCareer_Mission"));
 	}
 
@@ -130,5 +132,26 @@ public static partial class Scenes
 			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot");
 		}
 		return stages;
+	}
+
+	// The friends who asked the player for a favour, a row each with its check box; the selected
+	// ones are given theirs.
+	private static GameObject FavorGiveDialog()
+	{
+		ZpCareerMode_FavorGiveDialog dialog = PrefabBuilder.New<ZpCareerMode_FavorGiveDialog>("prefabCareerMode_FavorGiveDialog");
+		GameObject go = dialog.gameObject;
+		dialog.m_dragPanel = RowPanel(go, "prefabCareerMode_FavorGiveDialogContents");
+		PrefabBuilder.Fill(dialog);
+		PrefabBuilder.Button(dialog.m_labelSelectAllBtn.gameObject, go, "PressButton_AllSelect");
+		PrefabBuilder.Button(dialog.m_labelSendGiveBtn.gameObject, go, "PressButton_SendGiveFavor");
+		PrefabBuilder.Button(dialog.m_labelCloseBtn.gameObject, go, "PressButton_Close");
+		return go;
+	}
+
+	private static GameObject FavorGiveRow()
+	{
+		ZpCareerMode_FavorGiveDialogContents row = PrefabBuilder.Fill(PrefabBuilder.New<ZpCareerMode_FavorGiveDialogContents>("prefabCareerMode_FavorGiveDialogContents"));
+		Check("FavorGiveCheck", row.gameObject, row.gameObject, "PressCheckButton_SelectFavorGive", null);
+		return row.gameObject;
 	}
 }

@@ -61,6 +61,7 @@ public static partial class Scenes
 		PrefabBuilder.Button(Child("LeagueQuick", league.gameObject), go, "PressButton_LeagueQuick");
 		PrefabBuilder.Button(Child("TimeAttack", select.m_Single), go, "PressButton_TimeAttack");
 		PrefabBuilder.Button(Child("CareerMode", select.m_Single), go, "PressButton_CareerMode");
+		PrefabBuilder.Button(select.m_objFavorGiveDialogBtn, go, "PressButton_ShowCareerModeFavorGiveDialog");
 		return go;
 	}
 

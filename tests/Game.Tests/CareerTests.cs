@@ -61,6 +61,20 @@ namespace Game.Tests
             }
         }
 
+        // The mode select's favour button lists the friends who asked for a favour (Ann, Bo); the
+        // one checked is given it and leaves the list.
+        [Fact]
+        public void CareerFavourIsGivenToTheFriendChecked()
+        {
+            using (Start start = Enter("m_objSPlayBtn OnClick", () => UnityEngine.Object.FindObjectOfType<ZpGameModeSelect>() != null))
+            {
+                Func<string[]> askers = () => UnityEngine.Object.FindObjectsOfType(typeof(ZpCareerMode_FavorGiveDialogContents)).Cast<ZpCareerMode_FavorGiveDialogContents>()
+                    .Where(row => row.gameObject.activeInHierarchy).Select(row => row.m_LabelNickName.text).ToArray();
+                start.Drive(new[] { "m_objFavorGiveDialogBtn OnClick" }, () => askers().Length == 2, 600);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAcceptFavor, new[] { "FavorGiveCheck OnClick", "m_labelSendGiveBtn OnClick" }, () => askers().SequenceEqual(new[] { "Bo" }));
+            }
+        }
+
         private static Start EnterCareer()
         {
             Start start = Enter("m_objSPlayBtn OnClick", () => UnityEngine.Object.FindObjectOfType<ZpGameModeSelect>() != null);
