@@ -16,6 +16,8 @@ public static partial class Scenes
 			Prefab(zpPrefabLoadUtil.kPathGridContents + name, () => PrefabBuilder.Build<ZpCareerMode_WorldMapObjManager>(name));
 		}
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorDialog", FavorDialog);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorDialogContents", FavorRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorGiveDialog", FavorGiveDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorGiveDialogContents", FavorGiveRow);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Mission", () => PrefabBuilder.Build<ZpCareerMode_StageMission>("prefabCareer_Mission"));
@@ -87,6 +89,7 @@ public static partial class Scenes
 		Camera camera = UICameraChild(career);
 		camera.orthographic = true;
 		camera.orthographicSize = 1f;
+		camera.gameObject.AddComponent<ZpUIDragCameraCenter>();
 		ZpCareerMode_DraggableCamera drag = camera.gameObject.AddComponent<ZpCareerMode_DraggableCamera>();
 		// The screen's camera, which the corners of the map's view are seen by: the view is the
 		// whole screen.
@@ -132,6 +135,39 @@ public static partial class Scenes
 			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot");
 		}
 		return stages;
+	}
+
+	// The favour stage's dialog: the helpers who opened the next episode so far (three places), the
+	// buttons to ask friends or to pay, and the friends' list (the social and game friends' tabs)
+	// with a checked row for each friend to ask.
+	private static GameObject FavorDialog()
+	{
+		ZpCareerMode_FavorDialog dialog = PrefabBuilder.New<ZpCareerMode_FavorDialog>("prefabCareerMode_FavorDialog");
+		GameObject go = dialog.gameObject;
+		dialog.m_arrayFavorUserInfo = new GameObject[3];
+		dialog.m_arrayLockUserInfo = new GameObject[3];
+		dialog.m_arrayTextureAcceptFavor = new UITexture[3];
+		dialog.m_arrayLabelAcceptFavor = new UILabel[3];
+		dialog.m_dragPanel = RowPanel(go, "prefabCareerMode_FavorDialogContents");
+		PrefabBuilder.Fill(dialog, s_checkSet);
+		// The favour's info pop-up is shown on a tap and hides itself when closed.
+		dialog.m_favorInfoPopup.gameObject.SetActive(false);
+		Transform tabs = dialog.m_objSecondDialogRoot.transform;
+		Check(dialog.m_socialFriendsTabBtn, go, "PressCheckBtn_SocialFriendsTab", tabs);
+		Check(dialog.m_gameFriendsTabBtn, go, "PressCheckBtn_GameFriendsTab", tabs);
+		PrefabBuilder.Button(dialog.m_labelShowFriendsListBtn.gameObject, go, "PressButton_FriendsListOpen");
+		PrefabBuilder.Button(dialog.m_labelPayBtn.gameObject, go, "PressButton_PayOpenNextEpisod");
+		PrefabBuilder.Button(dialog.m_labelSelectAllBtn.gameObject, go, "PressButton_AllSelect");
+		PrefabBuilder.Button(dialog.m_labelShowPrevBtn.gameObject, go, "PressButton_MoveShowPrevDialog");
+		PrefabBuilder.Button(dialog.m_labelRequestBtn.gameObject, go, "PressButton_SendRequestFavor");
+		return go;
+	}
+
+	private static GameObject FavorRow()
+	{
+		ZpCareerMode_FavorDialogContents row = PrefabBuilder.Fill(PrefabBuilder.New<ZpCareerMode_FavorDialogContents>("prefabCareerMode_FavorDialogContents"));
+		Check("FavorCheck", row.gameObject, row.gameObject, "PressCheckButton_SelectFavorGive", null);
+		return row.gameObject;
 	}
 
 	// The friends who asked the player for a favour, a row each with its check box; the selected

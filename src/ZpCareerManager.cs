@@ -256,19 +256,26 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 		if(_stageInfo == null)
 			return;
 
-		int nPrevEpisod = LastOpenEpisod;
+		// A stage opened on the map becomes the last opened one when the player's token reaches
+		// it (its arrival sets LastOpenEpisodStage).
+		m_nLastOpenEpisodStage = LastOpenEpisodStage;
 		m_dicStageResult[_stageInfo.StageNumber] = new cCareerStageResult(_stageInfo);
-		if(LastOpenEpisod != nPrevEpisod)
-			m_bPossibleOpenNextEpisod = false;
 	}
 
+	/// <summary>
+	/// The stages the server tells: the last opened one is the furthest of them.
+	/// </summary>
 	public void AddNewOpenStage(KMCareerStageInfo[] _arrayStageInfo)
 	{
 		if(_arrayStageInfo == null)
 			return;
 
+		int nPrevEpisod = LastOpenEpisod;
 		foreach(KMCareerStageInfo info in _arrayStageInfo)
 			AddNewOpenStage(info);
+		m_nLastOpenEpisodStage = 0;
+		if(LastOpenEpisod != nPrevEpisod)
+			m_bPossibleOpenNextEpisod = false;
 	}
 
 	public bool GetCareerStageResult(int _nEpisodStage, out cCareerStageResult _result)

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -61,6 +62,23 @@ namespace Game.Tests
             }
         }
 
+        // Past the first episode's boss, the favour stage opens the favour dialog with the helper
+        // who opened the next episode so far (Bo); its friends' list asks the friend checked
+        // (Eve, the social platform's friend), who then leaves the list.
+        [Fact]
+        public void CareerFavourStageAsksTheFriendChecked()
+        {
+            using (Start start = EnterCareer("CareerFavor.json"))
+            {
+                Func<ZpCareerMode_FavorDialog> dialog = () => (ZpCareerMode_FavorDialog)UnityEngine.Object.FindObjectOfType(typeof(ZpCareerMode_FavorDialog));
+                Func<string[]> friends = () => dialog().GetComponentsInChildren<ZpCareerMode_FavorDialogContents>().Select(row => row.m_LabelNickName.text).ToArray();
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerFavorAcceptList, new[] { "StageBtn22 OnClick" }, () => dialog() != null && dialog().IsShowState());
+                Assert.Equal("Bo", dialog().m_arrayLabelAcceptFavor[0].text);
+                start.Drive(new[] { "m_labelShowFriendsListBtn OnClick" }, () => friends().SequenceEqual(new[] { "Eve" }), 600);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAskFavor, new[] { "FavorCheck OnClick", "m_labelRequestBtn OnClick" }, () => friends().Length == 0);
+            }
+        }
+
         // The mode select's favour button lists the friends who asked for a favour (Ann, Bo); the
         // one checked is given it and leaves the list.
         [Fact]
@@ -75,12 +93,15 @@ namespace Game.Tests
             }
         }
 
-        private static Start EnterCareer()
+        // The career map from the start, the player data laid over by the data files named.
+        private static Start EnterCareer(params string[] overlays)
         {
-            Start start = Enter("m_objSPlayBtn OnClick", () => UnityEngine.Object.FindObjectOfType<ZpGameModeSelect>() != null);
+            Start start = new Start(false, overlays.Select(file => Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", file)).ToArray());
             try
             {
-                start.Drive(new[] { "CareerMode OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1000);
+                start.Drive(OnlineLogin.Concat(GachaTutorial), TutorialsDone, 4000);
+                start.Drive(new[] { "m_objSPlayBtn OnClick", "CareerMode OnClick" },
+                    () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1000);
             }
             catch (Exception)
             {
