@@ -125,14 +125,17 @@ public static partial class Scenes
 		GameObject stages = new GameObject("prefabCareer_Stages");
 		for (int i = 1; i <= CareerStageCount; i++)
 		{
-			ZpCareerMode_StageInfo stage = Child("Stage" + i, stages).AddComponent<ZpCareerMode_StageInfo>();
+			GameObject place = Child("Stage" + i, stages);
+			// The favour stage and the daily stage have scripts of their own.
+			ZpCareerMode_StageInfo stage = i == (int)StageType.FAVOR ? place.AddComponent<ZpCareerMode_FavorStageInfo>()
+				: i == (int)StageType.DAILY_LIMITED ? place.AddComponent<ZpCareerMode_DailyLimitedStageInfo>() : place.AddComponent<ZpCareerMode_StageInfo>();
 			GameObject stageBtn = Child("StageBtn" + i, stage.gameObject);
 			stage.m_StageBtn = stageBtn.AddComponent<ZpUIButton>();
 			stageBtn.AddComponent<BoxCollider>();
 			stageBtn.AddComponent<UIButtonMessage>();
 			stage.m_StageLockBtn = PrefabBuilder.Button(Child("StageLockBtn" + i, stage.gameObject), null, null).GetComponent<UIButton>();
 			stage.m_RankObj = new Transform[0];
-			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot");
+			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot", "m_SpriteAni");
 		}
 		return stages;
 	}

@@ -83,9 +83,17 @@ namespace GameServer
 				ConverseFriends(requestCode, request, reply);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:
-				// The daily stages with their plays, as the episode map gives them.
-				((PacketCSNtDailyStageInfo)Add(after, C2SPacketEnum.CMD_PacketCSNtDailyStageInfo, null)).DailyStage
-					= ((PacketCSRsCareerEpisodeMap)Build(C2SPacketEnum.CMD_PacketCSRsCareerEpisodeMap, null)).DailyStageList;
+				{
+					// The daily stages with their plays, as the episode map gives them, the stage
+					// bought with one play more.
+					KMDailyStageInfo[] daily = ((PacketCSRsCareerEpisodeMap)Build(C2SPacketEnum.CMD_PacketCSRsCareerEpisodeMap, null)).DailyStageList;
+					foreach (KMDailyStageInfo stage in daily)
+					{
+						if (stage.StageNumber == ((PacketCSRqBuyDailyStage)request).stageNumber)
+							stage.RemainCount++;
+					}
+					((PacketCSNtDailyStageInfo)Add(after, C2SPacketEnum.CMD_PacketCSNtDailyStageInfo, null)).DailyStage = daily;
+				}
 				break;
 			}
 		}

@@ -79,6 +79,20 @@ namespace Game.Tests
             }
         }
 
+        // The daily stage with no plays left today offers a play for gold at its start; yes buys it
+        // and the server's count of the day's plays gives the stage its play.
+        [Fact]
+        public void CareerDailyStageBuysAPlayWhenNoneIsLeft()
+        {
+            using (Start start = EnterCareer("CareerFavor.json"))
+            {
+                start.Drive(new[] { "StageBtn24 OnClick", "m_objStartBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType(typeof(ZpMessageBox)) != null, 600);
+                Assert.False(ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
+                Job(start, C2SPacketEnum.CMD_PacketCSRqBuyDailyStage, new[] { "ZpMessageBox Press_Comfirm" }, () => ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
+                Assert.Equal("060_CarreerMode", Application.loadedLevelName);
+            }
+        }
+
         // The mode select's favour button lists the friends who asked for a favour (Ann, Bo); the
         // one checked is given it and leaves the list.
         [Fact]
