@@ -16,6 +16,7 @@ public static partial class Scenes
 			Prefab(zpPrefabLoadUtil.kPathGridContents + name, () => PrefabBuilder.Build<ZpCareerMode_WorldMapObjManager>(name));
 		}
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerModeResult", CareerResult);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorDialog", FavorDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorDialogContents", FavorRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorGiveDialog", FavorGiveDialog);
@@ -76,12 +77,7 @@ public static partial class Scenes
 		menu.StageWindow.m_bAddPopupList = false;
 		menu.CutScene.m_bAddPopupList = false;
 		PrefabBuilder.Fill(menu.StageWindow);
-		// The start button is a collider with its message, which the window switches itself while its
-		// missions show (the menus' switch of all their buttons passes it by).
-		menu.StageWindow.m_objStartBtn.AddComponent<BoxCollider>();
-		UIButtonMessage start = menu.StageWindow.m_objStartBtn.AddComponent<UIButtonMessage>();
-		start.target = menu.StageWindow.gameObject;
-		start.functionName = "PressButton_Start";
+		MessageButton(menu.StageWindow.m_objStartBtn, menu.StageWindow.gameObject, "PressButton_Start");
 		PrefabBuilder.Fill(menu.CutScene);
 		PrefabBuilder.Fill(menu);
 		mode.m_CareerUI = menu;
@@ -112,6 +108,29 @@ public static partial class Scenes
 		career.SetActive(true);
 	}
 
+	// A button that is its collider and its message, whose enabling its window does itself (the
+	// menus' switch of all their buttons passes it by).
+	private static GameObject MessageButton(GameObject go, GameObject target, string function)
+	{
+		go.AddComponent<BoxCollider>();
+		UIButtonMessage message = go.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = function;
+		return go;
+	}
+
+	// The career race's result: the stage's missions and rank, the reward, and the buttons that race
+	// again, leave for the map, or go on to the next stage.
+	private static GameObject CareerResult()
+	{
+		ZpGUIRaceResult_CareerMode result = PrefabBuilder.Fill(PrefabBuilder.New<ZpGUIRaceResult_CareerMode>("prefabCareerModeResult"));
+		GameObject go = result.gameObject;
+		MessageButton(result.m_RetryBtn.gameObject, go, "PressButton_Retry");
+		MessageButton(result.m_ExitBtn.gameObject, go, "PressButton_Exit");
+		MessageButton(result.m_ShowNextStageBtn.gameObject, go, "PressButton_ShowNextStage");
+		return go;
+	}
+
 	// A stage's place on the map, in world space (an episode's map a unit high).
 	private static Vector3 CareerStagePosition(int episod, int stage)
 	{
@@ -129,10 +148,7 @@ public static partial class Scenes
 			// The favour stage and the daily stage have scripts of their own.
 			ZpCareerMode_StageInfo stage = i == (int)StageType.FAVOR ? place.AddComponent<ZpCareerMode_FavorStageInfo>()
 				: i == (int)StageType.DAILY_LIMITED ? place.AddComponent<ZpCareerMode_DailyLimitedStageInfo>() : place.AddComponent<ZpCareerMode_StageInfo>();
-			GameObject stageBtn = Child("StageBtn" + i, stage.gameObject);
-			stage.m_StageBtn = stageBtn.AddComponent<ZpUIButton>();
-			stageBtn.AddComponent<BoxCollider>();
-			stageBtn.AddComponent<UIButtonMessage>();
+			stage.m_StageBtn = MessageButton(Child("StageBtn" + i, stage.gameObject), null, null).AddComponent<ZpUIButton>();
 			stage.m_StageLockBtn = PrefabBuilder.Button(Child("StageLockBtn" + i, stage.gameObject), null, null).GetComponent<UIButton>();
 			stage.m_RankObj = new Transform[0];
 			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot", "m_SpriteAni");

@@ -157,6 +157,8 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 
 	public override void Init()
 	{
+		// The career's state goes from the map to its race and back.
+		DontDestroyOnLoad(gameObject);
 		m_CareerInfo			= new ZpCSVCareer();
 		m_CareerCutSceneInfo	= new ZpCSVCareerCutScene();
 		ZpEventListener.AddListener("PurchaseDailyLimitedStagePlayCount", this);

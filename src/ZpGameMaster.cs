@@ -920,6 +920,14 @@ public partial class ZpGameMaster : ZpGM {
 	}
 
 	/// <summary>
+	/// The career result's exit and next stage: back to the world map.
+	/// </summary>
+	void NET_CAREER_ENTER_WORLDMAP()
+	{
+		EnterSceneFromGame(ZpSceneManager.RMScene.CAREER_MODE);
+	}
+
+	/// <summary>
 	/// Runs the race again on the room's track; the room and its players are kept.
 	/// </summary>
 	void RetryGameStart()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the game's manager components. instance finds the T already in the scene, or makes a
-/// new GameObject named after T that holds one (kept across scenes), and runs Init once for it. A destroyed instance
+/// new GameObject named after T that holds one, and runs Init once for it. A destroyed instance
 /// reads as null, so the next read finds or makes a new one.
 /// </summary>
 public class ZpSingleton<T> : MonoBehaviour where T : ZpSingleton<T>
@@ -19,8 +19,6 @@ public class ZpSingleton<T> : MonoBehaviour where T : ZpSingleton<T>
 				if (found == null)
 				{
 					found = new GameObject(typeof(T).Name).AddComponent<T>();
-					// The managers keep their state from scene to scene (the career map and its race).
-					DontDestroyOnLoad(found.gameObject);
 				}
 				// The new component's Awake may have read instance already and run Init.
 				if (m_Instance == null)
