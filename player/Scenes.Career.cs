@@ -77,7 +77,9 @@ public static partial class Scenes
 		menu.StageWindow.m_bAddPopupList = false;
 		menu.CutScene.m_bAddPopupList = false;
 		PrefabBuilder.Fill(menu.StageWindow);
-		MessageButton(menu.StageWindow.m_objStartBtn, menu.StageWindow.gameObject, "PressButton_Start");
+		// The start takes taps once the window has shown its missions (the window, hidden below the
+		// screen until a stage is picked, switches it on).
+		MessageButton(menu.StageWindow.m_objStartBtn, menu.StageWindow.gameObject, "PressButton_Start").GetComponent<Collider>().enabled = false;
 		PrefabBuilder.Fill(menu.CutScene);
 		PrefabBuilder.Fill(menu);
 		mode.m_CareerUI = menu;
