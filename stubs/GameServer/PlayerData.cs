@@ -12,8 +12,8 @@
 // The code reads some sections for other packets too: PacketCSRsUserInfo.userInfo (silver, gold:
 // the balances that buy and upgrade replies report), PacketCSRsLoadPostBox.posts (what a post's
 // attachment is), PacketCSRsGameRoomInfo (the room that a create, quick-join or practice request
-// enters) and PacketCSRsCareerEpisodeMap (the daily stages told after a daily-stage purchase, the stage bought with one play more); a
-// new item's uid comes after every item uid that the file names.
+// enters) and PacketCSRsCareerEpisodeMap (the daily stages told after a daily-stage purchase, the
+// stage bought with one play more); a new item's uid comes after every item uid that the file names.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
