@@ -17,6 +17,7 @@ public static partial class Scenes
 		}
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerModeResult", CareerResult);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefebIngame_Materials", RewardGacha);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorDialog", FavorDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorDialogContents", FavorRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorGiveDialog", FavorGiveDialog);
@@ -131,6 +132,26 @@ public static partial class Scenes
 		MessageButton(result.m_ExitBtn.gameObject, go, "PressButton_Exit");
 		MessageButton(result.m_ShowNextStageBtn.gameObject, go, "PressButton_ShowNextStage");
 		return go;
+	}
+
+	// The race's reward pick: three cards, each with its box steps (closed, open, opening, the item);
+	// the pick and the OK count down by themselves.
+	private static GameObject RewardGacha()
+	{
+		ZpGUIRaceResult_RewardGacha gacha = PrefabBuilder.New<ZpGUIRaceResult_RewardGacha>("prefebIngame_Materials");
+		gacha.RewardCardArray = new ZpGUIRaceResult_RewardGacha_Card[3];
+		gacha.txt_OneMore_desc = new UILabel[0];
+		PrefabBuilder.Fill(gacha);
+		foreach (ZpGUIRaceResult_RewardGacha_Card card in gacha.RewardCardArray)
+		{
+			card.m_arrayBoxStep = new UIPanel[4];
+			card.gameObject.AddComponent<ZpPlaySound>();
+			PrefabBuilder.Fill(card);
+			MessageButton(card.gameObject, gacha.gameObject, "PressButtonRewardCard" + (System.Array.IndexOf(gacha.RewardCardArray, card) + 1));
+			card.button_collider = card.GetComponent<BoxCollider>();
+		}
+		MessageButton(gacha.obj_OK_button, gacha.gameObject, "PressBUttonOKReward");
+		return gacha.gameObject;
 	}
 
 	// A stage's place on the map, in world space (an episode's map a unit high).

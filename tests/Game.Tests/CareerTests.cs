@@ -21,6 +21,34 @@ namespace Game.Tests
             }
         }
 
+        // Driven to the goal (the physics stand-in moves no kart, so the test moves it), the career
+        // race ends: a card of the reward pick is picked and taken, the result shows the stage's
+        // missions, and its exit goes back to the map.
+        [Fact]
+        public void CareerRaceDrivenToTheGoalShowsItsResultWhoseExitReturnsToTheMap()
+        {
+            using (Start start = EnterCareer())
+            {
+                start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
+                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
+                for (int frame = 0; frame < 600 && gm.IsOnGame(); frame++)
+                {
+                    Vector3 normal;
+                    local.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(local.gameObject, 25f, out normal) + normal * 0.5f;
+                    EngineHost.Frame();
+                }
+                Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
+                start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice + " -> ", start.Log);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd + " -> ", start.Log);
+                Assert.Equal(1, local.m_FinalRank);
+                Assert.Equal(3, result().GetComponentsInChildren<ZpCareerMode_StageMission>().Length);
+                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                AssertNoException(start);
+            }
+        }
+
         // The next stage's lock button offers it for gold; yes opens it, the token walks its path
         // there, and its window opens.
         [Fact]
