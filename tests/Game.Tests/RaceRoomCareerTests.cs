@@ -148,9 +148,11 @@ namespace Game.Tests
             Assert.True(career.IsPossibleOpenNewStage());
             Assert.Equal(102, career.GetEnableMoveOpenNextEpisodStage(false));
 
-            // The map opens it; a replay that clears less keeps the stars already won.
+            // The map opens it, the last opened once the token has walked there; a replay that
+            // clears less keeps the stars already won.
             career.AddNewOpenStage(career.GetCreateStageInfo(102));
-            Assert.Equal(102, career.LastOpenEpisodStage);
+            Assert.Equal(101, career.LastOpenEpisodStage);
+            career.LastOpenEpisodStage = 102;
             career.StartCareerModeGame(101);
             career.ResetCareerCondition();
             career.UpdateConditionData(ConditionType.RANK, 4, true);

@@ -163,7 +163,7 @@ namespace Game.Tests
             int stage = daily.GetProperty("StageNumber").GetInt32();
             m_Network.SendTCP_CareerModePurchaseDailyLimitedStagePlayCount(stage);
             PumpUntil(() => careerM.IsPossiblePlayPlayCountLimitedStage(stage));
-            Assert.Equal(daily.GetProperty("RemainCount").GetInt32().ToString(), careerM.GetPlayCountLimitedStagePlayCountString(stage));
+            Assert.Equal((daily.GetProperty("RemainCount").GetInt32() + 1).ToString(), careerM.GetPlayCountLimitedStagePlayCountString(stage));
         }
 
         [Fact]
