@@ -157,6 +157,8 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 
 	public override void Init()
 	{
+		// The career's state goes from the map to its race and back.
+		DontDestroyOnLoad(gameObject);
 		m_CareerInfo			= new ZpCSVCareer();
 		m_CareerCutSceneInfo	= new ZpCSVCareerCutScene();
 		ZpEventListener.AddListener("PurchaseDailyLimitedStagePlayCount", this);
@@ -256,19 +258,26 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 		if(_stageInfo == null)
 			return;
 
-		int nPrevEpisod = LastOpenEpisod;
+		// A stage opened on the map becomes the last opened one when the player's token reaches
+		// it (its arrival sets LastOpenEpisodStage).
+		m_nLastOpenEpisodStage = LastOpenEpisodStage;
 		m_dicStageResult[_stageInfo.StageNumber] = new cCareerStageResult(_stageInfo);
-		if(LastOpenEpisod != nPrevEpisod)
-			m_bPossibleOpenNextEpisod = false;
 	}
 
+	/// <summary>
+	/// The stages the server tells: the last opened one is the furthest of them.
+	/// </summary>
 	public void AddNewOpenStage(KMCareerStageInfo[] _arrayStageInfo)
 	{
 		if(_arrayStageInfo == null)
 			return;
 
+		int nPrevEpisod = LastOpenEpisod;
 		foreach(KMCareerStageInfo info in _arrayStageInfo)
 			AddNewOpenStage(info);
+		m_nLastOpenEpisodStage = 0;
+		if(LastOpenEpisod != nPrevEpisod)
+			m_bPossibleOpenNextEpisod = false;
 	}
 
 	public bool GetCareerStageResult(int _nEpisodStage, out cCareerStageResult _result)
@@ -653,6 +662,8 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 			data.fLastCheckTime = 0f;
 			m_dicCondition[condition.conditionType] = data;
 		}
+		// The race's touch screen shows the first condition's text, which the count waits for.
+		ZpEventListener.Broadcast("UpdateCareerModeConditionMinimumDescBeforRaceStart");
 	}
 
 	public bool IsContainCondition(ConditionType _eType)

@@ -1,0 +1,235 @@
+// The start's share of the engine: the career world map (060_CarreerMode) and its prefabs (see
+// Scenes.cs and PrefabBuilder.cs).
+using UnityEngine;
+
+public static partial class Scenes
+{
+	private const int CareerStageCount = 24;
+
+	private static void RegisterCareer()
+	{
+		Add("060_CarreerMode", CareerModeScene);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_WorldMap", () => PrefabBuilder.Build<ZpCareerMode_WorldMap>("prefabCareer_WorldMap"));
+		for (int episod = 1; episod <= 3; episod++)
+		{
+			string name = "prefabCareer_WorldMapObj_EP" + episod;
+			Prefab(zpPrefabLoadUtil.kPathGridContents + name, () => PrefabBuilder.Build<ZpCareerMode_WorldMapObjManager>(name));
+		}
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerModeResult", CareerResult);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefebIngame_Materials", RewardGacha);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorDialog", FavorDialog);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorDialogContents", FavorRow);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorGiveDialog", FavorGiveDialog);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorGiveDialogContents", FavorGiveRow);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Mission", () => PrefabBuilder.Build<ZpCareerMode_StageMission>("prefabCareer_Mission"));
+	}
+
+	// The world map: the map's scroll with its episodes, the stage manager with a slot for each
+	// episode it loads, the player's token, the menus with the stage window, and the camera dragged
+	// over the map.
+	private static void CareerModeScene()
+	{
+		GameObject career = Root("ZpCareerMode");
+		ZpCareerMode mode = career.AddComponent<ZpCareerMode>();
+
+		ZpCareerMode_Player player = Child("Player", career).AddComponent<ZpCareerMode_Player>();
+		player.m_AnimEnter = player.gameObject.AddComponent<Animation>();
+		player.m_objModel = Child("m_objModel", player.gameObject);
+		mode.m_Player = player;
+
+		ZpCareerMode_WorldManager world = Child("WorldManager", career).AddComponent<ZpCareerMode_WorldManager>();
+		world.m_Player = player;
+		world.m_MapMovingObjParent = Child("m_MapMovingObjParent", world.gameObject);
+		ZpCareerMode_ReuseMapScroll scroll = Child("m_MapScroll", world.gameObject).AddComponent<ZpCareerMode_ReuseMapScroll>();
+		scroll.m_Target = scroll.transform;
+		scroll.m_Grid = Child("m_Grid", scroll.gameObject).AddComponent<UIGrid>();
+		scroll.m_Grid.arrangement = UIGrid.Arrangement.Vertical;
+		scroll.m_Grid.cellHeight = 1024f;
+		scroll.m_ViewRange = new Vector2(ZpConst.SCREEN_WIDTH, 1024f);
+		scroll.m_prefebContentsName = "prefabCareer_WorldMap";
+		world.m_MapScroll = scroll;
+		world.m_StageMng = Child("m_StageMng", world.gameObject).AddComponent<ZpCareerMode_StageManager>();
+		world.m_StageMng.m_Episod = new GameObject[3];
+		for (int i = 0; i < world.m_StageMng.m_Episod.Length; i++)
+		{
+			world.m_StageMng.m_Episod[i] = Child("m_Episod" + i, world.m_StageMng.gameObject);
+		}
+		mode.m_WorldMng = world;
+		// The road between the stages: each stage's path (stage_<episode stage>), from the stage
+		// before it, whose end is where the stage stands and the token stops.
+		GameObject paths = Child("Paths", world.gameObject);
+		for (int episod = 1; episod <= world.m_StageMng.m_Episod.Length; episod++)
+		{
+			for (int stage = 1; stage <= CareerStageCount; stage++)
+			{
+				iTweenPath path = Child(ZpCareerMode.CAREER_STAGENAME + ZpCareerManager.GetEpisodStageWithIndex(episod, stage), paths).AddComponent<iTweenPath>();
+				path.pathName = path.name;
+				path.nodes = new[] { CareerStagePosition(episod, stage - 1), CareerStagePosition(episod, stage) };
+			}
+		}
+
+		ZpCareerMode_MenuUI menu = Child("MenuUI", career).AddComponent<ZpCareerMode_MenuUI>();
+		menu.m_ArrayMenu = new ZpMoveMenuUI[] { Child("Menu", menu.gameObject).AddComponent<ZpMoveMenuUI>() };
+		menu.StageWindow = Child("StageWindow", menu.gameObject).AddComponent<ZpCareerMode_StageWindow>();
+		menu.CutScene = Child("CutScene", menu.gameObject).AddComponent<ZpCareerMode_CutScene>();
+		// The scene's own windows stay out of the global pop-up list (which moves a pop-up that
+		// overlaps another, and cannot move one under a parent).
+		menu.StageWindow.m_bAddPopupList = false;
+		menu.CutScene.m_bAddPopupList = false;
+		PrefabBuilder.Fill(menu.StageWindow);
+		// The start takes taps once the window has shown its missions (the window, hidden below the
+		// screen until a stage is picked, switches it on).
+		MessageButton(menu.StageWindow.m_objStartBtn, menu.StageWindow.gameObject, "PressButton_Start").GetComponent<Collider>().enabled = false;
+		PrefabBuilder.Fill(menu.CutScene);
+		PrefabBuilder.Fill(menu);
+		mode.m_CareerUI = menu;
+
+		Camera camera = UICameraChild(career);
+		camera.orthographic = true;
+		camera.orthographicSize = 1f;
+		camera.gameObject.AddComponent<ZpUIDragCameraCenter>();
+		ZpCareerMode_DraggableCamera drag = camera.gameObject.AddComponent<ZpCareerMode_DraggableCamera>();
+		// The screen's camera, which the corners of the map's view are seen by: the view is the
+		// whole screen.
+		Camera screen = Child("ScreenCamera", career).AddComponent<Camera>();
+		screen.orthographic = true;
+		screen.orthographicSize = 1f;
+		drag.sourceCamera = screen;
+		drag.rootForBounds = scroll.m_Grid.transform;
+		drag.m_ViewportArea = Child("m_ViewportArea", camera.gameObject).transform;
+		drag.m_TopLeft = Child("m_TopLeft", screen.gameObject).transform;
+		drag.m_TopLeft.position = screen.ScreenToWorldPoint(new Vector3(0f, Screen.height, 0f));
+		drag.m_BottomRight = Child("m_BottomRight", screen.gameObject).transform;
+		drag.m_BottomRight.position = screen.ScreenToWorldPoint(new Vector3(Screen.width, 0f, 0f));
+		drag.fullSize = 1f;
+		drag.m_fMinCamSize = 0.5f;
+		drag.m_fMaxCamSize = 2f;
+		drag.m_fMinViewCamSize = 0.6f;
+		drag.m_fMaxViewCamSize = 1.5f;
+		mode.m_DragCam = drag;
+		career.SetActive(true);
+	}
+
+	// A button that is its collider and its message, whose enabling its window does itself (the
+	// menus' switch of all their buttons passes it by).
+	private static GameObject MessageButton(GameObject go, GameObject target, string function)
+	{
+		go.AddComponent<BoxCollider>();
+		UIButtonMessage message = go.AddComponent<UIButtonMessage>();
+		message.target = target;
+		message.functionName = function;
+		return go;
+	}
+
+	// The career race's result: the stage's missions and rank, the reward, and the buttons that race
+	// again, leave for the map, or go on to the next stage.
+	private static GameObject CareerResult()
+	{
+		ZpGUIRaceResult_CareerMode result = PrefabBuilder.Fill(PrefabBuilder.New<ZpGUIRaceResult_CareerMode>("prefabCareerModeResult"));
+		GameObject go = result.gameObject;
+		MessageButton(result.m_RetryBtn.gameObject, go, "PressButton_Retry");
+		MessageButton(result.m_ExitBtn.gameObject, go, "PressButton_Exit");
+		MessageButton(result.m_ShowNextStageBtn.gameObject, go, "PressButton_ShowNextStage");
+		return go;
+	}
+
+	// The race's reward pick: three cards, each with its box steps (closed, open, opening, the item);
+	// the pick and the OK count down by themselves.
+	private static GameObject RewardGacha()
+	{
+		ZpGUIRaceResult_RewardGacha gacha = PrefabBuilder.New<ZpGUIRaceResult_RewardGacha>("prefebIngame_Materials");
+		gacha.RewardCardArray = new ZpGUIRaceResult_RewardGacha_Card[3];
+		gacha.txt_OneMore_desc = new UILabel[0];
+		PrefabBuilder.Fill(gacha);
+		foreach (ZpGUIRaceResult_RewardGacha_Card card in gacha.RewardCardArray)
+		{
+			card.m_arrayBoxStep = new UIPanel[4];
+			card.gameObject.AddComponent<ZpPlaySound>();
+			PrefabBuilder.Fill(card);
+			MessageButton(card.gameObject, gacha.gameObject, "PressButtonRewardCard" + (System.Array.IndexOf(gacha.RewardCardArray, card) + 1));
+			card.button_collider = card.GetComponent<BoxCollider>();
+		}
+		MessageButton(gacha.obj_OK_button, gacha.gameObject, "PressBUttonOKReward");
+		return gacha.gameObject;
+	}
+
+	// A stage's place on the map, in world space (an episode's map a unit high).
+	private static Vector3 CareerStagePosition(int episod, int stage)
+	{
+		return new Vector3(stage * 0.03f, 1f - episod, 0f);
+	}
+
+	// An episode's stages, in order: each with its stage button and its lock button, which the
+	// stage manager points at the career map (StageBtn<n>, StageLockBtn<n>).
+	private static GameObject CareerStages()
+	{
+		GameObject stages = new GameObject("prefabCareer_Stages");
+		for (int i = 1; i <= CareerStageCount; i++)
+		{
+			GameObject place = Child("Stage" + i, stages);
+			// The favour stage and the daily stage have scripts of their own.
+			ZpCareerMode_StageInfo stage = i == (int)StageType.FAVOR ? place.AddComponent<ZpCareerMode_FavorStageInfo>()
+				: i == (int)StageType.DAILY_LIMITED ? place.AddComponent<ZpCareerMode_DailyLimitedStageInfo>() : place.AddComponent<ZpCareerMode_StageInfo>();
+			stage.m_StageBtn = MessageButton(Child("StageBtn" + i, stage.gameObject), null, null).AddComponent<ZpUIButton>();
+			stage.m_StageLockBtn = PrefabBuilder.Button(Child("StageLockBtn" + i, stage.gameObject), null, null).GetComponent<UIButton>();
+			stage.m_RankObj = new Transform[0];
+			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot", "m_SpriteAni");
+		}
+		return stages;
+	}
+
+	// The favour stage's dialog: the helpers who opened the next episode so far (three places), the
+	// buttons to ask friends or to pay, and the friends' list (the social and game friends' tabs)
+	// with a checked row for each friend to ask.
+	private static GameObject FavorDialog()
+	{
+		ZpCareerMode_FavorDialog dialog = PrefabBuilder.New<ZpCareerMode_FavorDialog>("prefabCareerMode_FavorDialog");
+		GameObject go = dialog.gameObject;
+		dialog.m_arrayFavorUserInfo = new GameObject[3];
+		dialog.m_arrayLockUserInfo = new GameObject[3];
+		dialog.m_arrayTextureAcceptFavor = new UITexture[3];
+		dialog.m_arrayLabelAcceptFavor = new UILabel[3];
+		dialog.m_dragPanel = RowPanel(go, "prefabCareerMode_FavorDialogContents");
+		PrefabBuilder.Fill(dialog, s_checkSet);
+		// The favour's info pop-up is shown on a tap and hides itself when closed.
+		dialog.m_favorInfoPopup.gameObject.SetActive(false);
+		Transform tabs = dialog.m_objSecondDialogRoot.transform;
+		Check(dialog.m_socialFriendsTabBtn, go, "PressCheckBtn_SocialFriendsTab", tabs);
+		Check(dialog.m_gameFriendsTabBtn, go, "PressCheckBtn_GameFriendsTab", tabs);
+		PrefabBuilder.Button(dialog.m_labelShowFriendsListBtn.gameObject, go, "PressButton_FriendsListOpen");
+		PrefabBuilder.Button(dialog.m_labelPayBtn.gameObject, go, "PressButton_PayOpenNextEpisod");
+		PrefabBuilder.Button(dialog.m_labelSelectAllBtn.gameObject, go, "PressButton_AllSelect");
+		PrefabBuilder.Button(dialog.m_labelShowPrevBtn.gameObject, go, "PressButton_MoveShowPrevDialog");
+		PrefabBuilder.Button(dialog.m_labelRequestBtn.gameObject, go, "PressButton_SendRequestFavor");
+		return go;
+	}
+
+	private static GameObject FavorRow()
+	{
+		ZpCareerMode_FavorDialogContents row = PrefabBuilder.Fill(PrefabBuilder.New<ZpCareerMode_FavorDialogContents>("prefabCareerMode_FavorDialogContents"));
+		Check("FavorCheck", row.gameObject, row.gameObject, "PressCheckButton_SelectFavorGive", null);
+		return row.gameObject;
+	}
+
+	// The friends who asked the player for a favour, a row each with its check box; the selected
+	// ones are given theirs.
+	private static GameObject FavorGiveDialog()
+	{
+		ZpCareerMode_FavorGiveDialog dialog = PrefabBuilder.New<ZpCareerMode_FavorGiveDialog>("prefabCareerMode_FavorGiveDialog");
+		GameObject go = dialog.gameObject;
+		dialog.m_dragPanel = RowPanel(go, "prefabCareerMode_FavorGiveDialogContents");
+		PrefabBuilder.Fill(dialog);
+		PrefabBuilder.Button(dialog.m_labelSelectAllBtn.gameObject, go, "PressButton_AllSelect");
+		PrefabBuilder.Button(dialog.m_labelSendGiveBtn.gameObject, go, "PressButton_SendGiveFavor");
+		PrefabBuilder.Button(dialog.m_labelCloseBtn.gameObject, go, "PressButton_Close");
+		return go;
+	}
+
+	private static GameObject FavorGiveRow()
+	{
+		ZpCareerMode_FavorGiveDialogContents row = PrefabBuilder.Fill(PrefabBuilder.New<ZpCareerMode_FavorGiveDialogContents>("prefabCareerMode_FavorGiveDialogContents"));
+		Check("FavorGiveCheck", row.gameObject, row.gameObject, "PressCheckButton_SelectFavorGive", null);
+		return row.gameObject;
+	}
+}

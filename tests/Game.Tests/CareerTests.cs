@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The career mode's world map, from the single-play mode select of the online start.
+    public partial class StartTests
+    {
+        // The map loads its episodes' stages (asking for the friends' stages), and a stage button
+        // opens the stage window with the stage's missions.
+        [Fact]
+        public void CareerMapOpensAStagesWindowWithItsMissions()
+        {
+            using (Start start = EnterCareer())
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerFriendsStageInfo, new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3);
+                Assert.Equal(101, ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber());
+            }
+        }
+
+        // Driven to the goal (the physics stand-in moves no kart, so the test moves it), the career
+        // race ends: a card of the reward pick is picked and taken, the result shows the stage's
+        // missions, and its exit goes back to the map.
+        [Fact]
+        public void CareerRaceDrivenToTheGoalShowsItsResultWhoseExitReturnsToTheMap()
+        {
+            using (Start start = EnterCareer())
+            {
+                start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
+                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
+                for (int frame = 0; frame < 600 && gm.IsOnGame(); frame++)
+                {
+                    Vector3 normal;
+                    local.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(local.gameObject, 25f, out normal) + normal * 0.5f;
+                    EngineHost.Frame();
+                }
+                Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
+                start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice + " -> ", start.Log);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd + " -> ", start.Log);
+                Assert.Equal(1, local.m_FinalRank);
+                Assert.Equal(3, result().GetComponentsInChildren<ZpCareerMode_StageMission>().Length);
+                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                AssertNoException(start);
+            }
+        }
+
+        // The next stage's lock button offers it for gold; yes opens it, the token walks its path
+        // there, and its window opens.
+        [Fact]
+        public void CareerLockedStageOpensForGold()
+        {
+            using (Start start = EnterCareer())
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "StageLockBtn3 OnClick", "ZpMessageBox Press_Comfirm" },
+                    () => ZpCareerManager.instance.LastOpenEpisodStage == 103 && ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == 103);
+                start.Drive(new[] { "StageBtn3 OnClick" }, () => Missions().Length == 3, 600);
+                Assert.Equal(iTweenPath.GetPath("stage_103")[1], ZpGlobals.SceneM.CareerMode.m_Player.transform.position);
+            }
+        }
+
+        // The stage window's start loads the stage's track with its computer drivers, and the
+        // count starts the race; leaving it from the pause pop-up ends it and goes back to the map.
+        [Fact]
+        public void CareerRaceStartsFromTheStageWindowAndItsExitReturnsToTheMap()
+        {
+            using (Start start = EnterCareer())
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerRaceStart, new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" },
+                    () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame());
+                Assert.Equal("Track01", Application.loadedLevelName);
+                Assert.Equal(4, ZpGlobals.PlayerM.GetCountPlayer());
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd, new[] { "m_PauseBtn OnClick", "m_btnExit OnClick" },
+                    () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation);
+            }
+        }
+
+        // The task bar's back button closes the stage window, then leaves the map for the lobby.
+        [Fact]
+        public void CareerBackButtonLeavesTheMapForTheLobby()
+        {
+            using (Start start = EnterCareer())
+            {
+                start.Drive(new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3, 600);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap, new[] { "btn_golobby_ OnClick", "btn_golobby_ OnClick" }, IsInLobby);
+            }
+        }
+
+        // Past the first episode's boss, the favour stage opens the favour dialog with the helper
+        // who opened the next episode so far (Bo); its friends' list asks the friend checked
+        // (Eve, the social platform's friend), who then leaves the list.
+        [Fact]
+        public void CareerFavourStageAsksTheFriendChecked()
+        {
+            using (Start start = EnterCareer("CareerFavor.json"))
+            {
+                Func<ZpCareerMode_FavorDialog> dialog = () => (ZpCareerMode_FavorDialog)UnityEngine.Object.FindObjectOfType(typeof(ZpCareerMode_FavorDialog));
+                Func<string[]> friends = () => dialog().GetComponentsInChildren<ZpCareerMode_FavorDialogContents>().Select(row => row.m_LabelNickName.text).ToArray();
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerFavorAcceptList, new[] { "StageBtn22 OnClick" }, () => dialog() != null && dialog().IsShowState());
+                Assert.Equal("Bo", dialog().m_arrayLabelAcceptFavor[0].text);
+                start.Drive(new[] { "m_labelShowFriendsListBtn OnClick" }, () => friends().SequenceEqual(new[] { "Eve" }), 600);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAskFavor, new[] { "FavorCheck OnClick", "m_labelRequestBtn OnClick" }, () => friends().Length == 0);
+            }
+        }
+
+        // The daily stage with no plays left today offers a play for gold at its start; yes buys it
+        // and the server's count of the day's plays gives the stage its play.
+        [Fact]
+        public void CareerDailyStageBuysAPlayWhenNoneIsLeft()
+        {
+            using (Start start = EnterCareer("CareerFavor.json"))
+            {
+                start.Drive(new[] { "StageBtn24 OnClick", "m_objStartBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType(typeof(ZpMessageBox)) != null, 600);
+                Assert.False(ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
+                Job(start, C2SPacketEnum.CMD_PacketCSRqBuyDailyStage, new[] { "ZpMessageBox Press_Comfirm" }, () => ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
+                Assert.Equal("060_CarreerMode", Application.loadedLevelName);
+            }
+        }
+
+        // The mode select's favour button lists the friends who asked for a favour (Ann, Bo); the
+        // one checked is given it and leaves the list.
+        [Fact]
+        public void CareerFavourIsGivenToTheFriendChecked()
+        {
+            using (Start start = Enter("m_objSPlayBtn OnClick", () => UnityEngine.Object.FindObjectOfType<ZpGameModeSelect>() != null))
+            {
+                Func<string[]> askers = () => UnityEngine.Object.FindObjectsOfType(typeof(ZpCareerMode_FavorGiveDialogContents)).Cast<ZpCareerMode_FavorGiveDialogContents>()
+                    .Where(row => row.gameObject.activeInHierarchy).Select(row => row.m_LabelNickName.text).ToArray();
+                start.Drive(new[] { "m_objFavorGiveDialogBtn OnClick" }, () => askers().Length == 2, 600);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAcceptFavor, new[] { "FavorGiveCheck OnClick", "m_labelSendGiveBtn OnClick" }, () => askers().SequenceEqual(new[] { "Bo" }));
+            }
+        }
+
+        // The career map from the start, the player data laid over by the data files named.
+        private static Start EnterCareer(params string[] overlays)
+        {
+            Start start = new Start(false, overlays.Select(file => Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", file)).ToArray());
+            try
+            {
+                start.Drive(OnlineLogin.Concat(GachaTutorial), TutorialsDone, 4000);
+                start.Drive(new[] { "m_objSPlayBtn OnClick", "CareerMode OnClick" },
+                    () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1000);
+            }
+            catch (Exception)
+            {
+                start.Dispose();
+                throw;
+            }
+            return start;
+        }
+
+        // The missions shown in the open stage window.
+        private static ZpCareerMode_StageMission[] Missions()
+        {
+            ZpCareerMode mode = ZpGlobals.SceneM.CareerMode;
+            return mode == null ? new ZpCareerMode_StageMission[0] : mode.m_CareerUI.StageWindow.GetComponentsInChildren<ZpCareerMode_StageMission>();
+        }
+    }
+}
