@@ -102,6 +102,23 @@ namespace Game.Tests
             }
         }
 
+        // A package (a spoiler and a wheel, for stars) is bought from the etc tab's package list:
+        // the server logs the request, its items join the inventory and the completion box shows.
+        [Fact]
+        public void StoreBuysAPackageWhoseItemsJoinTheInventory()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "StoreBtn OnClick", "EtcTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.PackageID == 1), 300);
+                start.Drive(new[] { "ItemElementPare0 OnClick", "VehicleBuyBtn OnClick" }, () => Open("prefabYesorNoMessageBox_WithSlot"), 300);
+                start.Drive(new[] { "ComfirmButton OnClick" }, () => Open("prefabMessageBoxWithSlot"), 600);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPackageItem + " -> ", start.Log);
+                Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(31) && ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(32));
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         // The store's gacha cell opens its gacha; a draw for silver asks the server, whose part
         // joins the inventory and shows in the result once the draw's animation has played.
         [Fact]
