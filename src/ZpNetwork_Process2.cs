@@ -556,7 +556,12 @@ public partial class ZpNetwork : MonoBehaviour
 				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqGachaGuageBonus, packet.retCode))
 					break;
 				SetGachaGauge(packet.GuagePoint, packet.OneLevelGachaCount, packet.TwoLevelGachaCount, packet.TriLevelGachaCount);
-				ReceiveGachaItems(packet.GachaItemArray, false);
+				if (packet.GachaItemArray == null || packet.GachaItemArray.Length == 0)
+					break;
+				// The bonus drawn joins the inventory, and the gauge that asked for it shows it.
+				ZpGlobals.s_ScriptInventoryM.RES_AddInventoryItem(packet.GachaItemArray);
+				RefreshGoodsUI();
+				ZpEventListener.Broadcast("ConfirmGachaBonusResult", new ZpParameter(new object[] { packet.GachaItemArray }), 0);
 			}
 			break;
 

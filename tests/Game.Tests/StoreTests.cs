@@ -137,6 +137,27 @@ namespace Game.Tests
             }
         }
 
+        // The in-app store's item gacha tab: a card's draw asks the server, whose reply fills the
+        // gauge by a point, and shows the part drawn; the gauge's level-1 bonus, held since the
+        // login, draws a part that joins the inventory and shows in the result.
+        [Fact]
+        public void InAppGachaTabDrawsACardAndTheGaugeBonus()
+        {
+            using (Start start = Lobby(false))
+            {
+                string spoiler = (string)ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString());
+                start.Drive(new[] { "CloseBtn OnClick", "CloseBtn OnClick", "m_objItemGachaBtn OnClick", "PrefabContentsItemGacha_GridItem#2 OnClick", "ZpMessageBox Press_Comfirm" }, () => Open("prefabGachaResult"), 900);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
+                Assert.Equal(11, ZpGlobals.PlayerM.BonusGachaGagePoint);
+
+                start.Drive(new[] { "GachaResultItem OnClick", "_OKBtn OnClick", "m_BonusButton0 OnClick" }, () => Open("prefabGachaResult") && GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>().GachaResultItem.txt_name.text == spoiler, 900);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGachaGuageBonus + " -> ", start.Log);
+                Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(33));
+                Assert.Equal(0, ZpGlobals.PlayerM.BonusGachaPoint1LvCount);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         // A period item (a spoiler by the day) is bought for the period picked, in stars: the
         // server logs the request, and the period box closes.
         [Fact]
