@@ -35,6 +35,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGachya", GachaLever);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGachaResult", GachaResult);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore", AppStoreMessageBox);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInAppStore_Gift", InAppStoreGift);
 	}
 
 	// The store menu: the item type tabs with their sub-tabs (a tap on each, e.g. "AvatarTabBtn
@@ -331,6 +332,27 @@ public static partial class Scenes
 		}
 		Tapped(result._OKBtn.gameObject, result.gameObject, "PressButton_Close");
 		return result.gameObject;
+	}
+
+	// The gift store: the star goods to buy for a friend, two to a row of its grid (the row prefab
+	// that the grid copies; a tap on a good, "ButtonElement0 OnClick", asks to buy it), and the
+	// close button.
+	private static GameObject InAppStoreGift()
+	{
+		ZpInAppStoreGift_Grid_Item row = PrefabBuilder.New<ZpInAppStoreGift_Grid_Item>("prefabInAppStoreGift_Grid_Item");
+		row.ButtonElement = new ZpInAppStoreGift_Grid_Item_Element[2];
+		PrefabBuilder.Fill(row);
+		foreach (ZpInAppStoreGift_Grid_Item_Element element in row.ButtonElement)
+		{
+			element.gameObject.AddComponent<BoxCollider>();
+		}
+		ZpInAppStoreGift store = PrefabBuilder.New<ZpInAppStoreGift>("prefabInAppStore_Gift");
+		store.GiftStoreManager = Child("GiftStoreManager", store.gameObject).AddComponent<ZpInAppStoreGift_StoreManager>();
+		store.GiftStoreManager.Grid = Child("Grid", store.GiftStoreManager.gameObject).AddComponent<ZpInAppStoreGift_Grid>();
+		store.GiftStoreManager.Grid.gameObject.AddComponent<UIGrid>();
+		store.GiftStoreManager.Grid.prefebInAppStoreGift_Grid_Item = row.gameObject;
+		PrefabBuilder.Button(Child("InAppStoreGiftCloseBtn", store.gameObject), store.gameObject, "PressButton_Close");
+		return store.gameObject;
 	}
 
 	// Gives each array field of the script that is still empty n elements for Fill to make.

@@ -1380,10 +1380,12 @@ public class ZpLobby_Profile : ZpPopupDialogBase
 	void PressButton_SendGift()
     {
         ZpPopupDialogBase.m_bForceStartClickPos = true;
-		
-		GameObject obj = ZpGlobals.GlobalGUI.
-                CreateDialog(ZpGlobalGUI.DialogType.TweetBox, ZpGlobalGUI.ZpGlobalGUIDelegateManager.hGUIDelegate.None,
-                             ZpGlobalText.Instance.GetString("CommingSoon_Notice1"));
+
+        // The task bar opens the gift store for the user shown, whose stars it sells.
+        AldaRo.KMAppFriendInfo friendInfo = new AldaRo.KMAppFriendInfo();
+        friendInfo.userUID = m_UID;
+        friendInfo.platformID = m_PlatformID;
+        ZpEventListener.Broadcast("ShowInAppStoreGift", friendInfo);
 	}
 
 	void PressButton_RequestGift()

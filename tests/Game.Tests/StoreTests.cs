@@ -61,6 +61,24 @@ namespace Game.Tests
             }
         }
 
+        // A friend's profile (Ann's, from the game friends tab) offers a gift: the gift store sells
+        // stars for the friend; a purchase asks the server for a gift transaction, the app store's
+        // stand-in leaves it unpaid and the gift's fail dialog says so.
+        [Fact]
+        public void GiftStoreFromAFriendsProfileEndsUnpaid()
+        {
+            using (Start start = Lobby(false))
+            {
+                int shown = 0;
+                start.Drive(new[] { "FriendsBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.FriendsDialog != null && ++shown > 10, 600);
+                start.Drive(new[] { "GameFriendsTab OnClick", "FriendInfoBtn OnClick" }, () => Open("prefabProfile"), 600);
+                start.Drive(new[] { "m_BtnFriendPresent OnClick", "ButtonElement0 OnClick", "ZpMessageBox Press_Comfirm" }, () => FailShown("Send_Present_Star_Send_Failed"), 900);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppGiftPurchaseTransactionID + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         // The store opens on its vehicle tab with the body on sale, and its avatar and etc tabs
         // switch the list.
         [Fact]
@@ -263,11 +281,11 @@ namespace Game.Tests
             return popup != null && popup.GetComponent<ZpPopupDialogBase>().IsClosePossible();
         }
 
-        // Whether the in-app fail dialog is shown.
-        private static bool FailShown()
+        // Whether the in-app fail dialog (or the one of the text key given) is shown.
+        private static bool FailShown(string message = "InApp_Fail_Message")
         {
             ZpMessageBox box = UnityEngine.Object.FindObjectOfType<ZpMessageBox>();
-            return box != null && box.MessageObject.text == ZpGlobalText.Instance.GetString("InApp_Fail_Message");
+            return box != null && box.MessageObject.text == ZpGlobalText.Instance.GetString(message);
         }
     }
 }
