@@ -1381,7 +1381,7 @@ public class ZpLobby_Profile : ZpPopupDialogBase
     {
         ZpPopupDialogBase.m_bForceStartClickPos = true;
 
-        // The task bar opens the gift store for the user shown, whose stars it sells.
+        // The task bar opens the gift store, whose goods are bought for the user shown.
         AldaRo.KMAppFriendInfo friendInfo = new AldaRo.KMAppFriendInfo();
         friendInfo.userUID = m_UID;
         friendInfo.platformID = m_PlatformID;

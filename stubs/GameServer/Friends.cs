@@ -54,9 +54,9 @@ namespace GameServer
 				{
 					// A friend's profile is the friend's of the file's list; any other is the player's.
 					KMSocialProfile friend = Array.Find(friends, profile => profile.UserUID == ((PacketCSRqGetUserInfo)request).friendUID);
-					KMSocialInfo info = ((PacketCSRsGetUserInfo)reply).socialInfo;
 					if (friend == null)
 						break;
+					KMSocialInfo info = ((PacketCSRsGetUserInfo)reply).socialInfo;
 					info.FriendState = (byte)FriendState.FRIEND;
 					info.SocialUserInfo.UserUID = friend.UserUID;
 					info.SocialUserInfo.Name = friend.name;
