@@ -321,7 +321,7 @@ public static partial class Scenes
 	}
 
 	// The draw's result: the ball of one draw, the ten balls of ten draws (a tap on a ball opens
-	// it) and the OK button.
+	// it) and the OK buttons (the one beside the redraw offer, and the one alone).
 	private static GameObject GachaResult()
 	{
 		ZpGachaResult result = PrefabBuilder.Fill(PrefabBuilder.New<ZpGachaResult>("prefabGachaResult"));
@@ -331,6 +331,7 @@ public static partial class Scenes
 			result.m_ListGachaResultItem.Add(PrefabBuilder.Fill(Child("GachaResultItem" + i, result.gameObject).AddComponent<ZpGachaResultItem>()));
 		}
 		Tapped(result._OKBtn.gameObject, result.gameObject, "PressButton_Close");
+		Tapped(result._OutOKBtn.gameObject, result.gameObject, "PressButton_Close");
 		return result.gameObject;
 	}
 
