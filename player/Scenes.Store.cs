@@ -36,6 +36,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGachaResult", GachaResult);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore", AppStoreMessageBox);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRecommended", Recommended);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInAppStore_Gift", InAppStoreGift);
 	}
 
 	// The recommended items that the lobby's pop-up queue shows (ZpPopUpDialogManager's
@@ -348,7 +349,7 @@ public static partial class Scenes
 	}
 
 	// The draw's result: the ball of one draw, the ten balls of ten draws (a tap on a ball opens
-	// it) and the OK button.
+	// it) and the OK buttons (the one beside the redraw offer, and the one alone).
 	private static GameObject GachaResult()
 	{
 		ZpGachaResult result = PrefabBuilder.Fill(PrefabBuilder.New<ZpGachaResult>("prefabGachaResult"));
@@ -358,7 +359,29 @@ public static partial class Scenes
 			result.m_ListGachaResultItem.Add(PrefabBuilder.Fill(Child("GachaResultItem" + i, result.gameObject).AddComponent<ZpGachaResultItem>()));
 		}
 		Tapped(result._OKBtn.gameObject, result.gameObject, "PressButton_Close");
+		Tapped(result._OutOKBtn.gameObject, result.gameObject, "PressButton_Close");
 		return result.gameObject;
+	}
+
+	// The gift store: the star goods to buy for a friend, two to a row of its grid (the row prefab
+	// that the grid copies; a tap on a good, "ButtonElement0 OnClick", asks to buy it), and the
+	// close button.
+	private static GameObject InAppStoreGift()
+	{
+		ZpInAppStoreGift_Grid_Item row = PrefabBuilder.New<ZpInAppStoreGift_Grid_Item>("prefabInAppStoreGift_Grid_Item");
+		row.ButtonElement = new ZpInAppStoreGift_Grid_Item_Element[2];
+		PrefabBuilder.Fill(row);
+		foreach (ZpInAppStoreGift_Grid_Item_Element element in row.ButtonElement)
+		{
+			element.gameObject.AddComponent<BoxCollider>();
+		}
+		ZpInAppStoreGift store = PrefabBuilder.New<ZpInAppStoreGift>("prefabInAppStore_Gift");
+		store.GiftStoreManager = Child("GiftStoreManager", store.gameObject).AddComponent<ZpInAppStoreGift_StoreManager>();
+		store.GiftStoreManager.Grid = Child("Grid", store.GiftStoreManager.gameObject).AddComponent<ZpInAppStoreGift_Grid>();
+		store.GiftStoreManager.Grid.gameObject.AddComponent<UIGrid>();
+		store.GiftStoreManager.Grid.prefebInAppStoreGift_Grid_Item = row.gameObject;
+		PrefabBuilder.Button(Child("InAppStoreGiftCloseBtn", store.gameObject), store.gameObject, "PressButton_Close");
+		return store.gameObject;
 	}
 
 	// Gives each array field of the script that is still empty n elements for Fill to make.

@@ -105,6 +105,8 @@ namespace Game.Tests
                 m_offline = offline;
                 Console.SetOut(TextWriter.Synchronized(m_log));
                 EngineHost.Reset();
+                // The channel select's premium check is on, as in a new run (a static of its own).
+                typeof(ZpChannelSelect).GetField("IsPremium", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
                 if (offline)
                 {
                     Player.Start(true);

@@ -61,6 +61,24 @@ namespace Game.Tests
             }
         }
 
+        // A friend's profile (Ann's, from the game friends tab) offers a gift: the gift store sells
+        // stars for the friend; a purchase asks the server for a gift transaction, the app store's
+        // stand-in leaves it unpaid and the gift's fail dialog says so.
+        [Fact]
+        public void GiftStoreFromAFriendsProfileEndsUnpaid()
+        {
+            using (Start start = Lobby(false))
+            {
+                int shown = 0;
+                start.Drive(new[] { "FriendsBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.FriendsDialog != null && ++shown > 10, 600);
+                start.Drive(new[] { "GameFriendsTab OnClick", "FriendInfoBtn OnClick" }, () => Open("prefabProfile"), 600);
+                start.Drive(new[] { "m_BtnFriendPresent OnClick", "ButtonElement0 OnClick", "ZpMessageBox Press_Comfirm" }, () => FailShown("Send_Present_Star_Send_Failed"), 900);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppGiftPurchaseTransactionID + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         // The store opens on its vehicle tab with the body on sale, and its avatar and etc tabs
         // switch the list.
         [Fact]
@@ -102,6 +120,23 @@ namespace Game.Tests
             }
         }
 
+        // A package (a spoiler and a wheel, for stars) is bought from the etc tab's package list:
+        // the server logs the request, its items join the inventory and the completion box shows.
+        [Fact]
+        public void StoreBuysAPackageWhoseItemsJoinTheInventory()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "StoreBtn OnClick", "EtcTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.PackageID == 1), 300);
+                start.Drive(new[] { "ItemElementPare0 OnClick", "VehicleBuyBtn OnClick" }, () => Open("prefabYesorNoMessageBox_WithSlot"), 300);
+                start.Drive(new[] { "ComfirmButton OnClick" }, () => Open("prefabMessageBoxWithSlot"), 600);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPackageItem + " -> ", start.Log);
+                Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(31) && ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(32));
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         // The store's gacha cell opens its gacha; a draw for silver asks the server, whose part
         // joins the inventory and shows in the result once the draw's animation has played.
         [Fact]
@@ -116,6 +151,27 @@ namespace Game.Tests
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
                 Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(11));
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20600100, KEY_ITEMDB.s_Name.ToString()), GameObject.Find("prefabMessageBoxGachaResult").GetComponent<ZpMessageBoxGachaResultPop>().txt_item_name.text);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The in-app store's item gacha tab: a card's draw asks the server, whose reply fills the
+        // gauge by a point, and shows the part drawn; the gauge's level-1 bonus, held since the
+        // login, draws a part that joins the inventory and shows in the result.
+        [Fact]
+        public void InAppGachaTabDrawsACardAndTheGaugeBonus()
+        {
+            using (Start start = Lobby(false))
+            {
+                string spoiler = (string)ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString());
+                start.Drive(new[] { "RecommendCloseBtn OnClick", "CloseBtn OnClick", "CloseBtn OnClick", "m_objItemGachaBtn OnClick", "PrefabContentsItemGacha_GridItem#2 OnClick", "ZpMessageBox Press_Comfirm" }, () => Open("prefabGachaResult"), 900);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
+                Assert.Equal(11, ZpGlobals.PlayerM.BonusGachaGagePoint);
+
+                start.Drive(new[] { "GachaResultItem OnClick", "_OKBtn OnClick", "m_BonusButton0 OnClick" }, () => Open("prefabGachaResult") && GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>().GachaResultItem.txt_name.text == spoiler, 900);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGachaGuageBonus + " -> ", start.Log);
+                Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(33));
+                Assert.Equal(0, ZpGlobals.PlayerM.BonusGachaPoint1LvCount);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -288,11 +344,11 @@ namespace Game.Tests
             return popup != null && popup.GetComponent<ZpPopupDialogBase>().IsClosePossible();
         }
 
-        // Whether the in-app fail dialog is shown.
-        private static bool FailShown()
+        // Whether the in-app fail dialog (or the one of the text key given) is shown.
+        private static bool FailShown(string message = "InApp_Fail_Message")
         {
             ZpMessageBox box = UnityEngine.Object.FindObjectOfType<ZpMessageBox>();
-            return box != null && box.MessageObject.text == ZpGlobalText.Instance.GetString("InApp_Fail_Message");
+            return box != null && box.MessageObject.text == ZpGlobalText.Instance.GetString(message);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -102,10 +101,9 @@ namespace Game.Tests
         }
 
         // The start, through the lobby's tutorial and the mode's lines, into the waiting room once
-        // its panels are shown; the channel select's premium check is on, as in a new run.
+        // its panels are shown.
         private static Start EnterRoom(bool offline, string[] mode)
         {
-            typeof(ZpChannelSelect).GetField("IsPremium", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
             Start start = new Start(offline);
             start.Drive((offline ? new[] { "Press OnClick" } : OnlineLogin).Concat(GachaTutorial), TutorialsDone, 4000);
             start.Drive(mode, () => ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 1200);
