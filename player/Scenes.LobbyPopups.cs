@@ -23,8 +23,8 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabWholeNoticeMessage", () => PrefabBuilder.Build<ZpLobby_WholeNoticeMessage>("PrefabWholeNoticeMessage"));
 	}
 
-	// A player's profile: the photos to choose from (the last one the league's), the four equipment
-	// slots (character, body, spoiler, wheel) and a friend's gift button.
+	// A player's profile: the photos to choose from (the last one the league's) and the four
+	// equipment slots (character, body, spoiler, wheel).
 	private static GameObject Profile()
 	{
 		ZpLobby_Profile profile = PrefabBuilder.New<ZpLobby_Profile>("prefabProfile");
@@ -37,8 +37,6 @@ public static partial class Scenes
 			photo.transform.parent = Child(photo.name + "Slot", profile.gameObject).transform;
 		}
 		Button("CloseBtn", profile.gameObject, profile.gameObject, "PressButton_Close");
-		// A friend's gift button, whose function the profile sets.
-		Tapped(profile.m_BtnFriendPresent.gameObject, profile.gameObject, "PressButton_SendGift");
 		return profile.gameObject;
 	}
 

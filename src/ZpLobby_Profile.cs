@@ -1380,12 +1380,10 @@ public class ZpLobby_Profile : ZpPopupDialogBase
 	void PressButton_SendGift()
     {
         ZpPopupDialogBase.m_bForceStartClickPos = true;
-
-        // The task bar opens the gift store, whose goods are bought for the user shown.
-        AldaRo.KMAppFriendInfo friendInfo = new AldaRo.KMAppFriendInfo();
-        friendInfo.userUID = m_UID;
-        friendInfo.platformID = m_PlatformID;
-        ZpEventListener.Broadcast("ShowInAppStoreGift", friendInfo);
+		
+		GameObject obj = ZpGlobals.GlobalGUI.
+                CreateDialog(ZpGlobalGUI.DialogType.TweetBox, ZpGlobalGUI.ZpGlobalGUIDelegateManager.hGUIDelegate.None,
+                             ZpGlobalText.Instance.GetString("CommingSoon_Notice1"));
 	}
 
 	void PressButton_RequestGift()

@@ -80,7 +80,6 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods:
 			case C2SPacketEnum.CMD_PacketCSRqAcceptAllGameMoney:
 			case C2SPacketEnum.CMD_PacketCSRqAcceptAllCash:
-			case C2SPacketEnum.CMD_PacketCSRqGetUserInfo:
 				ConverseFriends(requestCode, request, reply);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:

@@ -1,9 +1,8 @@
 // Stand-in for the game's server: the friends and post box replies that carry more than the data
-// file gives. A search finds the player of that nickname among those the file names, and a
-// friend's profile is that friend's (name, level, friend state); the friends and request counts
-// are the file's lists, one more friend after a request is accepted; a friend sent energy can be
-// sent energy again a day later; taking all gold or star posts takes each post of that kind that
-// the file holds.
+// file gives. A search finds the player of that nickname among those the file names; the friends
+// and request counts are the file's lists, one more friend after a request is accepted; a friend
+// sent energy can be sent energy again a day later; taking all gold or star posts takes each post
+// of that kind that the file holds.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,19 +47,6 @@ namespace GameServer
 						break;
 					}
 					user.Name = nickName;
-				}
-				break;
-			case C2SPacketEnum.CMD_PacketCSRqGetUserInfo:
-				{
-					// A friend's profile is the friend's of the file's list; any other is the player's.
-					KMSocialProfile friend = Array.Find(friends, profile => profile.UserUID == ((PacketCSRqGetUserInfo)request).friendUID);
-					if (friend == null)
-						break;
-					KMSocialInfo info = ((PacketCSRsGetUserInfo)reply).socialInfo;
-					info.FriendState = (byte)FriendState.FRIEND;
-					info.SocialUserInfo.UserUID = friend.UserUID;
-					info.SocialUserInfo.Name = friend.name;
-					info.SocialUserInfo.Level = friend.level;
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods:

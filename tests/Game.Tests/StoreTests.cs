@@ -61,18 +61,17 @@ namespace Game.Tests
             }
         }
 
-        // A friend's profile (Ann's, from the game friends tab) offers a gift: the gift store sells
-        // stars for the friend; a purchase asks the server for a gift transaction, the app store's
-        // stand-in leaves it unpaid and the gift's fail dialog says so.
+        // The gift store, which the task bar opens on ShowInAppStoreGift for a friend (raised here:
+        // the profile's gift button says it is coming soon), sells stars for the friend; a purchase
+        // asks the server for a gift transaction, the app store's stand-in leaves it unpaid and the
+        // gift's fail dialog says so.
         [Fact]
-        public void GiftStoreFromAFriendsProfileEndsUnpaid()
+        public void GiftStoreForAFriendEndsUnpaid()
         {
             using (Start start = Lobby(false))
             {
-                int shown = 0;
-                start.Drive(new[] { "FriendsBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.FriendsDialog != null && ++shown > 10, 600);
-                start.Drive(new[] { "GameFriendsTab OnClick", "FriendInfoBtn OnClick" }, () => Open("prefabProfile"), 600);
-                start.Drive(new[] { "m_BtnFriendPresent OnClick", "ButtonElement0 OnClick", "ZpMessageBox Press_Comfirm" }, () => FailShown("Send_Present_Star_Send_Failed"), 900);
+                ZpEventListener.Broadcast("ShowInAppStoreGift", new AldaRo.KMAppFriendInfo { userUID = 2001 });
+                start.Drive(new[] { "ButtonElement0 OnClick", "ZpMessageBox Press_Comfirm" }, () => FailShown("Send_Present_Star_Send_Failed"), 900);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppGiftPurchaseTransactionID + " -> ", start.Log);
                 Assert.DoesNotContain("Exception", start.Log);
