@@ -32,6 +32,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabTweetBox", () => PrefabBuilder.Build<ZpTweetBox>("prefabTweetBox"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox", () => MessageBox<ZpMessageBox>("prefabMessageBox"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox", () => MessageBox<ZpMessageBox>("prefabMessageBox"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxTutorial", () => MessageBox<ZpMessageBox>("prefabMessageBoxTutorial"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabWaitingCircle", () => new GameObject("prefabWaitingCircle", typeof(ZpWaitingCircle)));
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Lobby)", Lobby);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabTaskBar", TaskBar);
@@ -108,6 +109,7 @@ public static partial class Scenes
 		globalGUI.mPrefabTweetBox = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabTweetBox");
 		globalGUI.mPrefabMessageBox = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox");
 		globalGUI.mPrefabMessageBoxYesOrNo = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox");
+		globalGUI.mPrefabMessageBoxTutorial = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxTutorial");
 		globalGUI.mPrefabWaitingCircle = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabWaitingCircle");
 	}
 

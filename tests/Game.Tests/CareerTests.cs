@@ -79,7 +79,9 @@ namespace Game.Tests
             }
         }
 
-        // The task bar's back button closes the stage window, then leaves the map for the lobby.
+        // The task bar's back button closes the stage window, then leaves the map for the lobby;
+        // there the career tutorial, the last of the lobby's, takes the player back to the map once,
+        // and the next leave ends in the lobby with the tutorials' completion message.
         [Fact]
         public void CareerBackButtonLeavesTheMapForTheLobby()
         {
@@ -87,6 +89,9 @@ namespace Game.Tests
             {
                 start.Drive(new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3, 600);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap, new[] { "btn_golobby_ OnClick", "btn_golobby_ OnClick" }, IsInLobby);
+                start.Drive(new[] { "StageBtn1 OnClick", "btn_golobby_ OnClick", "btn_golobby_ OnClick" },
+                    () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 3000);
+                AssertNoException(start);
             }
         }
 
