@@ -21,32 +21,53 @@ namespace Game.Tests
             }
         }
 
-        // Driven to the goal (the physics stand-in moves no kart, so the test moves it), the career
-        // race ends: a card of the reward pick is picked and taken, the result shows the stage's
-        // missions, and its exit goes back to the map.
+        // Driven to the goal, the career race ends: a card of the reward pick is picked and taken,
+        // the result shows the stage's missions, and its exit goes back to the map.
         [Fact]
         public void CareerRaceDrivenToTheGoalShowsItsResultWhoseExitReturnsToTheMap()
         {
             using (Start start = EnterCareer())
             {
-                start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
-                ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
-                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
-                for (int frame = 0; frame < 600 && gm.IsOnGame(); frame++)
-                {
-                    Vector3 normal;
-                    local.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(local.gameObject, 25f, out normal) + normal * 0.5f;
-                    EngineHost.Frame();
-                }
-                Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
-                start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+                ZpGUIRaceResult_CareerMode result = RaceToResult(start);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice + " -> ", start.Log);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd + " -> ", start.Log);
-                Assert.Equal(1, local.m_FinalRank);
-                Assert.Equal(3, result().GetComponentsInChildren<ZpCareerMode_StageMission>().Length);
+                Assert.Equal(1, ZpGameGlobals.GetVehicleLOCAL().m_FinalRank);
+                Assert.Equal(3, result.GetComponentsInChildren<ZpCareerMode_StageMission>().Length);
                 start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
                 AssertNoException(start);
             }
+        }
+
+        // The career result's retry asks the server for the stage again and runs the race anew.
+        [Fact]
+        public void CareerResultRetryRunsTheRaceAgain()
+        {
+            using (Start start = EnterCareer())
+            {
+                RaceToResult(start);
+                int before = start.Log.Length;
+                start.Drive(new[] { "m_RetryBtn OnClick" }, () => start.Log.IndexOf("[scene] Track01", before) >= 0 && ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerReRaceStart + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
+        // Stage 101's race from its window, driven to the goal (the physics stand-in moves no
+        // kart, so the test moves it), through the reward pick to the career result.
+        private static ZpGUIRaceResult_CareerMode RaceToResult(Start start)
+        {
+            start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+            ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
+            ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
+            for (int frame = 0; frame < 600 && gm.IsOnGame(); frame++)
+            {
+                Vector3 normal;
+                local.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(local.gameObject, 25f, out normal) + normal * 0.5f;
+                EngineHost.Frame();
+            }
+            Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
+            start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+            return result();
         }
 
         // The next stage's lock button offers it for gold; yes opens it, the token walks its path
