@@ -80,7 +80,7 @@ public static partial class Scenes
 		PrefabBuilder.Fill(menu.StageWindow);
 		// The start takes taps once the window has shown its missions (the window, hidden below the
 		// screen until a stage is picked, switches it on).
-		MessageButton(menu.StageWindow.m_objStartBtn, menu.StageWindow.gameObject, "PressButton_Start").GetComponent<Collider>().enabled = false;
+		Tapped(menu.StageWindow.m_objStartBtn, menu.StageWindow.gameObject, "PressButton_Start").GetComponent<Collider>().enabled = false;
 		PrefabBuilder.Fill(menu.CutScene);
 		PrefabBuilder.Fill(menu);
 		mode.m_CareerUI = menu;
@@ -111,26 +111,15 @@ public static partial class Scenes
 		career.SetActive(true);
 	}
 
-	// A button that is its collider and its message, whose enabling its window does itself (the
-	// menus' switch of all their buttons passes it by).
-	private static GameObject MessageButton(GameObject go, GameObject target, string function)
-	{
-		go.AddComponent<BoxCollider>();
-		UIButtonMessage message = go.AddComponent<UIButtonMessage>();
-		message.target = target;
-		message.functionName = function;
-		return go;
-	}
-
 	// The career race's result: the stage's missions and rank, the reward, and the buttons that race
 	// again, leave for the map, or go on to the next stage.
 	private static GameObject CareerResult()
 	{
 		ZpGUIRaceResult_CareerMode result = PrefabBuilder.Fill(PrefabBuilder.New<ZpGUIRaceResult_CareerMode>("prefabCareerModeResult"));
 		GameObject go = result.gameObject;
-		MessageButton(result.m_RetryBtn.gameObject, go, "PressButton_Retry");
-		MessageButton(result.m_ExitBtn.gameObject, go, "PressButton_Exit");
-		MessageButton(result.m_ShowNextStageBtn.gameObject, go, "PressButton_ShowNextStage");
+		Tapped(result.m_RetryBtn.gameObject, go, "PressButton_Retry");
+		Tapped(result.m_ExitBtn.gameObject, go, "PressButton_Exit");
+		Tapped(result.m_ShowNextStageBtn.gameObject, go, "PressButton_ShowNextStage");
 		return go;
 	}
 
@@ -147,10 +136,10 @@ public static partial class Scenes
 			card.m_arrayBoxStep = new UIPanel[4];
 			card.gameObject.AddComponent<ZpPlaySound>();
 			PrefabBuilder.Fill(card);
-			MessageButton(card.gameObject, gacha.gameObject, "PressButtonRewardCard" + (System.Array.IndexOf(gacha.RewardCardArray, card) + 1));
+			Tapped(card.gameObject, gacha.gameObject, "PressButtonRewardCard" + (System.Array.IndexOf(gacha.RewardCardArray, card) + 1));
 			card.button_collider = card.GetComponent<BoxCollider>();
 		}
-		MessageButton(gacha.obj_OK_button, gacha.gameObject, "PressBUttonOKReward");
+		Tapped(gacha.obj_OK_button, gacha.gameObject, "PressBUttonOKReward");
 		return gacha.gameObject;
 	}
 
@@ -171,7 +160,7 @@ public static partial class Scenes
 			// The favour stage and the daily stage have scripts of their own.
 			ZpCareerMode_StageInfo stage = i == (int)StageType.FAVOR ? place.AddComponent<ZpCareerMode_FavorStageInfo>()
 				: i == (int)StageType.DAILY_LIMITED ? place.AddComponent<ZpCareerMode_DailyLimitedStageInfo>() : place.AddComponent<ZpCareerMode_StageInfo>();
-			stage.m_StageBtn = MessageButton(Child("StageBtn" + i, stage.gameObject), null, null).AddComponent<ZpUIButton>();
+			stage.m_StageBtn = Tapped(Child("StageBtn" + i, stage.gameObject), null, null).AddComponent<ZpUIButton>();
 			stage.m_StageLockBtn = PrefabBuilder.Button(Child("StageLockBtn" + i, stage.gameObject), null, null).GetComponent<UIButton>();
 			stage.m_RankObj = new Transform[0];
 			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot", "m_SpriteAni");

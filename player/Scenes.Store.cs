@@ -397,12 +397,15 @@ public static partial class Scenes
 		return script;
 	}
 
-	// A button that holds its UIButton already: the collider and the message that a tap sends.
-	private static void Tapped(GameObject go, GameObject target, string function)
+	// A button given no UIButton of its own (it holds one already, or its window enables it itself
+	// and the menus' switch of all their buttons passes it by): the collider and the message that a
+	// tap sends.
+	private static GameObject Tapped(GameObject go, GameObject target, string function)
 	{
 		go.AddComponent<BoxCollider>();
 		UIButtonMessage message = go.AddComponent<UIButtonMessage>();
 		message.target = target;
 		message.functionName = function;
+		return go;
 	}
 }
