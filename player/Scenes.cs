@@ -33,6 +33,11 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox", () => MessageBox<ZpMessageBox>("prefabMessageBox"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox", () => MessageBox<ZpMessageBox>("prefabMessageBox"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxTutorial", () => MessageBox<ZpMessageBox>("prefabMessageBoxTutorial"));
+		// The boxes the global GUI holds beside the plain ones, and the coming-soon box it loads.
+		foreach (string box in new[] { "prefabMessageBox_Large", "prefabYesorNoMessageBox_Large", "prefabMessageBoxModaless", "prefabMessageBoxOfferWithdrawn", "prefabMessageBox_AfterUpdateNotice" })
+		{
+			Prefab(zpPrefabLoadUtil.kPathMessageBox + box, () => MessageBox<ZpMessageBox>(box));
+		}
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabWaitingCircle", () => new GameObject("prefabWaitingCircle", typeof(ZpWaitingCircle)));
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Lobby)", Lobby);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabTaskBar", TaskBar);
@@ -110,6 +115,10 @@ public static partial class Scenes
 		globalGUI.mPrefabMessageBox = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox");
 		globalGUI.mPrefabMessageBoxYesOrNo = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox");
 		globalGUI.mPrefabMessageBoxTutorial = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxTutorial");
+		globalGUI.mPrefabMessageBox_Large = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox_Large");
+		globalGUI.mPrefabMessageBoxYesOrNo_Large = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_Large");
+		globalGUI.mPrefabMessageBoxModaless = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxModaless");
+		globalGUI.mPrefabMessageBoxOfferWithdrawn = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxOfferWithdrawn");
 		globalGUI.mPrefabWaitingCircle = Load(zpPrefabLoadUtil.kPathMessageBox + "prefabWaitingCircle");
 	}
 
@@ -220,13 +229,15 @@ public static partial class Scenes
 	// ---- prefabs ----
 
 	// A message box, with the tween it opens and closes with, and its yes and no buttons (a box
-	// that asks for a price shows its price button in place of yes).
+	// that asks for a price shows its price button in place of yes); a box that has a close
+	// button (m_HasClose) shows it in place of no.
 	private static GameObject MessageBox<T>(string name) where T : ZpMessageBox
 	{
 		T box = PrefabBuilder.Fill(PrefabBuilder.New<T>(name));
 		PrefabBuilder.Button(box.ComfirmButton.gameObject, box.gameObject, "Press_Comfirm");
 		PrefabBuilder.Button(box.m_SelectItemBtn_2.gameObject, box.gameObject, "Press_Comfirm");
 		PrefabBuilder.Button(box.CancelButton.gameObject, box.gameObject, "Press_Cancel");
+		PrefabBuilder.Button(box.CloseButton.gameObject, box.gameObject, "PressButton_Close");
 		return box.gameObject;
 	}
 

@@ -1,0 +1,46 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Start = Game.Tests.StartTests.Start;
+
+namespace Game.Tests
+{
+    // The lobby's boxes, manuals, buttons, menus and notices from the start (player/), each job as a
+    // person runs it.
+    public class LobbyTests
+    {
+        private static Start Lobby(bool offline, params string[] overlays)
+        {
+            Start start = new Start(offline, overlays);
+            start.Drive((offline ? new[] { "Press OnClick" } : StartTests.OnlineLogin).Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+            return start;
+        }
+
+        private static T Shown<T>() where T : Component
+        {
+            return Object.FindObjectsOfType(typeof(T)).Cast<T>().LastOrDefault(found => found.gameObject.activeInHierarchy);
+        }
+
+        private static void AssertNoException(Start start)
+        {
+            Assert.DoesNotContain("Exception", start.Log);
+        }
+
+        // The store's TOTO tab opens the global GUI's coming-soon box, which its close button closes.
+        [Fact]
+        public void TotoTabOpensTheComingSoonBoxThatClosesOnItsCloseButton()
+        {
+            using (Start start = Lobby(true))
+            {
+                start.Drive(new[] { "StoreBtn OnClick", "AvatarTabBtn OnClick", "TotoTabBtn OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().IsShowState(), 300);
+                ZpMessageBox box = Shown<ZpMessageBox>();
+                Assert.Equal("prefabMessageBox_AfterUpdateNotice", box.name);
+                Assert.True(box.CloseButton.gameObject.activeSelf);
+                Assert.False(box.CancelButton.gameObject.activeSelf);
+
+                start.Drive(new[] { "CloseButton OnClick" }, () => box == null, 120);
+                AssertNoException(start);
+            }
+        }
+    }
+}
