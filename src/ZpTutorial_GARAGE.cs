@@ -79,13 +79,24 @@ public class ZpTutorial_GARAGE : ZpTutorial_INORDER_PROGRESS<ZpTutorial_GARAGE.E
         TUTORIAL_COMPLETE();
 
         // Completion is reported twice, first for GARAGE and then for PAINT. From here on
-        // m_eTutorialType reads PAINT, so later TUTORIAL_COMPLETE_RESULT events are matched
-        // against PAINT.
+        // m_eTutorialType reads PAINT; the GARAGE reply that comes first is taken below.
         m_eTutorialType = eTutorialInorderProgressType.INORDER_PROGRESS_PAINT;
         TUTORIAL_COMPLETE();
     }
     #endregion Coroutine ...
     //==================================================//
+
+    // The GARAGE reply, which comes while the type reads PAINT, stores the garage's state; the
+    // PAINT reply ends the tutorial.
+    protected override void TutorialCompleted(eTutorialInorderProgressType _eType, bool _bCompleted)
+    {
+        if (_eType == eTutorialInorderProgressType.INORDER_PROGRESS_GARAGE && m_eTutorialType != _eType)
+        {
+            ZpGlobals.PlayerM.SetTutorialState(KMTutorialType.GARAGE_TUTORIAL, !_bCompleted);
+            return;
+        }
+        base.TutorialCompleted(_eType, _bCompleted);
+    }
 
     protected override void DestroyTutorial()
     {

@@ -24,8 +24,6 @@ public class ZpTutorial_PLAY : ZpTutorial_INORDER_PROGRESS<ZpTutorial_PLAY.E_Ste
 	{
 		base.Awake();
 
-		ZpGlobals.GlobalGUI.ActiveCollider(true);
-
 		m_strDefaultStepName			= "PLAY_";
 		
 		m_eTutorialType					= eTutorialInorderProgressType.INORDER_PROGRESS_PLAY;
@@ -44,7 +42,7 @@ public class ZpTutorial_PLAY : ZpTutorial_INORDER_PROGRESS<ZpTutorial_PLAY.E_Ste
 	{                
 		{
 			// Input is blocked only after the lobby exists and its right menu reports that it is
-			// shown.
+			// shown: started away from the lobby (the garage), the player taps on until it is back.
 			while (ZpGlobals.SceneM.MainMenuScene == null || ZpGlobals.SceneM.MainMenuScene.Lobby == null)
 			{
 				yield return null;

@@ -42,5 +42,24 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // A garage tap as the lobby's tutorials run: the garage's and the paint's completions are
+        // each taken for their own, the play tutorial that starts in the garage leaves the screen
+        // to the player, and back in the lobby it runs to its end.
+        [Fact]
+        public void GarageTapDuringTheTutorialsLeavesTheScreenUsableAndThePlayTutorialEnds()
+        {
+            using (Start start = new Start(false))
+            {
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial).Concat(new[] { "m_obtGarageBtn OnClick" }),
+                    () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM && ZpGlobals.TutorialSystem.IsProgressingTutorialPlay(), 4000);
+                start.Drive(new[] { "btn_golobby_ OnClick" }, StartTests.TutorialsDone, 1500);
+
+                Assert.False(ZpGlobals.GlobalGUI.m_Collider.enabled);
+                Assert.False(ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.GARAGE_TUTORIAL));
+                Assert.DoesNotContain("Tutorial not completed", start.Log);
+                AssertNoException(start);
+            }
+        }
     }
 }
