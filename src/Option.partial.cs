@@ -327,8 +327,10 @@ public class OptionGame : Option {
 
         ChageStateCheck(OPIOTNMENU.PUSH, _bChecked);
 
-        // Sent with the MsgAlarm option.
-        ZpGlobals.Network.SendTCP_Option_ChangeReq(AldaRo.GameOption.MsgAlarm, _bChecked);
+        // Sent with the MsgAlarm option, only when the network is in use.
+        if (ZpGlobals.UsingNetwork) {
+            ZpGlobals.Network.SendTCP_Option_ChangeReq(AldaRo.GameOption.MsgAlarm, _bChecked);
+        }
     }
 
     /// <summary>

@@ -1118,8 +1118,9 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 	/// </summary>
 	void UnregisterConfirm()
 	{
-		//전체탈퇴클릭...서버로 보냄
-		ZpGlobals.Network.SendTCP_Account_Withdrawal(ZpGlobals.PlayerM.GetUserUID(), ZpGlobals.PlayerM.SocialUser.m_UserInfo.GetUserPlatformID);
+		//전체탈퇴클릭...서버로 보냄 (only when the network is in use)
+		if (ZpGlobals.UsingNetwork)
+			ZpGlobals.Network.SendTCP_Account_Withdrawal(ZpGlobals.PlayerM.GetUserUID(), ZpGlobals.PlayerM.SocialUser.m_UserInfo.GetUserPlatformID);
 		
 		//전체 탈퇴 클릭후 결과 대기 필요..
 	}

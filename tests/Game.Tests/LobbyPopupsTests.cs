@@ -205,8 +205,9 @@ namespace Game.Tests
         }
 
         // Offline: the music switch is stored, and read back by the option window after a restart
-        // that reads the saved values again; the control tab's choices go to PlayerPrefs; the
-        // coupon and customer-service web views end in their failure.
+        // that reads the saved values again; the control tab's choices go to PlayerPrefs; the push
+        // switch and the withdrawal's yes send nothing; the coupon and customer-service web views
+        // end in their failure.
         [Fact]
         public void OptionsStoreTheSoundSettingAcrossARestartAndTheControlChoices()
         {
@@ -217,10 +218,12 @@ namespace Game.Tests
                 string[] options = { "Press OnClick", "btn_option_root OnClick" };
                 using (StartTests.Start start = new StartTests.Start(true))
                 {
-                    start.Drive(options.Concat(new[] { "m_BGM OnClick", "m_checkBoxControlTab OnClick", "ControlType1 OnClick", "Sensitivity4 OnClick",
-                        "m_checkBoxInfoTab OnClick", "CouponBtn OnClick", "CustomerServiceBtn OnClick" }), () => start.Log.Contains("CustomerSupport view is failed."), 1200);
+                    start.Drive(options.Concat(new[] { "m_BGM OnClick", "m_Push OnClick", "m_checkBoxControlTab OnClick", "ControlType1 OnClick", "Sensitivity4 OnClick",
+                        "m_checkBoxInfoTab OnClick", "UnregisterBtn OnClick", "ZpMessageBox Press_Comfirm", "CouponBtn OnClick", "CustomerServiceBtn OnClick" }), () => start.Log.Contains("CustomerSupport view is failed."), 1200);
 
                     Assert.Equal(Setting.OFF, ZpSingleton<ZpSettingManager>.instance.BGM);
+                    Assert.Equal(Setting.OFF, ZpSingleton<ZpSettingManager>.instance.PUSH);
+                    ZpSingleton<ZpSettingManager>.instance.PUSH = Setting.ON;
                     Assert.Equal(1, PlayerPrefs.GetInt("_INGAME_CONTROL_TYPE_"));
                     Assert.Equal(4, PlayerPrefs.GetInt("_INGAME_CONTROL_SENSITIVITY_"));
                     Assert.Contains("Coupon view is failed.", start.Log);
