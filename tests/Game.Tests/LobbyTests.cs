@@ -61,5 +61,18 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // Both agreement boxes ticked: the toast tells the day of the agreement.
+        [Fact]
+        public void AgreementToastTellsTheDayAgreed()
+        {
+            using (Start start = new Start(false))
+            {
+                string day = System.DateTime.Now.ToString("yyyy-MM-dd");
+                start.Drive(StartTests.OnlineLogin.Take(2), () => start.Log.Contains("[Toast] "), 600);
+
+                Assert.Contains("[Toast] You agreed to the terms on " + day + ".", start.Log);
+            }
+        }
     }
 }
