@@ -68,6 +68,7 @@ public static partial class Scenes
 		PrefabBuilder.Button(right.go_btn_PartsAlchemy, right.gameObject, "PressButton_PartsAlchemyPopup");
 		PrefabBuilder.Button(right.go_btn_partsItemSell, right.gameObject, "PressButton_PartsItemSell");
 		PrefabBuilder.Button(right.go_btn_Synthesis, right.gameObject, "PressButton_AllSynthesisComposePopup");
+		Button("GarageManualBtn", right.gameObject, right.gameObject, "PresButton_ShowGarageManual");
 		ZpGarage_InfoVehicle_UpgradeInfo upgrade = right.m_infoVehicle.m_upgradeInfo;
 		upgrade.gameObject.AddComponent<ZpPlaySound>();
 		PrefabBuilder.Button(upgrade.m_btnUpgradePopup.gameObject, upgrade.gameObject, "PressButton_UpgradePopup");
@@ -133,6 +134,7 @@ public static partial class Scenes
 		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_Disassemble_SelectedItemInfo[10];
 		controller.m_selectedList.m_nItemListHeight = 100;
 		PrefabBuilder.Fill(controller.m_selectedList);
+		Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
 		return PartsPopup(popup, controller, controller.m_btnDisassemble, "PressButton_Disassemble");
 	}
 
@@ -144,6 +146,7 @@ public static partial class Scenes
 		ZpGarage_PartsAlchemy_Controller controller = popup.m_PartsAlchemyController;
 		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_PartsAlchemy_SelectedItemInfo[2];
 		PrefabBuilder.Fill(controller.m_selectedList);
+		Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
 		return PartsPopup(popup, controller, controller.m_btnPartsAlchemy, "PressButton_PartsAlchemy");
 	}
 

@@ -58,16 +58,21 @@ public static partial class Scenes
 		return league.gameObject;
 	}
 
-	// The missions: the day, week and month tabs (each with its new-mission mark) over the list of
-	// mission rows.
+	// The missions: the day, week and month tabs (each with its new-mission mark; a radio group that
+	// opens on the day tab) over the list of mission rows.
 	private static GameObject MissionDialog()
 	{
 		ZpMissionDialog dialog = PrefabBuilder.New<ZpMissionDialog>("prefabDailyMission");
 		dialog.mArrSprite_NewMission = new UISprite[3];
 		PrefabBuilder.Fill(dialog);
-		Button("DailyTab", dialog.gameObject, dialog.gameObject, "PressBtn_DailyMission");
-		Button("WeeklyTab", dialog.gameObject, dialog.gameObject, "PressBtn_WeeklyMission");
-		Button("MonthlyTab", dialog.gameObject, dialog.gameObject, "PressBtn_MonthlyMission");
+		GameObject tabs = Child("Tabs", dialog.gameObject);
+		string[] names = { "Daily", "Weekly", "Monthly" };
+		foreach (string name in names)
+		{
+			Tab(Child(name + "Tab", tabs).AddComponent<ZpUICheckbox>(), dialog.gameObject, "PressBtn_" + name + "Mission");
+		}
+		tabs.GetComponentInChildren<ZpUICheckbox>().startsChecked = true;
+		Button("ManualBtn", dialog.gameObject, dialog.gameObject, "PressButton_ShowManual");
 		Button("CloseBtn", dialog.gameObject, dialog.gameObject, "PressButton_Close");
 		return dialog.gameObject;
 	}
@@ -77,6 +82,7 @@ public static partial class Scenes
 	{
 		ZpAchievement achievement = PrefabBuilder.Fill(PrefabBuilder.New<ZpAchievement>("prefabAchievement"));
 		achievement.m_DragPanel.m_prefebContentsName = "prefabAchievement_List";
+		Button("ManualBtn", achievement.gameObject, achievement.gameObject, "PressButton_ShowManual");
 		Button("CloseBtn", achievement.gameObject, achievement.gameObject, "PressButton_Close");
 		return achievement.gameObject;
 	}
@@ -106,6 +112,7 @@ public static partial class Scenes
 		ranking.m_dragPanelEx.m_prefebContentsName = "prefabRanking_FriendsList";
 		Tab(ranking.m_checkBoxItemModeRankTab, ranking.gameObject, "PressButton_ItemModeTab");
 		Tab(ranking.m_checkBoxSpeedModeRankTab, ranking.gameObject, "PressButton_SpeedModeTab");
+		Button("ManualBtn", ranking.gameObject, ranking.gameObject, "PressButton_ShowManual");
 		Button("CloseBtn", ranking.gameObject, ranking.gameObject, "PressButton_Close");
 		return ranking.gameObject;
 	}

@@ -175,6 +175,7 @@ public static partial class Scenes
 			Tapped(box.MagicBoxItems[i].btn_point.gameObject, box.MagicBoxItems[i].gameObject, "PressButtonPoint");
 		}
 		box.btn_close.name = "MagicBoxCloseBtn";
+		Button("ManualBtn", box.gameObject, box.gameObject, "PressButton_ShowManual");
 		Tapped(box.btn_close.gameObject, box.gameObject, "PressButtonClose");
 		return box.gameObject;
 	}
@@ -212,6 +213,7 @@ public static partial class Scenes
 			popup.m_tabMenuLeaguePoint = ContentsTab<ZpSpecialStoreTapLeaguePoint>(popup.gameObject, "LeaguePointTab");
 			popup.m_tabMenuCharacters = ContentsTab<ZpSpecialStore_TapCharacters>(popup.gameObject, "CharactersTab");
 			popup.m_tabMenuCarParts = ContentsTab<ZpSpecialStore_TapCarParts>(popup.gameObject, "CarPartsTab");
+			Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
 		});
 	}
 

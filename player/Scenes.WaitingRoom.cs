@@ -88,6 +88,7 @@ public static partial class Scenes
 		{
 			PrefabBuilder.Fill(script);
 		}
+		PrefabBuilder.Button(left.m_btnShowManual.gameObject, left.gameObject, "PressButton_ShowManual");
 		Label("Label", room.obj_UseEnergyEffect);
 		Label("Label", room.StartBtnEffect);
 		Label("Label", shop.m_LockMessage2);

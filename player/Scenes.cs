@@ -50,6 +50,7 @@ public static partial class Scenes
 		RegisterGarage();
 		RegisterStore();
 		RegisterCareer();
+		RegisterManuals();
 	}
 
 	// Each scene entered is told on one line, before its objects wake.

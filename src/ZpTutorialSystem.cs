@@ -438,12 +438,8 @@ public class ZpTutorialSystem : MonoBehaviour
 				Destroy(m_manual.gameObject);
 			}
 
-            // An unforced time-attack manual is held back. It loads, then waits until
-            // SetEnableStartManual sets the flag to true again.
-            if (_eManualType == eTutorial_ManualType.MANUAL_WAITINGROOM_TIMEATTACK && !_bForced)
-            {
-                m_bEnableStartManual = false;
-            }
+            // A manual loads, then waits while SetEnableStartManual holds it back (the time
+            // attack's records being shown, ZpWaitingRoom.SetTimeAttackTrackID).
 
 			// The coroutine is started by name so that StopCoroutine(string) can stop an earlier
 			// one.

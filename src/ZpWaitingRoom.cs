@@ -595,8 +595,10 @@ public class ZpWaitingRoom : MonoBehaviour
 			}
 		}
 
-		// GameMode에 따른 소개 초급자 튜토리얼 수행
-		ZpGlobals.TutorialSystem.StartTutorial_Manual(GetTutorialManualTypeFromGameMode(m_GameMode));
+		// GameMode에 따른 소개 초급자 튜토리얼 수행 (END: no manual for this room)
+		eTutorial_ManualType eManualType = GetTutorialManualTypeFromGameMode(m_GameMode);
+		if (eManualType != eTutorial_ManualType.END)
+			ZpGlobals.TutorialSystem.StartTutorial_Manual(eManualType);
 	}
 
 	#endregion
@@ -1067,6 +1069,9 @@ public class ZpWaitingRoom : MonoBehaviour
 		// 타임어텍이면 자기기록 동기화를 하기 전에 자신의 기록을 알수 있는 ID로 바꾸어준다.
 		if(ZpGlobals.UsingNetwork && !ZpGlobals.PlayerManagerIsNull())
 		{
+			// The room's manual waits until the records asked for here have shown (the slot
+			// manager sets it free), whether they come before or after it starts.
+			ZpGlobals.TutorialSystem.SetEnableStartManual = false;
 			int AID = ZpGlobals.PlayerM.GetRoomData().m_TrackID;
 			// A time-attack record needs a real track, so the random-track marker is replaced by
 			// the first other ID in the room's track list. If the list holds only the marker,

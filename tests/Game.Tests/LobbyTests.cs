@@ -74,5 +74,114 @@ namespace Game.Tests
                 Assert.Contains("[Toast] You agreed to the terms on " + day + ".", start.Log);
             }
         }
+
+        // Taps through the manual's pages, each once its tips have shown, until it closes; the
+        // manual is then cleared, so that only its screen's help button shows it again.
+        internal static void ReadManual(Start start, eTutorial_ManualType type)
+        {
+            start.Drive(new string[0], () => ZpGlobals.TutorialSystem.IsProgressingTutorialManual(), 600);
+            ZpTutorial_MANUAL manual = ZpGlobals.TutorialSystem.GetComponentInChildren<ZpTutorial_MANUAL>();
+            ZpTutorial_Manual_STEP[] pages = manual.GetComponentsInChildren<ZpTutorial_Manual_STEP>().OrderBy(page => page.m_nStep).ToArray();
+            Assert.NotEmpty(pages);
+            foreach (ZpTutorial_Manual_STEP page in pages)
+            {
+                start.Drive(new string[0], page.IsShowEnd, 300);
+                start.Drive(new[] { "ManualTouch OnClick" }, () => page.IsCompleted, 300);
+            }
+            start.Drive(new string[0], () => manual == null, 300);
+            Assert.True(ZpGlobals.TutorialSystem.IsClearManual(type.ToString()));
+        }
+
+        // A screen's manual: shown at its first open unless only its help button shows it, read to
+        // its end, then shown again by the help button (if it has one) and read; the screen then
+        // closes (the close lines given).
+        private static void Manual(Start start, string[] open, eTutorial_ManualType type, bool atFirstOpen, params string[] close)
+        {
+            Manual(start, open, type, atFirstOpen, "ManualBtn", close);
+        }
+
+        private static void Manual(Start start, string[] open, eTutorial_ManualType type, bool atFirstOpen, string help, string[] close)
+        {
+            start.Drive(open, () => ZpGlobals.TutorialSystem.IsProgressingTutorialManual() || !atFirstOpen && GameObject.Find(help) != null, 600);
+            if (atFirstOpen)
+            {
+                ReadManual(start, type);
+            }
+            if (help != null)
+            {
+                start.Drive(new[] { help + " OnClick" }, () => ZpGlobals.TutorialSystem.IsProgressingTutorialManual(), 300);
+                ReadManual(start, type);
+            }
+            start.Drive(close, () => close.Length == 0 || GameObject.Find(help ?? "m_btnShowManual") == null, 900);
+        }
+
+        // The manuals not yet seen, as a new player has them (each test starts and ends so).
+        internal static void ClearManuals()
+        {
+            foreach (eTutorial_ManualType type in System.Enum.GetValues(typeof(eTutorial_ManualType)))
+            {
+                ZpPlayerPrefs.DeleteKey("_" + type + "_");
+            }
+        }
+
+        // The lobby's screens with a manual: the friends' ranking (which the pop-up queue opens after
+        // the recommended items and the attendance), the daily missions, the achievements and the
+        // magic box show it at their first open, the premium store on its help button (the magic
+        // box is left open: it closes only once a box has been opened).
+        [Fact]
+        public void LobbyScreensShowTheirManualsAtTheFirstOpenAndOnTheirHelpButtons()
+        {
+            using (Start start = Lobby(false))
+            {
+                ClearManuals();
+                Manual(start, new[] { "RecommendCloseBtn OnClick", "CloseBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_RANKING, true, "CloseBtn OnClick");
+                Manual(start, new[] { "DailyMissionBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_DAILYMISSION, true, "CloseBtn OnClick");
+                Manual(start, new[] { "m_obtAchiBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_ACHIEVEMENT, true, "CloseBtn OnClick");
+                Manual(start, new[] { "ZpTaskBar PressButtonPremiumPoint" }, eTutorial_ManualType.MANUAL_PREMIUM_STORE, false, "SpecialStoreCloseBtn OnClick");
+                Manual(start, new[] { "m_MagicBoxBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_MAGICBOX, true);
+
+                Assert.DoesNotContain("Failed StartTutorial_Manual", start.Log);
+                AssertNoException(start);
+                ClearManuals();
+            }
+        }
+
+        // The garage shows its manual at its first open and on its help button, and so does its
+        // disassembly pop-up.
+        [Fact]
+        public void GarageAndItsDisassemblyShowTheirManuals()
+        {
+            using (Start start = Lobby(false))
+            {
+                ClearManuals();
+                Manual(start, new[] { "m_obtGarageBtn OnClick" }, eTutorial_ManualType.MANUAL_GARAGE, true, "GarageManualBtn", new string[0]);
+                Manual(start, new[] { "go_btn_disassemble OnClick" }, eTutorial_ManualType.MANUAL_DISASSEMBLE, true);
+
+                Assert.DoesNotContain("Failed StartTutorial_Manual", start.Log);
+                AssertNoException(start);
+                ClearManuals();
+            }
+        }
+
+        // Each waiting room of one's own (item, speed, time attack) shows its manual at its first
+        // entry, and the item and speed rooms on their help button too (a practice room shows none).
+        [Theory]
+        [InlineData("Personal_WithFriend", eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM)]
+        [InlineData("Speed_WithFriend", eTutorial_ManualType.MANUAL_WAITINGROOM_SPEED)]
+        [InlineData("TimeAttack", eTutorial_ManualType.MANUAL_WAITINGROOM_TIMEATTACK)]
+        public void WaitingRoomShowsItsManual(string mode, eTutorial_ManualType type)
+        {
+            using (Start start = Lobby(false))
+            {
+                ClearManuals();
+                bool practice = type == eTutorial_ManualType.MANUAL_WAITINGROOM_TIMEATTACK;
+                string[] open = practice ? new[] { "m_objSPlayBtn OnClick", mode + " OnClick" } : new[] { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", mode + " OnClick" };
+                Manual(start, open, type, true, practice ? null : "m_btnShowManual", new[] { "btn_golobby_ OnClick" });
+
+                Assert.DoesNotContain("Failed StartTutorial_Manual", start.Log);
+                AssertNoException(start);
+                ClearManuals();
+            }
+        }
     }
 }

@@ -80,6 +80,9 @@ namespace Game.Tests
             using (Start start = EnterRoom(false, ItemWithFriends))
             {
                 ZpWaitingRoom_FriendList friends = ZpGlobals.SceneM.WaitingRoom.FriendList;
+                // The room's first entry shows its manual (which closes the friend list), read first.
+                LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM);
+                LobbyTests.ClearManuals();
                 start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick", "m_BtnInvite OnClick" }, () => friends.GetGameFriendInviteListCount() == 1, 600);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSCnInviteFriendInGameRoom + " -> ", start.Log);
             }
