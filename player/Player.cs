@@ -10,8 +10,8 @@
 // An input line is "<object or component name> <method> [argument]", e.g. "Press OnClick"; it waits
 // until an active object of that name, or a component of that type on an active object (the newest
 // of them), is there with its collider on (if it has one), its scripts started and no longer moving
-// (Moving), and while no loader's screen or fade covers the scene; "<name>#<n>" names the n-th of
-// the objects of that name under one parent.
+// (Moving), and while no loader's screen or fade covers the scene; "<name>#<n>" names the n-th
+// active object of that name in the scene, in the order of the tree.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -102,14 +102,10 @@ public static class Player
 		{
 			return false;
 		}
-		// "<name>#<n>": the n-th of the active objects of that name under one parent (the rows of a
-		// list share their name).
+		// "<name>#<n>": the n-th active object of that name in the scene, in the order of the tree
+		// (the n-th row's button of a list: each row holds its own).
 		string[] indexed = words[0].Split('#');
-		GameObject target = GameObject.Find(indexed[0]);
-		if (target != null && indexed.Length > 1)
-		{
-			target = Sibling(target, int.Parse(indexed[1]));
-		}
+		GameObject target = indexed.Length > 1 ? Nth(indexed[0], int.Parse(indexed[1])) : GameObject.Find(words[0]);
 		if (target == null)
 		{
 			// Of several, the newest: the one on top.
@@ -164,13 +160,35 @@ public static class Player
 		return false;
 	}
 
-	private static GameObject Sibling(GameObject first, int n)
+	private static GameObject Nth(string name, int n)
 	{
-		foreach (Transform child in first.transform.parent)
+		foreach (UnityEngine.Object found in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
 		{
-			if (child.name == first.name && child.gameObject.activeInHierarchy && --n == 0)
+			Transform root = (Transform)found;
+			if (root.parent == null && (root = Nth(root, name, ref n)) != null)
 			{
-				return child.gameObject;
+				return root.gameObject;
+			}
+		}
+		return null;
+	}
+
+	private static Transform Nth(Transform node, string name, ref int n)
+	{
+		if (!node.gameObject.activeInHierarchy)
+		{
+			return null;
+		}
+		if (node.name == name && --n == 0)
+		{
+			return node;
+		}
+		foreach (Transform child in node)
+		{
+			Transform found = Nth(child, name, ref n);
+			if (found != null)
+			{
+				return found;
 			}
 		}
 		return null;

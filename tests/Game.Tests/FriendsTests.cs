@@ -100,8 +100,8 @@ namespace Game.Tests
             }
         }
 
-        // Energy goes to the social friend, to a game friend, then to all the game friends who can
-        // take it; each can take energy again only later.
+        // Energy goes to the social friend, to the second game friend's row, then to all the game
+        // friends who can take it; each can take energy again only later.
         [Fact]
         public void EnergyIsSentToOneFriendAndToAll()
         {
@@ -109,8 +109,9 @@ namespace Game.Tests
             {
                 start.Drive(new[] { "m_buttonEnergy OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyInSocialFriends(2005), 300);
                 start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 2, 300);
-                start.Drive(new[] { "m_buttonEnergy OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001), 300);
-                start.Drive(new[] { "SendEnergyToAllBtn OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2002), 300);
+                start.Drive(new[] { "m_buttonEnergy#2 OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2002), 300);
+                Assert.True(ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001));
+                start.Drive(new[] { "SendEnergyToAllBtn OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001), 300);
                 Assert.Equal(3, Requests(start, C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods));
                 Assert.All(Dialog().m_gameFriends.GetComponentsInChildren<ZpContentsFriendGame>().Where(row => row.gameObject.activeSelf),
                     row => Assert.False(row.m_buttonEnergy.collider.enabled));

@@ -21,7 +21,8 @@ namespace Game.Tests
             }
         }
 
-        // A tap in the grid equips the body, then a spoiler; the character tab equips its character.
+        // A tap in the grid equips the body (the first row's, then the second row's), then a
+        // spoiler; the character tab equips its character.
         [Fact]
         public void GarageEquipsThePartsAndTheCharacterTappedInItsGrid()
         {
@@ -29,6 +30,7 @@ namespace Game.Tests
             {
                 ZpInventory inventory = ZpGlobals.s_ScriptInventoryM;
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId == 20000100, 300);
+                start.Drive(new[] { "CheckBoxItem#2 OnClick" }, () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId == 20000200, 300);
                 start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick" },

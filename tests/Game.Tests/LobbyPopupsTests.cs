@@ -37,7 +37,7 @@ namespace Game.Tests
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
                 Assert.Equal("Racer", Lobby.Profile.m_LabelName.text);
-                Assert.EndsWith("InfoLabelLevel5", Lobby.Profile.m_LabelLevel.text);
+                Assert.Equal("Lv.5", Lobby.Profile.m_LabelLevel.text);
                 Assert.Equal("Basic Kart", Lobby.Profile.m_EquipItems[(int)ZpLobby_ProfileEquipment.EquipmentType.BODY].m_LabelEquipName.text);
                 AssertNoException(start);
             }
@@ -74,8 +74,8 @@ namespace Game.Tests
                 start.Drive(new[] { "LeagueBtn OnClick" }, () => Lobby.League != null, 300);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqMyLeagueInfo + " -> ", start.Log);
-                Assert.Contains("BRONZE_CLASS 2", Lobby.League.m_LabeliClassAndTear.text);
-                Assert.Contains("BRONZE_CLASS 1", Lobby.League.m_LabelsClassAndTear.text);
+                Assert.Equal("Bronze 2 tier", Lobby.League.m_LabeliClassAndTear.text);
+                Assert.Equal("Bronze 1 tier", Lobby.League.m_LabelsClassAndTear.text);
                 AssertNoException(start);
             }
         }

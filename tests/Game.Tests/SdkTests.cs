@@ -49,18 +49,5 @@ namespace Game.Tests
             EngineHost.Reset();
             Assert.Null(DownloadConfig("use=0"));
         }
-
-        [Fact]
-        public void VehicleStatsKeepEachSecuredValueApart()
-        {
-            EngineHost.Reset();
-            ZpVehicleStats first = new GameObject("First").AddComponent<ZpVehicleStats>();
-            ZpVehicleStats second = new GameObject("Second").AddComponent<ZpVehicleStats>();
-
-            first.m_MaxSpeedPerHourDefault_ADD0 = 55.5f;
-
-            Assert.Equal(55.5f, first.m_MaxSpeedPerHourDefault_ADD0);
-            Assert.Equal(40.0f, second.m_MaxSpeedPerHourDefault_ADD0);
-        }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -122,7 +123,7 @@ namespace Game.Tests
                 {
                     string copy = Path.Combine(m_patch, Path.GetRelativePath(source, file));
                     Directory.CreateDirectory(Path.GetDirectoryName(copy));
-                    File.WriteAllText(copy, File.ReadAllText(file).Replace("\"port\": 9000", "\"port\": " + port));
+                    File.WriteAllText(copy, Regex.Replace(File.ReadAllText(file), "\"port\": *\\d+", "\"port\": " + port));
                 }
                 m_server = new GameServer.Server(port, overlays);
                 m_server.Start();
