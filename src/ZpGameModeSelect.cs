@@ -300,7 +300,9 @@ public class ZpGameModeSelect : ZpPopupDialogBase
 		playerInfo.ImageURL = string.Empty;
 		playerInfo.optionViewPicture = false;
 		playerInfo.winningStreak = 0;
-		playerInfo.teamType = 0;		
+		// A team room splits its four players two a team: the local player and the second AI
+		// player red, the others blue.
+		playerInfo.teamType = (byte)(_Mode == SolleNixMode.ITEMTEAM ? BMTeamColor.RED : BMTeamColor.NONE);
 
 		ZpRoomPlayer player = ZpRoomPlayer.CreateFrom_SERVER(playerInfo, BMPlayerType.LOCAL);
 		// Stats are cast to byte, so values over 255 wrap around, e.g. 300 becomes 44.
@@ -318,6 +320,8 @@ public class ZpGameModeSelect : ZpPopupDialogBase
 			temp.m_Slot = i + 1;
 			temp.m_Nick = (string)ZpItemDB.Instance.GetItemDB (list[i],KEY_ITEMDB.s_AIName.ToString());
 			temp.m_State = AldaRo.PlayerState.READY;
+			if (_Mode == SolleNixMode.ITEMTEAM)
+				temp.m_Team = (i % 2 == 0) ? BMTeamColor.BLUE : BMTeamColor.RED;
 			
 			// Only indices 0, 3, 6 and 9 are filled here. The other entries stay 0.
 			temp.m_ArrayVehicleParts = new int[11];

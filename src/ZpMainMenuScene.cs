@@ -498,6 +498,10 @@ public class ZpMainMenuScene : MonoBehaviour
         if(ZpGlobals.UsingNetwork) {
 			yield return StartCoroutine("CoroutineSocialInfoReceiveFromServer");
 		}
+		else {
+			// Offline no track reward is had: the empty info, as after a failed request.
+			ZpGlobals.PlayerM.RankingBaseInfo = new tagRankingBaseInfo(0, null);
+		}
 
         if (!ZpGlobals.GlobalGUIIsNull())
         {

@@ -85,17 +85,22 @@ namespace Game.Tests
             }
         }
 
-        // Start loads the room's track: offline the random track is the fixed one, online the
-        // server's start names it.
+        // Start loads the room's track: offline the random track is the fixed one (a speed room's
+        // track list marks the tracks with a ranking reward, none offline; a team room's AI players
+        // make two teams of two), online the server's start names it.
         [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void StartLoadsTheTrackScene(bool offline)
+        [InlineData(true, null)]
+        [InlineData(false, null)]
+        [InlineData(true, "Speed_WithTogether OnClick")]
+        [InlineData(true, "Team_WithFriend OnClick")]
+        public void StartLoadsTheTrackScene(bool offline, string multiMode)
         {
-            using (Start start = EnterRoom(offline, TimeAttack))
+            string[] mode = multiMode == null ? TimeAttack : ItemWithFriends.Take(3).Concat(new[] { multiMode }).ToArray();
+            using (Start start = EnterRoom(offline, mode))
             {
                 start.Drive(new[] { "StartButton OnClick" }, () => Application.loadedLevelName.StartsWith("Track"), 600);
                 Assert.Equal(offline ? "Track04" : "Track01", Application.loadedLevelName);
+                Assert.DoesNotContain("Exception:", start.Log);
                 Assert.Equal(!offline, start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqStartGame + " -> "));
             }
         }
