@@ -170,12 +170,17 @@ public static partial class Scenes
 		return PrefabBuilder.Build<ZpWaitingRoom_GridTrackListItem>("prefabSelectTrackItem");
 	}
 
-	// The pop-up of the random consumable bought in the waiting room.
+	// The pop-up of the random consumable bought in the waiting room: its OK button closes it, its
+	// again button buys another.
 	private static GameObject MagicItemDialog()
 	{
 		ZpWaitingRoom_ConsumableShoe_MagicItemDialog dialog = PrefabBuilder.New<ZpWaitingRoom_ConsumableShoe_MagicItemDialog>("prefabRandomUseItemBox");
 		dialog.gameObject.AddComponent<ZpPlaySound>();
-		return PrefabBuilder.Fill(dialog).gameObject;
+		PrefabBuilder.Fill(dialog);
+		Label("Label", dialog.m_UseItemBtn.gameObject);
+		Tapped(dialog.m_UseItemBtn.gameObject, dialog.gameObject, "PressButton_Close");
+		Tapped(dialog.m_reBuyBtn.gameObject, dialog.gameObject, "PressButton_MagicItem");
+		return dialog.gameObject;
 	}
 
 	// The room's chat: the panel that slides up, its input and the send button.

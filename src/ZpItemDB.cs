@@ -138,6 +138,14 @@ public class ZpItemDB
 		return m_listID.FindAll(nItemID => (int)GetItemDB(nItemID, CS_TRACK.i_show.ToString()) == 1);
 	}
 
+	/// <summary>
+	/// The race's consumables (the items with an s_ItemType), in the order they were read.
+	/// </summary>
+	public List<int> GetConsumeItemList()
+	{
+		return m_listID.FindAll(nItemID => Contains(nItemID, KEY_ITEMDB.s_ItemType.ToString()));
+	}
+
 	public static bool IsVehicleTypeForItemID(int _nItemID)
 	{
 		return ZpItemUtil.GetItemType(_nItemID) == ItemType.VEHICLE;

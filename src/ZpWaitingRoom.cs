@@ -474,6 +474,22 @@ public class ZpWaitingRoom : MonoBehaviour
 		{
 			ZpGlobals.Network.SendTCP_Room_BuyMagicItem();
 		}
+		else
+		{
+			// Offline the draw is made on the spot, as the server's reply tells it: a consumable of
+			// the room's kind (a booster in a speed room), paid with the price shown.
+			tagMagicItemPriceInfo priceinfo;
+			if (!ZpGlobals.s_ScriptCSVDataPool.IfMagicItemPriceInfo.TryGetValue(ZpGlobals.PlayerM.MagicItemCount, out priceinfo))
+				priceinfo = ZpGlobals.s_ScriptCSVDataPool.IfMagicItemPriceInfo.DefaultPriceInfo();
+			bool speed = m_GameMode == SolleNixMode.SPEED || m_GameMode == SolleNixMode.LEAGUE_SPEED;
+			List<int> draws = ZpGlobals.s_ScriptItemDB.GetConsumeItemList().FindAll(id => (id / 52000000 == 1) == speed);
+			ZpGlobals.PlayerM.SetConsumeItem_RANDOM(draws[UnityEngine.Random.Range(0, draws.Count)], 0);
+			ZpGlobals.PlayerM.IncreaseBuyMagicItemCount();
+			ZpGlobals.PlayerM.GameMoneyGold -= priceinfo.Price;
+			ZpEventListener.Broadcast("TaskBar_RefreshUI", false);
+			ZpEventListener.Broadcast("OnRefreshMagicItem_WaitingRoom");
+			ZpEventListener.Broadcast("MagicItemDialog_RefreshMagicItem");
+		}
 	}
 	#endregion
 

@@ -43,7 +43,23 @@ namespace Game.Tests
                 ZpWaitingRoom room = ZpGlobals.SceneM.WaitingRoom;
                 start.Drive(new[] { "TrackRight OnClick" }, () => ZpGlobals.PlayerM.GetRoomData().m_TrackID == (offline ? 80500001 : 80400001), 300);
                 start.Drive(new[] { "ZpChattingSystem SetMacroText you idiot", "m_BtnSendMessage OnClick" }, () => room.PlayerSlotManager.SelfSlot.textballoon_.txt_label_.text == "you *****", 300);
-                start.Drive(new[] { "MagicItem OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog != null, 300);
+                // The consumable: its dialog draws one of the table's consumables for the price of
+                // the first buy, shows the next buy's price, and its OK button closes it.
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
+                ZpCSVMagicItemPriceInfo prices = ZpGlobals.s_ScriptCSVDataPool.IfMagicItemPriceInfo;
+                start.Drive(new[] { "MagicItem OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog != null && ZpGlobals.PlayerM.MagicItemCount == 1, 300);
+                ZpWaitingRoom_ConsumableShoe_MagicItemDialog dialog = room.LeftMenuUI.m_ConsumableShop.MagicItemDialog;
+                tagMagicItemPriceInfo first, next;
+                Assert.True(prices.TryGetValue(0, out first));
+                Assert.True(prices.TryGetValue(1, out next));
+                start.Drive(new string[0], dialog.IsClosePossible, 300);
+                Assert.Equal(ZpUIHelper.GetValueToCommaNumber(next.Price), dialog.MagicItemPrice.text);
+                if (offline)
+                {
+                    Assert.Equal(silver - first.Price, ZpGlobals.PlayerM.GameMoneyGold);
+                    Assert.Contains(ZpGlobals.PlayerM.GetConsumeRandomIDFirst(), ZpGlobals.s_ScriptItemDB.GetConsumeItemList());
+                }
+                start.Drive(new[] { "m_UseItemBtn OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog == null, 300);
                 foreach (C2SPacketEnum request in new[] { C2SPacketEnum.CMD_PacketCSRqChangeTrack, C2SPacketEnum.CMD_PacketCSRqRoomChatMessage, C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha })
                 {
                     Assert.Equal(!offline, start.Log.Contains(request + " -> "));
