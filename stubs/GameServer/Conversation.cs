@@ -40,7 +40,11 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqReadyGameRoom:
 				((PacketCSSnChangeReadyState)Add(after, C2SPacketEnum.CMD_PacketCSSnChangeReadyState, request)).slotId = Room.byMySlotID;
-				((PacketCSSnEnableGameStart)Add(after, C2SPacketEnum.CMD_PacketCSSnEnableGameStart, request)).enableStart = true;
+				// A guest's ready is the last one that the room's owner waits for: the owner starts.
+				if (Room.byOwnerSlotID != Room.byMySlotID && ((PacketCSRqReadyGameRoom)request).state == (byte)PlayerState.READY)
+					StartGame(request, after);
+				else
+					TellStartEnabled(request, after);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqChangeTrack:
 				if (m_room != null)
@@ -50,8 +54,7 @@ namespace GameServer
 				ChangeTeam((PacketCSRsTeamChange)reply);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqStartGame:
-				m_finished.Clear();
-				((PacketCSNtStartGame)Add(after, C2SPacketEnum.CMD_PacketCSNtStartGame, request)).trackId = Room.nTrackID;
+				StartGame(request, after);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqMultiLapTime:
 				FinishLap((PacketCSRqMultiLapTime)request, after);
@@ -99,8 +102,9 @@ namespace GameServer
 		}
 
 		// The room of the data file in the request's mode, then the relay to race through. Quick join
-		// finds the file's room, which another player may own; a created or practice room is the
-		// player's own, with the player alone in it.
+		// finds the file's room, which another player may own, its other guests ready; a created or
+		// practice room is the player's own, with the player alone in it. The owner is told whether
+		// the room can start.
 		private void EnterRoom(KMCreateMode mode, object request, List<KeyValuePair<int, object>> after)
 		{
 			m_room = (PacketCSRsGameRoomInfo)Add(after, C2SPacketEnum.CMD_PacketCSRsGameRoomInfo, request);
@@ -110,7 +114,29 @@ namespace GameServer
 				m_room.byOwnerSlotID = m_room.byMySlotID;
 				m_room.arrPlayerInfo = Array.FindAll(m_room.arrPlayerInfo, player => player.slotId == m_room.byMySlotID);
 			}
+			foreach (KMPlayerInfo player in m_room.arrPlayerInfo)
+			{
+				if (player.slotId != m_room.byMySlotID && player.slotId != m_room.byOwnerSlotID)
+					player.PlayerState = (byte)PlayerState.READY;
+			}
 			Add(after, C2SPacketEnum.CMD_PacketCSNtRelayServerInfo, null);
+			if (m_room.byOwnerSlotID == m_room.byMySlotID)
+				TellStartEnabled(request, after);
+		}
+
+		// The room can start once every other player in it is ready (none, alone).
+		private void TellStartEnabled(object request, List<KeyValuePair<int, object>> after)
+		{
+			PacketCSRsGameRoomInfo room = Room;
+			((PacketCSSnEnableGameStart)Add(after, C2SPacketEnum.CMD_PacketCSSnEnableGameStart, request)).enableStart =
+				Array.TrueForAll(room.arrPlayerInfo, player => player.slotId == room.byMySlotID || player.PlayerState == (byte)PlayerState.READY);
+		}
+
+		// The room's race starts on its track.
+		private void StartGame(object request, List<KeyValuePair<int, object>> after)
+		{
+			m_finished.Clear();
+			((PacketCSNtStartGame)Add(after, C2SPacketEnum.CMD_PacketCSNtStartGame, request)).trackId = Room.nTrackID;
 		}
 
 		// The slot moves to the other team (from none to red).

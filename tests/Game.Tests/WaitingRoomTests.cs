@@ -11,7 +11,6 @@ namespace Game.Tests
         // The multiplayer modes through the channel select (the normal channel: the premium check
         // taken off), then an item race with friends or with anyone.
         private static readonly string[] ItemWithFriends = { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" };
-        private static readonly string[] ItemWithAnyone = { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithTogether OnClick" };
         private static readonly string[] TimeAttack = { "m_objSPlayBtn OnClick", "TimeAttack OnClick" };
 
         [Theory]
@@ -71,20 +70,24 @@ namespace Game.Tests
             }
         }
 
-        // A quick join puts the player in another's room, where the player gets ready and changes
-        // team.
-        [Fact]
-        public void AGuestOfAQuickJoinedRoomGetsReadyAndChangesTeam()
+        // A quick join (the normal channel's, or the league's) puts the player in another's room,
+        // where the player changes team and gets ready, and the room's owner starts the race.
+        [Theory]
+        [InlineData("DefaultJoin OnClick", "Personal_WithTogether OnClick", SolleNixMode.ITEM)]
+        [InlineData("LeagueItemJoin OnClick", "LeagueQuick OnClick", SolleNixMode.LEAGUE_ITEM)]
+        public void AGuestOfAQuickJoinedRoomChangesTeamGetsReadyAndTheOwnerStarts(string channel, string quickJoin, SolleNixMode mode)
         {
-            using (Start start = EnterRoom(false, ItemWithAnyone))
+            using (Start start = EnterRoom(false, new[] { "m_objMPlayBtn OnClick", "Premium OnClick", channel, quickJoin }))
             {
-                ZpWaitingRoom_PlayerSlot self = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.SelfSlot;
+                Assert.Equal(mode, ZpGlobals.SceneM.WaitingRoom.GameMode);
                 Assert.Equal("Ann", ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.OtherSlot[0].LabelName.text);
-                start.Drive(new[] { "ReadyButton OnClick" }, () => self.SpriteSlotState.spriteName == ZpWaitingRoom_PlayerSlot.SlotState.Multi_Slot_Ready_Font.ToString(), 300);
                 // The reply ends the request's wait.
                 start.Drive(new[] { "ZpWaitingRoom PressButton_TeamChange" }, () => ZpGlobals.PlayerM.GetRoomPlayerLocal().m_Team == BMTeamColor.RED, 300);
                 start.Drive(new string[0], () => !ZpGlobals.GlobalGUI.IsExistWaitingReceivePacket(C2SPacketEnum.CMD_PacketCSRqTeamChange), 30);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqReadyGameRoom + " -> ", start.Log);
+                start.Drive(new[] { "ReadyButton OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSNtWaitCountdown + " -> "), 900);
+                Assert.Equal("Track01", Application.loadedLevelName);
+                Assert.Equal(mode, ZpGameGlobals.m_ScriptGM.GetGameMode());
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqStartGame + " -> ", start.Log);
             }
         }
 
@@ -103,12 +106,15 @@ namespace Game.Tests
 
         // Start loads the room's track: offline the random track is the fixed one (a speed room's
         // track list marks the tracks with a ranking reward, none offline; a team room's AI players
-        // make two teams of two), online the server's start names it.
+        // make two teams of two), online the server's start names it once it has told the host,
+        // alone in the room, that the room can start.
         [Theory]
         [InlineData(true, null)]
         [InlineData(false, null)]
         [InlineData(true, "Speed_WithTogether OnClick")]
         [InlineData(true, "Team_WithFriend OnClick")]
+        [InlineData(false, "Personal_WithFriend OnClick")]
+        [InlineData(false, "Speed_WithFriend OnClick")]
         public void StartLoadsTheTrackScene(bool offline, string multiMode)
         {
             string[] mode = multiMode == null ? TimeAttack : ItemWithFriends.Take(3).Concat(new[] { multiMode }).ToArray();
