@@ -14,6 +14,10 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRandomUseItemBox", MagicItemDialog);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabChatting", Chatting);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabWaitingRoomFriendListItem", FriendListItem);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabChatEmoticon", ChatEmoticon);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabTimeAttack_RecordRanking", TimeAttackRecordRanking);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTimeAttack_RecordRankingItem", () => PrefabBuilder.Build<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>("prefabTimeAttack_RecordRankingItem"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabTimeAttack_UserEquipInfo", TimeAttackUserEquipInfo);
 	}
 
 	// The channel select: the premium check and a button for each way in (normal, league item,
@@ -66,7 +70,8 @@ public static partial class Scenes
 	}
 
 	// The waiting room: the slots, the left menu (shop, track list, the user infos), the friend
-	// list to invite from, the start and ready buttons.
+	// list to invite from, the start and ready buttons, the host's public room button and the time
+	// attack's top ten.
 	private static GameObject WaitingRoom()
 	{
 		ZpWaitingRoom room = PrefabBuilder.New<ZpWaitingRoom>("prefabWaitingRoom");
@@ -91,25 +96,30 @@ public static partial class Scenes
 		Label("Label", room.obj_UseEnergyEffect);
 		Label("Label", room.StartBtnEffect);
 		Label("Label", shop.m_LockMessage2);
-		// A slot's time attack record is a button around its time attack layout; the slot's own
-		// collider is the host's kick.
+		// A slot's time attack record is a button around its time attack layout that shows the
+		// record's equipment; another player's slot is the host's kick.
 		foreach (ZpWaitingRoom_PlayerSlot slot in new List<ZpWaitingRoom_PlayerSlot>(slots.OtherSlot) { slots.SelfSlot })
 		{
-			slot.gameObject.AddComponent<BoxCollider>();
-			slot.objTimeAttackModeCollider.AddComponent<BoxCollider>();
+			if (slot == slots.SelfSlot)
+				slot.gameObject.AddComponent<BoxCollider>();
+			else
+				Tapped(slot.gameObject, slot.gameObject, "PressButtonUserKick");
+			Tapped(slot.objTimeAttackModeCollider, slot.gameObject, "PressButton_TimeAttackRecord");
 			slot.TimeAttackMode.transform.parent = slot.objTimeAttackModeCollider.transform;
 		}
 		foreach (ZpWaitingRoom_PlayerEmptySlot empty in slots.OtherSlot_Empty)
 		{
 			Label("Label", empty.OtherSlot_Empty_InvBtn);
 			PrefabBuilder.Button(empty.OtherSlot_Empty_InvBtn, go, "Show_FriendList");
-			empty.OtherSlot_TimeAttack_Record.AddComponent<BoxCollider>();
+			Tapped(empty.OtherSlot_TimeAttack_Record, empty.gameObject, "PressButton_TimeAttackRecord");
 		}
 		FriendList(room.FriendList);
 
 		PrefabBuilder.Button(room.StartButton.gameObject, go, "PressButtonStartGame");
 		PrefabBuilder.Button(room.ReadyButton.gameObject, go, "PressButtonReady");
 		PrefabBuilder.Button(slots.m_ButtonTeamChange, go, "PressButton_TeamChange");
+		PrefabBuilder.Button(slots.m_PublicRoomBtn, go, "PressButtonPublicRoom");
+		PrefabBuilder.Button(slots.m_TimeAttackTop10Btn, slots.gameObject, "PressButton_TimeAttackRecordRanking");
 		PrefabBuilder.Button(shop.MagicItem.gameObject, shop.gameObject, "PressButton_MagicItem");
 		PrefabBuilder.Button(Child("TrackLeft", tracks.gameObject), tracks.gameObject, "PressButton_Left");
 		PrefabBuilder.Button(Child("TrackRight", tracks.gameObject), tracks.gameObject, "PressButton_Right");
@@ -137,10 +147,11 @@ public static partial class Scenes
 		return list;
 	}
 
-	// The friends to invite: a tab for the social friends and one for the game friends, and their
-	// list, a row each.
+	// The friends to invite: a tab for the social friends and one for the game friends, their
+	// list, a row each, and the button that asks for the list again.
 	private static void FriendList(ZpWaitingRoom_FriendList list)
 	{
+		Button("RefreshBtn", list.gameObject, list.gameObject, "PressButton_RefreshFriendsList");
 		foreach (ZpUICheckbox tab in new[] { list.m_socialFriendsTabBtn, list.m_gameFriendsTabBtn })
 		{
 			tab.gameObject.AddComponent<BoxCollider>();
@@ -149,11 +160,55 @@ public static partial class Scenes
 		}
 		list.m_socialFriendsTabBtn.functionName = "PressCheckBtn_SocialFriendsTab";
 		list.m_gameFriendsTabBtn.functionName = "PressCheckBtn_GameFriendsTab";
-		list.m_DraggablePanelEx.m_prefebContentsName = "prefabWaitingRoomFriendListItem";
-		list.m_DraggablePanelEx.gameObject.AddComponent<UIPanel>().clipRange = new Vector4(0f, 0f, 300f, 400f);
-		UIGrid grid = Child("Grid", list.m_DraggablePanelEx.gameObject).AddComponent<UIGrid>();
+		DraggableList(list.m_DraggablePanelEx, "prefabWaitingRoomFriendListItem");
+	}
+
+	// A list of a row prefab in a panel that shows four rows, one under another.
+	private static void DraggableList(ZpUIDraggablePanelEx panel, string row)
+	{
+		panel.m_prefebContentsName = row;
+		panel.gameObject.AddComponent<UIPanel>().clipRange = new Vector4(0f, 0f, 300f, 400f);
+		UIGrid grid = Child("Grid", panel.gameObject).AddComponent<UIGrid>();
 		grid.arrangement = UIGrid.Arrangement.Vertical;
 		grid.cellHeight = 100f;
+	}
+
+	// The time attack's top ten: a row a record.
+	private static GameObject TimeAttackRecordRanking()
+	{
+		ZpWaitingRoom_TimeAttackRecordRanking ranking = PrefabBuilder.Fill(PrefabBuilder.New<ZpWaitingRoom_TimeAttackRecordRanking>("prefabTimeAttack_RecordRanking"));
+		DraggableList(ranking.m_DragPanel, "prefabTimeAttack_RecordRankingItem");
+		Button("CloseBtn", ranking.gameObject, ranking.gameObject, "PressButton_Close");
+		return ranking.gameObject;
+	}
+
+	// A time attack record's equipment (character, body, spoiler, wheel) and the vehicle's stats,
+	// as a pop-up.
+	private static GameObject TimeAttackUserEquipInfo()
+	{
+		ZpWaitingRoom_UserInfo info = PrefabBuilder.New<ZpWaitingRoom_UserInfo>("prefabTimeAttack_UserEquipInfo");
+		info.m_bPopup = true;
+		info.m_EquipItems = new ZpLobby_ProfileEquipment[4];
+		PrefabBuilder.Fill(info);
+		PrefabBuilder.Button(info.m_CloseBtn, info.gameObject, "PressButton_Close");
+		return info.gameObject;
+	}
+
+	// The emoticons to send (twelve buttons, each named by its index), in the waiting room and on
+	// the race result's podium, where its show button slides it in and out.
+	private static GameObject ChatEmoticon()
+	{
+		ZpGUIChatRoom emoticons = PrefabBuilder.New<ZpGUIChatRoom>("prefabChatEmoticon");
+		emoticons.m_ArrayButton = new ZpGUIChatButton[ZpGUIChatRoom.m_ArraySpriteNameWaitroom.Length];
+		PrefabBuilder.Fill(emoticons);
+		emoticons.m_TweenScale.AddComponent<BoxCollider>();
+		for (int i = 0; i < emoticons.m_ArrayButton.Length; i++)
+		{
+			emoticons.m_ArrayButton[i].name = i.ToString();
+			emoticons.m_ArrayButton[i].gameObject.AddComponent<BoxCollider>();
+		}
+		Tapped(emoticons.m_ShowChatBtn.gameObject, emoticons.gameObject, "OnClickEnable");
+		return emoticons.gameObject;
 	}
 
 	// A friend in the list: the photo, the name, the invite button and its waiting count.
@@ -189,6 +244,7 @@ public static partial class Scenes
 		ZpChattingSystem chat = PrefabBuilder.Fill(PrefabBuilder.New<ZpChattingSystem>("prefabChatting"));
 		Label("Label", chat.m_BtnSendMessage.gameObject);
 		PrefabBuilder.Button(chat.m_BtnSendMessage.gameObject, chat.gameObject, "PressButtonMacroSend");
+		Button("EmoticonBtn", chat.gameObject, chat.gameObject, "PressButton_Emoticon");
 		return chat.gameObject;
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using AldaRo;
 using UnityEngine;
 using Xunit;
 
@@ -101,6 +102,44 @@ namespace Game.Tests
                 ZpWaitingRoom_FriendList friends = ZpGlobals.SceneM.WaitingRoom.FriendList;
                 start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick", "m_BtnInvite OnClick" }, () => friends.GetGameFriendInviteListCount() == 1, 600);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSCnInviteFriendInGameRoom + " -> ", start.Log);
+            }
+        }
+
+        // The host of a friends' room sends an emoticon, which shows on the player's slot, asks for
+        // the friend list again, and makes the room public.
+        [Fact]
+        public void TheHostSendsAnEmoticonRefreshesTheFriendListAndMakesTheRoomPublic()
+        {
+            using (Start start = EnterRoom(false, ItemWithFriends))
+            {
+                ZpWaitingRoom_PlayerSlot self = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.SelfSlot;
+                start.Drive(new[] { "EmoticonBtn OnClick", "3 OnClick" }, () => self.Emoticon.spriteName == ZpGUIChatRoom.m_ArraySpriteNameWaitroom[3], 300);
+                Func<int> friendLists = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqFriendList + " -> ").Length;
+                int asked = friendLists();
+                start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick", "RefreshBtn OnClick" }, () => friendLists() == asked + 2, 600);
+                Assert.Equal(KMCreateMode.WITH_FRIEND, ZpGlobals.PlayerM.GetRoomData().m_CreateMode);
+                start.Drive(new[] { "m_PublicRoomBtn OnClick" }, () => ZpGlobals.PlayerM.GetRoomData().m_CreateMode == KMCreateMode.WITH_TOGETHER, 300);
+                Assert.DoesNotContain("Exception:", start.Log);
+            }
+        }
+
+        // In the time attack's room, the server's records fill the empty slots: a record's button
+        // shows its equipment, and the top ten button lists the records.
+        [Fact]
+        public void TheTimeAttackRoomShowsARecordsEquipmentAndTheTopTen()
+        {
+            using (Start start = EnterRoom(false, TimeAttack))
+            {
+                ZpWaitingRoom_PlayerEmptySlot ann = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.OtherSlot_Empty[0];
+                start.Drive(new string[0], () => ann.LabelName.text == "Ann", 300);
+                Func<ZpWaitingRoom_UserInfo> popup = () => UnityEngine.Object.FindObjectsOfType(typeof(ZpWaitingRoom_UserInfo)).Cast<ZpWaitingRoom_UserInfo>().FirstOrDefault(info => info.m_bPopup);
+                start.Drive(new[] { "OtherSlot_TimeAttack_Record OnClick" }, () => popup() != null, 300);
+                ZpWaitingRoom_UserInfo info = popup();
+                // Ann's body (the record's), not the player's.
+                Assert.EndsWith((string)ZpGlobals.s_ScriptItemDB.GetItemDB(20000100, KEY_ITEMDB.s_Icon.ToString()), info.m_EquipItems[(int)ZpLobby_ProfileEquipment.EquipmentType.BODY].m_TextureEquip.mainTexture.name);
+                start.Drive(new[] { "m_CloseBtn OnClick", "m_TimeAttackTop10Btn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>() != null, 600);
+                Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(ZpWaitingRoom_TimeAttackRecordRanking_ListItem)).Cast<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>(), row => row.m_LabelUserName.text == "Ann" && row.m_LabelRecordTime.text == ZpUtility.RecordTimeToString(95.5f));
+                Assert.DoesNotContain("Exception:", start.Log);
             }
         }
 
