@@ -124,7 +124,7 @@ public static partial class Scenes
 	}
 
 	// The race's reward pick: three cards, each with its box steps (closed, open, opening, the item);
-	// the pick and the OK count down by themselves.
+	// the pick and the OK count down by themselves; a second pick for stars or a coupon.
 	private static GameObject RewardGacha()
 	{
 		ZpGUIRaceResult_RewardGacha gacha = PrefabBuilder.New<ZpGUIRaceResult_RewardGacha>("prefebIngame_Materials");
@@ -140,6 +140,8 @@ public static partial class Scenes
 			card.button_collider = card.GetComponent<BoxCollider>();
 		}
 		Tapped(gacha.obj_OK_button, gacha.gameObject, "PressBUttonOKReward");
+		Tapped(gacha.obj_repick_button.gameObject, gacha.gameObject, "PressButtonRepickReward");
+		Tapped(gacha.obj_coupon_button, gacha.gameObject, "PressButton_UseCoupon");
 		return gacha.gameObject;
 	}
 

@@ -17,6 +17,7 @@ public static partial class Scenes
 		Prefab(s_VehiclePlayPath + "Bone" + ZpFactory.m_ConstDefaultBodyPartsIndex, PlayBone);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabGameUI", GameUI);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabIngame_Pause", PausePopup);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabControl_Option", ControlOption);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabRaceResult", RaceResult);
 		foreach (int face in ZpFactory.ms_ArrayFace_CHARACTER)
 		{
@@ -223,7 +224,7 @@ public static partial class Scenes
 		return go;
 	}
 
-	// The pause pop-up: continue (its close), race again and leave the race.
+	// The pause pop-up: continue (its close), race again, leave the race and the control options.
 	private static GameObject PausePopup()
 	{
 		ZpPauseGamePopup pause = PrefabBuilder.Fill(PrefabBuilder.New<ZpPauseGamePopup>("prefabIngame_Pause"));
@@ -231,6 +232,26 @@ public static partial class Scenes
 		PrefabBuilder.Button(Child("ContinueBtn", go), go, "PressButton_Close");
 		PrefabBuilder.Button(pause.m_btnRetry.gameObject, go, "PressButton_RetryRace");
 		PrefabBuilder.Button(pause.m_btnExit.gameObject, go, "PressButton_ExitRace");
+		PrefabBuilder.Button(pause.m_LabelControlOption.gameObject, go, "PressButton_ControlOption").name = "ControlOptionBtn";
+		return go;
+	}
+
+	// The control options in the race: the hand and the controls' layout, auto or manual handling
+	// with their sensitivities (as the lobby's options have them), confirm and close.
+	private static GameObject ControlOption()
+	{
+		ZpControlOptionPopup popup = PrefabBuilder.New<ZpControlOptionPopup>("prefabControl_Option");
+		GameObject go = popup.gameObject;
+		popup.m_ArraySensorDesc = new GameObject[4];
+		popup.m_ArrayLabelSensorDesc = new UILabel[4];
+		PrefabBuilder.Fill(popup, "m_ArrayCheckBoxLeftOrRight", "m_ArrayCheckBoxClassicOrNew", "m_ArrayCheckBoxSensor", "m_ArrayCheckBoxControlType", "m_ArrayCheckBoxSensitivity");
+		popup.m_ArrayCheckBoxLeftOrRight = Radios("Hander", go, go, "OnRadioButtonHanderL", "OnRadioButtonHanderR");
+		popup.m_ArrayCheckBoxClassicOrNew = Radios("UIType", go, go, "OnRadioButtonUITypeA", "OnRadioButtonUITypeB");
+		popup.m_ArrayCheckBoxControlType = Radios("ControlType", go, go, "OnRadioButtonAutoMode", "OnRadioButtonManualMode");
+		popup.m_ArrayCheckBoxSensor = Radios("Sensor", popup.m_GameObjectAutoSensitive, go, "OnRadioButtonSensorEasy", "OnRadioButtonSensorNormal", "OnRadioButtonSensorHard", "OnRadioButtonSensorMostHard");
+		popup.m_ArrayCheckBoxSensitivity = Radios("Sensitivity", popup.m_GameObjectManualSensitive, go, "OnRadioButtonSensor0", "OnRadioButtonSensor1", "OnRadioButtonSensor2", "OnRadioButtonSensor3", "OnRadioButtonSensor4");
+		Button("ConfirmBtn", go, go, "PressButton_Confirm");
+		Button("CloseBtn", go, go, "PressButton_Close");
 		return go;
 	}
 

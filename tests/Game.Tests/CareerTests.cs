@@ -38,6 +38,19 @@ namespace Game.Tests
             }
         }
 
+        // After the first card, the reward pick's second pick (for stars) asks the server, and the
+        // box is picked again.
+        [Fact]
+        public void CareerRewardPickPicksASecondCardForStars()
+        {
+            using (Start start = EnterCareer())
+            {
+                RaceToResult(start, "RewardCardArray1 OnClick", "obj_repick_button OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
         // The career result's retry asks the server for the stage again and runs the race anew.
         [Fact]
         public void CareerResultRetryRunsTheRaceAgain()
@@ -54,7 +67,7 @@ namespace Game.Tests
 
         // Stage 101's race from its window, driven to the goal (the physics stand-in moves no
         // kart, so the test moves it), through the reward pick to the career result.
-        private static ZpGUIRaceResult_CareerMode RaceToResult(Start start)
+        private static ZpGUIRaceResult_CareerMode RaceToResult(Start start, params string[] picks)
         {
             start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
             ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
@@ -66,7 +79,7 @@ namespace Game.Tests
                 EngineHost.Frame();
             }
             Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
-            start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+            start.Drive(picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
             return result();
         }
 

@@ -108,6 +108,20 @@ namespace Game.Tests
             }
         }
 
+        // The pause pop-up's control options: manual handling at the highest sensitivity, confirmed,
+        // is saved and handed to the player's kart.
+        [Fact]
+        public void PausedRaceControlOptionsSwitchToManualHandling()
+        {
+            using (StartTests.Start start = new StartTests.Start(true))
+            {
+                EnterRace(start, new[] { "Press OnClick" }, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_Personal_WithTogether" }, SolleNixMode.STANDALONE);
+                start.Drive(new[] { "m_PauseBtn OnClick", "ControlOptionBtn OnClick", "ControlType1 OnClick", "Sensitivity4 OnClick", "ConfirmBtn OnClick" }, () => PlayerPrefs.GetInt("_INGAME_CONTROL_TYPE_", 0) == 1, 600);
+                Assert.Equal(4, PlayerPrefs.GetInt("_INGAME_CONTROL_SENSITIVITY_", 2));
+                Assert.True((bool)typeof(ZpVehicleBase).GetField("m_bUseDynamicPhysicsForDrift", Private).GetValue(ZpGameGlobals.GetVehicleLOCAL()));
+            }
+        }
+
         // Driven along the road (the physics stand-in moves no kart, so the test moves it), the
         // player's laps count at the line and the last one is the goal: the player finishes first,
         // the computer drivers after it in their order, and the result shows the player's record
