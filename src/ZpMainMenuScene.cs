@@ -420,9 +420,9 @@ public class ZpMainMenuScene : MonoBehaviour
             }
         }
 
-        // When the network is in use but not ACTIVE, the mailbox is never shown. Offline play
-        // skips the network check.
-        if (null == MailBox || (ZpGlobals.UsingNetwork && ZpGlobals.Network.GetNetState() != ZpNetworkManager.NetState.ACTIVE))
+        // The mailbox is shown only when the network is in use and ACTIVE: offline nothing
+        // answers the post box.
+        if (null == MailBox || !ZpGlobals.UsingNetwork || ZpGlobals.Network.GetNetState() != ZpNetworkManager.NetState.ACTIVE)
 			return;
 
         MailBox.SetCamera(m_UICam.camera);

@@ -147,7 +147,8 @@ namespace Game.Tests
             }
         }
 
-        // Offline the post box has no path of its own: its tap loads nothing, and later taps work.
+        // Offline the post box has no path of its own: its tap loads nothing and asks for no
+        // posts, and later taps work.
         [Fact]
         public void OfflineThePostBoxTapLeavesLaterTapsWorking()
         {
@@ -156,6 +157,7 @@ namespace Game.Tests
                 start.Drive(new[] { "Press OnClick" }, StartTests.IsInLobby, 1200);
                 start.Drive(new[] { "PostBtn OnClick", "PostBtn OnClick", "m_obtGarageBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM, 300);
                 Assert.NotNull(ZpGlobals.SceneM.MainMenuScene.MailBox);
+                Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
