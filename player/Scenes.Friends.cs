@@ -46,14 +46,19 @@ public static partial class Scenes
 		}
 		PrefabBuilder.Button(Child("SendEnergyToAllBtn", dialog.m_gameFriends.m_root), dialog.m_gameFriends.gameObject, "PressButton_SendEnergyToAllFriends");
 
+		// The request tab's child tabs (received, sent), each with its list under its root, which
+		// shows while its check box is checked; the recommendations beside them.
 		ZpFriendTabMenu_RequestGameFriend requests = dialog.m_requestGameFriend;
 		string[] childTabs = { "ReceivedRequestsTab", "SentRequestsTab" };
 		for (int i = 0; i < childTabs.Length; i++)
 		{
-			ZpUITabMenuBase child = Child(childTabs[i] + "Menu", requests.gameObject).AddComponent<ZpUITabMenuBase>();
+			ZpUITabMenuBase child = Child(childTabs[i] + "Menu", requests.m_root).AddComponent<ZpUITabMenuBase>();
 			child.m_nTabMenuType = i;
 			child.m_strTabStateChangeListener = "OnRequestFriendsListTab";
 			child.m_checkBtn = Check(childTabs[i], requests.m_root, child.gameObject, "PressCheckButton_Tab", requests.transform);
+			child.m_root = Child("Root", child.gameObject);
+			child.gameObject.AddComponent<CheckedTabPage>();
+			requests.m_dpeContentsList_Controller.m_arrayDpeContents[i].transform.parent = child.m_root.transform;
 		}
 		requests.m_FriendsSearch.m_inputName.label = Label("Text", requests.m_FriendsSearch.m_inputName.gameObject);
 		requests.m_FriendsSearch.m_inputName.label.font = PrefabBuilder.Font();
@@ -156,5 +161,16 @@ public static partial class Scenes
 		box.functionName = function;
 		box.radioButtonRoot = group;
 		return box;
+	}
+}
+
+// A child tab's page, as its prefab shows it: the tab's root is shown while the tab's check box is
+// checked (the code checks a child tab, and shows and hides only the top tabs' roots).
+public class CheckedTabPage : MonoBehaviour
+{
+	void Update()
+	{
+		ZpUITabMenuBase tab = GetComponent<ZpUITabMenuBase>();
+		NGUITools.SetActiveSelf(tab.m_root, tab.m_checkBtn.isChecked);
 	}
 }

@@ -40,6 +40,12 @@ namespace Game.Tests
                 .Select(row => ((UILabel)row.GetType().GetField("m_labelNickName").GetValue(row)).text).ToArray();
         }
 
+        // Whether the received and the sent requests' lists are shown.
+        private static bool[] Shown(ZpFriendTabMenu_RequestGameFriend requests)
+        {
+            return new[] { requests.GetDragPanelEx(0).gameObject.activeInHierarchy, requests.GetDragPanelEx(1).gameObject.activeInHierarchy };
+        }
+
         private static int Requests(StartTests.Start start, C2SPacketEnum code)
         {
             return start.Log.Split(code + " -> ").Length - 1;
@@ -78,7 +84,7 @@ namespace Game.Tests
 
         // A received request is refused; a recommended player asked is a sent request, which is
         // cancelled; the request received again is accepted and joins the friends; a friend is
-        // removed.
+        // removed. Each child tab shows its own list alone.
         [Fact]
         public void RequestsAreRefusedSentCancelledAndAcceptedAndAFriendIsRemoved()
         {
@@ -88,10 +94,12 @@ namespace Game.Tests
                 start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(requests, 2).Length == 1, 300);
                 start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests).Length == 0, 300);
                 start.Drive(new[] { "SentRequestsTab OnClick", "RequestBtn OnClick", Confirm }, () => Names(requests, 1).SequenceEqual(new[] { "Dee" }) && Names(requests, 2).Length == 0, 300);
+                Assert.Equal(new[] { false, true }, Shown(requests));
                 start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests, 1).Length == 0, 300);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveRequestFriend + " -> ", start.Log);
                 start.Drive(new[] { "ReceivedRequestsTab OnClick", "m_objAcceptBtn OnClick", Confirm }, () => ZpGlobals.PlayerM.GetGameFriendInfo(2003) != null, 300);
                 Assert.Empty(Names(requests));
+                Assert.Equal(new[] { true, false }, Shown(requests));
                 Assert.Equal(2, Requests(start, C2SPacketEnum.CMD_PacketCSRqResponseFriend));
                 start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 3, 300);
                 start.Drive(new[] { "RemoveFriendBtn OnClick", Confirm }, () => Names(Dialog().m_gameFriends).Length == 2, 300);
