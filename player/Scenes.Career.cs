@@ -16,6 +16,7 @@ public static partial class Scenes
 			Prefab(zpPrefabLoadUtil.kPathGridContents + name, () => PrefabBuilder.Build<ZpCareerMode_WorldMapObjManager>(name));
 		}
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareer_StageWindow", StageWindow);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerModeResult", CareerResult);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefebIngame_Materials", RewardGacha);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorDialog", FavorDialog);
@@ -71,16 +72,10 @@ public static partial class Scenes
 
 		ZpCareerMode_MenuUI menu = Child("MenuUI", career).AddComponent<ZpCareerMode_MenuUI>();
 		menu.m_ArrayMenu = new ZpMoveMenuUI[] { Child("Menu", menu.gameObject).AddComponent<ZpMoveMenuUI>() };
-		menu.StageWindow = Child("StageWindow", menu.gameObject).AddComponent<ZpCareerMode_StageWindow>();
 		menu.CutScene = Child("CutScene", menu.gameObject).AddComponent<ZpCareerMode_CutScene>();
 		// The scene's own windows stay out of the global pop-up list (which moves a pop-up that
 		// overlaps another, and cannot move one under a parent).
-		menu.StageWindow.m_bAddPopupList = false;
 		menu.CutScene.m_bAddPopupList = false;
-		PrefabBuilder.Fill(menu.StageWindow);
-		// The start takes taps once the window has shown its missions (the window, hidden below the
-		// screen until a stage is picked, switches it on).
-		Tapped(menu.StageWindow.m_objStartBtn, menu.StageWindow.gameObject, "PressButton_Start").GetComponent<Collider>().enabled = false;
 		PrefabBuilder.Fill(menu.CutScene);
 		PrefabBuilder.Fill(menu);
 		mode.m_CareerUI = menu;
@@ -109,6 +104,19 @@ public static partial class Scenes
 		drag.m_fMaxViewCamSize = 1.5f;
 		mode.m_DragCam = drag;
 		career.SetActive(true);
+	}
+
+	// A stage's window over the map (under the map's menus, out of the global pop-up list, which
+	// moves a pop-up that overlaps another and cannot move one under a parent).
+	private static GameObject StageWindow()
+	{
+		ZpCareerMode_StageWindow window = PrefabBuilder.New<ZpCareerMode_StageWindow>("prefabCareer_StageWindow");
+		window.m_bAddPopupList = false;
+		PrefabBuilder.Fill(window);
+		// The start takes taps once the window has shown its missions (the window, hidden below the
+		// screen until then, switches it on).
+		Tapped(window.m_objStartBtn, window.gameObject, "PressButton_Start").GetComponent<Collider>().enabled = false;
+		return window.gameObject;
 	}
 
 	// The career race's result: the stage's missions and rank, the reward, and the buttons that race

@@ -8,8 +8,13 @@ using AldaRo;
 public class ZpCareerMode_MenuUI : MonoBehaviour
 {
 	public ZpMoveMenuUI[]				m_ArrayMenu		= new ZpMoveMenuUI[0];
-	public ZpCareerMode_StageWindow		StageWindow		= null;
 	public ZpCareerMode_CutScene		CutScene		= null;
+
+	/// <summary>
+	/// The stage window open over the map: each stage fills a fresh one from its prefab, which its
+	/// hide destroys.
+	/// </summary>
+	public ZpCareerMode_StageWindow		StageWindow				{ get; private set; }
 
 	public ZpCareerMode_FavorDialog		FavorWindow				{ get; set; }
 	public ZpPopupDialogBase			ForcedOpenStagePopup	{ get; private set; }
@@ -57,6 +62,11 @@ public class ZpCareerMode_MenuUI : MonoBehaviour
 	/// </summary>
 	public bool ShowStageWindow(bool _bShow, float _fDuration, float _fDelay = 0f, CareerStageInfo _CareerInfo = null)
 	{
+		if(_bShow && _CareerInfo != null)
+		{
+			GameObject objWindow = zpPrefabLoadUtil.PrefabLoad(gameObject, zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareer_StageWindow");
+			StageWindow = objWindow != null ? objWindow.GetComponent<ZpCareerMode_StageWindow>() : null;
+		}
 		if(StageWindow == null || (_bShow && _CareerInfo == null))
 			return false;
 

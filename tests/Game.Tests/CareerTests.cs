@@ -10,7 +10,8 @@ namespace Game.Tests
     public partial class StartTests
     {
         // The map loads its episodes' stages (asking for the friends' stages), and a stage button
-        // opens the stage window with the stage's missions.
+        // opens the stage window with the stage's missions; closed, the next stage's window shows
+        // its own three.
         [Fact]
         public void CareerMapOpensAStagesWindowWithItsMissions()
         {
@@ -18,6 +19,9 @@ namespace Game.Tests
             {
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerFriendsStageInfo, new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3);
                 Assert.Equal(101, ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber());
+                start.Drive(new[] { "btn_golobby_ OnClick", "StageBtn2 OnClick" }, () => ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber() == 102
+                    && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow != null && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow.IsPossibleActive(), 600);
+                Assert.Equal(3, Missions().Length);
             }
         }
 
@@ -183,7 +187,8 @@ namespace Game.Tests
         private static ZpCareerMode_StageMission[] Missions()
         {
             ZpCareerMode mode = ZpGlobals.SceneM.CareerMode;
-            return mode == null ? new ZpCareerMode_StageMission[0] : mode.m_CareerUI.StageWindow.GetComponentsInChildren<ZpCareerMode_StageMission>();
+            ZpCareerMode_StageWindow window = mode == null ? null : mode.m_CareerUI.StageWindow;
+            return window == null ? new ZpCareerMode_StageMission[0] : window.GetComponentsInChildren<ZpCareerMode_StageMission>();
         }
     }
 }
