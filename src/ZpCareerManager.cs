@@ -571,15 +571,14 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 	}
 
 	/// <summary>
-	/// Leaving the career map: the race end values are spent, and the next visit places the token
-	/// by the opened stages again.
+	/// The map has unloaded the race: the race end values are spent, and the next visit places the
+	/// token by the opened stages again. The stage to show next stays until the map shows it.
 	/// </summary>
 	public void InitValCareerRaceEnd()
 	{
 		m_nLastOpenEpisodStage	= 0;
 		m_bPlayingCareerGame	= false;
 		m_bPossibleOpenNewStage	= false;
-		m_nShowNextEpisodStage	= 0;
 	}
 
 	/// <summary>
@@ -610,9 +609,12 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 		}
 	}
 
+	/// <summary>
+	/// The result's next stage: the stage after the one played, whose window the map opens.
+	/// </summary>
 	public void SetShowNextEpisodStage()
 	{
-		m_nShowNextEpisodStage = GetEpisodStageWithIndex(LastOpenEpisod + 1, 1);
+		m_nShowNextEpisodStage = GetNextMainPathStage(m_nCurrentPlayEpisodStage);
 	}
 
 	public void ResetShowNextStage()			{ m_nShowNextEpisodStage = 0; }
@@ -630,6 +632,9 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 			return false;
 
 		ResetShowNextStage();
+		// The map's moves that lead here are over: the stage button takes the selection (as the
+		// favour stage's window is opened after its effect).
+		GetSetCareerMode.m_bPlayStageAnimation = false;
 		GetSetCareerMode.SendMessage("PressButton_ShowStageWindow", stageInfo.m_StageBtn.gameObject);
 		return true;
 	}

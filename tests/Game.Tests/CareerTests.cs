@@ -56,6 +56,20 @@ namespace Game.Tests
             }
         }
 
+        // The career result's next stage goes back to the map, which opens the window of the stage
+        // after the one played.
+        [Fact]
+        public void CareerResultNextStageOpensTheNextStagesWindow()
+        {
+            using (Start start = EnterCareer())
+            {
+                RaceToResult(start);
+                start.Drive(new[] { "m_ShowNextStageBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Missions().Length == 3, 1500);
+                Assert.Equal(102, ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber());
+                AssertNoException(start);
+            }
+        }
+
         // Stage 101's race from its window, driven to the goal (the physics stand-in moves no
         // kart, so the test moves it), through the reward pick to the career result.
         private static ZpGUIRaceResult_CareerMode RaceToResult(Start start)
