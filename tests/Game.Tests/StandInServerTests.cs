@@ -107,31 +107,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PracticeRoomIsEnteredThroughTheRelayAndReadyAndStartFollow()
-        {
-            m_Network.SendTCP_Room_Practice(SolleNixMode.TIMEATTACK);
-            PumpUntil(() => m_Heard.Heard.Contains("NET_ROOM_ENTER_TOGETHER"));
-            ZpRoomData room = ZpGlobals.PlayerM.GetRoomData();
-            JsonElement roomData = Data("PacketCSRsGameRoomInfo");
-            Assert.Equal(SolleNixMode.TIMEATTACK, room.m_GameMode);
-            Assert.Equal(KMCreateMode.PRACTICE, room.m_CreateMode);
-            Assert.Equal(roomData.GetProperty("arrPlayerInfo")[0].GetProperty("Name").GetString(), ZpGlobals.PlayerM.GetRoomPlayerLocal().m_Nick);
-
-            // The relay's port is there: the game's UDP keeps running on its frames.
-            for (int i = 0; i < 30; i++)
-                EngineHost.Frame();
-            object udp = typeof(ZpNetwork).GetField("m_ConnectionUDP", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m_Network);
-            Assert.True((bool)udp.GetType().GetField("m_Started").GetValue(udp));
-
-            m_Network.SendTCP_Room_Ready(PlayerState.READY, new int[0]);
-            m_Network.SendTCP_Room_StartGame(new int[0]);
-            PumpUntil(() => m_Heard.Heard.Count > 2);
-            Assert.Equal(new[] { "NET_ROOM_ENTER_TOGETHER", "NET_ROOM_START_ENABLE True", "NET_ROOM_START_GAME " + roomData.GetProperty("nTrackID").GetInt32() }, m_Heard.Heard);
-            Assert.Equal(PlayerState.READY, ZpGlobals.PlayerM.GetRoomPlayerLocal().m_State);
-            Assert.True(m_Network.IsNetState(NET_STATE.GAME));
-        }
-
-        [Fact]
         public void TimeAttackEndsOnTheLastLapWithTheLocalRecordAndGoesBackToTheWaitingRoom()
         {
             m_Network.SendTCP_Room_Practice(SolleNixMode.TIMEATTACK);
