@@ -9,7 +9,8 @@ public static partial class Scenes
 	{
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabProfile", Profile);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyMission", MissionDialog);
-		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabDailyMission_GridSlot", () => PrefabBuilder.Build<ZpMissionGridSlotItem>("PrefabDailyMission_GridSlot"));
+		foreach (string slot in new[] { "PrefabDailyMission_GridSlot", "PrefabWeeklyMission_GridSlot", "PrefabMonthlyMission_GridSlot" })
+			Prefab(zpPrefabLoadUtil.kPathGridContents + slot, () => PrefabBuilder.Build<ZpMissionGridSlotItem>(slot));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabAchievement", Achievement);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabAchievement_List", AchievementRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueDialog", LeagueDialog);

@@ -63,9 +63,12 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd:
 				{
-					// The stage played opens with the goals it completed.
+					// The stage played keeps the goals it completed, this race's with the earlier ones.
 					PacketCSRqCareerRaceEnd raceEnd = (PacketCSRqCareerRaceEnd)request;
-					((PacketCSRsCareerRaceEnd)reply).openStageInfo = new KMCareerStageInfo[] { new KMCareerStageInfo(raceEnd.stageNumber, raceEnd.Complete) };
+					KMCareerStageInfo stage = m_player.Stage(raceEnd.stageNumber);
+					for (int goal = 0; goal < stage.Complete.Length && goal < raceEnd.Complete.Length; ++goal)
+						stage.Complete[goal] |= raceEnd.Complete[goal];
+					((PacketCSRsCareerRaceEnd)reply).openStageInfo = new KMCareerStageInfo[] { stage };
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest:
@@ -80,19 +83,27 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods:
 			case C2SPacketEnum.CMD_PacketCSRqAcceptAllGameMoney:
 			case C2SPacketEnum.CMD_PacketCSRqAcceptAllCash:
+			case C2SPacketEnum.CMD_PacketCSRqAddFriend:
+			case C2SPacketEnum.CMD_PacketCSRqRemoveRequestFriend:
+			case C2SPacketEnum.CMD_PacketCSRqRemoveFriend:
 				ConverseFriends(requestCode, request, reply);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqRegistNickName:
+				m_player.Nickname = ((PacketCSRqRegistNickName)request).NickName;
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqSocialRankInfo:
+				// The rankings are renewed at the start of the next day.
+				((PacketCSRsSocialRankInfo)reply).NextRenewalTime = DateTime.Today.AddDays(1).Ticks;
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:
 				{
-					// The daily stages with their plays, as the episode map gives them, the stage
-					// bought with one play more.
-					KMDailyStageInfo[] daily = ((PacketCSRsCareerEpisodeMap)Build(C2SPacketEnum.CMD_PacketCSRsCareerEpisodeMap, null)).DailyStageList;
-					foreach (KMDailyStageInfo stage in daily)
+					// The daily stages with their plays, the stage bought with one play more.
+					foreach (KMDailyStageInfo stage in m_player.DailyStages)
 					{
 						if (stage.StageNumber == ((PacketCSRqBuyDailyStage)request).stageNumber)
 							stage.RemainCount++;
 					}
-					((PacketCSNtDailyStageInfo)Add(after, C2SPacketEnum.CMD_PacketCSNtDailyStageInfo, null)).DailyStage = daily;
+					((PacketCSNtDailyStageInfo)Add(after, C2SPacketEnum.CMD_PacketCSNtDailyStageInfo, null)).DailyStage = m_player.DailyStages.ToArray();
 				}
 				break;
 			}
@@ -161,7 +172,8 @@ namespace GameServer
 			return post != null && !POST_GOODS.ContainsKey(post.type) ? C2SPacketEnum.CMD_PacketCSNotiPostGetAttachmentItem : C2SPacketEnum.CMD_PacketCSNotiPostGetAttachmentGoods;
 		}
 
-		// The post's goods, added to the player's balance of them, or its item with a new uid.
+		// The post leaves the post box: its goods join the player's balance of them, or its item the
+		// inventory with a new uid.
 		private void TakeAttachment(object notice, long postUid)
 		{
 			KMPost post = Post(postUid);
@@ -169,26 +181,27 @@ namespace GameServer
 			if (post == null)
 			{
 				SetRetCode(notice, ClientErrorMessage.POST_NOT_EXIST_POST);
+				return;
 			}
-			else if (goods != null)
+			m_player.Posts.Remove(post);
+			if (goods != null)
 			{
 				KMGoodsType goodsType = POST_GOODS[post.type];
+				m_player.Add(goodsType, post.quantity);
 				goods.goodsType = (byte)goodsType;
-				goods.totalAmount = post.quantity + (goodsType == KMGoodsType.ENERGY ? m_user.energy : goodsType == KMGoodsType.GAMEMONEY ? m_user.silver : m_user.gold);
+				goods.totalAmount = m_player.Balance(goodsType);
 			}
 			else
 			{
-				KMUserItem item = ((PacketCSNotiPostGetAttachmentItem)notice).item;
-				item.itemUid = NewItemUid();
-				item.itemId = post.itemID;
+				KMUserItem item = m_player.AddItem(post.itemID, 1);
 				item.Quantity = (short)post.quantity;
+				((PacketCSNotiPostGetAttachmentItem)notice).item = item;
 			}
 		}
 
 		private KMPost Post(long postUid)
 		{
-			PacketCSRsLoadPostBox box = (PacketCSRsLoadPostBox)Build(C2SPacketEnum.CMD_PacketCSRsLoadPostBox, null);
-			return Array.Find(box.posts, post => post.postUid == postUid);
+			return m_player.Posts.Find(post => post.postUid == postUid);
 		}
 	}
 }

@@ -1,8 +1,10 @@
-// Stand-in for the game's server: the friends and post box replies that carry more than the data
-// file gives. A search finds the player of that nickname among those the file names; the friends
-// and request counts are the file's lists, one more friend after a request is accepted; a friend
-// sent energy can be sent energy again a day later; taking all gold or star posts takes each post
-// of that kind that the file holds.
+// Stand-in for the game's server: the friends and post box replies, from the run's player
+// (PlayerState.cs). A search finds the player of that nickname among the friends, the requests and
+// the recommendations; a request refused leaves, one accepted joins the friends; a recommended
+// player asked is a sent request, which a cancel takes back to the recommendations; a friend
+// removed leaves the friends; all stays so for the run. A friend sent energy can be sent energy
+// again a day later; taking all gold or star posts takes each post of that kind, its goods added
+// to the player's.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,23 +16,59 @@ namespace GameServer
 	{
 		private void ConverseFriends(C2SPacketEnum requestCode, object request, object reply)
 		{
-			KMSocialProfile[] friends = ((PacketCSRsFriendList)Build(C2SPacketEnum.CMD_PacketCSRsFriendList, null)).socialInfoList;
-			KMSocialProfile[] requests = ((PacketCSRsFriendRequestList)Build(C2SPacketEnum.CMD_PacketCSRsFriendRequestList, null)).socialInfoList;
 			switch (requestCode)
 			{
 			case C2SPacketEnum.CMD_PacketCSRqFriendListInfo:
-				((PacketCSRsFriendListInfo)reply).FriendCount = (byte)friends.Length;
-				((PacketCSRsFriendListInfo)reply).RequestCount = (byte)requests.Length;
+				((PacketCSRsFriendListInfo)reply).FriendCount = (byte)m_player.Friends.Count;
+				((PacketCSRsFriendListInfo)reply).RequestCount = (byte)m_player.Received.Count;
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqResponseFriend:
-				((PacketCSRsResponseFriend)reply).FriendCount = friends.Length + (((PacketCSRqResponseFriend)request).IsAccept ? 1 : 0);
+				{
+					PacketCSRqResponseFriend response = (PacketCSRqResponseFriend)request;
+					KMSocialProfile asking = m_player.Received.Find(profile => profile.UserUID == response.friendUID);
+					if (asking == null)
+					{
+						SetRetCode(reply, ClientErrorMessage.SOCIAL_FRIEND_NOT_RECV_REQUEST_FAIL);
+						break;
+					}
+					m_player.Received.Remove(asking);
+					if (response.IsAccept)
+						m_player.Friends.Add(asking);
+					((PacketCSRsResponseFriend)reply).FriendCount = m_player.Friends.Count;
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqAddFriend:
+				{
+					long friendUid = ((PacketCSRqAddFriend)request).friendUID;
+					KMRecommendPlayerInfo player = m_player.Recommended.Find(recommended => recommended.UserUID == friendUid);
+					if (player == null)
+					{
+						SetRetCode(reply, ClientErrorMessage.SOCIAL_NOT_FOUND_USER);
+						break;
+					}
+					m_player.Recommended.Remove(player);
+					m_player.Sent.Add(new KMSocialProfile { UserUID = player.UserUID, name = player.Nickname, level = player.Level });
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqRemoveRequestFriend:
+				{
+					long friendUid = ((PacketCSRqRemoveRequestFriend)request).friendUID;
+					KMSocialProfile asked = m_player.Sent.Find(profile => profile.UserUID == friendUid);
+					if (asked == null)
+						break;
+					m_player.Sent.Remove(asked);
+					m_player.Recommended.Add(new KMRecommendPlayerInfo { UserUID = asked.UserUID, Nickname = asked.name, Level = asked.level });
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqRemoveFriend:
+				m_player.Friends.RemoveAll(profile => profile.UserUID == ((PacketCSRqRemoveFriend)request).friendUID);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqSearchFriend:
 				{
 					string nickName = ((PacketCSRqSearchFriend)request).NickName;
 					KMSocialUserInfo user = ((PacketCSRsSearchFriend)reply).socialInfo.SocialUserInfo;
-					KMSocialProfile found = friends.Concat(requests).FirstOrDefault(profile => profile.name == nickName);
-					KMRecommendPlayerInfo recommended = Array.Find(((PacketCSRsRecommendFriendList)Build(C2SPacketEnum.CMD_PacketCSRsRecommendFriendList, null)).RecommendFriendArray, player => player.Nickname == nickName);
+					KMSocialProfile found = m_player.Friends.Concat(m_player.Received).Concat(m_player.Sent).FirstOrDefault(profile => profile.name == nickName);
+					KMRecommendPlayerInfo recommended = m_player.Recommended.Find(player => player.Nickname == nickName);
 					if (found != null)
 					{
 						user.UserUID = found.UserUID;
@@ -57,17 +95,24 @@ namespace GameServer
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqAcceptAllGameMoney:
-				((PacketCSRsAcceptAllGameMoney)reply).RemovePostUIDArray = Posts(KMPostType.GOLD).Select(post => post.postUid).ToArray();
+				((PacketCSRsAcceptAllGameMoney)reply).RemovePostUIDArray = TakeAll(KMPostType.GOLD);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqAcceptAllCash:
-				((PacketCSRsAcceptAllCash)reply).RemovePostUIDArray = Posts(KMPostType.STAR).Select(post => post.postUid).ToArray();
+				((PacketCSRsAcceptAllCash)reply).RemovePostUIDArray = TakeAll(KMPostType.STAR);
 				break;
 			}
 		}
 
-		private IEnumerable<KMPost> Posts(KMPostType type)
+		// Each post of the kind leaves the post box, its goods added to the player's; their uids.
+		private long[] TakeAll(KMPostType type)
 		{
-			return ((PacketCSRsLoadPostBox)Build(C2SPacketEnum.CMD_PacketCSRsLoadPostBox, null)).posts.Where(post => post.type == (byte)type);
+			List<KMPost> posts = m_player.Posts.FindAll(post => post.type == (byte)type);
+			foreach (KMPost post in posts)
+			{
+				m_player.Add(POST_GOODS[post.type], post.quantity);
+				m_player.Posts.Remove(post);
+			}
+			return posts.Select(post => post.postUid).ToArray();
 		}
 	}
 }

@@ -18,9 +18,9 @@ namespace GameServer
 				m_restored = true;
 			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest && m_restored)
 				SetRetCode(reply, ClientErrorMessage.ERROR_NORMAL);
-			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer && m_player.Apply(new PacketCSNtSeason1User()))
+			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer && m_player.Data.Apply(new PacketCSNtSeason1User()))
 				Add(after, C2SPacketEnum.CMD_PacketCSNtSeason1User, null);
-			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqNewRequestCheck && m_player.Apply(new PacketCSNtAnnouncement()))
+			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqNewRequestCheck && m_player.Data.Apply(new PacketCSNtAnnouncement()))
 				Add(after, C2SPacketEnum.CMD_PacketCSNtAnnouncement, null);
 		}
 	}

@@ -1,9 +1,10 @@
 // Stand-in for the game's server (a game's server is not rebuilt): it listens on 127.0.0.1 and
 // answers each request of the client with its reply packet (Responder.cs), framed both ways as the
 // client's TCPClientSocket frames them, with the game's own C2SPacketCoder, C2SPacketHeader, CRC and
-// cipher. It logs each request and reply code to standard output. The player it answers about is
-// the data file Player.json beside it (PlayerData.cs). The same port number on UDP is the race's
-// relay: it answers the client's relay ping.
+// cipher. It logs each request and reply code to standard output. The player it answers about
+// starts as the data file Player.json beside it gives it (PlayerData.cs) and is kept for the run,
+// shared by the connections (PlayerState.cs). The same port number on UDP is the race's relay: it
+// answers the client's relay ping.
 //
 // Start: dotnet run --project stubs/GameServer [-- port [data files...]]   (port 9000 when none is
 // given; each data file named after the port lays its sections over Player.json's, see PlayerData)
@@ -40,12 +41,12 @@ namespace GameServer
 
 	/// <summary>
 	/// Accepts the client's connections (the login step and the game server are both this one) and
-	/// serves each on its own thread until it closes.
+	/// serves each on its own thread until it closes, all about the one player of the run.
 	/// </summary>
 	public sealed class Server
 	{
 		private readonly int m_port;
-		private readonly PlayerData m_player;
+		private readonly PlayerState m_player;
 		private TcpListener m_listener;
 		private UdpClient m_relay;
 		private readonly List<TcpClient> m_clients = new List<TcpClient>();
@@ -53,7 +54,7 @@ namespace GameServer
 		public Server(int port, params string[] overlays)
 		{
 			m_port = port;
-			m_player = new PlayerData(PlayerData.DefaultPath, overlays);
+			m_player = new PlayerState(new PlayerData(PlayerData.DefaultPath, overlays));
 		}
 
 		public void Start()

@@ -4,9 +4,12 @@
 // names. A packet takes the fields that the data file gives its class, then the request's fields
 // echoed where the packet has a field of the same name, ClientErrorMessage.ERROR_NORMAL (what the
 // client takes as success) in retCode, resultCode and Result, itself as the game-server and relay
-// address, and empty strings, arrays and records elsewhere (Fill). The packets that follow a reply
-// (room, race, career, post) are in Conversation.cs. Within a connection it keeps only the room it
-// put the player in; nothing is stored between runs, and purchases stay unpaid.
+// address, and empty strings, arrays and records elsewhere (Fill). The player is the run's
+// (PlayerState.cs): a reply that carries a part of it carries it as it stands, and the requests that
+// change it (Purchases.cs, Friends.cs) change it; each balance that a request changed goes back in
+// the reply's own field for it, else in its notice after the reply (Report). The packets that
+// follow a reply (room, race, career, post) are in Conversation.cs. Within a connection it keeps
+// the room it put the player in; nothing is stored between runs, and purchases stay unpaid.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -31,24 +34,37 @@ namespace GameServer
 		// The fields that tell whether a reply succeeded.
 		private static readonly string[] SUCCESS_FIELDS = { "retCode", "resultCode", "Result" };
 
-		// A reply's remaining balance, by the user info's field it reports (the client reads
+		// A reply's field that reports a balance, by the goods it counts (the client reads
 		// remainRara as its silver).
-		private static readonly Dictionary<string, string> BALANCES = new Dictionary<string, string>
+		private static readonly Dictionary<string, KMGoodsType> REPORTED = new Dictionary<string, KMGoodsType>
 		{
-			{ "remainSilver", "silver" }, { "remainRara", "silver" }, { "remainGold", "gold" },
+			{ "remainSilver", KMGoodsType.GAMEMONEY }, { "remainRara", KMGoodsType.GAMEMONEY }, { "remainGold", KMGoodsType.CASH },
+			{ "currentMagicPoint", KMGoodsType.MAGICPOINT },
+		};
+
+		// A reply's field that reports the balance of the goods that another of its fields names.
+		private static readonly Dictionary<string, string> REPORTED_BY_TYPE = new Dictionary<string, string>
+		{
+			{ "remainMoney", "cashType" }, { "totalAmount", "goodsType" },
+		};
+
+		// The notice that tells a balance the reply does not report, and its field.
+		private static readonly Dictionary<KMGoodsType, KeyValuePair<C2SPacketEnum, string>> NOTICES = new Dictionary<KMGoodsType, KeyValuePair<C2SPacketEnum, string>>
+		{
+			{ KMGoodsType.GAMEMONEY, new KeyValuePair<C2SPacketEnum, string>(C2SPacketEnum.CMD_PacketCSSnUserGold, "gold") },
+			{ KMGoodsType.CASH, new KeyValuePair<C2SPacketEnum, string>(C2SPacketEnum.CMD_PacketCSSnUserStar, "star") },
+			{ KMGoodsType.MAGICPOINT, new KeyValuePair<C2SPacketEnum, string>(C2SPacketEnum.CMD_PacketCSSnUserMagicPoint, "magicPoint") },
+			{ KMGoodsType.ENERGY, new KeyValuePair<C2SPacketEnum, string>(C2SPacketEnum.CMD_PacketCSSnUserFlower, "flower") },
+			{ KMGoodsType.PREMIUMPOINT, new KeyValuePair<C2SPacketEnum, string>(C2SPacketEnum.CMD_PacketCSNtUserPremiumPoint, "PremiumPoint") },
 		};
 
 		private readonly int m_port;
-		private readonly PlayerData m_player;
-		private readonly KMUserInfo m_user;
-		private long m_lastItemUid;
+		private readonly PlayerState m_player;
 
-		public Responder(int port, PlayerData player)
+		public Responder(int port, PlayerState player)
 		{
 			m_port = port;
 			m_player = player;
-			m_user = player.Read<PacketCSRsUserInfo>().userInfo;
-			m_lastItemUid = player.LastItemUid();
 		}
 
 		/// <summary>
@@ -56,6 +72,12 @@ namespace GameServer
 		/// alone); none for a code that has no reply code.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Answer(int code, object request)
+		{
+			lock (m_player)
+				return AnswerNow(code, request);
+		}
+
+		private List<KeyValuePair<int, object>> AnswerNow(int code, object request)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			List<KeyValuePair<int, object>> after = new List<KeyValuePair<int, object>>();
@@ -69,6 +91,7 @@ namespace GameServer
 			}
 
 			object reply = Build(replyCode, request);
+			Dictionary<KMGoodsType, int> balances = m_player.Balances();
 			switch (requestCode)
 			{
 			case C2SPacketEnum.CMD_PacketCSRqUserInventory:
@@ -78,20 +101,6 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqPostGetAttachment:
 				TakeAttachment(reply, ((PacketCSRqPostGetAttachment)request).postUid);
-				break;
-			case C2SPacketEnum.CMD_PacketCSRqBuyEnterTicket:
-				// The tickets and the silver left (the file's) come before the reply, which shows
-				// them; a recommended item's buy tells its silver left the same way.
-				Add(replies, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null);
-				Add(replies, C2SPacketEnum.CMD_PacketCSSnUserGold, null);
-				break;
-			case C2SPacketEnum.CMD_PacketCSRqBuyRecommandItem:
-				Add(replies, C2SPacketEnum.CMD_PacketCSSnUserGold, null);
-				break;
-			case C2SPacketEnum.CMD_PacketCSRqBuyItemSilver:
-			case C2SPacketEnum.CMD_PacketCSRqBuyItemGold:
-			case C2SPacketEnum.CMD_PacketCSRqBuyPeriodItem:
-				AddBoughtItem(reply, request);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqInAppPurchaseVerify:
 			case C2SPacketEnum.CMD_PacketCSRqInAppGiftPurchaseVerify:
@@ -105,13 +114,15 @@ namespace GameServer
 				Console.WriteLine(code + " " + requestCode + " refused: purchases stay unpaid");
 				break;
 			default:
-				Converse(requestCode, request, reply, after);
+				if (!Purchase(requestCode, request, reply, replies, after))
+					Converse(requestCode, request, reply, after);
 				break;
 			}
 
+			string changes = Report(reply, balances, after);
 			replies.Add(new KeyValuePair<int, object>((int)replyCode, reply));
 			replies.AddRange(after);
-			Log(code, replies);
+			Log(code, replies, changes);
 			return replies;
 		}
 
@@ -142,6 +153,7 @@ namespace GameServer
 			if (decoder == null)
 				return null;
 			object packet = Activator.CreateInstance(decoder.ReturnType);
+			m_player.Data.Apply(packet);
 			m_player.Apply(packet);
 			Fill(packet, request, 0);
 			return packet;
@@ -157,8 +169,7 @@ namespace GameServer
 		// Public fields of a packet or of a record in it. A field that the request has, under the same
 		// name whatever the case or under the end of the packet's name (targetItemUid / itemUid), and
 		// of the same type, is echoed. Else, where the data file gave no value: success for retCode,
-		// resultCode and Result, the player's balance for a remain... field (BALANCES), this server
-		// for a ...ServerIp and a ...Port, and a value that encodes (other numbers stay 0); records
+		// resultCode and Result, this server for a ...ServerIp and a ...Port, and a value that encodes (other numbers stay 0); records
 		// and arrays of records from the file are filled the same way. Arrays of numbers that a reply
 		// indexes alongside an echoed array come back as long as it, retCode arrays as successes.
 		private void Fill(object packet, object request, int depth)
@@ -170,7 +181,6 @@ namespace GameServer
 				Type type = field.FieldType;
 				object value = field.GetValue(packet);
 				object echoed = Echoed(field, request);
-				string balance;
 
 				if (echoed != null)
 				{
@@ -186,8 +196,6 @@ namespace GameServer
 						field.SetValue(packet, Convert.ChangeType((int)ClientErrorMessage.ERROR_NORMAL, type));
 					else if (type == typeof(int) && field.Name.EndsWith("Port", StringComparison.Ordinal))
 						field.SetValue(packet, m_port);
-					else if (m_user != null && BALANCES.TryGetValue(field.Name, out balance))
-						field.SetValue(packet, typeof(KMUserInfo).GetField(balance).GetValue(m_user));
 				}
 				else if (value is Array)
 				{
@@ -242,34 +250,54 @@ namespace GameServer
 			return null;
 		}
 
+		// The packet's success field (retCode, resultCode or Result) set to the code.
 		private static void SetRetCode(object packet, ClientErrorMessage code)
 		{
-			FieldInfo retCode = packet.GetType().GetField("retCode");
-			if (retCode != null)
-				retCode.SetValue(packet, Convert.ChangeType((int)code, retCode.FieldType));
+			foreach (string name in SUCCESS_FIELDS)
+			{
+				FieldInfo field = packet.GetType().GetField(name);
+				if (field != null)
+				{
+					field.SetValue(packet, Convert.ChangeType((int)code, field.FieldType));
+					return;
+				}
+			}
 		}
 
-		private long NewItemUid()
+		// Each balance goes in the reply's field that reports it; one that the request changed and
+		// the reply does not report goes in its notice after the reply. Gives the changes, for the log.
+		private string Report(object reply, Dictionary<KMGoodsType, int> before, List<KeyValuePair<int, object>> after)
 		{
-			return ++m_lastItemUid;
+			List<KMGoodsType> reported = new List<KMGoodsType>();
+			KMGoodsType goods;
+			foreach (FieldInfo field in reply == null ? new FieldInfo[0] : reply.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			{
+				string typeField;
+				if (REPORTED_BY_TYPE.TryGetValue(field.Name, out typeField))
+					goods = (KMGoodsType)Convert.ToInt32(reply.GetType().GetField(typeField).GetValue(reply));
+				else if (!REPORTED.TryGetValue(field.Name, out goods))
+					continue;
+				field.SetValue(reply, Convert.ChangeType(m_player.Balance(goods), field.FieldType));
+				reported.Add(goods);
+			}
+			string changes = string.Empty;
+			foreach (KeyValuePair<KMGoodsType, int> balance in before)
+			{
+				if (m_player.Balance(balance.Key) == balance.Value)
+					continue;
+				changes += " (" + balance.Key + " " + balance.Value + " -> " + m_player.Balance(balance.Key) + ")";
+				if (reported.Contains(balance.Key))
+					continue;
+				object notice = Add(after, NOTICES[balance.Key].Key, null);
+				FieldInfo field = notice.GetType().GetField(NOTICES[balance.Key].Value);
+				field.SetValue(notice, Convert.ChangeType(m_player.Balance(balance.Key), field.FieldType));
+			}
+			return changes;
 		}
 
-		// A purchase of one item by its id: the item bought, with a new uid, unless the file names
-		// the reply's items.
-		private void AddBoughtItem(object reply, object request)
-		{
-			FieldInfo items = reply.GetType().GetField("items");
-			if (((Array)items.GetValue(reply)).Length > 0)
-				return;
-			KMBuyItemInfo item = new KMBuyItemInfo();
-			Fill(item, request, 1);
-			item.itemUID = NewItemUid();
-			item.itemID = (int)request.GetType().GetField("buyItemID").GetValue(request);
-			items.SetValue(reply, new KMBuyItemInfo[] { item });
-		}
-
-		// Each packet's code, the rows of its lists and its success field, after the request's code.
-		private static void Log(int code, List<KeyValuePair<int, object>> replies)
+		// Each packet's code, the rows of its lists and its success field, after the request's code,
+		// then the balances changed.
+		private static void Log(int code, List<KeyValuePair<int, object>> replies, string changes)
 		{
 			string log = code + " " + (C2SPacketEnum)code + " ->";
 			foreach (KeyValuePair<int, object> sent in replies)
@@ -286,7 +314,7 @@ namespace GameServer
 						log += " " + field.Name + " " + field.GetValue(sent.Value);
 				}
 			}
-			Console.WriteLine(log);
+			Console.WriteLine(log + changes);
 		}
 	}
 }

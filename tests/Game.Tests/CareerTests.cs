@@ -70,16 +70,18 @@ namespace Game.Tests
             return result();
         }
 
-        // The next stage's lock button offers it for gold; yes opens it, the token walks its path
-        // there, and its window opens.
+        // The next stage's lock button offers it for gold; yes opens it for the const table's price
+        // (CareerGoldOpenPrice: 30 stars), the token walks its path there, and its window opens.
         [Fact]
         public void CareerLockedStageOpensForGold()
         {
             using (Start start = EnterCareer())
             {
+                int stars = ZpGlobals.PlayerM.CashStar;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "StageLockBtn3 OnClick", "ZpMessageBox Press_Comfirm" },
                     () => ZpCareerManager.instance.LastOpenEpisodStage == 103 && ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == 103);
                 start.Drive(new[] { "StageBtn3 OnClick" }, () => Missions().Length == 3, 600);
+                Assert.Equal(stars - 30, ZpGlobals.PlayerM.CashStar);
                 Assert.Equal(iTweenPath.GetPath("stage_103")[1], ZpGlobals.SceneM.CareerMode.m_Player.transform.position);
             }
         }

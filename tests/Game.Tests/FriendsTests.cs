@@ -55,7 +55,7 @@ namespace Game.Tests
                 start.Drive(new[] { "SortByName OnClick" }, () => Names(Dialog().m_gameFriends).SequenceEqual(new[] { "Bo", "Ann" }), 60);
                 start.Drive(new[] { "InviteFriendsTab OnClick" }, () => Dialog().m_inviteSocialFriends.IsInitializeTab(), 60);
                 start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(Dialog().m_requestGameFriend, 2).Length == 1, 300);
-                Assert.Equal(new[] { "Cy" }, Names(Dialog().m_requestGameFriend));
+                Assert.Equal(new[] { "Cy", "Gil" }, Names(Dialog().m_requestGameFriend));
                 Assert.Equal(new[] { "Dee" }, Names(Dialog().m_requestGameFriend, 2));
                 Assert.DoesNotContain("Exception", start.Log);
             }
@@ -76,26 +76,32 @@ namespace Game.Tests
             }
         }
 
-        // A received request is refused; a recommended player asked is a sent request, which is
-        // cancelled; the request received again is accepted and joins the friends; a friend is
-        // removed.
+        // A received request (Cy's) is refused and stays refused, the other (Gil's) is accepted and
+        // joins the friends; a recommended player asked is a sent request, which is cancelled; a
+        // friend is removed and stays removed when the list is opened again.
         [Fact]
-        public void RequestsAreRefusedSentCancelledAndAcceptedAndAFriendIsRemoved()
+        public void RequestsAreRefusedAcceptedSentAndCancelledAndAFriendIsRemoved()
         {
             using (StartTests.Start start = OpenFriends())
             {
                 ZpFriendTabMenu_RequestGameFriend requests = Dialog().m_requestGameFriend;
                 start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(requests, 2).Length == 1, 300);
-                start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests).Length == 0, 300);
+                start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests).SequenceEqual(new[] { "Gil" }), 300);
+                start.Drive(new[] { "m_objAcceptBtn OnClick", Confirm }, () => ZpGlobals.PlayerM.GetGameFriendInfo(2006) != null, 300);
+                Assert.Empty(Names(requests));
+                Assert.Equal(2, Requests(start, C2SPacketEnum.CMD_PacketCSRqResponseFriend));
                 start.Drive(new[] { "SentRequestsTab OnClick", "RequestBtn OnClick", Confirm }, () => Names(requests, 1).SequenceEqual(new[] { "Dee" }) && Names(requests, 2).Length == 0, 300);
                 start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests, 1).Length == 0, 300);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveRequestFriend + " -> ", start.Log);
-                start.Drive(new[] { "ReceivedRequestsTab OnClick", "m_objAcceptBtn OnClick", Confirm }, () => ZpGlobals.PlayerM.GetGameFriendInfo(2003) != null, 300);
+                start.Drive(new[] { "ReceivedRequestsTab OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendRequestList) == 2, 300);
                 Assert.Empty(Names(requests));
-                Assert.Equal(2, Requests(start, C2SPacketEnum.CMD_PacketCSRqResponseFriend));
                 start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 3, 300);
-                start.Drive(new[] { "RemoveFriendBtn OnClick", Confirm }, () => Names(Dialog().m_gameFriends).Length == 2, 300);
+                string[] friends = null;
+                start.Drive(new[] { "RemoveFriendBtn OnClick", Confirm }, () => (friends = Names(Dialog().m_gameFriends)).Length == 2, 300);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveFriend + " -> ", start.Log);
+                int lists = Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendList);
+                start.Drive(new[] { "RequestFriendsTab OnClick", "GameFriendsTab OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendList) > lists, 300);
+                start.Drive(new string[0], () => Names(Dialog().m_gameFriends).SequenceEqual(friends), 300);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -160,7 +166,8 @@ namespace Game.Tests
         }
 
         // The post box opens on its energy post; taking it raises the energy counter and offers
-        // energy back to its sender; the item tab's post is taken, then all the gold tab's.
+        // energy back to its sender; the item tab's post is taken and its item joins the
+        // inventory, then all the gold tab's, whose silver (1,000) the counter shows.
         [Fact]
         public void PostBoxTakesAPostAndAllPostsOfATab()
         {
@@ -172,9 +179,12 @@ namespace Game.Tests
                 Assert.Equal(energy + 1, ZpGlobals.PlayerM.Energy);
                 start.Drive(new string[0], () => ZpTaskBar.TaskBar().LabelEnergyHaveCount.text.StartsWith(energy + 1 + "/"), 120);
                 start.Drive(new[] { Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001), 300);
+                int wheels = StartTests.Held(20600100), silver = ZpGlobals.PlayerM.GameMoneyGold;
                 start.Drive(new[] { "ItemPostTab OnClick", "TakePostBtn OnClick" }, () => ZpPostDataManager.GetRestPostList().Count == 2, 300);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSNotiPostGetAttachmentItem.ToString(), start.Log);
-                start.Drive(new[] { "GoldPostTab OnClick", "btn_AllAccept OnClick" }, () => ZpPostDataManager.GetRestPostList().Count == 1, 300);
+                Assert.Equal(wheels + 1, StartTests.Held(20600100));
+                start.Drive(new[] { "GoldPostTab OnClick", "btn_AllAccept OnClick" }, () => ZpPostDataManager.GetRestPostList().Count == 1 && ZpGlobals.PlayerM.GameMoneyGold == silver + 1000, 300);
+                start.Drive(new string[0], () => ZpTaskBar.TaskBar().LabelSilver.text == ZpUIHelper.GetValueToCommaNumber(silver + 1000), 120);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }

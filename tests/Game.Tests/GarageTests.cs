@@ -36,26 +36,36 @@ namespace Game.Tests
             }
         }
 
-        // The shown part's upgrade, confirmed in its box, raises its level when the reply comes.
+        // The shown part's upgrade (the spoiler tapped in its grid), confirmed in its box, raises
+        // its level when the reply comes, for its level's price (cs_PartsUpgradePrice: 200).
         [Fact]
         public void GarageUpgradesTheShownPartsLevel()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 ZpGarage_InfoVehicle_UpgradeInfo upgrade = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_upgradeInfo;
+                start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
+                start.Drive(new[] { "CheckBoxItem OnClick" }, () => ZpGlobals.s_ScriptInventoryM.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradeItem, new[] { "UpgradeGameMoneyBtn OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => Item(1).upgradeLevel == 2 && upgrade.IsEndUpgradeEffect && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                    () => Item(8).upgradeLevel == 2 && upgrade.IsEndUpgradeEffect && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                Assert.Equal(20300100, Item(8).itemId);
+                Assert.Equal(silver - 200, ZpGlobals.PlayerM.GameMoneyGold);
             }
         }
 
-        // The shown part is enhanced with the material chosen in the enhance pop-up, which it takes.
+        // The shown part is enhanced with the material chosen in the enhance pop-up, which it takes:
+        // the material's parts exp (200) covers the next level's need (cs_PartsUpgrade: 200), at
+        // the level's gold param (10) a point of exp.
         [Fact]
         public void GarageEnhancesTheShownPartWithTheChosenMaterial()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqItemEnhance, new[] { "m_btnUpgradePopup OnClick", "prefabEnhance_ConsumeItem OnClick", "mEnhanceButton OnClick", "ComfirmButton OnClick" },
                     () => Item(1).upgradeLevel == 2 && Item(7) == null && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                start.Drive(new string[0], () => ZpGlobals.PlayerM.GameMoneyGold == silver - 2000, 60);
             }
         }
 
@@ -69,62 +79,71 @@ namespace Game.Tests
                 Job(start, C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick", "ComfirmButton OnClick" },
                     () => wheel.isOpenSkill && !ZpGlobals.GlobalGUI.m_Collider.enabled);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold, new[] { "m_btnSkillUpgradePopup OnClick", "PayGameMoneyBtn OnClick" }, () => wheel.SkillInfo.SkillLevel == 2);
+                Assert.Equal(9, Elements(71000001));
             }
         }
 
-        // The character's locked property is unlocked for its price.
+        // The character's locked property is unlocked for its mastery level's price (cs_AffectPoint).
         [Fact]
         public void GarageUnlocksTheCharactersProperty()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqUnLockProperty, new[] { "m_checkBoxCharacterTab OnClick", "m_btnSkillUnlock OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => !Item(11).PropertyInfoArray[0].IsLock && ZpGlobals.GlobalGUI.IsExistPopup());
+                    () => !Item(11).PropertyInfoArray[0].IsLock && ZpGlobals.GlobalGUI.IsExistPopup() && ZpGlobals.PlayerM.GameMoneyGold == silver - 500);
             }
         }
 
-        // The part chosen in the sell pop-up is sold for its price.
+        // The two parts chosen in the sell pop-up (the class-2 bodies: the file's and the gacha
+        // tutorial's) are sold for the sum of their prices (cs_SellPrice: 300 each).
         [Fact]
-        public void GarageSellsThePartChosenInTheSellPopup()
+        public void GarageSellsThePartsChosenInTheSellPopup()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 int silver = ZpGlobals.PlayerM.GameMoneyGold;
-                Job(start, C2SPacketEnum.CMD_PacketCSRqSellItems, new[] { "go_btn_partsItemSell OnClick", "PrefabPartsItemSell_GridItem OnClick", "m_btnPartsItemSell OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => Item(7) == null && ZpGlobals.PlayerM.GameMoneyGold == silver + 300);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqSellItems, new[] { "go_btn_partsItemSell OnClick", "PrefabPartsItemSell_GridItem OnClick", "PrefabPartsItemSell_GridItem#2 OnClick", "m_btnPartsItemSell OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(7) == null && Held(20000100) == 0 && ZpGlobals.PlayerM.GameMoneyGold == silver + 600);
             }
         }
 
-        // The part chosen in the disassemble pop-up is taken apart into elements.
+        // The part chosen in the disassemble pop-up (a class-1 kart) is taken apart into the element
+        // of its class (cs_Element), as many as its decompose count.
         [Fact]
         public void GarageDisassemblesThePartChosenIntoElements()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 Job(start, C2SPacketEnum.CMD_PacketCSRqDecomposeItem, new[] { "go_btn_disassemble OnClick", "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
-                    () => Item(13) == null && Elements(71000001) == 22 && Shown<ZpGarage_Disassemble_ResultPopup>());
+                    () => Item(13) == null && Elements(71000001) == 11 && Shown<ZpGarage_Disassemble_ResultPopup>());
             }
         }
 
-        // The two parts chosen in the alchemy pop-up make a new part.
+        // The two karts chosen in the alchemy pop-up, for their prices (cs_Alchemy: 100 each), make
+        // the part of the class and type that the table names (a class-2 body).
         [Fact]
         public void GarageMakesANewPartOfTheTwoChosenInTheAlchemyPopup()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
+                int silver = ZpGlobals.PlayerM.GameMoneyGold, bodies = Held(20000100);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqItemCompose, new[] { "go_btn_PartsAlchemy OnClick", "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemy OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => Item(13) == null && Item(14) == null && Item(15) != null);
+                    () => Item(13) == null && Item(14) == null && Held(20000100) == bodies + 1 && ZpGlobals.PlayerM.GameMoneyGold == silver - 200);
             }
         }
 
-        // The wheel at its max level evolves into the part its evolution tree names.
+        // The wheel at its max level, equipped by its tap, evolves into the part its evolution tree
+        // names, for the tree's price and kit, and stays equipped.
         [Fact]
         public void GarageEvolvesThePartAtItsMaxLevel()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage, "m_checkBoxWheelTab OnClick"))
             {
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqItemEvolution, new[] { "CheckBoxItem OnClick", "mBtn_PartsEvolution OnClick", "prefabPartsEvolution/m_PartsEvolutionController/mBtn_PartsEvolution OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => Item(12).itemId == 20600200 && Shown<PartsEvolution_ResultPopup>());
+                    () => Item(12).itemId == 20600200 && Shown<PartsEvolution_ResultPopup>() && ZpGlobals.PlayerM.GameMoneyGold == silver - 500);
+                Assert.True(Item(12).isEquip);
             }
         }
 
@@ -158,19 +177,22 @@ namespace Game.Tests
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
+                int wheels = Held(20600100);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqMakeProduct, new[] { "m_checkBoxRecipeTab OnClick", "m_checkBtn OnClick", "m_btnMakingGameMoney OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => Item(17) != null && ZpGlobals.s_ScriptInventoryM.GetRecipeList().Count == 0 && Shown<ZpMessageBoxWithSlot>());
+                    () => Held(20600100) == wheels + 1 && ZpGlobals.s_ScriptInventoryM.GetRecipeList().Count == 0 && Shown<ZpMessageBoxWithSlot>());
             }
         }
 
-        // The tuning shop lists the shop's paints; the chosen one is bought for the equipped body.
+        // The tuning shop lists the shop's paints; the chosen one is bought for the equipped body,
+        // for its shop price (200).
         [Fact]
         public void TuningShopBuysTheChosenPaint()
         {
             using (Start start = Enter("TuningShopBtn OnClick", IsInTuningShop))
             {
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqBuyPaint, new[] { "ItemElementPare0 OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" },
-                    () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPaint + " -> ") && Shown<ZpMessageBoxWithSlot>());
+                    () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPaint + " -> ") && Shown<ZpMessageBoxWithSlot>() && ZpGlobals.PlayerM.GameMoneyGold == silver - 200);
             }
         }
 
@@ -180,8 +202,9 @@ namespace Game.Tests
         {
             using (Start start = Enter("TuningShopBtn OnClick", IsInTuningShop))
             {
+                int wheels = Held(20600100);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqMakeProduct, new[] { "MakeTabBtn OnClick", "prefabTuningShop_RecipeItem OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" },
-                    () => Item(17) != null && Elements(71000001) == 8);
+                    () => Held(20600100) == wheels + 1 && Elements(71000001) == 8);
             }
         }
 
@@ -236,6 +259,12 @@ namespace Game.Tests
             KMUserItem item;
             ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(itemUid, out item);
             return item;
+        }
+
+        // How many items of the id the inventory holds.
+        internal static int Held(int itemId)
+        {
+            return Enumerable.Range(1, 200).Count(itemUid => Item(itemUid) != null && Item(itemUid).itemId == itemId);
         }
 
         private static int Elements(int itemId)

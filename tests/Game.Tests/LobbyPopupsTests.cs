@@ -43,8 +43,8 @@ namespace Game.Tests
             }
         }
 
-        // The day's mission row with its progress and reward, and the achievement row of the grade
-        // in progress, its definition read from the achievement table.
+        // The day's mission row with its progress and reward, the week's row on its tab, and the
+        // achievement row of the grade in progress, its definition read from the achievement table.
         [Fact]
         public void DailyMissionsAndAchievementsShowTheirRows()
         {
@@ -55,6 +55,8 @@ namespace Game.Tests
                 Assert.Equal("Race", mission.mLabel_MissionName.text);
                 Assert.Equal("1/3", mission.mLabel_ConditionCount.text);
                 Assert.Equal("100", mission.mLabel_RewardItemQuantity.text);
+                start.Drive(new[] { "WeeklyTab OnClick" }, () => Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>().mLabel_MissionName.text == "Weekly Race", 300);
+                Assert.Equal("4/10", Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>().mLabel_ConditionCount.text);
 
                 start.Drive(new[] { "CloseBtn OnClick", "m_obtAchiBtn OnClick" }, () => Lobby.Achievement != null && Lobby.Achievement.GetComponentInChildren<ZpAchievementItem>() != null, 300);
                 ZpAchievementItem achievement = Lobby.Achievement.GetComponentInChildren<ZpAchievementItem>();
@@ -91,6 +93,12 @@ namespace Game.Tests
                 ZpRanking_FriendsListContents[] rows = Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>();
                 Assert.Equal(new[] { "1 Eve", "2 Racer" }, rows.Select(row => row.m_LabelRank.text + " " + row.m_LabelID.text));
                 Assert.Equal("Win item races to climb the friends' ranking", Lobby.Ranking.m_labelRankingTypeExplanation.text);
+
+                // The server's refresh time is ahead: the ranking opened again asks only for the
+                // friends, not for the ranking info.
+                start.Drive(new[] { "CloseBtn OnClick" }, () => Lobby.Ranking == null || !Lobby.Ranking.gameObject.activeInHierarchy, 300);
+                start.Drive(new[] { "RankingBtn OnClick" }, () => Lobby.Ranking != null && Lobby.Ranking.gameObject.activeInHierarchy && Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>().Length == 2, 300);
+                Assert.Single(start.Log.Split(C2SPacketEnum.CMD_PacketCSRqSocialRankInfo + " -> ").Skip(1));
                 AssertNoException(start);
             }
         }

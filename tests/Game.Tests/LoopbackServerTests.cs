@@ -13,21 +13,15 @@ namespace Game.Tests
 {
     // The loopback server of the reply dispatcher tests: the game's ZpNetwork, with its scene and
     // player managers and a screen (TScreen) that hears the events, connected to a listener here
-    // that sends it replies framed as the game's server frames them, or (IsStandIn) to the
-    // game-server stand-in of stubs/GameServer, which answers from its player data file.
+    // that sends it replies framed as the game's server frames them.
     public abstract class LoopbackServerTests<TScreen> : IDisposable where TScreen : MonoBehaviour
     {
         readonly List<TcpListener> m_Listeners = new List<TcpListener>();
         Socket m_Server;
-        readonly GameServer.Server m_StandIn;
         protected readonly ZpNetwork m_Network;
         protected readonly TScreen m_Heard;
 
-        protected LoopbackServerTests() : this(false)
-        {
-        }
-
-        protected LoopbackServerTests(bool IsStandIn)
+        protected LoopbackServerTests()
         {
             EngineHost.Reset();
             new GameObject("SceneManager").AddComponent<ZpSceneManager>().m_UseNetwork = ZpSceneManager.RMSwitch.DEFAULT;
@@ -38,23 +32,9 @@ namespace Game.Tests
                 ZpEventListener.AddListener(m.Name, m_Heard);
 
             int port = Listen();
-            if (IsStandIn)
-            {
-                // The stand-in's replies reach screens that tell of them in the global GUI's boxes,
-                // and name items that the tables hold, as after the game's start.
-                ZpCSVDataPool.Instance.InitAllData();
-                Scenes.Register(false);
-                GameObject managers = new GameObject("Managers");
-                managers.AddComponent<ZpAssetManager>();
-                Scenes.GlobalGUI(managers);
-                m_Listeners[0].Stop();
-                m_StandIn = new GameServer.Server(port);
-                m_StandIn.Start();
-            }
             m_Network.SetConnectionInfoTCP("127.0.0.1", port);
             Assert.True(m_Network.ConnectTCP());
-            if (!IsStandIn)
-                m_Server = m_Listeners[0].AcceptSocket();
+            m_Server = m_Listeners[0].AcceptSocket();
         }
 
         public void Dispose()
@@ -62,7 +42,6 @@ namespace Game.Tests
             m_Network.DisconnectTCP();
             m_Network.StopUDP();
             m_Server?.Close();
-            m_StandIn?.Stop();
             foreach (TcpListener listener in m_Listeners)
                 listener.Stop();
         }

@@ -13,18 +13,37 @@ namespace Game.Tests
         private static readonly string[] OfflineLobby = new[] { "Press OnClick" }.Concat(StartTests.GachaTutorial).ToArray();
         private static readonly string[] OnlineLobby = StartTests.OnlineLogin.Concat(StartTests.GachaTutorial).ToArray();
 
-        // The tutorial's pick draws from the body gacha card: the server sends the part, which
-        // joins the inventory once the draw's result is shown.
+        // The tutorial's pick draws from the body gacha card: the server sends a body of the parts
+        // gacha table (the class-2 body), which joins the inventory, beside the one the player had.
         [Fact]
         public void GachaStoreTutorialPickDrawsAPartThatJoinsTheInventory()
         {
             using (Start start = Lobby(false))
             {
-
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCompleteGachaTutorial + " -> ", start.Log);
-                AldaRo.KMUserItem part;
-                Assert.True(ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(18, out part));
-                Assert.Equal(20000100, part.itemId);
+                Assert.Equal(2, StartTests.Held(20000100));
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // Online the body is bought twice: each buy takes its shop price (1,000) from the silver
+        // that the server keeps, and each body joins the inventory.
+        [Fact]
+        public void StoreBuysTheBodyTwiceOnlineEachForItsShopPrice()
+        {
+            using (Start start = Lobby(false))
+            {
+                tagShopItemInfo body;
+                Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfShopItemInfo.TryGetValue(1, out body));
+                int silver = ZpGlobals.PlayerM.GameMoneyGold, bodies = StartTests.Held(body.ItemID);
+                start.Drive(new[] { "StoreBtn OnClick" }, () => Store() != null && ShownItems().Length > 0, 300);
+                for (int buy = 1; buy <= 2; buy++)
+                {
+                    start.Drive(new[] { "ItemElementPare1 OnClick", "VehicleBuyBtn OnClick" }, () => Open("prefabYesorNoMessageBox_WithSlot"), 300);
+                    start.Drive(new[] { "ComfirmButton OnClick" }, () => Open("prefabMessageBoxWithSlot") && ZpGlobals.PlayerM.GameMoneyGold == silver - buy * body.Price.Value, 300);
+                    start.Drive(new[] { "ComfirmButton OnClick" }, () => GameObject.Find("prefabMessageBoxWithSlot") == null, 300);
+                }
+                Assert.Equal(bodies + 2, StartTests.Held(body.ItemID));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -119,25 +138,28 @@ namespace Game.Tests
             }
         }
 
-        // A package (a spoiler and a wheel, for stars) is bought from the etc tab's package list:
-        // the server logs the request, its items join the inventory and the completion box shows.
+        // A package (a spoiler and a wheel, for 20 stars) is bought from the etc tab's package list:
+        // the server takes its price, its items join the inventory and the completion box shows.
         [Fact]
         public void StoreBuysAPackageWhoseItemsJoinTheInventory()
         {
             using (Start start = Lobby(false))
             {
+                int stars = ZpGlobals.PlayerM.CashStar, spoilers = StartTests.Held(20300100), wheels = StartTests.Held(20600100);
                 start.Drive(new[] { "StoreBtn OnClick", "EtcTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.PackageID == 1), 300);
                 start.Drive(new[] { "ItemElementPare0 OnClick", "VehicleBuyBtn OnClick" }, () => Open("prefabYesorNoMessageBox_WithSlot"), 300);
                 start.Drive(new[] { "ComfirmButton OnClick" }, () => Open("prefabMessageBoxWithSlot"), 600);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPackageItem + " -> ", start.Log);
-                Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(31) && ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(32));
+                Assert.Equal(new[] { spoilers + 1, wheels + 1 }, new[] { StartTests.Held(20300100), StartTests.Held(20600100) });
+                Assert.Equal(stars - 20, ZpGlobals.PlayerM.CashStar);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
-        // The store's gacha cell opens its gacha; a draw for silver asks the server, whose part
-        // joins the inventory and shows in the result once the draw's animation has played.
+        // The store's gacha cell opens its gacha; a draw for silver asks the server, whose part (the
+        // parts gacha table's silver row: the class-2 wheel) joins the inventory and shows in the
+        // result once the draw's animation has played.
         [Fact]
         public void StoreGachaDrawsForSilverAndShowsThePartDrawn()
         {
@@ -145,31 +167,34 @@ namespace Game.Tests
             {
                 start.Drive(new[] { "StoreBtn OnClick" }, () => Store() != null && ShownItems().Length > 0 && !Store().StoreManager.GetComponent<TweenPosition>().enabled, 300);
                 start.Drive(new[] { "m_BtnGachapon OnClick" }, () => Store().StoreManager.GachaDialog.btn_silver.gameObject.activeInHierarchy, 300);
+                int wheels = StartTests.Held(20600100);
                 start.Drive(new[] { "SilverGachaBtn OnClick" }, () => Open("prefabMessageBoxGachaResult"), 600);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
-                Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(11));
+                Assert.Equal(wheels + 1, StartTests.Held(20600100));
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20600100, KEY_ITEMDB.s_Name.ToString()), GameObject.Find("prefabMessageBoxGachaResult").GetComponent<ZpMessageBoxGachaResultPop>().txt_item_name.text);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
-        // The in-app store's item gacha tab: a card's draw asks the server, whose reply fills the
-        // gauge by a point, and shows the part drawn; the gauge's level-1 bonus, held since the
-        // login, draws a part that joins the inventory and shows in the result.
+        // The in-app store's item gacha tab: a card's draw (the normal item gacha, 1,000 silver)
+        // asks the server, whose reply fills the gauge by a point, and shows the part drawn; the
+        // gauge's level-1 bonus (a wheel), held since the login, draws a wheel that joins the
+        // inventory and shows in the result.
         [Fact]
         public void InAppGachaTabDrawsACardAndTheGaugeBonus()
         {
             using (Start start = Lobby(false))
             {
-                string spoiler = (string)ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString());
+                string wheel = (string)ZpItemDB.Instance.GetItemDB(20600100, KEY_ITEMDB.s_Name.ToString());
+                int silver = ZpGlobals.PlayerM.GameMoneyGold, wheels = StartTests.Held(20600100);
                 start.Drive(new[] { "RecommendCloseBtn OnClick", "CloseBtn OnClick", "CloseBtn OnClick", "m_objItemGachaBtn OnClick", "PrefabContentsItemGacha_GridItem#2 OnClick", "ZpMessageBox Press_Comfirm" }, () => Open("prefabGachaResult"), 900);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
                 Assert.Equal(11, ZpGlobals.PlayerM.BonusGachaGagePoint);
+                Assert.Equal(silver - 1000, ZpGlobals.PlayerM.GameMoneyGold);
 
-                start.Drive(new[] { "GachaResultItem OnClick", "_OKBtn OnClick", "m_BonusButton0 OnClick" }, () => Open("prefabGachaResult") && GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>().GachaResultItem.txt_name.text == spoiler, 900);
+                start.Drive(new[] { "GachaResultItem OnClick", "_OKBtn OnClick", "m_BonusButton0 OnClick" }, () => Open("prefabGachaResult") && GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>().GachaResultItem.txt_name.text == wheel && StartTests.Held(20600100) == wheels + 2, 900);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGachaGuageBonus + " -> ", start.Log);
-                Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(33));
                 Assert.Equal(0, ZpGlobals.PlayerM.BonusGachaPoint1LvCount);
                 Assert.DoesNotContain("Exception", start.Log);
             }
@@ -185,21 +210,25 @@ namespace Game.Tests
                 start.Drive(new[] { "StoreBtn OnClick" }, () => Store() != null && ShownItems().Length > 0, 300);
                 start.Drive(new[] { "SpoilerTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.IsPeriodFlag), 60);
                 start.Drive(new[] { "ItemElementPare0 OnClick", "VehicleBuyBtn OnClick" }, () => Open("prefabBuyConfirmPeriodItem"), 300);
+                int stars = ZpGlobals.PlayerM.CashStar;
                 start.Drive(new[] { "m_arrayPriceSlot1 OnClick", "ConfirmBtn OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPeriodItem + " -> ") && GameObject.Find("prefabBuyConfirmPeriodItem") == null, 300);
+                start.Drive(new string[0], () => ZpGlobals.PlayerM.CashStar == stars - 10, 60);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
         // The task bar's premium point counter (shown in the league mode select) opens the special
-        // store on its premium tab; a row whose goal is met is bought for premium points and the
-        // server logs the request.
+        // store on its premium tab; a row whose goal is met (a wheel) is bought for its 100
+        // premium points.
         [Fact]
         public void SpecialStoreBuysARowForPremiumPoints()
         {
             using (Start start = Lobby(false))
             {
                 start.Drive(new[] { "ZpTaskBar PressButtonPremiumPoint" }, () => GameObject.Find("SpecialStoreBuyBtn") != null, 300);
-                start.Drive(new[] { "SpecialStoreBuyBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuySpecialItem + " -> "), 300);
+                int points = ZpGlobals.PlayerM.PremiumPoint, wheels = StartTests.Held(20600100);
+                start.Drive(new[] { "SpecialStoreBuyBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuySpecialItem + " -> ") && ZpGlobals.PlayerM.PremiumPoint == points - 100, 300);
+                Assert.Equal(wheels + 1, StartTests.Held(20600100));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -228,8 +257,9 @@ namespace Game.Tests
         }
 
         // The magic box (once the lobby's queue, the recommended items, the attendance and the
-        // ranking, is closed) opens one box for magic points: the server sends the reward, which
-        // the result of one shows once the box's opening has played.
+        // ranking, is closed) opens one box for its 100 magic points: the server sends the reward
+        // (the box's table: a spoiler), which joins the inventory and the result of one shows once
+        // the box's opening has played.
         [Fact]
         public void MagicBoxOpensABoxForMagicPointsAndShowsItsReward()
         {
@@ -240,12 +270,14 @@ namespace Game.Tests
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyMagicBox + " -> ", start.Log);
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), MagicBox().popup_result_one.result_item_list[0].txt_name.text);
                 Assert.Equal(900, ZpGlobals.PlayerM.MagicPoint);
+                Assert.Equal(2, StartTests.Held(20300100));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
-        // The lobby's pop-up queue starts with the recommended items; the left one is bought for
-        // silver once the question is answered: the server logs the buy and tells the silver left.
+        // The lobby's pop-up queue starts with the recommended items; the left one (a spoiler) is
+        // bought for its 1,000 silver once the question is answered: the server tells the silver
+        // left and the spoiler joins the inventory.
         [Fact]
         public void RecommendedItemsShowFirstInTheLobbysQueueAndBuyTheLeftItem()
         {
@@ -255,6 +287,7 @@ namespace Game.Tests
                 start.Drive(new[] { "ZpMessageBox Press_Comfirm", "RecommendCloseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>() != null, 600);
 
                 Assert.Null(UnityEngine.Object.FindObjectOfType<ZpRecommended>());
+                Assert.Equal(2, StartTests.Held(20300100));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }

@@ -1,0 +1,214 @@
+// Stand-in for the game's server: the player within one run, shared by all the server's
+// connections. It starts as the player data file gives it (Player.json and the data files laid
+// over it, PlayerData.cs) and changes as each request asks (Responder.cs): the balances, the
+// inventory's items and elements, the gacha gauge, the tickets, the posts, the friends and
+// requests, the nickname, the career's stages and daily plays. A reply that
+// carries a part of the player (Apply) carries it as it stands now; nothing is kept between runs.
+// A change that another request makes joins here: the part it changes, read once from the file.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using AldaRo;
+
+namespace GameServer
+{
+	public sealed class PlayerState
+	{
+		// Each goods' balance, by the user info's field that holds it.
+		private static readonly Dictionary<KMGoodsType, string> BALANCES = new Dictionary<KMGoodsType, string>
+		{
+			{ KMGoodsType.ENERGY, "energy" }, { KMGoodsType.GAMEMONEY, "silver" }, { KMGoodsType.CASH, "gold" },
+			{ KMGoodsType.MAGICPOINT, "magicPoint" }, { KMGoodsType.PREMIUMPOINT, "PremiumPoint" },
+		};
+
+		public readonly PlayerData Data;
+		public readonly KMUserInfo User;
+		public readonly List<KMUserItem> Items;
+		// The elements and recipes.
+		public readonly List<KMProductItem> Products;
+		public readonly List<KMPost> Posts;
+		public readonly List<KMSocialProfile> Friends;
+		// The requests received and those the player sent.
+		public readonly List<KMSocialProfile> Received;
+		public readonly List<KMSocialProfile> Sent;
+		public readonly List<KMRecommendPlayerInfo> Recommended;
+		public string Nickname;
+		public readonly PacketCsRsGachaGuagePoint Gauge;
+		// The gold channel's tickets (the coupon that PacketCSNtUpdateCouponQuantity names).
+		public int Tickets;
+		// The career stages opened, with the goals completed, and the daily stages' plays left.
+		public readonly List<KMCareerStageInfo> Stages;
+		public readonly List<KMDailyStageInfo> DailyStages;
+		private long m_lastItemUid;
+
+		public PlayerState(PlayerData data)
+		{
+			Data = data;
+			User = data.Read<PacketCSRsUserInfo>().userInfo ?? new KMUserInfo();
+			Items = new List<KMUserItem>(data.Read<PacketCSNtUserGeneralItem>().items ?? new KMUserItem[0]);
+			Products = new List<KMProductItem>(data.Read<PacketCSNtUserProductItem>().productItems ?? new KMProductItem[0]);
+			Posts = new List<KMPost>(data.Read<PacketCSRsLoadPostBox>().posts ?? new KMPost[0]);
+			Friends = new List<KMSocialProfile>(data.Read<PacketCSRsFriendList>().socialInfoList ?? new KMSocialProfile[0]);
+			Received = new List<KMSocialProfile>(data.Read<PacketCSRsFriendRequestList>().socialInfoList ?? new KMSocialProfile[0]);
+			Sent = new List<KMSocialProfile>(data.Read<PacketCSRsFriendResponseList>().socialInfoList ?? new KMSocialProfile[0]);
+			Recommended = new List<KMRecommendPlayerInfo>(data.Read<PacketCSRsRecommendFriendList>().RecommendFriendArray ?? new KMRecommendPlayerInfo[0]);
+			KMSocialInfo social = data.Read<PacketCSRsUserSocialInfo>().socialInfo;
+			Nickname = social != null && social.SocialUserInfo != null ? social.SocialUserInfo.Name : null;
+			Gauge = data.Read<PacketCsRsGachaGuagePoint>();
+			KMCouponItem tickets = data.Read<PacketCSNtUpdateCouponQuantity>().couponItem;
+			Tickets = tickets != null ? tickets.Quantity : 0;
+			PacketCSRsCareerEpisodeMap map = data.Read<PacketCSRsCareerEpisodeMap>();
+			Stages = new List<KMCareerStageInfo>(map.stageInfo ?? new KMCareerStageInfo[0]);
+			DailyStages = new List<KMDailyStageInfo>(map.DailyStageList ?? new KMDailyStageInfo[0]);
+			m_lastItemUid = data.LastItemUid();
+		}
+
+		/// <summary>Sets on the packet the parts of the player that it carries, as they stand.</summary>
+		public void Apply(object packet)
+		{
+			if (packet is PacketCSRsUserInfo)
+				((PacketCSRsUserInfo)packet).userInfo = User;
+			else if (packet is PacketCSNtUserGeneralItem)
+				((PacketCSNtUserGeneralItem)packet).items = Items.ToArray();
+			else if (packet is PacketCSNtUserProductItem)
+				((PacketCSNtUserProductItem)packet).productItems = Products.ToArray();
+			else if (packet is PacketCSRsLoadPostBox)
+				((PacketCSRsLoadPostBox)packet).posts = Posts.ToArray();
+			else if (packet is PacketCSRsFriendList)
+				((PacketCSRsFriendList)packet).socialInfoList = Friends.ToArray();
+			else if (packet is PacketCSRsFriendRequestList)
+				((PacketCSRsFriendRequestList)packet).socialInfoList = Received.ToArray();
+			else if (packet is PacketCSRsFriendResponseList)
+				((PacketCSRsFriendResponseList)packet).socialInfoList = Sent.ToArray();
+			else if (packet is PacketCSRsRecommendFriendList)
+				((PacketCSRsRecommendFriendList)packet).RecommendFriendArray = Recommended.ToArray();
+			else if (packet is PacketCsRsGachaGuagePoint)
+				Set(packet, Gauge);
+			else if (packet is PacketCSRsCareerEpisodeMap)
+			{
+				((PacketCSRsCareerEpisodeMap)packet).stageInfo = Stages.ToArray();
+				((PacketCSRsCareerEpisodeMap)packet).DailyStageList = DailyStages.ToArray();
+			}
+			else if (packet is PacketCSRsUserSocialInfo && ((PacketCSRsUserSocialInfo)packet).socialInfo != null)
+				SetNickname(((PacketCSRsUserSocialInfo)packet).socialInfo);
+			else if (packet is PacketCSRsGetUserInfo && ((PacketCSRsGetUserInfo)packet).socialInfo != null)
+				SetNickname(((PacketCSRsGetUserInfo)packet).socialInfo);
+		}
+
+		// The packet takes the fields of another of its class.
+		private static void Set(object packet, object from)
+		{
+			foreach (FieldInfo field in from.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+				field.SetValue(packet, field.GetValue(from));
+		}
+
+		/// <summary>The career stage of the number, opened with no goal completed if it was not.</summary>
+		public KMCareerStageInfo Stage(short stageNumber)
+		{
+			KMCareerStageInfo stage = Stages.Find(info => info.StageNumber == stageNumber);
+			if (stage == null)
+			{
+				stage = new KMCareerStageInfo { StageNumber = stageNumber, Complete = new bool[3] };
+				Stages.Add(stage);
+			}
+			return stage;
+		}
+
+		// The player's own social info shows the nickname registered.
+		private void SetNickname(KMSocialInfo social)
+		{
+			if (social.SocialUserInfo != null && Nickname != null)
+				social.SocialUserInfo.Name = Nickname;
+		}
+
+		public int Balance(KMGoodsType goods)
+		{
+			string field;
+			return BALANCES.TryGetValue(goods, out field) ? Convert.ToInt32(typeof(KMUserInfo).GetField(field).GetValue(User)) : 0;
+		}
+
+		public void Add(KMGoodsType goods, int amount)
+		{
+			FieldInfo field = typeof(KMUserInfo).GetField(BALANCES[goods]);
+			field.SetValue(User, Convert.ChangeType(Balance(goods) + amount, field.FieldType));
+		}
+
+		/// <summary>Takes the price from the balance; false, and nothing taken, when it is short.</summary>
+		public bool Pay(KMGoodsType goods, int price)
+		{
+			if (Balance(goods) < price)
+				return false;
+			Add(goods, -price);
+			return true;
+		}
+
+		/// <summary>Each balance, by goods.</summary>
+		public Dictionary<KMGoodsType, int> Balances()
+		{
+			Dictionary<KMGoodsType, int> balances = new Dictionary<KMGoodsType, int>();
+			foreach (KMGoodsType goods in BALANCES.Keys)
+				balances[goods] = Balance(goods);
+			return balances;
+		}
+
+		/// <summary>A uid that no item has had.</summary>
+		public long NewItemUid()
+		{
+			return ++m_lastItemUid;
+		}
+
+		/// <summary>The item of the uid, or null.</summary>
+		public KMUserItem Item(long itemUid)
+		{
+			return Items.Find(item => item.itemUid == itemUid);
+		}
+
+		/// <summary>A new item of the id, with a new uid, in the inventory.</summary>
+		public KMUserItem AddItem(int itemId, byte upgradeLevel)
+		{
+			KMUserItem item = new KMUserItem { itemUid = NewItemUid(), itemId = itemId, upgradeLevel = upgradeLevel, itemClass = (byte)Tables.Int(Tables.Row("Table/cs_CarParts", "i_Index", itemId), "i_Class"), Quantity = 1,
+				PropertyInfoArray = new KMPropertyInfo[0], SkillInfo = new KMSkillInfo() };
+			Items.Add(item);
+			return item;
+		}
+
+		/// <summary>Whether the player holds the count of the product (element, recipe, kit).</summary>
+		public bool Holds(int itemId, int count)
+		{
+			KMProductItem product = Products.Find(held => held.ItemID == itemId);
+			return count == 0 || product != null && product.Quantity >= count;
+		}
+
+		/// <summary>Takes the count of the product; gives it as it is left (gone at 0).</summary>
+		public KMProductItem Use(int itemId, int count)
+		{
+			KMProductItem product = Products.Find(held => held.ItemID == itemId);
+			if (product == null)
+				return new KMProductItem { ItemID = itemId };
+			product.Quantity -= count;
+			if (product.Quantity == 0)
+				Products.Remove(product);
+			return product;
+		}
+
+		/// <summary>The count of the product added to the player's, with a new uid if none was held.</summary>
+		public KMProductItem AddProduct(int itemId, int count, byte itemType)
+		{
+			KMProductItem product = Products.Find(held => held.ItemID == itemId);
+			if (product == null)
+			{
+				product = new KMProductItem { ItemUID = NewItemUid(), ItemID = itemId, ItemType = itemType };
+				Products.Add(product);
+			}
+			product.Quantity += count;
+			return product;
+		}
+
+		/// <summary>The new item as a purchase or draw reply carries it.</summary>
+		public KMBuyItemInfo AddBought(int itemId)
+		{
+			KMUserItem item = AddItem(itemId, 1);
+			return new KMBuyItemInfo { itemUID = item.itemUid, itemID = item.itemId, upgradeLevel = item.upgradeLevel, PropertyInfoArray = new KMPropertyInfo[0] };
+		}
+	}
+}

@@ -1,0 +1,322 @@
+// Stand-in for the game's server: the requests that cost the player goods or pay them (a sale),
+// each at the price that the client shows, read from the client's own tables (Tables.cs), taken from the run's player
+// (PlayerState.cs); a price above the balance gets the reply's own failure code and changes
+// nothing. What is bought joins the inventory with a new uid. Real-money purchases stay unpaid
+// (Responder.Answer refuses their verifies).
+using System;
+using System.Collections.Generic;
+using AldaRo;
+using KMCSCommonLib;
+
+namespace GameServer
+{
+	public sealed partial class Responder
+	{
+		// A shop purchase's failure code, by the goods it costs.
+		// The tickets that a ticket purchase gives (the channel select's offer).
+		private const int TICKETS_BOUGHT = 10;
+
+		private static readonly Random s_random = new Random();
+
+		private static readonly Dictionary<KMGoodsType, ClientErrorMessage> SHORT_FOR_ITEM = new Dictionary<KMGoodsType, ClientErrorMessage>
+		{
+			{ KMGoodsType.GAMEMONEY, ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY }, { KMGoodsType.CASH, ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD },
+		};
+
+		// The requests that cost goods; false for the others.
+		private bool Purchase(C2SPacketEnum requestCode, object request, object reply, List<KeyValuePair<int, object>> replies, List<KeyValuePair<int, object>> after)
+		{
+			switch (requestCode)
+			{
+			case C2SPacketEnum.CMD_PacketCSRqBuyItemSilver:
+			case C2SPacketEnum.CMD_PacketCSRqBuyItemGold:
+				{
+					Dictionary<string, string> row = Tables.Row("CSV/cs_Shopiteminfo", "SN", request.GetType().GetField("SerialNumber").GetValue(request));
+					KMGoodsType goods = (KMGoodsType)Tables.Int(row, "GoodsType");
+					if (PayFor(reply, goods, Tables.Int(row, "PriceValue"), SHORT_FOR_ITEM[goods]))
+						reply.GetType().GetField("items").SetValue(reply, new KMBuyItemInfo[] { Bought(Tables.Int(row, "ItemID"), (bool)request.GetType().GetField("isEquip").GetValue(request)) });
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyPeriodItem:
+				{
+					// The price of the period picked (1: the first slot), in the row's goods, for as
+					// many days.
+					PacketCSRqBuyPeriodItem buy = (PacketCSRqBuyPeriodItem)request;
+					PacketCSRsBuyPeriodItem bought = (PacketCSRsBuyPeriodItem)reply;
+					Dictionary<string, string> row = Tables.Row("CSV/cs_Shopiteminfo", "SN", buy.SerialNumber);
+					KMGoodsType goods = (KMGoodsType)Tables.Int(row, "GoodsType");
+					bought.cashType = (byte)goods;
+					if (!PayFor(reply, goods, Tables.Int(row, "PeriodPrice_Day" + buy.periodType), SHORT_FOR_ITEM[goods]))
+						break;
+					KMBuyItemInfo item = Bought(Tables.Int(row, "ItemID"), false);
+					item.isPeriod = m_player.Item(item.itemUID).bPeriod = true;
+					item.lExpirationDateTick = m_player.Item(item.itemUID).lExpirationDateTick = DateTime.Now.AddDays(ItemBuyHelper.GetPeriodDay((ePeriodType)buy.periodType)).Ticks;
+					bought.items = new KMBuyItemInfo[] { item };
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyPackageItem:
+				{
+					// The package's price (PriceFlag 0: silver, else stars) for the shop rows it names.
+					PacketCSRsBuyPackageItem bought = (PacketCSRsBuyPackageItem)reply;
+					Dictionary<string, string> row = Tables.Row("CSV/cs_DefinePackage", "PackageID", ((PacketCSRqBuyPackageItem)request).packageID);
+					KMGoodsType goods = Tables.Int(row, "PriceFlag") == 0 ? KMGoodsType.GAMEMONEY : KMGoodsType.CASH;
+					bought.PriceType = (byte)Tables.Int(row, "PriceFlag");
+					if (!PayFor(reply, goods, Tables.Int(row, "PriceValue"), SHORT_FOR_ITEM[goods]))
+						break;
+					List<KMBuyItemInfo> items = new List<KMBuyItemInfo>();
+					for (int part = 1; part <= Tables.Int(row, "ItemCount"); ++part)
+						items.Add(Bought(Tables.Int(Tables.Row("CSV/cs_Shopiteminfo", "SN", Tables.Int(row, "SN" + part)), "ItemID"), false));
+					bought.items = items.ToArray();
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyInAppItem:
+				{
+					// A row paid in stars gives its goods, with the bonus.
+					Dictionary<string, string> row = Tables.Row("CSV/cs_InAppShop", "SN", ((PacketCSRqBuyInAppItem)request).SerialNumber);
+					if (PayFor(reply, KMGoodsType.CASH, Tables.Int(row, "StarPrice"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+						m_player.Add((KMGoodsType)Tables.Int(row, "ChargeType"), Tables.Int(row, "RealCount") + Tables.Int(row, "BonusCount"));
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyRecommandItem:
+				{
+					// The row's price (PriceType 0: silver, 1: stars) for its items, which the item
+					// notice after the reply brings.
+					PacketCSRsBuyRecommandItem bought = (PacketCSRsBuyRecommandItem)reply;
+					Dictionary<string, string> row = Tables.Row("CSV/cs_RecommendShop", "ProductID", ((PacketCSRqBuyRecommandItem)request).productID);
+					bought.priceType = (byte)Tables.Int(row, "PriceType");
+					bought.price = Tables.Int(row, "PriceValue");
+					if (!PayFor(reply, bought.priceType == 1 ? KMGoodsType.CASH : KMGoodsType.GAMEMONEY, bought.price, ClientErrorMessage.RECOMMAND_ITEM_NOT_ENOUGHT_GOODS))
+						break;
+					List<int> itemIds = new List<int>();
+					List<KMUserItem> items = new List<KMUserItem>();
+					for (int slot = 1; Tables.Int(row, "Item" + slot + "_ItemId") != 0; ++slot)
+					{
+						itemIds.Add(Tables.Int(row, "Item" + slot + "_ItemId"));
+						items.Add(m_player.AddItem(itemIds[itemIds.Count - 1], 1));
+					}
+					bought.buyItemIDs = itemIds.ToArray();
+					((PacketCSSnUserItem)Add(after, C2SPacketEnum.CMD_PacketCSSnUserItem, null)).itemArr = items.ToArray();
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyEnterTicket:
+				{
+					// Ten tickets of the channel for the const table's price in silver; the tickets
+					// come before the reply, which shows them.
+					string price = ((PacketCSRqBuyEnterTicket)request).ChannelType == (byte)KMChannelType.PK ? "PKTicket_Price" : "GoldTicket_Price";
+					if (!PayFor(reply, KMGoodsType.GAMEMONEY, Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", price), "Value"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
+						break;
+					m_player.Tickets += TICKETS_BOUGHT;
+					((PacketCSNtUpdateCouponQuantity)Add(replies, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null)).couponItem.Quantity = m_player.Tickets;
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyMagicBox:
+				{
+					// One box, or as many as the points pay for up to ten, each for the magic point
+					// table's price; each draws a reward of the box's table.
+					PacketCSRsBuyMagicBox opened = (PacketCSRsBuyMagicBox)reply;
+					int price = Tables.Int(Tables.Rows("CSV/cs_MagicPoint")[0], "MagicPoint");
+					int boxes = ((PacketCSRqBuyMagicBox)request).IsOneMoreOpen ? Math.Max(1, Math.Min(10, m_player.Balance(KMGoodsType.MAGICPOINT) / price)) : 1;
+					if (!PayFor(reply, KMGoodsType.MAGICPOINT, price * boxes, ClientErrorMessage.MAGICBOX_NOT_ENOUGH_POINT))
+						break;
+					List<int> rewards = new List<int>();
+					List<KMUserItem> items = new List<KMUserItem>();
+					for (int box = 0; box < boxes; ++box)
+					{
+						rewards.Add(Tables.Int(Draw(Tables.Rows("CSV/cs_Magicboxiteminfo"), "Rate1"), "RewardId"));
+						Dictionary<string, string> reward = Tables.Row("CSV/cs_Items", "Id", rewards[box]);
+						items.Add(m_player.AddItem(Tables.Int(reward, "TargetItemId"), 1));
+					}
+					opened._rewardItemID = rewards.ToArray();
+					((PacketCSSnUserItem)Add(after, C2SPacketEnum.CMD_PacketCSSnUserItem, null)).itemArr = items.ToArray();
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuySpecialItem:
+				{
+					// The special store's row: its item for its first goods.
+					Dictionary<string, string> row = Tables.Row("CSV/cs_SpecialStore", "Index", ((PacketCSRqBuySpecialItem)request).SerialNumber);
+					if (PayFor(reply, (KMGoodsType)Tables.Int(row, "GoodsID01"), Tables.Int(row, "GoodsValue01"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
+						((PacketCSRsBuySpecialItem)reply).SpecialItem = Bought(Tables.Int(row, "ItemID"), false);
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqTotalGacha:
+				{
+					// The total gacha of the bill's goods, for its price; a part of the parts gacha
+					// table of that bill; a point more on the gauge.
+					PacketCSRsTotalGacha drawn = (PacketCSRsTotalGacha)reply;
+					KMGoodsType goods = GoodsOfBill(((PacketCSRqTotalGacha)request).BillType);
+					if (!PayFor(reply, goods, GachaPrice(goods == KMGoodsType.CASH ? eGachaTypeInfo.TOTAL_HIGH_GACHA : eGachaTypeInfo.TOTAL_NORMAL_GACHA, goods), ClientErrorMessage.ITEM_GACHA_NOT_ENOUGH_COST))
+						break;
+					drawn.GachaItemArray = new KMBuyItemInfo[] { DrawPart(row => Tables.Int(row, "BillType") == (int)goods) };
+					++m_player.Gauge.GuagePoint;
+					SetGauge(reply);
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqCompleteGachaTutorial:
+				// The tutorial's free draw from its gacha's parts (the body gacha's).
+				((PacketCSRsCompleteGachaTutorial)reply).GachaItem = DrawPart(row => Tables.Int(row, "PartsType") == (int)ZpStore_GachaDialog.STORE_GACHA_PATSTYPE.StoreGacha_Body);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqGachaGuageBonus:
+				{
+					// A bonus of the gauge's level (BONUS_WHEEL: level 1, spoiler 2, body 3), drawn
+					// from the parts of that kind.
+					eGachaTypeInfo bonus = (eGachaTypeInfo)((PacketCSRqGachaGuageBonus)request).BillType;
+					ZpStore_GachaDialog.STORE_GACHA_PATSTYPE parts = bonus == eGachaTypeInfo.BONUS_BODY ? ZpStore_GachaDialog.STORE_GACHA_PATSTYPE.StoreGacha_Body : bonus == eGachaTypeInfo.BONUS_SPOILER ? ZpStore_GachaDialog.STORE_GACHA_PATSTYPE.StoreGacha_Spoiler : ZpStore_GachaDialog.STORE_GACHA_PATSTYPE.StoreGacha_Wheel;
+					PacketCsRsGachaGuagePoint gauge = m_player.Gauge;
+					int left = bonus == eGachaTypeInfo.BONUS_BODY ? gauge.TriLevelGachaCount-- : bonus == eGachaTypeInfo.BONUS_SPOILER ? gauge.TwoLevelGachaCount-- : gauge.OneLevelGachaCount--;
+					if (left <= 0)
+					{
+						SetGauge(reply);
+						SetRetCode(reply, ClientErrorMessage.ITEM_GACHA_FAIL);
+						break;
+					}
+					((PacketCSRsGachaGuageBonus)reply).GachaItemArray = new KMBuyItemInfo[] { DrawPart(row => Tables.Int(row, "PartsType") == (int)parts) };
+					SetGauge(reply);
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqGachaPaint:
+				{
+					// A paint of the paint gacha's table for the bill's goods, for the equipped body.
+					PacketCSRqGachaPaint draw = (PacketCSRqGachaPaint)request;
+					KMGoodsType goods = GoodsOfBill(draw.SilverBillType);
+					if (!PayFor(reply, goods, GachaPrice((eGachaTypeInfo)draw.PaintType, goods), ClientErrorMessage.ITEM_GACHA_NOT_ENOUGH_COST))
+						break;
+					int roll = s_random.Next(10000);
+					List<Dictionary<string, string>> paints = Tables.Rows("CSV/cs_PaintGachaChance").FindAll(row => Tables.Int(row, "GoodsType") == (int)goods);
+					Dictionary<string, string> paint = paints.Find(row => roll < Tables.Int(row, "Chance")) ?? paints[paints.Count - 1];
+					((PacketCSRsGachaPaint)reply).bodyItemUID = EquippedBody();
+					((PacketCSRsGachaPaint)reply).acqurePaintItemID = Tables.Int(paint, "PaintID");
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyPaint:
+				{
+					// The paint's shop row, for the equipped body.
+					Dictionary<string, string> row = Tables.Row("CSV/cs_Shopiteminfo", "SN", ((PacketCSRqBuyPaint)request).SerialNumber);
+					KMGoodsType goods = (KMGoodsType)Tables.Int(row, "GoodsType");
+					if (!PayFor(reply, goods, Tables.Int(row, "PriceValue"), ClientErrorMessage.BUY_PAINT_FAIL))
+						break;
+					((PacketCSRsBuyPaint)reply).bodyItemUID = EquippedBody();
+					((PacketCSRsBuyPaint)reply).acquirePaintItemID = Tables.Int(row, "ItemID");
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen:
+				// A locked stage opens for the const table's price in stars.
+				if (PayFor(reply, KMGoodsType.CASH, Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", "CareerGoldOpenPrice"), "Value"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+					m_player.Stage(((PacketCSRqCareerForcedOpen)request).stageNumber);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqSellItems:
+				{
+					// Each part sold pays the sell table's price for its class and rarity.
+					PacketCSRsSellItems sold = (PacketCSRsSellItems)reply;
+					List<KMUserItem> items = new List<KMUserItem>();
+					foreach (long itemUid in ((PacketCSRqSellItems)request).SellItems)
+						items.Add(m_player.Item(itemUid));
+					if (items.Contains(null))
+					{
+						SetRetCode(reply, ClientErrorMessage.ITEM_SELL_ERROR_NOT_FOUND_SELL_INFO);
+						break;
+					}
+					foreach (KMUserItem item in items)
+					{
+						int rare = Tables.Int(Tables.Row("Table/cs_CarParts", "i_Index", item.itemId), "i_RareFlag");
+						sold.TotalSellPrice += Tables.Int(Tables.Rows("CSV/cs_SellPrice").Find(row => Tables.Int(row, "ItemClass") == item.itemClass && Tables.Int(row, "IsRare") == rare), "SellPrice");
+						m_player.Items.Remove(item);
+					}
+					m_player.Add(KMGoodsType.GAMEMONEY, sold.TotalSellPrice);
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqUpgradeItem:
+				{
+					// The part's next level for the upgrade price table's silver at its level.
+					PacketCSRsUpgradeItem upgraded = (PacketCSRsUpgradeItem)reply;
+					KMUserItem item = m_player.Item(((PacketCSRqUpgradeItem)request).itemUid);
+					if (item == null)
+					{
+						SetRetCode(reply, ClientErrorMessage.ITEM_UPGRADE_NOT_EXIST_ITEM);
+						break;
+					}
+					if (!PayFor(reply, KMGoodsType.GAMEMONEY, Tables.Int(Tables.Row("CSV/cs_PartsUpgradePrice", "Index", item.itemId), "Level" + item.upgradeLevel), ClientErrorMessage.ITEM_UPGRADE_NOT_ENOUGH_SILVER))
+						break;
+					upgraded.targetItemId = item.itemId;
+					upgraded.targetItemLevel = ++item.upgradeLevel;
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqUpdateNickName:
+				// A new nickname for the const table's price in stars.
+				if (PayFor(reply, KMGoodsType.CASH, Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", "Nickname_Change_GoldPrice"), "Value"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+					m_player.Nickname = ((PacketCSRqUpdateNickName)request).NickName;
+				break;
+			default:
+				return Garage(requestCode, request, reply, after);
+			}
+			return true;
+		}
+
+		// The goods that a gacha request's bill names: the store's price type (PriceType.CASH) or the
+		// goods themselves (KMGoodsType.CASH) for stars, else silver.
+		private static KMGoodsType GoodsOfBill(byte bill)
+		{
+			return bill == PriceType.CASH || bill == (byte)KMGoodsType.CASH ? KMGoodsType.CASH : KMGoodsType.GAMEMONEY;
+		}
+
+		// The gacha table's price of the gacha type in the goods; 0 where the table has no such row.
+		private static int GachaPrice(eGachaTypeInfo gacha, KMGoodsType goods)
+		{
+			Dictionary<string, string> row = Tables.Rows("CSV/cs_Gacha_info").Find(info => Tables.Int(info, "GachaType") == (int)gacha && Tables.Int(info, "GoodsType") == (int)goods);
+			return Tables.Int(row, "DefaultPrice");
+		}
+
+		// A row drawn as the client's tables draw (ZpCSVCarPartsGachaInfo.GetRandomItem): a roll
+		// below 10,000 passes each row's rate in turn, and stops at the row whose rate is above
+		// what is left; the last row when the rates leave the roll over.
+		private static Dictionary<string, string> Draw(List<Dictionary<string, string>> rows, string rateColumn)
+		{
+			int roll = s_random.Next(10000);
+			foreach (Dictionary<string, string> row in rows)
+			{
+				if (roll < Tables.Int(row, rateColumn))
+					return row;
+				roll -= Tables.Int(row, rateColumn);
+			}
+			return rows[rows.Count - 1];
+		}
+
+		// A part drawn from the parts gacha table's rows that match, new in the inventory.
+		private KMBuyItemInfo DrawPart(Predicate<Dictionary<string, string>> match)
+		{
+			return Bought(Tables.Int(Draw(Tables.Rows("CSV/cs_CarPartsGacha").FindAll(match), "Rate"), "ItemID"), false);
+		}
+
+		// The gauge as it stands, on a gacha reply.
+		private void SetGauge(object reply)
+		{
+			foreach (string field in new[] { "GuagePoint", "OneLevelGachaCount", "TwoLevelGachaCount", "TriLevelGachaCount" })
+				reply.GetType().GetField(field).SetValue(reply, typeof(PacketCsRsGachaGuagePoint).GetField(field).GetValue(m_player.Gauge));
+		}
+
+		// The uid of the equipped body, which a paint is for.
+		private long EquippedBody()
+		{
+			KMUserItem body = m_player.Items.Find(item => item.isEquip && Tables.Int(Tables.Row("Table/cs_CarParts", "i_Index", item.itemId), "i_PartsType") == (int)ZpStore_GachaDialog.STORE_GACHA_PATSTYPE.StoreGacha_Body);
+			return body != null ? body.itemUid : 0;
+		}
+
+		// Takes the price from the player's balance of the goods; a short balance gets the reply's
+		// failure code and false.
+		private bool PayFor(object reply, KMGoodsType goods, int price, ClientErrorMessage shortCode)
+		{
+			if (m_player.Pay(goods, price))
+				return true;
+			SetRetCode(reply, shortCode);
+			Console.WriteLine("  " + price + " " + goods + " asked, " + m_player.Balance(goods) + " held: " + shortCode);
+			return false;
+		}
+
+		// A new item of the id in the inventory, as a reply carries it.
+		private KMBuyItemInfo Bought(int itemId, bool isEquip)
+		{
+			KMBuyItemInfo item = m_player.AddBought(itemId);
+			item.isEquip = m_player.Item(item.itemUID).isEquip = isEquip;
+			return item;
+		}
+	}
+}
