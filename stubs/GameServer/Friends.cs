@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the friends and post box replies, from the run's player
-// (PlayerState.cs). A search finds the player of that nickname among the friends, the requests and
+// (PlayerRun.cs). A search finds the player of that nickname among the friends, the requests and
 // the recommendations; a request refused leaves, one accepted joins the friends; a recommended
 // player asked is a sent request, which a cancel takes back to the recommendations; a friend
 // removed leaves the friends; all stays so for the run. A friend sent energy can be sent energy

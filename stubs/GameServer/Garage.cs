@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the garage's requests on the run's inventory (PlayerState.cs),
+// Stand-in for the game's server: the garage's requests on the run's inventory (PlayerRun.cs),
 // each at the price and with the result that the client's own tables give (Tables.cs), as the
 // garage computes them for its screens: an enhance (cs_PartsUpgrade), a hidden skill drawn
 // (cs_AffectGachaInfo) and upgraded (cs_AffectUpgrade), a property unlocked (cs_AffectPoint), a

@@ -3,7 +3,7 @@
 // client's TCPClientSocket frames them, with the game's own C2SPacketCoder, C2SPacketHeader, CRC and
 // cipher. It logs each request and reply code to standard output. The player it answers about
 // starts as the data file Player.json beside it gives it (PlayerData.cs) and is kept for the run,
-// shared by the connections (PlayerState.cs). The same port number on UDP is the race's relay: it
+// shared by the connections (PlayerRun.cs). The same port number on UDP is the race's relay: it
 // answers the client's relay ping.
 //
 // Start: dotnet run --project stubs/GameServer [-- port [data files...]]   (port 9000 when none is
@@ -46,7 +46,7 @@ namespace GameServer
 	public sealed class Server
 	{
 		private readonly int m_port;
-		private readonly PlayerState m_player;
+		private readonly PlayerRun m_player;
 		private TcpListener m_listener;
 		private UdpClient m_relay;
 		private readonly List<TcpClient> m_clients = new List<TcpClient>();
@@ -54,7 +54,7 @@ namespace GameServer
 		public Server(int port, params string[] overlays)
 		{
 			m_port = port;
-			m_player = new PlayerState(new PlayerData(PlayerData.DefaultPath, overlays));
+			m_player = new PlayerRun(new PlayerData(PlayerData.DefaultPath, overlays));
 		}
 
 		public void Start()

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: the requests that cost the player goods or pay them (a sale),
 // each at the price that the client shows, read from the client's own tables (Tables.cs), taken from the run's player
-// (PlayerState.cs); a price above the balance gets the reply's own failure code and changes
+// (PlayerRun.cs); a price above the balance gets the reply's own failure code and changes
 // nothing. What is bought joins the inventory with a new uid. Real-money purchases stay unpaid
 // (Responder.Answer refuses their verifies).
 using System;

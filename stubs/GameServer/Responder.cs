@@ -5,7 +5,7 @@
 // echoed where the packet has a field of the same name, ClientErrorMessage.ERROR_NORMAL (what the
 // client takes as success) in retCode, resultCode and Result, itself as the game-server and relay
 // address, and empty strings, arrays and records elsewhere (Fill). The player is the run's
-// (PlayerState.cs): a reply that carries a part of it carries it as it stands, and the requests that
+// (PlayerRun.cs): a reply that carries a part of it carries it as it stands, and the requests that
 // change it (Purchases.cs, Friends.cs) change it; each balance that a request changed goes back in
 // the reply's own field for it, else in its notice after the reply (Report). The packets that
 // follow a reply (room, race, career, post) are in Conversation.cs. Within a connection it keeps
@@ -59,9 +59,9 @@ namespace GameServer
 		};
 
 		private readonly int m_port;
-		private readonly PlayerState m_player;
+		private readonly PlayerRun m_player;
 
-		public Responder(int port, PlayerState player)
+		public Responder(int port, PlayerRun player)
 		{
 			m_port = port;
 			m_player = player;

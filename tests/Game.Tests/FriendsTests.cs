@@ -40,6 +40,12 @@ namespace Game.Tests
                 .Select(row => ((UILabel)row.GetType().GetField("m_labelNickName").GetValue(row)).text).ToArray();
         }
 
+        // Whether the received and the sent requests' lists are shown.
+        private static bool[] Shown(ZpFriendTabMenu_RequestGameFriend requests)
+        {
+            return new[] { requests.GetDragPanelEx(0).gameObject.activeInHierarchy, requests.GetDragPanelEx(1).gameObject.activeInHierarchy };
+        }
+
         private static int Requests(StartTests.Start start, C2SPacketEnum code)
         {
             return start.Log.Split(code + " -> ").Length - 1;
@@ -78,7 +84,8 @@ namespace Game.Tests
 
         // A received request (Cy's) is refused and stays refused, the other (Gil's) is accepted and
         // joins the friends; a recommended player asked is a sent request, which is cancelled; a
-        // friend is removed and stays removed when the list is opened again.
+        // friend is removed and stays removed when the list is opened again. Each child tab shows
+        // its own list alone.
         [Fact]
         public void RequestsAreRefusedAcceptedSentAndCancelledAndAFriendIsRemoved()
         {
@@ -91,10 +98,12 @@ namespace Game.Tests
                 Assert.Empty(Names(requests));
                 Assert.Equal(2, Requests(start, C2SPacketEnum.CMD_PacketCSRqResponseFriend));
                 start.Drive(new[] { "SentRequestsTab OnClick", "RequestBtn OnClick", Confirm }, () => Names(requests, 1).SequenceEqual(new[] { "Dee" }) && Names(requests, 2).Length == 0, 300);
+                Assert.Equal(new[] { false, true }, Shown(requests));
                 start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests, 1).Length == 0, 300);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveRequestFriend + " -> ", start.Log);
                 start.Drive(new[] { "ReceivedRequestsTab OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendRequestList) == 2, 300);
                 Assert.Empty(Names(requests));
+                Assert.Equal(new[] { true, false }, Shown(requests));
                 start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 3, 300);
                 string[] friends = null;
                 start.Drive(new[] { "RemoveFriendBtn OnClick", Confirm }, () => (friends = Names(Dialog().m_gameFriends)).Length == 2, 300);
@@ -106,8 +115,8 @@ namespace Game.Tests
             }
         }
 
-        // Energy goes to the social friend, to a game friend, then to all the game friends who can
-        // take it; each can take energy again only later.
+        // Energy goes to the social friend, to the second game friend's row, then to all the game
+        // friends who can take it; each can take energy again only later.
         [Fact]
         public void EnergyIsSentToOneFriendAndToAll()
         {
@@ -115,8 +124,9 @@ namespace Game.Tests
             {
                 start.Drive(new[] { "m_buttonEnergy OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyInSocialFriends(2005), 300);
                 start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 2, 300);
-                start.Drive(new[] { "m_buttonEnergy OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001), 300);
-                start.Drive(new[] { "SendEnergyToAllBtn OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2002), 300);
+                start.Drive(new[] { "m_buttonEnergy#2 OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2002), 300);
+                Assert.True(ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001));
+                start.Drive(new[] { "SendEnergyToAllBtn OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001), 300);
                 Assert.Equal(3, Requests(start, C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods));
                 Assert.All(Dialog().m_gameFriends.GetComponentsInChildren<ZpContentsFriendGame>().Where(row => row.gameObject.activeSelf),
                     row => Assert.False(row.m_buttonEnergy.collider.enabled));
@@ -153,7 +163,8 @@ namespace Game.Tests
             }
         }
 
-        // Offline the post box has no path of its own: its tap loads nothing, and later taps work.
+        // Offline the post box has no path of its own: its tap loads nothing and asks for no
+        // posts, and later taps work.
         [Fact]
         public void OfflineThePostBoxTapLeavesLaterTapsWorking()
         {
@@ -162,6 +173,7 @@ namespace Game.Tests
                 start.Drive(new[] { "Press OnClick" }, StartTests.IsInLobby, 1200);
                 start.Drive(new[] { "PostBtn OnClick", "PostBtn OnClick", "m_obtGarageBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM, 300);
                 Assert.NotNull(ZpGlobals.SceneM.MainMenuScene.MailBox);
+                Assert.DoesNotContain("Exception", start.Log);
             }
         }
 

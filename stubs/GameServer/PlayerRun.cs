@@ -12,7 +12,7 @@ using AldaRo;
 
 namespace GameServer
 {
-	public sealed class PlayerState
+	public sealed class PlayerRun
 	{
 		// Each goods' balance, by the user info's field that holds it.
 		private static readonly Dictionary<KMGoodsType, string> BALANCES = new Dictionary<KMGoodsType, string>
@@ -41,7 +41,7 @@ namespace GameServer
 		public readonly List<KMDailyStageInfo> DailyStages;
 		private long m_lastItemUid;
 
-		public PlayerState(PlayerData data)
+		public PlayerRun(PlayerData data)
 		{
 			Data = data;
 			User = data.Read<PacketCSRsUserInfo>().userInfo ?? new KMUserInfo();
