@@ -1,5 +1,6 @@
 // The start's share of the engine: the race's prefabs and the objects a track scene holds (see
 // Scenes.cs and PrefabBuilder.cs).
+using System.Linq;
 using UnityEngine;
 
 public static partial class Scenes
@@ -18,6 +19,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabGameUI", GameUI);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabIngame_Pause", PausePopup);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabControl_Option", ControlOption);
+		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorial_INGAME", InGameTutorial);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabRaceResult", RaceResult);
 		foreach (int face in ZpFactory.ms_ArrayFace_CHARACTER)
 		{
@@ -234,6 +236,21 @@ public static partial class Scenes
 		PrefabBuilder.Button(pause.m_btnExit.gameObject, go, "PressButton_ExitRace");
 		PrefabBuilder.Button(pause.m_LabelControlOption.gameObject, go, "PressButton_ControlOption").name = "ControlOptionBtn";
 		return go;
+	}
+
+	// The in-race tutorial: a tooltip (Toto's speech bubble, shown three seconds) for each of its
+	// steps, in a right-handed and a left-handed set.
+	private static GameObject InGameTutorial()
+	{
+		ZpTutorial_INGAME tutorial = PrefabBuilder.New<ZpTutorial_INGAME>("prefabTutorial_INGAME");
+		tutorial.m_ToolTips = new ZpGUITutorial_TOOLTIP[(int)ZpTutorial_INGAME.E_Step.END];
+		tutorial.m_ToolTipsLeft = new ZpGUITutorial_TOOLTIP[(int)ZpTutorial_INGAME.E_Step.END];
+		PrefabBuilder.Fill(tutorial);
+		foreach (ZpGUITutorial_TOOLTIP tooltip in tutorial.m_ToolTips.Concat(tutorial.m_ToolTipsLeft))
+		{
+			tooltip.m_ShowTime = 3f;
+		}
+		return tutorial.gameObject;
 	}
 
 	// The control options in the race: the hand and the controls' layout, auto or manual handling

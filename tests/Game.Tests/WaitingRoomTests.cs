@@ -89,6 +89,10 @@ namespace Game.Tests
                 Assert.Equal("Track01", Application.loadedLevelName);
                 Assert.Equal(mode, ZpGameGlobals.m_ScriptGM.GetGameMode());
                 Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqStartGame + " -> ", start.Log);
+                // The count shows the start booster, which the in-race tutorial's tooltip tells of.
+                ZpGUITutorial_TOOLTIP tooltip = UnityEngine.Object.FindObjectOfType<ZpTutorial_INGAME>().m_ToolTips[(int)ZpTutorial_INGAME.E_Step.SPEED_START];
+                start.Drive(new string[0], () => tooltip.m_SpeechBubble.activeSelf, 300);
+                Assert.Equal(ZpGlobals.s_ScriptCSVDataPool.IfTutorialTextInfo.GetText("INGAME_" + ZpTutorial_INGAME.E_Step.SPEED_START), tooltip.m_LabelText.text);
             }
         }
 
