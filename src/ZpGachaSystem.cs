@@ -81,7 +81,7 @@ public class ZpGachaSystem : ZpMoveMenuUI
 
 		// Listeners are registered once in Awake and stay registered while hidden, so each result
 		// handler must ignore events when the panel is inactive.
-		ZpEventListener.AddListener( "ConfirmGachaResultPopup", this );
+		ZpEventListener.AddListener( "CancelGachaPurchase", this );
 
 		ZpEventListener.AddListener( "ConfirmGachaResult", this );
 		ZpEventListener.AddListener( "ConfirmSkillGachaResult", this );
@@ -472,7 +472,7 @@ public class ZpGachaSystem : ZpMoveMenuUI
 	/// Ends the draw cycle: it unlocks the buttons and re-reads prices and coupons, which the draw
 	/// may have changed.
 	/// </summary>
-	void ConfirmGachaResultPopup()
+	void CancelGachaPurchase()
 	{
 		is_free_gacha = false;
 		is_animation = false;
@@ -491,7 +491,7 @@ public class ZpGachaSystem : ZpMoveMenuUI
 	IEnumerator StartGachaAnimation( int itemID, int itemLV = 0, long item_uid = 0 )
 	{
 		// Colliders are blocked and buttons disabled for the whole animation.
-		// ConfirmGachaResultPopup undoes both.
+		// CancelGachaPurchase (the result pop-up's close) undoes both.
 		ZpGlobals.GlobalGUI.ActiveCollider( true );
 		ButtonEnable( false );
 		is_animation = true;

@@ -137,9 +137,10 @@ namespace Game.Tests
         }
 
         // The store's gacha cell opens its gacha; a draw for silver asks the server, whose part
-        // joins the inventory and shows in the result once the draw's animation has played.
+        // joins the inventory and shows in the result once the draw's animation has played; the
+        // result's close lets the gacha draw again.
         [Fact]
-        public void StoreGachaDrawsForSilverAndShowsThePartDrawn()
+        public void StoreGachaDrawsForSilverTwiceAndShowsThePartDrawn()
         {
             using (Start start = Lobby(false))
             {
@@ -150,6 +151,11 @@ namespace Game.Tests
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
                 Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(11));
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20600100, KEY_ITEMDB.s_Name.ToString()), GameObject.Find("prefabMessageBoxGachaResult").GetComponent<ZpMessageBoxGachaResultPop>().txt_item_name.text);
+
+                // The result's close ends the draw: its buttons draw again.
+                start.Drive(new[] { "GachaResultOKBtn OnClick" }, () => GameObject.Find("prefabMessageBoxGachaResult") == null, 300);
+                start.Drive(new[] { "SilverGachaBtn OnClick" }, () => Open("prefabMessageBoxGachaResult"), 600);
+                Assert.Equal(2, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ").Length - 1);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
