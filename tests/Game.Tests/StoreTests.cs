@@ -159,9 +159,9 @@ namespace Game.Tests
 
         // The store's gacha cell opens its gacha; a draw for silver asks the server, whose part (the
         // parts gacha table's silver row: the class-2 wheel) joins the inventory and shows in the
-        // result once the draw's animation has played.
+        // result once the draw's animation has played; the result's close lets the gacha draw again.
         [Fact]
-        public void StoreGachaDrawsForSilverAndShowsThePartDrawn()
+        public void StoreGachaDrawsForSilverTwiceAndShowsThePartDrawn()
         {
             using (Start start = Lobby(false))
             {
@@ -173,6 +173,11 @@ namespace Game.Tests
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
                 Assert.Equal(wheels + 1, StartTests.Held(20600100));
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20600100, KEY_ITEMDB.s_Name.ToString()), GameObject.Find("prefabMessageBoxGachaResult").GetComponent<ZpMessageBoxGachaResultPop>().txt_item_name.text);
+
+                // The result's close ends the draw: its buttons draw again.
+                start.Drive(new[] { "GachaResultOKBtn OnClick" }, () => GameObject.Find("prefabMessageBoxGachaResult") == null, 300);
+                start.Drive(new[] { "SilverGachaBtn OnClick" }, () => Open("prefabMessageBoxGachaResult"), 600);
+                Assert.Equal(wheels + 2, StartTests.Held(20600100));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
