@@ -10,7 +10,8 @@ namespace Game.Tests
     public partial class StartTests
     {
         // The map loads its episodes' stages (asking for the friends' stages), and a stage button
-        // opens the stage window with the stage's missions.
+        // opens the stage window with the stage's missions; closed, the next stage's window shows
+        // its own three.
         [Fact]
         public void CareerMapOpensAStagesWindowWithItsMissions()
         {
@@ -18,6 +19,9 @@ namespace Game.Tests
             {
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerFriendsStageInfo, new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3);
                 Assert.Equal(101, ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber());
+                start.Drive(new[] { "btn_golobby_ OnClick", "StageBtn2 OnClick" }, () => ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber() == 102
+                    && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow != null && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow.IsPossibleActive(), 600);
+                Assert.Equal(3, Missions().Length);
             }
         }
 
@@ -38,6 +42,19 @@ namespace Game.Tests
             }
         }
 
+        // After the first card, the reward pick's second pick (for stars) asks the server, and the
+        // box is picked again.
+        [Fact]
+        public void CareerRewardPickPicksASecondCardForStars()
+        {
+            using (Start start = EnterCareer())
+            {
+                RaceToResult(start, "RewardCardArray1 OnClick", "obj_repick_button OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
         // The career result's retry asks the server for the stage again and runs the race anew.
         [Fact]
         public void CareerResultRetryRunsTheRaceAgain()
@@ -52,9 +69,23 @@ namespace Game.Tests
             }
         }
 
+        // The career result's next stage goes back to the map, which opens the window of the stage
+        // after the one played.
+        [Fact]
+        public void CareerResultNextStageOpensTheNextStagesWindow()
+        {
+            using (Start start = EnterCareer())
+            {
+                RaceToResult(start);
+                start.Drive(new[] { "m_ShowNextStageBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Missions().Length == 3, 1500);
+                Assert.Equal(102, ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber());
+                AssertNoException(start);
+            }
+        }
+
         // Stage 101's race from its window, driven to the goal (the physics stand-in moves no
         // kart, so the test moves it), through the reward pick to the career result.
-        private static ZpGUIRaceResult_CareerMode RaceToResult(Start start)
+        private static ZpGUIRaceResult_CareerMode RaceToResult(Start start, params string[] picks)
         {
             start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
             ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
@@ -66,20 +97,22 @@ namespace Game.Tests
                 EngineHost.Frame();
             }
             Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
-            start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+            start.Drive(picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
             return result();
         }
 
-        // The next stage's lock button offers it for gold; yes opens it, the token walks its path
-        // there, and its window opens.
+        // The next stage's lock button offers it for gold; yes opens it for the const table's price
+        // (CareerGoldOpenPrice: 30 stars), the token walks its path there, and its window opens.
         [Fact]
         public void CareerLockedStageOpensForGold()
         {
             using (Start start = EnterCareer())
             {
+                int stars = ZpGlobals.PlayerM.CashStar;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "StageLockBtn3 OnClick", "ZpMessageBox Press_Comfirm" },
                     () => ZpCareerManager.instance.LastOpenEpisodStage == 103 && ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == 103);
                 start.Drive(new[] { "StageBtn3 OnClick" }, () => Missions().Length == 3, 600);
+                Assert.Equal(stars - 30, ZpGlobals.PlayerM.CashStar);
                 Assert.Equal(iTweenPath.GetPath("stage_103")[1], ZpGlobals.SceneM.CareerMode.m_Player.transform.position);
             }
         }
@@ -183,7 +216,8 @@ namespace Game.Tests
         private static ZpCareerMode_StageMission[] Missions()
         {
             ZpCareerMode mode = ZpGlobals.SceneM.CareerMode;
-            return mode == null ? new ZpCareerMode_StageMission[0] : mode.m_CareerUI.StageWindow.GetComponentsInChildren<ZpCareerMode_StageMission>();
+            ZpCareerMode_StageWindow window = mode == null ? null : mode.m_CareerUI.StageWindow;
+            return window == null ? new ZpCareerMode_StageMission[0] : window.GetComponentsInChildren<ZpCareerMode_StageMission>();
         }
     }
 }

@@ -37,14 +37,14 @@ namespace Game.Tests
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
                 Assert.Equal("Racer", Lobby.Profile.m_LabelName.text);
-                Assert.EndsWith("InfoLabelLevel5", Lobby.Profile.m_LabelLevel.text);
+                Assert.Equal("Lv.5", Lobby.Profile.m_LabelLevel.text);
                 Assert.Equal("Basic Kart", Lobby.Profile.m_EquipItems[(int)ZpLobby_ProfileEquipment.EquipmentType.BODY].m_LabelEquipName.text);
                 AssertNoException(start);
             }
         }
 
-        // The day's mission row with its progress and reward, and the achievement row of the grade
-        // in progress, its definition read from the achievement table.
+        // The day's mission row with its progress and reward, the week's row on its tab, and the
+        // achievement row of the grade in progress, its definition read from the achievement table.
         [Fact]
         public void DailyMissionsAndAchievementsShowTheirRows()
         {
@@ -55,6 +55,8 @@ namespace Game.Tests
                 Assert.Equal("Race", mission.mLabel_MissionName.text);
                 Assert.Equal("1/3", mission.mLabel_ConditionCount.text);
                 Assert.Equal("100", mission.mLabel_RewardItemQuantity.text);
+                start.Drive(new[] { "WeeklyTab OnClick" }, () => Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>().mLabel_MissionName.text == "Weekly Race", 300);
+                Assert.Equal("4/10", Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>().mLabel_ConditionCount.text);
 
                 start.Drive(new[] { "CloseBtn OnClick", "m_obtAchiBtn OnClick" }, () => Lobby.Achievement != null && Lobby.Achievement.GetComponentInChildren<ZpAchievementItem>() != null, 300);
                 ZpAchievementItem achievement = Lobby.Achievement.GetComponentInChildren<ZpAchievementItem>();
@@ -74,8 +76,8 @@ namespace Game.Tests
                 start.Drive(new[] { "LeagueBtn OnClick" }, () => Lobby.League != null, 300);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqMyLeagueInfo + " -> ", start.Log);
-                Assert.Contains("BRONZE_CLASS 2", Lobby.League.m_LabeliClassAndTear.text);
-                Assert.Contains("BRONZE_CLASS 1", Lobby.League.m_LabelsClassAndTear.text);
+                Assert.Equal("Bronze 2 tier", Lobby.League.m_LabeliClassAndTear.text);
+                Assert.Equal("Bronze 1 tier", Lobby.League.m_LabelsClassAndTear.text);
                 AssertNoException(start);
             }
         }
@@ -91,6 +93,12 @@ namespace Game.Tests
                 ZpRanking_FriendsListContents[] rows = Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>();
                 Assert.Equal(new[] { "1 Eve", "2 Racer" }, rows.Select(row => row.m_LabelRank.text + " " + row.m_LabelID.text));
                 Assert.Equal("Win item races to climb the friends' ranking", Lobby.Ranking.m_labelRankingTypeExplanation.text);
+
+                // The server's refresh time is ahead: the ranking opened again asks only for the
+                // friends, not for the ranking info.
+                start.Drive(new[] { "CloseBtn OnClick" }, () => Lobby.Ranking == null || !Lobby.Ranking.gameObject.activeInHierarchy, 300);
+                start.Drive(new[] { "RankingBtn OnClick" }, () => Lobby.Ranking != null && Lobby.Ranking.gameObject.activeInHierarchy && Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>().Length == 2, 300);
+                Assert.Single(start.Log.Split(C2SPacketEnum.CMD_PacketCSRqSocialRankInfo + " -> ").Skip(1));
                 AssertNoException(start);
             }
         }
