@@ -143,16 +143,15 @@ namespace Game.Tests
             }
         }
 
-        // The waiting room's friend list names the social platform through the social manager
-        // that the start creates.
+        // The waiting room's friend list, in the room that the start builds (online: offline the
+        // text tables are not loaded), names its social friends' tab after the social platform
+        // that the social manager names.
         [Fact]
         public void WaitingRoomFriendListReadsTheSocialManager()
         {
-            using (StartTests.Start start = Lobby())
+            using (StartTests.Start start = StartTests.EnterRoom(false, StartTests.TimeAttack))
             {
-                EngineHost.Prefabs["FriendListTest"] = () => PrefabBuilder.Build<ZpWaitingRoom_FriendList>("FriendListTest");
-                ZpWaitingRoom_FriendList list = zpPrefabLoadUtil.PrefabLoad(null, "FriendListTest").GetComponent<ZpWaitingRoom_FriendList>();
-                Assert.Equal(ZpGlobalText.Instance.GetString("FriendGame_List_KAKAO"), list.m_socialFriendsTabBtn.nameLabel.text);
+                Assert.Equal("Kakao friends", ZpGlobals.SceneM.WaitingRoom.FriendList.m_socialFriendsTabBtn.nameLabel.text);
             }
         }
 

@@ -12,7 +12,7 @@ namespace Game.Tests
         // taken off), then an item race with friends or with anyone.
         private static readonly string[] ItemWithFriends = { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" };
         private static readonly string[] ItemWithAnyone = { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithTogether OnClick" };
-        private static readonly string[] TimeAttack = { "m_objSPlayBtn OnClick", "TimeAttack OnClick" };
+        internal static readonly string[] TimeAttack = { "m_objSPlayBtn OnClick", "TimeAttack OnClick" };
 
         [Theory]
         [InlineData(true)]
@@ -102,7 +102,7 @@ namespace Game.Tests
 
         // The start, through the lobby's tutorial and the mode's lines, into the waiting room once
         // its panels are shown.
-        private static Start EnterRoom(bool offline, string[] mode)
+        internal static Start EnterRoom(bool offline, string[] mode)
         {
             Start start = new Start(offline);
             start.Drive((offline ? new[] { "Press OnClick" } : OnlineLogin).Concat(GachaTutorial), TutorialsDone, 4000);
