@@ -25,6 +25,8 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRecommended, () => Row<ZpContentsFriendRecommended>(kRowFriendRecommended, "RequestBtn", "PressButton_Request"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendInvite, () => Row<ZpContentsFriendInviteSocial>(kRowFriendInvite, "InviteBtn", "PressButton_Invite"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowPost, () => Row<ZpContentsTakePost>(kRowPost, "TakePostBtn", "PressButton_Accept"));
+		// A friend's invitation to a room: a yes-or-no box with the friend's photo and its count.
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_Invite", () => MessageBox<ZpMessageBox>("prefabYesorNoMessageBox_Invite"));
 	}
 
 	// The friends list: four tabs (social friends, game friends, invites, requests), each with its

@@ -30,13 +30,18 @@ namespace GameServer
 			switch (requestCode)
 			{
 			case C2SPacketEnum.CMD_PacketCSRqCreateGameRoom:
-				EnterRoom(KMCreateMode.WITH_FRIEND, request, after);
+				EnterRoom(KMCreateMode.WITH_FRIEND, true, request, after);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqQuickJoinGameRoom:
-				EnterRoom(KMCreateMode.WITH_TOGETHER, request, after);
+				EnterRoom(KMCreateMode.WITH_TOGETHER, false, request, after);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCreatePracticeGameRoom:
-				EnterRoom(KMCreateMode.PRACTICE, request, after);
+				EnterRoom(KMCreateMode.PRACTICE, true, request, after);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqResponseInviteFriend:
+				// An invitation accepted enters the inviting friend's room, the file's.
+				if (((PacketCSRqResponseInviteFriend)request).IsAccept)
+					EnterRoom(KMCreateMode.WITH_FRIEND, false, request, after);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqReadyGameRoom:
 				((PacketCSSnChangeReadyState)Add(after, C2SPacketEnum.CMD_PacketCSSnChangeReadyState, request)).slotId = Room.byMySlotID;
@@ -102,14 +107,14 @@ namespace GameServer
 		}
 
 		// The room of the data file in the request's mode, then the relay to race through. Quick join
-		// finds the file's room, which another player may own, its other guests ready; a created or
-		// practice room is the player's own, with the player alone in it. The owner is told whether
-		// the room can start.
-		private void EnterRoom(KMCreateMode mode, object request, List<KeyValuePair<int, object>> after)
+		// and an invitation find the file's room, which another player may own, its other guests
+		// ready; a created or practice room is the player's own, with the player alone in it. The
+		// owner is told whether the room can start.
+		private void EnterRoom(KMCreateMode mode, bool own, object request, List<KeyValuePair<int, object>> after)
 		{
 			m_room = (PacketCSRsGameRoomInfo)Add(after, C2SPacketEnum.CMD_PacketCSRsGameRoomInfo, request);
 			m_room.byCreateMode = (byte)mode;
-			if (mode != KMCreateMode.WITH_TOGETHER)
+			if (own)
 			{
 				m_room.byOwnerSlotID = m_room.byMySlotID;
 				m_room.arrPlayerInfo = Array.FindAll(m_room.arrPlayerInfo, player => player.slotId == m_room.byMySlotID);

@@ -2,7 +2,8 @@
 // that is leaving (the platform login's retCode LOGIN_WILL_LEAVE in the data) logs in once this
 // connection has asked to restore it; a player of the first season (a PacketCSNtSeason1User
 // section) is told so after the game-server login; an announcement (a PacketCSNtAnnouncement
-// section) is told when the lobby asks for new requests.
+// section) is told when the lobby asks for new requests, and so is, once, a friend's invitation to
+// a room (a PacketCSSnInviteFriendInGameRoom section: the friend, the room, its channel).
 using System.Collections.Generic;
 using AldaRo;
 
@@ -11,6 +12,7 @@ namespace GameServer
 	public sealed partial class Responder
 	{
 		private bool m_restored;
+		private bool m_invited;
 
 		private void Tell(C2SPacketEnum requestCode, object reply, List<KeyValuePair<int, object>> after)
 		{
@@ -20,8 +22,16 @@ namespace GameServer
 				SetRetCode(reply, ClientErrorMessage.ERROR_NORMAL);
 			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer && m_player.Apply(new PacketCSNtSeason1User()))
 				Add(after, C2SPacketEnum.CMD_PacketCSNtSeason1User, null);
-			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqNewRequestCheck && m_player.Apply(new PacketCSNtAnnouncement()))
-				Add(after, C2SPacketEnum.CMD_PacketCSNtAnnouncement, null);
+			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqNewRequestCheck)
+			{
+				if (m_player.Apply(new PacketCSNtAnnouncement()))
+					Add(after, C2SPacketEnum.CMD_PacketCSNtAnnouncement, null);
+				if (!m_invited && m_player.Apply(new PacketCSSnInviteFriendInGameRoom()))
+				{
+					m_invited = true;
+					Add(after, C2SPacketEnum.CMD_PacketCSSnInviteFriendInGameRoom, null);
+				}
+			}
 		}
 	}
 }

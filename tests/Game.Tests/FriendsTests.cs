@@ -9,10 +9,11 @@ namespace Game.Tests
     {
         private const string Confirm = "ZpMessageBox Press_Comfirm";
 
-        // The lobby after the login and its tutorials.
-        private static StartTests.Start Lobby()
+        // The lobby after the login and its tutorials, the server's player data under the data files
+        // named.
+        private static StartTests.Start Lobby(params string[] overlays)
         {
-            StartTests.Start start = new StartTests.Start(false);
+            StartTests.Start start = new StartTests.Start(false, overlays);
             start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
             return start;
         }
@@ -152,6 +153,25 @@ namespace Game.Tests
             using (StartTests.Start start = StartTests.EnterRoom(false, StartTests.TimeAttack))
             {
                 Assert.Equal("Kakao friends", ZpGlobals.SceneM.WaitingRoom.FriendList.m_socialFriendsTabBtn.nameLabel.text);
+            }
+        }
+
+        // A friend's invitation to a room, which the server tells, shows; accepting it enters the
+        // friend's room, the friend its host.
+        [Fact]
+        public void AnInvitationAcceptedEntersTheFriendsWaitingRoom()
+        {
+            using (StartTests.Start start = Lobby(LobbyPopupsTests.Data("Invitation.json")))
+            {
+                ZpMessageBox invitation = null;
+                start.Drive(new string[0], () => (invitation = UnityEngine.Object.FindObjectOfType<ZpMessageBox>()) != null, 300);
+                Assert.Equal("Ann invites you to a race.", invitation.MessageObject.text);
+                start.Drive(new[] { Confirm }, () => ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 1200);
+                ZpRoomData room = ZpGlobals.PlayerM.GetRoomData();
+                Assert.Equal(KMCreateMode.WITH_FRIEND, room.m_CreateMode);
+                Assert.Equal("Ann", ZpGlobals.PlayerM.GetRoomPlayerFromSlot(room.m_SlotHost).m_Nick);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqResponseInviteFriend + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
             }
         }
 

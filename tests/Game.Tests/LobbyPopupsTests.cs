@@ -116,7 +116,7 @@ namespace Game.Tests
         }
 
         // A data file of the server stand-in laid over its player data.
-        private static string Data(string name)
+        internal static string Data(string name)
         {
             return Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", name);
         }
