@@ -20,13 +20,13 @@ namespace GameServer
 				m_restored = true;
 			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest && m_restored)
 				SetRetCode(reply, ClientErrorMessage.ERROR_NORMAL);
-			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer && m_player.Apply(new PacketCSNtSeason1User()))
+			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer && m_player.Data.Apply(new PacketCSNtSeason1User()))
 				Add(after, C2SPacketEnum.CMD_PacketCSNtSeason1User, null);
 			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqNewRequestCheck)
 			{
-				if (m_player.Apply(new PacketCSNtAnnouncement()))
+				if (m_player.Data.Apply(new PacketCSNtAnnouncement()))
 					Add(after, C2SPacketEnum.CMD_PacketCSNtAnnouncement, null);
-				if (!m_invited && m_player.Apply(new PacketCSSnInviteFriendInGameRoom()))
+				if (!m_invited && m_player.Data.Apply(new PacketCSSnInviteFriendInGameRoom()))
 				{
 					m_invited = true;
 					Add(after, C2SPacketEnum.CMD_PacketCSSnInviteFriendInGameRoom, null);

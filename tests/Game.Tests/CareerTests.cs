@@ -42,6 +42,19 @@ namespace Game.Tests
             }
         }
 
+        // After the first card, the reward pick's second pick (for stars) asks the server, and the
+        // box is picked again.
+        [Fact]
+        public void CareerRewardPickPicksASecondCardForStars()
+        {
+            using (Start start = EnterCareer())
+            {
+                RaceToResult(start, "RewardCardArray1 OnClick", "obj_repick_button OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash + " -> ", start.Log);
+                AssertNoException(start);
+            }
+        }
+
         // The career result's retry asks the server for the stage again and runs the race anew.
         [Fact]
         public void CareerResultRetryRunsTheRaceAgain()
@@ -72,7 +85,7 @@ namespace Game.Tests
 
         // Stage 101's race from its window, driven to the goal (the physics stand-in moves no
         // kart, so the test moves it), through the reward pick to the career result.
-        private static ZpGUIRaceResult_CareerMode RaceToResult(Start start)
+        private static ZpGUIRaceResult_CareerMode RaceToResult(Start start, params string[] picks)
         {
             start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
             ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
@@ -84,20 +97,22 @@ namespace Game.Tests
                 EngineHost.Frame();
             }
             Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
-            start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+            start.Drive(picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
             return result();
         }
 
-        // The next stage's lock button offers it for gold; yes opens it, the token walks its path
-        // there, and its window opens.
+        // The next stage's lock button offers it for gold; yes opens it for the const table's price
+        // (CareerGoldOpenPrice: 30 stars), the token walks its path there, and its window opens.
         [Fact]
         public void CareerLockedStageOpensForGold()
         {
             using (Start start = EnterCareer())
             {
+                int stars = ZpGlobals.PlayerM.CashStar;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "StageLockBtn3 OnClick", "ZpMessageBox Press_Comfirm" },
                     () => ZpCareerManager.instance.LastOpenEpisodStage == 103 && ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == 103);
                 start.Drive(new[] { "StageBtn3 OnClick" }, () => Missions().Length == 3, 600);
+                Assert.Equal(stars - 30, ZpGlobals.PlayerM.CashStar);
                 Assert.Equal(iTweenPath.GetPath("stage_103")[1], ZpGlobals.SceneM.CareerMode.m_Player.transform.position);
             }
         }
