@@ -18,7 +18,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabFriends", Friends);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Post)", PostBox);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendGame, () => Row<ZpContentsFriendGame>(kRowFriendGame,
-			"m_buttonEnergy", "PressButton_SendEnergy", "RemoveFriendBtn", "PressButton_RequestRemoveFriend"));
+			"m_buttonEnergy", "PressButton_SendEnergy", "RemoveFriendBtn", "PressButton_RequestRemoveFriend", "FriendInfoBtn", "PressButton_FriendInfo"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendSocial, () => Row<ZpContentsFriendSocial>(kRowFriendSocial, "m_buttonEnergy", "PressButton_SendEnergy"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRequest, () => Row<ZpContentsFriendRequestGame>(kRowFriendRequest,
 			"m_objAcceptBtn", "PressButton_Accept", "RefuseBtn", "PressButton_Refuse"));

@@ -94,6 +94,7 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqAddFriend:
 			case C2SPacketEnum.CMD_PacketCSRqRemoveRequestFriend:
 			case C2SPacketEnum.CMD_PacketCSRqRemoveFriend:
+			case C2SPacketEnum.CMD_PacketCSRqGetUserInfo:
 				ConverseFriends(requestCode, request, reply);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqRegistNickName:

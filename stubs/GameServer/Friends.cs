@@ -1,10 +1,10 @@
 // Stand-in for the game's server: the friends and post box replies, from the run's player
 // (PlayerRun.cs). A search finds the player of that nickname among the friends, the requests and
-// the recommendations; a request refused leaves, one accepted joins the friends; a recommended
-// player asked is a sent request, which a cancel takes back to the recommendations; a friend
-// removed leaves the friends; all stays so for the run. A friend sent energy can be sent energy
-// again a day later; taking all gold or star posts takes each post of that kind, its goods added
-// to the player's.
+// the recommendations, and a friend's profile is that friend's (name, level, friend state); a
+// request refused leaves, one accepted joins the friends; a recommended player asked is a sent
+// request, which a cancel takes back to the recommendations; a friend removed leaves the friends;
+// all stays so for the run. A friend sent energy can be sent energy again a day later; taking all
+// gold or star posts takes each post of that kind, its goods added to the player's.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,6 +85,21 @@ namespace GameServer
 						break;
 					}
 					user.Name = nickName;
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqGetUserInfo:
+				{
+					// A friend's profile is the friend's: name, level (the exp at which the client's
+					// level table starts it) and friend state; any other is the player's.
+					KMSocialProfile friend = m_player.Friends.Find(profile => profile.UserUID == ((PacketCSRqGetUserInfo)request).friendUID);
+					if (friend == null)
+						break;
+					KMSocialInfo info = ((PacketCSRsGetUserInfo)reply).socialInfo;
+					info.FriendState = (byte)FriendState.FRIEND;
+					info.SocialUserInfo.UserUID = friend.UserUID;
+					info.SocialUserInfo.Name = friend.name;
+					info.SocialUserInfo.Level = friend.level;
+					info.SocialUserInfo.ExpPoint = Tables.Int(Tables.Row("CSV/cs_EXP_Table", "Level", friend.level), "Exp");
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods:

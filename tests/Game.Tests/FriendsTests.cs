@@ -116,6 +116,22 @@ namespace Game.Tests
             }
         }
 
+        // A game friend's row opens that friend's profile: the friend's name and level, and the
+        // friend's menu.
+        [Fact]
+        public void AGameFriendsRowOpensTheFriendsProfile()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                ZpLobby_Profile profile = null;
+                start.Drive(new[] { "GameFriendsTab OnClick", "FriendInfoBtn OnClick" }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null, 300);
+                Assert.Equal(new[] { "Ann", "Lv.8" }, new[] { profile.m_LabelName.text, profile.m_LabelLevel.text });
+                Assert.True(profile.m_FriendMenu.activeSelf && !profile.m_UnFriendMenu.activeSelf);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         // Energy goes to the social friend, to the second game friend's row, then to all the game
         // friends who can take it; each can take energy again only later.
         [Fact]
