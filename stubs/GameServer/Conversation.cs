@@ -18,6 +18,8 @@ namespace GameServer
 
 		private PacketCSRsGameRoomInfo m_room;
 		private readonly List<SolleNixResult> m_finished = new List<SolleNixResult>();
+		// The random consumables bought in the room.
+		private int m_consumableDraws;
 
 		// The room entered in this connection, else the data file's.
 		private PacketCSRsGameRoomInfo Room
@@ -120,6 +122,7 @@ namespace GameServer
 		{
 			m_room = (PacketCSRsGameRoomInfo)Add(after, C2SPacketEnum.CMD_PacketCSRsGameRoomInfo, request);
 			m_room.byCreateMode = (byte)mode;
+			m_consumableDraws = 0;
 			if (mode != KMCreateMode.WITH_TOGETHER)
 			{
 				m_room.byOwnerSlotID = m_room.byMySlotID;

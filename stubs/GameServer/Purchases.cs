@@ -245,6 +245,23 @@ namespace GameServer
 				if (PayFor(reply, KMGoodsType.CASH, Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", "Nickname_Change_GoldPrice"), "Value"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
 					m_player.Nickname = ((PacketCSRqUpdateNickName)request).NickName;
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha:
+				{
+					// The random consumable, for the price of the room's buys so far (past the table,
+					// its last row), drawn from the consumables of the room's kind (a booster in a
+					// speed room); remainGold is the silver left.
+					PacketCSRsBuyConsumableGacha drawn = (PacketCSRsBuyConsumableGacha)reply;
+					List<Dictionary<string, string>> prices = Tables.Rows("CSV/cs_Magicboxitem_Pricesalerate");
+					Dictionary<string, string> price = prices.Find(row => Tables.Int(row, "Count") == m_consumableDraws) ?? prices[prices.Count - 1];
+					if (!PayFor(reply, KMGoodsType.GAMEMONEY, Tables.Int(price, "Price"), ClientErrorMessage.GAME_ROOM_NOT_ENOUGH_RARA_BUY_CONSUMABLE_GACHA))
+						break;
+					m_consumableDraws++;
+					bool speed = Room.byGameMode == (byte)SolleNixMode.SPEED || Room.byGameMode == (byte)SolleNixMode.LEAGUE_SPEED;
+					List<Dictionary<string, string>> consumables = Tables.Rows("Table/cs_ConsumeItem").FindAll(row => (Tables.Int(row, "i_Index") / 52000000 == 1) == speed);
+					drawn.firstGacha = Tables.Int(consumables[s_random.Next(consumables.Count)], "i_Index");
+					drawn.remainGold = m_player.Balance(KMGoodsType.GAMEMONEY);
+				}
+				break;
 			default:
 				return Garage(requestCode, request, reply, after);
 			}

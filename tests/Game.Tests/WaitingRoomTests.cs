@@ -54,11 +54,8 @@ namespace Game.Tests
                 Assert.True(prices.TryGetValue(1, out next));
                 start.Drive(new string[0], dialog.IsClosePossible, 300);
                 Assert.Equal(ZpUIHelper.GetValueToCommaNumber(next.Price), dialog.MagicItemPrice.text);
-                if (offline)
-                {
-                    Assert.Equal(silver - first.Price, ZpGlobals.PlayerM.GameMoneyGold);
-                    Assert.Contains(ZpGlobals.PlayerM.GetConsumeRandomIDFirst(), ZpGlobals.s_ScriptItemDB.GetConsumeItemList());
-                }
+                Assert.Equal(silver - first.Price, ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.Contains(ZpGlobals.PlayerM.GetConsumeRandomIDFirst(), ZpGlobals.s_ScriptItemDB.GetConsumeItemList());
                 start.Drive(new[] { "m_UseItemBtn OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog == null, 300);
                 foreach (C2SPacketEnum request in new[] { C2SPacketEnum.CMD_PacketCSRqChangeTrack, C2SPacketEnum.CMD_PacketCSRqRoomChatMessage, C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha })
                 {
