@@ -18,6 +18,8 @@ namespace GameServer
 
 		private PacketCSRsGameRoomInfo m_room;
 		private readonly List<SolleNixResult> m_finished = new List<SolleNixResult>();
+		// The random consumables bought in the room.
+		private int m_consumableDraws;
 
 		// The room entered in this connection, else the data file's.
 		private PacketCSRsGameRoomInfo Room
@@ -126,6 +128,7 @@ namespace GameServer
 		{
 			m_room = (PacketCSRsGameRoomInfo)Add(after, C2SPacketEnum.CMD_PacketCSRsGameRoomInfo, request);
 			m_room.byCreateMode = (byte)mode;
+			m_consumableDraws = 0;
 			if (own)
 			{
 				m_room.byOwnerSlotID = m_room.byMySlotID;
