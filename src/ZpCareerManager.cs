@@ -450,16 +450,25 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 			m_dicDailyRemainCount[_nEpisodStage] = nRemain - 1;
 	}
 
+	/// <summary>
+	/// A daily limited stage with no plays left offers one for gold, at the forced open's price
+	/// (CareerGoldOpenPrice); no price, no offer.
+	/// </summary>
 	public void ShowDailyLimitedStagePlayCountPurchasePopup(int _nEpisodStage)
 	{
-		ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBoxYesOrNo, "PurchaseDailyLimitedStagePlayCount", string.Empty,
-		                                 ZpGlobalText.Instance.GetString("CareerMode_HiddenStage_PlayCount_Limited"),
-		                                 ZpGlobalText.Instance.GetString("Career_Buy_Confim_Text"), new ZpParameter(_nEpisodStage));
+		long lPrice;
+		if(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerGoldOpenPrice", out lPrice))
+			ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBoxYesOrNo, "PurchaseDailyLimitedStagePlayCount", string.Empty,
+			                                 string.Format(ZpGlobalText.Instance.GetString("Career_Buy_Confim_Text"), lPrice),
+			                                 ZpGlobalText.Instance.GetString("CareerMode_HiddenStage_PlayCount_Limited"), new ZpParameter(_nEpisodStage, (int)lPrice));
 	}
 
+	/// <summary>
+	/// Yes on the offer: bought when the player has the gold, else the not-enough box shows.
+	/// </summary>
 	void PurchaseDailyLimitedStagePlayCount(ZpParameter _param)
 	{
-		if(ZpGlobals.UsingNetwork)
+		if(ZpGlobals.UsingNetwork && ZpItemUtil.CheckEnoughCash((int)_param[1], true))
 			ZpGlobals.Network.SendTCP_CareerModePurchaseDailyLimitedStagePlayCount((int)_param[0]);
 	}
 #endregion

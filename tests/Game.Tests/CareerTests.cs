@@ -151,15 +151,20 @@ namespace Game.Tests
             }
         }
 
-        // The daily stage with no plays left today offers a play for gold at its start; yes buys it
-        // and the server's count of the day's plays gives the stage its play.
+        // The daily stage with no plays left today offers a play for gold at its start, at its
+        // price; yes buys it and the server's count of the day's plays gives the stage its play.
         [Fact]
         public void CareerDailyStageBuysAPlayWhenNoneIsLeft()
         {
             using (Start start = EnterCareer("CareerFavor.json"))
             {
-                start.Drive(new[] { "StageBtn24 OnClick", "m_objStartBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType(typeof(ZpMessageBox)) != null, 600);
+                Func<ZpMessageBox> box = () => (ZpMessageBox)UnityEngine.Object.FindObjectOfType(typeof(ZpMessageBox));
+                start.Drive(new[] { "StageBtn24 OnClick", "m_objStartBtn OnClick" }, () => box() != null, 600);
                 Assert.False(ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
+                // The offer tells the forced open's price from the table.
+                long price;
+                Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerGoldOpenPrice", out price));
+                Assert.Contains(" " + price + " ", box().MessageObject.text);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqBuyDailyStage, new[] { "ZpMessageBox Press_Comfirm" }, () => ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
                 Assert.Equal("060_CarreerMode", Application.loadedLevelName);
             }
