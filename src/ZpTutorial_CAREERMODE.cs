@@ -99,8 +99,7 @@ public class ZpTutorial_CAREERMODE : ZpTutorial_INORDER_PROGRESS<ZpTutorial_CARE
         ZpGlobals.GlobalGUI.ActiveCollider(true);
 
         yield return null;
-        // This sequence only closes and never calls TUTORIAL_COMPLETE itself.
-        TutorialOnlyClose();
+        TUTORIAL_COMPLETE();
     }
     #endregion Coroutine ...
     //==================================================//

@@ -118,18 +118,18 @@ namespace Game.Tests
             }
         }
 
-        // The task bar's back button closes the stage window, then leaves the map for the lobby;
-        // there the career tutorial, the last of the lobby's, takes the player back to the map once,
-        // and the next leave ends in the lobby with the tutorials' completion message.
+        // The task bar's back button closes the stage window, then leaves the map for the lobby, at
+        // a person's pace; the career tutorial, the last of the lobby's, has taken its turn on the
+        // map and completed, so the leave ends in the lobby with the tutorials' completion message.
         [Fact]
         public void CareerBackButtonLeavesTheMapForTheLobby()
         {
             using (Start start = EnterCareer())
             {
                 start.Drive(new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3, 600);
-                Job(start, C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap, new[] { "btn_golobby_ OnClick", "btn_golobby_ OnClick" }, IsInLobby);
-                start.Drive(new[] { "StageBtn1 OnClick", "btn_golobby_ OnClick", "btn_golobby_ OnClick" },
-                    () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 3000);
+                start.Drive(new[] { "btn_golobby_ OnClick", "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500, 45);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap + " -> ", start.Log);
+                Assert.False(ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL));
                 AssertNoException(start);
             }
         }

@@ -135,16 +135,19 @@ namespace Game.Tests
 
             public string Log { get { return m_log.ToString(); } }
 
-            // Sends the lines as a person types them and runs frames until done holds; online the
-            // frames keep a pace at which the server's replies come in.
-            public void Drive(IEnumerable<string> lines, Func<bool> done, int frames)
+            // Sends the lines as a person types them, each once it can be tapped and at least pace
+            // frames after the one before, and runs frames until done holds; online the frames
+            // keep a pace at which the server's replies come in.
+            public void Drive(IEnumerable<string> lines, Func<bool> done, int frames, int pace = 0)
             {
                 Queue<string> queue = new Queue<string>(lines);
+                int wait = 0;
                 for (int frame = 0; frame < frames && !(queue.Count == 0 && done()); frame++)
                 {
-                    if (queue.Count > 0 && Player.Send(queue.Peek()))
+                    if (queue.Count > 0 && --wait < 0 && Player.Send(queue.Peek()))
                     {
                         queue.Dequeue();
+                        wait = pace;
                     }
                     EngineHost.Frame();
                     if (!m_offline)
