@@ -102,6 +102,21 @@ namespace Game.Tests
             }
         }
 
+        // Offline, yes on the forced open opens the stage as the server's answer would, and the map
+        // stays usable: the stage's window opens.
+        [Fact]
+        public void CareerLockedStageOpensForGoldOffline()
+        {
+            using (Start start = EnterCareer(new Start(true), new[] { "Press OnClick" }))
+            {
+                int next = ZpCareerManager.instance.GetEnableFrocedOpenNextEpisodStage();
+                string stage = (next % 100).ToString();
+                start.Drive(new[] { "StageLockBtn" + stage + " OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == next, 600);
+                start.Drive(new[] { "StageBtn" + stage + " OnClick" }, () => Missions().Length == 3, 600);
+                AssertNoException(start);
+            }
+        }
+
         // The stage window's start loads the stage's track with its computer drivers, and the
         // count starts the race; leaving it from the pause pop-up ends it and goes back to the map.
         [Fact]
@@ -187,10 +202,15 @@ namespace Game.Tests
         // The career map from the start, the player data laid over by the data files named.
         private static Start EnterCareer(params string[] overlays)
         {
-            Start start = new Start(false, overlays.Select(file => Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", file)).ToArray());
+            return EnterCareer(new Start(false, overlays.Select(file => Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", file)).ToArray()), OnlineLogin);
+        }
+
+        // The career map from the start begun, after its login lines.
+        private static Start EnterCareer(Start start, string[] login)
+        {
             try
             {
-                start.Drive(OnlineLogin.Concat(GachaTutorial), TutorialsDone, 4000);
+                start.Drive(login.Concat(GachaTutorial), TutorialsDone, 4000);
                 start.Drive(new[] { "m_objSPlayBtn OnClick", "CareerMode OnClick" },
                     () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1000);
             }
