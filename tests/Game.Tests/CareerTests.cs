@@ -150,7 +150,7 @@ namespace Game.Tests
         }
 
         // Past the first episode's boss, the favour stage opens the favour dialog with the helper
-        // who opened the next episode so far (Bo); its friends' list asks the friend checked
+        // who opened the next episode so far (Bo) and the price to pay instead; its friends' list asks the friend checked
         // (Eve, the social platform's friend), who then leaves the list.
         [Fact]
         public void CareerFavourStageAsksTheFriendChecked()
@@ -161,6 +161,9 @@ namespace Game.Tests
                 Func<string[]> friends = () => dialog().GetComponentsInChildren<ZpCareerMode_FavorDialogContents>().Select(row => row.m_LabelNickName.text).ToArray();
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerFavorAcceptList, new[] { "StageBtn22 OnClick" }, () => dialog() != null && dialog().IsShowState());
                 Assert.Equal("Bo", dialog().m_arrayLabelAcceptFavor[0].text);
+                long price;
+                Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerNextEpisodeGoldOpenPrice", out price));
+                Assert.Equal(price.ToString(), dialog().m_labelPayBtn.text);
                 start.Drive(new[] { "m_labelShowFriendsListBtn OnClick" }, () => friends().SequenceEqual(new[] { "Eve" }), 600);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAskFavor, new[] { "FavorCheck OnClick", "m_labelRequestBtn OnClick" }, () => friends().Length == 0);
             }
