@@ -23,6 +23,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorDialogContents", FavorRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorGiveDialog", FavorGiveDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorGiveDialogContents", FavorGiveRow);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stage_FriendsProfile", StageFriendsProfile);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Mission", () => PrefabBuilder.Build<ZpCareerMode_StageMission>("prefabCareer_Mission"));
 	}
 
@@ -171,9 +172,22 @@ public static partial class Scenes
 			stage.m_StageBtn = Tapped(Child("StageBtn" + i, stage.gameObject), null, null).AddComponent<ZpUIButton>();
 			stage.m_StageLockBtn = PrefabBuilder.Button(Child("StageLockBtn" + i, stage.gameObject), null, null).GetComponent<UIButton>();
 			stage.m_RankObj = new Transform[0];
-			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot", "m_SpriteAni");
+			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_SpriteAni");
 		}
 		return stages;
+	}
+
+	// A friend's face on the stage that the friend has reached, with the button that unfolds the
+	// stage's faces or asks for the friend's profile.
+	private static GameObject StageFriendsProfile()
+	{
+		GameObject profile = new GameObject("prefabCareer_Stage_FriendsProfile");
+		Child("Face", profile).AddComponent<UITexture>();
+		// The stage listens to the button's taps itself (UIEventListener).
+		GameObject button = Child("FriendsProfileBtn", profile);
+		button.AddComponent<BoxCollider>();
+		button.AddComponent<UIButton>();
+		return profile;
 	}
 
 	// The favour stage's dialog: the helpers who opened the next episode so far (three places), the

@@ -9,7 +9,7 @@ namespace Game.Tests
     // The career mode's world map, from the single-play mode select of the online start.
     public partial class StartTests
     {
-        // The map loads its episodes' stages (asking for the friends' stages), and a stage button
+        // The map loads its episodes' stages (with the faces of the friends on them), and a stage button
         // opens the stage window with the stage's missions; closed, the next stage's window shows
         // its own three.
         [Fact]
@@ -19,6 +19,11 @@ namespace Game.Tests
             {
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerFriendsStageInfo, new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3);
                 Assert.Equal(101, ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber());
+                // Ann, a game friend, has reached stage 102: her face stands there.
+                ZpCareerMode_StageInfo friends;
+                Assert.True(ZpGlobals.SceneM.CareerMode.m_WorldMng.GetStageInfoFromEpisodStageNumber(102, out friends));
+                UITexture face = friends.m_FriendsProfileRoot.GetComponentInChildren<UITexture>();
+                Assert.True(face != null && face.mainTexture != null);
                 start.Drive(new[] { "btn_golobby_ OnClick", "StageBtn2 OnClick" }, () => ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber() == 102
                     && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow != null && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow.IsPossibleActive(), 600);
                 Assert.Equal(3, Missions().Length);
