@@ -40,6 +40,19 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 			nEpisodStage	= _info.StageNumber;
 			arrayCompleted	= (_info.Complete != null) ? (bool[])_info.Complete.Clone() : new bool[0];
 		}
+
+		/// <summary>
+		/// The conditions cleared now join those cleared before: none is lost.
+		/// </summary>
+		public void AddCompleted(bool[] _arrayCompleted)
+		{
+			if(_arrayCompleted == null)
+				return;
+			if(arrayCompleted.Length < _arrayCompleted.Length)
+				System.Array.Resize(ref arrayCompleted, _arrayCompleted.Length);
+			for(int i = 0; i < _arrayCompleted.Length; ++i)
+				arrayCompleted[i] |= _arrayCompleted[i];
+		}
 	}
 
 	/// <summary>
@@ -261,7 +274,12 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 		// A stage opened on the map becomes the last opened one when the player's token reaches
 		// it (its arrival sets LastOpenEpisodStage).
 		m_nLastOpenEpisodStage = LastOpenEpisodStage;
-		m_dicStageResult[_stageInfo.StageNumber] = new cCareerStageResult(_stageInfo);
+		// A stage already opened keeps what was won on it before.
+		cCareerStageResult result;
+		if(m_dicStageResult.TryGetValue(_stageInfo.StageNumber, out result))
+			result.AddCompleted(_stageInfo.Complete);
+		else
+			m_dicStageResult[_stageInfo.StageNumber] = new cCareerStageResult(_stageInfo);
 	}
 
 	/// <summary>
@@ -557,10 +575,7 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 		}
 
 		bool bClearedBefore = GetStarRankCountByCompletedList(result.arrayCompleted) > 0;
-		if(result.arrayCompleted.Length < arrayCompleted.Length)
-			System.Array.Resize(ref result.arrayCompleted, arrayCompleted.Length);
-		for(int i = 0; i < arrayCompleted.Length; ++i)
-			result.arrayCompleted[i] |= arrayCompleted[i];
+		result.AddCompleted(arrayCompleted);
 
 		int nRank = GetConditionRank();
 		if(nRank > 0 && (result.nRank <= 0 || nRank < result.nRank))

@@ -154,6 +154,21 @@ namespace Game.Tests
             }
         }
 
+        // A race left through the pause counts as retired: the stage keeps the stars won on it
+        // before.
+        [Fact]
+        public void CareerRetiredRaceLeavesTheStagesStars()
+        {
+            using (Start start = EnterCareer("CareerFavor.json"))
+            {
+                Assert.Equal(3, ZpCareerManager.instance.GetCareerStageMyRank(101));
+                start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd, new[] { "m_PauseBtn OnClick", "m_btnExit OnClick" },
+                    () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation);
+                Assert.Equal(3, ZpCareerManager.instance.GetCareerStageMyRank(101));
+            }
+        }
+
         // Past the first episode's boss, the favour stage opens the favour dialog with the helper
         // who opened the next episode so far (Bo) and the price to pay instead; its friends' list asks the friend checked
         // (Eve, the social platform's friend), who then leaves the list.
