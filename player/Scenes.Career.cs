@@ -18,6 +18,10 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareer_StageWindow", StageWindow);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerModeResult", CareerResult);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerGrandPrixModeResult", GrandPrixResult);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerGrandPrixResult_GridContents", () => PrefabBuilder.Build<ZpGUIRaceResultGrandPrixRankSlot>("prefabCareerGrandPrixResult_GridContents"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabGridGranFrixModeMap", () => PrefabBuilder.Build<ZpCareerMode_StageWindow_Grid_MapItem>("PrefabGridGranFrixModeMap"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabCareermodeMessage", () => PrefabBuilder.Build<UIPanel>("prefabCareermodeMessage"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefebIngame_Materials", RewardGacha);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorDialog", FavorDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorDialogContents", FavorRow);
@@ -129,6 +133,20 @@ public static partial class Scenes
 		Tapped(result.m_RetryBtn.gameObject, go, "PressButton_Retry");
 		Tapped(result.m_ExitBtn.gameObject, go, "PressButton_Exit");
 		Tapped(result.m_ShowNextStageBtn.gameObject, go, "PressButton_ShowNextStage");
+		return go;
+	}
+
+	// A grand prix's standings after each of its tracks: the players' rows by their points, the
+	// next track (or, after the last, the career result) and the way out.
+	private static GameObject GrandPrixResult()
+	{
+		ZpGUIRaceResult_GrandPrixMode result = PrefabBuilder.New<ZpGUIRaceResult_GrandPrixMode>("prefabCareerGrandPrixModeResult");
+		GameObject go = result.gameObject;
+		result.mDragPanel_PlayerList = RowPanel(go, "prefabCareerGrandPrixResult_GridContents");
+		result.mGrid_PlayerSlot = result.mDragPanel_PlayerList.m_Grid;
+		PrefabBuilder.Fill(result);
+		Tapped(result.m_btnNext.gameObject, go, "PressButton_Next");
+		Tapped(result.m_btnExit.gameObject, go, "PressButton_Exit");
 		return go;
 	}
 

@@ -112,15 +112,17 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 
 		/// <summary>
 		/// Adds one track's results, slot by slot: the points for the rank (first of n players gets
-		/// n) and the record. The points before the track are kept as the previous ones.
+		/// n) and the record. Each slot's points before the track (none before the first) are kept
+		/// as the previous ones.
 		/// </summary>
 		public void AddTrackScore(Dictionary<int, ZpVehicleBase> _dicVehicles)
 		{
-			m_dicPrevScore = new Dictionary<int, KeyValuePair<int, float>>(m_dicScore);
+			m_dicPrevScore = new Dictionary<int, KeyValuePair<int, float>>();
 			foreach(KeyValuePair<int, ZpVehicleBase> pair in _dicVehicles)
 			{
 				KeyValuePair<int, float> prev;
 				m_dicScore.TryGetValue(pair.Key, out prev);
+				m_dicPrevScore[pair.Key] = prev;
 				int nPoint = Mathf.Max(0, _dicVehicles.Count - pair.Value.m_FinalRank + 1);
 				m_dicScore[pair.Key] = new KeyValuePair<int, float>(prev.Key + nPoint, prev.Value + pair.Value.m_FinalRecord);
 			}

@@ -157,7 +157,7 @@ public partial class ZpGameMaster : ZpGM
 	// A career grand prix with items runs the career item race on each of its tracks.
 	void Update_CAREER_GRANDPRIX_ITEM()
 	{
-		Update_CAREER_GRANDPRIX_SPEED();
+		Update_CAREER_ITEM();
 	}
 
 	void FixedUpdate_CAREER_GRANDPRIX_ITEM()

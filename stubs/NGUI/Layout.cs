@@ -266,12 +266,17 @@ public class UIDraggablePanel : MonoBehaviour
 	}
 
 	// How many grid cells the clip range shows whole; the part of the next cell that does not fit
-	// is kept as m_fPanelClipGap.
+	// is kept as m_fPanelClipGap. A panel under a window that hid itself as it woke is measured
+	// before its own Awake.
 	public virtual int GetViewCount()
 	{
 		if (m_Grid == null)
 		{
 			m_Grid = GetComponentInChildren<UIGrid>();
+		}
+		if (mPanel == null)
+		{
+			mPanel = GetComponent<UIPanel>();
 		}
 		bool vertical = m_Grid.arrangement == UIGrid.Arrangement.Vertical;
 		float cell = vertical ? m_Grid.cellHeight : m_Grid.cellWidth;

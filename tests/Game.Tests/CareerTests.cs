@@ -80,6 +80,15 @@ namespace Game.Tests
         private static ZpGUIRaceResult_CareerMode RaceToResult(Start start)
         {
             start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+            DriveToTheGoal();
+            Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
+            start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+            return result();
+        }
+
+        // The race on the local kart's track moved to its goal.
+        private static void DriveToTheGoal()
+        {
             ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
             ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
             for (int frame = 0; frame < 600 && gm.IsOnGame(); frame++)
@@ -88,9 +97,32 @@ namespace Game.Tests
                 local.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(local.gameObject, 25f, out normal) + normal * 0.5f;
                 EngineHost.Frame();
             }
-            Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
-            start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
-            return result();
+        }
+
+        // A grand prix stage (103, two tracks) races each track to its goal; after each the
+        // standings show the players' points, the next runs the second track, and after the last
+        // the career result shows.
+        [Fact]
+        public void CareerGrandPrixRacesItsTracksToTheResult()
+        {
+            using (Start start = EnterCareer("CareerFavor.json"))
+            {
+                Func<ZpGUIRaceResult_GrandPrixMode> standings = () => (ZpGUIRaceResult_GrandPrixMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_GrandPrixMode));
+                start.Drive(new[] { "StageBtn3 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                for (int track = 0; track < 2; track++)
+                {
+                    DriveToTheGoal();
+                    start.Drive(new string[0], () => standings() != null && standings().m_btnNext.GetComponent<Collider>().enabled, 1500);
+                    Assert.Equal(track, ZpCareerManager.instance.CurrentPlayCareerInfo.track.GetCurrentTrackIndex());
+                    // The winner of four gets four points a track.
+                    Assert.Equal(4 * (track + 1), ZpCareerManager.instance.GetGrandPrixConditionData().GetScoreResult()[ZpGameGlobals.GetVehicleLOCAL().m_PlayerSlot].Key);
+                    start.Drive(new[] { "m_btnNext OnClick" }, () => track == 0 ? ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame() : true, 1500);
+                }
+                Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
+                start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode", 1500);
+                AssertNoException(start);
+            }
         }
 
         // The next stage's lock button offers it for gold; yes opens it, the token walks its path
