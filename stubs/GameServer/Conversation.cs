@@ -66,12 +66,18 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd:
 				{
-					// The stage played keeps the goals it completed, this race's with the earlier ones.
+					// The stage played keeps the goals it completed, this race's with the earlier ones;
+					// a race that completed one opens the next stage of the career table, if it is
+					// not open yet.
 					PacketCSRqCareerRaceEnd raceEnd = (PacketCSRqCareerRaceEnd)request;
 					KMCareerStageInfo stage = m_player.Stage(raceEnd.stageNumber);
 					for (int goal = 0; goal < stage.Complete.Length && goal < raceEnd.Complete.Length; ++goal)
 						stage.Complete[goal] |= raceEnd.Complete[goal];
-					((PacketCSRsCareerRaceEnd)reply).openStageInfo = new KMCareerStageInfo[] { stage };
+					List<KMCareerStageInfo> opened = new List<KMCareerStageInfo> { stage };
+					short next = NextCareerStage(raceEnd.stageNumber);
+					if (Array.IndexOf(raceEnd.Complete, true) >= 0 && next > 0 && !m_player.Stages.Exists(info => info.StageNumber == next))
+						opened.Add(m_player.Stage(next));
+					((PacketCSRsCareerRaceEnd)reply).openStageInfo = opened.ToArray();
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest:
@@ -98,18 +104,36 @@ namespace GameServer
 				// The rankings are renewed at the start of the next day.
 				((PacketCSRsSocialRankInfo)reply).NextRenewalTime = DateTime.Today.AddDays(1).Ticks;
 				break;
-			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:
-				{
-					// The daily stages with their plays, the stage bought with one play more.
-					foreach (KMDailyStageInfo stage in m_player.DailyStages)
-					{
-						if (stage.StageNumber == ((PacketCSRqBuyDailyStage)request).stageNumber)
-							stage.RemainCount++;
-					}
-					((PacketCSNtDailyStageInfo)Add(after, C2SPacketEnum.CMD_PacketCSNtDailyStageInfo, null)).DailyStage = m_player.DailyStages.ToArray();
-				}
+			case C2SPacketEnum.CMD_PacketCSRqCareerRaceStart:
+				// A race on a daily stage takes one of its plays today.
+				CountDailyPlays(((PacketCSRqCareerRaceStart)request).stageNumber, -1, after);
 				break;
 			}
+		}
+
+		// The daily stage's plays today change by the count, and the daily stages with their plays
+		// are told after the reply; a stage that is not a daily one has none.
+		private void CountDailyPlays(short stageNumber, int count, List<KeyValuePair<int, object>> after)
+		{
+			KMDailyStageInfo daily = m_player.DailyStages.Find(stage => stage.StageNumber == stageNumber);
+			if (daily == null)
+				return;
+			daily.RemainCount += count;
+			((PacketCSNtDailyStageInfo)Add(after, C2SPacketEnum.CMD_PacketCSNtDailyStageInfo, null)).DailyStage = m_player.DailyStages.ToArray();
+		}
+
+		// The stage after a normal one on the career table's main path: the next normal stage, else
+		// the episode's boss (21); none after the boss or a special stage.
+		private static short NextCareerStage(short stageNumber)
+		{
+			if (stageNumber % 100 > 20)
+				return 0;
+			foreach (int next in new[] { stageNumber + 1, stageNumber / 100 * 100 + 21 })
+			{
+				if (Tables.Row("CSV/cs_Career", "StageIndex", next) != null)
+					return (short)next;
+			}
+			return 0;
 		}
 
 		// The room of the data file in the request's mode, then the relay to race through. Quick join

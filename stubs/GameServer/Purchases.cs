@@ -200,8 +200,13 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen:
 				// A locked stage opens for the const table's price in stars.
-				if (PayFor(reply, KMGoodsType.CASH, Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", "CareerGoldOpenPrice"), "Value"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+				if (PayFor(reply, KMGoodsType.CASH, CareerGoldOpenPrice, ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
 					m_player.Stage(((PacketCSRqCareerForcedOpen)request).stageNumber);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:
+				// A daily stage's play costs what the client asks for it, the forced open's price.
+				if (PayFor(reply, KMGoodsType.CASH, CareerGoldOpenPrice, ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+					CountDailyPlays(((PacketCSRqBuyDailyStage)request).stageNumber, 1, after);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqSellItems:
 				{
@@ -302,6 +307,12 @@ namespace GameServer
 
 		// Takes the price from the player's balance of the goods; a short balance gets the reply's
 		// failure code and false.
+		// The const table's price of a career stage opened for stars.
+		private static int CareerGoldOpenPrice
+		{
+			get { return Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", "CareerGoldOpenPrice"), "Value"); }
+		}
+
 		private bool PayFor(object reply, KMGoodsType goods, int price, ClientErrorMessage shortCode)
 		{
 			if (m_player.Pay(goods, price))

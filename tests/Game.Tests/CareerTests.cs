@@ -31,18 +31,21 @@ namespace Game.Tests
         }
 
         // Driven to the goal, the career race ends: a card of the reward pick is picked and taken,
-        // the result shows the stage's missions, and its exit goes back to the map.
+        // the result shows the stage's missions, and its exit goes back to the map, where the stage
+        // that the won race opened (the server tells it) is the token's.
         [Fact]
         public void CareerRaceDrivenToTheGoalShowsItsResultWhoseExitReturnsToTheMap()
         {
             using (Start start = EnterCareer())
             {
-                ZpGUIRaceResult_CareerMode result = RaceToResult(start);
+                ZpGUIRaceResult_CareerMode result = RaceToResult(start, 2);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice + " -> ", start.Log);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd + " -> ", start.Log);
                 Assert.Equal(1, ZpGameGlobals.GetVehicleLOCAL().m_FinalRank);
                 Assert.Equal(3, result.GetComponentsInChildren<ZpCareerMode_StageMission>().Length);
-                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode"
+                    && ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == 103 && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                Assert.Equal(103, ZpCareerManager.instance.LastOpenEpisodStage);
                 AssertNoException(start);
             }
         }
@@ -54,7 +57,7 @@ namespace Game.Tests
         {
             using (Start start = EnterCareer())
             {
-                RaceToResult(start, "RewardCardArray1 OnClick", "obj_repick_button OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
+                RaceToResult(start, 1, "RewardCardArray1 OnClick", "obj_repick_button OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash + " -> ", start.Log);
                 AssertNoException(start);
             }
@@ -66,7 +69,7 @@ namespace Game.Tests
         {
             using (Start start = EnterCareer())
             {
-                RaceToResult(start);
+                RaceToResult(start, 1);
                 int before = start.Log.Length;
                 start.Drive(new[] { "m_RetryBtn OnClick" }, () => start.Log.IndexOf("[scene] Track01", before) >= 0 && ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerReRaceStart + " -> ", start.Log);
@@ -81,18 +84,18 @@ namespace Game.Tests
         {
             using (Start start = EnterCareer())
             {
-                RaceToResult(start);
+                RaceToResult(start, 1);
                 start.Drive(new[] { "m_ShowNextStageBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Missions().Length == 3, 1500);
                 Assert.Equal(102, ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber());
                 AssertNoException(start);
             }
         }
 
-        // Stage 101's race from its window, driven to the goal (the physics stand-in moves no
-        // kart, so the test moves it), through the reward pick to the career result.
-        private static ZpGUIRaceResult_CareerMode RaceToResult(Start start, params string[] picks)
+        // The race of the episode's stage from its window, driven to the goal (the physics stand-in
+        // moves no kart, so the test moves it), through the reward pick to the career result.
+        private static ZpGUIRaceResult_CareerMode RaceToResult(Start start, int stage, params string[] picks)
         {
-            start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+            start.Drive(new[] { "StageBtn" + stage + " OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
             DriveToTheGoal();
             Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
             start.Drive(picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
@@ -237,22 +240,50 @@ namespace Game.Tests
         }
 
         // The daily stage with no plays left today offers a play for gold at its start, at its
-        // price; yes buys it and the server's count of the day's plays gives the stage its play.
+        // price; yes buys it for that price and the server's count of the day's plays gives the
+        // stage its play, which the race then takes.
         [Fact]
         public void CareerDailyStageBuysAPlayWhenNoneIsLeft()
         {
             using (Start start = EnterCareer("CareerFavor.json"))
             {
-                Func<ZpMessageBox> box = () => (ZpMessageBox)UnityEngine.Object.FindObjectOfType(typeof(ZpMessageBox));
-                start.Drive(new[] { "StageBtn24 OnClick", "m_objStartBtn OnClick" }, () => box() != null, 600);
-                Assert.False(ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
-                // The offer tells the forced open's price from the table.
-                long price;
-                Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerGoldOpenPrice", out price));
-                Assert.Contains(" " + price + " ", box().MessageObject.text);
-                Job(start, C2SPacketEnum.CMD_PacketCSRqBuyDailyStage, new[] { "ZpMessageBox Press_Comfirm" }, () => ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
+                int stars = ZpGlobals.PlayerM.CashStar;
+                int price = OfferDailyPlay(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqBuyDailyStage, new[] { "ZpMessageBox Press_Comfirm" },
+                    () => ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124) && ZpGlobals.PlayerM.CashStar == stars - price);
                 Assert.Equal("060_CarreerMode", Application.loadedLevelName);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerRaceStart, new[] { "m_objStartBtn OnClick" },
+                    () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame());
+                Assert.False(ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
             }
+        }
+
+        // With less gold than the play's price, yes on the offer shows the not-enough box and buys
+        // nothing.
+        [Fact]
+        public void CareerDailyStagePlayIsRefusedWithoutTheGold()
+        {
+            using (Start start = EnterCareer("CareerFavor.json", "LowGold.json"))
+            {
+                OfferDailyPlay(start);
+                ZpMessageBox offer = (ZpMessageBox)UnityEngine.Object.FindObjectOfType(typeof(ZpMessageBox));
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => UnityEngine.Object.FindObjectsOfType(typeof(ZpMessageBox)).Any(box => box != offer), 600);
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqBuyDailyStage + " -> ", start.Log);
+                Assert.False(ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
+            }
+        }
+
+        // The daily stage (no plays left) offers a play at its start; the offer tells the forced
+        // open's price from the table, which is returned.
+        private static int OfferDailyPlay(Start start)
+        {
+            Func<ZpMessageBox> box = () => (ZpMessageBox)UnityEngine.Object.FindObjectOfType(typeof(ZpMessageBox));
+            start.Drive(new[] { "StageBtn24 OnClick", "m_objStartBtn OnClick" }, () => box() != null, 600);
+            Assert.False(ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
+            long price;
+            Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerGoldOpenPrice", out price));
+            Assert.Contains(" " + price + " ", box().MessageObject.text);
+            return (int)price;
         }
 
         // The mode select's favour button lists the friends who asked for a favour (Ann, Bo); the
