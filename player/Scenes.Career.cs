@@ -18,11 +18,16 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareer_StageWindow", StageWindow);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerModeResult", CareerResult);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerGrandPrixModeResult", GrandPrixResult);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerGrandPrixResult_GridContents", () => PrefabBuilder.Build<ZpGUIRaceResultGrandPrixRankSlot>("prefabCareerGrandPrixResult_GridContents"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabGridGranFrixModeMap", () => PrefabBuilder.Build<ZpCareerMode_StageWindow_Grid_MapItem>("PrefabGridGranFrixModeMap"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabCareermodeMessage", () => PrefabBuilder.Build<UIPanel>("prefabCareermodeMessage"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefebIngame_Materials", RewardGacha);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorDialog", FavorDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorDialogContents", FavorRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorGiveDialog", FavorGiveDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorGiveDialogContents", FavorGiveRow);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stage_FriendsProfile", StageFriendsProfile);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Mission", () => PrefabBuilder.Build<ZpCareerMode_StageMission>("prefabCareer_Mission"));
 	}
 
@@ -131,6 +136,20 @@ public static partial class Scenes
 		return go;
 	}
 
+	// A grand prix's standings after each of its tracks: the players' rows by their points, the
+	// next track (or, after the last, the career result) and the way out.
+	private static GameObject GrandPrixResult()
+	{
+		ZpGUIRaceResult_GrandPrixMode result = PrefabBuilder.New<ZpGUIRaceResult_GrandPrixMode>("prefabCareerGrandPrixModeResult");
+		GameObject go = result.gameObject;
+		result.mDragPanel_PlayerList = RowPanel(go, "prefabCareerGrandPrixResult_GridContents");
+		result.mGrid_PlayerSlot = result.mDragPanel_PlayerList.m_Grid;
+		PrefabBuilder.Fill(result);
+		Tapped(result.m_btnNext.gameObject, go, "PressButton_Next");
+		Tapped(result.m_btnExit.gameObject, go, "PressButton_Exit");
+		return go;
+	}
+
 	// The race's reward pick: three cards, each with its box steps (closed, open, opening, the item);
 	// the pick and the OK count down by themselves; a second pick for stars or a coupon.
 	private static GameObject RewardGacha()
@@ -173,9 +192,22 @@ public static partial class Scenes
 			stage.m_StageBtn = Tapped(Child("StageBtn" + i, stage.gameObject), null, null).AddComponent<ZpUIButton>();
 			stage.m_StageLockBtn = PrefabBuilder.Button(Child("StageLockBtn" + i, stage.gameObject), null, null).GetComponent<UIButton>();
 			stage.m_RankObj = new Transform[0];
-			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot", "m_SpriteAni");
+			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_SpriteAni");
 		}
 		return stages;
+	}
+
+	// A friend's face on the stage that the friend has reached, with the button that unfolds the
+	// stage's faces or asks for the friend's profile.
+	private static GameObject StageFriendsProfile()
+	{
+		GameObject profile = new GameObject("prefabCareer_Stage_FriendsProfile");
+		Child("Face", profile).AddComponent<UITexture>();
+		// The stage listens to the button's taps itself (UIEventListener).
+		GameObject button = Child("FriendsProfileBtn", profile);
+		button.AddComponent<BoxCollider>();
+		button.AddComponent<UIButton>();
+		return profile;
 	}
 
 	// The favour stage's dialog: the helpers who opened the next episode so far (three places), the

@@ -9,7 +9,7 @@ namespace Game.Tests
     // The career mode's world map, from the single-play mode select of the online start.
     public partial class StartTests
     {
-        // The map loads its episodes' stages (asking for the friends' stages), and a stage button
+        // The map loads its episodes' stages (with the faces of the friends on them), and a stage button
         // opens the stage window with the stage's missions; closed, the next stage's window shows
         // its own three.
         [Fact]
@@ -19,6 +19,11 @@ namespace Game.Tests
             {
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerFriendsStageInfo, new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3);
                 Assert.Equal(101, ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber());
+                // Ann, a game friend, has reached stage 102: her face stands there.
+                ZpCareerMode_StageInfo friends;
+                Assert.True(ZpGlobals.SceneM.CareerMode.m_WorldMng.GetStageInfoFromEpisodStageNumber(102, out friends));
+                UITexture face = friends.m_FriendsProfileRoot.GetComponentInChildren<UITexture>();
+                Assert.True(face != null && face.mainTexture != null);
                 start.Drive(new[] { "btn_golobby_ OnClick", "StageBtn2 OnClick" }, () => ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber() == 102
                     && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow != null && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow.IsPossibleActive(), 600);
                 Assert.Equal(3, Missions().Length);
@@ -26,18 +31,21 @@ namespace Game.Tests
         }
 
         // Driven to the goal, the career race ends: a card of the reward pick is picked and taken,
-        // the result shows the stage's missions, and its exit goes back to the map.
+        // the result shows the stage's missions, and its exit goes back to the map, where the stage
+        // that the won race opened (the server tells it) is the token's.
         [Fact]
         public void CareerRaceDrivenToTheGoalShowsItsResultWhoseExitReturnsToTheMap()
         {
             using (Start start = EnterCareer())
             {
-                ZpGUIRaceResult_CareerMode result = RaceToResult(start);
+                ZpGUIRaceResult_CareerMode result = RaceToResult(start, 2);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice + " -> ", start.Log);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd + " -> ", start.Log);
                 Assert.Equal(1, ZpGameGlobals.GetVehicleLOCAL().m_FinalRank);
                 Assert.Equal(3, result.GetComponentsInChildren<ZpCareerMode_StageMission>().Length);
-                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode"
+                    && ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == 103 && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                Assert.Equal(103, ZpCareerManager.instance.LastOpenEpisodStage);
                 AssertNoException(start);
             }
         }
@@ -49,7 +57,7 @@ namespace Game.Tests
         {
             using (Start start = EnterCareer())
             {
-                RaceToResult(start, "RewardCardArray1 OnClick", "obj_repick_button OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
+                RaceToResult(start, 1, "RewardCardArray1 OnClick", "obj_repick_button OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash + " -> ", start.Log);
                 AssertNoException(start);
             }
@@ -61,7 +69,7 @@ namespace Game.Tests
         {
             using (Start start = EnterCareer())
             {
-                RaceToResult(start);
+                RaceToResult(start, 1);
                 int before = start.Log.Length;
                 start.Drive(new[] { "m_RetryBtn OnClick" }, () => start.Log.IndexOf("[scene] Track01", before) >= 0 && ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerReRaceStart + " -> ", start.Log);
@@ -76,18 +84,27 @@ namespace Game.Tests
         {
             using (Start start = EnterCareer())
             {
-                RaceToResult(start);
+                RaceToResult(start, 1);
                 start.Drive(new[] { "m_ShowNextStageBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Missions().Length == 3, 1500);
                 Assert.Equal(102, ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber());
                 AssertNoException(start);
             }
         }
 
-        // Stage 101's race from its window, driven to the goal (the physics stand-in moves no
-        // kart, so the test moves it), through the reward pick to the career result.
-        private static ZpGUIRaceResult_CareerMode RaceToResult(Start start, params string[] picks)
+        // The race of the episode's stage from its window, driven to the goal (the physics stand-in
+        // moves no kart, so the test moves it), through the reward pick to the career result.
+        private static ZpGUIRaceResult_CareerMode RaceToResult(Start start, int stage, params string[] picks)
         {
-            start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+            start.Drive(new[] { "StageBtn" + stage + " OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+            DriveToTheGoal();
+            Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
+            start.Drive(picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+            return result();
+        }
+
+        // The race on the local kart's track moved to its goal.
+        private static void DriveToTheGoal()
+        {
             ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
             ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
             for (int frame = 0; frame < 600 && gm.IsOnGame(); frame++)
@@ -96,9 +113,32 @@ namespace Game.Tests
                 local.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(local.gameObject, 25f, out normal) + normal * 0.5f;
                 EngineHost.Frame();
             }
-            Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
-            start.Drive(picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
-            return result();
+        }
+
+        // A grand prix stage (103, two tracks) races each track to its goal; after each the
+        // standings show the players' points, the next runs the second track, and after the last
+        // the career result shows.
+        [Fact]
+        public void CareerGrandPrixRacesItsTracksToTheResult()
+        {
+            using (Start start = EnterCareer("CareerFavor.json"))
+            {
+                Func<ZpGUIRaceResult_GrandPrixMode> standings = () => (ZpGUIRaceResult_GrandPrixMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_GrandPrixMode));
+                start.Drive(new[] { "StageBtn3 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                for (int track = 0; track < 2; track++)
+                {
+                    DriveToTheGoal();
+                    start.Drive(new string[0], () => standings() != null && standings().m_btnNext.GetComponent<Collider>().enabled, 1500);
+                    Assert.Equal(track, ZpCareerManager.instance.CurrentPlayCareerInfo.track.GetCurrentTrackIndex());
+                    // The winner of four gets four points a track.
+                    Assert.Equal(4 * (track + 1), ZpCareerManager.instance.GetGrandPrixConditionData().GetScoreResult()[ZpGameGlobals.GetVehicleLOCAL().m_PlayerSlot].Key);
+                    start.Drive(new[] { "m_btnNext OnClick" }, () => track == 0 ? ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame() : true, 1500);
+                }
+                Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
+                start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode", 1500);
+                AssertNoException(start);
+            }
         }
 
         // The next stage's lock button offers it for gold; yes opens it for the const table's price
@@ -114,6 +154,21 @@ namespace Game.Tests
                 start.Drive(new[] { "StageBtn3 OnClick" }, () => Missions().Length == 3, 600);
                 Assert.Equal(stars - 30, ZpGlobals.PlayerM.CashStar);
                 Assert.Equal(iTweenPath.GetPath("stage_103")[1], ZpGlobals.SceneM.CareerMode.m_Player.transform.position);
+            }
+        }
+
+        // Offline, yes on the forced open opens the stage as the server's answer would, and the map
+        // stays usable: the stage's window opens.
+        [Fact]
+        public void CareerLockedStageOpensForGoldOffline()
+        {
+            using (Start start = EnterCareer(new Start(true), new[] { "Press OnClick" }))
+            {
+                int next = ZpCareerManager.instance.GetEnableFrocedOpenNextEpisodStage();
+                string stage = (next % 100).ToString();
+                start.Drive(new[] { "StageLockBtn" + stage + " OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == next, 600);
+                start.Drive(new[] { "StageBtn" + stage + " OnClick" }, () => Missions().Length == 3, 600);
+                AssertNoException(start);
             }
         }
 
@@ -133,24 +188,39 @@ namespace Game.Tests
             }
         }
 
-        // The task bar's back button closes the stage window, then leaves the map for the lobby;
-        // there the career tutorial, the last of the lobby's, takes the player back to the map once,
-        // and the next leave ends in the lobby with the tutorials' completion message.
+        // The task bar's back button closes the stage window, then leaves the map for the lobby, at
+        // a person's pace; the career tutorial, the last of the lobby's, has taken its turn on the
+        // map and completed, so the leave ends in the lobby with the tutorials' completion message.
         [Fact]
         public void CareerBackButtonLeavesTheMapForTheLobby()
         {
             using (Start start = EnterCareer())
             {
                 start.Drive(new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3, 600);
-                Job(start, C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap, new[] { "btn_golobby_ OnClick", "btn_golobby_ OnClick" }, IsInLobby);
-                start.Drive(new[] { "StageBtn1 OnClick", "btn_golobby_ OnClick", "btn_golobby_ OnClick" },
-                    () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 3000);
+                start.Drive(new[] { "btn_golobby_ OnClick", "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500, 45);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap + " -> ", start.Log);
+                Assert.False(ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL));
                 AssertNoException(start);
             }
         }
 
+        // A race left through the pause counts as retired: the stage keeps the stars won on it
+        // before.
+        [Fact]
+        public void CareerRetiredRaceLeavesTheStagesStars()
+        {
+            using (Start start = EnterCareer("CareerFavor.json"))
+            {
+                Assert.Equal(3, ZpCareerManager.instance.GetCareerStageMyRank(101));
+                start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd, new[] { "m_PauseBtn OnClick", "m_btnExit OnClick" },
+                    () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation);
+                Assert.Equal(3, ZpCareerManager.instance.GetCareerStageMyRank(101));
+            }
+        }
+
         // Past the first episode's boss, the favour stage opens the favour dialog with the helper
-        // who opened the next episode so far (Bo); its friends' list asks the friend checked
+        // who opened the next episode so far (Bo) and the price to pay instead; its friends' list asks the friend checked
         // (Eve, the social platform's friend), who then leaves the list.
         [Fact]
         public void CareerFavourStageAsksTheFriendChecked()
@@ -161,23 +231,59 @@ namespace Game.Tests
                 Func<string[]> friends = () => dialog().GetComponentsInChildren<ZpCareerMode_FavorDialogContents>().Select(row => row.m_LabelNickName.text).ToArray();
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerFavorAcceptList, new[] { "StageBtn22 OnClick" }, () => dialog() != null && dialog().IsShowState());
                 Assert.Equal("Bo", dialog().m_arrayLabelAcceptFavor[0].text);
+                long price;
+                Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerNextEpisodeGoldOpenPrice", out price));
+                Assert.Equal(price.ToString(), dialog().m_labelPayBtn.text);
                 start.Drive(new[] { "m_labelShowFriendsListBtn OnClick" }, () => friends().SequenceEqual(new[] { "Eve" }), 600);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAskFavor, new[] { "FavorCheck OnClick", "m_labelRequestBtn OnClick" }, () => friends().Length == 0);
             }
         }
 
-        // The daily stage with no plays left today offers a play for gold at its start; yes buys it
-        // and the server's count of the day's plays gives the stage its play.
+        // The daily stage with no plays left today offers a play for gold at its start, at its
+        // price; yes buys it for that price and the server's count of the day's plays gives the
+        // stage its play, which the race then takes.
         [Fact]
         public void CareerDailyStageBuysAPlayWhenNoneIsLeft()
         {
             using (Start start = EnterCareer("CareerFavor.json"))
             {
-                start.Drive(new[] { "StageBtn24 OnClick", "m_objStartBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType(typeof(ZpMessageBox)) != null, 600);
-                Assert.False(ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
-                Job(start, C2SPacketEnum.CMD_PacketCSRqBuyDailyStage, new[] { "ZpMessageBox Press_Comfirm" }, () => ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
+                int stars = ZpGlobals.PlayerM.CashStar;
+                int price = OfferDailyPlay(start);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqBuyDailyStage, new[] { "ZpMessageBox Press_Comfirm" },
+                    () => ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124) && ZpGlobals.PlayerM.CashStar == stars - price);
                 Assert.Equal("060_CarreerMode", Application.loadedLevelName);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerRaceStart, new[] { "m_objStartBtn OnClick" },
+                    () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame());
+                Assert.False(ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
             }
+        }
+
+        // With less gold than the play's price, yes on the offer shows the not-enough box and buys
+        // nothing.
+        [Fact]
+        public void CareerDailyStagePlayIsRefusedWithoutTheGold()
+        {
+            using (Start start = EnterCareer("CareerFavor.json", "LowGold.json"))
+            {
+                OfferDailyPlay(start);
+                ZpMessageBox offer = (ZpMessageBox)UnityEngine.Object.FindObjectOfType(typeof(ZpMessageBox));
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => UnityEngine.Object.FindObjectsOfType(typeof(ZpMessageBox)).Any(box => box != offer), 600);
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqBuyDailyStage + " -> ", start.Log);
+                Assert.False(ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
+            }
+        }
+
+        // The daily stage (no plays left) offers a play at its start; the offer tells the forced
+        // open's price from the table, which is returned.
+        private static int OfferDailyPlay(Start start)
+        {
+            Func<ZpMessageBox> box = () => (ZpMessageBox)UnityEngine.Object.FindObjectOfType(typeof(ZpMessageBox));
+            start.Drive(new[] { "StageBtn24 OnClick", "m_objStartBtn OnClick" }, () => box() != null, 600);
+            Assert.False(ZpCareerManager.instance.IsPossiblePlayPlayCountLimitedStage(124));
+            long price;
+            Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerGoldOpenPrice", out price));
+            Assert.Contains(" " + price + " ", box().MessageObject.text);
+            return (int)price;
         }
 
         // The mode select's favour button lists the friends who asked for a favour (Ann, Bo); the
@@ -197,10 +303,15 @@ namespace Game.Tests
         // The career map from the start, the player data laid over by the data files named.
         private static Start EnterCareer(params string[] overlays)
         {
-            Start start = new Start(false, overlays.Select(file => Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", file)).ToArray());
+            return EnterCareer(new Start(false, overlays.Select(file => Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", file)).ToArray()), OnlineLogin);
+        }
+
+        // The career map from the start begun, after its login lines.
+        private static Start EnterCareer(Start start, string[] login)
+        {
             try
             {
-                start.Drive(OnlineLogin.Concat(GachaTutorial), TutorialsDone, 4000);
+                start.Drive(login.Concat(GachaTutorial), TutorialsDone, 4000);
                 start.Drive(new[] { "m_objSPlayBtn OnClick", "CareerMode OnClick" },
                     () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1000);
             }
