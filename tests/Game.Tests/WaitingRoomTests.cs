@@ -116,6 +116,8 @@ namespace Game.Tests
         {
             using (Start start = EnterRoom(false, ItemWithFriends))
             {
+                LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM);
+                LobbyTests.ClearManuals();
                 ZpWaitingRoom_PlayerSlot self = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.SelfSlot;
                 start.Drive(new[] { "EmoticonBtn OnClick", "3 OnClick" }, () => self.Emoticon.spriteName == ZpGUIChatRoom.m_ArraySpriteNameWaitroom[3], 300);
                 Func<int> friendLists = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqFriendList + " -> ").Length;
