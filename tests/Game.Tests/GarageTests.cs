@@ -149,14 +149,16 @@ namespace Game.Tests
             }
         }
 
-        // Elements chosen in the synthesis pop-up make an element of the next class.
+        // Elements chosen in the synthesis pop-up make elements of the next class, as many as the
+        // count asked (two, of five elements each, for 100 silver each: cs_ElementCompose).
         [Fact]
         public void GarageComposesElementsIntoTheOneChosen()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                Job(start, C2SPacketEnum.CMD_PacketCSRqElementCompose, new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick", "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" },
-                    () => Elements(71000002) == 1 && Elements(71000001) == 5);
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
+                Job(start, C2SPacketEnum.CMD_PacketCSRqElementCompose, new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick", "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnPlusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" },
+                    () => Elements(71000002) == 2 && Elements(71000001) == 0 && ZpGlobals.PlayerM.GameMoneyGold == silver - 200);
             }
         }
 

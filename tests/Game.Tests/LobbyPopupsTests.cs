@@ -129,7 +129,8 @@ namespace Game.Tests
             return Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", name);
         }
 
-        // A first login asks for a nickname, which goes to the server and back before the title.
+        // A first login asks for a nickname, which goes to the server and back before the title;
+        // the profile shows it.
         [Fact]
         public void FirstLoginRegistersTheNicknameTyped()
         {
@@ -140,6 +141,9 @@ namespace Game.Tests
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRegistNickName + " -> ", start.Log);
                 Assert.Equal("Neo", ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_NickName);
+
+                // The server keeps the nickname registered: the profile shows it.
+                start.Drive(StartTests.GachaTutorial.Concat(new[] { "ProfileBtn OnClick" }), () => Lobby.Profile != null && Lobby.Profile.m_LabelName.text == "Neo", 4000);
                 AssertNoException(start);
             }
         }

@@ -259,7 +259,7 @@ namespace Game.Tests
         // The magic box (once the lobby's queue, the recommended items, the attendance and the
         // ranking, is closed) opens one box for its 100 magic points: the server sends the reward
         // (the box's table: a spoiler), which joins the inventory and the result of one shows once
-        // the box's opening has played.
+        // the box's opening has played; the ten boxes' button opens as many as the points pay for.
         [Fact]
         public void MagicBoxOpensABoxForMagicPointsAndShowsItsReward()
         {
@@ -271,6 +271,10 @@ namespace Game.Tests
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), MagicBox().popup_result_one.result_item_list[0].txt_name.text);
                 Assert.Equal(900, ZpGlobals.PlayerM.MagicPoint);
                 Assert.Equal(2, StartTests.Held(20300100));
+
+                // The ten boxes' button opens as many as the points pay for (nine), each a reward.
+                start.Drive(new[] { "popup_result_one_OK OnClick", "MagicBoxTenPointBtn OnClick" }, () => ZpGlobals.PlayerM.MagicPoint == 0 && MagicBox().GetIsOpenMagicBoxComplete(), 900);
+                Assert.Equal(11, StartTests.Held(20300100));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
