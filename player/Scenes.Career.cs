@@ -19,6 +19,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareer_StageWindow", StageWindow);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerModeResult", CareerResult);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerGrandPrixModeResult", GrandPrixResult);
+		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialPopup_CareerModePlay", TutorialStagePopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerGrandPrixResult_GridContents", () => PrefabBuilder.Build<ZpGUIRaceResultGrandPrixRankSlot>("prefabCareerGrandPrixResult_GridContents"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabGridGranFrixModeMap", () => PrefabBuilder.Build<ZpCareerMode_StageWindow_Grid_MapItem>("PrefabGridGranFrixModeMap"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabCareermodeMessage", () => PrefabBuilder.Build<UIPanel>("prefabCareermodeMessage"));
@@ -148,6 +149,17 @@ public static partial class Scenes
 		Tapped(result.m_btnNext.gameObject, go, "PressButton_Next");
 		Tapped(result.m_btnExit.gameObject, go, "PressButton_Exit");
 		return go;
+	}
+
+	// The career tutorial stage's notice before its race: the kart and character the race is run
+	// with, and the button that closes it and lets the count start.
+	private static GameObject TutorialStagePopup()
+	{
+		ZpTutorial_InGamePartsChangePopup popup = PrefabBuilder.New<ZpTutorial_InGamePartsChangePopup>("prefabTutorialPopup_CareerModePlay");
+		popup.m_arrayEquipItems = new ZpLobby_ProfileEquipment[4];
+		PrefabBuilder.Fill(popup);
+		PrefabBuilder.Button(popup.m_labelConfirmButton.gameObject, popup.gameObject, "PressButton_Close");
+		return popup.gameObject;
 	}
 
 	// The race's reward pick: three cards, each with its box steps (closed, open, opening, the item);

@@ -204,6 +204,29 @@ namespace Game.Tests
             }
         }
 
+        // The tutorial stage (100), whose window the career tutorial's last step opens (its step
+        // has no text yet, so the test makes the step's call): its race shows the tutorial's
+        // notice and waits for it, and the notice's button lets the count start.
+        [Fact]
+        public void CareerTutorialStageRaceWaitsForItsNotice()
+        {
+            using (Start start = EnterCareer())
+            {
+                Func<ZpTutorial_InGamePartsChangePopup> notice = () => UnityEngine.Object.FindObjectOfType<ZpTutorial_InGamePartsChangePopup>();
+                start.Drive(new string[0], () => !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL) && ZpGlobals.SceneM.CareerMode.m_bEnableChangeSelected, 600);
+                ZpGlobals.SceneM.CareerMode.ShowStageWindow(ZpTutorial_CAREERMODE.TUTORIAL_STAGE);
+                start.Drive(new[] { "m_objStartBtn OnClick" }, () => notice() != null, 1500);
+                Assert.True(ZpCareerManager.instance.IsPlayingTutorial());
+                for (int frame = 0; frame < 60; frame++)
+                {
+                    EngineHost.Frame();
+                }
+                Assert.False(ZpGameGlobals.m_ScriptGM.IsOnGame());
+                start.Drive(new[] { "m_labelConfirmButton OnClick" }, () => ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                AssertNoException(start);
+            }
+        }
+
         // A race left through the pause counts as retired: the stage keeps the stars won on it
         // before.
         [Fact]
