@@ -12,7 +12,7 @@ namespace Game.Tests
         // The multiplayer modes through the channel select (the normal channel: the premium check
         // taken off), then an item race with friends or with anyone.
         private static readonly string[] ItemWithFriends = { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" };
-        private static readonly string[] TimeAttack = { "m_objSPlayBtn OnClick", "TimeAttack OnClick" };
+        internal static readonly string[] TimeAttack = { "m_objSPlayBtn OnClick", "TimeAttack OnClick" };
 
         [Theory]
         [InlineData(true)]
@@ -54,11 +54,8 @@ namespace Game.Tests
                 Assert.True(prices.TryGetValue(1, out next));
                 start.Drive(new string[0], dialog.IsClosePossible, 300);
                 Assert.Equal(ZpUIHelper.GetValueToCommaNumber(next.Price), dialog.MagicItemPrice.text);
-                if (offline)
-                {
-                    Assert.Equal(silver - first.Price, ZpGlobals.PlayerM.GameMoneyGold);
-                    Assert.Contains(ZpGlobals.PlayerM.GetConsumeRandomIDFirst(), ZpGlobals.s_ScriptItemDB.GetConsumeItemList());
-                }
+                Assert.Equal(silver - first.Price, ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.Contains(ZpGlobals.PlayerM.GetConsumeRandomIDFirst(), ZpGlobals.s_ScriptItemDB.GetConsumeItemList());
                 start.Drive(new[] { "m_UseItemBtn OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog == null, 300);
                 foreach (C2SPacketEnum request in new[] { C2SPacketEnum.CMD_PacketCSRqChangeTrack, C2SPacketEnum.CMD_PacketCSRqRoomChatMessage, C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha })
                 {
@@ -104,6 +101,9 @@ namespace Game.Tests
             using (Start start = EnterRoom(false, ItemWithFriends))
             {
                 ZpWaitingRoom_FriendList friends = ZpGlobals.SceneM.WaitingRoom.FriendList;
+                // The room's first entry shows its manual (which closes the friend list), read first.
+                LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM);
+                LobbyTests.ClearManuals();
                 start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick", "m_BtnInvite OnClick" }, () => friends.GetGameFriendInviteListCount() == 1, 600);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSCnInviteFriendInGameRoom + " -> ", start.Log);
             }
@@ -172,7 +172,7 @@ namespace Game.Tests
 
         // The start, through the lobby's tutorial and the mode's lines, into the waiting room once
         // its panels are shown.
-        private static Start EnterRoom(bool offline, string[] mode)
+        internal static Start EnterRoom(bool offline, string[] mode)
         {
             Start start = new Start(offline);
             start.Drive((offline ? new[] { "Press OnClick" } : OnlineLogin).Concat(GachaTutorial), TutorialsDone, 4000);
