@@ -14,6 +14,10 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabAchievement", Achievement);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabAchievement_List", AchievementRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueDialog", LeagueDialog);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabLeagueContain_List", LeagueRow);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueTier", LeagueTier);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueCompensation", LeagueCompensation);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueFriendTier", LeagueFriendTier);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRanking", Ranking);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabRanking_FriendsList", () => PrefabBuilder.Build<ZpRanking_FriendsListContents>("prefabRanking_FriendsList"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabOptionWindow", OptionWindow);
@@ -41,7 +45,9 @@ public static partial class Scenes
 		return profile.gameObject;
 	}
 
-	// The league: its two modes (item, speed) in each tab, label and button pair.
+	// The league: its two modes (item, speed) in each tab, label and button pair; its lists (the
+	// player's tier, the rankers'), the mode tabs, the tier's up and down, the list of rankers' rows
+	// (prefabLeagueContain_List), the day's reward, the classes and the pay help, the profile.
 	private static GameObject LeagueDialog()
 	{
 		ZpLeagueDialog league = PrefabBuilder.New<ZpLeagueDialog>("prefabLeagueDialog");
@@ -55,8 +61,67 @@ public static partial class Scenes
 		league.m_SpriteGameModTab = new UISprite[2];
 		league.m_ButtenTierUpDown = new GameObject[2];
 		PrefabBuilder.Fill(league);
-		Button("CloseBtn", league.gameObject, league.gameObject, "PressButton_Close");
-		return league.gameObject;
+		GameObject go = league.gameObject;
+		league.m_DragPanel.m_prefebContentsName = "prefabLeagueContain_List";
+		string[] buttons = { "MineTab", "OnMineLeague", "RankerTab", "OnRankerLeague", "ItemTab", "OnItemPanel", "SpeedTab", "OnSpeedPanel",
+			"TierBtn", "OnShowLeagueTier", "PayHelpBtn", "OnHelpFromPay", "ProfileInfoBtn", "OnInfoProfile" };
+		for (int i = 0; i < buttons.Length; i += 2)
+		{
+			Button(buttons[i], go, go, buttons[i + 1]);
+		}
+		league.m_ButtonTimerFinish.name = "RewardBtn";
+		PrefabBuilder.Button(league.m_ButtonTimerFinish, go, "OnRewardBtn");
+		league.m_ButtenTierUpDown[0].name = "TierDownBtn";
+		PrefabBuilder.Button(league.m_ButtenTierUpDown[0], go, "OnTearDown");
+		league.m_ButtenTierUpDown[1].name = "TierUpBtn";
+		PrefabBuilder.Button(league.m_ButtenTierUpDown[1], go, "OnTearUp");
+		Button("CloseBtn", go, go, "PressButton_Close");
+		return go;
+	}
+
+	// A row of the league's list: a tap on it ("prefabLeagueContain_List OnClick") asks for that
+	// racer's league info.
+	private static GameObject LeagueRow()
+	{
+		GameObject row = PrefabBuilder.Build<ZpLeagueContain_List>("prefabLeagueContain_List");
+		return PrefabBuilder.Button(row, row, "OnTargetProfile");
+	}
+
+	// The league's classes: a message box with a label for each class.
+	private static GameObject LeagueTier()
+	{
+		ZpLeagueTier box = PrefabBuilder.New<ZpLeagueTier>("prefabLeagueTier");
+		box.m_arrayLabelClass = new UILabel[(int)KMLeagueClass.MAX - 1];
+		return MessageButtons(PrefabBuilder.Fill(box));
+	}
+
+	// The league's rewards: a tab for each day of the week and one for the week (m_UISpriteTab0..7),
+	// a row for each class, the rewards' icons, and the close button ("CompensationCloseBtn").
+	private static GameObject LeagueCompensation()
+	{
+		ZpLeagueRewardPopup popup = PrefabBuilder.New<ZpLeagueRewardPopup>("prefabLeagueCompensation");
+		string[] tabs = { "OnS", "OnM", "OnT", "OnW", "OnTH", "OnF", "OnSA", "OnWeek" };
+		popup.m_labelWeekText = new UILabel[tabs.Length];
+		popup.m_UILabelTab = new UILabel[tabs.Length];
+		popup.m_UISpriteTab = new UISprite[tabs.Length];
+		popup.m_ContatinInfo = new ZpLeagueRewardPopup_List[(int)KMLeagueClass.MAX - 1];
+		popup.m_UITextureInfo = new UITexture[3];
+		PrefabBuilder.Fill(popup);
+		for (int i = 0; i < tabs.Length; i++)
+		{
+			PrefabBuilder.Button(popup.m_UISpriteTab[i].gameObject, popup.gameObject, tabs[i]);
+		}
+		Button("CompensationCloseBtn", popup.gameObject, popup.gameObject, "PressButton_Close");
+		return popup.gameObject;
+	}
+
+	// Another racer's league info: the nickname, level, photo and each mode's class, and the close
+	// button ("mBtn_Close OnClick").
+	private static GameObject LeagueFriendTier()
+	{
+		ZpLeagueInfoPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpLeagueInfoPopup>("prefabLeagueFriendTier"));
+		PrefabBuilder.Button(popup.mBtn_Close.gameObject, popup.gameObject, "PressButton_Close");
+		return popup.gameObject;
 	}
 
 	// The missions: the day, week and month tabs (each with its new-mission mark; a radio group that

@@ -234,7 +234,11 @@ public static partial class Scenes
 	// button (m_HasClose) shows it in place of no.
 	private static GameObject MessageBox<T>(string name) where T : ZpMessageBox
 	{
-		T box = PrefabBuilder.Fill(PrefabBuilder.New<T>(name));
+		return MessageButtons(PrefabBuilder.Fill(PrefabBuilder.New<T>(name)));
+	}
+
+	private static GameObject MessageButtons(ZpMessageBox box)
+	{
 		PrefabBuilder.Button(box.ComfirmButton.gameObject, box.gameObject, "Press_Comfirm");
 		PrefabBuilder.Button(box.m_SelectItemBtn_2.gameObject, box.gameObject, "Press_Comfirm");
 		PrefabBuilder.Button(box.CancelButton.gameObject, box.gameObject, "Press_Cancel");

@@ -91,6 +91,9 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqRemoveFriend:
 				ConverseFriends(requestCode, request, reply);
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqUserLeagueInfo:
+				Ranker(((PacketCSRqUserLeagueInfo)request).UserUID, (PacketCSRsUserLeagueInfo)reply);
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqRegistNickName:
 				m_player.Nickname = ((PacketCSRqRegistNickName)request).NickName;
 				break;

@@ -4,7 +4,7 @@
 // player asked is a sent request, which a cancel takes back to the recommendations; a friend
 // removed leaves the friends; all stays so for the run. A friend sent energy can be sent energy
 // again a day later; taking all gold or star posts takes each post of that kind, its goods added
-// to the player's.
+// to the player's. A racer of the league's list (PacketCSRsLeagueUserList) is told by that row.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -101,6 +101,22 @@ namespace GameServer
 				((PacketCSRsAcceptAllCash)reply).RemovePostUIDArray = TakeAll(KMPostType.STAR);
 				break;
 			}
+		}
+
+		// A racer of the league's list: the row's nickname and level, and the list's class and tier
+		// with the row's points as the item league's.
+		private void Ranker(long uid, PacketCSRsUserLeagueInfo reply)
+		{
+			PacketCSRsLeagueUserList list = m_player.Data.Read<PacketCSRsLeagueUserList>();
+			KMListLeagueInfo ranker = Array.Find(list.UserList ?? new KMListLeagueInfo[0], row => row.UserUID == uid);
+			if (ranker == null)
+			{
+				SetRetCode(reply, ClientErrorMessage.SOCIAL_NOT_FOUND_USER);
+				return;
+			}
+			reply.NickName = ranker.NickName;
+			reply.Level = ranker.Level;
+			reply.ItemLeagueInfo = new KMLeagueInfo { CurrentClass = list.LeagueClass, CurrentTier = list.LeagueTier, RatingPoint = ranker.RatingPoint };
 		}
 
 		// Each post of the kind leaves the post box, its goods added to the player's; their uids.

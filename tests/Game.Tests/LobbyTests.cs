@@ -183,5 +183,33 @@ namespace Game.Tests
                 ClearManuals();
             }
         }
+
+        // The league: the rankers' list ranks the server's rows, a row's racer shows its league
+        // info, the tier steps up, the day's reward is taken once, and the classes and the rewards
+        // of each class open and close.
+        [Fact]
+        public void LeagueListsTheRankersShowsARacerTakesTheRewardAndShowsTheClassesAndRewards()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "LeagueBtn OnClick", "RankerTab OnClick" }, () => Shown<ZpLeagueContain_List>() != null && start.Log.Split("CMD_PacketCSRqLeagueUserList").Length == 3 && !ZpLeagueDialog.IsNetLock, 600);
+                ZpLeagueContain_List[] rows = Object.FindObjectsOfType(typeof(ZpLeagueContain_List)).Cast<ZpLeagueContain_List>().OrderBy(row => row.m_LabelRank.text).ToArray();
+                Assert.Equal(new[] { "1 Ann", "2 Racer", "3 Bo" }, rows.Select(row => row.m_LabelRank.text + " " + row.m_LabelName.text));
+
+                start.Drive(new[] { "prefabLeagueContain_List OnClick" }, () => Shown<ZpLeagueInfoPopup>() != null, 300);
+                Assert.Equal("Ann", Shown<ZpLeagueInfoPopup>().mLabel_NickName.text);
+                Assert.StartsWith("Bronze 2", Shown<ZpLeagueInfoPopup>().m_ItemModeInfo.mLabel_Tier.text);
+
+                start.Drive(new[] { "mBtn_Close OnClick", "MineTab OnClick", "TierUpBtn OnClick" }, () => ZpLeagueDialog.m_NowLeagueTier == 3, 300);
+                start.Drive(new[] { "RewardBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.League.m_SpriteTimerFinish.spriteName == "button_bg_cancel", 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTakeDailyLeagueReward + " -> ", start.Log);
+
+                start.Drive(new[] { "TierBtn OnClick" }, () => Shown<ZpLeagueTier>() != null, 300);
+                start.Drive(new[] { "ComfirmButton OnClick", "PayHelpBtn OnClick", "m_UISpriteTab7 OnClick" }, () => Shown<ZpLeagueRewardPopup>() != null && Shown<ZpLeagueRewardPopup>().m_ContatinInfo[0].m_labelWeek.gameObject.activeSelf, 300);
+                Assert.Null(Shown<ZpLeagueTier>());
+                start.Drive(new[] { "CompensationCloseBtn OnClick" }, () => Shown<ZpLeagueRewardPopup>() == null, 300);
+                AssertNoException(start);
+            }
+        }
     }
 }
