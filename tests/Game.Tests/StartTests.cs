@@ -108,6 +108,8 @@ namespace Game.Tests
                 EngineHost.Reset();
                 // The channel select's premium check is on, as in a new run (a static of its own).
                 typeof(ZpChannelSelect).GetField("IsPremium", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+                // The league dialog's lists, kept in statics, are empty, as in a new run.
+                ZpLeagueDialog.SetClearDicLeagueHUNDRED();
                 if (offline)
                 {
                     Player.Start(true);
