@@ -108,8 +108,9 @@ namespace Game.Tests
                 EngineHost.Reset();
                 // The channel select's premium check is on, as in a new run (a static of its own).
                 typeof(ZpChannelSelect).GetField("IsPremium", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
-                // The league dialog's lists, kept in statics, are empty, as in a new run.
+                // The league dialog's lists and request lock, kept in statics, are as in a new run.
                 ZpLeagueDialog.SetClearDicLeagueHUNDRED();
+                ZpLeagueDialog.IsNetLock = false;
                 if (offline)
                 {
                     Player.Start(true);
