@@ -20,6 +20,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerModeResult", CareerResult);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerGrandPrixModeResult", GrandPrixResult);
 		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialPopup_CareerModePlay", TutorialStagePopup);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_Classlimit", ClassLimitPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerGrandPrixResult_GridContents", () => PrefabBuilder.Build<ZpGUIRaceResultGrandPrixRankSlot>("prefabCareerGrandPrixResult_GridContents"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabGridGranFrixModeMap", () => PrefabBuilder.Build<ZpCareerMode_StageWindow_Grid_MapItem>("PrefabGridGranFrixModeMap"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabCareermodeMessage", () => PrefabBuilder.Build<UIPanel>("prefabCareermodeMessage"));
@@ -118,6 +119,10 @@ public static partial class Scenes
 	{
 		ZpCareerMode_StageWindow window = PrefabBuilder.New<ZpCareerMode_StageWindow>("prefabCareer_StageWindow");
 		window.m_bAddPopupList = false;
+		// The stage's class limit is shown (classes 1 to 4, those above it marked) and checked.
+		window.m_bLimitClassUse = true;
+		window.m_arrayEnableClass = new GameObject[4];
+		window.m_arrayDisableClass = new GameObject[3];
 		PrefabBuilder.Fill(window);
 		// The start takes taps once the window has shown its missions (the window, hidden below the
 		// screen until then, switches it on).
@@ -159,6 +164,22 @@ public static partial class Scenes
 		popup.m_arrayEquipItems = new ZpLobby_ProfileEquipment[4];
 		PrefabBuilder.Fill(popup);
 		PrefabBuilder.Button(popup.m_labelConfirmButton.gameObject, popup.gameObject, "PressButton_Close");
+		return popup.gameObject;
+	}
+
+	// A stage's class limit, when a part of the kart is above it: the classes, the kart's three
+	// parts with their classes, and the button that closes it.
+	private static GameObject ClassLimitPopup()
+	{
+		ZpCareerMode_LimitPartsClassPopup popup = PrefabBuilder.New<ZpCareerMode_LimitPartsClassPopup>("prefabCareerMode_Classlimit");
+		popup.m_arraySpriteTotalClass = new UISprite[4];
+		popup.m_arrayDisableClass = new GameObject[3];
+		popup.m_arraySpriteClass = new UISprite[3];
+		popup.m_arrayTextureEquip = new UITexture[3];
+		popup.m_arrayRare = new GameObject[3];
+		popup.m_arrayTweenEffect = new TweenScale[3];
+		PrefabBuilder.Fill(popup);
+		PrefabBuilder.Button(popup.m_labelConfirm.gameObject, popup.gameObject, "PressButton_Close");
 		return popup.gameObject;
 	}
 

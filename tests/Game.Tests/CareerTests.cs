@@ -227,6 +227,24 @@ namespace Game.Tests
             }
         }
 
+        // Each stage allows parts up to its class (1): with a class-2 body equipped in the garage,
+        // the stage window's start shows the class limit and no race starts; its button closes it.
+        [Fact]
+        public void CareerStageStartIsRefusedAboveItsClassLimit()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                Func<ZpCareerMode_LimitPartsClassPopup> limit = () => UnityEngine.Object.FindObjectOfType<ZpCareerMode_LimitPartsClassPopup>();
+                start.Drive(new[] { "CheckBoxItem OnClick" }, () => Item(ZpGlobals.s_ScriptInventoryM.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemClass == 2, 300);
+                start.Drive(new[] { "btn_golobby_ OnClick", "m_objSPlayBtn OnClick", "CareerMode OnClick" },
+                    () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => limit() != null, 1500);
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqCareerRaceStart + " -> ", start.Log);
+                start.Drive(new[] { "m_labelConfirm OnClick" }, () => limit() == null, 600);
+                AssertNoException(start);
+            }
+        }
+
         // A race left through the pause counts as retired: the stage keeps the stars won on it
         // before.
         [Fact]
