@@ -1,5 +1,6 @@
 // The start's share of the engine: the career world map (060_CarreerMode) and its prefabs (see
 // Scenes.cs and PrefabBuilder.cs).
+using System;
 using UnityEngine;
 
 public static partial class Scenes
@@ -156,31 +157,38 @@ public static partial class Scenes
 		return go;
 	}
 
+	// A pop-up whose one button closes it: its script, the arrays that sized sets, the other fields
+	// filled, and the button on the label that closeLabel names.
+	private static GameObject ClosingPopup<T>(string name, Action<T> sized, Func<T, UILabel> closeLabel) where T : ZpPopupDialogBase
+	{
+		T popup = PrefabBuilder.New<T>(name);
+		sized(popup);
+		PrefabBuilder.Fill(popup);
+		PrefabBuilder.Button(closeLabel(popup).gameObject, popup.gameObject, "PressButton_Close");
+		return popup.gameObject;
+	}
+
 	// The career tutorial stage's notice before its race: the kart and character the race is run
 	// with, and the button that closes it and lets the count start.
 	private static GameObject TutorialStagePopup()
 	{
-		ZpTutorial_InGamePartsChangePopup popup = PrefabBuilder.New<ZpTutorial_InGamePartsChangePopup>("prefabTutorialPopup_CareerModePlay");
-		popup.m_arrayEquipItems = new ZpLobby_ProfileEquipment[4];
-		PrefabBuilder.Fill(popup);
-		PrefabBuilder.Button(popup.m_labelConfirmButton.gameObject, popup.gameObject, "PressButton_Close");
-		return popup.gameObject;
+		return ClosingPopup<ZpTutorial_InGamePartsChangePopup>("prefabTutorialPopup_CareerModePlay",
+			popup => popup.m_arrayEquipItems = new ZpLobby_ProfileEquipment[4], popup => popup.m_labelConfirmButton);
 	}
 
 	// A stage's class limit, when a part of the kart is above it: the classes, the kart's three
 	// parts with their classes, and the button that closes it.
 	private static GameObject ClassLimitPopup()
 	{
-		ZpCareerMode_LimitPartsClassPopup popup = PrefabBuilder.New<ZpCareerMode_LimitPartsClassPopup>("prefabCareerMode_Classlimit");
-		popup.m_arraySpriteTotalClass = new UISprite[4];
-		popup.m_arrayDisableClass = new GameObject[3];
-		popup.m_arraySpriteClass = new UISprite[3];
-		popup.m_arrayTextureEquip = new UITexture[3];
-		popup.m_arrayRare = new GameObject[3];
-		popup.m_arrayTweenEffect = new TweenScale[3];
-		PrefabBuilder.Fill(popup);
-		PrefabBuilder.Button(popup.m_labelConfirm.gameObject, popup.gameObject, "PressButton_Close");
-		return popup.gameObject;
+		return ClosingPopup<ZpCareerMode_LimitPartsClassPopup>("prefabCareerMode_Classlimit", popup =>
+		{
+			popup.m_arraySpriteTotalClass = new UISprite[4];
+			popup.m_arrayDisableClass = new GameObject[3];
+			popup.m_arraySpriteClass = new UISprite[3];
+			popup.m_arrayTextureEquip = new UITexture[3];
+			popup.m_arrayRare = new GameObject[3];
+			popup.m_arrayTweenEffect = new TweenScale[3];
+		}, popup => popup.m_labelConfirm);
 	}
 
 	// The race's reward pick: three cards, each with its box steps (closed, open, opening, the item);
