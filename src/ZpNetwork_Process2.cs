@@ -995,6 +995,8 @@ public partial class ZpNetwork : MonoBehaviour
 					}
 				}
 				SetNetState(NET_STATE.GAME);
+				// The room's race is the server's: its laps, ranks and end come from the room.
+				ZpGameGlobals.SetMultiPlay(true);
 				ZpEventListener.Broadcast(NETEVENT.NET_ROOM_START_GAME.ToString(), packet.trackId);
 			}
 			break;

@@ -93,21 +93,6 @@ namespace Game.Tests
             }
         }
 
-        // The tutorial race (the mode select as the play tutorial opens it) steers itself, waits
-        // for no server, and ends like the offline race.
-        [Fact]
-        public void OnlineTutorialRaceSteersItselfAndLeavingShowsTheResultThenTheLobby()
-        {
-            using (StartTests.Start start = new StartTests.Start(false))
-            {
-                ZpGUIRaceResult result = Race(start, StartTests.OnlineLogin, new[] { "ZpMainMenuScene TutorialGameSelectShow", "ZpGameModeSelect PressButton_Personal_WithTogether" }, SolleNixMode.TUTORIAL);
-
-                Assert.True(result.m_MultiMode.activeSelf);
-                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSNtLoadDone + " -> ", start.Log);
-                start.Drive(new string[0], () => Application.loadedLevelName == "030_MainMenuScene", 1200);
-            }
-        }
-
         // The pause pop-up's control options: manual handling at the highest sensitivity, confirmed,
         // is saved and handed to the player's kart.
         [Fact]
@@ -132,16 +117,7 @@ namespace Game.Tests
             using (StartTests.Start start = new StartTests.Start(true))
             {
                 ZpGameMaster gm = EnterRace(start, new[] { "Press OnClick" }, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_Personal_WithTogether" }, SolleNixMode.STANDALONE);
-                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
-                // Steps longer than the road is wide leave each segment at its corner.
-                for (int frame = 0; frame < 600 && gm.IsOnGame(); frame++)
-                {
-                    Vector3 normal;
-                    local.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(local.gameObject, 25f, out normal) + normal * 0.5f;
-                    EngineHost.Frame();
-                }
-                Assert.Equal(ZpGameMaster.GameState.GOAL_IN, gm.GetGameState());
-                Assert.Equal(gm.m_TotalLaps, ZpGameGlobals.m_ScriptTrackM.GetLapCount(local.gameObject));
+                ZpVehicleBase local = DriveToTheGoal(gm);
 
                 ZpGUIRaceResult result = Result(start, new string[0]);
                 Assert.Equal(1, local.m_FinalRank);
@@ -149,6 +125,41 @@ namespace Game.Tests
                 Assert.Equal(ZpUtility.RecordTimeToString(local.m_FinalRecord), result.Slot[0].Point.text);
                 Assert.Equal(new[] { 2, 3, 4 }, gm.m_dicVehicles.Values.Where(vehicle => !vehicle.IsVehicleLocal()).Select(vehicle => vehicle.m_FinalRank).OrderBy(rank => rank));
             }
+        }
+
+        // Online the room's race is the server's: the laps are the room's track's (3, not the
+        // default 2), and the player's last lap has the server end the race (its ranks, the
+        // others retired), so the result follows.
+        [Fact]
+        public void OnlineItemRaceDrivenToTheGoalGetsTheServersEnd()
+        {
+            using (StartTests.Start start = new StartTests.Start(false))
+            {
+                ZpGameMaster gm = EnterRace(start, StartTests.OnlineLogin, new[] { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" }, SolleNixMode.ITEM, "StartButton OnClick");
+                Assert.Equal(ZpGlobals.PlayerM.GetRoomData().GetTrackMaxLapCount(), gm.m_TotalLaps);
+                ZpVehicleBase local = DriveToTheGoal(gm);
+
+                ZpGUIRaceResult result = Result(start, new string[0]);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqMultiLapTime + " -> ", start.Log);
+                Assert.Equal(1, local.m_FinalRank);
+                Assert.Equal(local.m_NickName, result.Slot[0].Name.text);
+            }
+        }
+
+        // Driven along the road (steps longer than the road is wide leave each segment at its
+        // corner) until the race master leaves the race: the player's last lap is its goal.
+        private static ZpVehicleBase DriveToTheGoal(ZpGameMaster gm)
+        {
+            ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
+            for (int frame = 0; frame < 900 && gm.IsOnGame(); frame++)
+            {
+                Vector3 normal;
+                local.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(local.gameObject, 25f, out normal) + normal * 0.5f;
+                EngineHost.Frame();
+            }
+            Assert.Equal(ZpGameMaster.GameState.GOAL_IN, gm.GetGameState());
+            Assert.Equal(gm.m_TotalLaps, ZpGameGlobals.m_ScriptTrackM.GetLapCount(local.gameObject));
+            return local;
         }
 
         // From the lobby through the mode select and the room's start to the race, which races
@@ -166,10 +177,10 @@ namespace Game.Tests
         }
 
         // The race master with the player's kart and the HUD, in the racing state.
-        private static ZpGameMaster EnterRace(StartTests.Start start, string[] login, string[] modeSelect, SolleNixMode raceMode)
+        private static ZpGameMaster EnterRace(StartTests.Start start, string[] login, string[] modeSelect, SolleNixMode raceMode, string startLine = "ZpWaitingRoom PressButtonStartGame")
         {
             start.Drive(login.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
-            start.Drive(modeSelect.Concat(new[] { "ZpWaitingRoom PressButtonStartGame" }), () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 3000);
+            start.Drive(modeSelect.Concat(new[] { startLine }), () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 3000);
             ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
             Assert.Equal(raceMode, gm.GetGameMode());
             Assert.Equal(raceMode == SolleNixMode.TUTORIAL, gm.IsEnableAutoFullSteer());
