@@ -1,7 +1,7 @@
 // Stand-in for the game's server: the player within one run, shared by all the server's
 // connections. It starts as the player data file gives it (Player.json and the data files laid
 // over it, PlayerData.cs) and changes as each request asks (Responder.cs): the balances, the
-// inventory's items and elements, the gacha gauge, the tickets, the posts, the friends and
+// inventory's items and elements, the gacha gauge, the tickets and coupons, the posts, the friends and
 // requests, the nickname, the career's stages and daily plays. A reply that
 // carries a part of the player (Apply) carries it as it stands now; nothing is kept between runs.
 // A change that another request makes joins here: the part it changes, read once from the file.
@@ -36,6 +36,8 @@ namespace GameServer
 		public readonly PacketCsRsGachaGuagePoint Gauge;
 		// The gold channel's tickets (the coupon that PacketCSNtUpdateCouponQuantity names).
 		public int Tickets;
+		// The other coupons held (a race reward's second pick, ...).
+		public readonly List<KMCouponItem> Coupons;
 		// The career stages opened, with the goals completed, and the daily stages' plays left.
 		public readonly List<KMCareerStageInfo> Stages;
 		public readonly List<KMDailyStageInfo> DailyStages;
@@ -57,6 +59,7 @@ namespace GameServer
 			Gauge = data.Read<PacketCsRsGachaGuagePoint>();
 			KMCouponItem tickets = data.Read<PacketCSNtUpdateCouponQuantity>().couponItem;
 			Tickets = tickets != null ? tickets.Quantity : 0;
+			Coupons = new List<KMCouponItem>(data.Read<PacketCSNtUserCouponItem>().couponItems ?? new KMCouponItem[0]);
 			PacketCSRsCareerEpisodeMap map = data.Read<PacketCSRsCareerEpisodeMap>();
 			Stages = new List<KMCareerStageInfo>(map.stageInfo ?? new KMCareerStageInfo[0]);
 			DailyStages = new List<KMDailyStageInfo>(map.DailyStageList ?? new KMDailyStageInfo[0]);
@@ -72,6 +75,8 @@ namespace GameServer
 				((PacketCSNtUserGeneralItem)packet).items = Items.ToArray();
 			else if (packet is PacketCSNtUserProductItem)
 				((PacketCSNtUserProductItem)packet).productItems = Products.ToArray();
+			else if (packet is PacketCSNtUserCouponItem)
+				((PacketCSNtUserCouponItem)packet).couponItems = Coupons.ToArray();
 			else if (packet is PacketCSRsLoadPostBox)
 				((PacketCSRsLoadPostBox)packet).posts = Posts.ToArray();
 			else if (packet is PacketCSRsFriendList)

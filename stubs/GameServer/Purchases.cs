@@ -109,6 +109,22 @@ namespace GameServer
 					((PacketCSNtUpdateCouponQuantity)Add(replies, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null)).couponItem.Quantity = m_player.Tickets;
 				}
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash:
+				if (((PacketCSRqCareerPlayRewardMoreUseCash)request).IsUseCoupon)
+				{
+					// The second pick takes a race reward's coupon (its type in the client's coupon
+					// table); the coupon's count goes before the reply.
+					KMCouponItem coupon = m_player.Coupons.Find(held => held.Quantity > 0
+						&& Tables.Row("Table/cs_Coupon", "i_Index", held.ItemID)?["s_Type"] == KMCouponType.GACHA_RACE_REWARD.ToString());
+					if (coupon == null)
+					{
+						SetRetCode(reply, ClientErrorMessage.COUPON_USE_FAIL_NOT_HAS_COUPON);
+						break;
+					}
+					--coupon.Quantity;
+					((PacketCSNtUpdateCouponQuantity)Add(replies, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null)).couponItem = coupon;
+				}
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyMagicBox:
 				{
 					// One box, or as many as the points pay for up to ten, each for the magic point

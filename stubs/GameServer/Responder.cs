@@ -95,9 +95,10 @@ namespace GameServer
 			switch (requestCode)
 			{
 			case C2SPacketEnum.CMD_PacketCSRqUserInventory:
-				// The items come first, in one page, then the reply that ends the inventory step.
+				// The items and coupons come first, in one page, then the reply that ends the inventory step.
 				Add(replies, C2SPacketEnum.CMD_PacketCSNtUserGeneralItem, null);
 				Add(replies, C2SPacketEnum.CMD_PacketCSNtUserProductItem, null);
+				Add(replies, C2SPacketEnum.CMD_PacketCSNtUserCouponItem, null);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqPostGetAttachment:
 				TakeAttachment(reply, ((PacketCSRqPostGetAttachment)request).postUid);

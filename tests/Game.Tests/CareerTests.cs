@@ -50,15 +50,21 @@ namespace Game.Tests
             }
         }
 
-        // After the first card, the reward pick's second pick (for stars) asks the server, and the
-        // box is picked again.
-        [Fact]
-        public void CareerRewardPickPicksASecondCardForStars()
+        // After the first card, the reward pick's second pick asks the server, and the box is
+        // picked again: for stars, or with a race reward's coupon held (RaceCoupon.json), which
+        // takes the stars' button's place and is used up.
+        [Theory]
+        [InlineData("obj_repick_button")]
+        [InlineData("obj_coupon_button", "RaceCoupon.json")]
+        public void CareerRewardPickPicksASecondCard(string button, params string[] overlays)
         {
-            using (Start start = EnterCareer())
+            using (Start start = EnterCareer(overlays))
             {
-                RaceToResult(start, 1, "RewardCardArray1 OnClick", "obj_repick_button OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
+                int coupons = ZpGlobals.PlayerM.GetCouponCount(KMCouponType.GACHA_RACE_REWARD);
+                Assert.Equal(overlays.Length, coupons);
+                RaceToResult(start, 1, "RewardCardArray1 OnClick", button + " OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash + " -> ", start.Log);
+                Assert.Equal(0, ZpGlobals.PlayerM.GetCouponCount(KMCouponType.GACHA_RACE_REWARD));
                 AssertNoException(start);
             }
         }
