@@ -21,9 +21,9 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemy", AlchemyPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsAlchemy_GridItem", () => TappedRow<ZpGarage_PartsAlchemy_GridListItem>("PrefabPartsAlchemy_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () => PrefabBuilder.Build<ZpPopupListItem>("Prefab_IllustratedBook_SerchItem"));
-		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemyResultPopup", () => AnimatedResult<ZpGarage_PartsAlchemy_ResultPopup>("prefabPartsAlchemyResultPopup", 3));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemyResultPopup", () => AnimatedResult<ZpGarage_PartsAlchemy_ResultPopup, ZpGarage_PartsAlchemy_ResultEffect>("prefabPartsAlchemyResultPopup"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolution", EvolutionPopup);
-		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolutionResultPopup", () => AnimatedResult<PartsEvolution_ResultPopup>("prefabPartsEvolutionResultPopup", 3));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolutionResultPopup", () => AnimatedResult<PartsEvolution_ResultPopup, PartsEvolution_ResultEffect>("prefabPartsEvolutionResultPopup"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabAllSynthesisPopup", SynthesisPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabSynthesis_GridItem", () => TappedRow<ZpGarage_Compose_Element_GridItem>("PrefabSynthesis_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageComposeResult", () => PrefabBuilder.Build<ZpGarage_Composs_Element_Result>("prefabMessageComposeResult"));
@@ -136,26 +136,49 @@ public static partial class Scenes
 		return PartsPopup(popup, controller, controller.m_btnDisassemble, "PressButton_Disassemble");
 	}
 
-	// The alchemy pop-up: as the sell pop-up, with the two slots of the chosen parts and the grade
-	// list of its grid.
+	// The alchemy pop-up: as the sell pop-up, with the two slots of the chosen parts, the grade list
+	// of its grid, and its second button, which pays in stars.
 	private static GameObject AlchemyPopup()
 	{
 		ZpGarage_PartsAlchemyPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsAlchemyPopup>("prefabPartsAlchemy"), "m_resultPopup");
 		ZpGarage_PartsAlchemy_Controller controller = popup.m_PartsAlchemyController;
 		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_PartsAlchemy_SelectedItemInfo[2];
 		PrefabBuilder.Fill(controller.m_selectedList);
+		PrefabBuilder.Button(controller.m_btnPartsAlchemyStar.gameObject, controller.gameObject, "PressButton_PartsAlchemyStar");
 		return PartsPopup(popup, controller, controller.m_btnPartsAlchemy, "PressButton_PartsAlchemy");
 	}
 
-	// A result pop-up whose script sits under the root it shows and moves (its m_root), with count
-	// result slots.
-	private static GameObject AnimatedResult<T>(string name, int count) where T : Component
+	// A result pop-up whose script sits under the root it shows and moves (its m_root), with its
+	// three result slots, its one button (Skip, then Confirm) and its two animators: the pop-up's
+	// own, whose clip shows the confirm button, and the effect's, on a child with the relay
+	// TEffect, whose clip hides the skip button and then plays the result's effect. A skip moves
+	// the effect's clip past its first event and the pop-up's to 0.135 of its clip, still before
+	// the confirm.
+	private static GameObject AnimatedResult<T, TEffect>(string name) where T : Component where TEffect : Component
 	{
 		GameObject root = new GameObject(name);
-		GameObject popup = Slots<T>("ResultPopup", count);
+		GameObject popup = Slots<T>("ResultPopup", 3, script =>
+		{
+			typeof(T).GetField("m_root").SetValue(script, root);
+			typeof(T).GetField("m_animationAlchemyRoot").SetValue(script, PlayingAnimator(script.gameObject, 10f, (2f, "ShowConfirmButton")));
+			GameObject effect = Child("ResultEffect", script.gameObject);
+			typeof(TEffect).GetField("m_resultPopup").SetValue(effect.AddComponent<TEffect>(), script);
+			typeof(T).GetField("m_animationAlchemy").SetValue(script, PlayingAnimator(effect, 2f, (1.2f, "HideSkipButton"), (1.3f, "ShowResultEffect")));
+		});
 		popup.transform.parent = root.transform;
-		typeof(T).GetField("m_root").SetValue(popup.GetComponent<T>(), root);
+		PrefabBuilder.Button(((UIButton)typeof(T).GetField("m_btnOK").GetValue(popup.GetComponent<T>())).gameObject, popup, "PressButton_Skip");
 		return root;
+	}
+
+	// An animator on go whose one clip, length seconds long, raises the events (its time, the
+	// function it calls on go) as it plays.
+	private static Animator PlayingAnimator(GameObject go, float length, params (float time, string function)[] events)
+	{
+		AnimationClip clip = new AnimationClip { name = go.name, length = length };
+		clip.events = Array.ConvertAll(events, e => new AnimationEvent { time = e.time, functionName = e.function });
+		Animator animator = go.AddComponent<Animator>();
+		animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { clip } };
+		return animator;
 	}
 
 	// The evolution pop-up: the part, the kits it takes, the part it becomes and the evolve button.
@@ -229,8 +252,9 @@ public static partial class Scenes
 		return popup.gameObject;
 	}
 
-	// A pop-up whose arrays (its result slots) each hold count elements.
-	private static GameObject Slots<T>(string name, int count) where T : Component
+	// A pop-up whose arrays (its result slots) each hold count elements, and whose fields set
+	// before the fill (if any) are kept.
+	private static GameObject Slots<T>(string name, int count, Action<T> before = null) where T : Component
 	{
 		T script = PrefabBuilder.New<T>(name);
 		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
@@ -239,6 +263,10 @@ public static partial class Scenes
 			{
 				field.SetValue(script, Array.CreateInstance(field.FieldType.GetElementType(), count));
 			}
+		}
+		if (before != null)
+		{
+			before(script);
 		}
 		return PrefabBuilder.Fill(script).gameObject;
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (audio and animation: they hold their values and play nothing), written from the game's callers.
+// Stand-in for the Unity engine (audio and animation: they hold their values and play nothing; an animator plays its clip's events), written from the game's callers.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -66,14 +66,24 @@ namespace UnityEngine
         BasedOnClipBounds = 2,
     }
 
+    // A call to the animator's object (SendMessage) once its clip has played to the time.
     public sealed class AnimationEvent
     {
+        public string functionName;
+        public float time;
     }
 
     public class AnimationClip : Object
     {
         public float length;
         public WrapMode wrapMode;
+        public AnimationEvent[] events = new AnimationEvent[0];
+    }
+
+    // An animator's states: the clips that it plays, the first the default.
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips = new AnimationClip[0];
     }
 
     [Serializable]
@@ -201,15 +211,52 @@ namespace UnityEngine
         public int tagHash;
     }
 
-    // Keeps the state it was told to play and the triggers set on it.
+    // Keeps the state it was told to play and the triggers set on it. Enabled, it plays its
+    // controller's default clip from the start, one frame's time a frame, and raises the clip's
+    // events as the time passes them; a Play at a normalized time moves it there.
     public class Animator : Behaviour
     {
         private readonly HashSet<string> m_triggers = new HashSet<string>();
         private AnimatorStateInfo m_state;
+        private float m_time;
+
+        public RuntimeAnimatorController runtimeAnimatorController;
+
+        private AnimationClip Clip
+        {
+            get { return runtimeAnimatorController != null && runtimeAnimatorController.animationClips.Length > 0 ? runtimeAnimatorController.animationClips[0] : null; }
+        }
 
         public void Play(string stateName) { m_state.nameHash = stateName.GetHashCode(); }
-        public void Play(int stateNameHash, int layer, float normalizedTime) { m_state.nameHash = stateNameHash; }
+
+        public void Play(int stateNameHash, int layer, float normalizedTime)
+        {
+            m_state.nameHash = stateNameHash;
+            m_time = Clip != null ? normalizedTime * Clip.length : 0f;
+        }
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return m_state; }
+
+        private void OnEnable()
+        {
+            m_time = 0f;
+            m_state.nameHash = Clip != null ? Clip.name.GetHashCode() : 0;
+        }
+
+        internal void Step(float deltaTime)
+        {
+            AnimationClip clip = Clip;
+            float from = m_time;
+            m_time += deltaTime;
+            foreach (AnimationEvent e in clip != null ? clip.events : new AnimationEvent[0])
+            {
+                if (e.time > from && e.time <= m_time && !m_destroyed && m_enabled)
+                {
+                    gameObject.SendMessage(e.functionName);
+                }
+            }
+        }
+
         public void SetTrigger(string name) { m_triggers.Add(name); }
         public void ResetTrigger(string name) { m_triggers.Remove(name); }
     }

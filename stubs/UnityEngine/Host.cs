@@ -119,6 +119,17 @@ namespace UnityEngine
 
                 CallUpdates("Update");
 
+                foreach (GameObject go in s_objects.ToArray())
+                {
+                    foreach (Component c in go.activeInHierarchy ? go.m_components.ToArray() : new Component[0])
+                    {
+                        if (c is Animator && ((Animator)c).m_enabled && !c.m_destroyed)
+                        {
+                            ((Animator)c).Step(Time.deltaTime);
+                        }
+                    }
+                }
+
                 foreach (InvokeEntry inv in s_invokes.ToArray())
                 {
                     if (inv.m_due > s_time + 1e-6)

@@ -106,18 +106,27 @@ namespace Game.Tests
             }
         }
 
-        // The two parts chosen in the alchemy pop-up make a new part.
+        // The two parts chosen in the alchemy pop-up make a new part; the result's animation hides
+        // its skip button and shows its confirm, which closes it, and the pop-up's body list is
+        // empty; a second alchemy, paid in stars, makes a part of the two spoilers at their max level.
         [Fact]
-        public void GarageMakesANewPartOfTheTwoChosenInTheAlchemyPopup()
+        public void GarageMakesANewPartOfTheTwoChosenInTheAlchemyPopupTwice()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 Job(start, C2SPacketEnum.CMD_PacketCSRqItemCompose, new[] { "go_btn_PartsAlchemy OnClick", "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemy OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => Item(13) == null && Item(14) == null && Item(15) != null);
+                    () => Item(13) == null && Item(14) == null && Item(15) != null && Shown<ZpGarage_PartsAlchemy_ResultPopup>());
+                CloseResult<ZpGarage_PartsAlchemy_ResultPopup>(start);
+                Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType(typeof(ZpGarage_PartsAlchemy_GridListItem)), row => ((Component)row).gameObject.activeInHierarchy);
+
+                start.Drive(new[] { "prefabPartsAlchemy/m_objTabBtnRoot/m_checkBoxSpoilerTab OnClick", "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemyStar OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(21) == null && Item(22) == null && Shown<ZpGarage_PartsAlchemy_ResultPopup>(), 600);
+                CloseResult<ZpGarage_PartsAlchemy_ResultPopup>(start);
             }
         }
 
-        // The wheel at its max level evolves into the part its evolution tree names.
+        // The wheel at its max level evolves into the part its evolution tree names, shown in the
+        // result, which its confirm closes.
         [Fact]
         public void GarageEvolvesThePartAtItsMaxLevel()
         {
@@ -125,7 +134,16 @@ namespace Game.Tests
             {
                 Job(start, C2SPacketEnum.CMD_PacketCSRqItemEvolution, new[] { "CheckBoxItem OnClick", "mBtn_PartsEvolution OnClick", "prefabPartsEvolution/m_PartsEvolutionController/mBtn_PartsEvolution OnClick", "m_SelectItemBtn_2 OnClick" },
                     () => Item(12).itemId == 20600200 && Shown<PartsEvolution_ResultPopup>());
+                CloseResult<PartsEvolution_ResultPopup>(start);
             }
+        }
+
+        // A result whose animation plays to its confirm button, tapped: the result is gone.
+        private static void CloseResult<T>(Start start) where T : ZpPopupDialogBase
+        {
+            start.Drive(new string[0], () => UnityEngine.Object.FindObjectOfType<T>().IsShowState(), 300);
+            start.Drive(new[] { "m_btnOK OnClick" }, () => !Shown<T>(), 300);
+            AssertNoException(start);
         }
 
         // Elements chosen in the synthesis pop-up make an element of the next class.
