@@ -54,19 +54,19 @@ public static class Player
 		string held = null;
 		while (!EngineHost.QuitRequested && EngineHost.FrameCount < frames)
 		{
+			// One tap a frame at most, as a person taps: what a tap destroys is gone before the next.
 			string line;
-			while (lines.TryPeek(out line))
+			if (lines.TryPeek(out line))
 			{
-				if (!Send(line))
+				if (Send(line))
 				{
-					if (line != held)
-					{
-						held = line;
-						Console.WriteLine("(waiting for " + line + ")");
-					}
-					break;
+					lines.TryDequeue(out line);
 				}
-				lines.TryDequeue(out line);
+				else if (line != held)
+				{
+					held = line;
+					Console.WriteLine("(waiting for " + line + ")");
+				}
 			}
 			EngineHost.Frame();
 			int ahead = (int)(EngineHost.FrameCount * 1000L / 30 - clock.ElapsedMilliseconds);

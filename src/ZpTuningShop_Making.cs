@@ -129,6 +129,8 @@ public class ZpTuningShop_Making : ZpMenuBase
     void MakePartsConfirm(AldaRo.KMUserItem make_parts_item)
     {
         GridItemRefresh();
+        // The recipe made is used up: its info's button makes nothing more until a row is tapped again.
+        Item_Info.ButtonBuy.isEnabled = false;
         ZpGlobals.s_ScriptInventoryM.RES_AddInventoryItem(make_parts_item);
         ZpGlobals.s_ScriptInventoryM.RES_UnequipItem(make_parts_item.itemUid);
 

@@ -192,7 +192,8 @@ namespace Game.Tests
             }
         }
 
-        // The recipe of the tuning shop's making tab makes its part of the ingredients.
+        // The recipe of the tuning shop's making tab makes its part of the ingredients; the recipe
+        // used up, its info's button makes no more.
         [Fact]
         public void TuningShopMakesThePartOfTheChosenRecipe()
         {
@@ -200,6 +201,7 @@ namespace Game.Tests
             {
                 Job(start, C2SPacketEnum.CMD_PacketCSRqMakeProduct, new[] { "MakeTabBtn OnClick", "prefabTuningShop_RecipeItem OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" },
                     () => Item(17) != null && Elements(71000001) == 8);
+                Assert.False(ZpGlobals.SceneM.MainMenuScene.GUITuningShop.m_PaintItemInfo.ButtonBuy.isEnabled);
             }
         }
 
