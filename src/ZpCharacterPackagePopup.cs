@@ -483,7 +483,8 @@ public class ZpCharacterPackagePopup : ZpPopupDialogBase
             }
             else
             {
-                ZpGlobals.PlayerM.CashStar += sShopInfo.RealCount;
+                // Offline no store takes the payment: the purchase ends unpaid, as a failed transaction.
+                NET_INAPP_TRANSACTION_RESULT(false, sn, string.Empty, string.Empty);
             }
         }
         else

@@ -143,8 +143,8 @@ public class ZpInAppStore_StoreManager : MonoBehaviour
 			}
 			else
 			{
-				ZpGlobals.PlayerM.CashStar += data.RealCount;
-				m_TaskBar.RefreshUI_Gold();
+				// Offline no store takes the payment: the purchase ends unpaid, as a failed transaction.
+				NET_INAPP_TRANSACTION_RESULT( false, m_SailID, string.Empty, string.Empty );
 			}
 		}
 		else

@@ -412,7 +412,8 @@ public class ZpItemGachaInappStorePopup : ZpPopupDialogBase
 			}
 			else
 			{
-				ZpGlobals.PlayerM.CashStar += info.RealCount;
+				// Offline no store takes the payment: the purchase ends unpaid, as a failed transaction.
+				NET_INAPP_TRANSACTION_RESULT(false, nSN, string.Empty, string.Empty);
 			}
 		}
 		else if (ZpGlobals.UsingNetwork)

@@ -169,8 +169,8 @@ public class ZpSmartPopUp : ZpPopupDialogBase
 			}
 			else
 			{
-				// 테스트
-				ZpGlobals.PlayerM.CashStar				+= info.RealCount;
+				// Offline no store takes the payment: the purchase ends unpaid, as a failed transaction.
+				NET_INAPP_TRANSACTION_RESULT(false, nSail, string.Empty, string.Empty);
 			}
 		} 
 		// 무료

@@ -48,15 +48,21 @@ namespace Game.Tests
         }
 
         // A real-money row asks the server for a transaction, the app store's stand-in leaves it
-        // unpaid, and the fail dialog says so.
-        [Fact]
-        public void RealMoneyPurchaseFromTheInAppStoreEndsUnpaid()
+        // unpaid, and the fail dialog says so; offline, with no store to pay, it ends the same way.
+        // The stars stay as they were.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RealMoneyPurchaseFromTheInAppStoreEndsUnpaid(bool offline)
         {
-            using (Start start = Lobby(false))
+            using (Start start = Lobby(offline))
             {
+                string stars = ZpTaskBar.TaskBar().LabelGold.text;
                 start.Drive(new[] { "Gold OnClick", "PrefabContentsInappStore_GridItemType2 OnClick", "ComfirmButton OnClick" }, () => FailShown(), 600);
 
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ", start.Log);
+                Assert.Equal(offline ? 0 : 1, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ").Length - 1);
+                Assert.Equal(stars, ZpTaskBar.TaskBar().LabelGold.text);
+                Assert.Equal(ZpUIHelper.GetValueToCommaNumber(ZpGlobals.PlayerM.CashStar), stars);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
