@@ -125,15 +125,18 @@ namespace Game.Tests
             }
         }
 
-        // A package (a spoiler and a wheel, for stars) is bought from the etc tab's package list:
-        // the server logs the request, its items join the inventory and the completion box shows.
+        // A package (a spoiler and a wheel, for stars) is bought from the etc tab's package list,
+        // whose confirm box names it: the server logs the request, its items join the inventory and the completion box shows.
         [Fact]
         public void StoreBuysAPackageWhoseItemsJoinTheInventory()
         {
             using (Start start = Lobby(false))
             {
-                start.Drive(new[] { "StoreBtn OnClick", "EtcTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.PackageID == 1), 300);
+                start.Drive(new[] { "StoreBtn OnClick", "EtcTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.PackageID == 90000001), 300);
                 start.Drive(new[] { "ItemElementPare0 OnClick", "VehicleBuyBtn OnClick" }, () => Open("prefabYesorNoMessageBox_WithSlot"), 300);
+                tagPackageItemInfo package;
+                ZpGlobals.s_ScriptCSVDataPool.IfShopItemInfo.TryGetPackgeValue(90000001, out package);
+                Assert.Equal(package.Name, GameObject.Find("prefabYesorNoMessageBox_WithSlot").GetComponent<ZpMessageBoxWithSlot>().m_SlotItemName.text);
                 start.Drive(new[] { "ComfirmButton OnClick" }, () => Open("prefabMessageBoxWithSlot"), 600);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPackageItem + " -> ", start.Log);
