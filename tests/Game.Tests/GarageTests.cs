@@ -125,8 +125,8 @@ namespace Game.Tests
             }
         }
 
-        // The wheel at its max level evolves into the part its evolution tree names, shown in the
-        // result, which its confirm closes.
+        // The wheel at its max level evolves into the part its evolution tree names, for one of the
+        // player's two kits, shown in the result, which its confirm closes.
         [Fact]
         public void GarageEvolvesThePartAtItsMaxLevel()
         {
@@ -134,6 +134,7 @@ namespace Game.Tests
             {
                 Job(start, C2SPacketEnum.CMD_PacketCSRqItemEvolution, new[] { "CheckBoxItem OnClick", "mBtn_PartsEvolution OnClick", "prefabPartsEvolution/m_PartsEvolutionController/mBtn_PartsEvolution OnClick", "m_SelectItemBtn_2 OnClick" },
                     () => Item(12).itemId == 20600200 && Shown<PartsEvolution_ResultPopup>());
+                Assert.Equal(1, ZpGlobals.s_ScriptInventoryM.GetEvolutionKitsByItemID(73000001).Quantity);
                 CloseResult<PartsEvolution_ResultPopup>(start);
             }
         }
