@@ -828,6 +828,8 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
         CloseImmediatelyUpgradePopup();
 
         RefreshUI(m_itemInfo);
+        // The garage's tab lists its parts again, with the new level, as after an enhance.
+        ZpEventListener.Broadcast("RefreshUIAfterUpgradeComplted", new object[] { ZpItemUtil.GetPartsType(m_itemInfo.itemId) });
     }
 
     private void SkillUpgradeVehicleCompleted(long _itemUID)

@@ -36,15 +36,19 @@ namespace Game.Tests
             }
         }
 
-        // The shown part's upgrade, confirmed in its box, raises its level when the reply comes.
+        // The shown part's upgrade, confirmed in its box, raises its level when the reply comes;
+        // the part's info and its grid row show the new level.
         [Fact]
         public void GarageUpgradesTheShownPartsLevel()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                ZpGarage_InfoVehicle_UpgradeInfo upgrade = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_upgradeInfo;
+                ZpGarage_InfoVehicle info = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradeItem, new[] { "UpgradeGameMoneyBtn OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => Item(1).upgradeLevel == 2 && upgrade.IsEndUpgradeEffect && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                    () => Item(1).upgradeLevel == 2 && info.m_upgradeInfo.IsEndUpgradeEffect && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                string level = ZpGlobalText.Instance.GetString("InfoLabelLevel") + 2;
+                Assert.Equal(level, info.m_upgradeLevel.text);
+                Assert.Equal(level, GridItem(20000000).txt_upgradeLV.text);
             }
         }
 
