@@ -59,6 +59,8 @@ public static partial class Scenes
 		Tab(tabs.m_checkBoxRecipeTab, tabs.transform, tabs.gameObject, "PressCheckBox_Recipe");
 		Tab(tabs.m_checkBoxElementTab, tabs.transform, tabs.gameObject, "PressCheckBox_Element");
 		Tab(tabs.m_checkBoxEvolutionKitsTab, tabs.transform, tabs.gameObject, "PressCheckBox_EvolutionKits");
+		// The bike tab is a button: its tap hands its object to the tab manager.
+		PrefabBuilder.Button(tabs.m_checkBoxBikeTab.gameObject, tabs.gameObject, "PressCheckBox_Bike");
 
 		ZpGarage_MenuRight right = garage.m_rightMenu;
 		right.m_infoRecipe.m_arrayIngredientInfo = new ZpGarage_InfoRecipe_IngredientInfo[4];
@@ -292,12 +294,13 @@ public static partial class Scenes
 		paintShop.MakingTab.Grid_Making.gameObject.AddComponent<UIGrid>();
 		PrefabBuilder.Button(Child("PaintTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Paint");
 		PrefabBuilder.Button(Child("MakeTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Make");
+		PrefabBuilder.Button(Child("MixTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Mix");
 		PrefabBuilder.Button(shop.m_PaintItemInfo.ButtonBuy.gameObject, shop.m_PaintItemInfo.gameObject, "PressButton_BuyPaintItem");
 		return go;
 	}
 
-	// A row of two paints, each a check box whose tap chooses it, and the paint gacha's button
-	// ("PaintGachaBtn OnClick").
+	// A row of two paints, each a check box whose tap chooses it, and the paint gacha's buttons
+	// ("PaintGachaBtn OnClick", the high-grade one "PaintGachaHighBtn OnClick").
 	private static GameObject PaintRow()
 	{
 		ZpTuningShop_PaintItem row = PrefabBuilder.New<ZpTuningShop_PaintItem>("prefabTuningShop_PaintItem");
@@ -311,6 +314,7 @@ public static partial class Scenes
 		}
 		row.m_BtnGachapon.name = "PaintGachaBtn";
 		Tapped(row.m_BtnGachapon.gameObject, row.gameObject, "PressButton_Gachapon_Normal");
+		Tapped(Child("PaintGachaHighBtn", row.m_BtnGachapon.transform.parent.gameObject), row.gameObject, "PressButton_Gachapon_High");
 		return row.gameObject;
 	}
 

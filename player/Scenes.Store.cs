@@ -75,7 +75,7 @@ public static partial class Scenes
 		store.m_ItemInfo.AvatarItemInfo.ButtonBuy.name = "AvatarBuyBtn";
 		Tapped(store.m_ItemInfo.AvatarItemInfo.ButtonBuy.gameObject, store.m_ItemInfo.AvatarItemInfo.gameObject, "PressButton_Buy");
 		ZpStore_StoreManager_ItemTypeCategoryTab tabs = manager.ItemTypeCategoryTab;
-		TabButtons(tabs.gameObject, "PressCheckBox_", "Vehicle", "Avatar", "Etc", "VIP");
+		TabButtons(tabs.gameObject, "PressCheckBox_", "Vehicle", "Avatar", "Etc", "VIP", "Bike");
 		TabButtons(tabs.VehiclePartsCategoryTab.gameObject, "PressCheckBox_", "Body", "Spoiler", "Wheel", "Paint");
 		TabButtons(tabs.AvatarTypeCategoryTab.gameObject, "PressCheckBox_", "Rio", "Vanilla", "Toto");
 		TabButtons(tabs.EtcTab.gameObject, "PressCheckBox_", "Package", "Shout");
@@ -349,7 +349,8 @@ public static partial class Scenes
 	}
 
 	// The draw's result: the ball of one draw, the ten balls of ten draws (a tap on a ball opens
-	// it) and the OK buttons (the one beside the redraw offer, and the one alone).
+	// it), the OK buttons (the one beside the redraw offer, and the one alone) and the redraw
+	// buttons (for stars, for gold).
 	private static GameObject GachaResult()
 	{
 		ZpGachaResult result = PrefabBuilder.Fill(PrefabBuilder.New<ZpGachaResult>("prefabGachaResult"));
@@ -360,6 +361,8 @@ public static partial class Scenes
 		}
 		Tapped(result._OKBtn.gameObject, result.gameObject, "PressButton_Close");
 		Tapped(result._OutOKBtn.gameObject, result.gameObject, "PressButton_Close");
+		Tapped(result._AgainStarBtn.gameObject, result.gameObject, "PressButton_AgainGachya");
+		Tapped(result._AgainGoldBtn.gameObject, result.gameObject, "PressButton_AgainGachya");
 		return result.gameObject;
 	}
 

@@ -170,8 +170,8 @@ namespace Game.Tests
         }
 
         // The in-app store's item gacha tab: a card's draw asks the server, whose reply fills the
-        // gauge by a point, and shows the part drawn; the gauge's level-1 bonus, held since the
-        // login, draws a part that joins the inventory and shows in the result.
+        // gauge by a point, and shows the part drawn, whose redraw draws again; the gauge's level-1
+        // bonus, held since the login, draws a part that joins the inventory and shows in the result.
         [Fact]
         public void InAppGachaTabDrawsACardAndTheGaugeBonus()
         {
@@ -182,6 +182,8 @@ namespace Game.Tests
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
                 Assert.Equal(11, ZpGlobals.PlayerM.BonusGachaGagePoint);
 
+                // The result's redraw for silver draws the card again.
+                start.Drive(new[] { "GachaResultItem OnClick", "_AgainGoldBtn OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ").Length == 3 && Open("prefabGachaResult"), 900);
                 start.Drive(new[] { "GachaResultItem OnClick", "_OKBtn OnClick", "m_BonusButton0 OnClick" }, () => Open("prefabGachaResult") && GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>().GachaResultItem.txt_name.text == spoiler, 900);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGachaGuageBonus + " -> ", start.Log);
                 Assert.True(ZpGlobals.s_ScriptInventoryM.IsContainsUserInventoryByUid(33));
@@ -307,7 +309,7 @@ namespace Game.Tests
         }
 
         // The tuning shop's paint gacha draws a paint for silver: the server logs the draw, and
-        // after the draw's animation the result shows the paint.
+        // after the draw's animation the result shows the paint; the high-grade gacha opens too.
         [Fact]
         public void TuningShopPaintGachaDrawsAPaintForSilver()
         {
@@ -318,6 +320,11 @@ namespace Game.Tests
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGachaPaint + " -> ", start.Log);
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20900100, KEY_ITEMDB.s_Name.ToString()), GameObject.Find("prefabMessageBoxGachaResult").GetComponent<ZpMessageBoxGachaResultPop>().txt_item_name.text);
+
+                // Closed, the gacha goes back to the paints, whose high-grade button opens the
+                // high-grade paint gacha.
+                ZpGachaSystem gacha = ZpGlobals.SceneM.MainMenuScene.GUITuningShop.m_TuningShopM.GachaDialog;
+                start.Drive(new[] { "GachaResultOKBtn OnClick", "CancelGachaBtn OnClick", "PaintGachaHighBtn OnClick" }, () => gacha.txt_title.text == ZpGlobalText.Instance.GetString("Gacha_Popup_Title_Paint_High") && gacha.btn_silver.gameObject.activeInHierarchy, 600);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
