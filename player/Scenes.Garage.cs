@@ -31,6 +31,13 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Tuning)", TuningShop);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_PaintItem", PaintRow);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_RecipeItem", RecipeRow);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_Ingredient", () =>
+		{
+			ZpTuningShop_Making_Grid_IngredientItem row = PrefabBuilder.New<ZpTuningShop_Making_Grid_IngredientItem>("prefabTuningShop_Ingredient");
+			row.ItemElementPare = new ZpTuningShop_Making_Grid_IngredientItem_Element[2];
+			return PrefabBuilder.Fill(row).gameObject;
+		});
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabStarEffects", () => PrefabBuilder.Build<ZpEffectFallingStar>("prefabStarEffects"));
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabMaking_Effect", () => PrefabBuilder.Build<ZpTuningShop_Making_Effect>("prefabMaking_Effect"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_GridItem", () => TappedRow<ZpGarage_PartsItemSell_GridListItem>("PrefabPartsItemSell_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_SelectedItem", () => TappedRow<ZpGarage_PartsItemSell_SelectedItemInfo>("PrefabPartsItemSell_SelectedItem", "PressButton_Unselected"));
@@ -280,8 +287,9 @@ public static partial class Scenes
 		return PrefabBuilder.Button(row, row, function);
 	}
 
-	// The tuning shop: its paint shop (the grid of paints, the MAKE tab's making list) beside the
-	// info of the chosen paint or recipe, which both hold; its tab buttons and the buy button.
+	// The tuning shop: its paint shop (the grid of paints, the MAKE tab's making list with its
+	// recipe and ingredient tabs) beside the info of the chosen paint or recipe, which both hold;
+	// its tab buttons and the buy button.
 	private static GameObject TuningShop()
 	{
 		ZpGUITuningShop shop = PrefabBuilder.New<ZpGUITuningShop>("prefabMainMenu(Tuning)");
@@ -295,6 +303,9 @@ public static partial class Scenes
 		PrefabBuilder.Button(Child("PaintTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Paint");
 		PrefabBuilder.Button(Child("MakeTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Make");
 		PrefabBuilder.Button(Child("MixTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Mix");
+		GameObject making = paintShop.MakingTab.gameObject;
+		PrefabBuilder.Button(Child("RecipeTabBtn", making), making, "PressCheckBoxMakingTab");
+		PrefabBuilder.Button(Child("IngredientTabBtn", making), making, "PressCheckBoxIngredientTab");
 		PrefabBuilder.Button(shop.m_PaintItemInfo.ButtonBuy.gameObject, shop.m_PaintItemInfo.gameObject, "PressButton_BuyPaintItem");
 		return go;
 	}

@@ -143,11 +143,13 @@ namespace Game.Tests
             }
         }
 
-        // A result whose animation plays to its confirm button, tapped: the result is gone.
+        // A result whose animation plays its falling stars and then its confirm button, tapped:
+        // the result is gone.
         private static void CloseResult<T>(Start start) where T : ZpPopupDialogBase
         {
+            int stars = start.Log.Split("ZpEffectFallingStar::DestroyEffect()").Length;
             start.Drive(new string[0], () => UnityEngine.Object.FindObjectOfType<T>().IsShowState(), 300);
-            start.Drive(new[] { "m_btnOK OnClick" }, () => !Shown<T>(), 300);
+            start.Drive(new[] { "m_btnOK OnClick" }, () => !Shown<T>() && start.Log.Split("ZpEffectFallingStar::DestroyEffect()").Length == stars + 1, 300);
             AssertNoException(start);
         }
 
@@ -198,7 +200,7 @@ namespace Game.Tests
         }
 
         // The recipe of the tuning shop's making tab makes its part of the ingredients; the recipe
-        // used up, its info's button makes no more.
+        // used up, its info's button makes no more, and the ingredient tab lists what is left.
         [Fact]
         public void TuningShopMakesThePartOfTheChosenRecipe()
         {
@@ -207,6 +209,8 @@ namespace Game.Tests
                 Job(start, C2SPacketEnum.CMD_PacketCSRqMakeProduct, new[] { "MakeTabBtn OnClick", "prefabTuningShop_RecipeItem OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" },
                     () => Item(17) != null && Elements(71000001) == 8);
                 Assert.False(ZpGlobals.SceneM.MainMenuScene.GUITuningShop.m_PaintItemInfo.ButtonBuy.isEnabled);
+                start.Drive(new[] { "IngredientTabBtn OnClick" }, () => Shown<ZpTuningShop_Making_Grid_IngredientItem_Element>(), 300);
+                Assert.Equal("8", UnityEngine.Object.FindObjectOfType<ZpTuningShop_Making_Grid_IngredientItem_Element>().txt_count.text);
             }
         }
 
