@@ -85,6 +85,7 @@ public static partial class Scenes
 		PrefabBuilder.Button(upgrade.mBtn_PartsEvolution.gameObject, right.m_infoVehicle.gameObject, "PressButton_PartsEvolution");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
 		Button("GetRouteBtn", right.m_infoVehicle.gameObject, right.m_infoVehicle.gameObject, "PressButton_GetVehiclePartsPopup");
+		PrefabBuilder.Button(right.m_infoVehicle.m_btnSetItemInfoPopup.gameObject, right.m_infoVehicle.gameObject, "PressButton_SetItemInfoPopup");
 		// Shown once the info shows a locked property.
 		PrefabBuilder.Button(right.m_infoCharacter.m_btnSkillUnlock.gameObject, right.m_infoCharacter.gameObject, "PressButton_CharacterSkillUnlock").SetActive(false);
 		return go;

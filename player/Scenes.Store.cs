@@ -28,6 +28,8 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemSpecialStorePopup", SpecialStorePopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabSpecialStore_Premium", SpecialStoreRow);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxGachaResult", GachaResultBox);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemPackageView", () => ItemView("prefabItemPackageView"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabSetItemView", () => ItemView("prefabSetItemView"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemGachaInappStorePopup", ItemGachaInappStorePopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabContentsItemGacha_GridItem", ItemGachaRow);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabContentsInappStore_GridItemType2", InappRow);
@@ -115,9 +117,27 @@ public static partial class Scenes
 			element.gameObject.AddComponent<UICheckbox>();
 			element.gameObject.AddComponent<ZpPlaySound>();
 			PrefabBuilder.Button(element.gameObject, element.gameObject, press);
+			Tapped(element.ButtonMagnifier.gameObject, element.gameObject, "PressButton_PackageMagnifier");
 		}
 		Tapped(row.m_BtnGachapon.gameObject, row.gameObject, "PressButton_Gachapon");
 		return row.gameObject;
+	}
+
+	// The view of a package's or a set's items: a slot for each of five (its icon and name, which
+	// its tween scales in) and the close button.
+	private static GameObject ItemView(string name)
+	{
+		ZpItemPackageView view = PrefabBuilder.New<ZpItemPackageView>(name);
+		view.m_EquipItems = new GameObject[5];
+		PrefabBuilder.Fill(view);
+		foreach (GameObject slot in view.m_EquipItems)
+		{
+			slot.AddComponent<TweenScale>();
+			Child("Icon", slot).AddComponent<UITexture>();
+			Child("Name", slot).AddComponent<UILabel>().font = PrefabBuilder.Font();
+		}
+		PrefabBuilder.Button(Child("ItemViewCloseBtn", view.m_TweenScale), view.gameObject, "PressButton_Close");
+		return view.gameObject;
 	}
 
 	// A message box with an item's slot (its icon, name and upgrade dots), and its yes and no

@@ -125,17 +125,24 @@ namespace Game.Tests
             }
         }
 
-        // A package (a spoiler and a wheel, for stars) is bought from the etc tab's package list,
-        // whose confirm box names it: the server logs the request, its items join the inventory and the completion box shows.
+        // A package (a spoiler and a wheel, for stars), whose magnifier views its items, is bought
+        // from the etc tab's package list, whose confirm box names it: the server logs the request, its items join the inventory and the completion box shows.
         [Fact]
         public void StoreBuysAPackageWhoseItemsJoinTheInventory()
         {
             using (Start start = Lobby(false))
             {
                 start.Drive(new[] { "StoreBtn OnClick", "EtcTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.PackageID == 90000001), 300);
-                start.Drive(new[] { "ItemElementPare0 OnClick", "VehicleBuyBtn OnClick" }, () => Open("prefabYesorNoMessageBox_WithSlot"), 300);
                 tagPackageItemInfo package;
                 ZpGlobals.s_ScriptCSVDataPool.IfShopItemInfo.TryGetPackgeValue(90000001, out package);
+
+                // The chosen row's magnifier views the package's items.
+                start.Drive(new[] { "ItemElementPare0 OnClick", "ButtonMagnifier OnClick" }, () => Open("prefabItemPackageView"), 300);
+                ZpItemPackageView view = GameObject.Find("prefabItemPackageView").GetComponent<ZpItemPackageView>();
+                Assert.Equal(package.ItemID.Select(id => (string)ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString())), view.m_EquipItems.Where(slot => slot.activeSelf).Select(slot => slot.GetComponentInChildren<UILabel>().text));
+                start.Drive(new[] { "ItemViewCloseBtn OnClick" }, () => GameObject.Find("prefabItemPackageView") == null, 300);
+
+                start.Drive(new[] { "VehicleBuyBtn OnClick" }, () => Open("prefabYesorNoMessageBox_WithSlot"), 300);
                 Assert.Equal(package.Name, GameObject.Find("prefabYesorNoMessageBox_WithSlot").GetComponent<ZpMessageBoxWithSlot>().m_SlotItemName.text);
                 start.Drive(new[] { "ComfirmButton OnClick" }, () => Open("prefabMessageBoxWithSlot"), 600);
 
