@@ -16,12 +16,19 @@ public static partial class Scenes
 			Prefab(zpPrefabLoadUtil.kPathGridContents + name, () => PrefabBuilder.Build<ZpCareerMode_WorldMapObjManager>(name));
 		}
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareer_StageWindow", StageWindow);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerModeResult", CareerResult);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerGrandPrixModeResult", GrandPrixResult);
+		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialPopup_CareerModePlay", TutorialStagePopup);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerGrandPrixResult_GridContents", () => PrefabBuilder.Build<ZpGUIRaceResultGrandPrixRankSlot>("prefabCareerGrandPrixResult_GridContents"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabGridGranFrixModeMap", () => PrefabBuilder.Build<ZpCareerMode_StageWindow_Grid_MapItem>("PrefabGridGranFrixModeMap"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabCareermodeMessage", () => PrefabBuilder.Build<UIPanel>("prefabCareermodeMessage"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefebIngame_Materials", RewardGacha);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorDialog", FavorDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorDialogContents", FavorRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorGiveDialog", FavorGiveDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorGiveDialogContents", FavorGiveRow);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stage_FriendsProfile", StageFriendsProfile);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Mission", () => PrefabBuilder.Build<ZpCareerMode_StageMission>("prefabCareer_Mission"));
 	}
 
@@ -71,16 +78,10 @@ public static partial class Scenes
 
 		ZpCareerMode_MenuUI menu = Child("MenuUI", career).AddComponent<ZpCareerMode_MenuUI>();
 		menu.m_ArrayMenu = new ZpMoveMenuUI[] { Child("Menu", menu.gameObject).AddComponent<ZpMoveMenuUI>() };
-		menu.StageWindow = Child("StageWindow", menu.gameObject).AddComponent<ZpCareerMode_StageWindow>();
 		menu.CutScene = Child("CutScene", menu.gameObject).AddComponent<ZpCareerMode_CutScene>();
 		// The scene's own windows stay out of the global pop-up list (which moves a pop-up that
 		// overlaps another, and cannot move one under a parent).
-		menu.StageWindow.m_bAddPopupList = false;
 		menu.CutScene.m_bAddPopupList = false;
-		PrefabBuilder.Fill(menu.StageWindow);
-		// The start takes taps once the window has shown its missions (the window, hidden below the
-		// screen until a stage is picked, switches it on).
-		Tapped(menu.StageWindow.m_objStartBtn, menu.StageWindow.gameObject, "PressButton_Start").GetComponent<Collider>().enabled = false;
 		PrefabBuilder.Fill(menu.CutScene);
 		PrefabBuilder.Fill(menu);
 		mode.m_CareerUI = menu;
@@ -111,6 +112,19 @@ public static partial class Scenes
 		career.SetActive(true);
 	}
 
+	// A stage's window over the map (under the map's menus, out of the global pop-up list, which
+	// moves a pop-up that overlaps another and cannot move one under a parent).
+	private static GameObject StageWindow()
+	{
+		ZpCareerMode_StageWindow window = PrefabBuilder.New<ZpCareerMode_StageWindow>("prefabCareer_StageWindow");
+		window.m_bAddPopupList = false;
+		PrefabBuilder.Fill(window);
+		// The start takes taps once the window has shown its missions (the window, hidden below the
+		// screen until then, switches it on).
+		Tapped(window.m_objStartBtn, window.gameObject, "PressButton_Start").GetComponent<Collider>().enabled = false;
+		return window.gameObject;
+	}
+
 	// The career race's result: the stage's missions and rank, the reward, and the buttons that race
 	// again, leave for the map, or go on to the next stage.
 	private static GameObject CareerResult()
@@ -123,8 +137,33 @@ public static partial class Scenes
 		return go;
 	}
 
+	// A grand prix's standings after each of its tracks: the players' rows by their points, the
+	// next track (or, after the last, the career result) and the way out.
+	private static GameObject GrandPrixResult()
+	{
+		ZpGUIRaceResult_GrandPrixMode result = PrefabBuilder.New<ZpGUIRaceResult_GrandPrixMode>("prefabCareerGrandPrixModeResult");
+		GameObject go = result.gameObject;
+		result.mDragPanel_PlayerList = RowPanel(go, "prefabCareerGrandPrixResult_GridContents");
+		result.mGrid_PlayerSlot = result.mDragPanel_PlayerList.m_Grid;
+		PrefabBuilder.Fill(result);
+		Tapped(result.m_btnNext.gameObject, go, "PressButton_Next");
+		Tapped(result.m_btnExit.gameObject, go, "PressButton_Exit");
+		return go;
+	}
+
+	// The career tutorial stage's notice before its race: the kart and character the race is run
+	// with, and the button that closes it and lets the count start.
+	private static GameObject TutorialStagePopup()
+	{
+		ZpTutorial_InGamePartsChangePopup popup = PrefabBuilder.New<ZpTutorial_InGamePartsChangePopup>("prefabTutorialPopup_CareerModePlay");
+		popup.m_arrayEquipItems = new ZpLobby_ProfileEquipment[4];
+		PrefabBuilder.Fill(popup);
+		PrefabBuilder.Button(popup.m_labelConfirmButton.gameObject, popup.gameObject, "PressButton_Close");
+		return popup.gameObject;
+	}
+
 	// The race's reward pick: three cards, each with its box steps (closed, open, opening, the item);
-	// the pick and the OK count down by themselves.
+	// the pick and the OK count down by themselves; a second pick for stars or a coupon.
 	private static GameObject RewardGacha()
 	{
 		ZpGUIRaceResult_RewardGacha gacha = PrefabBuilder.New<ZpGUIRaceResult_RewardGacha>("prefebIngame_Materials");
@@ -140,6 +179,8 @@ public static partial class Scenes
 			card.button_collider = card.GetComponent<BoxCollider>();
 		}
 		Tapped(gacha.obj_OK_button, gacha.gameObject, "PressBUttonOKReward");
+		Tapped(gacha.obj_repick_button.gameObject, gacha.gameObject, "PressButtonRepickReward");
+		Tapped(gacha.obj_coupon_button, gacha.gameObject, "PressButton_UseCoupon");
 		return gacha.gameObject;
 	}
 
@@ -163,9 +204,22 @@ public static partial class Scenes
 			stage.m_StageBtn = Tapped(Child("StageBtn" + i, stage.gameObject), null, null).AddComponent<ZpUIButton>();
 			stage.m_StageLockBtn = PrefabBuilder.Button(Child("StageLockBtn" + i, stage.gameObject), null, null).GetComponent<UIButton>();
 			stage.m_RankObj = new Transform[0];
-			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot", "m_SpriteAni");
+			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_SpriteAni");
 		}
 		return stages;
+	}
+
+	// A friend's face on the stage that the friend has reached, with the button that unfolds the
+	// stage's faces or asks for the friend's profile.
+	private static GameObject StageFriendsProfile()
+	{
+		GameObject profile = new GameObject("prefabCareer_Stage_FriendsProfile");
+		Child("Face", profile).AddComponent<UITexture>();
+		// The stage listens to the button's taps itself (UIEventListener).
+		GameObject button = Child("FriendsProfileBtn", profile);
+		button.AddComponent<BoxCollider>();
+		button.AddComponent<UIButton>();
+		return profile;
 	}
 
 	// The favour stage's dialog: the helpers who opened the next episode so far (three places), the

@@ -18,13 +18,15 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabFriends", Friends);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Post)", PostBox);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendGame, () => Row<ZpContentsFriendGame>(kRowFriendGame,
-			"m_buttonEnergy", "PressButton_SendEnergy", "RemoveFriendBtn", "PressButton_RequestRemoveFriend"));
+			"m_buttonEnergy", "PressButton_SendEnergy", "RemoveFriendBtn", "PressButton_RequestRemoveFriend", "FriendInfoBtn", "PressButton_FriendInfo"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendSocial, () => Row<ZpContentsFriendSocial>(kRowFriendSocial, "m_buttonEnergy", "PressButton_SendEnergy"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRequest, () => Row<ZpContentsFriendRequestGame>(kRowFriendRequest,
 			"m_objAcceptBtn", "PressButton_Accept", "RefuseBtn", "PressButton_Refuse"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRecommended, () => Row<ZpContentsFriendRecommended>(kRowFriendRecommended, "RequestBtn", "PressButton_Request"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendInvite, () => Row<ZpContentsFriendInviteSocial>(kRowFriendInvite, "InviteBtn", "PressButton_Invite"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowPost, () => Row<ZpContentsTakePost>(kRowPost, "TakePostBtn", "PressButton_Accept"));
+		// A friend's invitation to a room: a yes-or-no box with the friend's photo and its count.
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_Invite", () => MessageBox<ZpMessageBox>("prefabYesorNoMessageBox_Invite"));
 	}
 
 	// The friends list: four tabs (social friends, game friends, invites, requests), each with its
@@ -46,14 +48,19 @@ public static partial class Scenes
 		}
 		PrefabBuilder.Button(Child("SendEnergyToAllBtn", dialog.m_gameFriends.m_root), dialog.m_gameFriends.gameObject, "PressButton_SendEnergyToAllFriends");
 
+		// The request tab's child tabs (received, sent), each with its list under its root, which
+		// shows while its check box is checked; the recommendations beside them.
 		ZpFriendTabMenu_RequestGameFriend requests = dialog.m_requestGameFriend;
 		string[] childTabs = { "ReceivedRequestsTab", "SentRequestsTab" };
 		for (int i = 0; i < childTabs.Length; i++)
 		{
-			ZpUITabMenuBase child = Child(childTabs[i] + "Menu", requests.gameObject).AddComponent<ZpUITabMenuBase>();
+			ZpUITabMenuBase child = Child(childTabs[i] + "Menu", requests.m_root).AddComponent<ZpUITabMenuBase>();
 			child.m_nTabMenuType = i;
 			child.m_strTabStateChangeListener = "OnRequestFriendsListTab";
 			child.m_checkBtn = Check(childTabs[i], requests.m_root, child.gameObject, "PressCheckButton_Tab", requests.transform);
+			child.m_root = Child("Root", child.gameObject);
+			child.gameObject.AddComponent<CheckedTabPage>();
+			requests.m_dpeContentsList_Controller.m_arrayDpeContents[i].transform.parent = child.m_root.transform;
 		}
 		requests.m_FriendsSearch.m_inputName.label = Label("Text", requests.m_FriendsSearch.m_inputName.gameObject);
 		requests.m_FriendsSearch.m_inputName.label.font = PrefabBuilder.Font();
@@ -156,5 +163,16 @@ public static partial class Scenes
 		box.functionName = function;
 		box.radioButtonRoot = group;
 		return box;
+	}
+}
+
+// A child tab's page, as its prefab shows it: the tab's root is shown while the tab's check box is
+// checked (the code checks a child tab, and shows and hides only the top tabs' roots).
+public class CheckedTabPage : MonoBehaviour
+{
+	void Update()
+	{
+		ZpUITabMenuBase tab = GetComponent<ZpUITabMenuBase>();
+		NGUITools.SetActiveSelf(tab.m_root, tab.m_checkBtn.isChecked);
 	}
 }

@@ -77,6 +77,7 @@ public static partial class Scenes
 		PrefabBuilder.Button(right.go_btn_PartsAlchemy, right.gameObject, "PressButton_PartsAlchemyPopup");
 		PrefabBuilder.Button(right.go_btn_partsItemSell, right.gameObject, "PressButton_PartsItemSell");
 		PrefabBuilder.Button(right.go_btn_Synthesis, right.gameObject, "PressButton_AllSynthesisComposePopup");
+		Button("GarageManualBtn", right.gameObject, right.gameObject, "PresButton_ShowGarageManual");
 		ZpGarage_InfoVehicle_UpgradeInfo upgrade = right.m_infoVehicle.m_upgradeInfo;
 		upgrade.gameObject.AddComponent<ZpPlaySound>();
 		PrefabBuilder.Button(upgrade.m_btnUpgradePopup.gameObject, upgrade.gameObject, "PressButton_UpgradePopup");
@@ -143,6 +144,7 @@ public static partial class Scenes
 		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_Disassemble_SelectedItemInfo[10];
 		controller.m_selectedList.m_nItemListHeight = 100;
 		PrefabBuilder.Fill(controller.m_selectedList);
+		Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
 		return PartsPopup(popup, controller, controller.m_btnDisassemble, "PressButton_Disassemble");
 	}
 
@@ -155,6 +157,7 @@ public static partial class Scenes
 		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_PartsAlchemy_SelectedItemInfo[2];
 		PrefabBuilder.Fill(controller.m_selectedList);
 		PrefabBuilder.Button(controller.m_btnPartsAlchemyStar.gameObject, controller.gameObject, "PressButton_PartsAlchemyStar");
+		Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
 		return PartsPopup(popup, controller, controller.m_btnPartsAlchemy, "PressButton_PartsAlchemy");
 	}
 

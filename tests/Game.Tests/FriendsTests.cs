@@ -9,10 +9,11 @@ namespace Game.Tests
     {
         private const string Confirm = "ZpMessageBox Press_Comfirm";
 
-        // The lobby after the login and its tutorials.
-        private static StartTests.Start Lobby()
+        // The lobby after the login and its tutorials, the server's player data under the data files
+        // named.
+        private static StartTests.Start Lobby(params string[] overlays)
         {
-            StartTests.Start start = new StartTests.Start(false);
+            StartTests.Start start = new StartTests.Start(false, overlays);
             start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
             return start;
         }
@@ -40,6 +41,12 @@ namespace Game.Tests
                 .Select(row => ((UILabel)row.GetType().GetField("m_labelNickName").GetValue(row)).text).ToArray();
         }
 
+        // Whether the received and the sent requests' lists are shown.
+        private static bool[] Shown(ZpFriendTabMenu_RequestGameFriend requests)
+        {
+            return new[] { requests.GetDragPanelEx(0).gameObject.activeInHierarchy, requests.GetDragPanelEx(1).gameObject.activeInHierarchy };
+        }
+
         private static int Requests(StartTests.Start start, C2SPacketEnum code)
         {
             return start.Log.Split(code + " -> ").Length - 1;
@@ -55,7 +62,7 @@ namespace Game.Tests
                 start.Drive(new[] { "SortByName OnClick" }, () => Names(Dialog().m_gameFriends).SequenceEqual(new[] { "Bo", "Ann" }), 60);
                 start.Drive(new[] { "InviteFriendsTab OnClick" }, () => Dialog().m_inviteSocialFriends.IsInitializeTab(), 60);
                 start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(Dialog().m_requestGameFriend, 2).Length == 1, 300);
-                Assert.Equal(new[] { "Cy" }, Names(Dialog().m_requestGameFriend));
+                Assert.Equal(new[] { "Cy", "Gil" }, Names(Dialog().m_requestGameFriend));
                 Assert.Equal(new[] { "Dee" }, Names(Dialog().m_requestGameFriend, 2));
                 Assert.DoesNotContain("Exception", start.Log);
             }
@@ -76,32 +83,57 @@ namespace Game.Tests
             }
         }
 
-        // A received request is refused; a recommended player asked is a sent request, which is
-        // cancelled; the request received again is accepted and joins the friends; a friend is
-        // removed.
+        // A received request (Cy's) is refused and stays refused, the other (Gil's) is accepted and
+        // joins the friends; a recommended player asked is a sent request, which is cancelled; a
+        // friend is removed and stays removed when the list is opened again. Each child tab shows
+        // its own list alone.
         [Fact]
-        public void RequestsAreRefusedSentCancelledAndAcceptedAndAFriendIsRemoved()
+        public void RequestsAreRefusedAcceptedSentAndCancelledAndAFriendIsRemoved()
         {
             using (StartTests.Start start = OpenFriends())
             {
                 ZpFriendTabMenu_RequestGameFriend requests = Dialog().m_requestGameFriend;
                 start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(requests, 2).Length == 1, 300);
-                start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests).Length == 0, 300);
-                start.Drive(new[] { "SentRequestsTab OnClick", "RequestBtn OnClick", Confirm }, () => Names(requests, 1).SequenceEqual(new[] { "Dee" }) && Names(requests, 2).Length == 0, 300);
-                start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests, 1).Length == 0, 300);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveRequestFriend + " -> ", start.Log);
-                start.Drive(new[] { "ReceivedRequestsTab OnClick", "m_objAcceptBtn OnClick", Confirm }, () => ZpGlobals.PlayerM.GetGameFriendInfo(2003) != null, 300);
+                start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests).SequenceEqual(new[] { "Gil" }), 300);
+                start.Drive(new[] { "m_objAcceptBtn OnClick", Confirm }, () => ZpGlobals.PlayerM.GetGameFriendInfo(2006) != null, 300);
                 Assert.Empty(Names(requests));
                 Assert.Equal(2, Requests(start, C2SPacketEnum.CMD_PacketCSRqResponseFriend));
+                start.Drive(new[] { "SentRequestsTab OnClick", "RequestBtn OnClick", Confirm }, () => Names(requests, 1).SequenceEqual(new[] { "Dee" }) && Names(requests, 2).Length == 0, 300);
+                Assert.Equal(new[] { false, true }, Shown(requests));
+                start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests, 1).Length == 0, 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveRequestFriend + " -> ", start.Log);
+                start.Drive(new[] { "ReceivedRequestsTab OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendRequestList) == 2, 300);
+                Assert.Empty(Names(requests));
+                Assert.Equal(new[] { true, false }, Shown(requests));
                 start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 3, 300);
-                start.Drive(new[] { "RemoveFriendBtn OnClick", Confirm }, () => Names(Dialog().m_gameFriends).Length == 2, 300);
+                string[] friends = null;
+                start.Drive(new[] { "RemoveFriendBtn OnClick", Confirm }, () => (friends = Names(Dialog().m_gameFriends)).Length == 2, 300);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveFriend + " -> ", start.Log);
+                int lists = Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendList);
+                start.Drive(new[] { "RequestFriendsTab OnClick", "GameFriendsTab OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendList) > lists, 300);
+                start.Drive(new string[0], () => Names(Dialog().m_gameFriends).SequenceEqual(friends), 300);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
-        // Energy goes to the social friend, to a game friend, then to all the game friends who can
-        // take it; each can take energy again only later.
+        // A game friend's row opens that friend's profile: the friend's name and level, and the
+        // friend's menu.
+        [Fact]
+        public void AGameFriendsRowOpensTheFriendsProfile()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                ZpLobby_Profile profile = null;
+                start.Drive(new[] { "GameFriendsTab OnClick", "FriendInfoBtn OnClick" }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null, 300);
+                Assert.Equal(new[] { "Ann", "Lv.8" }, new[] { profile.m_LabelName.text, profile.m_LabelLevel.text });
+                Assert.True(profile.m_FriendMenu.activeSelf && !profile.m_UnFriendMenu.activeSelf);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // Energy goes to the social friend, to the second game friend's row, then to all the game
+        // friends who can take it; each can take energy again only later.
         [Fact]
         public void EnergyIsSentToOneFriendAndToAll()
         {
@@ -109,8 +141,9 @@ namespace Game.Tests
             {
                 start.Drive(new[] { "m_buttonEnergy OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyInSocialFriends(2005), 300);
                 start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 2, 300);
-                start.Drive(new[] { "m_buttonEnergy OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001), 300);
-                start.Drive(new[] { "SendEnergyToAllBtn OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2002), 300);
+                start.Drive(new[] { "m_buttonEnergy#2 OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2002), 300);
+                Assert.True(ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001));
+                start.Drive(new[] { "SendEnergyToAllBtn OnClick", Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001), 300);
                 Assert.Equal(3, Requests(start, C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods));
                 Assert.All(Dialog().m_gameFriends.GetComponentsInChildren<ZpContentsFriendGame>().Where(row => row.gameObject.activeSelf),
                     row => Assert.False(row.m_buttonEnergy.collider.enabled));
@@ -134,20 +167,39 @@ namespace Game.Tests
             }
         }
 
-        // The waiting room's friend list names the social platform through the social manager
-        // that the start creates.
+        // The waiting room's friend list, in the room that the start builds (online: offline the
+        // text tables are not loaded), names its social friends' tab after the social platform
+        // that the social manager names.
         [Fact]
         public void WaitingRoomFriendListReadsTheSocialManager()
         {
-            using (StartTests.Start start = Lobby())
+            using (StartTests.Start start = StartTests.EnterRoom(false, StartTests.TimeAttack))
             {
-                EngineHost.Prefabs["FriendListTest"] = () => PrefabBuilder.Build<ZpWaitingRoom_FriendList>("FriendListTest");
-                ZpWaitingRoom_FriendList list = zpPrefabLoadUtil.PrefabLoad(null, "FriendListTest").GetComponent<ZpWaitingRoom_FriendList>();
-                Assert.Equal(ZpGlobalText.Instance.GetString("FriendGame_List_KAKAO"), list.m_socialFriendsTabBtn.nameLabel.text);
+                Assert.Equal("Kakao friends", ZpGlobals.SceneM.WaitingRoom.FriendList.m_socialFriendsTabBtn.nameLabel.text);
             }
         }
 
-        // Offline the post box has no path of its own: its tap loads nothing, and later taps work.
+        // A friend's invitation to a room, which the server tells, shows; accepting it enters the
+        // friend's room, the friend its host.
+        [Fact]
+        public void AnInvitationAcceptedEntersTheFriendsWaitingRoom()
+        {
+            using (StartTests.Start start = Lobby(LobbyPopupsTests.Data("Invitation.json")))
+            {
+                ZpMessageBox invitation = null;
+                start.Drive(new string[0], () => (invitation = UnityEngine.Object.FindObjectOfType<ZpMessageBox>()) != null, 300);
+                Assert.Equal("Ann invites you to a race.", invitation.MessageObject.text);
+                start.Drive(new[] { Confirm }, () => ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 1200);
+                ZpRoomData room = ZpGlobals.PlayerM.GetRoomData();
+                Assert.Equal(KMCreateMode.WITH_FRIEND, room.m_CreateMode);
+                Assert.Equal("Ann", ZpGlobals.PlayerM.GetRoomPlayerFromSlot(room.m_SlotHost).m_Nick);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqResponseInviteFriend + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // Offline the post box has no path of its own: its tap loads nothing and asks for no
+        // posts, and later taps work.
         [Fact]
         public void OfflineThePostBoxTapLeavesLaterTapsWorking()
         {
@@ -156,11 +208,13 @@ namespace Game.Tests
                 start.Drive(new[] { "Press OnClick" }, StartTests.IsInLobby, 1200);
                 start.Drive(new[] { "PostBtn OnClick", "PostBtn OnClick", "m_obtGarageBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM, 300);
                 Assert.NotNull(ZpGlobals.SceneM.MainMenuScene.MailBox);
+                Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
         // The post box opens on its energy post; taking it raises the energy counter and offers
-        // energy back to its sender; the item tab's post is taken, then all the gold tab's.
+        // energy back to its sender; the item tab's post is taken and its item joins the
+        // inventory, then all the gold tab's, whose silver (1,000) the counter shows.
         [Fact]
         public void PostBoxTakesAPostAndAllPostsOfATab()
         {
@@ -172,9 +226,12 @@ namespace Game.Tests
                 Assert.Equal(energy + 1, ZpGlobals.PlayerM.Energy);
                 start.Drive(new string[0], () => ZpTaskBar.TaskBar().LabelEnergyHaveCount.text.StartsWith(energy + 1 + "/"), 120);
                 start.Drive(new[] { Confirm }, () => !ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001), 300);
+                int wheels = StartTests.Held(20600100), silver = ZpGlobals.PlayerM.GameMoneyGold;
                 start.Drive(new[] { "ItemPostTab OnClick", "TakePostBtn OnClick" }, () => ZpPostDataManager.GetRestPostList().Count == 2, 300);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSNotiPostGetAttachmentItem.ToString(), start.Log);
-                start.Drive(new[] { "GoldPostTab OnClick", "btn_AllAccept OnClick" }, () => ZpPostDataManager.GetRestPostList().Count == 1, 300);
+                Assert.Equal(wheels + 1, StartTests.Held(20600100));
+                start.Drive(new[] { "GoldPostTab OnClick", "btn_AllAccept OnClick" }, () => ZpPostDataManager.GetRestPostList().Count == 1 && ZpGlobals.PlayerM.GameMoneyGold == silver + 1000, 300);
+                start.Drive(new string[0], () => ZpTaskBar.TaskBar().LabelSilver.text == ZpUIHelper.GetValueToCommaNumber(silver + 1000), 120);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }

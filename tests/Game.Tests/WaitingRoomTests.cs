@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using AldaRo;
 using UnityEngine;
 using Xunit;
 
@@ -11,8 +12,7 @@ namespace Game.Tests
         // The multiplayer modes through the channel select (the normal channel: the premium check
         // taken off), then an item race with friends or with anyone.
         private static readonly string[] ItemWithFriends = { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" };
-        private static readonly string[] ItemWithAnyone = { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithTogether OnClick" };
-        private static readonly string[] TimeAttack = { "m_objSPlayBtn OnClick", "TimeAttack OnClick" };
+        internal static readonly string[] TimeAttack = { "m_objSPlayBtn OnClick", "TimeAttack OnClick" };
 
         [Theory]
         [InlineData(true)]
@@ -43,7 +43,20 @@ namespace Game.Tests
                 ZpWaitingRoom room = ZpGlobals.SceneM.WaitingRoom;
                 start.Drive(new[] { "TrackRight OnClick" }, () => ZpGlobals.PlayerM.GetRoomData().m_TrackID == (offline ? 80500001 : 80400001), 300);
                 start.Drive(new[] { "ZpChattingSystem SetMacroText you idiot", "m_BtnSendMessage OnClick" }, () => room.PlayerSlotManager.SelfSlot.textballoon_.txt_label_.text == "you *****", 300);
-                start.Drive(new[] { "MagicItem OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog != null, 300);
+                // The consumable: its dialog draws one of the table's consumables for the price of
+                // the first buy, shows the next buy's price, and its OK button closes it.
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
+                ZpCSVMagicItemPriceInfo prices = ZpGlobals.s_ScriptCSVDataPool.IfMagicItemPriceInfo;
+                start.Drive(new[] { "MagicItem OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog != null && ZpGlobals.PlayerM.MagicItemCount == 1, 300);
+                ZpWaitingRoom_ConsumableShoe_MagicItemDialog dialog = room.LeftMenuUI.m_ConsumableShop.MagicItemDialog;
+                tagMagicItemPriceInfo first, next;
+                Assert.True(prices.TryGetValue(0, out first));
+                Assert.True(prices.TryGetValue(1, out next));
+                start.Drive(new string[0], dialog.IsClosePossible, 300);
+                Assert.Equal(ZpUIHelper.GetValueToCommaNumber(next.Price), dialog.MagicItemPrice.text);
+                Assert.Equal(silver - first.Price, ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.Contains(ZpGlobals.PlayerM.GetConsumeRandomIDFirst(), ZpGlobals.s_ScriptItemDB.GetConsumeItemList());
+                start.Drive(new[] { "m_UseItemBtn OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog == null, 300);
                 foreach (C2SPacketEnum request in new[] { C2SPacketEnum.CMD_PacketCSRqChangeTrack, C2SPacketEnum.CMD_PacketCSRqRoomChatMessage, C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha })
                 {
                     Assert.Equal(!offline, start.Log.Contains(request + " -> "));
@@ -55,20 +68,28 @@ namespace Game.Tests
             }
         }
 
-        // A quick join puts the player in another's room, where the player gets ready and changes
-        // team.
-        [Fact]
-        public void AGuestOfAQuickJoinedRoomGetsReadyAndChangesTeam()
+        // A quick join (the normal channel's, or the league's) puts the player in another's room,
+        // where the player changes team and gets ready, and the room's owner starts the race.
+        [Theory]
+        [InlineData("DefaultJoin OnClick", "Personal_WithTogether OnClick", SolleNixMode.ITEM)]
+        [InlineData("LeagueItemJoin OnClick", "LeagueQuick OnClick", SolleNixMode.LEAGUE_ITEM)]
+        public void AGuestOfAQuickJoinedRoomChangesTeamGetsReadyAndTheOwnerStarts(string channel, string quickJoin, SolleNixMode mode)
         {
-            using (Start start = EnterRoom(false, ItemWithAnyone))
+            using (Start start = EnterRoom(false, new[] { "m_objMPlayBtn OnClick", "Premium OnClick", channel, quickJoin }))
             {
-                ZpWaitingRoom_PlayerSlot self = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.SelfSlot;
+                Assert.Equal(mode, ZpGlobals.SceneM.WaitingRoom.GameMode);
                 Assert.Equal("Ann", ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.OtherSlot[0].LabelName.text);
-                start.Drive(new[] { "ReadyButton OnClick" }, () => self.SpriteSlotState.spriteName == ZpWaitingRoom_PlayerSlot.SlotState.Multi_Slot_Ready_Font.ToString(), 300);
                 // The reply ends the request's wait.
                 start.Drive(new[] { "ZpWaitingRoom PressButton_TeamChange" }, () => ZpGlobals.PlayerM.GetRoomPlayerLocal().m_Team == BMTeamColor.RED, 300);
                 start.Drive(new string[0], () => !ZpGlobals.GlobalGUI.IsExistWaitingReceivePacket(C2SPacketEnum.CMD_PacketCSRqTeamChange), 30);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqReadyGameRoom + " -> ", start.Log);
+                start.Drive(new[] { "ReadyButton OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSNtWaitCountdown + " -> "), 900);
+                Assert.Equal("Track01", Application.loadedLevelName);
+                Assert.Equal(mode, ZpGameGlobals.m_ScriptGM.GetGameMode());
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqStartGame + " -> ", start.Log);
+                // The count shows the start booster, which the in-race tutorial's tooltip tells of.
+                ZpGUITutorial_TOOLTIP tooltip = UnityEngine.Object.FindObjectOfType<ZpTutorial_INGAME>().m_ToolTips[(int)ZpTutorial_INGAME.E_Step.SPEED_START];
+                start.Drive(new string[0], () => tooltip.m_SpeechBubble.activeSelf, 300);
+                Assert.Equal(ZpGlobals.s_ScriptCSVDataPool.IfTutorialTextInfo.GetText("INGAME_" + ZpTutorial_INGAME.E_Step.SPEED_START), tooltip.m_LabelText.text);
             }
         }
 
@@ -80,29 +101,80 @@ namespace Game.Tests
             using (Start start = EnterRoom(false, ItemWithFriends))
             {
                 ZpWaitingRoom_FriendList friends = ZpGlobals.SceneM.WaitingRoom.FriendList;
+                // The room's first entry shows its manual (which closes the friend list), read first.
+                LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM);
+                LobbyTests.ClearManuals();
                 start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick", "m_BtnInvite OnClick" }, () => friends.GetGameFriendInviteListCount() == 1, 600);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSCnInviteFriendInGameRoom + " -> ", start.Log);
             }
         }
 
-        // Start loads the room's track: offline the random track is the fixed one, online the
-        // server's start names it.
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void StartLoadsTheTrackScene(bool offline)
+        // The host of a friends' room sends an emoticon, which shows on the player's slot, asks for
+        // the friend list again, and makes the room public.
+        [Fact]
+        public void TheHostSendsAnEmoticonRefreshesTheFriendListAndMakesTheRoomPublic()
         {
-            using (Start start = EnterRoom(offline, TimeAttack))
+            using (Start start = EnterRoom(false, ItemWithFriends))
+            {
+                LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM);
+                LobbyTests.ClearManuals();
+                ZpWaitingRoom_PlayerSlot self = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.SelfSlot;
+                start.Drive(new[] { "EmoticonBtn OnClick", "3 OnClick" }, () => self.Emoticon.spriteName == ZpGUIChatRoom.m_ArraySpriteNameWaitroom[3], 300);
+                Func<int> friendLists = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqFriendList + " -> ").Length;
+                int asked = friendLists();
+                start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick", "RefreshBtn OnClick" }, () => friendLists() == asked + 2, 600);
+                Assert.Equal(KMCreateMode.WITH_FRIEND, ZpGlobals.PlayerM.GetRoomData().m_CreateMode);
+                start.Drive(new[] { "m_PublicRoomBtn OnClick" }, () => ZpGlobals.PlayerM.GetRoomData().m_CreateMode == KMCreateMode.WITH_TOGETHER, 300);
+                Assert.DoesNotContain("Exception:", start.Log);
+            }
+        }
+
+        // In the time attack's room, the server's records fill the empty slots: a record's button
+        // shows its equipment, and the top ten button lists the records.
+        [Fact]
+        public void TheTimeAttackRoomShowsARecordsEquipmentAndTheTopTen()
+        {
+            using (Start start = EnterRoom(false, TimeAttack))
+            {
+                ZpWaitingRoom_PlayerEmptySlot ann = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.OtherSlot_Empty[0];
+                start.Drive(new string[0], () => ann.LabelName.text == "Ann", 300);
+                Func<ZpWaitingRoom_UserInfo> popup = () => UnityEngine.Object.FindObjectsOfType(typeof(ZpWaitingRoom_UserInfo)).Cast<ZpWaitingRoom_UserInfo>().FirstOrDefault(info => info.m_bPopup);
+                start.Drive(new[] { "OtherSlot_TimeAttack_Record OnClick" }, () => popup() != null, 300);
+                ZpWaitingRoom_UserInfo info = popup();
+                // Ann's body (the record's), not the player's.
+                Assert.EndsWith((string)ZpGlobals.s_ScriptItemDB.GetItemDB(20000100, KEY_ITEMDB.s_Icon.ToString()), info.m_EquipItems[(int)ZpLobby_ProfileEquipment.EquipmentType.BODY].m_TextureEquip.mainTexture.name);
+                start.Drive(new[] { "m_CloseBtn OnClick", "m_TimeAttackTop10Btn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>() != null, 600);
+                Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(ZpWaitingRoom_TimeAttackRecordRanking_ListItem)).Cast<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>(), row => row.m_LabelUserName.text == "Ann" && row.m_LabelRecordTime.text == ZpUtility.RecordTimeToString(95.5f));
+                Assert.DoesNotContain("Exception:", start.Log);
+            }
+        }
+
+        // Start loads the room's track: offline the random track is the fixed one (a speed room's
+        // track list marks the tracks with a ranking reward, none offline; a team room's AI players
+        // make two teams of two), online the server's start names it once it has told the host,
+        // alone in the room, that the room can start.
+        [Theory]
+        [InlineData(true, null)]
+        [InlineData(false, null)]
+        [InlineData(true, "Speed_WithTogether OnClick")]
+        [InlineData(true, "Team_WithFriend OnClick")]
+        [InlineData(false, "Personal_WithFriend OnClick")]
+        [InlineData(false, "Speed_WithFriend OnClick")]
+        public void StartLoadsTheTrackScene(bool offline, string multiMode)
+        {
+            string[] mode = multiMode == null ? TimeAttack : ItemWithFriends.Take(3).Concat(new[] { multiMode }).ToArray();
+            using (Start start = EnterRoom(offline, mode))
             {
                 start.Drive(new[] { "StartButton OnClick" }, () => Application.loadedLevelName.StartsWith("Track"), 600);
                 Assert.Equal(offline ? "Track04" : "Track01", Application.loadedLevelName);
+                Assert.DoesNotContain("Exception:", start.Log);
                 Assert.Equal(!offline, start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqStartGame + " -> "));
             }
         }
 
         // The start, through the lobby's tutorial and the mode's lines, into the waiting room once
         // its panels are shown.
-        private static Start EnterRoom(bool offline, string[] mode)
+        internal static Start EnterRoom(bool offline, string[] mode)
         {
             Start start = new Start(offline);
             start.Drive((offline ? new[] { "Press OnClick" } : OnlineLogin).Concat(GachaTutorial), TutorialsDone, 4000);

@@ -1,0 +1,187 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Start = Game.Tests.StartTests.Start;
+
+namespace Game.Tests
+{
+    // The lobby's boxes, manuals, buttons, menus and notices from the start (player/), each job as a
+    // person runs it.
+    public class LobbyTests
+    {
+        private static Start Lobby(bool offline, params string[] overlays)
+        {
+            Start start = new Start(offline, overlays);
+            start.Drive((offline ? new[] { "Press OnClick" } : StartTests.OnlineLogin).Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+            return start;
+        }
+
+        private static T Shown<T>() where T : Component
+        {
+            return Object.FindObjectsOfType(typeof(T)).Cast<T>().LastOrDefault(found => found.gameObject.activeInHierarchy);
+        }
+
+        private static void AssertNoException(Start start)
+        {
+            Assert.DoesNotContain("Exception", start.Log);
+        }
+
+        // The store's TOTO tab opens the global GUI's coming-soon box, which its close button closes.
+        [Fact]
+        public void TotoTabOpensTheComingSoonBoxThatClosesOnItsCloseButton()
+        {
+            using (Start start = Lobby(true))
+            {
+                start.Drive(new[] { "StoreBtn OnClick", "AvatarTabBtn OnClick", "TotoTabBtn OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().IsShowState(), 300);
+                ZpMessageBox box = Shown<ZpMessageBox>();
+                Assert.Equal("prefabMessageBox_AfterUpdateNotice", box.name);
+                Assert.True(box.CloseButton.gameObject.activeSelf);
+                Assert.False(box.CancelButton.gameObject.activeSelf);
+
+                start.Drive(new[] { "CloseButton OnClick" }, () => box == null, 120);
+                AssertNoException(start);
+            }
+        }
+
+        // A garage tap as the lobby's tutorials run: the garage's and the paint's completions are
+        // each taken for their own, the play tutorial that starts in the garage leaves the screen
+        // to the player, and back in the lobby it runs to its end.
+        [Fact]
+        public void GarageTapDuringTheTutorialsLeavesTheScreenUsableAndThePlayTutorialEnds()
+        {
+            using (Start start = new Start(false))
+            {
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial).Concat(new[] { "m_obtGarageBtn OnClick" }),
+                    () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM && ZpGlobals.TutorialSystem.IsProgressingTutorialPlay(), 4000);
+                start.Drive(new[] { "btn_golobby_ OnClick" }, StartTests.TutorialsDone, 1500);
+
+                Assert.False(ZpGlobals.GlobalGUI.m_Collider.enabled);
+                Assert.False(ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.GARAGE_TUTORIAL));
+                Assert.DoesNotContain("Tutorial not completed", start.Log);
+                AssertNoException(start);
+            }
+        }
+
+        // Both agreement boxes ticked: the toast tells the day of the agreement.
+        [Fact]
+        public void AgreementToastTellsTheDayAgreed()
+        {
+            using (Start start = new Start(false))
+            {
+                string day = System.DateTime.Now.ToString("yyyy-MM-dd");
+                start.Drive(StartTests.OnlineLogin.Take(2), () => start.Log.Contains("[Toast] "), 600);
+
+                Assert.Contains("[Toast] You agreed to the terms on " + day + ".", start.Log);
+            }
+        }
+
+        // Taps through the manual's pages, each once its tips have shown, until it closes; the
+        // manual is then cleared, so that only its screen's help button shows it again.
+        internal static void ReadManual(Start start, eTutorial_ManualType type)
+        {
+            start.Drive(new string[0], () => ZpGlobals.TutorialSystem.IsProgressingTutorialManual(), 600);
+            ZpTutorial_MANUAL manual = ZpGlobals.TutorialSystem.GetComponentInChildren<ZpTutorial_MANUAL>();
+            ZpTutorial_Manual_STEP[] pages = manual.GetComponentsInChildren<ZpTutorial_Manual_STEP>().OrderBy(page => page.m_nStep).ToArray();
+            Assert.NotEmpty(pages);
+            foreach (ZpTutorial_Manual_STEP page in pages)
+            {
+                start.Drive(new string[0], page.IsShowEnd, 300);
+                start.Drive(new[] { "ManualTouch OnClick" }, () => page.IsCompleted, 300);
+            }
+            start.Drive(new string[0], () => manual == null, 300);
+            Assert.True(ZpGlobals.TutorialSystem.IsClearManual(type.ToString()));
+        }
+
+        // A screen's manual: shown at its first open unless only its help button shows it, read to
+        // its end, then shown again by the help button (if it has one) and read; the screen then
+        // closes (the close lines given).
+        private static void Manual(Start start, string[] open, eTutorial_ManualType type, bool atFirstOpen, params string[] close)
+        {
+            Manual(start, open, type, atFirstOpen, "ManualBtn", close);
+        }
+
+        private static void Manual(Start start, string[] open, eTutorial_ManualType type, bool atFirstOpen, string help, string[] close)
+        {
+            start.Drive(open, () => ZpGlobals.TutorialSystem.IsProgressingTutorialManual() || !atFirstOpen && GameObject.Find(help) != null, 600);
+            if (atFirstOpen)
+            {
+                ReadManual(start, type);
+            }
+            if (help != null)
+            {
+                start.Drive(new[] { help + " OnClick" }, () => ZpGlobals.TutorialSystem.IsProgressingTutorialManual(), 300);
+                ReadManual(start, type);
+            }
+            start.Drive(close, () => close.Length == 0 || GameObject.Find(help ?? "m_btnShowManual") == null, 900);
+        }
+
+        // The manuals not yet seen, as a new player has them (each test starts and ends so).
+        internal static void ClearManuals()
+        {
+            foreach (eTutorial_ManualType type in System.Enum.GetValues(typeof(eTutorial_ManualType)))
+            {
+                ZpPlayerPrefs.DeleteKey("_" + type + "_");
+            }
+        }
+
+        // The lobby's screens with a manual: the friends' ranking (which the pop-up queue opens after
+        // the recommended items and the attendance), the daily missions, the achievements and the
+        // magic box show it at their first open, the premium store on its help button (the magic
+        // box is left open: it closes only once a box has been opened).
+        [Fact]
+        public void LobbyScreensShowTheirManualsAtTheFirstOpenAndOnTheirHelpButtons()
+        {
+            using (Start start = Lobby(false))
+            {
+                ClearManuals();
+                Manual(start, new[] { "RecommendCloseBtn OnClick", "CloseBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_RANKING, true, "CloseBtn OnClick");
+                Manual(start, new[] { "DailyMissionBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_DAILYMISSION, true, "CloseBtn OnClick");
+                Manual(start, new[] { "m_obtAchiBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_ACHIEVEMENT, true, "CloseBtn OnClick");
+                Manual(start, new[] { "ZpTaskBar PressButtonPremiumPoint" }, eTutorial_ManualType.MANUAL_PREMIUM_STORE, false, "SpecialStoreCloseBtn OnClick");
+                Manual(start, new[] { "m_MagicBoxBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_MAGICBOX, true);
+
+                Assert.DoesNotContain("Failed StartTutorial_Manual", start.Log);
+                AssertNoException(start);
+                ClearManuals();
+            }
+        }
+
+        // The garage shows its manual at its first open and on its help button, and so does its
+        // disassembly pop-up.
+        [Fact]
+        public void GarageAndItsDisassemblyShowTheirManuals()
+        {
+            using (Start start = Lobby(false))
+            {
+                ClearManuals();
+                Manual(start, new[] { "m_obtGarageBtn OnClick" }, eTutorial_ManualType.MANUAL_GARAGE, true, "GarageManualBtn", new string[0]);
+                Manual(start, new[] { "go_btn_disassemble OnClick" }, eTutorial_ManualType.MANUAL_DISASSEMBLE, true);
+
+                Assert.DoesNotContain("Failed StartTutorial_Manual", start.Log);
+                AssertNoException(start);
+                ClearManuals();
+            }
+        }
+
+        // Each waiting room of one's own (item, speed, time attack) shows its manual at its first
+        // entry, and the item and speed rooms on their help button too (a practice room shows none).
+        [Theory]
+        [InlineData("Personal_WithFriend", eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM)]
+        [InlineData("Speed_WithFriend", eTutorial_ManualType.MANUAL_WAITINGROOM_SPEED)]
+        [InlineData("TimeAttack", eTutorial_ManualType.MANUAL_WAITINGROOM_TIMEATTACK)]
+        public void WaitingRoomShowsItsManual(string mode, eTutorial_ManualType type)
+        {
+            using (Start start = Lobby(false))
+            {
+                ClearManuals();
+                bool practice = type == eTutorial_ManualType.MANUAL_WAITINGROOM_TIMEATTACK;
+                string[] open = practice ? new[] { "m_objSPlayBtn OnClick", mode + " OnClick" } : new[] { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", mode + " OnClick" };
+                Manual(start, open, type, true, practice ? null : "m_btnShowManual", new[] { "btn_golobby_ OnClick" });
+
+                Assert.DoesNotContain("Failed StartTutorial_Manual", start.Log);
+                AssertNoException(start);
+                ClearManuals();
+            }
+        }
+    }
+}
