@@ -38,6 +38,12 @@ public static partial class Scenes
 			return PrefabBuilder.Fill(row).gameObject;
 		});
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabStarEffects", () => PrefabBuilder.Build<ZpEffectFallingStar>("prefabStarEffects"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxExpertSkillGacha", () =>
+		{
+			ZpMessageBoxExpertSkillGacha box = PrefabBuilder.Fill(PrefabBuilder.New<ZpMessageBoxExpertSkillGacha>("prefabMessageBoxExpertSkillGacha"));
+			Button("SkillGachaOKBtn", box.m_TweenScale, box.gameObject, "PressButton_OK");
+			return box.gameObject;
+		});
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabMaking_Effect", () => PrefabBuilder.Build<ZpTuningShop_Making_Effect>("prefabMaking_Effect"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_GridItem", () => TappedRow<ZpGarage_PartsItemSell_GridListItem>("PrefabPartsItemSell_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_SelectedItem", () => TappedRow<ZpGarage_PartsItemSell_SelectedItemInfo>("PrefabPartsItemSell_SelectedItem", "PressButton_Unselected"));
@@ -85,6 +91,8 @@ public static partial class Scenes
 		Button("UpgradeGameMoneyBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeGameMoney");
 		PrefabBuilder.Button(upgrade.mBtn_PartsEvolution.gameObject, right.m_infoVehicle.gameObject, "PressButton_PartsEvolution");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
+		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaCash.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachaCash");
+		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaCoupon.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachaCoupon");
 		Button("GetRouteBtn", right.m_infoVehicle.gameObject, right.m_infoVehicle.gameObject, "PressButton_GetVehiclePartsPopup");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSetItemInfoPopup.gameObject, right.m_infoVehicle.gameObject, "PressButton_SetItemInfoPopup");
 		// Shown once the info shows a locked property.

@@ -76,6 +76,9 @@ namespace GameServer
 					item.isOpenSkill = true;
 					item.SkillInfo = new KMSkillInfo { SkillID = Tables.Int(Draw(skills, "GachaRating"), "ID"), SkillLevel = 1 };
 					((PacketCSRsOpenHiddenSkill)reply).skillID = item.SkillInfo.SkillID;
+					// A part whose table row draws its skill (i_AffectFlag) gets a draw, which the client
+					// plays as the skill gacha; another opens its skill at its max level.
+					((PacketCSRsOpenHiddenSkill)reply).bGacha = Tables.Int(Part(item.itemId), "i_AffectFlag") != 0;
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold:

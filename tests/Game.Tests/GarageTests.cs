@@ -75,15 +75,20 @@ namespace Game.Tests
             }
         }
 
-        // The wheel at its max level draws its hidden skill, then upgrades it with an element.
+        // The wheel at its max level draws its hidden skill (the result shows it), draws it again
+        // for stars, then upgrades it with an element.
         [Fact]
         public void GarageOpensThePartsHiddenSkillAndUpgradesIt()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage, "m_checkBoxWheelTab OnClick"))
             {
                 KMUserItem wheel = Item(12);
-                Job(start, C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick", "ComfirmButton OnClick" },
-                    () => wheel.isOpenSkill && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick" },
+                    () => wheel.isOpenSkill && Shown<ZpMessageBoxExpertSkillGacha>());
+                start.Drive(new[] { "SkillGachaOKBtn OnClick" }, () => !Shown<ZpMessageBoxExpertSkillGacha>() && !ZpGlobals.GlobalGUI.m_Collider.enabled, 300);
+                // A draw for stars draws the skill again, shown in the same result.
+                start.Drive(new[] { "m_btnSkillGachaCash OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill + " -> ").Length == 3 && Shown<ZpMessageBoxExpertSkillGacha>(), 600);
+                start.Drive(new[] { "SkillGachaOKBtn OnClick" }, () => !Shown<ZpMessageBoxExpertSkillGacha>() && !ZpGlobals.GlobalGUI.m_Collider.enabled, 300);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold, new[] { "m_btnSkillUpgradePopup OnClick", "PayGameMoneyBtn OnClick" }, () => wheel.SkillInfo.SkillLevel == 2);
                 Assert.Equal(9, Elements(71000001));
             }
