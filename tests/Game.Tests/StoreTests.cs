@@ -374,6 +374,22 @@ namespace Game.Tests
             }
         }
 
+        // The store's bike tab, the tuning shop's Mix tab and the garage's bike tab each open the
+        // coming-soon box.
+        [Fact]
+        public void BikeAndMixTabsOpenTheComingSoonBox()
+        {
+            using (Start start = Lobby(true))
+            {
+                foreach (string[] lines in new[] { new[] { "StoreBtn OnClick", "BikeTabBtn OnClick" }, new[] { "TuningShopBtn OnClick", "MixTabBtn OnClick" }, new[] { "m_obtGarageBtn OnClick", "m_checkBoxBikeTab OnClick" } })
+                {
+                    start.Drive(lines, () => Open("prefabMessageBox_AfterUpdateNotice"), 600);
+                    start.Drive(new[] { "ZpMessageBox Press_Comfirm", "btn_golobby_ OnClick" }, () => StartTests.IsInLobby() && GameObject.Find("prefabMessageBox_AfterUpdateNotice") == null, 600);
+                }
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         private static ZpMagicBoxNew MagicBox()
         {
             return ZpGlobals.SceneM.MainMenuScene.Lobby.MagicBox;
