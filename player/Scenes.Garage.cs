@@ -21,9 +21,9 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemy", AlchemyPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsAlchemy_GridItem", () => TappedRow<ZpGarage_PartsAlchemy_GridListItem>("PrefabPartsAlchemy_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () => PrefabBuilder.Build<ZpPopupListItem>("Prefab_IllustratedBook_SerchItem"));
-		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemyResultPopup", () => AnimatedResult<ZpGarage_PartsAlchemy_ResultPopup>("prefabPartsAlchemyResultPopup", 3));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemyResultPopup", () => AnimatedResult<ZpGarage_PartsAlchemy_ResultPopup, ZpGarage_PartsAlchemy_ResultEffect>("prefabPartsAlchemyResultPopup"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolution", EvolutionPopup);
-		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolutionResultPopup", () => AnimatedResult<PartsEvolution_ResultPopup>("prefabPartsEvolutionResultPopup", 3));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolutionResultPopup", () => AnimatedResult<PartsEvolution_ResultPopup, PartsEvolution_ResultEffect>("prefabPartsEvolutionResultPopup"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabAllSynthesisPopup", SynthesisPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabSynthesis_GridItem", () => TappedRow<ZpGarage_Compose_Element_GridItem>("PrefabSynthesis_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageComposeResult", () => PrefabBuilder.Build<ZpGarage_Composs_Element_Result>("prefabMessageComposeResult"));
@@ -31,6 +31,19 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Tuning)", TuningShop);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_PaintItem", PaintRow);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_RecipeItem", RecipeRow);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_Ingredient", () =>
+		{
+			ZpTuningShop_Making_Grid_IngredientItem row = PrefabBuilder.New<ZpTuningShop_Making_Grid_IngredientItem>("prefabTuningShop_Ingredient");
+			row.ItemElementPare = new ZpTuningShop_Making_Grid_IngredientItem_Element[2];
+			return PrefabBuilder.Fill(row).gameObject;
+		});
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabStarEffects", () => PrefabBuilder.Build<ZpEffectFallingStar>("prefabStarEffects"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxExpertSkillGacha", () =>
+		{
+			ZpMessageBoxExpertSkillGacha box = PrefabBuilder.Fill(PrefabBuilder.New<ZpMessageBoxExpertSkillGacha>("prefabMessageBoxExpertSkillGacha"));
+			Button("SkillGachaOKBtn", box.m_TweenScale, box.gameObject, "PressButton_OK");
+			return box.gameObject;
+		});
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabMaking_Effect", () => PrefabBuilder.Build<ZpTuningShop_Making_Effect>("prefabMaking_Effect"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_GridItem", () => TappedRow<ZpGarage_PartsItemSell_GridListItem>("PrefabPartsItemSell_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_SelectedItem", () => TappedRow<ZpGarage_PartsItemSell_SelectedItemInfo>("PrefabPartsItemSell_SelectedItem", "PressButton_Unselected"));
@@ -59,6 +72,8 @@ public static partial class Scenes
 		Tab(tabs.m_checkBoxRecipeTab, tabs.transform, tabs.gameObject, "PressCheckBox_Recipe");
 		Tab(tabs.m_checkBoxElementTab, tabs.transform, tabs.gameObject, "PressCheckBox_Element");
 		Tab(tabs.m_checkBoxEvolutionKitsTab, tabs.transform, tabs.gameObject, "PressCheckBox_EvolutionKits");
+		// The bike tab is a button: its tap hands its object to the tab manager.
+		PrefabBuilder.Button(tabs.m_checkBoxBikeTab.gameObject, tabs.gameObject, "PressCheckBox_Bike");
 
 		ZpGarage_MenuRight right = garage.m_rightMenu;
 		right.m_infoRecipe.m_arrayIngredientInfo = new ZpGarage_InfoRecipe_IngredientInfo[4];
@@ -76,7 +91,10 @@ public static partial class Scenes
 		Button("UpgradeGameMoneyBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeGameMoney");
 		PrefabBuilder.Button(upgrade.mBtn_PartsEvolution.gameObject, right.m_infoVehicle.gameObject, "PressButton_PartsEvolution");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
+		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaCash.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachaCash");
+		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaCoupon.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachaCoupon");
 		Button("GetRouteBtn", right.m_infoVehicle.gameObject, right.m_infoVehicle.gameObject, "PressButton_GetVehiclePartsPopup");
+		PrefabBuilder.Button(right.m_infoVehicle.m_btnSetItemInfoPopup.gameObject, right.m_infoVehicle.gameObject, "PressButton_SetItemInfoPopup");
 		// Shown once the info shows a locked property.
 		PrefabBuilder.Button(right.m_infoCharacter.m_btnSkillUnlock.gameObject, right.m_infoCharacter.gameObject, "PressButton_CharacterSkillUnlock").SetActive(false);
 		return go;
@@ -138,27 +156,50 @@ public static partial class Scenes
 		return PartsPopup(popup, controller, controller.m_btnDisassemble, "PressButton_Disassemble");
 	}
 
-	// The alchemy pop-up: as the sell pop-up, with the two slots of the chosen parts and the grade
-	// list of its grid.
+	// The alchemy pop-up: as the sell pop-up, with the two slots of the chosen parts, the grade list
+	// of its grid, and its second button, which pays in stars.
 	private static GameObject AlchemyPopup()
 	{
 		ZpGarage_PartsAlchemyPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsAlchemyPopup>("prefabPartsAlchemy"), "m_resultPopup");
 		ZpGarage_PartsAlchemy_Controller controller = popup.m_PartsAlchemyController;
 		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_PartsAlchemy_SelectedItemInfo[2];
 		PrefabBuilder.Fill(controller.m_selectedList);
+		PrefabBuilder.Button(controller.m_btnPartsAlchemyStar.gameObject, controller.gameObject, "PressButton_PartsAlchemyStar");
 		Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
 		return PartsPopup(popup, controller, controller.m_btnPartsAlchemy, "PressButton_PartsAlchemy");
 	}
 
-	// A result pop-up whose script sits under the root it shows and moves (its m_root), with count
-	// result slots.
-	private static GameObject AnimatedResult<T>(string name, int count) where T : Component
+	// A result pop-up whose script sits under the root it shows and moves (its m_root), with its
+	// three result slots, its one button (Skip, then Confirm) and its two animators: the pop-up's
+	// own, whose clip shows the confirm button, and the effect's, on a child with the relay
+	// TEffect, whose clip hides the skip button and then plays the result's effect. A skip moves
+	// the effect's clip past its first event and the pop-up's to 0.135 of its clip, still before
+	// the confirm.
+	private static GameObject AnimatedResult<T, TEffect>(string name) where T : Component where TEffect : Component
 	{
 		GameObject root = new GameObject(name);
-		GameObject popup = Slots<T>("ResultPopup", count);
+		GameObject popup = Slots<T>("ResultPopup", 3, script =>
+		{
+			typeof(T).GetField("m_root").SetValue(script, root);
+			typeof(T).GetField("m_animationAlchemyRoot").SetValue(script, PlayingAnimator(script.gameObject, 10f, (2f, "ShowConfirmButton")));
+			GameObject effect = Child("ResultEffect", script.gameObject);
+			typeof(TEffect).GetField("m_resultPopup").SetValue(effect.AddComponent<TEffect>(), script);
+			typeof(T).GetField("m_animationAlchemy").SetValue(script, PlayingAnimator(effect, 2f, (1.2f, "HideSkipButton"), (1.3f, "ShowResultEffect")));
+		});
 		popup.transform.parent = root.transform;
-		typeof(T).GetField("m_root").SetValue(popup.GetComponent<T>(), root);
+		PrefabBuilder.Button(((UIButton)typeof(T).GetField("m_btnOK").GetValue(popup.GetComponent<T>())).gameObject, popup, "PressButton_Skip");
 		return root;
+	}
+
+	// An animator on go whose one clip, length seconds long, raises the events (its time, the
+	// function it calls on go) as it plays.
+	private static Animator PlayingAnimator(GameObject go, float length, params (float time, string function)[] events)
+	{
+		AnimationClip clip = new AnimationClip { name = go.name, length = length };
+		clip.events = Array.ConvertAll(events, e => new AnimationEvent { time = e.time, functionName = e.function });
+		Animator animator = go.AddComponent<Animator>();
+		animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { clip } };
+		return animator;
 	}
 
 	// The evolution pop-up: the part, the kits it takes, the part it becomes and the evolve button.
@@ -232,8 +273,9 @@ public static partial class Scenes
 		return popup.gameObject;
 	}
 
-	// A pop-up whose arrays (its result slots) each hold count elements.
-	private static GameObject Slots<T>(string name, int count) where T : Component
+	// A pop-up whose arrays (its result slots) each hold count elements, and whose fields set
+	// before the fill (if any) are kept.
+	private static GameObject Slots<T>(string name, int count, Action<T> before = null) where T : Component
 	{
 		T script = PrefabBuilder.New<T>(name);
 		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
@@ -242,6 +284,10 @@ public static partial class Scenes
 			{
 				field.SetValue(script, Array.CreateInstance(field.FieldType.GetElementType(), count));
 			}
+		}
+		if (before != null)
+		{
+			before(script);
 		}
 		return PrefabBuilder.Fill(script).gameObject;
 	}
@@ -253,8 +299,9 @@ public static partial class Scenes
 		return PrefabBuilder.Button(row, row, function);
 	}
 
-	// The tuning shop: its paint shop (the grid of paints, the MAKE tab's making list) beside the
-	// info of the chosen paint or recipe, which both hold; its tab buttons and the buy button.
+	// The tuning shop: its paint shop (the grid of paints, the MAKE tab's making list with its
+	// recipe and ingredient tabs) beside the info of the chosen paint or recipe, which both hold;
+	// its tab buttons and the buy button.
 	private static GameObject TuningShop()
 	{
 		ZpGUITuningShop shop = PrefabBuilder.New<ZpGUITuningShop>("prefabMainMenu(Tuning)");
@@ -267,12 +314,16 @@ public static partial class Scenes
 		paintShop.MakingTab.Grid_Making.gameObject.AddComponent<UIGrid>();
 		PrefabBuilder.Button(Child("PaintTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Paint");
 		PrefabBuilder.Button(Child("MakeTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Make");
+		PrefabBuilder.Button(Child("MixTabBtn", paintShop.gameObject), paintShop.gameObject, "PressCheckBox_Mix");
+		GameObject making = paintShop.MakingTab.gameObject;
+		PrefabBuilder.Button(Child("RecipeTabBtn", making), making, "PressCheckBoxMakingTab");
+		PrefabBuilder.Button(Child("IngredientTabBtn", making), making, "PressCheckBoxIngredientTab");
 		PrefabBuilder.Button(shop.m_PaintItemInfo.ButtonBuy.gameObject, shop.m_PaintItemInfo.gameObject, "PressButton_BuyPaintItem");
 		return go;
 	}
 
-	// A row of two paints, each a check box whose tap chooses it, and the paint gacha's button
-	// ("PaintGachaBtn OnClick").
+	// A row of two paints, each a check box whose tap chooses it, and the paint gacha's buttons
+	// ("PaintGachaBtn OnClick", the high-grade one "PaintGachaHighBtn OnClick").
 	private static GameObject PaintRow()
 	{
 		ZpTuningShop_PaintItem row = PrefabBuilder.New<ZpTuningShop_PaintItem>("prefabTuningShop_PaintItem");
@@ -286,6 +337,7 @@ public static partial class Scenes
 		}
 		row.m_BtnGachapon.name = "PaintGachaBtn";
 		Tapped(row.m_BtnGachapon.gameObject, row.gameObject, "PressButton_Gachapon_Normal");
+		Tapped(Child("PaintGachaHighBtn", row.m_BtnGachapon.transform.parent.gameObject), row.gameObject, "PressButton_Gachapon_High");
 		return row.gameObject;
 	}
 

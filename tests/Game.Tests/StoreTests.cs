@@ -67,15 +67,21 @@ namespace Game.Tests
         }
 
         // A real-money row asks the server for a transaction, the app store's stand-in leaves it
-        // unpaid, and the fail dialog says so.
-        [Fact]
-        public void RealMoneyPurchaseFromTheInAppStoreEndsUnpaid()
+        // unpaid, and the fail dialog says so; offline, with no store to pay, it ends the same way.
+        // The stars stay as they were.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RealMoneyPurchaseFromTheInAppStoreEndsUnpaid(bool offline)
         {
-            using (Start start = Lobby(false))
+            using (Start start = Lobby(offline))
             {
+                string stars = ZpTaskBar.TaskBar().LabelGold.text;
                 start.Drive(new[] { "Gold OnClick", "PrefabContentsInappStore_GridItemType2 OnClick", "ComfirmButton OnClick" }, () => FailShown(), 600);
 
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ", start.Log);
+                Assert.Equal(offline ? 0 : 1, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ").Length - 1);
+                Assert.Equal(stars, ZpTaskBar.TaskBar().LabelGold.text);
+                Assert.Equal(ZpUIHelper.GetValueToCommaNumber(ZpGlobals.PlayerM.CashStar), stars);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -138,16 +144,27 @@ namespace Game.Tests
             }
         }
 
-        // A package (a spoiler and a wheel, for 20 stars) is bought from the etc tab's package list:
-        // the server takes its price, its items join the inventory and the completion box shows.
+        // A package (a spoiler and a wheel, for 20 stars), whose magnifier views its items, is bought
+        // from the etc tab's package list, whose confirm box names it: the server takes its price,
+        // its items join the inventory and the completion box shows.
         [Fact]
         public void StoreBuysAPackageWhoseItemsJoinTheInventory()
         {
             using (Start start = Lobby(false))
             {
                 int stars = ZpGlobals.PlayerM.CashStar, spoilers = StartTests.Held(20300100), wheels = StartTests.Held(20600100);
-                start.Drive(new[] { "StoreBtn OnClick", "EtcTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.PackageID == 1), 300);
-                start.Drive(new[] { "ItemElementPare0 OnClick", "VehicleBuyBtn OnClick" }, () => Open("prefabYesorNoMessageBox_WithSlot"), 300);
+                start.Drive(new[] { "StoreBtn OnClick", "EtcTabBtn OnClick" }, () => ShownItems().Any(item => item.getValue.PackageID == 90000001), 300);
+                tagPackageItemInfo package;
+                ZpGlobals.s_ScriptCSVDataPool.IfShopItemInfo.TryGetPackgeValue(90000001, out package);
+
+                // The chosen row's magnifier views the package's items.
+                start.Drive(new[] { "ItemElementPare0 OnClick", "ButtonMagnifier OnClick" }, () => Open("prefabItemPackageView"), 300);
+                ZpItemPackageView view = GameObject.Find("prefabItemPackageView").GetComponent<ZpItemPackageView>();
+                Assert.Equal(package.ItemID.Select(id => (string)ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString())), view.m_EquipItems.Where(slot => slot.activeSelf).Select(slot => slot.GetComponentInChildren<UILabel>().text));
+                start.Drive(new[] { "ItemViewCloseBtn OnClick" }, () => GameObject.Find("prefabItemPackageView") == null, 300);
+
+                start.Drive(new[] { "VehicleBuyBtn OnClick" }, () => Open("prefabYesorNoMessageBox_WithSlot"), 300);
+                Assert.Equal(package.Name, GameObject.Find("prefabYesorNoMessageBox_WithSlot").GetComponent<ZpMessageBoxWithSlot>().m_SlotItemName.text);
                 start.Drive(new[] { "ComfirmButton OnClick" }, () => Open("prefabMessageBoxWithSlot"), 600);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyPackageItem + " -> ", start.Log);
@@ -183,9 +200,9 @@ namespace Game.Tests
         }
 
         // The in-app store's item gacha tab: a card's draw (the normal item gacha, 1,000 silver)
-        // asks the server, whose reply fills the gauge by a point, and shows the part drawn; the
-        // gauge's level-1 bonus (a wheel), held since the login, draws a wheel that joins the
-        // inventory and shows in the result.
+        // asks the server, whose reply fills the gauge by a point, and shows the part drawn, whose
+        // redraw draws again; the gauge's level-1 bonus (a wheel), held since the login, draws a
+        // wheel that joins the inventory and shows in the result.
         [Fact]
         public void InAppGachaTabDrawsACardAndTheGaugeBonus()
         {
@@ -198,7 +215,10 @@ namespace Game.Tests
                 Assert.Equal(11, ZpGlobals.PlayerM.BonusGachaGagePoint);
                 Assert.Equal(silver - 1000, ZpGlobals.PlayerM.GameMoneyGold);
 
-                start.Drive(new[] { "GachaResultItem OnClick", "_OKBtn OnClick", "m_BonusButton0 OnClick" }, () => Open("prefabGachaResult") && GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>().GachaResultItem.txt_name.text == wheel && StartTests.Held(20600100) == wheels + 2, 900);
+                // The result's redraw for silver draws the card again.
+                start.Drive(new[] { "GachaResultItem OnClick", "_AgainGoldBtn OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ").Length == 3 && Open("prefabGachaResult"), 900);
+                wheels = StartTests.Held(20600100);
+                start.Drive(new[] { "GachaResultItem OnClick", "_OKBtn OnClick", "m_BonusButton0 OnClick" }, () => Open("prefabGachaResult") && GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>().GachaResultItem.txt_name.text == wheel && StartTests.Held(20600100) == wheels + 1, 900);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGachaGuageBonus + " -> ", start.Log);
                 Assert.Equal(0, ZpGlobals.PlayerM.BonusGachaPoint1LvCount);
                 Assert.DoesNotContain("Exception", start.Log);
@@ -334,7 +354,7 @@ namespace Game.Tests
         }
 
         // The tuning shop's paint gacha draws a paint for silver: the server logs the draw, and
-        // after the draw's animation the result shows the paint.
+        // after the draw's animation the result shows the paint; the high-grade gacha opens too.
         [Fact]
         public void TuningShopPaintGachaDrawsAPaintForSilver()
         {
@@ -345,6 +365,27 @@ namespace Game.Tests
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGachaPaint + " -> ", start.Log);
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20900100, KEY_ITEMDB.s_Name.ToString()), GameObject.Find("prefabMessageBoxGachaResult").GetComponent<ZpMessageBoxGachaResultPop>().txt_item_name.text);
+
+                // Closed, the gacha goes back to the paints, whose high-grade button opens the
+                // high-grade paint gacha.
+                ZpGachaSystem gacha = ZpGlobals.SceneM.MainMenuScene.GUITuningShop.m_TuningShopM.GachaDialog;
+                start.Drive(new[] { "GachaResultOKBtn OnClick", "CancelGachaBtn OnClick", "PaintGachaHighBtn OnClick" }, () => gacha.txt_title.text == ZpGlobalText.Instance.GetString("Gacha_Popup_Title_Paint_High") && gacha.btn_silver.gameObject.activeInHierarchy, 600);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The store's bike tab, the tuning shop's Mix tab and the garage's bike tab each open the
+        // coming-soon box.
+        [Fact]
+        public void BikeAndMixTabsOpenTheComingSoonBox()
+        {
+            using (Start start = Lobby(true))
+            {
+                foreach (string[] lines in new[] { new[] { "StoreBtn OnClick", "BikeTabBtn OnClick" }, new[] { "TuningShopBtn OnClick", "MixTabBtn OnClick" }, new[] { "m_obtGarageBtn OnClick", "m_checkBoxBikeTab OnClick" } })
+                {
+                    start.Drive(lines, () => Open("prefabMessageBox_AfterUpdateNotice"), 600);
+                    start.Drive(new[] { "ZpMessageBox Press_Comfirm", "btn_golobby_ OnClick" }, () => StartTests.IsInLobby() && GameObject.Find("prefabMessageBox_AfterUpdateNotice") == null, 600);
+                }
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
