@@ -235,9 +235,11 @@ public static partial class Scenes
 		return go;
 	}
 
-	// The options: the game tab's switches (music, effects, push), the information tab's buttons
-	// (withdrawal, coupon, customer service) and the control tab's radio groups (control type, the
-	// auto mode's handling level, the manual mode's sensitivity), each option with its own type.
+	// The options: the game tab's switches (music, effects, push, low spec, posting, social log,
+	// talk messages, profile image), the information tab's app id and buttons (withdrawal, coupon,
+	// customer service, logout, copy and switch of the id, the cafe, the policy, the menu tutorial)
+	// and the control tab's radio groups (control type, the auto mode's handling level, the manual
+	// mode's sensitivity), each option with its own type.
 	private static GameObject OptionWindow()
 	{
 		ZpLobby_OptionWindow window = PrefabBuilder.New<ZpLobby_OptionWindow>("prefabOptionWindow");
@@ -257,6 +259,11 @@ public static partial class Scenes
 		game.m_BGM = Switch("m_BGM", "Label_BGM", window.m_OptionGameTab, go, "PressCheck_BGM");
 		game.m_SFX = Switch("m_SFX", "Label_SFX", window.m_OptionGameTab, go, "PressCheck_SFX");
 		game.m_Push = Switch("m_Push", "Label_Push", window.m_OptionGameTab, go, "PressCheck_PushMessage");
+		game.m_LowSpec = Switch("m_LowSpec", "Label_LowSpec", window.m_OptionGameTab, go, "PressCheck_LowSpec");
+		game.m_Posting = Switch("m_Posting", "Label_Posting", window.m_OptionGameTab, go, "PressButton_Posting");
+		game.m_SNSLogIn = Switch("m_SNSLogIn", "Label_SNSLogIn", window.m_OptionGameTab, go, "PressButton_SNSLogInOut");
+		game.m_ReceiveMessage = Switch("m_ReceiveMessage", "Label_ReceiveMessage", window.m_OptionGameTab, go, "PressCheck_ReceiveMessage");
+		game.m_ProfileImage = Switch("m_ProfileImage", "Label_ProfileImage", window.m_OptionGameTab, go, "PressCheck_ProfileImage");
 		game.OnPosition = Child("OnPosition", window.m_OptionGameTab).transform;
 		game.OffPosition = Child("OffPosition", window.m_OptionGameTab).transform;
 		window.m_Option_Game = game;
@@ -266,6 +273,7 @@ public static partial class Scenes
 		window.m_Option_Information.m_Type = OPTION_TYPE.INFORMATION;
 		window.m_Option_Information.m_LabelInfo = new UILabel[] { Label("LabelInfo0", window.m_OptionInfoTab), Label("LabelInfo1", window.m_OptionInfoTab) };
 		window.m_Option_Information.m_IdCopy = Label("IdCopy", window.m_OptionInfoTab);
+		window.m_Option_Information.m_AppID = Label("AppID", window.m_OptionInfoTab);
 		window.m_Option_Profile = new OptionProfile();
 		window.m_Option_Profile.m_Type = OPTION_TYPE.PROFILE;
 		window.m_Option_RestorePurchases = new OptionRestorePurchases();
@@ -279,6 +287,12 @@ public static partial class Scenes
 		Button("UnregisterBtn", window.m_OptionInfoTab, go, "PressButton_Unregister");
 		Button("CouponBtn", window.m_OptionInfoTab, go, "PressButton_Cupon");
 		Button("CustomerServiceBtn", window.m_OptionInfoTab, go, "PressButton_ShowManage");
+		string[] infoButtons = { "LogoutBtn", "PressButton_Logout", "CopyIdBtn", "PressButton_CopyClipboard", "SwitchIdBtn", "PressButton_SwitchID",
+			"CafeBtn", "PressButton_LinkCafe", "PolicyBtn", "PressButton_ShowPolicy", "MenuTutorialBtn", "PressButton_ReplayMenuTutorial" };
+		for (int i = 0; i < infoButtons.Length; i += 2)
+		{
+			Button(infoButtons[i], window.m_OptionInfoTab, go, infoButtons[i + 1]);
+		}
 		window.m_ArrayCheckBoxControlType = Radios("ControlType", window.m_OptionControlTab, go, "OnRadioButtonAutoMode", "OnRadioButtonManualMode");
 		window.m_ArrayCheckBoxSensor = Radios("Sensor", window.m_GameObjectAutoSensitive, go, "OnRadioButtonSensorEasy", "OnRadioButtonSensorNormal", "OnRadioButtonSensorHard", "OnRadioButtonSensorMostHard");
 		window.m_ArrayCheckBoxSensitivity = Radios("Sensitivity", window.m_GameObjectManualSensitive, go, "OnRadioButtonSensor0", "OnRadioButtonSensor1", "OnRadioButtonSensor2", "OnRadioButtonSensor3", "OnRadioButtonSensor4");

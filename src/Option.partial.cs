@@ -294,8 +294,10 @@ public class OptionGame : Option {
         showToolTip(toolTipText, ref _TweetBox);
 
         ChageStateCheck(OPIOTNMENU.RECEIVE_MESSAGE, _bChecked);
-        // The server is told only after a change that was accepted.
-        ZpGlobals.Network.SendTCP_Option_ChangeReq(AldaRo.GameOption.KakaoMsg, _bChecked);
+        // The server is told only after a change that was accepted, when the network is in use.
+        if (ZpGlobals.UsingNetwork) {
+            ZpGlobals.Network.SendTCP_Option_ChangeReq(AldaRo.GameOption.KakaoMsg, _bChecked);
+        }
     }
 
     public void SetProfileImage(bool _bChecked, ref ZpTweetBox _TweetBox) {

@@ -1048,8 +1048,8 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 		}
 		
 		// If the TCP connection cannot be made, the method returns without disconnecting, and the
-		// waiting circle started above is left to its own 2-second timer.
-		bool vConn = ZpGlobals.Network.ConnectTCP();
+		// waiting circle started above is left to its own 2-second timer (offline none is needed).
+		bool vConn = !ZpGlobals.UsingNetwork || ZpGlobals.Network.ConnectTCP();
 		if(vConn == false)
 		{
 			return;

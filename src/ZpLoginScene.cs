@@ -387,6 +387,9 @@ public class ZpLoginScene : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
     private IEnumerator NoneNetworkModeState()
     {
         Debug.Log("NoneNetworkModeState");
+        // The text and URL tables are read as the network path reads them (VersionCheckState).
+        ZpGlobalText.Instance.Initialize();
+        ZpGlobalURL.Instance.Initialize();
         // Offline mode builds a fixed local profile instead of loading one from a server.
         ZpPlayerManager pm = ZpGlobals.PlayerM;
 

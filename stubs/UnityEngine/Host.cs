@@ -900,6 +900,6 @@ namespace UnityEngine
 
         public static void Quit() { EngineHost.QuitRequested = true; }
 
-        public static void OpenURL(string url) { }
+        public static void OpenURL(string url) { Console.WriteLine("Application.OpenURL : " + url); }
     }
 }

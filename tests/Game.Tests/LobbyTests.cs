@@ -211,5 +211,35 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // Options online: the talk-message and profile-image switches go to the server, low spec
+        // asks before its second change; the information tab copies the platform id, then the
+        // player id, opens the policy and the menu tutorial's pages, and the logout leaves for the
+        // title.
+        [Fact]
+        public void OptionsSendTheSwitchesCopyTheIdsOpenTheLinksAndLogOut()
+        {
+            using (Start start = Lobby(false))
+            {
+                ZpSettingManager settings = ZpSingleton<ZpSettingManager>.instance;
+                start.Drive(new[] { "btn_option_root OnClick", "m_ReceiveMessage OnClick", "m_ProfileImage OnClick", "m_LowSpec OnClick", "m_LowSpec OnClick" }, () => Shown<ZpMessageBox>() != null, 600);
+                Assert.Equal(Setting.ON, settings.LOWSPEC_TEMP);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => settings.LOWSPEC_TEMP == Setting.OFF, 300);
+                Assert.Equal(Setting.OFF, settings.RECEIVEMESSAGE);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqChangeOption + " -> ", start.Log);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqSetProfileImageOption + " -> ", start.Log);
+
+                start.Drive(new[] { "m_checkBoxInfoTab OnClick", "CopyIdBtn OnClick", "SwitchIdBtn OnClick", "CopyIdBtn OnClick", "PolicyBtn OnClick", "MenuTutorialBtn OnClick" },
+                    () => start.Log.Contains("Application.OpenURL : " + ZpGlobalURL.Instance.GetURL("BoongTutorial")), 300);
+                ZpPlayerManager.SocialUserInfo user = ZpGlobals.PlayerM.SocialUser.m_UserInfo;
+                Assert.Contains("PlatformManager.CopyClipboard : " + user.m_UserPlatformID + "\n", start.Log);
+                Assert.Contains("PlatformManager.CopyClipboard : " + user.m_UserPlayerID + "\n", start.Log);
+                Assert.Contains("Application.OpenURL : " + ZpGlobalURL.Instance.GetURL("BoongPolicy"), start.Log);
+
+                start.Drive(new[] { "LogoutBtn OnClick", "ZpMessageBox Press_Comfirm", "ZpMessageBox Press_Comfirm" }, () => Application.loadedLevelName == "020_TitleScene", 600);
+                settings.RECEIVEMESSAGE = settings.PROFILEIMGAE = Setting.ON;
+                AssertNoException(start);
+            }
+        }
     }
 }
