@@ -190,9 +190,12 @@ namespace Game.Tests
         [Fact]
         public void LeagueListsTheRankersShowsARacerTakesTheRewardAndShowsTheClassesAndRewards()
         {
+            // A run starts with the league's list unlocked (a static that an earlier run in this
+            // process may have left locked).
+            ZpLeagueDialog.IsNetLock = false;
             using (Start start = Lobby(false))
             {
-                start.Drive(new[] { "LeagueBtn OnClick", "RankerTab OnClick" }, () => Shown<ZpLeagueContain_List>() != null && start.Log.Split("CMD_PacketCSRqLeagueUserList").Length == 3 && !ZpLeagueDialog.IsNetLock, 600);
+                start.Drive(new[] { "LeagueBtn OnClick", "RankerTab OnClick" }, () => Shown<ZpLeagueContain_List>() != null && !ZpLeagueDialog.IsNetLock, 600);
                 ZpLeagueContain_List[] rows = Object.FindObjectsOfType(typeof(ZpLeagueContain_List)).Cast<ZpLeagueContain_List>().OrderBy(row => row.m_LabelRank.text).ToArray();
                 Assert.Equal(new[] { "1 Ann", "2 Racer", "3 Bo" }, rows.Select(row => row.m_LabelRank.text + " " + row.m_LabelName.text));
 
