@@ -8,6 +8,7 @@ public static partial class Scenes
 	private static void RegisterLobbyPopups()
 	{
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabProfile", Profile);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVip_Tip", VipTip);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyMission", MissionDialog);
 		foreach (string slot in new[] { "PrefabDailyMission_GridSlot", "PrefabWeeklyMission_GridSlot", "PrefabMonthlyMission_GridSlot" })
 			Prefab(zpPrefabLoadUtil.kPathGridContents + slot, () => PrefabBuilder.Build<ZpMissionGridSlotItem>(slot));
@@ -28,21 +29,52 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabWholeNoticeMessage", () => PrefabBuilder.Build<ZpLobby_WholeNoticeMessage>("PrefabWholeNoticeMessage"));
 	}
 
-	// A player's profile: the photos to choose from (the last one the league's) and the four
-	// equipment slots (character, body, spoiler, wheel).
+	// A player's profile: the photo button and the photos to choose from (each slot a button,
+	// "m_SelPhotoList<n>Slot OnClick", the last one the league's), the four equipment slots
+	// (character, body, spoiler, wheel), and the nickname change, VIP info, league and room buttons.
 	private static GameObject Profile()
 	{
 		ZpLobby_Profile profile = PrefabBuilder.New<ZpLobby_Profile>("prefabProfile");
-		profile.m_SelPhotoList = new UITexture[3];
+		GameObject go = profile.gameObject;
+		profile.m_SelPhotoList = new UITexture[5];
 		profile.m_EquipItems = new ZpLobby_ProfileEquipment[4];
 		PrefabBuilder.Fill(profile);
 		profile.m_SelectPhotoMenu.m_FoldingTargets = new GameObject[] { Child("FoldingTarget", profile.m_SelectPhotoMenu.gameObject) };
-		foreach (UITexture photo in profile.m_SelPhotoList)
+		for (int i = 0; i < profile.m_SelPhotoList.Length; i++)
 		{
-			photo.transform.parent = Child(photo.name + "Slot", profile.gameObject).transform;
+			GameObject slot = Button(profile.m_SelPhotoList[i].name + "Slot", go, go, "SelectPhoto_" + (i + 1));
+			profile.m_SelPhotoList[i].transform.parent = slot.transform;
 		}
-		Button("CloseBtn", profile.gameObject, profile.gameObject, "PressButton_Close");
-		return profile.gameObject;
+		PrefabBuilder.Button(profile.m_BtnPhotoChange.gameObject, go, "PressButton_Photo");
+		PrefabBuilder.Button(profile.m_NickNameChangeBtn, go, "PressButton_ChangeNickName");
+		PrefabBuilder.Button(profile.m_BtnViewMyRoom.gameObject, go, "PressButton_ViewRoom");
+		PrefabBuilder.Button(profile.m_BtnViewFriendRoom.gameObject, go, "PressButton_ViewRoom");
+		Button("VIPInfoBtn", go, go, "PressButton_ShowVIPInfoDialog");
+		Button("ProfileLeagueBtn", go, go, "PressButtonLeague");
+		Button("CloseBtn", go, go, "PressButton_Close");
+		return go;
+	}
+
+	// The VIP grades' benefits: a page for each grade on a centred grid, the grade's arrows and the
+	// close button ("VipTipCloseBtn OnClick").
+	private static GameObject VipTip()
+	{
+		ZpVIP_InfoDialog tip = PrefabBuilder.New<ZpVIP_InfoDialog>("prefabVip_Tip");
+		tip.m_ArrayVIPInfo = new ZpVIP_InfoDialog_Benefits[(int)VIP_GRADE.END - 1];
+		PrefabBuilder.Fill(tip);
+		tip.m_Grid.gameObject.AddComponent<UICenterOnChild>();
+		foreach (ZpVIP_InfoDialog_Benefits page in tip.m_ArrayVIPInfo)
+		{
+			page.m_ArrayTextureItem = new UITexture[1];
+			page.m_ArrayLabelItemName = new UILabel[1];
+			page.m_ArrayLabelItemCount = new UILabel[1];
+			PrefabBuilder.Fill(page);
+			page.transform.parent = tip.m_Grid.transform;
+		}
+		PrefabBuilder.Button(tip.m_BtnLeft.gameObject, tip.gameObject, "PressButton_MoveLeftVIPInfo");
+		PrefabBuilder.Button(tip.m_BtnRight.gameObject, tip.gameObject, "PressButton_MoveRightVIPInfo");
+		Button("VipTipCloseBtn", tip.gameObject, tip.gameObject, "PressButton_Close");
+		return tip.gameObject;
 	}
 
 	// The league: its two modes (item, speed) in each tab, label and button pair; its lists (the

@@ -244,5 +244,32 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // The profile's buttons: the VIP grades' benefits with the player's points toward the next
+        // grade, a nickname bought for the const table's price in stars, a photo chosen, the
+        // player's league, and the player's room (the model view).
+        [Fact]
+        public void ProfileShowsTheVipInfoChangesTheNicknameAndPhotoAndOpensTheLeagueAndTheRoom()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "ProfileBtn OnClick", "VIPInfoBtn OnClick" }, () => Shown<ZpVIP_InfoDialog>() != null && Shown<ZpVIP_InfoDialog>().IsShowState(), 600);
+                start.Drive(new string[0], () => Shown<ZpVIP_InfoDialog>().m_LabelMyVIPPoint.text == "0 / 200", 60);
+
+                int stars = ZpGlobals.PlayerM.CashStar;
+                long price;
+                ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("Nickname_Change_GoldPrice", out price);
+                start.Drive(new[] { "VipTipCloseBtn OnClick", "m_NickNameChangeBtn OnClick", "m_SelectItemBtn_2 OnClick", "NickNameInput OnInput Max", "m_ButtonOK OnClick" },
+                    () => ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_NickName == "Max", 600);
+                Assert.Equal(stars - price, ZpGlobals.PlayerM.CashStar);
+
+                start.Drive(new[] { "m_BtnPhotoChange OnClick", "m_SelPhotoList1Slot OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqProfileImgChange + " -> "), 300);
+                Assert.Equal(2, ZpGlobals.PlayerM.SocialUser.m_ProfileInfo.m_ProfileIndex);
+
+                start.Drive(new[] { "ProfileLeagueBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.League != null, 300);
+                start.Drive(new[] { "m_BtnViewMyRoom OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.GetComponent<ZpModelViewMode>().IsShow(), 300);
+                AssertNoException(start);
+            }
+        }
     }
 }
