@@ -27,8 +27,9 @@ public static partial class Scenes
 		}
 	}
 
-	// The lobby: its menus, each with the buttons that the lobby's handlers answer, and the anchor
-	// that keeps the menu hidden until the main menu shows it.
+	// The lobby: its menus, each with the buttons that the lobby's handlers answer (the side menu's
+	// illustrated book is the bottom menu's), and the anchor that keeps the menu hidden until the
+	// main menu shows it.
 	private static GameObject Lobby()
 	{
 		ZpLobby lobby = PrefabBuilder.Fill(PrefabBuilder.New<ZpLobby>("prefabMainMenu(Lobby)"));
@@ -46,11 +47,20 @@ public static partial class Scenes
 		PrefabBuilder.Button(bottom.m_obtAchiBtn, bottom.gameObject, "PressButton_Achievement");
 		PrefabBuilder.Button(Child("FriendsBtn", bottom.gameObject), bottom.gameObject, "PressButtonFriend");
 		PrefabBuilder.Button(Child("RankingBtn", bottom.gameObject), bottom.gameObject, "PressButton_Ranking");
+		PrefabBuilder.Button(Child("TalkBtn", bottom.gameObject), bottom.gameObject, "PressButton_Talk");
+		PrefabBuilder.Button(Child("IllustratedBookBtn", bottom.gameObject), bottom.gameObject, "PressButton_IllustratedBook");
+		PrefabBuilder.Button(Child("SpecialStoreBtn", bottom.gameObject), bottom.gameObject, "PressButton_SpecialStore");
 		PrefabBuilder.Button(Child("ProfileBtn", lobby.m_leftMenu.gameObject), go, "PressButton_MyProfile");
 		ZpLobby_MenuRight right = lobby.m_rightMenu;
 		PrefabBuilder.Button(Child("DailyMissionBtn", right.gameObject), right.gameObject, "PressButton_DailyMission");
 		PrefabBuilder.Button(Child("LeagueBtn", right.gameObject), right.gameObject, "PressButton_League");
 		PrefabBuilder.Button(Child("WeeklyRankingEventBtn", right.gameObject), go, "PressButtonWeeklyRankingEvent");
+		PrefabBuilder.Button(Child("NoticeBtn", right.gameObject), right.gameObject, "PressButton_Notice");
+		PrefabBuilder.Button(Child("EventBtn", right.gameObject), right.gameObject, "PressButton_Event_Third");
+		ZpLobby_SideMenu side = PrefabBuilder.Fill(Child("SideMenu", go).AddComponent<ZpLobby_SideMenu>());
+		PrefabBuilder.Button(Child("SideEventBtn", side.gameObject), side.gameObject, "PressButton_Event");
+		PrefabBuilder.Button(Child("SideDailyMissionBtn", side.gameObject), side.gameObject, "PressButton_DailyMission");
+		PrefabBuilder.Button(Child("SideIllustratedBookBtn", side.gameObject), bottom.gameObject, "PressButton_IllustratedBook");
 		return go;
 	}
 

@@ -271,5 +271,26 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // The lobby's menus: the illustrated book's page (bottom and side menu), the notice and
+        // event web views (which the sign-in SDK's stand-in cannot show), the special store on its
+        // characters' tab, and the side menu's event (coming soon) and daily missions.
+        [Fact]
+        public void LobbyMenusOpenTheirPagesViewsStoreAndBoxes()
+        {
+            using (Start start = Lobby(false))
+            {
+                string book = "Application.OpenURL : " + ZpGlobalURL.Instance.GetURL("IllustratedBookURL");
+                start.Drive(new[] { "TalkBtn OnClick", "IllustratedBookBtn OnClick", "NoticeBtn OnClick", "EventBtn OnClick" },
+                    () => start.Log.Contains("Promotion view is failed.") && start.Log.Contains(book), 300);
+                Assert.Contains("Notice view is failed.", start.Log);
+
+                start.Drive(new[] { "SpecialStoreBtn OnClick" }, () => Shown<ZpSpecialStorePopup>() != null && Shown<ZpSpecialStorePopup>().m_tabMenuCharacters.m_checkBtn.isChecked, 300);
+                start.Drive(new[] { "SpecialStoreCloseBtn OnClick", "SideEventBtn OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name == "prefabMessageBox_AfterUpdateNotice", 300);
+                start.Drive(new[] { "CloseButton OnClick", "SideDailyMissionBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.MissionDialog != null, 300);
+                start.Drive(new[] { "SideIllustratedBookBtn OnClick" }, () => start.Log.Split(book).Length == 3, 300);
+                AssertNoException(start);
+            }
+        }
     }
 }
