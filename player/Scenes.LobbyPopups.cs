@@ -8,6 +8,7 @@ public static partial class Scenes
 	private static void RegisterLobbyPopups()
 	{
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabProfile", Profile);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVip_Tip", VipTip);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyMission", MissionDialog);
 		foreach (string slot in new[] { "PrefabDailyMission_GridSlot", "PrefabWeeklyMission_GridSlot", "PrefabMonthlyMission_GridSlot" })
 			Prefab(zpPrefabLoadUtil.kPathGridContents + slot, () => PrefabBuilder.Build<ZpMissionGridSlotItem>(slot));
@@ -28,21 +29,52 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabWholeNoticeMessage", () => PrefabBuilder.Build<ZpLobby_WholeNoticeMessage>("PrefabWholeNoticeMessage"));
 	}
 
-	// A player's profile: the photos to choose from (the last one the league's) and the four
-	// equipment slots (character, body, spoiler, wheel).
+	// A player's profile: the photo button and the photos to choose from (each slot a button,
+	// "m_SelPhotoList<n>Slot OnClick", the last one the league's), the four equipment slots
+	// (character, body, spoiler, wheel), and the nickname change, VIP info, league and room buttons.
 	private static GameObject Profile()
 	{
 		ZpLobby_Profile profile = PrefabBuilder.New<ZpLobby_Profile>("prefabProfile");
-		profile.m_SelPhotoList = new UITexture[3];
+		GameObject go = profile.gameObject;
+		profile.m_SelPhotoList = new UITexture[5];
 		profile.m_EquipItems = new ZpLobby_ProfileEquipment[4];
 		PrefabBuilder.Fill(profile);
 		profile.m_SelectPhotoMenu.m_FoldingTargets = new GameObject[] { Child("FoldingTarget", profile.m_SelectPhotoMenu.gameObject) };
-		foreach (UITexture photo in profile.m_SelPhotoList)
+		for (int i = 0; i < profile.m_SelPhotoList.Length; i++)
 		{
-			photo.transform.parent = Child(photo.name + "Slot", profile.gameObject).transform;
+			GameObject slot = Button(profile.m_SelPhotoList[i].name + "Slot", go, go, "SelectPhoto_" + (i + 1));
+			profile.m_SelPhotoList[i].transform.parent = slot.transform;
 		}
-		Button("CloseBtn", profile.gameObject, profile.gameObject, "PressButton_Close");
-		return profile.gameObject;
+		PrefabBuilder.Button(profile.m_BtnPhotoChange.gameObject, go, "PressButton_Photo");
+		PrefabBuilder.Button(profile.m_NickNameChangeBtn, go, "PressButton_ChangeNickName");
+		PrefabBuilder.Button(profile.m_BtnViewMyRoom.gameObject, go, "PressButton_ViewRoom");
+		PrefabBuilder.Button(profile.m_BtnViewFriendRoom.gameObject, go, "PressButton_ViewRoom");
+		Button("VIPInfoBtn", go, go, "PressButton_ShowVIPInfoDialog");
+		Button("ProfileLeagueBtn", go, go, "PressButtonLeague");
+		Button("CloseBtn", go, go, "PressButton_Close");
+		return go;
+	}
+
+	// The VIP grades' benefits: a page for each grade on a centred grid, the grade's arrows and the
+	// close button ("VipTipCloseBtn OnClick").
+	private static GameObject VipTip()
+	{
+		ZpVIP_InfoDialog tip = PrefabBuilder.New<ZpVIP_InfoDialog>("prefabVip_Tip");
+		tip.m_ArrayVIPInfo = new ZpVIP_InfoDialog_Benefits[(int)VIP_GRADE.END - 1];
+		PrefabBuilder.Fill(tip);
+		tip.m_Grid.gameObject.AddComponent<UICenterOnChild>();
+		foreach (ZpVIP_InfoDialog_Benefits page in tip.m_ArrayVIPInfo)
+		{
+			page.m_ArrayTextureItem = new UITexture[1];
+			page.m_ArrayLabelItemName = new UILabel[1];
+			page.m_ArrayLabelItemCount = new UILabel[1];
+			PrefabBuilder.Fill(page);
+			page.transform.parent = tip.m_Grid.transform;
+		}
+		PrefabBuilder.Button(tip.m_BtnLeft.gameObject, tip.gameObject, "PressButton_MoveLeftVIPInfo");
+		PrefabBuilder.Button(tip.m_BtnRight.gameObject, tip.gameObject, "PressButton_MoveRightVIPInfo");
+		Button("VipTipCloseBtn", tip.gameObject, tip.gameObject, "PressButton_Close");
+		return tip.gameObject;
 	}
 
 	// The league: its two modes (item, speed) in each tab, label and button pair; its lists (the
@@ -235,9 +267,11 @@ public static partial class Scenes
 		return go;
 	}
 
-	// The options: the game tab's switches (music, effects, push), the information tab's buttons
-	// (withdrawal, coupon, customer service) and the control tab's radio groups (control type, the
-	// auto mode's handling level, the manual mode's sensitivity), each option with its own type.
+	// The options: the game tab's switches (music, effects, push, low spec, posting, social log,
+	// talk messages, profile image), the information tab's app id and buttons (withdrawal, coupon,
+	// customer service, logout, copy and switch of the id, the cafe, the policy, the menu tutorial)
+	// and the control tab's radio groups (control type, the auto mode's handling level, the manual
+	// mode's sensitivity), each option with its own type.
 	private static GameObject OptionWindow()
 	{
 		ZpLobby_OptionWindow window = PrefabBuilder.New<ZpLobby_OptionWindow>("prefabOptionWindow");
@@ -257,6 +291,11 @@ public static partial class Scenes
 		game.m_BGM = Switch("m_BGM", "Label_BGM", window.m_OptionGameTab, go, "PressCheck_BGM");
 		game.m_SFX = Switch("m_SFX", "Label_SFX", window.m_OptionGameTab, go, "PressCheck_SFX");
 		game.m_Push = Switch("m_Push", "Label_Push", window.m_OptionGameTab, go, "PressCheck_PushMessage");
+		game.m_LowSpec = Switch("m_LowSpec", "Label_LowSpec", window.m_OptionGameTab, go, "PressCheck_LowSpec");
+		game.m_Posting = Switch("m_Posting", "Label_Posting", window.m_OptionGameTab, go, "PressButton_Posting");
+		game.m_SNSLogIn = Switch("m_SNSLogIn", "Label_SNSLogIn", window.m_OptionGameTab, go, "PressButton_SNSLogInOut");
+		game.m_ReceiveMessage = Switch("m_ReceiveMessage", "Label_ReceiveMessage", window.m_OptionGameTab, go, "PressCheck_ReceiveMessage");
+		game.m_ProfileImage = Switch("m_ProfileImage", "Label_ProfileImage", window.m_OptionGameTab, go, "PressCheck_ProfileImage");
 		game.OnPosition = Child("OnPosition", window.m_OptionGameTab).transform;
 		game.OffPosition = Child("OffPosition", window.m_OptionGameTab).transform;
 		window.m_Option_Game = game;
@@ -266,6 +305,7 @@ public static partial class Scenes
 		window.m_Option_Information.m_Type = OPTION_TYPE.INFORMATION;
 		window.m_Option_Information.m_LabelInfo = new UILabel[] { Label("LabelInfo0", window.m_OptionInfoTab), Label("LabelInfo1", window.m_OptionInfoTab) };
 		window.m_Option_Information.m_IdCopy = Label("IdCopy", window.m_OptionInfoTab);
+		window.m_Option_Information.m_AppID = Label("AppID", window.m_OptionInfoTab);
 		window.m_Option_Profile = new OptionProfile();
 		window.m_Option_Profile.m_Type = OPTION_TYPE.PROFILE;
 		window.m_Option_RestorePurchases = new OptionRestorePurchases();
@@ -279,6 +319,12 @@ public static partial class Scenes
 		Button("UnregisterBtn", window.m_OptionInfoTab, go, "PressButton_Unregister");
 		Button("CouponBtn", window.m_OptionInfoTab, go, "PressButton_Cupon");
 		Button("CustomerServiceBtn", window.m_OptionInfoTab, go, "PressButton_ShowManage");
+		string[] infoButtons = { "LogoutBtn", "PressButton_Logout", "CopyIdBtn", "PressButton_CopyClipboard", "SwitchIdBtn", "PressButton_SwitchID",
+			"CafeBtn", "PressButton_LinkCafe", "PolicyBtn", "PressButton_ShowPolicy", "MenuTutorialBtn", "PressButton_ReplayMenuTutorial" };
+		for (int i = 0; i < infoButtons.Length; i += 2)
+		{
+			Button(infoButtons[i], window.m_OptionInfoTab, go, infoButtons[i + 1]);
+		}
 		window.m_ArrayCheckBoxControlType = Radios("ControlType", window.m_OptionControlTab, go, "OnRadioButtonAutoMode", "OnRadioButtonManualMode");
 		window.m_ArrayCheckBoxSensor = Radios("Sensor", window.m_GameObjectAutoSensitive, go, "OnRadioButtonSensorEasy", "OnRadioButtonSensorNormal", "OnRadioButtonSensorHard", "OnRadioButtonSensorMostHard");
 		window.m_ArrayCheckBoxSensitivity = Radios("Sensitivity", window.m_GameObjectManualSensitive, go, "OnRadioButtonSensor0", "OnRadioButtonSensor1", "OnRadioButtonSensor2", "OnRadioButtonSensor3", "OnRadioButtonSensor4");

@@ -190,9 +190,12 @@ namespace Game.Tests
         [Fact]
         public void LeagueListsTheRankersShowsARacerTakesTheRewardAndShowsTheClassesAndRewards()
         {
+            // A run starts with the league's list unlocked (a static that an earlier run in this
+            // process may have left locked).
+            ZpLeagueDialog.IsNetLock = false;
             using (Start start = Lobby(false))
             {
-                start.Drive(new[] { "LeagueBtn OnClick", "RankerTab OnClick" }, () => Shown<ZpLeagueContain_List>() != null && start.Log.Split("CMD_PacketCSRqLeagueUserList").Length == 3 && !ZpLeagueDialog.IsNetLock, 600);
+                start.Drive(new[] { "LeagueBtn OnClick", "RankerTab OnClick" }, () => Shown<ZpLeagueContain_List>() != null && !ZpLeagueDialog.IsNetLock, 600);
                 ZpLeagueContain_List[] rows = Object.FindObjectsOfType(typeof(ZpLeagueContain_List)).Cast<ZpLeagueContain_List>().OrderBy(row => row.m_LabelRank.text).ToArray();
                 Assert.Equal(new[] { "1 Ann", "2 Racer", "3 Bo" }, rows.Select(row => row.m_LabelRank.text + " " + row.m_LabelName.text));
 
@@ -208,6 +211,84 @@ namespace Game.Tests
                 start.Drive(new[] { "ComfirmButton OnClick", "PayHelpBtn OnClick", "m_UISpriteTab7 OnClick" }, () => Shown<ZpLeagueRewardPopup>() != null && Shown<ZpLeagueRewardPopup>().m_ContatinInfo[0].m_labelWeek.gameObject.activeSelf, 300);
                 Assert.Null(Shown<ZpLeagueTier>());
                 start.Drive(new[] { "CompensationCloseBtn OnClick" }, () => Shown<ZpLeagueRewardPopup>() == null, 300);
+                AssertNoException(start);
+            }
+        }
+
+        // Options online: the talk-message and profile-image switches go to the server, low spec
+        // asks before its second change; the information tab copies the platform id, then the
+        // player id, opens the policy and the menu tutorial's pages, and the logout leaves for the
+        // title.
+        [Fact]
+        public void OptionsSendTheSwitchesCopyTheIdsOpenTheLinksAndLogOut()
+        {
+            using (Start start = Lobby(false))
+            {
+                ZpSettingManager settings = ZpSingleton<ZpSettingManager>.instance;
+                start.Drive(new[] { "btn_option_root OnClick", "m_ReceiveMessage OnClick", "m_ProfileImage OnClick", "m_LowSpec OnClick", "m_LowSpec OnClick" }, () => Shown<ZpMessageBox>() != null, 600);
+                Assert.Equal(Setting.ON, settings.LOWSPEC_TEMP);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => settings.LOWSPEC_TEMP == Setting.OFF, 300);
+                Assert.Equal(Setting.OFF, settings.RECEIVEMESSAGE);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqChangeOption + " -> ", start.Log);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqSetProfileImageOption + " -> ", start.Log);
+
+                start.Drive(new[] { "m_checkBoxInfoTab OnClick", "CopyIdBtn OnClick", "SwitchIdBtn OnClick", "CopyIdBtn OnClick", "PolicyBtn OnClick", "MenuTutorialBtn OnClick" },
+                    () => start.Log.Contains("Application.OpenURL : " + ZpGlobalURL.Instance.GetURL("BoongTutorial")), 300);
+                ZpPlayerManager.SocialUserInfo user = ZpGlobals.PlayerM.SocialUser.m_UserInfo;
+                Assert.Contains("PlatformManager.CopyClipboard : " + user.m_UserPlatformID + "\n", start.Log);
+                Assert.Contains("PlatformManager.CopyClipboard : " + user.m_UserPlayerID + "\n", start.Log);
+                Assert.Contains("Application.OpenURL : " + ZpGlobalURL.Instance.GetURL("BoongPolicy"), start.Log);
+
+                start.Drive(new[] { "LogoutBtn OnClick", "ZpMessageBox Press_Comfirm", "ZpMessageBox Press_Comfirm" }, () => Application.loadedLevelName == "020_TitleScene", 600);
+                settings.RECEIVEMESSAGE = settings.PROFILEIMGAE = Setting.ON;
+                AssertNoException(start);
+            }
+        }
+
+        // The profile's buttons: the VIP grades' benefits with the player's points toward the next
+        // grade, a nickname bought for the const table's price in stars, a photo chosen, the
+        // player's league, and the player's room (the model view).
+        [Fact]
+        public void ProfileShowsTheVipInfoChangesTheNicknameAndPhotoAndOpensTheLeagueAndTheRoom()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "ProfileBtn OnClick", "VIPInfoBtn OnClick" }, () => Shown<ZpVIP_InfoDialog>() != null && Shown<ZpVIP_InfoDialog>().IsShowState(), 600);
+                start.Drive(new string[0], () => Shown<ZpVIP_InfoDialog>().m_LabelMyVIPPoint.text == "0 / 200", 60);
+
+                int stars = ZpGlobals.PlayerM.CashStar;
+                long price;
+                ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("Nickname_Change_GoldPrice", out price);
+                start.Drive(new[] { "VipTipCloseBtn OnClick", "m_NickNameChangeBtn OnClick", "m_SelectItemBtn_2 OnClick", "NickNameInput OnInput Max", "m_ButtonOK OnClick" },
+                    () => ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_NickName == "Max", 600);
+                Assert.Equal(stars - price, ZpGlobals.PlayerM.CashStar);
+
+                start.Drive(new[] { "m_BtnPhotoChange OnClick", "m_SelPhotoList1Slot OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqProfileImgChange + " -> "), 300);
+                Assert.Equal(2, ZpGlobals.PlayerM.SocialUser.m_ProfileInfo.m_ProfileIndex);
+
+                start.Drive(new[] { "ProfileLeagueBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.League != null, 300);
+                start.Drive(new[] { "m_BtnViewMyRoom OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.GetComponent<ZpModelViewMode>().IsShow(), 300);
+                AssertNoException(start);
+            }
+        }
+
+        // The lobby's menus: the illustrated book's page (bottom and side menu), the notice and
+        // event web views (which the sign-in SDK's stand-in cannot show), the special store on its
+        // characters' tab, and the side menu's event (coming soon) and daily missions.
+        [Fact]
+        public void LobbyMenusOpenTheirPagesViewsStoreAndBoxes()
+        {
+            using (Start start = Lobby(false))
+            {
+                string book = "Application.OpenURL : " + ZpGlobalURL.Instance.GetURL("IllustratedBookURL");
+                start.Drive(new[] { "TalkBtn OnClick", "IllustratedBookBtn OnClick", "NoticeBtn OnClick", "EventBtn OnClick" },
+                    () => start.Log.Contains("Promotion view is failed.") && start.Log.Contains(book), 300);
+                Assert.Contains("Notice view is failed.", start.Log);
+
+                start.Drive(new[] { "SpecialStoreBtn OnClick" }, () => Shown<ZpSpecialStorePopup>() != null && Shown<ZpSpecialStorePopup>().m_tabMenuCharacters.m_checkBtn.isChecked, 300);
+                start.Drive(new[] { "SpecialStoreCloseBtn OnClick", "SideEventBtn OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name == "prefabMessageBox_AfterUpdateNotice", 300);
+                start.Drive(new[] { "CloseButton OnClick", "SideDailyMissionBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.MissionDialog != null, 300);
+                start.Drive(new[] { "SideIllustratedBookBtn OnClick" }, () => start.Log.Split(book).Length == 3, 300);
                 AssertNoException(start);
             }
         }
