@@ -190,9 +190,6 @@ namespace Game.Tests
         [Fact]
         public void LeagueListsTheRankersShowsARacerTakesTheRewardAndShowsTheClassesAndRewards()
         {
-            // A run starts with the league's list unlocked (a static that an earlier run in this
-            // process may have left locked).
-            ZpLeagueDialog.IsNetLock = false;
             using (Start start = Lobby(false))
             {
                 start.Drive(new[] { "LeagueBtn OnClick", "RankerTab OnClick" }, () => Shown<ZpLeagueContain_List>() != null && !ZpLeagueDialog.IsNetLock, 600);
