@@ -9,6 +9,10 @@ public static partial class Scenes
 	{
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabProfile", Profile);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVip_Tip", VipTip);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceFirstBuyDialog", InduceFirstBuy);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceInviteDialog", InduceInvite);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabWeeklyRankingReward", WeeklyRankingReward);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabWeeklyRankingRewardItem", () => PrefabBuilder.Build<ZpContentsWeeklyRankingRewardItem>("prefabWeeklyRankingRewardItem"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyMission", MissionDialog);
 		foreach (string slot in new[] { "PrefabDailyMission_GridSlot", "PrefabWeeklyMission_GridSlot", "PrefabMonthlyMission_GridSlot" })
 			Prefab(zpPrefabLoadUtil.kPathGridContents + slot, () => PrefabBuilder.Build<ZpMissionGridSlotItem>(slot));
@@ -256,6 +260,36 @@ public static partial class Scenes
 		ZpLobby_WeeklyRankingEvent dialog = PrefabBuilder.New<ZpLobby_WeeklyRankingEvent>("prefebLobbyWeeklyRankingEventDialog");
 		dialog.gameObject.AddComponent<ZpWeeklyRank>();
 		return PrefabBuilder.Fill(dialog).gameObject;
+	}
+
+	// The first-buy offer of the lobby's queue: its buy button and its cancel, which asks again in
+	// its confirm panel before it closes.
+	private static GameObject InduceFirstBuy()
+	{
+		GameObject go = PrefabBuilder.Build<ZpInduceFirstBuyDialog>("prefabInduceFirstBuyDialog");
+		Button("FirstBuyBtn", go, go, "Press_Confirm");
+		Button("FirstBuyCancelBtn", go, go, "Press_Cancel");
+		return go;
+	}
+
+	// The invite offer of the lobby's queue: its invite button (the friends list) and its close.
+	private static GameObject InduceInvite()
+	{
+		ZpInduceInviteDialog dialog = PrefabBuilder.New<ZpInduceInviteDialog>("prefabInduceInviteDialog");
+		dialog.prefebFriendInvite = Load(zpPrefabLoadUtil.kPathPopPrefabs + "prefabFriends");
+		Button("InviteBtn", dialog.gameObject, dialog.gameObject, "PressButton_Invite");
+		Button("InviteCloseBtn", dialog.gameObject, dialog.gameObject, "PressButton_Close");
+		return dialog.gameObject;
+	}
+
+	// The weekly ranking's reward: the friends' rows (prefabWeeklyRankingRewardItem), the player's
+	// row, and the close button.
+	private static GameObject WeeklyRankingReward()
+	{
+		ZpLobby_WeeklyRankingReward reward = PrefabBuilder.Fill(PrefabBuilder.New<ZpLobby_WeeklyRankingReward>("prefabWeeklyRankingReward"));
+		reward.UIDraggablePanelEx.m_prefebContentsName = "prefabWeeklyRankingRewardItem";
+		Button("WeeklyRewardCloseBtn", reward.gameObject, reward.gameObject, "PressButton_Close");
+		return reward.gameObject;
 	}
 
 	// The GM console: its send and close buttons.

@@ -239,6 +239,8 @@ public static partial class Scenes
 
 	private static GameObject MessageButtons(ZpMessageBox box)
 	{
+		// Its camera, which a box shown over everything (the way back to the title) raises.
+		Child("Camera", box.gameObject).AddComponent<Camera>();
 		PrefabBuilder.Button(box.ComfirmButton.gameObject, box.gameObject, "Press_Comfirm");
 		PrefabBuilder.Button(box.m_SelectItemBtn_2.gameObject, box.gameObject, "Press_Comfirm");
 		PrefabBuilder.Button(box.CancelButton.gameObject, box.gameObject, "Press_Cancel");

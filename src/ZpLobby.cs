@@ -532,7 +532,14 @@ public class ZpLobby : ZpMenuBase
                 ZpEventListener.Broadcast(ZpPopUpDialogManager.POPUP_TYPE.CASHGUIDE_POPUP.ToString());
             }
 
+            PopupCheck_FirstBuy();
+            PopupCheck_ReturnToGame();
             PopupCheck_Recommended();
+            PopupCheck_FriendInvite();
+            PopupCheck_WeeklyInformation();
+            // The server's checks (weekly rank reward, school transfer) run on in turn and end the
+            // request list (PopupCheck_End).
+            StartCoroutine("PopupCheck_WeeklyRankReward");
 
             ZpGlobals.GlobalGUI.ShowNextPopupDialog();
 

@@ -292,5 +292,40 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // A data file of the server stand-in laid over its player data.
+        private static string Data(string name)
+        {
+            return System.IO.Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", name);
+        }
+
+        // The lobby's pop-up queue of a returning player (Returning.json): after the recommended
+        // items, the first-buy offer, the welcome back, the attendance, the invite offer, and the
+        // weekly ranking's reward that the server's weekly check sends, its friends ranked around
+        // the player; then the friends' ranking.
+        [Fact]
+        public void ReturningPlayersQueueShowsTheFirstBuyWelcomeInviteAndWeeklyReward()
+        {
+            using (Start start = new Start(false, Data("Returning.json")))
+            {
+                PlayerPrefs.DeleteKey(PropertyString._INDUCE_FIRST_BUY_DAY_);
+                PlayerPrefs.DeleteKey(PropertyString._INDUCE_FRIEND_INVITE_DAY_);
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+                start.Drive(new[] { "RecommendCloseBtn OnClick" }, () => Shown<ZpInduceFirstBuyDialog>() != null, 600);
+                start.Drive(new[] { "FirstBuyCancelBtn OnClick", "FirstBuyCancelBtn OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name.StartsWith("prefabMessageBox_Large"), 600);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => Shown<ZpDailyRewardDialog>() != null && Shown<ZpDailyRewardDialog>().IsClosePossible(), 600);
+                start.Drive(new[] { "CloseBtn OnClick" }, () => Shown<ZpInduceInviteDialog>() != null, 600);
+                start.Drive(new[] { "InviteCloseBtn OnClick" }, () => Shown<ZpLobby_WeeklyRankingReward>() != null, 600);
+                ZpLobby_WeeklyRankingReward reward = Shown<ZpLobby_WeeklyRankingReward>();
+                start.Drive(new string[0], () => reward.UIDraggablePanelEx.GetComponentsInChildren<ZpContentsWeeklyRankingRewardItem>().Length == 2, 60);
+                Assert.Equal(new[] { "Icon_Rank_1", "Icon_Rank_3" }, reward.UIDraggablePanelEx.GetComponentsInChildren<ZpContentsWeeklyRankingRewardItem>().Select(row => row.TextureRank.mainTexture.name).OrderBy(name => name));
+                Assert.Equal("Icon_Rank_2", reward.MyRankItem.TextureRank.mainTexture.name);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqWeeklyRankUpdate + " -> ", start.Log);
+                Assert.Empty(ZpGlobals.PlayerM.RequestInfoList);
+
+                start.Drive(new[] { "WeeklyRewardCloseBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                AssertNoException(start);
+            }
+        }
     }
 }
