@@ -1,5 +1,6 @@
 // The start's share of the engine: the career world map (060_CarreerMode) and its prefabs (see
 // Scenes.cs and PrefabBuilder.cs).
+using System;
 using UnityEngine;
 
 public static partial class Scenes
@@ -18,11 +19,18 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stages", CareerStages);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareer_StageWindow", StageWindow);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerModeResult", CareerResult);
+		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabCareerGrandPrixModeResult", GrandPrixResult);
+		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorialPopup_CareerModePlay", TutorialStagePopup);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_Classlimit", ClassLimitPopup);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerGrandPrixResult_GridContents", () => PrefabBuilder.Build<ZpGUIRaceResultGrandPrixRankSlot>("prefabCareerGrandPrixResult_GridContents"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabGridGranFrixModeMap", () => PrefabBuilder.Build<ZpCareerMode_StageWindow_Grid_MapItem>("PrefabGridGranFrixModeMap"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabCareermodeMessage", () => PrefabBuilder.Build<UIPanel>("prefabCareermodeMessage"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefebIngame_Materials", RewardGacha);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorDialog", FavorDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorDialogContents", FavorRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCareerMode_FavorGiveDialog", FavorGiveDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareerMode_FavorGiveDialogContents", FavorGiveRow);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Stage_FriendsProfile", StageFriendsProfile);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabCareer_Mission", () => PrefabBuilder.Build<ZpCareerMode_StageMission>("prefabCareer_Mission"));
 	}
 
@@ -112,6 +120,10 @@ public static partial class Scenes
 	{
 		ZpCareerMode_StageWindow window = PrefabBuilder.New<ZpCareerMode_StageWindow>("prefabCareer_StageWindow");
 		window.m_bAddPopupList = false;
+		// The stage's class limit is shown (classes 1 to 4, those above it marked) and checked.
+		window.m_bLimitClassUse = true;
+		window.m_arrayEnableClass = new GameObject[4];
+		window.m_arrayDisableClass = new GameObject[3];
 		PrefabBuilder.Fill(window);
 		// The start takes taps once the window has shown its missions (the window, hidden below the
 		// screen until then, switches it on).
@@ -129,6 +141,54 @@ public static partial class Scenes
 		Tapped(result.m_ExitBtn.gameObject, go, "PressButton_Exit");
 		Tapped(result.m_ShowNextStageBtn.gameObject, go, "PressButton_ShowNextStage");
 		return go;
+	}
+
+	// A grand prix's standings after each of its tracks: the players' rows by their points, the
+	// next track (or, after the last, the career result) and the way out.
+	private static GameObject GrandPrixResult()
+	{
+		ZpGUIRaceResult_GrandPrixMode result = PrefabBuilder.New<ZpGUIRaceResult_GrandPrixMode>("prefabCareerGrandPrixModeResult");
+		GameObject go = result.gameObject;
+		result.mDragPanel_PlayerList = RowPanel(go, "prefabCareerGrandPrixResult_GridContents");
+		result.mGrid_PlayerSlot = result.mDragPanel_PlayerList.m_Grid;
+		PrefabBuilder.Fill(result);
+		Tapped(result.m_btnNext.gameObject, go, "PressButton_Next");
+		Tapped(result.m_btnExit.gameObject, go, "PressButton_Exit");
+		return go;
+	}
+
+	// A pop-up whose one button closes it: its script, the arrays that sized sets, the other fields
+	// filled, and the button on the label that closeLabel names.
+	private static GameObject ClosingPopup<T>(string name, Action<T> sized, Func<T, UILabel> closeLabel) where T : ZpPopupDialogBase
+	{
+		T popup = PrefabBuilder.New<T>(name);
+		sized(popup);
+		PrefabBuilder.Fill(popup);
+		PrefabBuilder.Button(closeLabel(popup).gameObject, popup.gameObject, "PressButton_Close");
+		return popup.gameObject;
+	}
+
+	// The career tutorial stage's notice before its race: the kart and character the race is run
+	// with, and the button that closes it and lets the count start.
+	private static GameObject TutorialStagePopup()
+	{
+		return ClosingPopup<ZpTutorial_InGamePartsChangePopup>("prefabTutorialPopup_CareerModePlay",
+			popup => popup.m_arrayEquipItems = new ZpLobby_ProfileEquipment[4], popup => popup.m_labelConfirmButton);
+	}
+
+	// A stage's class limit, when a part of the kart is above it: the classes, the kart's three
+	// parts with their classes, and the button that closes it.
+	private static GameObject ClassLimitPopup()
+	{
+		return ClosingPopup<ZpCareerMode_LimitPartsClassPopup>("prefabCareerMode_Classlimit", popup =>
+		{
+			popup.m_arraySpriteTotalClass = new UISprite[4];
+			popup.m_arrayDisableClass = new GameObject[3];
+			popup.m_arraySpriteClass = new UISprite[3];
+			popup.m_arrayTextureEquip = new UITexture[3];
+			popup.m_arrayRare = new GameObject[3];
+			popup.m_arrayTweenEffect = new TweenScale[3];
+		}, popup => popup.m_labelConfirm);
 	}
 
 	// The race's reward pick: three cards, each with its box steps (closed, open, opening, the item);
@@ -173,9 +233,22 @@ public static partial class Scenes
 			stage.m_StageBtn = Tapped(Child("StageBtn" + i, stage.gameObject), null, null).AddComponent<ZpUIButton>();
 			stage.m_StageLockBtn = PrefabBuilder.Button(Child("StageLockBtn" + i, stage.gameObject), null, null).GetComponent<UIButton>();
 			stage.m_RankObj = new Transform[0];
-			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_FriendsProfileRoot", "m_SpriteAni");
+			PrefabBuilder.Fill(stage, "m_RankRoot", "m_AnimRank", "m_SpriteAni");
 		}
 		return stages;
+	}
+
+	// A friend's face on the stage that the friend has reached, with the button that unfolds the
+	// stage's faces or asks for the friend's profile.
+	private static GameObject StageFriendsProfile()
+	{
+		GameObject profile = new GameObject("prefabCareer_Stage_FriendsProfile");
+		Child("Face", profile).AddComponent<UITexture>();
+		// The stage listens to the button's taps itself (UIEventListener).
+		GameObject button = Child("FriendsProfileBtn", profile);
+		button.AddComponent<BoxCollider>();
+		button.AddComponent<UIButton>();
+		return profile;
 	}
 
 	// The favour stage's dialog: the helpers who opened the next episode so far (three places), the

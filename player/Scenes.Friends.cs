@@ -18,13 +18,15 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabFriends", Friends);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Post)", PostBox);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendGame, () => Row<ZpContentsFriendGame>(kRowFriendGame,
-			"m_buttonEnergy", "PressButton_SendEnergy", "RemoveFriendBtn", "PressButton_RequestRemoveFriend"));
+			"m_buttonEnergy", "PressButton_SendEnergy", "RemoveFriendBtn", "PressButton_RequestRemoveFriend", "FriendInfoBtn", "PressButton_FriendInfo"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendSocial, () => Row<ZpContentsFriendSocial>(kRowFriendSocial, "m_buttonEnergy", "PressButton_SendEnergy"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRequest, () => Row<ZpContentsFriendRequestGame>(kRowFriendRequest,
 			"m_objAcceptBtn", "PressButton_Accept", "RefuseBtn", "PressButton_Refuse"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRecommended, () => Row<ZpContentsFriendRecommended>(kRowFriendRecommended, "RequestBtn", "PressButton_Request"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendInvite, () => Row<ZpContentsFriendInviteSocial>(kRowFriendInvite, "InviteBtn", "PressButton_Invite"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowPost, () => Row<ZpContentsTakePost>(kRowPost, "TakePostBtn", "PressButton_Accept"));
+		// A friend's invitation to a room: a yes-or-no box with the friend's photo and its count.
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_Invite", () => MessageBox<ZpMessageBox>("prefabYesorNoMessageBox_Invite"));
 	}
 
 	// The friends list: four tabs (social friends, game friends, invites, requests), each with its

@@ -40,6 +40,19 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 			nEpisodStage	= _info.StageNumber;
 			arrayCompleted	= (_info.Complete != null) ? (bool[])_info.Complete.Clone() : new bool[0];
 		}
+
+		/// <summary>
+		/// The conditions cleared now join those cleared before: none is lost.
+		/// </summary>
+		public void AddCompleted(bool[] _arrayCompleted)
+		{
+			if(_arrayCompleted == null)
+				return;
+			if(arrayCompleted.Length < _arrayCompleted.Length)
+				System.Array.Resize(ref arrayCompleted, _arrayCompleted.Length);
+			for(int i = 0; i < _arrayCompleted.Length; ++i)
+				arrayCompleted[i] |= _arrayCompleted[i];
+		}
 	}
 
 	/// <summary>
@@ -99,15 +112,17 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 
 		/// <summary>
 		/// Adds one track's results, slot by slot: the points for the rank (first of n players gets
-		/// n) and the record. The points before the track are kept as the previous ones.
+		/// n) and the record. Each slot's points before the track (none before the first) are kept
+		/// as the previous ones.
 		/// </summary>
 		public void AddTrackScore(Dictionary<int, ZpVehicleBase> _dicVehicles)
 		{
-			m_dicPrevScore = new Dictionary<int, KeyValuePair<int, float>>(m_dicScore);
+			m_dicPrevScore = new Dictionary<int, KeyValuePair<int, float>>();
 			foreach(KeyValuePair<int, ZpVehicleBase> pair in _dicVehicles)
 			{
 				KeyValuePair<int, float> prev;
 				m_dicScore.TryGetValue(pair.Key, out prev);
+				m_dicPrevScore[pair.Key] = prev;
 				int nPoint = Mathf.Max(0, _dicVehicles.Count - pair.Value.m_FinalRank + 1);
 				m_dicScore[pair.Key] = new KeyValuePair<int, float>(prev.Key + nPoint, prev.Value + pair.Value.m_FinalRecord);
 			}
@@ -261,7 +276,12 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 		// A stage opened on the map becomes the last opened one when the player's token reaches
 		// it (its arrival sets LastOpenEpisodStage).
 		m_nLastOpenEpisodStage = LastOpenEpisodStage;
-		m_dicStageResult[_stageInfo.StageNumber] = new cCareerStageResult(_stageInfo);
+		// A stage already opened keeps what was won on it before.
+		cCareerStageResult result;
+		if(m_dicStageResult.TryGetValue(_stageInfo.StageNumber, out result))
+			result.AddCompleted(_stageInfo.Complete);
+		else
+			m_dicStageResult[_stageInfo.StageNumber] = new cCareerStageResult(_stageInfo);
 	}
 
 	/// <summary>
@@ -450,16 +470,25 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 			m_dicDailyRemainCount[_nEpisodStage] = nRemain - 1;
 	}
 
+	/// <summary>
+	/// A daily limited stage with no plays left offers one for gold, at the forced open's price
+	/// (CareerGoldOpenPrice); no price, no offer.
+	/// </summary>
 	public void ShowDailyLimitedStagePlayCountPurchasePopup(int _nEpisodStage)
 	{
-		ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBoxYesOrNo, "PurchaseDailyLimitedStagePlayCount", string.Empty,
-		                                 ZpGlobalText.Instance.GetString("CareerMode_HiddenStage_PlayCount_Limited"),
-		                                 ZpGlobalText.Instance.GetString("Career_Buy_Confim_Text"), new ZpParameter(_nEpisodStage));
+		long lPrice;
+		if(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerGoldOpenPrice", out lPrice))
+			ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBoxYesOrNo, "PurchaseDailyLimitedStagePlayCount", string.Empty,
+			                                 string.Format(ZpGlobalText.Instance.GetString("Career_Buy_Confim_Text"), lPrice),
+			                                 ZpGlobalText.Instance.GetString("CareerMode_HiddenStage_PlayCount_Limited"), new ZpParameter(_nEpisodStage, (int)lPrice));
 	}
 
+	/// <summary>
+	/// Yes on the offer: bought when the player has the gold, else the not-enough box shows.
+	/// </summary>
 	void PurchaseDailyLimitedStagePlayCount(ZpParameter _param)
 	{
-		if(ZpGlobals.UsingNetwork)
+		if(ZpGlobals.UsingNetwork && ZpItemUtil.CheckEnoughCash((int)_param[1], true))
 			ZpGlobals.Network.SendTCP_CareerModePurchaseDailyLimitedStagePlayCount((int)_param[0]);
 	}
 #endregion
@@ -548,10 +577,7 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 		}
 
 		bool bClearedBefore = GetStarRankCountByCompletedList(result.arrayCompleted) > 0;
-		if(result.arrayCompleted.Length < arrayCompleted.Length)
-			System.Array.Resize(ref result.arrayCompleted, arrayCompleted.Length);
-		for(int i = 0; i < arrayCompleted.Length; ++i)
-			result.arrayCompleted[i] |= arrayCompleted[i];
+		result.AddCompleted(arrayCompleted);
 
 		int nRank = GetConditionRank();
 		if(nRank > 0 && (result.nRank <= 0 || nRank < result.nRank))

@@ -9,10 +9,11 @@ namespace Game.Tests
     {
         private const string Confirm = "ZpMessageBox Press_Comfirm";
 
-        // The lobby after the login and its tutorials.
-        private static StartTests.Start Lobby()
+        // The lobby after the login and its tutorials, the server's player data under the data files
+        // named.
+        private static StartTests.Start Lobby(params string[] overlays)
         {
-            StartTests.Start start = new StartTests.Start(false);
+            StartTests.Start start = new StartTests.Start(false, overlays);
             start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
             return start;
         }
@@ -115,6 +116,22 @@ namespace Game.Tests
             }
         }
 
+        // A game friend's row opens that friend's profile: the friend's name and level, and the
+        // friend's menu.
+        [Fact]
+        public void AGameFriendsRowOpensTheFriendsProfile()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                ZpLobby_Profile profile = null;
+                start.Drive(new[] { "GameFriendsTab OnClick", "FriendInfoBtn OnClick" }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null, 300);
+                Assert.Equal(new[] { "Ann", "Lv.8" }, new[] { profile.m_LabelName.text, profile.m_LabelLevel.text });
+                Assert.True(profile.m_FriendMenu.activeSelf && !profile.m_UnFriendMenu.activeSelf);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         // Energy goes to the social friend, to the second game friend's row, then to all the game
         // friends who can take it; each can take energy again only later.
         [Fact]
@@ -150,16 +167,34 @@ namespace Game.Tests
             }
         }
 
-        // The waiting room's friend list names the social platform through the social manager
-        // that the start creates.
+        // The waiting room's friend list, in the room that the start builds (online: offline the
+        // text tables are not loaded), names its social friends' tab after the social platform
+        // that the social manager names.
         [Fact]
         public void WaitingRoomFriendListReadsTheSocialManager()
         {
-            using (StartTests.Start start = Lobby())
+            using (StartTests.Start start = StartTests.EnterRoom(false, StartTests.TimeAttack))
             {
-                EngineHost.Prefabs["FriendListTest"] = () => PrefabBuilder.Build<ZpWaitingRoom_FriendList>("FriendListTest");
-                ZpWaitingRoom_FriendList list = zpPrefabLoadUtil.PrefabLoad(null, "FriendListTest").GetComponent<ZpWaitingRoom_FriendList>();
-                Assert.Equal(ZpGlobalText.Instance.GetString("FriendGame_List_KAKAO"), list.m_socialFriendsTabBtn.nameLabel.text);
+                Assert.Equal("Kakao friends", ZpGlobals.SceneM.WaitingRoom.FriendList.m_socialFriendsTabBtn.nameLabel.text);
+            }
+        }
+
+        // A friend's invitation to a room, which the server tells, shows; accepting it enters the
+        // friend's room, the friend its host.
+        [Fact]
+        public void AnInvitationAcceptedEntersTheFriendsWaitingRoom()
+        {
+            using (StartTests.Start start = Lobby(LobbyPopupsTests.Data("Invitation.json")))
+            {
+                ZpMessageBox invitation = null;
+                start.Drive(new string[0], () => (invitation = UnityEngine.Object.FindObjectOfType<ZpMessageBox>()) != null, 300);
+                Assert.Equal("Ann invites you to a race.", invitation.MessageObject.text);
+                start.Drive(new[] { Confirm }, () => ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 1200);
+                ZpRoomData room = ZpGlobals.PlayerM.GetRoomData();
+                Assert.Equal(KMCreateMode.WITH_FRIEND, room.m_CreateMode);
+                Assert.Equal("Ann", ZpGlobals.PlayerM.GetRoomPlayerFromSlot(room.m_SlotHost).m_Nick);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqResponseInviteFriend + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
             }
         }
 

@@ -39,20 +39,24 @@ namespace Game.Tests
         }
 
         // The shown part's upgrade (the spoiler tapped in its grid), confirmed in its box, raises
-        // its level when the reply comes, for its level's price (cs_PartsUpgradePrice: 200).
+        // its level when the reply comes, for its level's price (cs_PartsUpgradePrice: 200); the
+        // part's info and its grid row show the new level.
         [Fact]
         public void GarageUpgradesTheShownPartsLevel()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                ZpGarage_InfoVehicle_UpgradeInfo upgrade = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_upgradeInfo;
+                ZpGarage_InfoVehicle info = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle;
                 start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => ZpGlobals.s_ScriptInventoryM.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
                 int silver = ZpGlobals.PlayerM.GameMoneyGold;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradeItem, new[] { "UpgradeGameMoneyBtn OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => Item(8).upgradeLevel == 2 && upgrade.IsEndUpgradeEffect && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                    () => Item(8).upgradeLevel == 2 && info.m_upgradeInfo.IsEndUpgradeEffect && !ZpGlobals.GlobalGUI.m_Collider.enabled);
                 Assert.Equal(20300100, Item(8).itemId);
                 Assert.Equal(silver - 200, ZpGlobals.PlayerM.GameMoneyGold);
+                string level = ZpGlobalText.Instance.GetString("InfoLabelLevel") + 2;
+                Assert.Equal(level, info.m_upgradeLevel.text);
+                Assert.Equal(level, GridItem(20300100).txt_upgradeLV.text);
             }
         }
 
@@ -71,15 +75,20 @@ namespace Game.Tests
             }
         }
 
-        // The wheel at its max level draws its hidden skill, then upgrades it with an element.
+        // The wheel at its max level draws its hidden skill (the result shows it), draws it again
+        // for stars, then upgrades it with an element.
         [Fact]
         public void GarageOpensThePartsHiddenSkillAndUpgradesIt()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage, "m_checkBoxWheelTab OnClick"))
             {
                 KMUserItem wheel = Item(12);
-                Job(start, C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick", "ComfirmButton OnClick" },
-                    () => wheel.isOpenSkill && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick" },
+                    () => wheel.isOpenSkill && Shown<ZpMessageBoxExpertSkillGacha>());
+                start.Drive(new[] { "SkillGachaOKBtn OnClick" }, () => !Shown<ZpMessageBoxExpertSkillGacha>() && !ZpGlobals.GlobalGUI.m_Collider.enabled, 300);
+                // A draw for stars draws the skill again, shown in the same result.
+                start.Drive(new[] { "m_btnSkillGachaCash OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill + " -> ").Length == 3 && Shown<ZpMessageBoxExpertSkillGacha>(), 600);
+                start.Drive(new[] { "SkillGachaOKBtn OnClick" }, () => !Shown<ZpMessageBoxExpertSkillGacha>() && !ZpGlobals.GlobalGUI.m_Collider.enabled, 300);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold, new[] { "m_btnSkillUpgradePopup OnClick", "PayGameMoneyBtn OnClick" }, () => wheel.SkillInfo.SkillLevel == 2);
                 Assert.Equal(9, Elements(71000001));
             }
@@ -123,20 +132,30 @@ namespace Game.Tests
         }
 
         // The two karts chosen in the alchemy pop-up, for their prices (cs_Alchemy: 100 each), make
-        // the part of the class and type that the table names (a class-2 body).
+        // the part of the class and type that the table names (a class-2 body); the result's
+        // animation hides its skip button and shows its confirm, which closes it, and the pop-up's
+        // body list is empty; a second alchemy, paid in stars, makes a part of the two spoilers at
+        // their max level.
         [Fact]
-        public void GarageMakesANewPartOfTheTwoChosenInTheAlchemyPopup()
+        public void GarageMakesANewPartOfTheTwoChosenInTheAlchemyPopupTwice()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 int silver = ZpGlobals.PlayerM.GameMoneyGold, bodies = Held(20000100);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqItemCompose, new[] { "go_btn_PartsAlchemy OnClick", "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemy OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => Item(13) == null && Item(14) == null && Held(20000100) == bodies + 1 && ZpGlobals.PlayerM.GameMoneyGold == silver - 200);
+                    () => Item(13) == null && Item(14) == null && Held(20000100) == bodies + 1 && ZpGlobals.PlayerM.GameMoneyGold == silver - 200 && Shown<ZpGarage_PartsAlchemy_ResultPopup>());
+                CloseResult<ZpGarage_PartsAlchemy_ResultPopup>(start);
+                Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType(typeof(ZpGarage_PartsAlchemy_GridListItem)), row => ((Component)row).gameObject.activeInHierarchy);
+
+                start.Drive(new[] { "prefabPartsAlchemy/m_objTabBtnRoot/m_checkBoxSpoilerTab OnClick", "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemyStar OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => Item(21) == null && Item(22) == null && Shown<ZpGarage_PartsAlchemy_ResultPopup>(), 600);
+                CloseResult<ZpGarage_PartsAlchemy_ResultPopup>(start);
             }
         }
 
         // The wheel at its max level, equipped by its tap, evolves into the part its evolution tree
-        // names, for the tree's price and kit, and stays equipped.
+        // names, for the tree's price and one of the player's two kits, and stays equipped; the
+        // result's confirm closes it.
         [Fact]
         public void GarageEvolvesThePartAtItsMaxLevel()
         {
@@ -146,17 +165,31 @@ namespace Game.Tests
                 Job(start, C2SPacketEnum.CMD_PacketCSRqItemEvolution, new[] { "CheckBoxItem OnClick", "mBtn_PartsEvolution OnClick", "prefabPartsEvolution/m_PartsEvolutionController/mBtn_PartsEvolution OnClick", "m_SelectItemBtn_2 OnClick" },
                     () => Item(12).itemId == 20600200 && Shown<PartsEvolution_ResultPopup>() && ZpGlobals.PlayerM.GameMoneyGold == silver - 500);
                 Assert.True(Item(12).isEquip);
+                Assert.Equal(1, ZpGlobals.s_ScriptInventoryM.GetEvolutionKitsByItemID(73000001).Quantity);
+                CloseResult<PartsEvolution_ResultPopup>(start);
             }
         }
 
-        // Elements chosen in the synthesis pop-up make an element of the next class.
+        // A result whose animation plays its falling stars and then its confirm button, tapped:
+        // the result is gone.
+        private static void CloseResult<T>(Start start) where T : ZpPopupDialogBase
+        {
+            int stars = start.Log.Split("ZpEffectFallingStar::DestroyEffect()").Length;
+            start.Drive(new string[0], () => UnityEngine.Object.FindObjectOfType<T>().IsShowState(), 300);
+            start.Drive(new[] { "m_btnOK OnClick" }, () => !Shown<T>() && start.Log.Split("ZpEffectFallingStar::DestroyEffect()").Length == stars + 1, 300);
+            AssertNoException(start);
+        }
+
+        // Elements chosen in the synthesis pop-up make elements of the next class, as many as the
+        // count asked (two, of five elements each, for 100 silver each: cs_ElementCompose).
         [Fact]
         public void GarageComposesElementsIntoTheOneChosen()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                Job(start, C2SPacketEnum.CMD_PacketCSRqElementCompose, new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick", "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" },
-                    () => Elements(71000002) == 1 && Elements(71000001) == 5);
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
+                Job(start, C2SPacketEnum.CMD_PacketCSRqElementCompose, new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick", "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnPlusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" },
+                    () => Elements(71000002) == 2 && Elements(71000001) == 0 && ZpGlobals.PlayerM.GameMoneyGold == silver - 200);
             }
         }
 
@@ -198,7 +231,8 @@ namespace Game.Tests
             }
         }
 
-        // The recipe of the tuning shop's making tab makes its part of the ingredients.
+        // The recipe of the tuning shop's making tab makes its part of the ingredients; the recipe
+        // used up, its info's button makes no more, and the ingredient tab lists what is left.
         [Fact]
         public void TuningShopMakesThePartOfTheChosenRecipe()
         {
@@ -207,6 +241,9 @@ namespace Game.Tests
                 int wheels = Held(20600100);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqMakeProduct, new[] { "MakeTabBtn OnClick", "prefabTuningShop_RecipeItem OnClick", "ButtonBuy OnClick", "ComfirmButton OnClick" },
                     () => Held(20600100) == wheels + 1 && Elements(71000001) == 8);
+                Assert.False(ZpGlobals.SceneM.MainMenuScene.GUITuningShop.m_PaintItemInfo.ButtonBuy.isEnabled);
+                start.Drive(new[] { "IngredientTabBtn OnClick" }, () => Shown<ZpTuningShop_Making_Grid_IngredientItem_Element>(), 300);
+                Assert.Equal("8", UnityEngine.Object.FindObjectOfType<ZpTuningShop_Making_Grid_IngredientItem_Element>().txt_count.text);
             }
         }
 

@@ -108,6 +108,9 @@ namespace Game.Tests
                 EngineHost.Reset();
                 // The channel select's premium check is on, as in a new run (a static of its own).
                 typeof(ZpChannelSelect).GetField("IsPremium", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+                // The league dialog's lists and request lock, kept in statics, are as in a new run.
+                ZpLeagueDialog.SetClearDicLeagueHUNDRED();
+                ZpLeagueDialog.IsNetLock = false;
                 if (offline)
                 {
                     Player.Start(true);
@@ -135,16 +138,19 @@ namespace Game.Tests
 
             public string Log { get { return m_log.ToString(); } }
 
-            // Sends the lines as a person types them and runs frames until done holds; online the
-            // frames keep a pace at which the server's replies come in.
-            public void Drive(IEnumerable<string> lines, Func<bool> done, int frames)
+            // Sends the lines as a person types them, each once it can be tapped and at least pace
+            // frames after the one before, and runs frames until done holds; online the frames
+            // keep a pace at which the server's replies come in.
+            public void Drive(IEnumerable<string> lines, Func<bool> done, int frames, int pace = 0)
             {
                 Queue<string> queue = new Queue<string>(lines);
+                int wait = 0;
                 for (int frame = 0; frame < frames && !(queue.Count == 0 && done()); frame++)
                 {
-                    if (queue.Count > 0 && Player.Send(queue.Peek()))
+                    if (queue.Count > 0 && --wait < 0 && Player.Send(queue.Peek()))
                     {
                         queue.Dequeue();
+                        wait = pace;
                     }
                     EngineHost.Frame();
                     if (!m_offline)

@@ -12,7 +12,7 @@ namespace Game.Tests
         // The multiplayer modes through the channel select (the normal channel: the premium check
         // taken off), then an item race with friends or with anyone.
         private static readonly string[] ItemWithFriends = { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" };
-        private static readonly string[] TimeAttack = { "m_objSPlayBtn OnClick", "TimeAttack OnClick" };
+        internal static readonly string[] TimeAttack = { "m_objSPlayBtn OnClick", "TimeAttack OnClick" };
 
         [Theory]
         [InlineData(true)]
@@ -54,11 +54,8 @@ namespace Game.Tests
                 Assert.True(prices.TryGetValue(1, out next));
                 start.Drive(new string[0], dialog.IsClosePossible, 300);
                 Assert.Equal(ZpUIHelper.GetValueToCommaNumber(next.Price), dialog.MagicItemPrice.text);
-                if (offline)
-                {
-                    Assert.Equal(silver - first.Price, ZpGlobals.PlayerM.GameMoneyGold);
-                    Assert.Contains(ZpGlobals.PlayerM.GetConsumeRandomIDFirst(), ZpGlobals.s_ScriptItemDB.GetConsumeItemList());
-                }
+                Assert.Equal(silver - first.Price, ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.Contains(ZpGlobals.PlayerM.GetConsumeRandomIDFirst(), ZpGlobals.s_ScriptItemDB.GetConsumeItemList());
                 start.Drive(new[] { "m_UseItemBtn OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog == null, 300);
                 foreach (C2SPacketEnum request in new[] { C2SPacketEnum.CMD_PacketCSRqChangeTrack, C2SPacketEnum.CMD_PacketCSRqRoomChatMessage, C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha })
                 {
@@ -119,6 +116,8 @@ namespace Game.Tests
         {
             using (Start start = EnterRoom(false, ItemWithFriends))
             {
+                LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM);
+                LobbyTests.ClearManuals();
                 ZpWaitingRoom_PlayerSlot self = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.SelfSlot;
                 start.Drive(new[] { "EmoticonBtn OnClick", "3 OnClick" }, () => self.Emoticon.spriteName == ZpGUIChatRoom.m_ArraySpriteNameWaitroom[3], 300);
                 Func<int> friendLists = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqFriendList + " -> ").Length;
@@ -175,7 +174,7 @@ namespace Game.Tests
 
         // The start, through the lobby's tutorial and the mode's lines, into the waiting room once
         // its panels are shown.
-        private static Start EnterRoom(bool offline, string[] mode)
+        internal static Start EnterRoom(bool offline, string[] mode)
         {
             Start start = new Start(offline);
             start.Drive((offline ? new[] { "Press OnClick" } : OnlineLogin).Concat(GachaTutorial), TutorialsDone, 4000);
