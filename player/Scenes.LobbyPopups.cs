@@ -10,6 +10,9 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabProfile", Profile);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVip_Tip", VipTip);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceFirstBuyDialog", InduceFirstBuy);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVIPGradeChangeNotice", VIPGradeChangeNotice);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_level", () => Notice<ZpTransferReward_Level>("prefabRewardBoong1_level", "TransferLevelOkBtn"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_Cash", () => Notice<ZpTransferReward_Goods>("prefabRewardBoong1_Cash", "TransferCashOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceInviteDialog", InduceInvite);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabWeeklyRankingReward", WeeklyRankingReward);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabWeeklyRankingRewardItem", () => PrefabBuilder.Build<ZpContentsWeeklyRankingRewardItem>("prefabWeeklyRankingRewardItem"));
@@ -260,6 +263,29 @@ public static partial class Scenes
 		ZpLobby_WeeklyRankingEvent dialog = PrefabBuilder.New<ZpLobby_WeeklyRankingEvent>("prefebLobbyWeeklyRankingEventDialog");
 		dialog.gameObject.AddComponent<ZpWeeklyRank>();
 		return PrefabBuilder.Fill(dialog).gameObject;
+	}
+
+	// A notice pop-up that its OK button closes.
+	private static GameObject Notice<T>(string name, string ok) where T : ZpPopupDialogBase
+	{
+		return Notice(PrefabBuilder.Build<T>(name), ok);
+	}
+
+	private static GameObject Notice(GameObject go, string ok)
+	{
+		Button(ok, go, go, "PressButton_Close");
+		return go;
+	}
+
+	// The VIP grade's change: the grade's icon, which moves to the new grade, the up or down effect
+	// (under a root of its own, which it grows from nothing) and the OK button ("VipChangeOkBtn").
+	private static GameObject VIPGradeChangeNotice()
+	{
+		ZpVIP_GradeChangeNoticeDialog notice = PrefabBuilder.New<ZpVIP_GradeChangeNoticeDialog>("prefabVIPGradeChangeNotice");
+		GameObject effects = Child("Effects", notice.gameObject);
+		notice.m_ObjUpgradeEffect = Child("m_ObjUpgradeEffect", effects);
+		notice.m_ObjDowngradeEffect = Child("m_ObjDowngradeEffect", effects);
+		return Notice(PrefabBuilder.Fill(notice).gameObject, "VipChangeOkBtn");
 	}
 
 	// The first-buy offer of the lobby's queue: its buy button and its cancel, which asks again in

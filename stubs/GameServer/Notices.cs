@@ -3,7 +3,11 @@
 // connection has asked to restore it; a player of the first season (a PacketCSNtSeason1User
 // section) is told so after the game-server login; an announcement (a PacketCSNtAnnouncement
 // section) is told when the lobby asks for new requests, and so is, once, a friend's invitation to
-// a room (a PacketCSSnInviteFriendInGameRoom section: the friend, the room, its channel).
+// a room (a PacketCSSnInviteFriendInGameRoom section: the friend, the room, its channel). The
+// notices that the lobby's pop-up queue reads at its start (a VIP grade change, the season move's
+// rewards, the day's missions done) are told once after the game-server login when the data has
+// their section.
+using System;
 using System.Collections.Generic;
 using AldaRo;
 
@@ -11,8 +15,14 @@ namespace GameServer
 {
 	public sealed partial class Responder
 	{
+		private static readonly C2SPacketEnum[] LOGIN_NOTICES =
+		{
+			C2SPacketEnum.CMD_PacketNtVIPInfo, C2SPacketEnum.CMD_PacketCSNtMoveRewardInfo, C2SPacketEnum.CMD_PacketCSNtCompleteDailyMission,
+		};
+
 		private bool m_restored;
 		private bool m_invited;
+		private readonly HashSet<C2SPacketEnum> m_told = new HashSet<C2SPacketEnum>();
 
 		private void Tell(C2SPacketEnum requestCode, object reply, List<KeyValuePair<int, object>> after)
 		{
@@ -20,8 +30,12 @@ namespace GameServer
 				m_restored = true;
 			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest && m_restored)
 				SetRetCode(reply, ClientErrorMessage.ERROR_NORMAL);
-			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer && m_player.Data.Apply(new PacketCSNtSeason1User()))
-				Add(after, C2SPacketEnum.CMD_PacketCSNtSeason1User, null);
+			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer)
+			{
+				if (m_player.Data.Apply(new PacketCSNtSeason1User()))
+					Add(after, C2SPacketEnum.CMD_PacketCSNtSeason1User, null);
+				TellOnce(LOGIN_NOTICES, after);
+			}
 			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqNewRequestCheck)
 			{
 				if (m_player.Data.Apply(new PacketCSNtAnnouncement()))
@@ -30,6 +44,20 @@ namespace GameServer
 				{
 					m_invited = true;
 					Add(after, C2SPacketEnum.CMD_PacketCSSnInviteFriendInGameRoom, null);
+				}
+			}
+		}
+
+		// Each notice whose packet the data file has a section for, once a connection.
+		private void TellOnce(C2SPacketEnum[] notices, List<KeyValuePair<int, object>> after)
+		{
+			foreach (C2SPacketEnum notice in notices)
+			{
+				Type packet = typeof(C2SPacketDecoder).GetMethod("Decode" + notice.ToString().Substring("CMD_".Length)).ReturnType;
+				if (!m_told.Contains(notice) && m_player.Data.Apply(Activator.CreateInstance(packet)))
+				{
+					m_told.Add(notice);
+					Add(after, notice, null);
 				}
 			}
 		}

@@ -327,5 +327,64 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // Online with the data file laid over the player data, through the tutorials, with the
+        // day's invite offer and weekly ranking event already seen; then the recommended items and
+        // the attendance are closed.
+        private static Start QueueWith(string data)
+        {
+            Start start = new Start(false, Data(data));
+            PlayerPrefs.SetInt(PropertyString._INDUCE_FRIEND_INVITE_DAY_, System.DateTime.Now.Day);
+            PlayerPrefs.SetInt("_DAILY_WEEKLY_POPUP_", System.DateTime.Now.Day);
+            PlayerPrefs.SetInt("_COUNT_WEEKLY_POPUP_", 3);
+            start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+            start.Drive(new[] { "RecommendCloseBtn OnClick" }, () => Shown<ZpDailyRewardDialog>() != null && Shown<ZpDailyRewardDialog>().IsClosePossible(), 600);
+            start.Drive(new[] { "CloseBtn OnClick" }, () => Shown<ZpDailyRewardDialog>() == null, 600);
+            return start;
+        }
+
+        // A VIP grade up that the server tells at the login shows in the lobby's queue, from the
+        // grade before to the new one.
+        [Fact]
+        public void VipGradeUpShowsItsNoticeInTheQueue()
+        {
+            using (Start start = QueueWith("VIPGradeUp.json"))
+            {
+                start.Drive(new string[0], () => Shown<ZpVIP_GradeChangeNoticeDialog>() != null && Shown<ZpVIP_GradeChangeNoticeDialog>().m_ObjUpgradeEffect.activeSelf, 600);
+                Assert.Equal("VIP grade up", Shown<ZpVIP_GradeChangeNoticeDialog>().m_LabelTitle.text);
+                // Once its effects have played, the change is taken as told.
+                start.Drive(new string[0], () => ZpGlobals.PlayerM.VIPGradeChange == VIPUpgrade.NONE, 300);
+                start.Drive(new[] { "VipChangeOkBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // The day's missions done (told at the login) show their modaless box in the queue.
+        [Fact]
+        public void DailyMissionsDoneShowTheirBoxInTheQueue()
+        {
+            using (Start start = QueueWith("MissionsDone.json"))
+            {
+                start.Drive(new string[0], () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name.StartsWith("prefabMessageBoxModaless"), 600);
+                Assert.False(ZpGlobals.PlayerM.IsDailyComplete);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // The season move's rewards (told at the login) show after the friends' ranking: the
+        // rewards' goods, then the stars.
+        [Fact]
+        public void SeasonMoveRewardsShowInTheQueue()
+        {
+            using (Start start = QueueWith("SeasonMove.json"))
+            {
+                start.Drive(new[] { "CloseBtn OnClick" }, () => Shown<ZpTransferReward_Level>() != null, 600);
+                start.Drive(new[] { "TransferLevelOkBtn OnClick" }, () => Shown<ZpTransferReward_Goods>() != null, 600);
+                Assert.Equal("50 stars", Shown<ZpTransferReward_Goods>().txt_star.text);
+                start.Drive(new[] { "TransferCashOkBtn OnClick" }, () => Shown<ZpTransferReward_Goods>() == null, 600);
+                AssertNoException(start);
+            }
+        }
     }
 }
