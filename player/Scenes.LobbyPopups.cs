@@ -11,6 +11,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVip_Tip", VipTip);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceFirstBuyDialog", InduceFirstBuy);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVIPGradeChangeNotice", VIPGradeChangeNotice);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueChange", LeagueChange);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_level", () => Notice<ZpTransferReward_Level>("prefabRewardBoong1_level", "TransferLevelOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_Cash", () => Notice<ZpTransferReward_Goods>("prefabRewardBoong1_Cash", "TransferCashOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceInviteDialog", InduceInvite);
@@ -286,6 +287,18 @@ public static partial class Scenes
 		notice.m_ObjUpgradeEffect = Child("m_ObjUpgradeEffect", effects);
 		notice.m_ObjDowngradeEffect = Child("m_ObjDowngradeEffect", effects);
 		return Notice(PrefabBuilder.Fill(notice).gameObject, "VipChangeOkBtn");
+	}
+
+	// A league class change: the class before and after, their animations, the up effect, and the
+	// close button ("LeagueChangeCloseBtn").
+	private static GameObject LeagueChange()
+	{
+		ZpLeagueChangePopup popup = PrefabBuilder.New<ZpLeagueChangePopup>("prefabLeagueChange");
+		popup.m_Sprite = new UITexture[2];
+		popup.m_Ani = new Animator[2];
+		PrefabBuilder.Fill(popup);
+		Button("LeagueChangeCloseBtn", popup.gameObject, popup.gameObject, "PressButtonClose");
+		return popup.gameObject;
 	}
 
 	// The first-buy offer of the lobby's queue: its buy button and its cancel, which asks again in

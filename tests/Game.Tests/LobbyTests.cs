@@ -386,5 +386,21 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // A league class change that the server tells in the lobby (LeagueUp.json: bronze 2 to
+        // bronze 1 in the item league) shows its pop-up with the up effect, and the player's item
+        // league is the new tier.
+        [Fact]
+        public void LeagueChangeShowsItsPopupAndTheNewTier()
+        {
+            using (Start start = new Start(false, Data("LeagueUp.json")))
+            {
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), () => StartTests.TutorialsDone() && Shown<ZpLeagueChangePopup>() != null, 4000);
+                Assert.True(Shown<ZpLeagueChangePopup>().m_UpEffect.activeSelf);
+                Assert.Equal(1, ZpGlobals.PlayerM.LeagueInfos.LItemTier);
+                start.Drive(new[] { "LeagueChangeCloseBtn OnClick" }, () => Shown<ZpLeagueChangePopup>() == null, 300);
+                AssertNoException(start);
+            }
+        }
     }
 }
