@@ -9,6 +9,14 @@ public static partial class Scenes
 	{
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabProfile", Profile);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVip_Tip", VipTip);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceFirstBuyDialog", InduceFirstBuy);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVIPGradeChangeNotice", VIPGradeChangeNotice);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueChange", LeagueChange);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_level", () => Notice<ZpTransferReward_Level>("prefabRewardBoong1_level", "TransferLevelOkBtn"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_Cash", () => Notice<ZpTransferReward_Goods>("prefabRewardBoong1_Cash", "TransferCashOkBtn"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceInviteDialog", InduceInvite);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabWeeklyRankingReward", WeeklyRankingReward);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabWeeklyRankingRewardItem", () => PrefabBuilder.Build<ZpContentsWeeklyRankingRewardItem>("prefabWeeklyRankingRewardItem"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyMission", MissionDialog);
 		foreach (string slot in new[] { "PrefabDailyMission_GridSlot", "PrefabWeeklyMission_GridSlot", "PrefabMonthlyMission_GridSlot" })
 			Prefab(zpPrefabLoadUtil.kPathGridContents + slot, () => PrefabBuilder.Build<ZpMissionGridSlotItem>(slot));
@@ -256,6 +264,71 @@ public static partial class Scenes
 		ZpLobby_WeeklyRankingEvent dialog = PrefabBuilder.New<ZpLobby_WeeklyRankingEvent>("prefebLobbyWeeklyRankingEventDialog");
 		dialog.gameObject.AddComponent<ZpWeeklyRank>();
 		return PrefabBuilder.Fill(dialog).gameObject;
+	}
+
+	// A notice pop-up that its OK button closes.
+	private static GameObject Notice<T>(string name, string ok) where T : ZpPopupDialogBase
+	{
+		return Notice(PrefabBuilder.Build<T>(name), ok);
+	}
+
+	private static GameObject Notice(GameObject go, string ok)
+	{
+		Button(ok, go, go, "PressButton_Close");
+		return go;
+	}
+
+	// The VIP grade's change: the grade's icon, which moves to the new grade, the up or down effect
+	// (under a root of its own, which it grows from nothing) and the OK button ("VipChangeOkBtn").
+	private static GameObject VIPGradeChangeNotice()
+	{
+		ZpVIP_GradeChangeNoticeDialog notice = PrefabBuilder.New<ZpVIP_GradeChangeNoticeDialog>("prefabVIPGradeChangeNotice");
+		GameObject effects = Child("Effects", notice.gameObject);
+		notice.m_ObjUpgradeEffect = Child("m_ObjUpgradeEffect", effects);
+		notice.m_ObjDowngradeEffect = Child("m_ObjDowngradeEffect", effects);
+		return Notice(PrefabBuilder.Fill(notice).gameObject, "VipChangeOkBtn");
+	}
+
+	// A league class change: the class before and after, their animations, the up effect, and the
+	// close button ("LeagueChangeCloseBtn").
+	private static GameObject LeagueChange()
+	{
+		ZpLeagueChangePopup popup = PrefabBuilder.New<ZpLeagueChangePopup>("prefabLeagueChange");
+		popup.m_Sprite = new UITexture[2];
+		popup.m_Ani = new Animator[2];
+		PrefabBuilder.Fill(popup);
+		Button("LeagueChangeCloseBtn", popup.gameObject, popup.gameObject, "PressButtonClose");
+		return popup.gameObject;
+	}
+
+	// The first-buy offer of the lobby's queue: its buy button and its cancel, which asks again in
+	// its confirm panel before it closes.
+	private static GameObject InduceFirstBuy()
+	{
+		GameObject go = PrefabBuilder.Build<ZpInduceFirstBuyDialog>("prefabInduceFirstBuyDialog");
+		Button("FirstBuyBtn", go, go, "Press_Confirm");
+		Button("FirstBuyCancelBtn", go, go, "Press_Cancel");
+		return go;
+	}
+
+	// The invite offer of the lobby's queue: its invite button (the friends list) and its close.
+	private static GameObject InduceInvite()
+	{
+		ZpInduceInviteDialog dialog = PrefabBuilder.New<ZpInduceInviteDialog>("prefabInduceInviteDialog");
+		dialog.prefebFriendInvite = Load(zpPrefabLoadUtil.kPathPopPrefabs + "prefabFriends");
+		Button("InviteBtn", dialog.gameObject, dialog.gameObject, "PressButton_Invite");
+		Button("InviteCloseBtn", dialog.gameObject, dialog.gameObject, "PressButton_Close");
+		return dialog.gameObject;
+	}
+
+	// The weekly ranking's reward: the friends' rows (prefabWeeklyRankingRewardItem), the player's
+	// row, and the close button.
+	private static GameObject WeeklyRankingReward()
+	{
+		ZpLobby_WeeklyRankingReward reward = PrefabBuilder.Fill(PrefabBuilder.New<ZpLobby_WeeklyRankingReward>("prefabWeeklyRankingReward"));
+		reward.UIDraggablePanelEx.m_prefebContentsName = "prefabWeeklyRankingRewardItem";
+		Button("WeeklyRewardCloseBtn", reward.gameObject, reward.gameObject, "PressButton_Close");
+		return reward.gameObject;
 	}
 
 	// The GM console: its send and close buttons.

@@ -289,5 +289,115 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // A data file of the server stand-in laid over its player data.
+        private static string Data(string name)
+        {
+            return System.IO.Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", name);
+        }
+
+        // The lobby's pop-up queue of a returning player (Returning.json): after the recommended
+        // items, the first-buy offer, the welcome back, the attendance, the invite offer, and the
+        // weekly ranking's reward that the server's weekly check sends, its friends ranked around
+        // the player; then the friends' ranking.
+        [Fact]
+        public void ReturningPlayersQueueShowsTheFirstBuyWelcomeInviteAndWeeklyReward()
+        {
+            using (Start start = new Start(false, Data("Returning.json")))
+            {
+                PlayerPrefs.DeleteKey(PropertyString._INDUCE_FIRST_BUY_DAY_);
+                PlayerPrefs.DeleteKey(PropertyString._INDUCE_FRIEND_INVITE_DAY_);
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+                start.Drive(new[] { "RecommendCloseBtn OnClick" }, () => Shown<ZpInduceFirstBuyDialog>() != null, 600);
+                start.Drive(new[] { "FirstBuyCancelBtn OnClick", "FirstBuyCancelBtn OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name.StartsWith("prefabMessageBox_Large"), 600);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => Shown<ZpDailyRewardDialog>() != null && Shown<ZpDailyRewardDialog>().IsClosePossible(), 600);
+                start.Drive(new[] { "CloseBtn OnClick" }, () => Shown<ZpInduceInviteDialog>() != null, 600);
+                start.Drive(new[] { "InviteCloseBtn OnClick" }, () => Shown<ZpLobby_WeeklyRankingReward>() != null, 600);
+                ZpLobby_WeeklyRankingReward reward = Shown<ZpLobby_WeeklyRankingReward>();
+                start.Drive(new string[0], () => reward.UIDraggablePanelEx.GetComponentsInChildren<ZpContentsWeeklyRankingRewardItem>().Length == 2, 60);
+                Assert.Equal(new[] { "Icon_Rank_1", "Icon_Rank_3" }, reward.UIDraggablePanelEx.GetComponentsInChildren<ZpContentsWeeklyRankingRewardItem>().Select(row => row.TextureRank.mainTexture.name).OrderBy(name => name));
+                Assert.Equal("Icon_Rank_2", reward.MyRankItem.TextureRank.mainTexture.name);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqWeeklyRankUpdate + " -> ", start.Log);
+                Assert.Empty(ZpGlobals.PlayerM.RequestInfoList);
+
+                start.Drive(new[] { "WeeklyRewardCloseBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // Online with the data file laid over the player data, through the tutorials, with the
+        // day's invite offer and weekly ranking event already seen; then the recommended items and
+        // the attendance are closed.
+        private static Start QueueWith(string data)
+        {
+            Start start = new Start(false, Data(data));
+            PlayerPrefs.SetInt(PropertyString._INDUCE_FRIEND_INVITE_DAY_, System.DateTime.Now.Day);
+            PlayerPrefs.SetInt("_DAILY_WEEKLY_POPUP_", System.DateTime.Now.Day);
+            PlayerPrefs.SetInt("_COUNT_WEEKLY_POPUP_", 3);
+            start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+            start.Drive(new[] { "RecommendCloseBtn OnClick" }, () => Shown<ZpDailyRewardDialog>() != null && Shown<ZpDailyRewardDialog>().IsClosePossible(), 600);
+            start.Drive(new[] { "CloseBtn OnClick" }, () => Shown<ZpDailyRewardDialog>() == null, 600);
+            return start;
+        }
+
+        // A VIP grade up that the server tells at the login shows in the lobby's queue, from the
+        // grade before to the new one.
+        [Fact]
+        public void VipGradeUpShowsItsNoticeInTheQueue()
+        {
+            using (Start start = QueueWith("VIPGradeUp.json"))
+            {
+                start.Drive(new string[0], () => Shown<ZpVIP_GradeChangeNoticeDialog>() != null && Shown<ZpVIP_GradeChangeNoticeDialog>().m_ObjUpgradeEffect.activeSelf, 600);
+                Assert.Equal("VIP grade up", Shown<ZpVIP_GradeChangeNoticeDialog>().m_LabelTitle.text);
+                // Once its effects have played, the change is taken as told.
+                start.Drive(new string[0], () => ZpGlobals.PlayerM.VIPGradeChange == VIPUpgrade.NONE, 300);
+                start.Drive(new[] { "VipChangeOkBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // The day's missions done (told at the login) show their modaless box in the queue.
+        [Fact]
+        public void DailyMissionsDoneShowTheirBoxInTheQueue()
+        {
+            using (Start start = QueueWith("MissionsDone.json"))
+            {
+                start.Drive(new string[0], () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name.StartsWith("prefabMessageBoxModaless"), 600);
+                Assert.False(ZpGlobals.PlayerM.IsDailyComplete);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // The season move's rewards (told at the login) show after the friends' ranking: the
+        // rewards' goods, then the stars.
+        [Fact]
+        public void SeasonMoveRewardsShowInTheQueue()
+        {
+            using (Start start = QueueWith("SeasonMove.json"))
+            {
+                start.Drive(new[] { "CloseBtn OnClick" }, () => Shown<ZpTransferReward_Level>() != null, 600);
+                start.Drive(new[] { "TransferLevelOkBtn OnClick" }, () => Shown<ZpTransferReward_Goods>() != null, 600);
+                Assert.Equal("50 stars", Shown<ZpTransferReward_Goods>().txt_star.text);
+                start.Drive(new[] { "TransferCashOkBtn OnClick" }, () => Shown<ZpTransferReward_Goods>() == null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // A league class change that the server tells in the lobby (LeagueUp.json: bronze 2 to
+        // bronze 1 in the item league) shows its pop-up with the up effect, and the player's item
+        // league is the new tier.
+        [Fact]
+        public void LeagueChangeShowsItsPopupAndTheNewTier()
+        {
+            using (Start start = new Start(false, Data("LeagueUp.json")))
+            {
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), () => StartTests.TutorialsDone() && Shown<ZpLeagueChangePopup>() != null, 4000);
+                Assert.True(Shown<ZpLeagueChangePopup>().m_UpEffect.activeSelf);
+                Assert.Equal(1, ZpGlobals.PlayerM.LeagueInfos.LItemTier);
+                start.Drive(new[] { "LeagueChangeCloseBtn OnClick" }, () => Shown<ZpLeagueChangePopup>() == null, 300);
+                AssertNoException(start);
+            }
+        }
     }
 }
