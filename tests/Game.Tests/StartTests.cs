@@ -111,6 +111,9 @@ namespace Game.Tests
                 // The league dialog's lists and request lock, kept in statics, are as in a new run.
                 ZpLeagueDialog.SetClearDicLeagueHUNDRED();
                 ZpLeagueDialog.IsNetLock = false;
+                // The help manuals are not yet seen, as a new player has them (kept in the process's
+                // player prefs, whatever an earlier test read).
+                LobbyTests.ClearManuals();
                 if (offline)
                 {
                     Player.Start(true);
