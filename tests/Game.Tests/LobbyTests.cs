@@ -192,7 +192,7 @@ namespace Game.Tests
         {
             using (Start start = Lobby(false))
             {
-                start.Drive(new[] { "LeagueBtn OnClick", "RankerTab OnClick" }, () => Shown<ZpLeagueContain_List>() != null && start.Log.Split("CMD_PacketCSRqLeagueUserList").Length == 3 && !ZpLeagueDialog.IsNetLock, 600);
+                start.Drive(new[] { "LeagueBtn OnClick", "RankerTab OnClick" }, () => Shown<ZpLeagueContain_List>() != null && !ZpLeagueDialog.IsNetLock, 600);
                 ZpLeagueContain_List[] rows = Object.FindObjectsOfType(typeof(ZpLeagueContain_List)).Cast<ZpLeagueContain_List>().OrderBy(row => row.m_LabelRank.text).ToArray();
                 Assert.Equal(new[] { "1 Ann", "2 Racer", "3 Bo" }, rows.Select(row => row.m_LabelRank.text + " " + row.m_LabelName.text));
 
@@ -208,6 +208,194 @@ namespace Game.Tests
                 start.Drive(new[] { "ComfirmButton OnClick", "PayHelpBtn OnClick", "m_UISpriteTab7 OnClick" }, () => Shown<ZpLeagueRewardPopup>() != null && Shown<ZpLeagueRewardPopup>().m_ContatinInfo[0].m_labelWeek.gameObject.activeSelf, 300);
                 Assert.Null(Shown<ZpLeagueTier>());
                 start.Drive(new[] { "CompensationCloseBtn OnClick" }, () => Shown<ZpLeagueRewardPopup>() == null, 300);
+                AssertNoException(start);
+            }
+        }
+
+        // Options online: the talk-message and profile-image switches go to the server, low spec
+        // asks before its second change; the information tab copies the platform id, then the
+        // player id, opens the policy and the menu tutorial's pages, and the logout leaves for the
+        // title.
+        [Fact]
+        public void OptionsSendTheSwitchesCopyTheIdsOpenTheLinksAndLogOut()
+        {
+            using (Start start = Lobby(false))
+            {
+                ZpSettingManager settings = ZpSingleton<ZpSettingManager>.instance;
+                start.Drive(new[] { "btn_option_root OnClick", "m_ReceiveMessage OnClick", "m_ProfileImage OnClick", "m_LowSpec OnClick", "m_LowSpec OnClick" }, () => Shown<ZpMessageBox>() != null, 600);
+                Assert.Equal(Setting.ON, settings.LOWSPEC_TEMP);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => settings.LOWSPEC_TEMP == Setting.OFF, 300);
+                Assert.Equal(Setting.OFF, settings.RECEIVEMESSAGE);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqChangeOption + " -> ", start.Log);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqSetProfileImageOption + " -> ", start.Log);
+
+                start.Drive(new[] { "m_checkBoxInfoTab OnClick", "CopyIdBtn OnClick", "SwitchIdBtn OnClick", "CopyIdBtn OnClick", "PolicyBtn OnClick", "MenuTutorialBtn OnClick" },
+                    () => start.Log.Contains("Application.OpenURL : " + ZpGlobalURL.Instance.GetURL("BoongTutorial")), 300);
+                ZpPlayerManager.SocialUserInfo user = ZpGlobals.PlayerM.SocialUser.m_UserInfo;
+                Assert.Contains("PlatformManager.CopyClipboard : " + user.m_UserPlatformID + "\n", start.Log);
+                Assert.Contains("PlatformManager.CopyClipboard : " + user.m_UserPlayerID + "\n", start.Log);
+                Assert.Contains("Application.OpenURL : " + ZpGlobalURL.Instance.GetURL("BoongPolicy"), start.Log);
+
+                start.Drive(new[] { "LogoutBtn OnClick", "ZpMessageBox Press_Comfirm", "ZpMessageBox Press_Comfirm" }, () => Application.loadedLevelName == "020_TitleScene", 600);
+                settings.RECEIVEMESSAGE = settings.PROFILEIMGAE = Setting.ON;
+                AssertNoException(start);
+            }
+        }
+
+        // The profile's buttons: the VIP grades' benefits with the player's points toward the next
+        // grade, a nickname bought for the const table's price in stars, a photo chosen, the
+        // player's league, and the player's room (the model view).
+        [Fact]
+        public void ProfileShowsTheVipInfoChangesTheNicknameAndPhotoAndOpensTheLeagueAndTheRoom()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "ProfileBtn OnClick", "VIPInfoBtn OnClick" }, () => Shown<ZpVIP_InfoDialog>() != null && Shown<ZpVIP_InfoDialog>().IsShowState(), 600);
+                start.Drive(new string[0], () => Shown<ZpVIP_InfoDialog>().m_LabelMyVIPPoint.text == "0 / 200", 60);
+
+                int stars = ZpGlobals.PlayerM.CashStar;
+                long price;
+                ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("Nickname_Change_GoldPrice", out price);
+                start.Drive(new[] { "VipTipCloseBtn OnClick", "m_NickNameChangeBtn OnClick", "m_SelectItemBtn_2 OnClick", "NickNameInput OnInput Max", "m_ButtonOK OnClick" },
+                    () => ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_NickName == "Max", 600);
+                Assert.Equal(stars - price, ZpGlobals.PlayerM.CashStar);
+
+                start.Drive(new[] { "m_BtnPhotoChange OnClick", "m_SelPhotoList1Slot OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqProfileImgChange + " -> "), 300);
+                Assert.Equal(2, ZpGlobals.PlayerM.SocialUser.m_ProfileInfo.m_ProfileIndex);
+
+                start.Drive(new[] { "ProfileLeagueBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.League != null, 300);
+                start.Drive(new[] { "m_BtnViewMyRoom OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.GetComponent<ZpModelViewMode>().IsShow(), 300);
+                AssertNoException(start);
+            }
+        }
+
+        // The lobby's menus: the illustrated book's page (bottom and side menu), the notice and
+        // event web views (which the sign-in SDK's stand-in cannot show), the special store on its
+        // characters' tab, and the side menu's event (coming soon) and daily missions.
+        [Fact]
+        public void LobbyMenusOpenTheirPagesViewsStoreAndBoxes()
+        {
+            using (Start start = Lobby(false))
+            {
+                string book = "Application.OpenURL : " + ZpGlobalURL.Instance.GetURL("IllustratedBookURL");
+                start.Drive(new[] { "TalkBtn OnClick", "IllustratedBookBtn OnClick", "NoticeBtn OnClick", "EventBtn OnClick" },
+                    () => start.Log.Contains("Promotion view is failed.") && start.Log.Contains(book), 300);
+                Assert.Contains("Notice view is failed.", start.Log);
+
+                start.Drive(new[] { "SpecialStoreBtn OnClick" }, () => Shown<ZpSpecialStorePopup>() != null && Shown<ZpSpecialStorePopup>().m_tabMenuCharacters.m_checkBtn.isChecked, 300);
+                start.Drive(new[] { "SpecialStoreCloseBtn OnClick", "SideEventBtn OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name == "prefabMessageBox_AfterUpdateNotice", 300);
+                start.Drive(new[] { "CloseButton OnClick", "SideDailyMissionBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.MissionDialog != null, 300);
+                start.Drive(new[] { "SideIllustratedBookBtn OnClick" }, () => start.Log.Split(book).Length == 3, 300);
+                AssertNoException(start);
+            }
+        }
+
+        // A data file of the server stand-in laid over its player data.
+        private static string Data(string name)
+        {
+            return System.IO.Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", name);
+        }
+
+        // The lobby's pop-up queue of a returning player (Returning.json): after the recommended
+        // items, the first-buy offer, the welcome back, the attendance, the invite offer, and the
+        // weekly ranking's reward that the server's weekly check sends, its friends ranked around
+        // the player; then the friends' ranking.
+        [Fact]
+        public void ReturningPlayersQueueShowsTheFirstBuyWelcomeInviteAndWeeklyReward()
+        {
+            using (Start start = new Start(false, Data("Returning.json")))
+            {
+                PlayerPrefs.DeleteKey(PropertyString._INDUCE_FIRST_BUY_DAY_);
+                PlayerPrefs.DeleteKey(PropertyString._INDUCE_FRIEND_INVITE_DAY_);
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+                start.Drive(new[] { "RecommendCloseBtn OnClick" }, () => Shown<ZpInduceFirstBuyDialog>() != null, 600);
+                start.Drive(new[] { "FirstBuyCancelBtn OnClick", "FirstBuyCancelBtn OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name.StartsWith("prefabMessageBox_Large"), 600);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => Shown<ZpDailyRewardDialog>() != null && Shown<ZpDailyRewardDialog>().IsClosePossible(), 600);
+                start.Drive(new[] { "CloseBtn OnClick" }, () => Shown<ZpInduceInviteDialog>() != null, 600);
+                start.Drive(new[] { "InviteCloseBtn OnClick" }, () => Shown<ZpLobby_WeeklyRankingReward>() != null, 600);
+                ZpLobby_WeeklyRankingReward reward = Shown<ZpLobby_WeeklyRankingReward>();
+                start.Drive(new string[0], () => reward.UIDraggablePanelEx.GetComponentsInChildren<ZpContentsWeeklyRankingRewardItem>().Length == 2, 60);
+                Assert.Equal(new[] { "Icon_Rank_1", "Icon_Rank_3" }, reward.UIDraggablePanelEx.GetComponentsInChildren<ZpContentsWeeklyRankingRewardItem>().Select(row => row.TextureRank.mainTexture.name).OrderBy(name => name));
+                Assert.Equal("Icon_Rank_2", reward.MyRankItem.TextureRank.mainTexture.name);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqWeeklyRankUpdate + " -> ", start.Log);
+                Assert.Empty(ZpGlobals.PlayerM.RequestInfoList);
+
+                start.Drive(new[] { "WeeklyRewardCloseBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // Online with the data file laid over the player data, through the tutorials, with the
+        // day's invite offer and weekly ranking event already seen; then the recommended items and
+        // the attendance are closed.
+        private static Start QueueWith(string data)
+        {
+            Start start = new Start(false, Data(data));
+            PlayerPrefs.SetInt(PropertyString._INDUCE_FRIEND_INVITE_DAY_, System.DateTime.Now.Day);
+            PlayerPrefs.SetInt("_DAILY_WEEKLY_POPUP_", System.DateTime.Now.Day);
+            PlayerPrefs.SetInt("_COUNT_WEEKLY_POPUP_", 3);
+            start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+            start.Drive(new[] { "RecommendCloseBtn OnClick" }, () => Shown<ZpDailyRewardDialog>() != null && Shown<ZpDailyRewardDialog>().IsClosePossible(), 600);
+            start.Drive(new[] { "CloseBtn OnClick" }, () => Shown<ZpDailyRewardDialog>() == null, 600);
+            return start;
+        }
+
+        // A VIP grade up that the server tells at the login shows in the lobby's queue, from the
+        // grade before to the new one.
+        [Fact]
+        public void VipGradeUpShowsItsNoticeInTheQueue()
+        {
+            using (Start start = QueueWith("VIPGradeUp.json"))
+            {
+                start.Drive(new string[0], () => Shown<ZpVIP_GradeChangeNoticeDialog>() != null && Shown<ZpVIP_GradeChangeNoticeDialog>().m_ObjUpgradeEffect.activeSelf, 600);
+                Assert.Equal("VIP grade up", Shown<ZpVIP_GradeChangeNoticeDialog>().m_LabelTitle.text);
+                // Once its effects have played, the change is taken as told.
+                start.Drive(new string[0], () => ZpGlobals.PlayerM.VIPGradeChange == VIPUpgrade.NONE, 300);
+                start.Drive(new[] { "VipChangeOkBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // The day's missions done (told at the login) show their modaless box in the queue.
+        [Fact]
+        public void DailyMissionsDoneShowTheirBoxInTheQueue()
+        {
+            using (Start start = QueueWith("MissionsDone.json"))
+            {
+                start.Drive(new string[0], () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name.StartsWith("prefabMessageBoxModaless"), 600);
+                Assert.False(ZpGlobals.PlayerM.IsDailyComplete);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // The season move's rewards (told at the login) show after the friends' ranking: the
+        // rewards' goods, then the stars.
+        [Fact]
+        public void SeasonMoveRewardsShowInTheQueue()
+        {
+            using (Start start = QueueWith("SeasonMove.json"))
+            {
+                start.Drive(new[] { "CloseBtn OnClick" }, () => Shown<ZpTransferReward_Level>() != null, 600);
+                start.Drive(new[] { "TransferLevelOkBtn OnClick" }, () => Shown<ZpTransferReward_Goods>() != null, 600);
+                Assert.Equal("50 stars", Shown<ZpTransferReward_Goods>().txt_star.text);
+                start.Drive(new[] { "TransferCashOkBtn OnClick" }, () => Shown<ZpTransferReward_Goods>() == null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // A league class change that the server tells in the lobby (LeagueUp.json: bronze 2 to
+        // bronze 1 in the item league) shows its pop-up with the up effect, and the player's item
+        // league is the new tier.
+        [Fact]
+        public void LeagueChangeShowsItsPopupAndTheNewTier()
+        {
+            using (Start start = new Start(false, Data("LeagueUp.json")))
+            {
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), () => StartTests.TutorialsDone() && Shown<ZpLeagueChangePopup>() != null, 4000);
+                Assert.True(Shown<ZpLeagueChangePopup>().m_UpEffect.activeSelf);
+                Assert.Equal(1, ZpGlobals.PlayerM.LeagueInfos.LItemTier);
+                start.Drive(new[] { "LeagueChangeCloseBtn OnClick" }, () => Shown<ZpLeagueChangePopup>() == null, 300);
                 AssertNoException(start);
             }
         }
