@@ -121,8 +121,11 @@ namespace Game.Tests
                 ZpWaitingRoom_PlayerSlot self = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.SelfSlot;
                 start.Drive(new[] { "EmoticonBtn OnClick", "3 OnClick" }, () => self.Emoticon.spriteName == ZpGUIChatRoom.m_ArraySpriteNameWaitroom[3], 300);
                 Func<int> friendLists = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqFriendList + " -> ").Length;
+                // The game friends' tab shows once its list has come in (Ann's row in place of Eve's).
+                start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick" },
+                    () => UnityEngine.Object.FindObjectsOfType(typeof(ZpWaitingRoom_FriendListItem)).Cast<ZpWaitingRoom_FriendListItem>().Any(row => row.m_UserName.text == "Ann"), 600);
                 int asked = friendLists();
-                start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick", "RefreshBtn OnClick" }, () => friendLists() == asked + 2, 600);
+                start.Drive(new[] { "RefreshBtn OnClick" }, () => friendLists() == asked + 1, 600);
                 Assert.Equal(KMCreateMode.WITH_FRIEND, ZpGlobals.PlayerM.GetRoomData().m_CreateMode);
                 start.Drive(new[] { "m_PublicRoomBtn OnClick" }, () => ZpGlobals.PlayerM.GetRoomData().m_CreateMode == KMCreateMode.WITH_TOGETHER, 300);
                 Assert.DoesNotContain("Exception:", start.Log);
