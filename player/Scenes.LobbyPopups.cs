@@ -12,6 +12,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceFirstBuyDialog", InduceFirstBuy);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVIPGradeChangeNotice", VIPGradeChangeNotice);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueChange", LeagueChange);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefebRewardNotification", RewardNotification);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_level", () => Notice<ZpTransferReward_Level>("prefabRewardBoong1_level", "TransferLevelOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_Cash", () => Notice<ZpTransferReward_Goods>("prefabRewardBoong1_Cash", "TransferCashOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceInviteDialog", InduceInvite);
@@ -299,6 +300,16 @@ public static partial class Scenes
 		PrefabBuilder.Fill(popup);
 		Button("LeagueChangeCloseBtn", popup.gameObject, popup.gameObject, "PressButtonClose");
 		return popup.gameObject;
+	}
+
+	// The banner of a reward or an achievement done: its panel, which slides in, the two movers that
+	// take turns with the icon, an icon for each, and the label.
+	private static GameObject RewardNotification()
+	{
+		ZpRewardNotification banner = PrefabBuilder.New<ZpRewardNotification>("prefebRewardNotification");
+		banner.m_NotificationMove = new GameObject[2];
+		banner.m_NotificationIconTexture = new UITexture[2];
+		return PrefabBuilder.Fill(banner).gameObject;
 	}
 
 	// The first-buy offer of the lobby's queue: its buy button and its cancel, which asks again in

@@ -399,5 +399,19 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // An achievement done that the server tells in the lobby (AchievementDone.json) slides in
+        // its banner with the achievement's title, which leaves once shown.
+        [Fact]
+        public void AchievementDoneShowsItsBannerUntilItLeaves()
+        {
+            using (Start start = new Start(false, Data("AchievementDone.json")))
+            {
+                start.Drive(StartTests.OnlineLogin, () => ZpRewardNotification.IsShowNoti(), 3000);
+                Assert.Equal("Body collector II", Shown<ZpRewardNotification>().m_NotificationLabel.text);
+                start.Drive(new string[0], () => !ZpRewardNotification.IsShowNoti() && Shown<ZpRewardNotification>() == null, 300);
+                AssertNoException(start);
+            }
+        }
     }
 }
