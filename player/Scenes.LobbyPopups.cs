@@ -13,6 +13,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVIPGradeChangeNotice", VIPGradeChangeNotice);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueChange", LeagueChange);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefebRewardNotification", RewardNotification);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRankingChangePopup", RankingChange);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_level", () => Notice<ZpTransferReward_Level>("prefabRewardBoong1_level", "TransferLevelOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_Cash", () => Notice<ZpTransferReward_Goods>("prefabRewardBoong1_Cash", "TransferCashOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceInviteDialog", InduceInvite);
@@ -310,6 +311,25 @@ public static partial class Scenes
 		banner.m_NotificationMove = new GameObject[2];
 		banner.m_NotificationIconTexture = new UITexture[2];
 		return PrefabBuilder.Fill(banner).gameObject;
+	}
+
+	// A friend passed in the ranking: the player's card and the friend's (rank, photo, nickname,
+	// points), the arrows, the paths the two cards swap along ("path_ranking_up" and
+	// "path_ranking_down") and the close button ("RankingChangeCloseBtn").
+	private static GameObject RankingChange()
+	{
+		ZpRanking_ChangeRankingNotice popup = PrefabBuilder.New<ZpRanking_ChangeRankingNotice>("prefabRankingChangePopup");
+		popup.m_particle = new ParticleSystem[0];
+		PrefabBuilder.Fill(popup);
+		Vector3[] up = { new Vector3(0f, -60f, 0f), new Vector3(0f, 60f, 0f) };
+		foreach (string name in new[] { "path_ranking_up", "path_ranking_down" })
+		{
+			iTweenPath path = Child(name, popup.gameObject).AddComponent<iTweenPath>();
+			path.pathName = name;
+			path.nodes = name == "path_ranking_up" ? up : new[] { up[1], up[0] };
+		}
+		Button("RankingChangeCloseBtn", popup.gameObject, popup.gameObject, "PressButton_Close");
+		return popup.gameObject;
 	}
 
 	// The first-buy offer of the lobby's queue: its buy button and its cancel, which asks again in

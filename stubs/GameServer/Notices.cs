@@ -6,8 +6,8 @@
 // a room (a PacketCSSnInviteFriendInGameRoom section: the friend, the room, its channel). The
 // notices that the lobby's pop-up queue reads at its start (a VIP grade change, the season move's
 // rewards, the day's missions done) are told once after the game-server login when the data has
-// their section, and the lobby's own (a league class change, an achievement done) once when the
-// lobby asks for new requests.
+// their section, and the lobby's own (a league class change, an achievement done, a friend passed in
+// the item ranking) once when the lobby asks for new requests.
 using System;
 using System.Collections.Generic;
 using AldaRo;
@@ -21,7 +21,10 @@ namespace GameServer
 			C2SPacketEnum.CMD_PacketNtVIPInfo, C2SPacketEnum.CMD_PacketCSNtMoveRewardInfo, C2SPacketEnum.CMD_PacketCSNtCompleteDailyMission,
 		};
 
-		private static readonly C2SPacketEnum[] LOBBY_NOTICES = { C2SPacketEnum.CMD_PacketCSNtChangeLeagueInfo, C2SPacketEnum.CMD_PacketCSNtAchievementSuccess };
+		private static readonly C2SPacketEnum[] LOBBY_NOTICES =
+		{
+			C2SPacketEnum.CMD_PacketCSNtChangeLeagueInfo, C2SPacketEnum.CMD_PacketCSNtAchievementSuccess, C2SPacketEnum.CMD_PacketCSNtChangeFriendSocialItemRank,
+		};
 
 		private bool m_restored;
 		private bool m_invited;

@@ -413,5 +413,23 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // A friend passed in the item ranking, told by the server in the lobby (RankingUp.json:
+        // from 2nd to 1st past Ann), shows its pop-up once no other is open: the friend's card by
+        // the friend's profile, and the player's rank and wins turn to the new ones.
+        [Fact]
+        public void RankingChangeShowsThePlayerPassingTheFriend()
+        {
+            using (Start start = QueueWith("RankingUp.json"))
+            {
+                start.Drive(new string[0], () => Shown<ZpRanking_ChangeRankingNotice>() != null && Shown<ZpRanking_ChangeRankingNotice>().m_spriteUpImg.enabled, 600);
+                ZpRanking_ChangeRankingNotice popup = Shown<ZpRanking_ChangeRankingNotice>();
+                Assert.Equal("Ann", popup.m_labelNickNameTarget.text);
+                Assert.Equal("1", popup.m_labelRankingMine.text);
+                Assert.Equal("7 wins", popup.m_labelRankingPointMine.text);
+                start.Drive(new[] { "RankingChangeCloseBtn OnClick" }, () => popup == null, 600);
+                AssertNoException(start);
+            }
+        }
     }
 }
