@@ -238,6 +238,7 @@ public class ZpCSVDataPool
 		SlangInfo					= new ZpCSVSlangInfo();
 		GachaInfo					= new ZpCSVGachaInfo();
 		SmartPopInfo				= new ZpCSVSmartPopInfo();
+		SchoolInfo					= new ZpCSVSchoolInfo();
 		SystemGuideInfo             = new ZpCSVSystemGuideInfo();
 		ElementComposeInfo          = new ZpCSVElementComposeInfo();
 		MissionInfo					= new ZpCSVMissionInfo();

@@ -957,9 +957,17 @@ public partial class ZpNetwork : MonoBehaviour
 			}
 			break;
 		case C2SPacketEnum.CMD_PacketCSRsRequestSchoolTransfer:
-			// Asked by the lobby's popup check, which goes on when this comes back.
-			CheckAndHandleErrorMessage((InBody as PacketCSRsRequestSchoolTransfer).retCode);
-			ZpEventListener.Broadcast(NETEVENT.NET_LOGIN_CONTINUE_REQUEST_RESULT.ToString());
+			{
+				// Asked by the lobby's popup check, which goes on when this comes back. The school it
+				// names is the one the player has moved to, which the queue's notice tells.
+				PacketCSRsRequestSchoolTransfer packet = InBody as PacketCSRsRequestSchoolTransfer;
+				if (CheckAndHandleErrorMessage(packet.retCode) && packet.clanCode != 0)
+				{
+					player.SchoolCompetitionInfo.clanCode = packet.clanCode;
+					ZpEventListener.Broadcast(NETEVENT.NET_POPUPMANAGER_ADD_SCHOOL_TRANSFER_COMPLATE.ToString());
+				}
+				ZpEventListener.Broadcast(NETEVENT.NET_LOGIN_CONTINUE_REQUEST_RESULT.ToString());
+			}
 			break;
 
 		default:

@@ -431,5 +431,19 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // A school transfer that the login's request list asks about (SchoolTransfer.json): the
+        // server names the new school, and the queue's large box tells it by the school table.
+        [Fact]
+        public void SchoolTransferDoneShowsTheNewSchoolInTheQueue()
+        {
+            using (Start start = QueueWith("SchoolTransfer.json"))
+            {
+                start.Drive(new string[0], () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name.StartsWith("prefabMessageBox_Large"), 600);
+                Assert.Equal("You have moved to Hill High.", Shown<ZpMessageBox>().MessageObject.text);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                AssertNoException(start);
+            }
+        }
     }
 }
