@@ -14,6 +14,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueChange", LeagueChange);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefebRewardNotification", RewardNotification);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRankingChangePopup", RankingChange);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabSmartPopUp", SmartPopUp);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_level", () => Notice<ZpTransferReward_Level>("prefabRewardBoong1_level", "TransferLevelOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_Cash", () => Notice<ZpTransferReward_Goods>("prefabRewardBoong1_Cash", "TransferCashOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceInviteDialog", InduceInvite);
@@ -329,6 +330,18 @@ public static partial class Scenes
 			path.nodes = name == "path_ranking_up" ? up : new[] { up[1], up[0] };
 		}
 		Button("RankingChangeCloseBtn", popup.gameObject, popup.gameObject, "PressButton_Close");
+		return popup.gameObject;
+	}
+
+	// The smart pop-up's offer: the stars and their bonus, the four goods, the price, and its buy
+	// ("SmartPopUpBuyBtn") and close ("SmartPopUpCloseBtn") buttons.
+	private static GameObject SmartPopUp()
+	{
+		ZpSmartPopUp popup = PrefabBuilder.New<ZpSmartPopUp>("prefabSmartPopUp");
+		popup.m_LabelListItem = new UILabel[4];
+		PrefabBuilder.Fill(popup);
+		Button("SmartPopUpBuyBtn", popup.gameObject, popup.gameObject, "Press_Comfirm");
+		Button("SmartPopUpCloseBtn", popup.gameObject, popup.gameObject, "BtnClose");
 		return popup.gameObject;
 	}
 

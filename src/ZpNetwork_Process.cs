@@ -455,6 +455,11 @@ public partial class ZpNetwork : MonoBehaviour
 			}
 			break;
 
+		case C2SPacketEnum.CMD_PacketCSNtSmartPopupInfo:
+			// The offer of the smart pop-up, which the lobby opens by the patch's switches.
+			player.SmartPopIndex = (eSmartPopUpInfo)(InBody as PacketCSNtSmartPopupInfo).SmartPopupIndex;
+			break;
+
 		case C2SPacketEnum.CMD_PacketCSRsItemBookList:
 			{
 				PacketCSRsItemBookList packet = InBody as PacketCSRsItemBookList;

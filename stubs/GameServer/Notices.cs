@@ -5,7 +5,7 @@
 // section) is told when the lobby asks for new requests, and so is, once, a friend's invitation to
 // a room (a PacketCSSnInviteFriendInGameRoom section: the friend, the room, its channel). The
 // notices that the lobby's pop-up queue reads at its start (a VIP grade change, the season move's
-// rewards, the day's missions done) are told once after the game-server login when the data has
+// rewards, the day's missions done, the smart pop-up's offer) are told once after the game-server login when the data has
 // their section, and the lobby's own (a league class change, an achievement done, a friend passed in
 // the item ranking) once when the lobby asks for new requests.
 using System;
@@ -19,6 +19,7 @@ namespace GameServer
 		private static readonly C2SPacketEnum[] LOGIN_NOTICES =
 		{
 			C2SPacketEnum.CMD_PacketNtVIPInfo, C2SPacketEnum.CMD_PacketCSNtMoveRewardInfo, C2SPacketEnum.CMD_PacketCSNtCompleteDailyMission,
+			C2SPacketEnum.CMD_PacketCSNtSmartPopupInfo,
 		};
 
 		private static readonly C2SPacketEnum[] LOBBY_NOTICES =

@@ -445,5 +445,29 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // The smart pop-up's offer, told at the login (SmartPopup.json) and opened by the patch's
+        // switches after the friends' ranking: its stars, goods and price from its table row. Its
+        // real-money purchase asks the server for a transaction, the app store's stand-in leaves
+        // it unpaid, and the fail dialog's yes closes the offer; the stars stay as they were.
+        [Fact]
+        public void SmartPopupShowsItsOfferWhosePurchaseEndsUnpaid()
+        {
+            using (Start start = QueueWith("SmartPopup.json"))
+            {
+                long stars = ZpGlobals.PlayerM.CashStar;
+                start.Drive(new[] { "CloseBtn OnClick" }, () => Shown<ZpSmartPopUp>() != null && Shown<ZpSmartPopUp>().IsClosePossible(), 600);
+                ZpSmartPopUp popup = Shown<ZpSmartPopUp>();
+                Assert.Equal("Stars 500", popup.m_LabelStar.text);
+                Assert.Equal("Missile 3", popup.m_LabelListItem[2].text);
+                Assert.Equal("11,000", popup.m_labelCashPrice.text);
+
+                start.Drive(new[] { "SmartPopUpBuyBtn OnClick", "ComfirmButton OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().MessageObject.text == ZpGlobalText.Instance.GetString("InApp_Fail_Message"), 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ", start.Log);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => popup == null, 600);
+                Assert.Equal(stars, ZpGlobals.PlayerM.CashStar);
+                AssertNoException(start);
+            }
+        }
     }
 }
