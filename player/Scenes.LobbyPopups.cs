@@ -15,6 +15,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefebRewardNotification", RewardNotification);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRankingChangePopup", RankingChange);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabSmartPopUp", SmartPopUp);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPlayEventSuccess", () => Notice<ZpPlayEventSuccessView>("prefabPlayEventSuccess", "PlayEventOkBtn", "Press_Comfirm"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_level", () => Notice<ZpTransferReward_Level>("prefabRewardBoong1_level", "TransferLevelOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_Cash", () => Notice<ZpTransferReward_Goods>("prefabRewardBoong1_Cash", "TransferCashOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceInviteDialog", InduceInvite);
@@ -269,15 +270,15 @@ public static partial class Scenes
 		return PrefabBuilder.Fill(dialog).gameObject;
 	}
 
-	// A notice pop-up that its OK button closes.
-	private static GameObject Notice<T>(string name, string ok) where T : ZpPopupDialogBase
+	// A notice pop-up that its OK button closes (or hands to the function given).
+	private static GameObject Notice<T>(string name, string ok, string function = "PressButton_Close") where T : ZpPopupDialogBase
 	{
-		return Notice(PrefabBuilder.Build<T>(name), ok);
+		return Notice(PrefabBuilder.Build<T>(name), ok, function);
 	}
 
-	private static GameObject Notice(GameObject go, string ok)
+	private static GameObject Notice(GameObject go, string ok, string function = "PressButton_Close")
 	{
-		Button(ok, go, go, "PressButton_Close");
+		Button(ok, go, go, function);
 		return go;
 	}
 

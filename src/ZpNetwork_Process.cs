@@ -1075,7 +1075,9 @@ public partial class ZpNetwork : MonoBehaviour
 			}
 			break;
 		case C2SPacketEnum.CMD_PacketNtUpdateGuerrillaUserData:
+			// The waiting room shows the goals reached at its next stand-by (the lobby clears it).
 			player.UserPlayEventInfo = new List<KMGuerrillaData>((InBody as PacketNtUpdateGuerrillaUserData).arrUpdateData ?? new KMGuerrillaData[0]);
+			player.UserPlayEventView = true;
 			break;
 		case C2SPacketEnum.CMD_PacketNtGuerrillaEventEnd:
 			player.PlayEventCompulsionEnd = true;

@@ -7,7 +7,8 @@
 // notices that the lobby's pop-up queue reads at its start (a VIP grade change, the season move's
 // rewards, the day's missions done, the smart pop-up's offer) are told once after the game-server login when the data has
 // their section, and the lobby's own (a league class change, an achievement done, a friend passed in
-// the item ranking) once when the lobby asks for new requests.
+// the item ranking, the play event's goals and the player's progress) once when the lobby asks for
+// new requests.
 using System;
 using System.Collections.Generic;
 using AldaRo;
@@ -25,6 +26,7 @@ namespace GameServer
 		private static readonly C2SPacketEnum[] LOBBY_NOTICES =
 		{
 			C2SPacketEnum.CMD_PacketCSNtChangeLeagueInfo, C2SPacketEnum.CMD_PacketCSNtAchievementSuccess, C2SPacketEnum.CMD_PacketCSNtChangeFriendSocialItemRank,
+			C2SPacketEnum.CMD_PacketNtGuerrillaEventInfo, C2SPacketEnum.CMD_PacketNtUpdateGuerrillaUserData,
 		};
 
 		private bool m_restored;

@@ -469,5 +469,23 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // The play event's goal reached, told in the lobby (PlayEventDone.json: three speed races
+        // of three, for 1,000 silver), shows its pop-up at the stand-by of the waiting room
+        // entered next, with the reward's icon by its amount.
+        [Fact]
+        public void PlayEventGoalReachedShowsInTheNextWaitingRoom()
+        {
+            using (Start start = QueueWith("PlayEventDone.json"))
+            {
+                start.Drive(new[] { "CloseBtn OnClick" }.Concat(StartTests.ItemWithFriends), () => Shown<ZpPlayEventSuccessView>() != null, 1200);
+                ZpPlayEventSuccessView popup = Shown<ZpPlayEventSuccessView>();
+                Assert.NotNull(ZpGlobals.SceneM.WaitingRoom);
+                Assert.Equal("GOODS_SILVER_04", popup.txt_Item.mainTexture.name);
+                start.Drive(new[] { "PlayEventOkBtn OnClick" }, () => popup == null, 300);
+                Assert.False(ZpGlobals.PlayerM.UserPlayEventView);
+                AssertNoException(start);
+            }
+        }
     }
 }
