@@ -12,6 +12,10 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceFirstBuyDialog", InduceFirstBuy);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabVIPGradeChangeNotice", VIPGradeChangeNotice);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueChange", LeagueChange);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefebRewardNotification", RewardNotification);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRankingChangePopup", RankingChange);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabSmartPopUp", SmartPopUp);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPlayEventSuccess", () => Notice<ZpPlayEventSuccessView>("prefabPlayEventSuccess", "PlayEventOkBtn", "Press_Comfirm"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_level", () => Notice<ZpTransferReward_Level>("prefabRewardBoong1_level", "TransferLevelOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRewardBoong1_Cash", () => Notice<ZpTransferReward_Goods>("prefabRewardBoong1_Cash", "TransferCashOkBtn"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceInviteDialog", InduceInvite);
@@ -266,15 +270,15 @@ public static partial class Scenes
 		return PrefabBuilder.Fill(dialog).gameObject;
 	}
 
-	// A notice pop-up that its OK button closes.
-	private static GameObject Notice<T>(string name, string ok) where T : ZpPopupDialogBase
+	// A notice pop-up that its OK button closes (or hands to the function given).
+	private static GameObject Notice<T>(string name, string ok, string function = "PressButton_Close") where T : ZpPopupDialogBase
 	{
-		return Notice(PrefabBuilder.Build<T>(name), ok);
+		return Notice(PrefabBuilder.Build<T>(name), ok, function);
 	}
 
-	private static GameObject Notice(GameObject go, string ok)
+	private static GameObject Notice(GameObject go, string ok, string function = "PressButton_Close")
 	{
-		Button(ok, go, go, "PressButton_Close");
+		Button(ok, go, go, function);
 		return go;
 	}
 
@@ -298,6 +302,47 @@ public static partial class Scenes
 		popup.m_Ani = new Animator[2];
 		PrefabBuilder.Fill(popup);
 		Button("LeagueChangeCloseBtn", popup.gameObject, popup.gameObject, "PressButtonClose");
+		return popup.gameObject;
+	}
+
+	// The banner of a reward or an achievement done: its panel, which slides in, the two movers that
+	// take turns with the icon, an icon for each, and the label.
+	private static GameObject RewardNotification()
+	{
+		ZpRewardNotification banner = PrefabBuilder.New<ZpRewardNotification>("prefebRewardNotification");
+		banner.m_NotificationMove = new GameObject[2];
+		banner.m_NotificationIconTexture = new UITexture[2];
+		return PrefabBuilder.Fill(banner).gameObject;
+	}
+
+	// A friend passed in the ranking: the player's card and the friend's (rank, photo, nickname,
+	// points), the arrows, the paths the two cards swap along ("path_ranking_up" and
+	// "path_ranking_down") and the close button ("RankingChangeCloseBtn").
+	private static GameObject RankingChange()
+	{
+		ZpRanking_ChangeRankingNotice popup = PrefabBuilder.New<ZpRanking_ChangeRankingNotice>("prefabRankingChangePopup");
+		popup.m_particle = new ParticleSystem[0];
+		PrefabBuilder.Fill(popup);
+		Vector3[] up = { new Vector3(0f, -60f, 0f), new Vector3(0f, 60f, 0f) };
+		foreach (string name in new[] { "path_ranking_up", "path_ranking_down" })
+		{
+			iTweenPath path = Child(name, popup.gameObject).AddComponent<iTweenPath>();
+			path.pathName = name;
+			path.nodes = name == "path_ranking_up" ? up : new[] { up[1], up[0] };
+		}
+		Button("RankingChangeCloseBtn", popup.gameObject, popup.gameObject, "PressButton_Close");
+		return popup.gameObject;
+	}
+
+	// The smart pop-up's offer: the stars and their bonus, the four goods, the price, and its buy
+	// ("SmartPopUpBuyBtn") and close ("SmartPopUpCloseBtn") buttons.
+	private static GameObject SmartPopUp()
+	{
+		ZpSmartPopUp popup = PrefabBuilder.New<ZpSmartPopUp>("prefabSmartPopUp");
+		popup.m_LabelListItem = new UILabel[4];
+		PrefabBuilder.Fill(popup);
+		Button("SmartPopUpBuyBtn", popup.gameObject, popup.gameObject, "Press_Comfirm");
+		Button("SmartPopUpCloseBtn", popup.gameObject, popup.gameObject, "BtnClose");
 		return popup.gameObject;
 	}
 

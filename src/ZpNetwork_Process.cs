@@ -455,6 +455,11 @@ public partial class ZpNetwork : MonoBehaviour
 			}
 			break;
 
+		case C2SPacketEnum.CMD_PacketCSNtSmartPopupInfo:
+			// The offer of the smart pop-up, which the lobby opens by the patch's switches.
+			player.SmartPopIndex = (eSmartPopUpInfo)(InBody as PacketCSNtSmartPopupInfo).SmartPopupIndex;
+			break;
+
 		case C2SPacketEnum.CMD_PacketCSRsItemBookList:
 			{
 				PacketCSRsItemBookList packet = InBody as PacketCSRsItemBookList;
@@ -957,9 +962,17 @@ public partial class ZpNetwork : MonoBehaviour
 			}
 			break;
 		case C2SPacketEnum.CMD_PacketCSRsRequestSchoolTransfer:
-			// Asked by the lobby's popup check, which goes on when this comes back.
-			CheckAndHandleErrorMessage((InBody as PacketCSRsRequestSchoolTransfer).retCode);
-			ZpEventListener.Broadcast(NETEVENT.NET_LOGIN_CONTINUE_REQUEST_RESULT.ToString());
+			{
+				// Asked by the lobby's popup check, which goes on when this comes back. The school it
+				// names is the one the player has moved to, which the queue's notice tells.
+				PacketCSRsRequestSchoolTransfer packet = InBody as PacketCSRsRequestSchoolTransfer;
+				if (CheckAndHandleErrorMessage(packet.retCode) && packet.clanCode != 0)
+				{
+					player.SchoolCompetitionInfo.clanCode = packet.clanCode;
+					ZpEventListener.Broadcast(NETEVENT.NET_POPUPMANAGER_ADD_SCHOOL_TRANSFER_COMPLATE.ToString());
+				}
+				ZpEventListener.Broadcast(NETEVENT.NET_LOGIN_CONTINUE_REQUEST_RESULT.ToString());
+			}
 			break;
 
 		default:
@@ -1062,7 +1075,9 @@ public partial class ZpNetwork : MonoBehaviour
 			}
 			break;
 		case C2SPacketEnum.CMD_PacketNtUpdateGuerrillaUserData:
+			// The waiting room shows the goals reached at its next stand-by (the lobby clears it).
 			player.UserPlayEventInfo = new List<KMGuerrillaData>((InBody as PacketNtUpdateGuerrillaUserData).arrUpdateData ?? new KMGuerrillaData[0]);
+			player.UserPlayEventView = true;
 			break;
 		case C2SPacketEnum.CMD_PacketNtGuerrillaEventEnd:
 			player.PlayEventCompulsionEnd = true;

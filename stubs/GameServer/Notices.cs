@@ -5,9 +5,10 @@
 // section) is told when the lobby asks for new requests, and so is, once, a friend's invitation to
 // a room (a PacketCSSnInviteFriendInGameRoom section: the friend, the room, its channel). The
 // notices that the lobby's pop-up queue reads at its start (a VIP grade change, the season move's
-// rewards, the day's missions done) are told once after the game-server login when the data has
-// their section, and the lobby's own (a league class change) once when the lobby asks for new
-// requests.
+// rewards, the day's missions done, the smart pop-up's offer) are told once after the game-server login when the data has
+// their section, and the lobby's own (a league class change, an achievement done, a friend passed in
+// the item ranking, the play event's goals and the player's progress) once when the lobby asks for
+// new requests.
 using System;
 using System.Collections.Generic;
 using AldaRo;
@@ -19,9 +20,14 @@ namespace GameServer
 		private static readonly C2SPacketEnum[] LOGIN_NOTICES =
 		{
 			C2SPacketEnum.CMD_PacketNtVIPInfo, C2SPacketEnum.CMD_PacketCSNtMoveRewardInfo, C2SPacketEnum.CMD_PacketCSNtCompleteDailyMission,
+			C2SPacketEnum.CMD_PacketCSNtSmartPopupInfo,
 		};
 
-		private static readonly C2SPacketEnum[] LOBBY_NOTICES = { C2SPacketEnum.CMD_PacketCSNtChangeLeagueInfo };
+		private static readonly C2SPacketEnum[] LOBBY_NOTICES =
+		{
+			C2SPacketEnum.CMD_PacketCSNtChangeLeagueInfo, C2SPacketEnum.CMD_PacketCSNtAchievementSuccess, C2SPacketEnum.CMD_PacketCSNtChangeFriendSocialItemRank,
+			C2SPacketEnum.CMD_PacketNtGuerrillaEventInfo, C2SPacketEnum.CMD_PacketNtUpdateGuerrillaUserData,
+		};
 
 		private bool m_restored;
 		private bool m_invited;

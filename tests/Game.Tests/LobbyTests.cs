@@ -399,5 +399,93 @@ namespace Game.Tests
                 AssertNoException(start);
             }
         }
+
+        // An achievement done that the server tells in the lobby (AchievementDone.json) slides in
+        // its banner with the achievement's title, which leaves once shown.
+        [Fact]
+        public void AchievementDoneShowsItsBannerUntilItLeaves()
+        {
+            using (Start start = new Start(false, Data("AchievementDone.json")))
+            {
+                start.Drive(StartTests.OnlineLogin, () => ZpRewardNotification.IsShowNoti(), 3000);
+                Assert.Equal("Body collector II", Shown<ZpRewardNotification>().m_NotificationLabel.text);
+                start.Drive(new string[0], () => !ZpRewardNotification.IsShowNoti() && Shown<ZpRewardNotification>() == null, 300);
+                AssertNoException(start);
+            }
+        }
+
+        // A friend passed in the item ranking, told by the server in the lobby (RankingUp.json:
+        // from 2nd to 1st past Ann), shows its pop-up once no other is open: the friend's card by
+        // the friend's profile, and the player's rank and wins turn to the new ones.
+        [Fact]
+        public void RankingChangeShowsThePlayerPassingTheFriend()
+        {
+            using (Start start = QueueWith("RankingUp.json"))
+            {
+                start.Drive(new string[0], () => Shown<ZpRanking_ChangeRankingNotice>() != null && Shown<ZpRanking_ChangeRankingNotice>().m_spriteUpImg.enabled, 600);
+                ZpRanking_ChangeRankingNotice popup = Shown<ZpRanking_ChangeRankingNotice>();
+                Assert.Equal("Ann", popup.m_labelNickNameTarget.text);
+                Assert.Equal("1", popup.m_labelRankingMine.text);
+                Assert.Equal("7 wins", popup.m_labelRankingPointMine.text);
+                start.Drive(new[] { "RankingChangeCloseBtn OnClick" }, () => popup == null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // A school transfer that the login's request list asks about (SchoolTransfer.json): the
+        // server names the new school, and the queue's large box tells it by the school table.
+        [Fact]
+        public void SchoolTransferDoneShowsTheNewSchoolInTheQueue()
+        {
+            using (Start start = QueueWith("SchoolTransfer.json"))
+            {
+                start.Drive(new string[0], () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name.StartsWith("prefabMessageBox_Large"), 600);
+                Assert.Equal("You have moved to Hill High.", Shown<ZpMessageBox>().MessageObject.text);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // The smart pop-up's offer, told at the login (SmartPopup.json) and opened by the patch's
+        // switches after the friends' ranking: its stars, goods and price from its table row. Its
+        // real-money purchase asks the server for a transaction, the app store's stand-in leaves
+        // it unpaid, and the fail dialog's yes closes the offer; the stars stay as they were.
+        [Fact]
+        public void SmartPopupShowsItsOfferWhosePurchaseEndsUnpaid()
+        {
+            using (Start start = QueueWith("SmartPopup.json"))
+            {
+                long stars = ZpGlobals.PlayerM.CashStar;
+                start.Drive(new[] { "CloseBtn OnClick" }, () => Shown<ZpSmartPopUp>() != null && Shown<ZpSmartPopUp>().IsClosePossible(), 600);
+                ZpSmartPopUp popup = Shown<ZpSmartPopUp>();
+                Assert.Equal("Stars 500", popup.m_LabelStar.text);
+                Assert.Equal("Missile 3", popup.m_LabelListItem[2].text);
+                Assert.Equal("11,000", popup.m_labelCashPrice.text);
+
+                start.Drive(new[] { "SmartPopUpBuyBtn OnClick", "ComfirmButton OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().MessageObject.text == ZpGlobalText.Instance.GetString("InApp_Fail_Message"), 600);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ", start.Log);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => popup == null, 600);
+                Assert.Equal(stars, ZpGlobals.PlayerM.CashStar);
+                AssertNoException(start);
+            }
+        }
+
+        // The play event's goal reached, told in the lobby (PlayEventDone.json: three speed races
+        // of three, for 1,000 silver), shows its pop-up at the stand-by of the waiting room
+        // entered next, with the reward's icon by its amount.
+        [Fact]
+        public void PlayEventGoalReachedShowsInTheNextWaitingRoom()
+        {
+            using (Start start = QueueWith("PlayEventDone.json"))
+            {
+                start.Drive(new[] { "CloseBtn OnClick" }.Concat(StartTests.ItemWithFriends), () => Shown<ZpPlayEventSuccessView>() != null, 1200);
+                ZpPlayEventSuccessView popup = Shown<ZpPlayEventSuccessView>();
+                Assert.NotNull(ZpGlobals.SceneM.WaitingRoom);
+                Assert.Equal("GOODS_SILVER_04", popup.txt_Item.mainTexture.name);
+                start.Drive(new[] { "PlayEventOkBtn OnClick" }, () => popup == null, 300);
+                Assert.False(ZpGlobals.PlayerM.UserPlayEventView);
+                AssertNoException(start);
+            }
+        }
     }
 }
