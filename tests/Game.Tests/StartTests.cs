@@ -119,10 +119,25 @@ namespace Game.Tests
                     Player.Start(true);
                     return;
                 }
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                // A port free both for the server's TCP and for its relay's UDP.
+                int port;
+                while (true)
+                {
+                    using (UdpClient relay = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                    {
+                        port = ((IPEndPoint)relay.Client.LocalEndPoint).Port;
+                        TcpListener probe = new TcpListener(IPAddress.Loopback, port);
+                        try
+                        {
+                            probe.Start();
+                            probe.Stop();
+                            break;
+                        }
+                        catch (SocketException)
+                        {
+                        }
+                    }
+                }
                 m_patch = Path.Combine(Path.GetTempPath(), "patch-" + Guid.NewGuid().ToString("N"));
                 string source = Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", "Patch");
                 foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
