@@ -29,6 +29,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueDialog", LeagueDialog);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabLeagueContain_List", LeagueRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueTier", LeagueTier);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabAdviseUpgradeDialog", AdviseUpgrade);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueCompensation", LeagueCompensation);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueFriendTier", LeagueFriendTier);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRanking", Ranking);
@@ -271,6 +272,15 @@ public static partial class Scenes
 	}
 
 	// A notice pop-up that its OK button closes (or hands to the function given).
+	// The advice to upgrade after a race lost or given up: its upgrade ("AdviseUpgradeBtn") and
+	// cancel ("AdviseCancelBtn") buttons.
+	private static GameObject AdviseUpgrade()
+	{
+		GameObject go = PrefabBuilder.Build<ZpAdviseUpgradePopupDialog>("prefabAdviseUpgradeDialog");
+		Button("AdviseCancelBtn", go, go, "Press_Cancel");
+		return Notice(go, "AdviseUpgradeBtn", "Press_Comfirm");
+	}
+
 	private static GameObject Notice<T>(string name, string ok, string function = "PressButton_Close") where T : ZpPopupDialogBase
 	{
 		return Notice(PrefabBuilder.Build<T>(name), ok, function);

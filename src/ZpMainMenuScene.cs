@@ -568,6 +568,7 @@ public class ZpMainMenuScene : MonoBehaviour
         while(ZpGlobals.GlobalGUI.IsExistPopup())
             yield return null;
 
+        ProcessUpgradePopup();
         StartCoroutine("CoroutineCheckAllItemUpgrade");
     }
 

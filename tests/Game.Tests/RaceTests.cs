@@ -146,6 +146,37 @@ namespace Game.Tests
             }
         }
 
+        // A race ended last (the computer's karts moved ahead of the player's, as the physics
+        // stand-in moves none) counts as given up: back in the lobby, once its pop-ups are closed
+        // (the channel select it reopens, closed by the task bar's back button), the advice to
+        // upgrade shows, the silver covering the cheapest part's next level; cancel closes it.
+        // The career's first visit has ended the lobby's tutorials (the career tutorial's turn).
+        [Fact]
+        public void RaceEndedLastAdvisesAnUpgradeInTheLobby()
+        {
+            using (StartTests.Start start = new StartTests.Start(true))
+            {
+                start.Drive(new[] { "Press OnClick" }.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+                start.Drive(new[] { "m_objSPlayBtn OnClick", "CareerMode OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1000);
+                start.Drive(new[] { "StageBtn1 OnClick", "btn_golobby_ OnClick", "btn_golobby_ OnClick" }, () => StartTests.IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500, 45);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm", "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_Personal_WithTogether", "ZpWaitingRoom PressButtonStartGame" },
+                    () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 3000);
+                foreach (ZpVehicleBase other in ZpGameGlobals.m_ScriptGM.m_dicVehicles.Values.Where(vehicle => !vehicle.IsVehicleLocal()))
+                {
+                    Vector3 normal;
+                    other.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(other.gameObject, 25f, out normal) + normal * 0.5f;
+                }
+                start.Drive(new[] { "m_PauseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpPauseGamePopup>().IsClosePossible(), 300);
+                Result(start, new[] { "m_btnExit OnClick" });
+                Assert.Equal(4, ZpGameGlobals.GetVehicleLOCAL().m_FinalRank);
+
+                start.Drive(new[] { "btn_golobby_ OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpAdviseUpgradePopupDialog>() != null, 1500);
+                Assert.True(StartTests.IsInLobby());
+                start.Drive(new[] { "AdviseCancelBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpAdviseUpgradePopupDialog>() == null, 300);
+                Assert.Equal(0, ZpGlobals.PlayerM.LastRank);
+            }
+        }
+
         // Driven along the road (steps longer than the road is wide leave each segment at its
         // corner) until the race master leaves the race: the player's last lap is its goal.
         private static ZpVehicleBase DriveToTheGoal(ZpGameMaster gm)
