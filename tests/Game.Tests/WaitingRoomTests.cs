@@ -104,7 +104,8 @@ namespace Game.Tests
                 // The room's first entry shows its manual (which closes the friend list), read first.
                 LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM);
                 LobbyTests.ClearManuals();
-                start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick", "m_BtnInvite OnClick" }, () => friends.GetGameFriendInviteListCount() == 1, 600);
+                OpenGameFriends(start);
+                start.Drive(new[] { "m_BtnInvite OnClick" }, () => friends.GetGameFriendInviteListCount() == 1, 600);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSCnInviteFriendInGameRoom + " -> ", start.Log);
             }
         }
@@ -121,9 +122,7 @@ namespace Game.Tests
                 ZpWaitingRoom_PlayerSlot self = ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.SelfSlot;
                 start.Drive(new[] { "EmoticonBtn OnClick", "3 OnClick" }, () => self.Emoticon.spriteName == ZpGUIChatRoom.m_ArraySpriteNameWaitroom[3], 300);
                 Func<int> friendLists = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqFriendList + " -> ").Length;
-                // The game friends' tab shows once its list has come in (Ann's row in place of Eve's).
-                start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick" },
-                    () => UnityEngine.Object.FindObjectsOfType(typeof(ZpWaitingRoom_FriendListItem)).Cast<ZpWaitingRoom_FriendListItem>().Any(row => row.m_UserName.text == "Ann"), 600);
+                OpenGameFriends(start);
                 int asked = friendLists();
                 start.Drive(new[] { "RefreshBtn OnClick" }, () => friendLists() == asked + 1, 600);
                 Assert.Equal(KMCreateMode.WITH_FRIEND, ZpGlobals.PlayerM.GetRoomData().m_CreateMode);
@@ -183,6 +182,14 @@ namespace Game.Tests
             start.Drive((offline ? new[] { "Press OnClick" } : OnlineLogin).Concat(GachaTutorial), TutorialsDone, 4000);
             start.Drive(mode, () => ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 1200);
             return start;
+        }
+
+        // The friend list from an empty slot, on the game friends' tab once its list has come in
+        // (Ann's row in place of the social friend Eve's, whose row has an invite button too).
+        private static void OpenGameFriends(Start start)
+        {
+            start.Drive(new[] { "OtherSlot_Empty_InvBtn OnClick", "m_gameFriendsTabBtn OnClick" },
+                () => UnityEngine.Object.FindObjectsOfType(typeof(ZpWaitingRoom_FriendListItem)).Cast<ZpWaitingRoom_FriendListItem>().Any(row => row.m_UserName.text == "Ann"), 600);
         }
     }
 }
