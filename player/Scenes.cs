@@ -38,6 +38,7 @@ public static partial class Scenes
 		{
 			Prefab(zpPrefabLoadUtil.kPathMessageBox + box, () => MessageBox<ZpMessageBox>(box));
 		}
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxStraitWin", () => MessageBox<ZpMessageBoxStraitWin>("prefabMessageBoxStraitWin"));
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabWaitingCircle", () => new GameObject("prefabWaitingCircle", typeof(ZpWaitingCircle)));
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Lobby)", Lobby);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabTaskBar", TaskBar);

@@ -1843,6 +1843,10 @@ public class ZpWaitingRoom : MonoBehaviour
             ZpGlobals.PlayerM.UserPlayEventView = false;
             ZpGlobals.GlobalGUI.ShowPlayEventSussecePopUp();
         }
+        else if (ZpGlobals.PlayerM.EnableWinStraitDefence)
+        {
+            ZpGlobals.GlobalGUI.DialogWinStraitDefence();
+        }
      }		
 	#endregion
 }

@@ -20,6 +20,8 @@ namespace GameServer
 		private readonly List<SolleNixResult> m_finished = new List<SolleNixResult>();
 		// The random consumables bought in the room.
 		private int m_consumableDraws;
+		// The local player's winning streak that the last race broke, which its guard can give back.
+		private byte m_brokenStreak;
 
 		// The room entered in this connection, else the data file's.
 		private PacketCSRsGameRoomInfo Room
@@ -65,6 +67,9 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqMultiLapTime:
 				FinishLap((PacketCSRqMultiLapTime)request, after);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqWinningStreakGuardTicket:
+				GuardStreak((PacketCSRsWinningStreakGuardTicket)reply);
 				break;
 			case C2SPacketEnum.CMD_PacketCSNtRewardDone:
 			case C2SPacketEnum.CMD_PacketCSNtExitRace:
@@ -224,7 +229,36 @@ namespace GameServer
 				if (!m_finished.Exists(result => result.slotId == player.slotId))
 					gameResults.Add(new SolleNixResult { slotId = player.slotId, rank = (byte)(gameResults.Count + 1), retire = true });
 			}
-			((PacketCSNtEndGame)Add(after, C2SPacketEnum.CMD_PacketCSNtEndGame, null)).gameResults = gameResults.ToArray();
+			PacketCSNtEndGame endGame = (PacketCSNtEndGame)Add(after, C2SPacketEnum.CMD_PacketCSNtEndGame, null);
+			endGame.gameResults = gameResults.ToArray();
+			endGame.winningStreak = CountStreak(room, gameResults[0].slotId == room.byMySlotID);
+		}
+
+		// The local player's winning streak goes up by one with a win and back to none with anything
+		// else; a streak broken is kept for its guard.
+		private byte CountStreak(PacketCSRsGameRoomInfo room, bool won)
+		{
+			KMPlayerInfo local = Array.Find(room.arrPlayerInfo, player => player.slotId == room.byMySlotID);
+			if (local == null)
+				return 0;
+			m_brokenStreak = won ? (byte)0 : local.winningStreak;
+			local.winningStreak = won ? (byte)(local.winningStreak + 1) : (byte)0;
+			return local.winningStreak;
+		}
+
+		// The guard gives the broken streak back for stars: the streak times the const table's price
+		// a win (strait_defence_price_level), as the client asks it.
+		private void GuardStreak(PacketCSRsWinningStreakGuardTicket reply)
+		{
+			int price = m_brokenStreak * Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", "strait_defence_price_level"), "Value");
+			if (m_brokenStreak == 0)
+				SetRetCode(reply, ClientErrorMessage.WINNINGSTREAK_LESS_BACKUP_WINNING_COUNT);
+			else if (PayFor(reply, KMGoodsType.CASH, price, ClientErrorMessage.WINNINGSTREAK_LESS_STAR))
+			{
+				Array.Find(Room.arrPlayerInfo, player => player.slotId == Room.byMySlotID).winningStreak = m_brokenStreak;
+				reply.winningStreakCount = m_brokenStreak;
+				m_brokenStreak = 0;
+			}
 		}
 
 		// The notice for the post's kind: energy, gold and star posts carry goods, the others an item.

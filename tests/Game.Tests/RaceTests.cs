@@ -146,6 +146,30 @@ namespace Game.Tests
             }
         }
 
+        // A winning streak broken (WinStreak.json: three wins, and a computer driver in Ann's room
+        // that the test drives home first, as the physics stand-in moves no kart): back in the
+        // waiting room the guard offers the streak for three wins at the const table's price a win,
+        // and its yes has the server take the stars and give the streak back.
+        [Fact]
+        public void BrokenWinningStreakIsGuardedForStarsInTheWaitingRoom()
+        {
+            using (StartTests.Start start = new StartTests.Start(false, System.IO.Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", "WinStreak.json")))
+            {
+                ZpGameMaster gm = EnterRace(start, StartTests.OnlineLogin, new[] { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithTogether OnClick" }, SolleNixMode.ITEM, "ReadyButton OnClick");
+                ZpVehicleBase computer = gm.m_dicVehicles.Values.Single(vehicle => vehicle.m_NickName == "Ace");
+                DriveToTheGoal(gm, computer, () => ZpGameGlobals.m_ScriptTrackM.GetLapCount(computer.gameObject) < gm.m_TotalLaps);
+                DriveToTheGoal(gm, ZpGameGlobals.GetVehicleLOCAL(), gm.IsOnGame);
+                long stars = ZpGlobals.PlayerM.CashStar;
+
+                start.Drive(new string[0], () => UnityEngine.Object.FindObjectOfType<ZpMessageBoxStraitWin>() != null, 1500);
+                Assert.NotNull(ZpGlobals.SceneM.WaitingRoom);
+                Assert.Equal("9", UnityEngine.Object.FindObjectOfType<ZpMessageBoxStraitWin>().m_Price.text);
+                start.Drive(new[] { "ComfirmButton OnClick" }, () => ZpGlobals.PlayerM.WinStrait == 3 && ZpGlobals.PlayerM.CashStar == stars - 9, 600);
+                Assert.Equal(3, ZpGlobals.PlayerM.GetRoomPlayerLocal().m_WinStrait);
+                Assert.DoesNotContain("Exception:", start.Log);
+            }
+        }
+
         // A race ended last (the computer's karts moved ahead of the player's, as the physics
         // stand-in moves none) counts as given up: back in the lobby, once its pop-ups are closed
         // (the channel select it reopens, closed by the task bar's back button), the advice to
@@ -182,15 +206,21 @@ namespace Game.Tests
         private static ZpVehicleBase DriveToTheGoal(ZpGameMaster gm)
         {
             ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
-            for (int frame = 0; frame < 900 && gm.IsOnGame(); frame++)
-            {
-                Vector3 normal;
-                local.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(local.gameObject, 25f, out normal) + normal * 0.5f;
-                EngineHost.Frame();
-            }
+            DriveToTheGoal(gm, local, gm.IsOnGame);
             Assert.Equal(ZpGameMaster.GameState.GOAL_IN, gm.GetGameState());
             Assert.Equal(gm.m_TotalLaps, ZpGameGlobals.m_ScriptTrackM.GetLapCount(local.gameObject));
             return local;
+        }
+
+        // A kart driven along the road while the race lasts for it.
+        private static void DriveToTheGoal(ZpGameMaster gm, ZpVehicleBase kart, Func<bool> racing)
+        {
+            for (int frame = 0; frame < 900 && racing(); frame++)
+            {
+                Vector3 normal;
+                kart.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(kart.gameObject, 25f, out normal) + normal * 0.5f;
+                EngineHost.Frame();
+            }
         }
 
         // From the lobby through the mode select and the room's start to the race, which races
