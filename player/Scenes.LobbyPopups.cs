@@ -271,7 +271,6 @@ public static partial class Scenes
 		return PrefabBuilder.Fill(dialog).gameObject;
 	}
 
-	// A notice pop-up that its OK button closes (or hands to the function given).
 	// The advice to upgrade after a race lost or given up: its upgrade ("AdviseUpgradeBtn") and
 	// cancel ("AdviseCancelBtn") buttons.
 	private static GameObject AdviseUpgrade()
@@ -281,6 +280,7 @@ public static partial class Scenes
 		return Notice(go, "AdviseUpgradeBtn", "Press_Comfirm");
 	}
 
+	// A notice pop-up that its OK button closes (or hands to the function given).
 	private static GameObject Notice<T>(string name, string ok, string function = "PressButton_Close") where T : ZpPopupDialogBase
 	{
 		return Notice(PrefabBuilder.Build<T>(name), ok, function);

@@ -217,7 +217,7 @@ namespace GameServer
 			{
 				// The local record first, then the data file's other records.
 				PacketCSNtTimeAttackEndGame end = (PacketCSNtTimeAttackEndGame)Add(after, C2SPacketEnum.CMD_PacketCSNtTimeAttackEndGame, null);
-				KMPlayerInfo local = Array.Find(room.arrPlayerInfo, player => player.slotId == room.byMySlotID);
+				KMPlayerInfo local = LocalPlayer(room);
 				List<KMTimeAttackResult> results = new List<KMTimeAttackResult>(end.ResultArray);
 				results.Insert(0, new KMTimeAttackResult { NickName = local != null ? local.Name : string.Empty, RaceRecordTime = lap.clientTick });
 				end.ResultArray = results.ToArray();
@@ -238,7 +238,7 @@ namespace GameServer
 		// else; a streak broken is kept for its guard.
 		private byte CountStreak(PacketCSRsGameRoomInfo room, bool won)
 		{
-			KMPlayerInfo local = Array.Find(room.arrPlayerInfo, player => player.slotId == room.byMySlotID);
+			KMPlayerInfo local = LocalPlayer(room);
 			if (local == null)
 				return 0;
 			m_brokenStreak = won ? (byte)0 : local.winningStreak;
@@ -246,16 +246,22 @@ namespace GameServer
 			return local.winningStreak;
 		}
 
+		// The local player's own slot of the room.
+		private static KMPlayerInfo LocalPlayer(PacketCSRsGameRoomInfo room)
+		{
+			return Array.Find(room.arrPlayerInfo, player => player.slotId == room.byMySlotID);
+		}
+
 		// The guard gives the broken streak back for stars: the streak times the const table's price
 		// a win (strait_defence_price_level), as the client asks it.
 		private void GuardStreak(PacketCSRsWinningStreakGuardTicket reply)
 		{
-			int price = m_brokenStreak * Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", "strait_defence_price_level"), "Value");
+			int price = m_brokenStreak * ConstValue("strait_defence_price_level");
 			if (m_brokenStreak == 0)
 				SetRetCode(reply, ClientErrorMessage.WINNINGSTREAK_LESS_BACKUP_WINNING_COUNT);
 			else if (PayFor(reply, KMGoodsType.CASH, price, ClientErrorMessage.WINNINGSTREAK_LESS_STAR))
 			{
-				Array.Find(Room.arrPlayerInfo, player => player.slotId == Room.byMySlotID).winningStreak = m_brokenStreak;
+				LocalPlayer(Room).winningStreak = m_brokenStreak;
 				reply.winningStreakCount = m_brokenStreak;
 				m_brokenStreak = 0;
 			}

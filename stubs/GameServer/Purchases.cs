@@ -103,7 +103,7 @@ namespace GameServer
 					// Ten tickets of the channel for the const table's price in silver; the tickets
 					// come before the reply, which shows them.
 					string price = ((PacketCSRqBuyEnterTicket)request).ChannelType == (byte)KMChannelType.PK ? "PKTicket_Price" : "GoldTicket_Price";
-					if (!PayFor(reply, KMGoodsType.GAMEMONEY, Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", price), "Value"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
+					if (!PayFor(reply, KMGoodsType.GAMEMONEY, ConstValue(price), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
 						break;
 					m_player.Tickets += TICKETS_BOUGHT;
 					((PacketCSNtUpdateCouponQuantity)Add(replies, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null)).couponItem.Quantity = m_player.Tickets;
@@ -216,12 +216,12 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen:
 				// A locked stage opens for the const table's price in stars.
-				if (PayFor(reply, KMGoodsType.CASH, CareerGoldOpenPrice, ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+				if (PayFor(reply, KMGoodsType.CASH, ConstValue("CareerGoldOpenPrice"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
 					m_player.Stage(((PacketCSRqCareerForcedOpen)request).stageNumber);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:
 				// A daily stage's play costs what the client asks for it, the forced open's price.
-				if (PayFor(reply, KMGoodsType.CASH, CareerGoldOpenPrice, ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+				if (PayFor(reply, KMGoodsType.CASH, ConstValue("CareerGoldOpenPrice"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
 					CountDailyPlays(((PacketCSRqBuyDailyStage)request).stageNumber, 1, after);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqSellItems:
@@ -263,7 +263,7 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqUpdateNickName:
 				// A new nickname for the const table's price in stars.
-				if (PayFor(reply, KMGoodsType.CASH, Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", "Nickname_Change_GoldPrice"), "Value"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+				if (PayFor(reply, KMGoodsType.CASH, ConstValue("Nickname_Change_GoldPrice"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
 					m_player.Nickname = ((PacketCSRqUpdateNickName)request).NickName;
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha:
@@ -338,14 +338,14 @@ namespace GameServer
 			return body != null ? body.itemUid : 0;
 		}
 
-		// Takes the price from the player's balance of the goods; a short balance gets the reply's
-		// failure code and false.
-		// The const table's price of a career stage opened for stars.
-		private static int CareerGoldOpenPrice
+		// A value of the client's const table, by its key (a price, e.g. CareerGoldOpenPrice).
+		private static int ConstValue(string key)
 		{
-			get { return Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", "CareerGoldOpenPrice"), "Value"); }
+			return Tables.Int(Tables.Row("CSV/cs_ConstvalueTable", "Key", key), "Value");
 		}
 
+		// Takes the price from the player's balance of the goods; a short balance gets the reply's
+		// failure code and false.
 		private bool PayFor(object reply, KMGoodsType goods, int price, ClientErrorMessage shortCode)
 		{
 			if (m_player.Pay(goods, price))
