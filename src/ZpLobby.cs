@@ -1277,7 +1277,9 @@ public class ZpLobby : ZpMenuBase
 
     void PressButton_MyProfile()
     {
-        ZpGlobals.Network.SendTCP_GetUserProfileInfo(ZpGlobals.PlayerM.GetUserUID());
+        // Offline there is no server to ask for the profile.
+        if (ZpGlobals.UsingNetwork)
+            ZpGlobals.Network.SendTCP_GetUserProfileInfo(ZpGlobals.PlayerM.GetUserUID());
     }
 
     #region SmartPopUp

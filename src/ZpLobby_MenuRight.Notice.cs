@@ -20,6 +20,12 @@ public partial class ZpLobby_MenuRight {
         }
     }
 
+    // The mission dialog broadcasts it once it has opened, after the missions cleared the player's
+    // new-mission flag: the daily mission button's notice follows that flag.
+    private void UpdateDailyMissionInfo() {
+        ActiveLobbyMenuNotice(eLobbyNoticeMenu.DailyMission, ZpGlobals.PlayerM.isMissionNew);
+    }
+
     private UnityEngine.GameObject GetNoticeObj(eLobbyNoticeMenu _type) {
         return null;
     }

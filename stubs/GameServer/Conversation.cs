@@ -113,6 +113,9 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqUserLeagueInfo:
 				Ranker(((PacketCSRqUserLeagueInfo)request).UserUID, (PacketCSRsUserLeagueInfo)reply);
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqLeagueUserList:
+				ListLeague((PacketCSRqLeagueUserList)request, (PacketCSRsLeagueUserList)reply);
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqRegistNickName:
 				m_player.Nickname = ((PacketCSRqRegistNickName)request).NickName;
 				break;

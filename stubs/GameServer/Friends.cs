@@ -5,7 +5,7 @@
 // request, which a cancel takes back to the recommendations; a friend removed leaves the friends;
 // all stays so for the run. A friend sent energy can be sent energy again a day later; taking all
 // gold or star posts takes each post of that kind, its goods added to the player's. A racer of
-// the league's list (PacketCSRsLeagueUserList) is told by that row.
+// the league's lists is told by its league in each mode (League.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -119,12 +119,11 @@ namespace GameServer
 			}
 		}
 
-		// A racer of the league's list: the row's nickname and level, and the list's class and tier
-		// with the row's points as the item league's.
+		// A racer of the league's lists (League.cs): its nickname and level, and its league in each
+		// mode.
 		private void Ranker(long uid, PacketCSRsUserLeagueInfo reply)
 		{
-			PacketCSRsLeagueUserList list = m_player.Data.Read<PacketCSRsLeagueUserList>();
-			KMListLeagueInfo ranker = Array.Find(list.UserList ?? new KMListLeagueInfo[0], row => row.UserUID == uid);
+			LeagueRacer ranker = Racers().Find(racer => racer.UserUID == uid);
 			if (ranker == null)
 			{
 				SetRetCode(reply, ClientErrorMessage.SOCIAL_NOT_FOUND_USER);
@@ -132,7 +131,8 @@ namespace GameServer
 			}
 			reply.NickName = ranker.NickName;
 			reply.Level = ranker.Level;
-			reply.ItemLeagueInfo = new KMLeagueInfo { CurrentClass = list.LeagueClass, CurrentTier = list.LeagueTier, RatingPoint = ranker.RatingPoint };
+			reply.ItemLeagueInfo = ranker.ItemLeagueInfo ?? reply.ItemLeagueInfo;
+			reply.SpeedLeagueInfo = ranker.SpeedLeagueInfo ?? reply.SpeedLeagueInfo;
 		}
 
 		// Each post of the kind leaves the post box, its goods added to the player's; their uids.

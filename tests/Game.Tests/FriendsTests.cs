@@ -199,15 +199,16 @@ namespace Game.Tests
         }
 
         // Offline the post box has no path of its own: its tap loads nothing and asks for no
-        // posts, and later taps work.
+        // posts; the profile's tap asks no server and opens nothing; later taps work.
         [Fact]
         public void OfflineThePostBoxTapLeavesLaterTapsWorking()
         {
             using (StartTests.Start start = new StartTests.Start(true))
             {
                 start.Drive(new[] { "Press OnClick" }, StartTests.IsInLobby, 1200);
-                start.Drive(new[] { "PostBtn OnClick", "PostBtn OnClick", "m_obtGarageBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM, 300);
+                start.Drive(new[] { "PostBtn OnClick", "PostBtn OnClick", "ProfileBtn OnClick", "m_obtGarageBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM, 300);
                 Assert.NotNull(ZpGlobals.SceneM.MainMenuScene.MailBox);
+                Assert.Null(ZpGlobals.SceneM.MainMenuScene.Lobby.Profile);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }

@@ -125,7 +125,8 @@ namespace Game.Tests
         }
 
         // The lobby's screens with a manual: the friends' ranking (which the pop-up queue opens after
-        // the recommended items and the attendance), the daily missions, the achievements and the
+        // the recommended items, the attendance and the invite offer), the daily missions (whose
+        // open updates the right menu's mission notice), the achievements and the
         // magic box show it at their first open, the premium store on its help button (the magic
         // box is left open: it closes only once a box has been opened).
         [Fact]
@@ -134,8 +135,9 @@ namespace Game.Tests
             using (Start start = Lobby(false))
             {
                 ClearManuals();
-                Manual(start, new[] { "RecommendCloseBtn OnClick", "CloseBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_RANKING, true, "CloseBtn OnClick");
+                Manual(start, StartTests.Queue.Take(3).ToArray(), eTutorial_ManualType.MANUAL_LOBBY_RANKING, true, "CloseBtn OnClick");
                 Manual(start, new[] { "DailyMissionBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_DAILYMISSION, true, "CloseBtn OnClick");
+                Assert.DoesNotContain("has no UpdateDailyMissionInfo", start.Log);
                 Manual(start, new[] { "m_obtAchiBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_ACHIEVEMENT, true, "CloseBtn OnClick");
                 Manual(start, new[] { "ZpTaskBar PressButtonPremiumPoint" }, eTutorial_ManualType.MANUAL_PREMIUM_STORE, false, "SpecialStoreCloseBtn OnClick");
                 Manual(start, new[] { "m_MagicBoxBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_MAGICBOX, true);
@@ -184,23 +186,23 @@ namespace Game.Tests
             }
         }
 
-        // The league: the rankers' list ranks the server's rows, a row's racer shows its league
-        // info, the tier steps up, the day's reward is taken once, and the classes and the rewards
-        // of each class open and close.
+        // The league: the rankers' list ranks the server's rows of the top class and tier of each
+        // mode, a row's racer shows its league info, the tier steps up to the next tier's rows, the
+        // day's reward is taken once, and the classes and the rewards of each class open and close.
         [Fact]
         public void LeagueListsTheRankersShowsARacerTakesTheRewardAndShowsTheClassesAndRewards()
         {
             using (Start start = Lobby(false))
             {
                 start.Drive(new[] { "LeagueBtn OnClick", "RankerTab OnClick" }, () => Shown<ZpLeagueContain_List>() != null && !ZpLeagueDialog.IsNetLock, 600);
-                ZpLeagueContain_List[] rows = Object.FindObjectsOfType(typeof(ZpLeagueContain_List)).Cast<ZpLeagueContain_List>().OrderBy(row => row.m_LabelRank.text).ToArray();
-                Assert.Equal(new[] { "1 Ann", "2 Racer", "3 Bo" }, rows.Select(row => row.m_LabelRank.text + " " + row.m_LabelName.text));
+                Assert.Equal(new[] { "1 Ann 1,400", "2 Racer 1,200" }, LeagueRows());
 
                 start.Drive(new[] { "prefabLeagueContain_List OnClick" }, () => Shown<ZpLeagueInfoPopup>() != null, 300);
                 Assert.Equal("Ann", Shown<ZpLeagueInfoPopup>().mLabel_NickName.text);
                 Assert.StartsWith("Bronze 2", Shown<ZpLeagueInfoPopup>().m_ItemModeInfo.mLabel_Tier.text);
 
-                start.Drive(new[] { "mBtn_Close OnClick", "MineTab OnClick", "TierUpBtn OnClick" }, () => ZpLeagueDialog.m_NowLeagueTier == 3, 300);
+                start.Drive(new[] { "mBtn_Close OnClick", "SpeedTab OnClick" }, () => !ZpLeagueDialog.IsNetLock && LeagueRows().SequenceEqual(new[] { "1 Bo 1,100", "2 Racer 1,000" }), 300);
+                start.Drive(new[] { "MineTab OnClick", "TierUpBtn OnClick" }, () => ZpLeagueDialog.m_NowLeagueTier == 3 && !ZpLeagueDialog.IsNetLock && LeagueRows().SequenceEqual(new[] { "1 Bo 900" }), 300);
                 start.Drive(new[] { "RewardBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.League.m_SpriteTimerFinish.spriteName == "button_bg_cancel", 300);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTakeDailyLeagueReward + " -> ", start.Log);
 
@@ -210,6 +212,13 @@ namespace Game.Tests
                 start.Drive(new[] { "CompensationCloseBtn OnClick" }, () => Shown<ZpLeagueRewardPopup>() == null, 300);
                 AssertNoException(start);
             }
+        }
+
+        // The league list's rows shown: rank, nickname and points.
+        private static string[] LeagueRows()
+        {
+            return Object.FindObjectsOfType(typeof(ZpLeagueContain_List)).Cast<ZpLeagueContain_List>().Where(row => row.gameObject.activeInHierarchy)
+                .Select(row => row.m_LabelRank.text + " " + row.m_LabelName.text + " " + row.m_LabelPoint.text).OrderBy(row => row).ToArray();
         }
 
         // Options online: the talk-message and profile-image switches go to the server, low spec

@@ -21,6 +21,10 @@ namespace Game.Tests
         // highlighted body gacha card that draws, the touch prompt under the drawn part, and the
         // close of the store that the tutorial leaves open.
         internal static readonly string[] GachaTutorial = { "Touch OnClick", "m_objItemGachaBtn(Clone) OnClick", "PrefabContentsItemGacha_GridItem(Clone) OnClick", "Touch OnClick", "InappStoreCloseBtn OnClick" };
+        // The lobby's pop-up queue as a person closes it in a new run (README): the recommended
+        // items, the attendance, the day's invite offer, the friends' ranking's manual (two pages,
+        // a person's second apart: Drive's pace 30) and the friends' ranking.
+        internal static readonly string[] Queue = { "RecommendCloseBtn OnClick", "CloseBtn OnClick", "InviteCloseBtn OnClick", "ManualTouch OnClick", "ManualTouch OnClick", "CloseBtn OnClick" };
 
         [Fact]
         public void OfflineStartGoesThroughTheTitleToTheMainMenuLobby()
@@ -114,6 +118,8 @@ namespace Game.Tests
                 // The help manuals are not yet seen, as a new player has them (kept in the process's
                 // player prefs, whatever an earlier test read).
                 LobbyTests.ClearManuals();
+                // The day's invite offer is not yet seen either, as in a new run.
+                PlayerPrefs.DeleteKey(PropertyString._INDUCE_FRIEND_INVITE_DAY_);
                 if (offline)
                 {
                     Player.Start(true);

@@ -210,7 +210,7 @@ namespace Game.Tests
             {
                 string wheel = (string)ZpItemDB.Instance.GetItemDB(20600100, KEY_ITEMDB.s_Name.ToString());
                 int silver = ZpGlobals.PlayerM.GameMoneyGold, wheels = StartTests.Held(20600100);
-                start.Drive(new[] { "RecommendCloseBtn OnClick", "CloseBtn OnClick", "CloseBtn OnClick", "m_objItemGachaBtn OnClick", "PrefabContentsItemGacha_GridItem#2 OnClick", "ZpMessageBox Press_Comfirm" }, () => Open("prefabGachaResult"), 900);
+                start.Drive(StartTests.Queue.Concat(new[] { "m_objItemGachaBtn OnClick", "PrefabContentsItemGacha_GridItem#2 OnClick", "ZpMessageBox Press_Comfirm" }), () => Open("prefabGachaResult"), 1200, 30);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
                 Assert.Equal(11, ZpGlobals.PlayerM.BonusGachaGagePoint);
                 Assert.Equal(silver - 1000, ZpGlobals.PlayerM.GameMoneyGold);
@@ -281,16 +281,16 @@ namespace Game.Tests
             return Store().StoreManager.Grid_VIP.GetComponentsInChildren<ZpStore_StoreManager_Grid_Item_Element>().Where(item => item.gameObject.activeInHierarchy).Select(item => item.getValue.ItemID).ToArray();
         }
 
-        // The magic box (once the lobby's queue, the recommended items, the attendance and the
-        // ranking, is closed) opens one box for its 100 magic points: the server sends the reward
-        // (the box's table: a spoiler), which joins the inventory and the result of one shows once
+        // The magic box (once the lobby's queue is closed by its lines, StartTests.Queue) opens one
+        // box for its 100 magic points: the server sends the reward (the box's table: a spoiler),
+        // which joins the inventory and the result of one shows once
         // the box's opening has played; the ten boxes' button opens as many as the points pay for.
         [Fact]
         public void MagicBoxOpensABoxForMagicPointsAndShowsItsReward()
         {
             using (Start start = Lobby(false))
             {
-                start.Drive(new[] { "RecommendCloseBtn OnClick", "CloseBtn OnClick", "CloseBtn OnClick", "m_MagicBoxBtn OnClick", "MagicBoxOnePointBtn OnClick" }, () => MagicBox() != null && MagicBox().GetIsOpenMagicBoxComplete(), 600);
+                start.Drive(StartTests.Queue.Concat(new[] { "m_MagicBoxBtn OnClick", "MagicBoxOnePointBtn OnClick" }), () => MagicBox() != null && MagicBox().GetIsOpenMagicBoxComplete(), 900, 30);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyMagicBox + " -> ", start.Log);
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), MagicBox().popup_result_one.result_item_list[0].txt_name.text);
@@ -345,7 +345,7 @@ namespace Game.Tests
         {
             using (Start start = Lobby(false))
             {
-                start.Drive(new[] { "RecommendCloseBtn OnClick", "CloseBtn OnClick", "CloseBtn OnClick", "m_MagicBoxBtn OnClick", "btn_point_info OnClick", "btn_result_info OnClick" }, () => MagicBox() != null && MagicBox().result_info.gameObject.activeSelf, 600);
+                start.Drive(StartTests.Queue.Concat(new[] { "m_MagicBoxBtn OnClick", "btn_point_info OnClick", "btn_result_info OnClick" }), () => MagicBox() != null && MagicBox().result_info.gameObject.activeSelf, 900, 30);
 
                 Assert.Equal("100", MagicBox().point_info.m_magicPointInfoContents.m_labelMagicPoint.text);
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), MagicBox().result_info.SlotLabel[0].text);
