@@ -19,9 +19,10 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Post)", PostBox);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendGame, () => Row<ZpContentsFriendGame>(kRowFriendGame,
 			"m_buttonEnergy", "PressButton_SendEnergy", "RemoveFriendBtn", "PressButton_RequestRemoveFriend", "FriendInfoBtn", "PressButton_FriendInfo"));
-		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendSocial, () => Row<ZpContentsFriendSocial>(kRowFriendSocial, "m_buttonEnergy", "PressButton_SendEnergy"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendSocial, () => Row<ZpContentsFriendSocial>(kRowFriendSocial, "m_buttonEnergy", "PressButton_SendEnergy",
+			"m_buttonFriendSeason", "PressButton_SendSeasonOne"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRequest, () => Row<ZpContentsFriendRequestGame>(kRowFriendRequest,
-			"m_objAcceptBtn", "PressButton_Accept", "RefuseBtn", "PressButton_Refuse"));
+			"m_objAcceptBtn", "PressButton_Accept", "RefuseBtn", "PressButton_Refuse", "RequestProfileBtn", "PressButton_Profile"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRecommended, () => Row<ZpContentsFriendRecommended>(kRowFriendRecommended, "RequestBtn", "PressButton_Request"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendInvite, () => Row<ZpContentsFriendInviteSocial>(kRowFriendInvite, "InviteBtn", "PressButton_Invite"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowPost, () => Row<ZpContentsTakePost>(kRowPost, "TakePostBtn", "PressButton_Accept"));
@@ -65,6 +66,9 @@ public static partial class Scenes
 		requests.m_FriendsSearch.m_inputName.label = Label("Text", requests.m_FriendsSearch.m_inputName.gameObject);
 		requests.m_FriendsSearch.m_inputName.label.font = PrefabBuilder.Font();
 		PrefabBuilder.Button(Child("SearchBtn", requests.m_FriendsSearch.gameObject), requests.m_FriendsSearch.gameObject, "PressButton_SearchFriend");
+		// The option not to take requests: a check box that a tap checks or unchecks, then sends its
+		// new state.
+		PrefabBuilder.Button(requests.m_QuiesceCheckBtn.gameObject, requests.gameObject, "PressButton_SetIsAcceptOption");
 
 		ZpFriendTabMenu_InviteSocialFriends invites = dialog.m_inviteSocialFriends;
 		invites.m_ArrayRewardItem = new ZpFriendsInviteRewardItem[3];

@@ -50,6 +50,11 @@ public static partial class Scenes
 		PrefabBuilder.Button(Child("TalkBtn", bottom.gameObject), bottom.gameObject, "PressButton_Talk");
 		PrefabBuilder.Button(Child("IllustratedBookBtn", bottom.gameObject), bottom.gameObject, "PressButton_IllustratedBook");
 		PrefabBuilder.Button(Child("SpecialStoreBtn", bottom.gameObject), bottom.gameObject, "PressButton_SpecialStore");
+		// The bottom menu's own garage and mode buttons (beside the lobby's, which the tutorials
+		// highlight): the garage pushed on the scene stack, the channel select, the mode select.
+		PrefabBuilder.Button(Child("GarageBtn", bottom.gameObject), bottom.gameObject, "PressButton_Garage");
+		PrefabBuilder.Button(Child("MultiPlayBtn", bottom.gameObject), bottom.gameObject, "PressButton_GoMultiGameModeSelect");
+		PrefabBuilder.Button(Child("SinglePlayBtn", bottom.gameObject), bottom.gameObject, "PressButton_GoSingleGameModeSelect");
 		PrefabBuilder.Button(Child("ProfileBtn", lobby.m_leftMenu.gameObject), go, "PressButton_MyProfile");
 		ZpLobby_MenuRight right = lobby.m_rightMenu;
 		PrefabBuilder.Button(Child("DailyMissionBtn", right.gameObject), right.gameObject, "PressButton_DailyMission");

@@ -33,7 +33,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueCompensation", LeagueCompensation);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueFriendTier", LeagueFriendTier);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRanking", Ranking);
-		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabRanking_FriendsList", () => PrefabBuilder.Build<ZpRanking_FriendsListContents>("prefabRanking_FriendsList"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabRanking_FriendsList", RankingRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabOptionWindow", OptionWindow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyRewardDialog", DailyRewardDialog);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInputNickName", InputNickName);
@@ -228,6 +228,14 @@ public static partial class Scenes
 		return ranking.gameObject;
 	}
 
+	// A row of the friends' ranking: a tap on it ("prefabRanking_FriendsList OnClick") asks for that
+	// racer's profile.
+	private static GameObject RankingRow()
+	{
+		GameObject row = PrefabBuilder.Build<ZpRanking_FriendsListContents>("prefabRanking_FriendsList");
+		return PrefabBuilder.Button(row, row, "PressButton_UserInfo");
+	}
+
 	// The daily attendance: the grid that the day slots go in (each a copy of the slot prefab, whose
 	// check animation has its two clips), and the close button, which the dialog turns on once
 	// the day is checked.
@@ -245,6 +253,9 @@ public static partial class Scenes
 		dialog.m_prefabRewardSlots = slot.gameObject;
 		PrefabBuilder.Fill(dialog);
 		dialog.m_RewardInfo.m_ArrayLabelInfo = new UILabel[0];
+		// The info button shows the reward info, whose own close button hides it.
+		Button("RewardInfoBtn", dialog.gameObject, dialog.gameObject, "PressButton_RewardInfo");
+		Button("RewardInfoCloseBtn", dialog.m_RewardInfo.gameObject, dialog.m_RewardInfo.gameObject, "PressButton_Close");
 		return dialog.gameObject;
 	}
 
@@ -262,12 +273,14 @@ public static partial class Scenes
 		return go;
 	}
 
-	// The weekly ranking event: the player's rank among the app friends' weekly scores; a second
-	// tap on the lobby's button closes it.
+	// The weekly ranking event: the player's rank among the app friends' weekly scores, and the
+	// button that asks for last week's ranking ("LastWeekRankingBtn"); a second tap on the lobby's
+	// button closes it.
 	private static GameObject WeeklyRankingEvent()
 	{
 		ZpLobby_WeeklyRankingEvent dialog = PrefabBuilder.New<ZpLobby_WeeklyRankingEvent>("prefebLobbyWeeklyRankingEventDialog");
 		dialog.gameObject.AddComponent<ZpWeeklyRank>();
+		Button("LastWeekRankingBtn", dialog.gameObject, dialog.gameObject, "PressButton_ShowLastWeeklyRanking");
 		return PrefabBuilder.Fill(dialog).gameObject;
 	}
 
@@ -345,13 +358,15 @@ public static partial class Scenes
 	}
 
 	// The smart pop-up's offer: the stars and their bonus, the four goods, the price, and its buy
-	// ("SmartPopUpBuyBtn") and close ("SmartPopUpCloseBtn") buttons.
+	// ("SmartPopUpBuyBtn"), withdrawal detail ("SmartPopUpDetailBtn") and close
+	// ("SmartPopUpCloseBtn") buttons.
 	private static GameObject SmartPopUp()
 	{
 		ZpSmartPopUp popup = PrefabBuilder.New<ZpSmartPopUp>("prefabSmartPopUp");
 		popup.m_LabelListItem = new UILabel[4];
 		PrefabBuilder.Fill(popup);
 		Button("SmartPopUpBuyBtn", popup.gameObject, popup.gameObject, "Press_Comfirm");
+		Button("SmartPopUpDetailBtn", popup.gameObject, popup.gameObject, "PressButton_DetailView");
 		Button("SmartPopUpCloseBtn", popup.gameObject, popup.gameObject, "BtnClose");
 		return popup.gameObject;
 	}
@@ -440,6 +455,17 @@ public static partial class Scenes
 		window.m_Option_RestorePurchases.m_Type = OPTION_TYPE.RESTOREPURCHASES;
 		window.m_Option_CostumerCare = new OptionCostumerCare();
 		window.m_Option_CostumerCare.m_Type = OPTION_TYPE.COSTUMERCARE;
+		// The option buttons, each named after its option (PressButton_ShowOption reads the name):
+		// the restore-purchases and customer-care pop-ups over the pop-up background, whose close
+		// button closes them, and the profile; the race tutorial's replay.
+		window.m_Option_RestorePurchases.m_Popup = Child("RestorePurchasesPopup", window.m_TweenPopupScale);
+		window.m_Option_CostumerCare.m_Popup = Child("CostumerCarePopup", window.m_TweenPopupScale);
+		foreach (string option in new[] { "RestorePurchasesBtn", "CostumerCareBtn", "OptionProfileBtn" })
+		{
+			Button(option, window.m_OptionInfoTab, go, "PressButton_ShowOption");
+		}
+		Button("PopupCloseBtn", window.m_PopupBG, go, "PressButton_PopupClose");
+		Button("ReplayRaceTutorialBtn", window.m_OptionInfoTab, go, "PressButton_ReplayRaceTutorial");
 
 		Tab(window.m_checkBoxGameTab, go, "PressButton_GameTab");
 		Tab(window.m_checkBoxInfoTab, go, "PressButton_InfoTab");

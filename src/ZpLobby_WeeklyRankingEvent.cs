@@ -72,7 +72,9 @@ public class ZpLobby_WeeklyRankingEvent : MonoBehaviour
 
 	private void PressButton_ShowLastWeeklyRanking()
 	{
-		ZpGlobals.Network.SendTCP_Show_LastWeeky_Ranking();
+		// Offline there is no server to ask for last week's ranking.
+		if (ZpGlobals.UsingNetwork)
+			ZpGlobals.Network.SendTCP_Show_LastWeeky_Ranking();
 	}
 
 	private void PressButton_Close()

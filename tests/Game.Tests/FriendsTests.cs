@@ -83,10 +83,10 @@ namespace Game.Tests
             }
         }
 
-        // A received request (Cy's) is refused and stays refused, the other (Gil's) is accepted and
-        // joins the friends; a recommended player asked is a sent request, which is cancelled; a
-        // friend is removed and stays removed when the list is opened again. Each child tab shows
-        // its own list alone.
+        // The option not to take requests is sent as it is switched; a received request (Cy's) is
+        // refused and stays refused, the other (Gil's) is accepted and joins the friends; a
+        // recommended player asked is a sent request, which is cancelled; a friend is removed and
+        // stays removed when the list is opened again. Each child tab shows its own list alone.
         [Fact]
         public void RequestsAreRefusedAcceptedSentAndCancelledAndAFriendIsRemoved()
         {
@@ -94,6 +94,9 @@ namespace Game.Tests
             {
                 ZpFriendTabMenu_RequestGameFriend requests = Dialog().m_requestGameFriend;
                 start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(requests, 2).Length == 1, 300);
+                bool accepting = ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_IsAcceptFriendRequest;
+                start.Drive(new[] { "m_QuiesceCheckBtn OnClick" }, () => ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_IsAcceptFriendRequest != accepting && requests.m_QuiesceCheckBtn.enabled, 300);
+                Assert.Equal(1, Requests(start, C2SPacketEnum.CMD_PacketCSRqSetFriendRequest));
                 start.Drive(new[] { "RefuseBtn OnClick", Confirm }, () => Names(requests).SequenceEqual(new[] { "Gil" }), 300);
                 start.Drive(new[] { "m_objAcceptBtn OnClick", Confirm }, () => ZpGlobals.PlayerM.GetGameFriendInfo(2006) != null, 300);
                 Assert.Empty(Names(requests));
@@ -117,7 +120,7 @@ namespace Game.Tests
         }
 
         // A game friend's row opens that friend's profile: the friend's name and level, and the
-        // friend's menu.
+        // friend's menu; a received request's row asks for its player's profile too.
         [Fact]
         public void AGameFriendsRowOpensTheFriendsProfile()
         {
@@ -128,6 +131,8 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Ann", "Lv.8" }, new[] { profile.m_LabelName.text, profile.m_LabelLevel.text });
                 Assert.True(profile.m_FriendMenu.activeSelf && !profile.m_UnFriendMenu.activeSelf);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
+                start.Drive(new[] { "prefabProfile/CloseBtn OnClick", "RequestFriendsTab OnClick", "RequestProfileBtn OnClick" },
+                    () => Requests(start, C2SPacketEnum.CMD_PacketCSRqGetUserInfo) == 2 && UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>() != null, 300);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -163,7 +168,28 @@ namespace Game.Tests
                 start.Drive(new[] { "InviteFriendsTab OnClick" }, () => Names(Dialog().m_inviteSocialFriends).SequenceEqual(new[] { "Fay" }), 60);
                 ZpMessageBox failure = null;
                 start.Drive(new[] { "InviteBtn OnClick", Confirm }, () => (failure = UnityEngine.Object.FindObjectOfType<ZpMessageBox>()) != null && failure.MessageObject.text.StartsWith("NMResult("), 120);
-                Assert.Equal(ZpGlobalText.Instance.GetString("Send_Invite_Title"), failure.m_LabelTitle.text);
+                // The failure is the platform's result, and the server is not told of an invite.
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqKakaoInviteFriend + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // An app friend of the platform that the server's list lacks (a guest has none: the test
+        // hands in one, as the platform's friend list would at the login, its id as long as the
+        // platform's) shows as a season-one friend; its invite asks, and yes puts it on its day's
+        // wait.
+        [Fact]
+        public void ASeasonOneFriendIsInvitedOnceADay()
+        {
+            using (StartTests.Start start = Lobby())
+            {
+                ZpGlobals.PlayerM.AppFriends["88000000000000000007"] = new ZpPlayerManager.SocialFriendInfo { m_strPlatformID = "88000000000000000007", m_strNickName = "Sue", m_strProfileImgURL = string.Empty };
+                ZpContentsFriendSocial row = null;
+                start.Drive(new[] { "FriendsBtn OnClick" }, () => Dialog() != null && (row = Dialog().m_socialFriends.GetComponentsInChildren<ZpContentsFriendSocial>().FirstOrDefault(found => found.m_buttonFriendSeason.gameObject.activeInHierarchy)) != null, 600);
+                Assert.Equal("send_invite_on", row.mspr_SeasonImg.spriteName);
+                start.Drive(new[] { "m_buttonFriendSeason OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpMessageBox>() != null, 300);
+                start.Drive(new[] { Confirm }, () => row.mspr_SeasonImg.spriteName == "send_invite_off", 300);
+                Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
@@ -199,14 +225,15 @@ namespace Game.Tests
         }
 
         // Offline the post box has no path of its own: its tap loads nothing and asks for no
-        // posts; the profile's tap asks no server and opens nothing; later taps work.
+        // posts; the profile's and the weekly ranking event's last-week taps ask no server and
+        // open nothing; later taps work.
         [Fact]
         public void OfflineThePostBoxTapLeavesLaterTapsWorking()
         {
             using (StartTests.Start start = new StartTests.Start(true))
             {
                 start.Drive(new[] { "Press OnClick" }, StartTests.IsInLobby, 1200);
-                start.Drive(new[] { "PostBtn OnClick", "PostBtn OnClick", "ProfileBtn OnClick", "m_obtGarageBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM, 300);
+                start.Drive(new[] { "PostBtn OnClick", "PostBtn OnClick", "ProfileBtn OnClick", "WeeklyRankingEventBtn OnClick", "LastWeekRankingBtn OnClick", "m_obtGarageBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM, 300);
                 Assert.NotNull(ZpGlobals.SceneM.MainMenuScene.MailBox);
                 Assert.Null(ZpGlobals.SceneM.MainMenuScene.Lobby.Profile);
                 Assert.DoesNotContain("Exception", start.Log);

@@ -99,13 +99,18 @@ namespace Game.Tests
                 start.Drive(new[] { "CloseBtn OnClick" }, () => Lobby.Ranking == null || !Lobby.Ranking.gameObject.activeInHierarchy, 300);
                 start.Drive(new[] { "RankingBtn OnClick" }, () => Lobby.Ranking != null && Lobby.Ranking.gameObject.activeInHierarchy && Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>().Length == 2, 300);
                 Assert.Single(start.Log.Split(C2SPacketEnum.CMD_PacketCSRqSocialRankInfo + " -> ").Skip(1));
+
+                // The player's own row asks for the player's profile, which opens over the ranking.
+                start.Drive(new[] { "prefabRanking_FriendsList#2 OnClick" }, () => Lobby.Profile != null && Lobby.Profile.m_LabelName.text == "Racer", 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
                 AssertNoException(start);
             }
         }
 
         // The login asks for the day's attendance, and the lobby's pop-up queue shows its reward
         // dialog (after the recommended items) with the days up to the server's second checked,
-        // until its close button.
+        // whose info button shows the reward info (closed by its own button), until its close
+        // button.
         [Fact]
         public void DailyAttendanceShowsTheDayInTheLobbysQueue()
         {
@@ -116,6 +121,9 @@ namespace Game.Tests
                 Assert.Equal(new[] { true, true, false, false }, slots.Select(slot => slot.m_CheckAni.gameObject.activeSelf));
                 Assert.Equal("Silver", slots[0].mLabel_MsyhItemName.text);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqDailyEvent + " -> ", start.Log);
+                ZpDailyRewardDialogInfo info = UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>().m_RewardInfo;
+                start.Drive(new[] { "RewardInfoBtn OnClick" }, () => info.gameObject.activeInHierarchy, 60);
+                start.Drive(new[] { "RewardInfoCloseBtn OnClick" }, () => !info.gameObject.activeSelf, 60);
 
                 start.Drive(new[] { "CloseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>() == null, 600);
                 Assert.Equal(0, PlayerPrefs.GetInt(PropertyString._DAILY_REWARD_SHOW_POPUP_DAYCOUNT));
@@ -204,13 +212,15 @@ namespace Game.Tests
             }
         }
 
-        // The weekly ranking event opens on the lobby's button and closes on the next tap.
+        // The weekly ranking event opens on the lobby's button, asks the server for last week's
+        // ranking on its button, and closes on the lobby's next tap.
         [Fact]
         public void WeeklyRankingEventOpensAndClosesOnTheLobbysButton()
         {
             using (StartTests.Start start = InLobby())
             {
                 start.Drive(new[] { "WeeklyRankingEventBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpLobby_WeeklyRankingEvent>() != null, 60);
+                start.Drive(new[] { "LastWeekRankingBtn OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqPrevWeeklyRankInfo + " -> "), 300);
                 start.Drive(new[] { "WeeklyRankingEventBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpLobby_WeeklyRankingEvent>() == null, 60);
                 AssertNoException(start);
             }

@@ -223,8 +223,8 @@ namespace Game.Tests
 
         // Options online: the talk-message and profile-image switches go to the server, low spec
         // asks before its second change; the information tab copies the platform id, then the
-        // player id, opens the policy and the menu tutorial's pages, and the logout leaves for the
-        // title.
+        // player id, opens the policy and the menu tutorial's pages, its option buttons open their
+        // pop-ups and the profile, and the logout leaves for the title.
         [Fact]
         public void OptionsSendTheSwitchesCopyTheIdsOpenTheLinksAndLogOut()
         {
@@ -244,6 +244,15 @@ namespace Game.Tests
                 Assert.Contains("PlatformManager.CopyClipboard : " + user.m_UserPlatformID + "\n", start.Log);
                 Assert.Contains("PlatformManager.CopyClipboard : " + user.m_UserPlayerID + "\n", start.Log);
                 Assert.Contains("Application.OpenURL : " + ZpGlobalURL.Instance.GetURL("BoongPolicy"), start.Log);
+
+                // The option buttons open their pop-ups over the pop-up background, whose close
+                // button closes them, and the profile's; the race tutorial's replay says it comes.
+                ZpLobby_OptionWindow window = Shown<ZpLobby_OptionWindow>();
+                start.Drive(new[] { "RestorePurchasesBtn OnClick" }, () => window.m_Option_RestorePurchases.m_Popup.activeInHierarchy, 300);
+                start.Drive(new[] { "PopupCloseBtn OnClick" }, () => !window.m_PopupBG.activeSelf && !window.m_Option_RestorePurchases.m_Popup.activeSelf, 300);
+                start.Drive(new[] { "ReplayRaceTutorialBtn OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().MessageObject.text == "Tutorial is coming you ASAP", 300);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm", "OptionProfileBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Profile != null, 300);
+                start.Drive(new[] { "prefabProfile/CloseBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Profile == null, 300);
 
                 start.Drive(new[] { "LogoutBtn OnClick", "ZpMessageBox Press_Comfirm", "ZpMessageBox Press_Comfirm" }, () => Application.loadedLevelName == "020_TitleScene", 600);
                 settings.RECEIVEMESSAGE = settings.PROFILEIMGAE = Setting.ON;
@@ -280,7 +289,8 @@ namespace Game.Tests
 
         // The lobby's menus: the illustrated book's page (bottom and side menu), the notice and
         // event web views (which the sign-in SDK's stand-in cannot show), the special store on its
-        // characters' tab, and the side menu's event (coming soon) and daily missions.
+        // characters' tab, the side menu's event (coming soon) and daily missions, and the bottom
+        // menu's mode, channel and garage buttons.
         [Fact]
         public void LobbyMenusOpenTheirPagesViewsStoreAndBoxes()
         {
@@ -295,6 +305,13 @@ namespace Game.Tests
                 start.Drive(new[] { "SpecialStoreCloseBtn OnClick", "SideEventBtn OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name == "prefabMessageBox_AfterUpdateNotice", 300);
                 start.Drive(new[] { "CloseButton OnClick", "SideDailyMissionBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.MissionDialog != null, 300);
                 start.Drive(new[] { "SideIllustratedBookBtn OnClick" }, () => start.Log.Split(book).Length == 3, 300);
+
+                // The bottom menu's own buttons: the mode select, the channel select, the garage
+                // (on the scene stack).
+                ZpMainMenuScene scene = ZpGlobals.SceneM.MainMenuScene;
+                start.Drive(new[] { "SinglePlayBtn OnClick" }, () => Shown<ZpGameModeSelect>() != null, 300);
+                start.Drive(new[] { "btn_golobby_ OnClick", "MultiPlayBtn OnClick" }, () => Shown<ZpChannelSelect>() != null, 300);
+                start.Drive(new[] { "btn_golobby_ OnClick", "GarageBtn OnClick" }, () => scene.menuState == ZpMainMenuScene.MENU.MYROOM, 300);
                 AssertNoException(start);
             }
         }
@@ -365,7 +382,8 @@ namespace Game.Tests
             }
         }
 
-        // The day's missions done (told at the login) show their modaless box in the queue.
+        // The day's missions done (told at the login) show their modaless box in the queue, whose
+        // yes asks the queue for its next pop-up (none is left: the friends' ranking is open).
         [Fact]
         public void DailyMissionsDoneShowTheirBoxInTheQueue()
         {
@@ -373,7 +391,9 @@ namespace Game.Tests
             {
                 start.Drive(new string[0], () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name.StartsWith("prefabMessageBoxModaless"), 600);
                 Assert.False(ZpGlobals.PlayerM.IsDailyComplete);
-                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                ZpPopUpDialogManager queue = ZpSingleton<ZpPopUpDialogManager>.instance;
+                Assert.Equal(ZpPopUpDialogManager.POPUP_TYPE.RANKING_FRIENDS_POPUP, queue.getCurrentPopupType());
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => queue.getCurrentPopupType() == ZpPopUpDialogManager.POPUP_TYPE.NONE && ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
                 AssertNoException(start);
             }
         }
@@ -470,8 +490,11 @@ namespace Game.Tests
                 Assert.Equal("Stars 500", popup.m_LabelStar.text);
                 Assert.Equal("Missile 3", popup.m_LabelListItem[2].text);
                 Assert.Equal("11,000", popup.m_labelCashPrice.text);
+                // Its detail button shows the withdrawal offer's box, which its yes closes.
+                start.Drive(new[] { "SmartPopUpDetailBtn OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().name.StartsWith("prefabMessageBoxOfferWithdrawn"), 300);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => Shown<ZpMessageBox>() == null, 300);
 
-                start.Drive(new[] { "SmartPopUpBuyBtn OnClick", "ComfirmButton OnClick" }, () => Shown<ZpMessageBox>() != null && Shown<ZpMessageBox>().MessageObject.text == ZpGlobalText.Instance.GetString("InApp_Fail_Message"), 600);
+                start.Drive(new[] { "SmartPopUpBuyBtn OnClick", "ComfirmButton OnClick" }, () => StoreTests.FailShown(start), 600);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ", start.Log);
                 start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => popup == null, 600);
                 Assert.Equal(stars, ZpGlobals.PlayerM.CashStar);

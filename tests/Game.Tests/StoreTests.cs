@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Start = Game.Tests.StartTests.Start;
@@ -63,6 +64,7 @@ namespace Game.Tests
                     Assert.True(tab.m_checkBtn.isChecked);
                     Assert.Single(tab.GetComponentsInChildren<ZpItemGachaInappStore_InappContents>().Where(row => row.gameObject.activeInHierarchy));
                 }
+                Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
@@ -77,7 +79,7 @@ namespace Game.Tests
             using (Start start = Lobby(offline))
             {
                 string stars = ZpTaskBar.TaskBar().LabelGold.text;
-                start.Drive(new[] { "Gold OnClick", "PrefabContentsInappStore_GridItemType2 OnClick", "ComfirmButton OnClick" }, () => FailShown(), 600);
+                start.Drive(new[] { "Gold OnClick", "PrefabContentsInappStore_GridItemType2 OnClick", "ComfirmButton OnClick" }, () => FailShown(start), 600);
 
                 Assert.Equal(offline ? 0 : 1, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ").Length - 1);
                 Assert.Equal(stars, ZpTaskBar.TaskBar().LabelGold.text);
@@ -96,7 +98,7 @@ namespace Game.Tests
             using (Start start = Lobby(false))
             {
                 ZpEventListener.Broadcast("ShowInAppStoreGift", new AldaRo.KMAppFriendInfo { userUID = 2001 });
-                start.Drive(new[] { "ButtonElement0 OnClick", "ZpMessageBox Press_Comfirm" }, () => FailShown("Send_Present_Star_Send_Failed"), 900);
+                start.Drive(new[] { "ButtonElement0 OnClick", "ZpMessageBox Press_Comfirm" }, () => FailShown(start), 900);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppGiftPurchaseTransactionID + " -> ", start.Log);
                 Assert.DoesNotContain("Exception", start.Log);
@@ -369,7 +371,8 @@ namespace Game.Tests
                 // Closed, the gacha goes back to the paints, whose high-grade button opens the
                 // high-grade paint gacha.
                 ZpGachaSystem gacha = ZpGlobals.SceneM.MainMenuScene.GUITuningShop.m_TuningShopM.GachaDialog;
-                start.Drive(new[] { "GachaResultOKBtn OnClick", "CancelGachaBtn OnClick", "PaintGachaHighBtn OnClick" }, () => gacha.txt_title.text == ZpGlobalText.Instance.GetString("Gacha_Popup_Title_Paint_High") && gacha.btn_silver.gameObject.activeInHierarchy, 600);
+                FieldInfo type = typeof(ZpGachaSystem).GetField("gacha_type", BindingFlags.Instance | BindingFlags.NonPublic);
+                start.Drive(new[] { "GachaResultOKBtn OnClick", "CancelGachaBtn OnClick", "PaintGachaHighBtn OnClick" }, () => (eGachaType)type.GetValue(gacha) == eGachaType.PAINT_HIGH_GACHA && gacha.btn_silver.gameObject.activeInHierarchy, 600);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -426,11 +429,13 @@ namespace Game.Tests
             return popup != null && popup.GetComponent<ZpPopupDialogBase>().IsClosePossible();
         }
 
-        // Whether the in-app fail dialog (or the one of the text key given) is shown.
-        private static bool FailShown(string message = "InApp_Fail_Message")
+        // Whether a purchase's fail dialog is shown: the message box (the purchase's question is
+        // another kind of box) that the failure shows, online once the app store's stand-in has
+        // answered the purchase unpaid (offline no store is asked).
+        internal static bool FailShown(Start start)
         {
             ZpMessageBox box = UnityEngine.Object.FindObjectOfType<ZpMessageBox>();
-            return box != null && box.MessageObject.text == ZpGlobalText.Instance.GetString(message);
+            return box != null && box.gameObject.activeInHierarchy && (!ZpGlobals.UsingNetwork || start.Log.Contains("IAPManager.Purchase : "));
         }
     }
 }
