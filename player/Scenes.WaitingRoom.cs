@@ -89,6 +89,9 @@ public static partial class Scenes
 		left.m_TrackListManager = tracks;
 		room.LeftMenuUI = left;
 		PrefabBuilder.Fill(shop, "MagicItemDialog");
+		// The left menu's own record panels have no close button: ZpWaitingRoom_UserInfo shows
+		// one only in the pop-up.
+		PrefabBuilder.Fill(left, "m_CloseBtn");
 		foreach (Component script in new Component[] { slots, tracks.Grid, tracks, left, room })
 		{
 			PrefabBuilder.Fill(script);

@@ -132,7 +132,7 @@ namespace Game.Tests
         }
 
         // In the time attack's room, the server's records fill the empty slots: a record's button
-        // shows its equipment, and the top ten button lists the records.
+        // shows its equipment and its close closes it, and the top ten button lists the records.
         [Fact]
         public void TheTimeAttackRoomShowsARecordsEquipmentAndTheTopTen()
         {
@@ -145,7 +145,8 @@ namespace Game.Tests
                 ZpWaitingRoom_UserInfo info = popup();
                 // Ann's body (the record's), not the player's.
                 Assert.EndsWith((string)ZpGlobals.s_ScriptItemDB.GetItemDB(20000100, KEY_ITEMDB.s_Icon.ToString()), info.m_EquipItems[(int)ZpLobby_ProfileEquipment.EquipmentType.BODY].m_TextureEquip.mainTexture.name);
-                start.Drive(new[] { "m_CloseBtn OnClick", "m_TimeAttackTop10Btn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>() != null, 600);
+                start.Drive(new[] { "m_CloseBtn OnClick" }, () => popup() == null, 300);
+                start.Drive(new[] { "m_TimeAttackTop10Btn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>() != null, 600);
                 Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(ZpWaitingRoom_TimeAttackRecordRanking_ListItem)).Cast<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>(), row => row.m_LabelUserName.text == "Ann" && row.m_LabelRecordTime.text == ZpUtility.RecordTimeToString(95.5f));
                 Assert.DoesNotContain("Exception:", start.Log);
             }
