@@ -70,8 +70,8 @@ public static partial class Scenes
 	}
 
 	// The waiting room: the slots, the left menu (shop, track list, the user infos), the friend
-	// list to invite from, the start and ready buttons, the host's public room button and the time
-	// attack's top ten.
+	// list to invite from (with its close), the start and ready buttons, the host's public room
+	// button and the time attack's top ten.
 	private static GameObject WaitingRoom()
 	{
 		ZpWaitingRoom room = PrefabBuilder.New<ZpWaitingRoom>("prefabWaitingRoom");
@@ -118,6 +118,7 @@ public static partial class Scenes
 			Tapped(empty.OtherSlot_TimeAttack_Record, empty.gameObject, "PressButton_TimeAttackRecord");
 		}
 		FriendList(room.FriendList);
+		Button("FriendListCloseBtn", room.FriendList.gameObject, go, "PressButton_CloseFriendList");
 
 		PrefabBuilder.Button(room.StartButton.gameObject, go, "PressButtonStartGame");
 		PrefabBuilder.Button(room.ReadyButton.gameObject, go, "PressButtonReady");
@@ -223,10 +224,14 @@ public static partial class Scenes
 		return item.gameObject;
 	}
 
-	// A track in the waiting room's list: its picture, name and check box.
+	// A track in the waiting room's list: its picture, name and check box, whose tap the row hears.
 	private static GameObject TrackItem()
 	{
-		return PrefabBuilder.Build<ZpWaitingRoom_GridTrackListItem>("prefabSelectTrackItem");
+		ZpWaitingRoom_GridTrackListItem item = PrefabBuilder.Fill(PrefabBuilder.New<ZpWaitingRoom_GridTrackListItem>("prefabSelectTrackItem"));
+		item.m_checkBox.gameObject.AddComponent<BoxCollider>();
+		item.m_checkBox.eventReceiver = item.gameObject;
+		item.m_checkBox.functionName = "PressButton_Track";
+		return item.gameObject;
 	}
 
 	// The pop-up of the random consumable bought in the waiting room: its OK button closes it, its

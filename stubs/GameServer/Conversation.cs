@@ -47,6 +47,12 @@ namespace GameServer
 				if (((PacketCSRqResponseInviteFriend)request).IsAccept)
 					EnterRoom(KMCreateMode.WITH_FRIEND, false, request, after);
 				break;
+			case C2SPacketEnum.CMD_PacketCSCnInviteFriendInGameRoom:
+				JoinInvited(((PacketCSCnInviteFriendInGameRoom)request).friendUserUid, request, after);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqRoomBan:
+				Ban(((PacketCSRqRoomBan)request).slotId, request, after);
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqReadyGameRoom:
 				((PacketCSSnChangeReadyState)Add(after, C2SPacketEnum.CMD_PacketCSSnChangeReadyState, request)).slotId = Room.byMySlotID;
 				// A guest's ready is the last one that the room's owner waits for: the owner starts.
@@ -174,6 +180,41 @@ namespace GameServer
 			Add(after, C2SPacketEnum.CMD_PacketCSNtRelayServerInfo, null);
 			if (m_room.byOwnerSlotID == m_room.byMySlotID)
 				TellStartEnabled(request, after);
+		}
+
+		// A friend invited to the room accepts and enters it, as the friend's own answer would, in
+		// the first free slot and not ready: the friend whose kart the data file's room holds (Ann).
+		// The room's owner is told both, and that the room can't start until the friend is ready.
+		private void JoinInvited(long friendUid, object request, List<KeyValuePair<int, object>> after)
+		{
+			KMPlayerInfo friend = Array.Find(((PacketCSRsGameRoomInfo)Build(C2SPacketEnum.CMD_PacketCSRsGameRoomInfo, null)).arrPlayerInfo, player => player.UserUID == friendUid);
+			if (m_room == null || friend == null || Array.Exists(m_room.arrPlayerInfo, player => player.UserUID == friendUid))
+				return;
+			byte slot = 0;
+			while (Array.Exists(m_room.arrPlayerInfo, player => player.slotId == slot))
+				++slot;
+			if (slot >= ZpWaitingRoom.MAX_PLAYER)
+				return;
+			friend.slotId = slot;
+			friend.PlayerState = (byte)PlayerState.NOT_READY;
+			m_room.arrPlayerInfo = new List<KMPlayerInfo>(m_room.arrPlayerInfo) { friend }.ToArray();
+			PacketCSNtResponseInviteFriend answer = (PacketCSNtResponseInviteFriend)Add(after, C2SPacketEnum.CMD_PacketCSNtResponseInviteFriend, null);
+			answer.IsAccept = true;
+			answer.friendName = friend.Name;
+			((PacketCSNtEnterRoomPlayer)Add(after, C2SPacketEnum.CMD_PacketCSNtEnterRoomPlayer, null)).playerInfo = friend;
+			TellStartEnabled(request, after);
+		}
+
+		// The owner's kick takes the slot's player out of the room, which every player in it is
+		// told as that player's leave; the room can start again once the others are ready.
+		private void Ban(byte slotId, object request, List<KeyValuePair<int, object>> after)
+		{
+			PacketCSRsGameRoomInfo room = Room;
+			if (slotId == room.byMySlotID || !Array.Exists(room.arrPlayerInfo, player => player.slotId == slotId))
+				return;
+			room.arrPlayerInfo = Array.FindAll(room.arrPlayerInfo, player => player.slotId != slotId);
+			((PacketCSNtLeaveRoomPlayer)Add(after, C2SPacketEnum.CMD_PacketCSNtLeaveRoomPlayer, null)).slotId = slotId;
+			TellStartEnabled(request, after);
 		}
 
 		// The room can start once every other player in it is ready (none, alone).

@@ -31,8 +31,8 @@ namespace Game.Tests
             }
         }
 
-        // The host turns the track list to the next track, sends a chat line whose listed word
-        // shows as stars, buys the random consumable, and leaves for the lobby.
+        // The host turns the track list to the next track (a tap on a row changes nothing), sends
+        // a chat line whose listed word shows as stars, buys the random consumable, and leaves for the lobby.
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
@@ -41,7 +41,14 @@ namespace Game.Tests
             using (Start start = EnterRoom(offline, ItemWithFriends))
             {
                 ZpWaitingRoom room = ZpGlobals.SceneM.WaitingRoom;
-                start.Drive(new[] { "TrackRight OnClick" }, () => ZpGlobals.PlayerM.GetRoomData().m_TrackID == (offline ? 80500001 : 80400001), 300);
+                int track = offline ? 80500001 : 80400001;
+                start.Drive(new[] { "TrackRight OnClick" }, () => ZpGlobals.PlayerM.GetRoomData().m_TrackID == track, 300);
+                // A tap on the first track's row leaves its check box off and the track as centred.
+                ZpWaitingRoom_GridTrackListItem row = GameObject.Find("m_checkBox").transform.parent.GetComponent<ZpWaitingRoom_GridTrackListItem>();
+                Assert.False(row.IsSelect);
+                start.Drive(new[] { "m_checkBox OnClick" }, () => start.Log.Contains("> m_checkBox OnClick"), 300);
+                Assert.False(row.m_checkBox.isChecked);
+                Assert.Equal(track, ZpGlobals.PlayerM.GetRoomData().m_TrackID);
                 start.Drive(new[] { "ZpChattingSystem SetMacroText you idiot", "m_BtnSendMessage OnClick" }, () => room.PlayerSlotManager.SelfSlot.textballoon_.txt_label_.text == "you *****", 300);
                 // The consumable: its dialog draws one of the table's consumables for the price of
                 // the first buy, shows the next buy's price, and its OK button closes it.
@@ -94,19 +101,28 @@ namespace Game.Tests
         }
 
         // The host of a friends' room opens the friend list from an empty slot, takes the game
-        // friends' tab and invites the first friend, whose invite then counts down.
+        // friends' tab and invites the first friend, Ann, who accepts and joins the room; the
+        // list's close brings the left menu back. Once the host's track change has turned the
+        // slots' buttons on, the kick of Ann's slot (yes) takes her out of the room.
         [Fact]
-        public void TheHostOfAFriendsRoomInvitesAGameFriend()
+        public void TheHostOfAFriendsRoomInvitesAGameFriendWhoJoinsAndIsKicked()
         {
             using (Start start = EnterRoom(false, ItemWithFriends))
             {
-                ZpWaitingRoom_FriendList friends = ZpGlobals.SceneM.WaitingRoom.FriendList;
+                ZpWaitingRoom room = ZpGlobals.SceneM.WaitingRoom;
+                ZpWaitingRoom_PlayerSlot ann = room.PlayerSlotManager.OtherSlot[0];
                 // The room's first entry shows its manual (which closes the friend list), read first.
                 LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM);
                 LobbyTests.ClearManuals();
                 OpenGameFriends(start);
-                start.Drive(new[] { "m_BtnInvite OnClick" }, () => friends.GetGameFriendInviteListCount() == 1, 600);
+                start.Drive(new[] { "m_BtnInvite OnClick", "FriendListCloseBtn OnClick" }, () => ann.gameObject.activeInHierarchy && room.LeftMenuUI.IsShowState(), 600, 45);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSCnInviteFriendInGameRoom + " -> ", start.Log);
+                Assert.Equal("Ann", ann.LabelName.text);
+                Assert.Equal(0, room.FriendList.GetGameFriendInviteListCount());
+                Assert.False(room.FriendList.IsShowState());
+                start.Drive(new[] { "TrackRight OnClick", "OtherSlot0 OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.PlayerM.GetCountPlayer() == 1 && !ann.gameObject.activeInHierarchy, 900, 45);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRoomBan + " -> ", start.Log);
+                Assert.DoesNotContain("Exception:", start.Log);
             }
         }
 
