@@ -13,6 +13,8 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabSelectTrackItem", TrackItem);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRandomUseItemBox", MagicItemDialog);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabChatting", Chatting);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGridChattingMacroButton", () => TappedRow<ZpChatting_MacroGridButton>("prefabGridChattingMacroButton", "PressButtonMacro"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabCustomMacroSettingGridItem", MacroSettingRow);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabWaitingRoomFriendListItem", FriendListItem);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabChatEmoticon", ChatEmoticon);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabTimeAttack_RecordRanking", TimeAttackRecordRanking);
@@ -247,13 +249,63 @@ public static partial class Scenes
 		return dialog.gameObject;
 	}
 
-	// The room's chat: the panel that slides up, its input and the send button.
+	// The room's chat: the panel that slides up (its show button's tap), its input and the send
+	// button, its lines and its macros.
 	private static GameObject Chatting()
 	{
 		ZpChattingSystem chat = PrefabBuilder.Fill(PrefabBuilder.New<ZpChattingSystem>("prefabChatting"));
+		PrefabBuilder.Button(chat.show_btn_collider_.gameObject, chat.gameObject, "OnClickEnable");
 		Label("Label", chat.m_BtnSendMessage.gameObject);
 		PrefabBuilder.Button(chat.m_BtnSendMessage.gameObject, chat.gameObject, "PressButtonMacroSend");
 		Button("EmoticonBtn", chat.gameObject, chat.gameObject, "PressButton_Emoticon");
+		ChatLines(chat.ChattingObject);
+		ChatMacros(chat.ChattingObject);
 		return chat.gameObject;
+	}
+
+	// The chat's lines, three to a page; the scroll bar and its up and down buttons, on once the
+	// lines fill the page.
+	private static void ChatLines(GameObject parent)
+	{
+		ZpChatting_TextAreaManager lines = Child("TextArea", parent).AddComponent<ZpChatting_TextAreaManager>();
+		lines.m_ScrollBar_Parent = Child("m_ScrollBar_Parent", lines.gameObject);
+		lines.scroll_Bar = Child("scroll_Bar", lines.m_ScrollBar_Parent).AddComponent<UIScrollBar>();
+		Button("ScrollUpBtn", lines.m_ScrollBar_Parent, lines.gameObject, "PressButtonScrollUp");
+		Button("ScrollDownBtn", lines.m_ScrollBar_Parent, lines.gameObject, "PressButtonScrollDown");
+		PrefabBuilder.Fill(lines, "scroll_Bar");
+		lines.text_Area_.maxHeight = 60f;
+		lines.text_Area_.textLabel.transform.localScale = new Vector3(20f, 20f, 1f);
+	}
+
+	// The macro buttons (a row prefab each, the player's own macros first) in their panel, the
+	// add button and the pop-up that sets the player's macros, a row each, kept when it closes.
+	private static void ChatMacros(GameObject parent)
+	{
+		ZpChatting_Macro macros = Child("MacroChat", parent).AddComponent<ZpChatting_Macro>();
+		macros.drag_panel = ScrolledPanel("drag_panel", macros.gameObject);
+		Child("Grid", macros.drag_panel.gameObject).AddComponent<UIGrid>();
+		ZpChatting_MacroSetting setting = Child("Macro_Setting", macros.gameObject).AddComponent<ZpChatting_MacroSetting>();
+		setting.drag_panel = ScrolledPanel("drag_panel", setting.gameObject);
+		macros.Macro_Setting = setting;
+		PrefabBuilder.Fill(macros);
+		PrefabBuilder.Fill(setting);
+		PrefabBuilder.Button(macros.txt_add_macro.gameObject, macros.gameObject, "PressButtonAddMacroMessage");
+		Button("MacroSettingCloseBtn", setting.gameObject, setting.gameObject, "PressButton_Close");
+	}
+
+	// A macro setting's row: its input, whose label is the row's text, and its delete button.
+	private static GameObject MacroSettingRow()
+	{
+		ZpChatting_MscroSettingGridItem row = PrefabBuilder.Fill(PrefabBuilder.New<ZpChatting_MscroSettingGridItem>("PrefabCustomMacroSettingGridItem"));
+		row.input_.label = row.txt_custom_desc;
+		Button("DeleteBtn", row.gameObject, row.gameObject, "PressButtonDelete");
+		return row.gameObject;
+	}
+
+	private static UIDraggablePanel ScrolledPanel(string name, GameObject parent)
+	{
+		GameObject panel = Child(name, parent);
+		panel.AddComponent<UIPanel>();
+		return panel.AddComponent<UIDraggablePanel>();
 	}
 }

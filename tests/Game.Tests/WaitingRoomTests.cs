@@ -75,6 +75,41 @@ namespace Game.Tests
             }
         }
 
+        // The chat's macros, its panel opened: a default macro's button fills the input, which
+        // sends it to the chat's lines; the add button's pop-up sets the player's own macro, which
+        // its close keeps (listed first, saved for the next room's chat) and its delete removes;
+        // once the lines fill the chat's page, its scroll buttons turn it.
+        [Fact]
+        public void TheChatsMacrosFillTheChatAndASetMacroIsKept()
+        {
+            using (Start start = EnterRoom(false, ItemWithFriends))
+            {
+                LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM);
+                LobbyTests.ClearManuals();
+                ZpTextArea lines = UnityEngine.Object.FindObjectOfType<ZpChatting_TextAreaManager>().text_Area_;
+                Func<ZpChatting_MacroSetting> setting = () => UnityEngine.Object.FindObjectOfType<ZpChatting_MacroSetting>();
+                Func<string> firstMacro = () => UnityEngine.Object.FindObjectsOfType(typeof(ZpChatting_MacroGridButton)).Cast<ZpChatting_MacroGridButton>().First(button => button.gameObject.activeInHierarchy).txt_btn_desc.text;
+                string luck = ZpGlobalText.Instance.GetString("MacroTextDefault1");
+                start.Drive(new[] { "show_btn_collider_ OnClick", "prefabGridChattingMacroButton#2 OnClick", "m_BtnSendMessage OnClick" }, () => lines.mTotalLines == 1, 300);
+                Assert.Equal("[00FF00]Racer : " + luck + "[-]", lines.textLabel.text);
+                start.Drive(new[] { "txt_add_macro OnClick" }, () => setting() != null && setting().IsClosePossible(), 300);
+                start.Drive(new[] { "input_ OnInput Go team", "MacroSettingCloseBtn OnClick" }, () => setting() == null && firstMacro() == "Go team", 300);
+                start.Drive(new[] { "prefabGridChattingMacroButton OnClick", "m_BtnSendMessage OnClick", "prefabGridChattingMacroButton#3 OnClick", "m_BtnSendMessage OnClick", "prefabGridChattingMacroButton#4 OnClick", "m_BtnSendMessage OnClick" },
+                    () => lines.mTotalLines == 4, 600, 15);
+                // Three lines to the page: the first three show, down turns to the last three.
+                Assert.StartsWith("[00FF00]Racer : " + luck + "[-]\n[00FF00]Racer : Go team[-]", lines.textLabel.text);
+                start.Drive(new[] { "ScrollDownBtn OnClick" }, () => lines.textLabel.text.StartsWith("[00FF00]Racer : Go team[-]") && lines.textLabel.text.EndsWith(ZpGlobalText.Instance.GetString("MacroTextDefault2") + "[-]"), 300);
+                start.Drive(new[] { "ScrollUpBtn OnClick" }, () => lines.textLabel.text.StartsWith("[00FF00]Racer : " + luck), 300);
+                // The next room's chat lists the macro saved; its delete, and the close, remove it.
+                ZpGlobals.GlobalGUI.DeactiveChatting();
+                ZpGlobals.GlobalGUI.ActiveChatting();
+                start.Drive(new string[0], () => UnityEngine.Object.FindObjectsOfType(typeof(ZpChattingSystem)).Length == 1 && firstMacro() == "Go team", 300);
+                start.Drive(new[] { "txt_add_macro OnClick", "DeleteBtn OnClick", "MacroSettingCloseBtn OnClick" }, () => setting() == null && firstMacro() == ZpGlobalText.Instance.GetString("MacroTextDefault0"), 600);
+                Assert.False(PlayerPrefs.HasKey("CUSTOM_MACRO_0"));
+                Assert.DoesNotContain("Exception:", start.Log);
+            }
+        }
+
         // A quick join (the normal channel's, or the league's) puts the player in another's room,
         // where the player changes team and gets ready, and the room's owner starts the race.
         [Theory]
