@@ -180,11 +180,12 @@ namespace Game.Tests
         }
 
         // A friend's invitation to a room, which the server tells, shows; accepting it enters the
-        // friend's room, the friend its host.
+        // friend's room, the friend its host: in a team room (TeamRoom.json) the guest's team
+        // change button shows, and moves the player to the other team.
         [Fact]
         public void AnInvitationAcceptedEntersTheFriendsWaitingRoom()
         {
-            using (StartTests.Start start = Lobby(LobbyPopupsTests.Data("Invitation.json")))
+            using (StartTests.Start start = Lobby(LobbyPopupsTests.Data("Invitation.json"), LobbyPopupsTests.Data("TeamRoom.json")))
             {
                 ZpMessageBox invitation = null;
                 start.Drive(new string[0], () => (invitation = UnityEngine.Object.FindObjectOfType<ZpMessageBox>()) != null, 300);
@@ -194,6 +195,10 @@ namespace Game.Tests
                 Assert.Equal(KMCreateMode.WITH_FRIEND, room.m_CreateMode);
                 Assert.Equal("Ann", ZpGlobals.PlayerM.GetRoomPlayerFromSlot(room.m_SlotHost).m_Nick);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqResponseInviteFriend + " -> ", start.Log);
+                Assert.Equal(SolleNixMode.ITEMTEAM, room.m_GameMode);
+                Assert.Equal(BMTeamColor.BLUE, ZpGlobals.PlayerM.GetRoomPlayerLocal().m_Team);
+                start.Drive(new[] { "m_ButtonTeamChange OnClick" }, () => ZpGlobals.PlayerM.GetRoomPlayerLocal().m_Team == BMTeamColor.RED
+                    && !ZpGlobals.GlobalGUI.IsExistWaitingReceivePacket(C2SPacketEnum.CMD_PacketCSRqTeamChange), 300);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }

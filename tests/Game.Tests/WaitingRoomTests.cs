@@ -111,19 +111,17 @@ namespace Game.Tests
         }
 
         // A quick join (the normal channel's, or the league's) puts the player in another's room,
-        // where the player changes team and gets ready, and the room's owner starts the race.
+        // where the player gets ready, and the room's owner starts the race.
         [Theory]
         [InlineData("DefaultJoin OnClick", "Personal_WithTogether OnClick", SolleNixMode.ITEM)]
         [InlineData("LeagueItemJoin OnClick", "LeagueQuick OnClick", SolleNixMode.LEAGUE_ITEM)]
-        public void AGuestOfAQuickJoinedRoomChangesTeamGetsReadyAndTheOwnerStarts(string channel, string quickJoin, SolleNixMode mode)
+        public void AGuestOfAQuickJoinedRoomGetsReadyAndTheOwnerStarts(string channel, string quickJoin, SolleNixMode mode)
         {
             using (Start start = EnterRoom(false, new[] { "m_objMPlayBtn OnClick", "Premium OnClick", channel, quickJoin }))
             {
                 Assert.Equal(mode, ZpGlobals.SceneM.WaitingRoom.GameMode);
                 Assert.Equal("Ann", ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.OtherSlot[0].LabelName.text);
-                // The reply ends the request's wait.
-                start.Drive(new[] { "ZpWaitingRoom PressButton_TeamChange" }, () => ZpGlobals.PlayerM.GetRoomPlayerLocal().m_Team == BMTeamColor.RED, 300);
-                start.Drive(new string[0], () => !ZpGlobals.GlobalGUI.IsExistWaitingReceivePacket(C2SPacketEnum.CMD_PacketCSRqTeamChange), 30);
+                Assert.False(ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.m_ButtonTeamChange.activeInHierarchy);
                 start.Drive(new[] { "ReadyButton OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSNtWaitCountdown + " -> "), 900);
                 Assert.Equal("Track01", Application.loadedLevelName);
                 Assert.Equal(mode, ZpGameGlobals.m_ScriptGM.GetGameMode());
