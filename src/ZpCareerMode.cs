@@ -986,6 +986,8 @@ public class ZpCareerMode : MonoBehaviour
         // button handler until it is cleared.
         m_CareerUI.ShowUI(true, m_fDuration, 0.8f);
         m_CareerUI.SetButtonsEnable(false);
+        // The task bar's back button leaves the map, as once a stage window has closed.
+        ZpTaskBar.TaskBar().SetCareerMode(m_CareerUI.gameObject, "PressButton_GoLobby");
         ZpOutGame_Sound_Control.PlayEFFECT_SOUND(eSoundClipKey.eBGMSound_Join_Career_Mode);
         // 카메라 이동
         yield return new WaitForSeconds(0.5f);

@@ -194,18 +194,33 @@ namespace Game.Tests
             }
         }
 
-        // The task bar's back button closes the stage window, then leaves the map for the lobby, at
-        // a person's pace; the career tutorial, the last of the lobby's, has taken its turn on the
-        // map and completed, so the leave ends in the lobby with the tutorials' completion message.
+        // Once the map's first visit has given the career tutorial, the last of the lobby's, its
+        // turn (it completes there), the task bar's back button leaves the map for the lobby,
+        // which shows the tutorials' completion message.
         [Fact]
         public void CareerBackButtonLeavesTheMapForTheLobby()
         {
             using (Start start = EnterCareer())
             {
-                start.Drive(new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3, 600);
-                start.Drive(new[] { "btn_golobby_ OnClick", "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500, 45);
+                start.Drive(new string[0], () => !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL) && ZpGlobals.SceneM.CareerMode.m_bEnableChangeSelected, 600);
+                start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap + " -> ", start.Log);
                 Assert.False(ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL));
+                AssertNoException(start);
+            }
+        }
+
+        // After a race on the map (the career tutorial's turn taken at its first visit), the task
+        // bar's back button leaves the map for the lobby, which shows the tutorials' completion
+        // message.
+        [Fact]
+        public void CareerRaceBeforeTheFirstLeaveEndsInTheLobbysCompletionMessage()
+        {
+            using (Start start = EnterCareer())
+            {
+                RaceToResult(start, 1);
+                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
                 AssertNoException(start);
             }
         }

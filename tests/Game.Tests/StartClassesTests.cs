@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -50,24 +51,29 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PlayerPrefsKeepWhatWasSavedAcrossAReloadAndDropTheRest()
+        public void PlayerPrefsBringBackWhatWasSavedAcrossAReloadAndKeepAValueNotSaved()
         {
             EngineHost.Reset();
             string persistentPath = EngineHost.PersistentPath;
             EngineHost.PersistentPath = Path.Combine(Path.GetTempPath(), "StartClassesTests_" + Guid.NewGuid().ToString("N"));
+            FieldInfo values = typeof(ZpPlayerPrefs).GetField("m_Values", BindingFlags.Static | BindingFlags.NonPublic);
             try
             {
-                ZpPlayerPrefs.Load();
+                // Nothing in memory, as at a run's start.
+                values.SetValue(null, null);
 
-                // ZpConst.Load reloads the store: what was saved comes back, a later unsaved change
-                // does not. A setting is saved as it changes.
+                // ZpConst.Load reloads the store: what was saved comes back over a later unsaved
+                // change, and a value set and not saved (the play tutorial's mark for the
+                // completion message) stays. A setting is saved as it changes.
                 ZpSingleton<ZpSettingManager>.instance.BGM = Setting.OFF;
                 ZpConst.UID = "77";
                 ZpConst.Save();
                 ZpPlayerPrefs.SetString("UID", "88");
+                ZpPlayerPrefs.SetInt(eTutorialInorderProgressType.INORDER_PROGRESS_CAREERMODE.ToString(), 1);
                 ZpConst.Load();
 
                 Assert.Equal("77", ZpConst.UID);
+                Assert.Equal(1, ZpPlayerPrefs.GetInt(eTutorialInorderProgressType.INORDER_PROGRESS_CAREERMODE.ToString()));
                 Assert.Equal(Setting.OFF, ZpSingleton<ZpSettingManager>.instance.BGM);
                 Assert.Equal(Setting.ON, ZpSingleton<ZpSettingManager>.instance.EFFECT);
             }
@@ -75,7 +81,7 @@ namespace Game.Tests
             {
                 Directory.Delete(EngineHost.PersistentPath, true);
                 EngineHost.PersistentPath = persistentPath;
-                ZpPlayerPrefs.Load();
+                values.SetValue(null, null);
             }
         }
     }

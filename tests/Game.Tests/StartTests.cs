@@ -111,6 +111,10 @@ namespace Game.Tests
                 // The league dialog's lists and request lock, kept in statics, are as in a new run.
                 ZpLeagueDialog.SetClearDicLeagueHUNDRED();
                 ZpLeagueDialog.IsNetLock = false;
+                // The constants are read again at the first race, and the player prefs hold only
+                // what was saved, as in a new run.
+                ZpConst.IS_INIT = false;
+                typeof(ZpPlayerPrefs).GetField("m_Values", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
                 // The help manuals are not yet seen, as a new player has them (kept in the process's
                 // player prefs, whatever an earlier test read).
                 LobbyTests.ClearManuals();

@@ -32,7 +32,8 @@ namespace Game.Tests
         }
 
         // The host turns the track list to the next track (a tap on a row changes nothing), sends
-        // a chat line whose listed word shows as stars, buys the random consumable, and leaves for the lobby.
+        // a chat line whose listed word shows as stars, buys the random consumable, and leaves: the
+        // first leave goes on to the career map.
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
@@ -69,7 +70,9 @@ namespace Game.Tests
                     Assert.Equal(!offline, start.Log.Contains(request + " -> "));
                 }
 
-                start.Drive(new[] { "btn_golobby_ OnClick" }, IsInLobby, 900);
+                // The first leave after the lobby's tutorials goes on to the career tutorial, which
+                // the lobby takes to the career map.
+                start.Drive(new[] { "btn_golobby_ OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL), 1500);
                 Assert.Equal(!offline, start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveGameRoom + " -> "));
                 Assert.DoesNotContain("Exception", start.Log);
             }
