@@ -21,6 +21,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabControl_Option", ControlOption);
 		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorial_INGAME", InGameTutorial);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabRaceResult", RaceResult);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGUIAttackTarget", () => PrefabBuilder.Build<ZpGUIAttackTargetInfo>("prefabGUIAttackTarget"));
 		foreach (int face in ZpFactory.ms_ArrayFace_CHARACTER)
 		{
 			Prefab(s_VehiclePlayPath + "Bone" + face, () => Animated("Bone"));
@@ -168,8 +169,9 @@ public static partial class Scenes
 		return gm.gameObject;
 	}
 
-	// The race's screen: its camera, the HUD (ZpGUI_RacingItem) with its panels and messages, and
-	// the touch controls of the default layout (a held handle on the right) with the pause button.
+	// The race's screen: its camera, the HUD (ZpGUI_RacingItem) with its panels and messages, the
+	// splash of the karts hit, and the touch controls of the default layout (a held handle on the
+	// right) with the pause button.
 	private static GameObject GameUI()
 	{
 		ZpGUI_RacingItem hud = PrefabBuilder.New<ZpGUI_RacingItem>("prefabGameUI");
@@ -195,6 +197,8 @@ public static partial class Scenes
 		PrefabBuilder.Fill(hud.m_RightPanelNew.GetComponent<ZpGUIRightPanel>());
 		Child("Sprite", hud.m_Warning.gameObject).AddComponent<UISprite>();
 		Child("Picture", hud.m_Warning.gameObject).AddComponent<UITexture>();
+		// The splash of the karts that the player's items hit: a face and the item's icon each.
+		Child("AttackTarget", go).AddComponent<ZpGUIAttackTarget>();
 
 		TouchManager touch = PrefabBuilder.New<TouchManager>("TouchRightHeld");
 		touch.transform.parent = go.transform;

@@ -5,8 +5,8 @@ using System.IO;
 
 /// <summary>
 /// The game's own saved values, kept in the file ZPPREFS of the persistent data folder. Set and
-/// Delete change the values in memory; Save writes them all and Load reads them back over them,
-/// keeping a value set and not saved. The first read or write loads the file.
+/// Delete change the values in memory; Save writes them all. The file is read once, by Load or the
+/// first read or write: a later Load keeps what is in memory, saved or not.
 /// </summary>
 public class ZpPlayerPrefs
 {
@@ -31,7 +31,9 @@ public class ZpPlayerPrefs
 
 	public static void Load()
 	{
-		m_Values = m_Values ?? new Dictionary<string, string>();
+		if (m_Values != null)
+			return;
+		m_Values = new Dictionary<string, string>();
 		string strpath = Application.persistentDataPath + "/" + _FILENAME_;
 		if (!File.Exists(strpath))
 		{

@@ -121,6 +121,28 @@ namespace Game.Tests
             }
         }
 
+        // An item's hit on a computer kart in a career race: the attack splash shows the kart hit
+        // with the item's icon, and stage 102's item-attack mission (one hit) counts it. The race's
+        // items have no built prefabs and the physics stand-in moves none, so the test sends the hit
+        // as an item's pattern does on hitting a kart (ZpPatternItemBase.SendSuccedMessage).
+        [Fact]
+        public void CareerItemHitShowsTheAttackSplashAndCountsTheItemAttackMission()
+        {
+            using (Start start = EnterCareer())
+            {
+                start.Drive(new[] { "StageBtn2 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                ZpVehicleBase computer = ZpGameGlobals.m_ScriptGM.m_dicVehicles.Values.First(vehicle => !vehicle.IsVehicleLocal());
+                ZpEventListener.Broadcast("EVENT_UI_SPLASH_ATTACK_TARGET", new System.Collections.Generic.List<int> { computer.m_PlayerSlot }, BMItemType.MISSILE, false);
+                ZpGUIAttackTargetInfo splash = UnityEngine.Object.FindObjectOfType<ZpGUIAttackTargetInfo>();
+                start.Drive(new string[0], () => splash.IsShow, 60);
+                Assert.Equal("misile_01", splash.m_spriteIcon.spriteName);
+                ZpCareerManager.cCareerConditionData attacks = ZpCareerManager.instance.GetConditionData(ConditionType.ITEMATTACK_SUCCESS_COUNT);
+                Assert.Equal(1f, attacks.fCurrent);
+                Assert.True(attacks.arrayCompleted[0]);
+                AssertNoException(start);
+            }
+        }
+
         // A grand prix stage (103, two tracks) races each track to its goal; after each the
         // standings show the players' points, the next runs the second track, and after the last
         // the career result shows.

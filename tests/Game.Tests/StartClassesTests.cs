@@ -51,29 +51,32 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PlayerPrefsBringBackWhatWasSavedAcrossAReloadAndKeepAValueNotSaved()
+        public void PlayerPrefsKeepWhatIsInMemoryAcrossAReloadAndANewRunReadsWhatWasSaved()
         {
             EngineHost.Reset();
             string persistentPath = EngineHost.PersistentPath;
             EngineHost.PersistentPath = Path.Combine(Path.GetTempPath(), "StartClassesTests_" + Guid.NewGuid().ToString("N"));
             FieldInfo values = typeof(ZpPlayerPrefs).GetField("m_Values", BindingFlags.Static | BindingFlags.NonPublic);
+            string career = eTutorialInorderProgressType.INORDER_PROGRESS_CAREERMODE.ToString();
             try
             {
-                // Nothing in memory, as at a run's start.
+                // Nothing in memory, as at a run's start. A setting is saved as it changes.
                 values.SetValue(null, null);
-
-                // ZpConst.Load reloads the store: what was saved comes back over a later unsaved
-                // change, and a value set and not saved (the play tutorial's mark for the
-                // completion message) stays. A setting is saved as it changes.
                 ZpSingleton<ZpSettingManager>.instance.BGM = Setting.OFF;
                 ZpConst.UID = "77";
                 ZpConst.Save();
                 ZpPlayerPrefs.SetString("UID", "88");
-                ZpPlayerPrefs.SetInt(eTutorialInorderProgressType.INORDER_PROGRESS_CAREERMODE.ToString(), 1);
-                ZpConst.Load();
+                ZpPlayerPrefs.SetInt(career, 1);
 
+                // ZpConst.Load (the first race's) keeps what is in memory, the play tutorial's
+                // unsaved mark for the completion message too; a new run reads what was saved.
+                ZpConst.Load();
+                Assert.Equal("88", ZpConst.UID);
+                Assert.Equal(1, ZpPlayerPrefs.GetInt(career));
+                values.SetValue(null, null);
+                ZpConst.Load();
                 Assert.Equal("77", ZpConst.UID);
-                Assert.Equal(1, ZpPlayerPrefs.GetInt(eTutorialInorderProgressType.INORDER_PROGRESS_CAREERMODE.ToString()));
+                Assert.False(ZpPlayerPrefs.HasKey(career));
                 Assert.Equal(Setting.OFF, ZpSingleton<ZpSettingManager>.instance.BGM);
                 Assert.Equal(Setting.ON, ZpSingleton<ZpSettingManager>.instance.EFFECT);
             }
