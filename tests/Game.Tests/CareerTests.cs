@@ -143,16 +143,22 @@ namespace Game.Tests
             }
         }
 
-        // A grand prix stage (103, two tracks) races each track to its goal; after each the
-        // standings show the players' points, the next runs the second track, and after the last
-        // the career result shows.
-        [Fact]
-        public void CareerGrandPrixRacesItsTracksToTheResult()
+        // A grand prix stage (two tracks) races each track to its goal, by the race master's
+        // routines of its mode; after each the standings show the players' points, the next runs
+        // the second track, and after the last the career result shows. Stage 103 is an item grand
+        // prix (open in CareerFavor.json), stage 104 a speed one, opened for gold on the map after
+        // 103.
+        [Theory]
+        [InlineData(3, CareerGameMode.GRANDPRIX_ITEM, new string[0], "CareerFavor.json")]
+        [InlineData(4, CareerGameMode.GRANDPRIX_SPEED, new[] { "StageLockBtn3 OnClick", "ZpMessageBox Press_Comfirm", "StageLockBtn4 OnClick", "ZpMessageBox Press_Comfirm" })]
+        public void CareerGrandPrixRacesItsTracksToTheResult(int stage, CareerGameMode mode, string[] opens, params string[] overlays)
         {
-            using (Start start = EnterCareer("CareerFavor.json"))
+            using (Start start = EnterCareer(overlays))
             {
                 Func<ZpGUIRaceResult_GrandPrixMode> standings = () => (ZpGUIRaceResult_GrandPrixMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_GrandPrixMode));
-                start.Drive(new[] { "StageBtn3 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                start.Drive(opens, () => ZpCareerManager.instance.LastOpenEpisodStage >= 100 + stage && ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == ZpCareerManager.instance.LastOpenEpisodStage, 1800, 60);
+                start.Drive(new[] { "StageBtn" + stage + " OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                Assert.Equal("CAREER_" + mode, typeof(ZpGameMaster).GetField("m_ModePostfix", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(ZpGameGlobals.m_ScriptGM));
                 for (int track = 0; track < 2; track++)
                 {
                     DriveToTheGoal();
