@@ -11,7 +11,8 @@
 // until an active object of that name, or a component of that type on an active object (the newest
 // of them), is there with its collider on (if it has one), its scripts started and no longer moving
 // (Moving), and while no loader's screen or fade covers the scene; "<name>#<n>" names the n-th
-// active object of that name in the scene, in the order of the tree.
+// active object of that name in the scene, in the order of the tree. "<name> OnPress true" holds
+// a touch down on it, "<name> OnPress false" lets it go.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -123,7 +124,8 @@ public static class Player
 		Console.WriteLine("> " + line);
 		if (words.Length > 2)
 		{
-			target.SendMessage(words[1], words[2], SendMessageOptions.RequireReceiver);
+			// "OnPress true" holds a touch down on the object, "OnPress false" lets it go.
+			target.SendMessage(words[1], words[1] == "OnPress" ? (object)bool.Parse(words[2]) : words[2], SendMessageOptions.RequireReceiver);
 		}
 		else
 		{

@@ -144,7 +144,7 @@ public static partial class Scenes
 	}
 
 	// A grand prix's standings after each of its tracks: the players' rows by their points, the
-	// next track (or, after the last, the career result) and the way out.
+	// next track (or, after the last, the career result), the way out and the way to the map.
 	private static GameObject GrandPrixResult()
 	{
 		ZpGUIRaceResult_GrandPrixMode result = PrefabBuilder.New<ZpGUIRaceResult_GrandPrixMode>("prefabCareerGrandPrixModeResult");
@@ -154,6 +154,9 @@ public static partial class Scenes
 		PrefabBuilder.Fill(result);
 		Tapped(result.m_btnNext.gameObject, go, "PressButton_Next");
 		Tapped(result.m_btnExit.gameObject, go, "PressButton_Exit");
+		// The way back to the world map, which its handler's comment places in a save-point
+		// window that no code opens: here on the standings.
+		Button("GoCareerWorldBtn", go, go, "PressButton_GoCareerWorld");
 		return go;
 	}
 
@@ -238,21 +241,21 @@ public static partial class Scenes
 		return stages;
 	}
 
-	// A friend's face on the stage that the friend has reached, with the button that unfolds the
-	// stage's faces or asks for the friend's profile.
+	// A friend's face on the stage that the friend has reached, itself the button that unfolds the
+	// stage's faces or asks for the friend's profile (the stage finds the friend by the object
+	// tapped).
 	private static GameObject StageFriendsProfile()
 	{
 		GameObject profile = new GameObject("prefabCareer_Stage_FriendsProfile");
 		Child("Face", profile).AddComponent<UITexture>();
 		// The stage listens to the button's taps itself (UIEventListener).
-		GameObject button = Child("FriendsProfileBtn", profile);
-		button.AddComponent<BoxCollider>();
-		button.AddComponent<UIButton>();
+		profile.AddComponent<BoxCollider>();
+		profile.AddComponent<UIButton>();
 		return profile;
 	}
 
 	// The favour stage's dialog: the helpers who opened the next episode so far (three places), the
-	// buttons to ask friends or to pay, and the friends' list (the social and game friends' tabs)
+	// buttons to ask friends or to pay, its info button, and the friends' list (the social and game friends' tabs)
 	// with a checked row for each friend to ask.
 	private static GameObject FavorDialog()
 	{
@@ -264,8 +267,17 @@ public static partial class Scenes
 		dialog.m_arrayLabelAcceptFavor = new UILabel[3];
 		dialog.m_dragPanel = RowPanel(go, "prefabCareerMode_FavorDialogContents");
 		PrefabBuilder.Fill(dialog, s_checkSet);
-		// The favour's info pop-up is shown on a tap and hides itself when closed.
+		// The favour's info pop-up (its three lines: the favours, the wait, the price) is shown by
+		// its button and hides itself when closed. The dialog, a window of the career scene, and the
+		// pop-up inside it stay out of the global pop-up list (whose overlap check cannot move a
+		// pop-up under a parent, and would not end).
+		dialog.m_favorInfoPopup.m_arrayLabelInfo = new UILabel[3];
+		dialog.m_bAddPopupList = false;
+		dialog.m_favorInfoPopup.m_bAddPopupList = false;
+		PrefabBuilder.Fill(dialog.m_favorInfoPopup);
+		Button("FavorInfoCloseBtn", dialog.m_favorInfoPopup.gameObject, dialog.m_favorInfoPopup.gameObject, "PressButton_Close");
 		dialog.m_favorInfoPopup.gameObject.SetActive(false);
+		Button("FavorInfoBtn", go, go, "PressButton_FavorInfoPopup");
 		Transform tabs = dialog.m_objSecondDialogRoot.transform;
 		Check(dialog.m_socialFriendsTabBtn, go, "PressCheckBtn_SocialFriendsTab", tabs);
 		Check(dialog.m_gameFriendsTabBtn, go, "PressCheckBtn_GameFriendsTab", tabs);

@@ -9,9 +9,9 @@ namespace Game.Tests
     // The career mode's world map, from the single-play mode select of the online start.
     public partial class StartTests
     {
-        // The map loads its episodes' stages (with the faces of the friends on them), and a stage button
-        // opens the stage window with the stage's missions; closed, the next stage's window shows
-        // its own three.
+        // The map loads its episodes' stages (with the faces of the friends on them, which unfold,
+        // ask for a friend's profile and fold), and a stage button opens the stage window with the
+        // stage's missions; closed, the next stage's window shows its own three.
         [Fact]
         public void CareerMapOpensAStagesWindowWithItsMissions()
         {
@@ -24,7 +24,14 @@ namespace Game.Tests
                 Assert.True(ZpGlobals.SceneM.CareerMode.m_WorldMng.GetStageInfoFromEpisodStageNumber(102, out friends));
                 UITexture face = friends.m_FriendsProfileRoot.GetComponentInChildren<UITexture>();
                 Assert.True(face != null && face.mainTexture != null);
-                start.Drive(new[] { "btn_golobby_ OnClick", "StageBtn2 OnClick" }, () => ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber() == 102
+                // Her face's tap unfolds the stage's faces, a second asks for her profile (closed);
+                // a touch held on it folds them again.
+                string tap = "prefabCareer_Stage_FriendsProfile OnClick";
+                start.Drive(new[] { "btn_golobby_ OnClick", tap }, () => friends.IsUnfoldFriendsProfile() && friends.m_FriendsProfileRoot.transform.localScale == Vector3.one, 600, 30);
+                ZpLobby_Profile profile = null;
+                start.Drive(new[] { tap }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelName.text == "Ann", 300, 30);
+                start.Drive(new[] { "CloseBtn OnClick", "prefabCareer_Stage_FriendsProfile OnPress true", "prefabCareer_Stage_FriendsProfile OnPress false" }, () => !friends.IsUnfoldFriendsProfile(), 300, 15);
+                start.Drive(new[] { "StageBtn2 OnClick" }, () => ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber() == 102
                     && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow != null && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow.IsPossibleActive(), 600);
                 Assert.Equal(3, Missions().Length);
             }
@@ -175,6 +182,21 @@ namespace Game.Tests
             }
         }
 
+        // The grand prix standings' way to the world map, after the first track, goes back to the
+        // map.
+        [Fact]
+        public void CareerGrandPrixStandingsGoBackToTheMap()
+        {
+            using (Start start = EnterCareer("CareerFavor.json"))
+            {
+                start.Drive(new[] { "StageBtn3 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                DriveToTheGoal();
+                start.Drive(new[] { "GoCareerWorldBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                Assert.Null(ZpGlobals.PlayerM.GetRoomData());
+                AssertNoException(start);
+            }
+        }
+
         // The next stage's lock button offers it for gold; yes opens it for the const table's price
         // (CareerGoldOpenPrice: 30 stars), the token walks its path there, and its window opens.
         [Fact]
@@ -310,8 +332,9 @@ namespace Game.Tests
         }
 
         // Past the first episode's boss, the favour stage opens the favour dialog with the helper
-        // who opened the next episode so far (Bo) and the price to pay instead; its friends' list asks the friend checked
-        // (Eve, the social platform's friend), who then leaves the list.
+        // who opened the next episode so far (Bo) and the price to pay instead (its info pop-up
+        // tells it too); its friends' list asks the friend checked (Eve, the social platform's
+        // friend), who then leaves the list.
         [Fact]
         public void CareerFavourStageAsksTheFriendChecked()
         {
@@ -324,6 +347,11 @@ namespace Game.Tests
                 long price;
                 Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerNextEpisodeGoldOpenPrice", out price));
                 Assert.Equal(price.ToString(), dialog().m_labelPayBtn.text);
+                // Its info button tells the wait of the next episode's favours and the price.
+                ZpCareerMode_FavorInfoDialog info = dialog().m_favorInfoPopup;
+                start.Drive(new[] { "FavorInfoBtn OnClick" }, () => info.gameObject.activeInHierarchy && info.IsClosePossible(), 300);
+                Assert.Equal(string.Format(ZpGlobals.s_ScriptCSVGlobalText.GetString("Next_Episode_Unlock_Text3"), price), info.m_arrayLabelInfo[2].text);
+                start.Drive(new[] { "FavorInfoCloseBtn OnClick" }, () => !info.gameObject.activeInHierarchy, 300);
                 start.Drive(new[] { "m_labelShowFriendsListBtn OnClick" }, () => friends().SequenceEqual(new[] { "Eve" }), 600);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAskFavor, new[] { "FavorCheck OnClick", "m_labelRequestBtn OnClick" }, () => friends().Length == 0);
             }
