@@ -255,8 +255,8 @@ public static partial class Scenes
 	}
 
 	// The favour stage's dialog: the helpers who opened the next episode so far (three places), the
-	// buttons to ask friends or to pay, its info button, and the friends' list (the social and game friends' tabs)
-	// with a checked row for each friend to ask.
+	// buttons to ask friends or to pay, its info button, and the friends' list (the social and game
+	// friends' tabs) with a checked row for each friend to ask.
 	private static GameObject FavorDialog()
 	{
 		ZpCareerMode_FavorDialog dialog = PrefabBuilder.New<ZpCareerMode_FavorDialog>("prefabCareerMode_FavorDialog");
