@@ -9,9 +9,9 @@ namespace Game.Tests
     // The career mode's world map, from the single-play mode select of the online start.
     public partial class StartTests
     {
-        // The map loads its episodes' stages (with the faces of the friends on them), and a stage button
-        // opens the stage window with the stage's missions; closed, the next stage's window shows
-        // its own three.
+        // The map loads its episodes' stages (with the faces of the friends on them, which unfold,
+        // ask for a friend's profile and fold), and a stage button opens the stage window with the
+        // stage's missions; closed, the next stage's window shows its own three.
         [Fact]
         public void CareerMapOpensAStagesWindowWithItsMissions()
         {
@@ -24,7 +24,14 @@ namespace Game.Tests
                 Assert.True(ZpGlobals.SceneM.CareerMode.m_WorldMng.GetStageInfoFromEpisodStageNumber(102, out friends));
                 UITexture face = friends.m_FriendsProfileRoot.GetComponentInChildren<UITexture>();
                 Assert.True(face != null && face.mainTexture != null);
-                start.Drive(new[] { "btn_golobby_ OnClick", "StageBtn2 OnClick" }, () => ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber() == 102
+                // Her face's tap unfolds the stage's faces, a second asks for her profile (closed);
+                // a touch held on it folds them again.
+                string tap = "prefabCareer_Stage_FriendsProfile OnClick";
+                start.Drive(new[] { "btn_golobby_ OnClick", tap }, () => friends.IsUnfoldFriendsProfile() && friends.m_FriendsProfileRoot.transform.localScale == Vector3.one, 600, 30);
+                ZpLobby_Profile profile = null;
+                start.Drive(new[] { tap }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelName.text == "Ann", 300, 30);
+                start.Drive(new[] { "CloseBtn OnClick", "prefabCareer_Stage_FriendsProfile OnPress true", "prefabCareer_Stage_FriendsProfile OnPress false" }, () => !friends.IsUnfoldFriendsProfile(), 300, 15);
+                start.Drive(new[] { "StageBtn2 OnClick" }, () => ZpGlobals.SceneM.CareerMode.m_SelectedStage.GetEpisodStageNumber() == 102
                     && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow != null && ZpGlobals.SceneM.CareerMode.m_CareerUI.StageWindow.IsPossibleActive(), 600);
                 Assert.Equal(3, Missions().Length);
             }
@@ -121,16 +128,44 @@ namespace Game.Tests
             }
         }
 
-        // A grand prix stage (103, two tracks) races each track to its goal; after each the
-        // standings show the players' points, the next runs the second track, and after the last
-        // the career result shows.
+        // An item's hit on a computer kart in a career race: the attack splash shows the kart hit
+        // with the item's icon, and stage 102's item-attack mission (one hit) counts it. The race's
+        // items have no built prefabs and the physics stand-in moves none, so the test sends the hit
+        // as an item's pattern does on hitting a kart (ZpPatternItemBase.SendSuccedMessage).
         [Fact]
-        public void CareerGrandPrixRacesItsTracksToTheResult()
+        public void CareerItemHitShowsTheAttackSplashAndCountsTheItemAttackMission()
         {
-            using (Start start = EnterCareer("CareerFavor.json"))
+            using (Start start = EnterCareer())
+            {
+                start.Drive(new[] { "StageBtn2 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                ZpVehicleBase computer = ZpGameGlobals.m_ScriptGM.m_dicVehicles.Values.First(vehicle => !vehicle.IsVehicleLocal());
+                ZpEventListener.Broadcast("EVENT_UI_SPLASH_ATTACK_TARGET", new System.Collections.Generic.List<int> { computer.m_PlayerSlot }, BMItemType.MISSILE, false);
+                ZpGUIAttackTargetInfo splash = UnityEngine.Object.FindObjectOfType<ZpGUIAttackTargetInfo>();
+                start.Drive(new string[0], () => splash.IsShow, 60);
+                Assert.Equal("misile_01", splash.m_spriteIcon.spriteName);
+                ZpCareerManager.cCareerConditionData attacks = ZpCareerManager.instance.GetConditionData(ConditionType.ITEMATTACK_SUCCESS_COUNT);
+                Assert.Equal(1f, attacks.fCurrent);
+                Assert.True(attacks.arrayCompleted[0]);
+                AssertNoException(start);
+            }
+        }
+
+        // A grand prix stage (two tracks) races each track to its goal, by the race master's
+        // routines of its mode; after each the standings show the players' points, the next runs
+        // the second track, and after the last the career result shows. Stage 103 is an item grand
+        // prix (open in CareerFavor.json), stage 104 a speed one, opened for gold on the map after
+        // 103.
+        [Theory]
+        [InlineData(3, CareerGameMode.GRANDPRIX_ITEM, new string[0], "CareerFavor.json")]
+        [InlineData(4, CareerGameMode.GRANDPRIX_SPEED, new[] { "StageLockBtn3 OnClick", "ZpMessageBox Press_Comfirm", "StageLockBtn4 OnClick", "ZpMessageBox Press_Comfirm" })]
+        public void CareerGrandPrixRacesItsTracksToTheResult(int stage, CareerGameMode mode, string[] opens, params string[] overlays)
+        {
+            using (Start start = EnterCareer(overlays))
             {
                 Func<ZpGUIRaceResult_GrandPrixMode> standings = () => (ZpGUIRaceResult_GrandPrixMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_GrandPrixMode));
-                start.Drive(new[] { "StageBtn3 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                start.Drive(opens, () => ZpCareerManager.instance.LastOpenEpisodStage >= 100 + stage && ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == ZpCareerManager.instance.LastOpenEpisodStage, 1800, 60);
+                start.Drive(new[] { "StageBtn" + stage + " OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                Assert.Equal("CAREER_" + mode, typeof(ZpGameMaster).GetField("m_ModePostfix", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(ZpGameGlobals.m_ScriptGM));
                 for (int track = 0; track < 2; track++)
                 {
                     DriveToTheGoal();
@@ -143,6 +178,21 @@ namespace Game.Tests
                 Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
                 start.Drive(new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
                 start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode", 1500);
+                AssertNoException(start);
+            }
+        }
+
+        // The grand prix standings' way to the world map, after the first track, goes back to the
+        // map.
+        [Fact]
+        public void CareerGrandPrixStandingsGoBackToTheMap()
+        {
+            using (Start start = EnterCareer("CareerFavor.json"))
+            {
+                start.Drive(new[] { "StageBtn3 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                DriveToTheGoal();
+                start.Drive(new[] { "GoCareerWorldBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                Assert.Null(ZpGlobals.PlayerM.GetRoomData());
                 AssertNoException(start);
             }
         }
@@ -194,18 +244,33 @@ namespace Game.Tests
             }
         }
 
-        // The task bar's back button closes the stage window, then leaves the map for the lobby, at
-        // a person's pace; the career tutorial, the last of the lobby's, has taken its turn on the
-        // map and completed, so the leave ends in the lobby with the tutorials' completion message.
+        // Once the map's first visit has given the career tutorial, the last of the lobby's, its
+        // turn (it completes there), the task bar's back button leaves the map for the lobby,
+        // which shows the tutorials' completion message.
         [Fact]
         public void CareerBackButtonLeavesTheMapForTheLobby()
         {
             using (Start start = EnterCareer())
             {
-                start.Drive(new[] { "StageBtn1 OnClick" }, () => Missions().Length == 3, 600);
-                start.Drive(new[] { "btn_golobby_ OnClick", "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500, 45);
+                start.Drive(new string[0], () => !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL) && ZpGlobals.SceneM.CareerMode.m_bEnableChangeSelected, 600);
+                start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap + " -> ", start.Log);
                 Assert.False(ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL));
+                AssertNoException(start);
+            }
+        }
+
+        // After a race on the map (the career tutorial's turn taken at its first visit), the task
+        // bar's back button leaves the map for the lobby, which shows the tutorials' completion
+        // message.
+        [Fact]
+        public void CareerRaceBeforeTheFirstLeaveEndsInTheLobbysCompletionMessage()
+        {
+            using (Start start = EnterCareer())
+            {
+                RaceToResult(start, 1);
+                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
                 AssertNoException(start);
             }
         }
@@ -267,8 +332,9 @@ namespace Game.Tests
         }
 
         // Past the first episode's boss, the favour stage opens the favour dialog with the helper
-        // who opened the next episode so far (Bo) and the price to pay instead; its friends' list asks the friend checked
-        // (Eve, the social platform's friend), who then leaves the list.
+        // who opened the next episode so far (Bo) and the price to pay instead (its info pop-up
+        // tells it too); its friends' list asks the friend checked (Eve, the social platform's
+        // friend), who then leaves the list.
         [Fact]
         public void CareerFavourStageAsksTheFriendChecked()
         {
@@ -281,6 +347,11 @@ namespace Game.Tests
                 long price;
                 Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerNextEpisodeGoldOpenPrice", out price));
                 Assert.Equal(price.ToString(), dialog().m_labelPayBtn.text);
+                // Its info button tells the wait of the next episode's favours and the price.
+                ZpCareerMode_FavorInfoDialog info = dialog().m_favorInfoPopup;
+                start.Drive(new[] { "FavorInfoBtn OnClick" }, () => info.gameObject.activeInHierarchy && info.IsClosePossible(), 300);
+                Assert.Equal(string.Format(ZpGlobals.s_ScriptCSVGlobalText.GetString("Next_Episode_Unlock_Text3"), price), info.m_arrayLabelInfo[2].text);
+                start.Drive(new[] { "FavorInfoCloseBtn OnClick" }, () => !info.gameObject.activeInHierarchy, 300);
                 start.Drive(new[] { "m_labelShowFriendsListBtn OnClick" }, () => friends().SequenceEqual(new[] { "Eve" }), 600);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAskFavor, new[] { "FavorCheck OnClick", "m_labelRequestBtn OnClick" }, () => friends().Length == 0);
             }

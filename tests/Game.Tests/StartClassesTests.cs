@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -50,24 +51,32 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void PlayerPrefsKeepWhatWasSavedAcrossAReloadAndDropTheRest()
+        public void PlayerPrefsKeepWhatIsInMemoryAcrossAReloadAndANewRunReadsWhatWasSaved()
         {
             EngineHost.Reset();
             string persistentPath = EngineHost.PersistentPath;
             EngineHost.PersistentPath = Path.Combine(Path.GetTempPath(), "StartClassesTests_" + Guid.NewGuid().ToString("N"));
+            FieldInfo values = typeof(ZpPlayerPrefs).GetField("m_Values", BindingFlags.Static | BindingFlags.NonPublic);
+            string career = eTutorialInorderProgressType.INORDER_PROGRESS_CAREERMODE.ToString();
             try
             {
-                ZpPlayerPrefs.Load();
-
-                // ZpConst.Load reloads the store: what was saved comes back, a later unsaved change
-                // does not. A setting is saved as it changes.
+                // Nothing in memory, as at a run's start. A setting is saved as it changes.
+                values.SetValue(null, null);
                 ZpSingleton<ZpSettingManager>.instance.BGM = Setting.OFF;
                 ZpConst.UID = "77";
                 ZpConst.Save();
                 ZpPlayerPrefs.SetString("UID", "88");
-                ZpConst.Load();
+                ZpPlayerPrefs.SetInt(career, 1);
 
+                // ZpConst.Load (the first race's) keeps what is in memory, the play tutorial's
+                // unsaved mark for the completion message too; a new run reads what was saved.
+                ZpConst.Load();
+                Assert.Equal("88", ZpConst.UID);
+                Assert.Equal(1, ZpPlayerPrefs.GetInt(career));
+                values.SetValue(null, null);
+                ZpConst.Load();
                 Assert.Equal("77", ZpConst.UID);
+                Assert.False(ZpPlayerPrefs.HasKey(career));
                 Assert.Equal(Setting.OFF, ZpSingleton<ZpSettingManager>.instance.BGM);
                 Assert.Equal(Setting.ON, ZpSingleton<ZpSettingManager>.instance.EFFECT);
             }
@@ -75,7 +84,7 @@ namespace Game.Tests
             {
                 Directory.Delete(EngineHost.PersistentPath, true);
                 EngineHost.PersistentPath = persistentPath;
-                ZpPlayerPrefs.Load();
+                values.SetValue(null, null);
             }
         }
     }

@@ -31,8 +31,9 @@ namespace Game.Tests
             }
         }
 
-        // The host turns the track list to the next track, sends a chat line whose listed word
-        // shows as stars, buys the random consumable, and leaves for the lobby.
+        // The host turns the track list to the next track (a tap on a row changes nothing), sends
+        // a chat line whose listed word shows as stars, buys the random consumable, and leaves: the
+        // first leave goes on to the career map.
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
@@ -41,7 +42,14 @@ namespace Game.Tests
             using (Start start = EnterRoom(offline, ItemWithFriends))
             {
                 ZpWaitingRoom room = ZpGlobals.SceneM.WaitingRoom;
-                start.Drive(new[] { "TrackRight OnClick" }, () => ZpGlobals.PlayerM.GetRoomData().m_TrackID == (offline ? 80500001 : 80400001), 300);
+                int track = offline ? 80500001 : 80400001;
+                start.Drive(new[] { "TrackRight OnClick" }, () => ZpGlobals.PlayerM.GetRoomData().m_TrackID == track, 300);
+                // A tap on the first track's row leaves its check box off and the track as centred.
+                ZpWaitingRoom_GridTrackListItem row = GameObject.Find("m_checkBox").transform.parent.GetComponent<ZpWaitingRoom_GridTrackListItem>();
+                Assert.False(row.IsSelect);
+                start.Drive(new[] { "m_checkBox OnClick" }, () => start.Log.Contains("> m_checkBox OnClick"), 300);
+                Assert.False(row.m_checkBox.isChecked);
+                Assert.Equal(track, ZpGlobals.PlayerM.GetRoomData().m_TrackID);
                 start.Drive(new[] { "ZpChattingSystem SetMacroText you idiot", "m_BtnSendMessage OnClick" }, () => room.PlayerSlotManager.SelfSlot.textballoon_.txt_label_.text == "you *****", 300);
                 // The consumable: its dialog draws one of the table's consumables for the price of
                 // the first buy, shows the next buy's price, and its OK button closes it.
@@ -62,26 +70,61 @@ namespace Game.Tests
                     Assert.Equal(!offline, start.Log.Contains(request + " -> "));
                 }
 
-                start.Drive(new[] { "btn_golobby_ OnClick" }, IsInLobby, 900);
+                // The first leave after the lobby's tutorials goes on to the career tutorial, which
+                // the lobby takes to the career map.
+                start.Drive(new[] { "btn_golobby_ OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL), 1500);
                 Assert.Equal(!offline, start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveGameRoom + " -> "));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
+        // The chat's macros, its panel opened: a default macro's button fills the input, which
+        // sends it to the chat's lines; the add button's pop-up sets the player's own macro, which
+        // its close keeps (listed first, saved for the next room's chat) and its delete removes;
+        // once the lines fill the chat's page, its scroll buttons turn it.
+        [Fact]
+        public void TheChatsMacrosFillTheChatAndASetMacroIsKept()
+        {
+            using (Start start = EnterRoom(false, ItemWithFriends))
+            {
+                LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM);
+                LobbyTests.ClearManuals();
+                ZpTextArea lines = UnityEngine.Object.FindObjectOfType<ZpChatting_TextAreaManager>().text_Area_;
+                Func<ZpChatting_MacroSetting> setting = () => UnityEngine.Object.FindObjectOfType<ZpChatting_MacroSetting>();
+                Func<string> firstMacro = () => UnityEngine.Object.FindObjectsOfType(typeof(ZpChatting_MacroGridButton)).Cast<ZpChatting_MacroGridButton>().First(button => button.gameObject.activeInHierarchy).txt_btn_desc.text;
+                string luck = ZpGlobalText.Instance.GetString("MacroTextDefault1");
+                start.Drive(new[] { "show_btn_collider_ OnClick", "prefabGridChattingMacroButton#2 OnClick", "m_BtnSendMessage OnClick" }, () => lines.mTotalLines == 1, 300);
+                Assert.Equal("[00FF00]Racer : " + luck + "[-]", lines.textLabel.text);
+                start.Drive(new[] { "txt_add_macro OnClick" }, () => setting() != null && setting().IsClosePossible(), 300);
+                start.Drive(new[] { "input_ OnInput Go team", "MacroSettingCloseBtn OnClick" }, () => setting() == null && firstMacro() == "Go team", 300);
+                start.Drive(new[] { "prefabGridChattingMacroButton OnClick", "m_BtnSendMessage OnClick", "prefabGridChattingMacroButton#3 OnClick", "m_BtnSendMessage OnClick", "prefabGridChattingMacroButton#4 OnClick", "m_BtnSendMessage OnClick" },
+                    () => lines.mTotalLines == 4, 600, 15);
+                // Three lines to the page: the first three show, down turns to the last three.
+                Assert.StartsWith("[00FF00]Racer : " + luck + "[-]\n[00FF00]Racer : Go team[-]", lines.textLabel.text);
+                start.Drive(new[] { "ScrollDownBtn OnClick" }, () => lines.textLabel.text.StartsWith("[00FF00]Racer : Go team[-]") && lines.textLabel.text.EndsWith(ZpGlobalText.Instance.GetString("MacroTextDefault2") + "[-]"), 300);
+                start.Drive(new[] { "ScrollUpBtn OnClick" }, () => lines.textLabel.text.StartsWith("[00FF00]Racer : " + luck), 300);
+                // The next room's chat lists the macro saved; its delete, and the close, remove it.
+                ZpGlobals.GlobalGUI.DeactiveChatting();
+                ZpGlobals.GlobalGUI.ActiveChatting();
+                start.Drive(new string[0], () => UnityEngine.Object.FindObjectsOfType(typeof(ZpChattingSystem)).Length == 1 && firstMacro() == "Go team", 300);
+                start.Drive(new[] { "txt_add_macro OnClick", "DeleteBtn OnClick", "MacroSettingCloseBtn OnClick" }, () => setting() == null && firstMacro() == ZpGlobalText.Instance.GetString("MacroTextDefault0"), 600);
+                Assert.False(PlayerPrefs.HasKey("CUSTOM_MACRO_0"));
+                Assert.DoesNotContain("Exception:", start.Log);
+            }
+        }
+
         // A quick join (the normal channel's, or the league's) puts the player in another's room,
-        // where the player changes team and gets ready, and the room's owner starts the race.
+        // where the player gets ready, and the room's owner starts the race.
         [Theory]
         [InlineData("DefaultJoin OnClick", "Personal_WithTogether OnClick", SolleNixMode.ITEM)]
         [InlineData("LeagueItemJoin OnClick", "LeagueQuick OnClick", SolleNixMode.LEAGUE_ITEM)]
-        public void AGuestOfAQuickJoinedRoomChangesTeamGetsReadyAndTheOwnerStarts(string channel, string quickJoin, SolleNixMode mode)
+        public void AGuestOfAQuickJoinedRoomGetsReadyAndTheOwnerStarts(string channel, string quickJoin, SolleNixMode mode)
         {
             using (Start start = EnterRoom(false, new[] { "m_objMPlayBtn OnClick", "Premium OnClick", channel, quickJoin }))
             {
                 Assert.Equal(mode, ZpGlobals.SceneM.WaitingRoom.GameMode);
                 Assert.Equal("Ann", ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.OtherSlot[0].LabelName.text);
-                // The reply ends the request's wait.
-                start.Drive(new[] { "ZpWaitingRoom PressButton_TeamChange" }, () => ZpGlobals.PlayerM.GetRoomPlayerLocal().m_Team == BMTeamColor.RED, 300);
-                start.Drive(new string[0], () => !ZpGlobals.GlobalGUI.IsExistWaitingReceivePacket(C2SPacketEnum.CMD_PacketCSRqTeamChange), 30);
+                Assert.False(ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.m_ButtonTeamChange.activeInHierarchy);
                 start.Drive(new[] { "ReadyButton OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSNtWaitCountdown + " -> "), 900);
                 Assert.Equal("Track01", Application.loadedLevelName);
                 Assert.Equal(mode, ZpGameGlobals.m_ScriptGM.GetGameMode());
@@ -94,19 +137,28 @@ namespace Game.Tests
         }
 
         // The host of a friends' room opens the friend list from an empty slot, takes the game
-        // friends' tab and invites the first friend, whose invite then counts down.
+        // friends' tab and invites the first friend, Ann, who accepts and joins the room; the
+        // list's close brings the left menu back. Once the host's track change has turned the
+        // slots' buttons on, the kick of Ann's slot (yes) takes her out of the room.
         [Fact]
-        public void TheHostOfAFriendsRoomInvitesAGameFriend()
+        public void TheHostOfAFriendsRoomInvitesAGameFriendWhoJoinsAndIsKicked()
         {
             using (Start start = EnterRoom(false, ItemWithFriends))
             {
-                ZpWaitingRoom_FriendList friends = ZpGlobals.SceneM.WaitingRoom.FriendList;
+                ZpWaitingRoom room = ZpGlobals.SceneM.WaitingRoom;
+                ZpWaitingRoom_PlayerSlot ann = room.PlayerSlotManager.OtherSlot[0];
                 // The room's first entry shows its manual (which closes the friend list), read first.
                 LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_WAITINGROOM_ITEM);
                 LobbyTests.ClearManuals();
                 OpenGameFriends(start);
-                start.Drive(new[] { "m_BtnInvite OnClick" }, () => friends.GetGameFriendInviteListCount() == 1, 600);
+                start.Drive(new[] { "m_BtnInvite OnClick", "FriendListCloseBtn OnClick" }, () => ann.gameObject.activeInHierarchy && room.LeftMenuUI.IsShowState(), 600, 45);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSCnInviteFriendInGameRoom + " -> ", start.Log);
+                Assert.Equal("Ann", ann.LabelName.text);
+                Assert.Equal(0, room.FriendList.GetGameFriendInviteListCount());
+                Assert.False(room.FriendList.IsShowState());
+                start.Drive(new[] { "TrackRight OnClick", "OtherSlot0 OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.PlayerM.GetCountPlayer() == 1 && !ann.gameObject.activeInHierarchy, 900, 45);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRoomBan + " -> ", start.Log);
+                Assert.DoesNotContain("Exception:", start.Log);
             }
         }
 
@@ -132,7 +184,7 @@ namespace Game.Tests
         }
 
         // In the time attack's room, the server's records fill the empty slots: a record's button
-        // shows its equipment, and the top ten button lists the records.
+        // shows its equipment and its close closes it, and the top ten button lists the records.
         [Fact]
         public void TheTimeAttackRoomShowsARecordsEquipmentAndTheTopTen()
         {
@@ -145,7 +197,8 @@ namespace Game.Tests
                 ZpWaitingRoom_UserInfo info = popup();
                 // Ann's body (the record's), not the player's.
                 Assert.EndsWith((string)ZpGlobals.s_ScriptItemDB.GetItemDB(20000100, KEY_ITEMDB.s_Icon.ToString()), info.m_EquipItems[(int)ZpLobby_ProfileEquipment.EquipmentType.BODY].m_TextureEquip.mainTexture.name);
-                start.Drive(new[] { "m_CloseBtn OnClick", "m_TimeAttackTop10Btn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>() != null, 600);
+                start.Drive(new[] { "m_CloseBtn OnClick" }, () => popup() == null, 300);
+                start.Drive(new[] { "m_TimeAttackTop10Btn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>() != null, 600);
                 Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(ZpWaitingRoom_TimeAttackRecordRanking_ListItem)).Cast<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>(), row => row.m_LabelUserName.text == "Ann" && row.m_LabelRecordTime.text == ZpUtility.RecordTimeToString(95.5f));
                 Assert.DoesNotContain("Exception:", start.Log);
             }
