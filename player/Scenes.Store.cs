@@ -248,7 +248,7 @@ public static partial class Scenes
 	}
 
 	// The store's gacha: its draw buttons by gold, silver and coupon ("GoldGachaBtn OnClick" ...),
-	// and its cancel button.
+	// the paints' high-grade one, and its cancel button.
 	private static GameObject GachaSystem()
 	{
 		ZpGachaSystem gacha = PrefabBuilder.Fill(PrefabBuilder.New<ZpGachaSystem>("PrefabGachaSystem"));
@@ -259,6 +259,9 @@ public static partial class Scenes
 			buttons[i].name = names[i] + "GachaBtn";
 			Tapped(buttons[i].gameObject, gacha.gameObject, i < 3 ? "PressButton" + names[i] + "Gacha" : "PressButtonClose");
 		}
+		// The paints' high-grade draw, at the gold price ("SilverHighGachaBtn OnClick").
+		gacha.btn_silver_high.name = "SilverHighGachaBtn";
+		Tapped(gacha.btn_silver_high.gameObject, gacha.gameObject, "PressButtonGoldGacha");
 		return gacha.gameObject;
 	}
 

@@ -554,14 +554,18 @@ public class ZpCareerMode : MonoBehaviour
         if (ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerGoldOpenPrice", out forcedOpenStagePrice))
         {
             // When the request goes out, the answer arrives as NET_CAREER_OPEN_NEXT_STAGE; with no
-            // server the stage opens as that answer opens it. When cash is short, the selection is
-            // dropped.
+            // server the price is taken from the stars and the stage opens as that answer opens it.
+            // When cash is short, the selection is dropped.
             if (!ZpItemUtil.CheckEnoughCash((int)forcedOpenStagePrice, true))
                 ResetSelectedStage();
             else if (ZpGlobals.UsingNetwork)
                 ZpGlobals.Network.SendTCP_CareerModeStageForcedOpen(m_SelectedStage.GetEpisodStageNumber());
             else
+            {
+                ZpGlobals.PlayerM.CashStar -= (int)forcedOpenStagePrice;
+                ZpEventListener.Broadcast("TaskBar_RefreshUI", false);
                 NET_CAREER_OPEN_NEXT_STAGE();
+            }
         }
     }
 

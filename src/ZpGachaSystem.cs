@@ -109,6 +109,21 @@ public class ZpGachaSystem : ZpMoveMenuUI
 		// TryGetValue leaves tag_gacha_info at its default when the type has no row. The cast
 		// relies on eGachaTypeInfo sharing eGachaType's numeric values.
 		ZpGlobals.s_ScriptCSVDataPool.IfGachaInfo.TryGetValue( (eGachaTypeInfo)gacha_type, out tag_gacha_info );
+
+		// The draws' prices are their gacha rows': the total gacha's normal and high ones, the
+		// paint's normal one and its high-grade one (the paint's gold price).
+		bool is_paint = gacha_type == eGachaType.PAINT_NORMAL_GACHA || gacha_type == eGachaType.PAINT_HIGH_GACHA;
+		if( is_paint || gacha_type == eGachaType.TOTAL_GACHA )
+		{
+			silver_gacha_price = GetGachaPrice( is_paint ? eGachaTypeInfo.PAINT_NORMAL_GACHA : eGachaTypeInfo.TOTAL_NORMAL_GACHA, silver_gacha_count );
+			gold_gacha_price = GetGachaPrice( is_paint ? eGachaTypeInfo.PAINT_HIGH_GACHA : eGachaTypeInfo.TOTAL_HIGH_GACHA, gold_gacha_count );
+		}
+	}
+
+	int GetGachaPrice( eGachaTypeInfo type, int count )
+	{
+		tagGachaPriceInfo info;
+		return ZpGlobals.s_ScriptCSVDataPool.IfGachaInfo.TryGetValue( type, out info ) ? info.GetFinalPrice( count ) : 0;
 	}
 
 	private void SetText()

@@ -500,12 +500,12 @@ public class ZpLobby : ZpMenuBase
                 ZpEventListener.Broadcast("POPUPMANAGER_ADD_DAILY_MISSION_COMPLETE");
             }
 
-            // VIPGradeChange is not cleared here (the notice clears it), so every run of this
-            // coroutine repeats the notice while it stays nonzero. The notice is given the grade
-            // before the change, as it reads it.
+            // VIPGradeChange is not cleared here, so every run of this coroutine repeats the
+            // notice while it stays nonzero.
             if (ZpGlobals.PlayerM.VIPGradeChange != 0)
             {
-                ZpEventListener.Broadcast("VIP_GRADE_CHANGE_NOTICE", ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_VIPPrevInfo.m_VipGrade);
+                ZpEventListener.Broadcast("VIP_GRADE_CHANGE_NOTICE", ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_VIPInfo.m_VipGrade);
+                ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_VIPInfo = ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_VIPPrevInfo;
             }
 
             // Only the open count of 0 case is queued here. A nonzero count goes through

@@ -699,10 +699,10 @@ public partial class ZpNetwork : MonoBehaviour
 
 		case C2SPacketEnum.CMD_PacketNtVIPInfo:
 			{
+				// The new grade waits in m_VIPPrevInfo: the lobby's notice tells the grade before it,
+				// then makes it current.
 				PacketNtVIPInfo packet = InBody as PacketNtVIPInfo;
-				ZpPlayerManager.SocialUserInfo userInfo = ZpGlobals.PlayerM.SocialUser.m_UserInfo;
-				userInfo.m_VIPPrevInfo = userInfo.m_VIPInfo;
-				userInfo.m_VIPInfo = new ZpPlayerManager.SocialUserInfo.tagUserVIPInfo(packet);
+				ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_VIPPrevInfo = new ZpPlayerManager.SocialUserInfo.tagUserVIPInfo(packet);
 				ZpGlobals.PlayerM.VIPGradeChange = (VIPUpgrade)packet.vipUpgrade;
 				ZpEventListener.Broadcast(NETEVENT.NET_VIP_GRADE_CHANGE_NOTICE.ToString());
 			}

@@ -1,9 +1,14 @@
 // Stand-in for the game's server: the packets that follow a reply in the room, race, career and
 // post conversations, as the client waits for them (ZpNetwork_Process2.cs, ZpNetwork_Game.cs).
 // The room is the one that the data file gives (PacketCSRsGameRoomInfo), in the mode that the
-// request asks for; the race ends when the local player's lap time reaches the track's last lap.
+// request asks for; the race ends when the local player's lap time reaches the track's last lap,
+// and its reward, as a career race's, joins the player's. The reward pick's cards are a career
+// stage's drop rewards (cs_CareerDropReward), a channel's the data file's; the card that a pick
+// takes joins the player's.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using AldaRo;
 
 namespace GameServer
@@ -22,6 +27,9 @@ namespace GameServer
 		private int m_consumableDraws;
 		// The local player's winning streak that the last race broke, which its guard can give back.
 		private byte m_brokenStreak;
+		// The career stage raced, and the reward pick's cards in the order the picks take them.
+		private short m_careerStage;
+		private KMProductItem[] m_cards = new KMProductItem[0];
 
 		// The room entered in this connection, else the data file's.
 		private PacketCSRsGameRoomInfo Room
@@ -43,9 +51,23 @@ namespace GameServer
 				EnterRoom(KMCreateMode.PRACTICE, true, request, after);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqResponseInviteFriend:
-				// An invitation accepted enters the inviting friend's room, the file's.
-				if (((PacketCSRqResponseInviteFriend)request).IsAccept)
+				{
+					// An invitation accepted enters the room it names, the file's, whose owner is the
+					// inviting friend, in the room's mode and the invitation's channel.
+					PacketCSRqResponseInviteFriend response = (PacketCSRqResponseInviteFriend)request;
+					PacketCSRsGameRoomInfo room = m_player.Data.Read<PacketCSRsGameRoomInfo>();
+					KMPlayerInfo inviter = Array.Find(room.arrPlayerInfo ?? new KMPlayerInfo[0], player => player.UserUID == response.friendUID);
+					if (!response.IsAccept)
+						break;
+					if (inviter == null || (long)room.ulGameRoomUID != response.RoomID)
+					{
+						SetRetCode(reply, ClientErrorMessage.SOCIAL_INVITE_GAME_ROOM_JOIN_FAIL);
+						break;
+					}
 					EnterRoom(KMCreateMode.WITH_FRIEND, false, request, after);
+					m_room.byOwnerSlotID = inviter.slotId;
+					m_room.byChannelType = (byte)m_player.Data.Read<PacketCSSnInviteFriendInGameRoom>().roomGroup;
+				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqReadyGameRoom:
 				((PacketCSSnChangeReadyState)Add(after, C2SPacketEnum.CMD_PacketCSSnChangeReadyState, request)).slotId = Room.byMySlotID;
@@ -80,8 +102,13 @@ namespace GameServer
 				{
 					// The stage played keeps the goals it completed, this race's with the earlier ones;
 					// a race that completed one opens the next stage of the career table, if it is
-					// not open yet.
+					// not open yet. A race run to its end (a rank) earns the reward that the data
+					// file gives, a retired one none.
 					PacketCSRqCareerRaceEnd raceEnd = (PacketCSRqCareerRaceEnd)request;
+					PacketCSRsCareerRaceEnd ended = (PacketCSRsCareerRaceEnd)reply;
+					if (raceEnd.RaceRanking == 0)
+						ended.RewardGameMoney = ended.Exp = 0;
+					Reward(ended.RewardGameMoney, ended.Exp, after);
 					KMCareerStageInfo stage = m_player.Stage(raceEnd.stageNumber);
 					for (int goal = 0; goal < stage.Complete.Length && goal < raceEnd.Complete.Length; ++goal)
 						stage.Complete[goal] |= raceEnd.Complete[goal];
@@ -89,12 +116,40 @@ namespace GameServer
 					short next = NextCareerStage(raceEnd.stageNumber);
 					if (Array.IndexOf(raceEnd.Complete, true) >= 0 && next > 0 && !m_player.Stages.Exists(info => info.StageNumber == next))
 						opened.Add(m_player.Stage(next));
-					((PacketCSRsCareerRaceEnd)reply).openStageInfo = opened.ToArray();
+					ended.openStageInfo = opened.ToArray();
 				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice:
+			case C2SPacketEnum.CMD_PacketCSRqChannelPlayRewardChoice:
+				{
+					// The cards in a drawn order; the first pick takes the first. A channel whose row
+					// (c_RaceResultGacha) does not show the pick offers none.
+					FieldInfo cards = reply.GetType().GetField("RewardCandidateArray");
+					if (requestCode == C2SPacketEnum.CMD_PacketCSRqChannelPlayRewardChoice && Tables.Int(Tables.Row("CSV/c_RaceResultGacha", "ChannelID", Room.byChannelType), "Show") == 0)
+					{
+						SetRetCode(reply, ClientErrorMessage.REWARD_PLAY_CHANNEL_NON_REWARDABLE_CHANNEL);
+						break;
+					}
+					KMProductItem[] offered = requestCode == C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice ? DropRewards(m_careerStage) : (KMProductItem[])cards.GetValue(reply);
+					m_cards = offered.OrderBy(card => s_random.Next()).ToArray();
+					cards.SetValue(reply, m_cards);
+					Give(m_cards[0], after);
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqCareerAcceptFavor:
+				// The friends given their favour have it no more to ask.
+				m_player.FavorAsks.RemoveAll(friend => Array.IndexOf(((PacketCSRqCareerAcceptFavor)request).FriendUIDArray, friend.lUserUID) >= 0);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqCareerAskFavor:
+				m_player.FavorAsked.AddRange(((PacketCSRqCareerAskFavor)request).FriendUIDArray);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqTakeDailyLeagueReward:
+				TakeLeagueReward(reply, after);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest:
 			case C2SPacketEnum.CMD_PacketCSRqRestoreAccount:
 			case C2SPacketEnum.CMD_PacketCSRqLoginGameServer:
+			case C2SPacketEnum.CMD_PacketCSRqUserSocialInfo:
 			case C2SPacketEnum.CMD_PacketCSRqNewRequestCheck:
 				Tell(requestCode, reply, after);
 				break;
@@ -121,8 +176,10 @@ namespace GameServer
 				((PacketCSRsSocialRankInfo)reply).NextRenewalTime = DateTime.Today.AddDays(1).Ticks;
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerRaceStart:
-				// A race on a daily stage takes one of its plays today.
-				CountDailyPlays(((PacketCSRqCareerRaceStart)request).stageNumber, -1, after);
+			case C2SPacketEnum.CMD_PacketCSRqCareerReRaceStart:
+				// A race on a daily stage, and its retry, takes one of its plays today.
+				m_careerStage = (short)request.GetType().GetField("stageNumber").GetValue(request);
+				CountDailyPlays(m_careerStage, -1, after);
 				break;
 			}
 		}
@@ -161,6 +218,8 @@ namespace GameServer
 			m_room = (PacketCSRsGameRoomInfo)Add(after, C2SPacketEnum.CMD_PacketCSRsGameRoomInfo, request);
 			m_room.byCreateMode = (byte)mode;
 			m_consumableDraws = 0;
+			if (LocalPlayer(m_room) != null)
+				LocalPlayer(m_room).winningStreak = m_player.WinStreak;
 			if (own)
 			{
 				m_room.byOwnerSlotID = m_room.byMySlotID;
@@ -232,6 +291,71 @@ namespace GameServer
 			PacketCSNtEndGame endGame = (PacketCSNtEndGame)Add(after, C2SPacketEnum.CMD_PacketCSNtEndGame, null);
 			endGame.gameResults = gameResults.ToArray();
 			endGame.winningStreak = CountStreak(room, gameResults[0].slotId == room.byMySlotID);
+			// The reward that the data file gives a race joins the player's, and the race is counted.
+			endGame.playCount = ++m_player.User.playCount;
+			Reward(endGame.rewardGold, endGame.rewardExp, after);
+		}
+
+		// The race's reward joins the player's: the silver, and the exp, told in its notice with the
+		// level that the client's level table gives it.
+		private void Reward(int silver, int exp, List<KeyValuePair<int, object>> after)
+		{
+			m_player.Add(KMGoodsType.GAMEMONEY, silver);
+			m_player.User.exp += exp;
+			m_player.User.level = (byte)Tables.Int(Tables.Rows("CSV/cs_EXP_Table").FindLast(row => Tables.Int(row, "Exp") <= m_player.User.exp), "Level");
+			PacketCSNtUpdateUserExpInfo notice = (PacketCSNtUpdateUserExpInfo)Add(after, C2SPacketEnum.CMD_PacketCSNtUpdateUserExpInfo, null);
+			notice.Exp = m_player.User.exp;
+			notice.Level = m_player.User.level;
+		}
+
+		// The career stage's drop rewards (cs_CareerDropReward), as the reward pick's cards.
+		private static KMProductItem[] DropRewards(short stageNumber)
+		{
+			return Tables.Rows("CSV/cs_CareerDropReward").FindAll(row => Tables.Int(row, "StageIndex") == stageNumber).SelectMany(row => Rewards(Tables.Int(row, "RewardID"))).ToArray();
+		}
+
+		// The reward's rows (cs_Reward) as cards: goods (cs_Goods) by their goods type and count
+		// (ItemType 3, as the card shows goods), an item (cs_Items) by its id (ItemType 1).
+		private static List<KMProductItem> Rewards(int rewardId)
+		{
+			List<KMProductItem> cards = new List<KMProductItem>();
+			foreach (Dictionary<string, string> row in Tables.Rows("CSV/cs_Reward").FindAll(reward => Tables.Int(reward, "RewardID") == rewardId))
+			{
+				Dictionary<string, string> goods = Tables.Row("Table/cs_Goods", "i_GoodsID", Tables.Int(row, "TargetID"));
+				Dictionary<string, string> item = Tables.Row("CSV/cs_Items", "Id", Tables.Int(row, "TargetID"));
+				cards.Add(Tables.Int(row, "RewardType") == (int)RewardType.REWARD_GOODS
+					? new KMProductItem { ItemID = Tables.Int(goods, "i_GoodsType"), Quantity = Tables.Int(goods, "i_Quantity"), ItemType = 3 }
+					: new KMProductItem { ItemID = Tables.Int(item, "TargetItemId"), Quantity = Tables.Int(item, "Quantity"), ItemType = 1 });
+			}
+			return cards;
+		}
+
+		// The card's goods join the player's balance of them, its item the inventory (told after the
+		// reply).
+		private void Give(KMProductItem card, List<KeyValuePair<int, object>> after)
+		{
+			if (card.ItemType == 3)
+				m_player.Add((KMGoodsType)card.ItemID, card.Quantity);
+			else
+				((PacketCSSnUserItem)Add(after, C2SPacketEnum.CMD_PacketCSSnUserItem, null)).itemArr = new[] { m_player.AddItem(card.ItemID, 1) };
+		}
+
+		// The league's reward of the day, once: the day's row of the league's daily rewards for the
+		// player's best class and tier (as the league dialog shows it).
+		private void TakeLeagueReward(object reply, List<KeyValuePair<int, object>> after)
+		{
+			KMLeagueInfo item = m_player.League.ItemLeagueInfo, speed = m_player.League.SpeedLeagueInfo;
+			if (m_player.League.LeagueRewardState != (byte)KMLeagueRewardState.POSSIBLE_PROVIDE)
+			{
+				SetRetCode(reply, ClientErrorMessage.EVENT_DAILY_NOT_TO_DAY_REWARD);
+				return;
+			}
+			KMLeagueInfo best = item.CurrentClass >= speed.CurrentClass ? item : speed;
+			int tier = item.CurrentClass != speed.CurrentClass ? best.CurrentTier : Math.Min(item.CurrentTier == 0 ? 5 : item.CurrentTier, speed.CurrentTier == 0 ? 5 : speed.CurrentTier);
+			Dictionary<string, string> row = Tables.Rows("CSV/cs_LeagueDailyReward").Find(reward => Tables.Int(reward, "Class") == Math.Max(1, (int)best.CurrentClass) && Tables.Int(reward, "Tier") == tier);
+			foreach (KMProductItem reward in Rewards(Tables.Int(row, DateTime.Now.DayOfWeek.ToString())))
+				Give(reward, after);
+			m_player.League.LeagueRewardState = (byte)KMLeagueRewardState.COMPLETE_PROVIDE;
 		}
 
 		// The local player's winning streak goes up by one with a win and back to none with anything
@@ -242,7 +366,7 @@ namespace GameServer
 			if (local == null)
 				return 0;
 			m_brokenStreak = won ? (byte)0 : local.winningStreak;
-			local.winningStreak = won ? (byte)(local.winningStreak + 1) : (byte)0;
+			local.winningStreak = m_player.WinStreak = won ? (byte)(local.winningStreak + 1) : (byte)0;
 			return local.winningStreak;
 		}
 
@@ -261,7 +385,7 @@ namespace GameServer
 				SetRetCode(reply, ClientErrorMessage.WINNINGSTREAK_LESS_BACKUP_WINNING_COUNT);
 			else if (PayFor(reply, KMGoodsType.CASH, price, ClientErrorMessage.WINNINGSTREAK_LESS_STAR))
 			{
-				LocalPlayer(Room).winningStreak = m_brokenStreak;
+				LocalPlayer(Room).winningStreak = m_player.WinStreak = m_brokenStreak;
 				reply.winningStreakCount = m_brokenStreak;
 				m_brokenStreak = 0;
 			}

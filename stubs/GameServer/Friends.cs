@@ -1,9 +1,10 @@
 // Stand-in for the game's server: the friends and post box replies, from the run's player
 // (PlayerRun.cs). A search finds the player of that nickname among the friends, the requests and
-// the recommendations, and a friend's profile is that friend's (name, level, friend state); a
+// the recommendations, and a person's profile is that person's section of the data file
+// ("PacketCSRsGetUserInfo <uid>": record, equipment and exp), a friend's marked so; a
 // request refused leaves, one accepted joins the friends; a recommended player asked is a sent
 // request, which a cancel takes back to the recommendations; a friend removed leaves the friends;
-// all stays so for the run. A friend sent energy can be sent energy again a day later; taking all
+// all stays so for the run. A friend sent energy can be sent energy again a day later, not before; taking all
 // gold or star posts takes each post of that kind, its goods added to the player's. A racer of
 // the league's list (PacketCSRsLeagueUserList) is told by that row.
 using System;
@@ -90,24 +91,34 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqGetUserInfo:
 				{
-					// A friend's profile is the friend's: name, level (the exp at which the client's
-					// level table starts it) and friend state; any other is the player's.
-					KMSocialProfile friend = m_player.Friends.Find(profile => profile.UserUID == ((PacketCSRqGetUserInfo)request).friendUID);
-					if (friend == null)
+					// The player's own profile for the player's uid, else the person's of the data
+					// file, a friend's with the friend state.
+					long uid = ((PacketCSRqGetUserInfo)request).friendUID;
+					if (uid == m_player.Data.Read<PacketCSRsLoginGameServer>().userUid)
 						break;
-					KMSocialInfo info = ((PacketCSRsGetUserInfo)reply).socialInfo;
-					info.FriendState = (byte)FriendState.FRIEND;
-					info.SocialUserInfo.UserUID = friend.UserUID;
-					info.SocialUserInfo.Name = friend.name;
-					info.SocialUserInfo.Level = friend.level;
-					info.SocialUserInfo.ExpPoint = Tables.Int(Tables.Row("CSV/cs_EXP_Table", "Level", friend.level), "Exp");
+					if (!m_player.Data.Apply(reply, uid))
+					{
+						SetRetCode(reply, ClientErrorMessage.SOCIAL_NOT_FOUND_USER);
+						break;
+					}
+					Fill(reply, null, 0);
+					if (m_player.Friends.Exists(profile => profile.UserUID == uid))
+						((PacketCSRsGetUserInfo)reply).socialInfo.FriendState = (byte)FriendState.FRIEND;
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods:
 				{
-					long[] nextTimes = ((PacketCSRsSendRefreshFatigueGoods)reply).SendToNextTimeArray;
-					for (int i = 0; i < nextTimes.Length; ++i)
-						nextTimes[i] = DateTime.Now.AddDays(1).Ticks;
+					// Each friend's send, unless its next send time is still ahead.
+					PacketCSRsSendRefreshFatigueGoods sent = (PacketCSRsSendRefreshFatigueGoods)reply;
+					for (int i = 0; i < sent.UserUIDArray.Length; ++i)
+					{
+						long next;
+						if (m_player.EnergySent.TryGetValue(sent.UserUIDArray[i], out next) && next > DateTime.Now.Ticks)
+							sent.retCodeArray[i] = (short)ClientErrorMessage.FRIEND_NEED_MORE_TIME_FOR_SEND_GIFT;
+						else
+							m_player.EnergySent[sent.UserUIDArray[i]] = next = DateTime.Now.AddDays(1).Ticks;
+						sent.SendToNextTimeArray[i] = next;
+					}
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqAcceptAllGameMoney:

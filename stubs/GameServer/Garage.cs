@@ -14,6 +14,10 @@ namespace GameServer
 {
 	public sealed partial class Responder
 	{
+		// The hidden-skill draws paid since the gacha was released (a request with no reply), which
+		// price the next.
+		private int m_skillDraws;
+
 		// The garage's requests; false for the others.
 		private bool Garage(C2SPacketEnum requestCode, object request, object reply, List<KeyValuePair<int, object>> after)
 		{
@@ -65,16 +69,35 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill:
 				{
-					// A skill of the skill gacha's table for the part's class.
-					KMUserItem item = m_player.Item(((PacketCSRqOpenHiddenSkill)request).itemUid);
+					// A skill of the skill gacha's table for the part's class. The first opens free;
+					// a draw on an open skill takes a hidden-skill coupon, or stars at the const
+					// table's price for the paid draws since the gacha was released (the first, the
+					// second, then the most discounted), as the garage prices it. The skill keeps its
+					// level (a part without one opens at level 1), as the client keeps it.
+					PacketCSRqOpenHiddenSkill open = (PacketCSRqOpenHiddenSkill)request;
+					KMUserItem item = m_player.Item(open.itemUid);
 					List<Dictionary<string, string>> skills = item == null ? null : Tables.Rows("CSV/cs_AffectGachaInfo").FindAll(row => Tables.Int(row, "Class") == item.itemClass);
 					if (item == null || skills.Count == 0)
 					{
 						SetRetCode(reply, ClientErrorMessage.ITEM_OPEN_HIDDEN_SKILL_NOT_EXIST_ITEM);
 						break;
 					}
+					KMCouponItem coupon = m_player.Coupons.Find(held => held.Quantity > 0 && Tables.Row("Table/cs_Coupon", "i_Index", held.ItemID)?["s_Type"] == KMCouponType.GACHA_HIDDEN_SKILL.ToString());
+					if (item.isOpenSkill && open.IsUseCoupon && coupon == null)
+					{
+						SetRetCode(reply, ClientErrorMessage.COUPON_USE_FAIL_NOT_HAS_COUPON);
+						break;
+					}
+					string[] prices = { "AffectGachaprice", "AffectGachaSecondprice", "AffectGachaMaxDiscountprice" };
+					if (item.isOpenSkill && !open.IsUseCoupon && !PayFor(reply, KMGoodsType.CASH, ConstValue(prices[Math.Min(m_skillDraws, 2)]), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+						break;
+					if (item.isOpenSkill && open.IsUseCoupon)
+						--coupon.Quantity;
+					else if (item.isOpenSkill)
+						++m_skillDraws;
 					item.isOpenSkill = true;
-					item.SkillInfo = new KMSkillInfo { SkillID = Tables.Int(Draw(skills, "GachaRating"), "ID"), SkillLevel = 1 };
+					item.SkillInfo = item.SkillInfo ?? new KMSkillInfo { SkillLevel = 1 };
+					item.SkillInfo.SkillID = Tables.Int(Draw(skills, "GachaRating"), "ID");
 					((PacketCSRsOpenHiddenSkill)reply).skillID = item.SkillInfo.SkillID;
 					// A part whose table row draws its skill (i_AffectFlag) gets a draw, which the client
 					// plays as the skill gacha; another opens its skill at its max level.
@@ -111,7 +134,11 @@ namespace GameServer
 						SetRetCode(reply, ClientErrorMessage.ITEM_NOT_EXIST);
 						break;
 					}
+					// The level's row, the next level's once its exp reaches the level's total, as the
+					// garage shows the price.
 					Dictionary<string, string> row = Tables.Row("CSV/cs_AffectPoint", "Level", property.MasteryLevel);
+					if (property.MasteryExp >= Tables.Int(row, "TotalExp"))
+						row = Tables.Row("CSV/cs_AffectPoint", "Level", property.MasteryLevel + 1) ?? row;
 					if (!PayFor(reply, (KMGoodsType)Tables.Int(row, "GoodsType"), Tables.Int(row, "Price"), ClientErrorMessage.PROPERTY_NOT_ENOUGH_MONEY))
 						break;
 					property.IsLock = false;

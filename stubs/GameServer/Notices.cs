@@ -5,12 +5,15 @@
 // section) is told when the lobby asks for new requests, and so is, once, a friend's invitation to
 // a room (a PacketCSSnInviteFriendInGameRoom section: the friend, the room, its channel). The
 // notices that the lobby's pop-up queue reads at its start (a VIP grade change, the season move's
-// rewards, the day's missions done, the smart pop-up's offer) are told once after the game-server login when the data has
+// rewards, the day's missions done, the smart pop-up's offer) are told once after the login's social
+// info (which they change) when the data has
 // their section, and the lobby's own (a league class change, an achievement done, a friend passed in
 // the item ranking, the play event's goals and the player's progress) once when the lobby asks for
-// new requests.
+// new requests. What a notice tells becomes the run's: the VIP grade, the league's class and tier,
+// the item ranking's rows, the season move's stars and rewards.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using AldaRo;
 
 namespace GameServer
@@ -39,12 +42,10 @@ namespace GameServer
 				m_restored = true;
 			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest && m_restored)
 				SetRetCode(reply, ClientErrorMessage.ERROR_NORMAL);
-			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer)
-			{
-				if (m_player.Data.Apply(new PacketCSNtSeason1User()))
-					Add(after, C2SPacketEnum.CMD_PacketCSNtSeason1User, null);
+			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer && m_player.Data.Apply(new PacketCSNtSeason1User()))
+				Add(after, C2SPacketEnum.CMD_PacketCSNtSeason1User, null);
+			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqUserSocialInfo)
 				TellOnce(LOGIN_NOTICES, after);
-			}
 			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqNewRequestCheck)
 			{
 				if (m_player.Data.Apply(new PacketCSNtAnnouncement()))
@@ -58,6 +59,44 @@ namespace GameServer
 			}
 		}
 
+		private void Adopt(object notice, List<KeyValuePair<int, object>> after)
+		{
+			if (notice is PacketNtVIPInfo)
+			{
+				m_player.VipGrade = ((PacketNtVIPInfo)notice).VIPGrade;
+				m_player.VipPoint = ((PacketNtVIPInfo)notice).VIPPoint;
+			}
+			else if (notice is PacketCSNtChangeLeagueInfo)
+			{
+				PacketCSNtChangeLeagueInfo change = (PacketCSNtChangeLeagueInfo)notice;
+				KMLeagueInfo league = change.GameMode == (byte)SolleNixMode.LEAGUE_SPEED ? m_player.League.SpeedLeagueInfo : m_player.League.ItemLeagueInfo;
+				league.CurrentClass = change.ChangeClass;
+				league.CurrentTier = change.ChangeTier;
+			}
+			else if (notice is PacketCSNtChangeFriendSocialItemRank)
+			{
+				// The player's row and the friend's take their new rank and wins.
+				PacketCSNtChangeFriendSocialItemRank change = (PacketCSNtChangeFriendSocialItemRank)notice;
+				List<SocialItemRank> rows = new List<SocialItemRank>(m_player.ItemRank.ItemRankList ?? new SocialItemRank[0]);
+				foreach (SocialChangeItemRank rank in new[] { change.UserRank, change.FriendRank })
+				{
+					SocialItemRank row = rows.Find(held => held.UserUID == rank.UserUID);
+					if (row == null)
+						rows.Add(row = new SocialItemRank { UserUID = rank.UserUID });
+					row.WinCount = rank.WinCount;
+					row.Ranking = rank.Ranking;
+				}
+				m_player.ItemRank.ItemRankList = rows.OrderBy(row => row.Ranking).ToArray();
+				m_player.ItemRank.UIInfo.UserRank = change.UserRank.Ranking;
+			}
+			else if (notice is PacketCSNtMoveRewardInfo)
+			{
+				m_player.Add(KMGoodsType.CASH, ((PacketCSNtMoveRewardInfo)notice).StarAmount);
+				foreach (int reward in ((PacketCSNtMoveRewardInfo)notice).RewardIDArray)
+					Rewards(reward).ForEach(card => Give(card, after));
+			}
+		}
+
 		// Each notice whose packet the data file has a section for, once a connection.
 		private void TellOnce(C2SPacketEnum[] notices, List<KeyValuePair<int, object>> after)
 		{
@@ -67,7 +106,7 @@ namespace GameServer
 				if (!m_told.Contains(notice) && m_player.Data.Apply(Activator.CreateInstance(packet)))
 				{
 					m_told.Add(notice);
-					Add(after, notice, null);
+					Adopt(Add(after, notice, null), after);
 				}
 			}
 		}

@@ -55,8 +55,17 @@ namespace GameServer
 		/// </summary>
 		public bool Apply(object packet)
 		{
+			return Apply(packet, null);
+		}
+
+		/// <summary>
+		/// Sets on the packet the fields of the file's section of its class for the key (e.g.
+		/// "PacketCSRsGetUserInfo 2001": that person's profile); false when the file has none.
+		/// </summary>
+		public bool Apply(object packet, object key)
+		{
 			JsonElement values;
-			if (!m_root.TryGetProperty(packet.GetType().Name, out values))
+			if (!m_root.TryGetProperty(packet.GetType().Name + (key == null ? string.Empty : " " + key), out values))
 				return false;
 			Set(packet, values);
 			return true;

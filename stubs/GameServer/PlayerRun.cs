@@ -2,7 +2,9 @@
 // connections. It starts as the player data file gives it (Player.json and the data files laid
 // over it, PlayerData.cs) and changes as each request asks (Responder.cs): the balances, the
 // inventory's items and elements, the gacha gauge, the tickets and coupons, the posts, the friends and
-// requests, the nickname, the career's stages and daily plays. A reply that
+// requests, the energy sent, the favours asked of the player, the nickname, the VIP grade, the
+// league, the item ranking, the VIP shop's sales, the win streak, the career's stages and daily
+// plays. A reply that
 // carries a part of the player (Apply) carries it as it stands now; nothing is kept between runs.
 // A change that another request makes joins here: the part it changes, read once from the file.
 using System;
@@ -41,6 +43,20 @@ namespace GameServer
 		// The career stages opened, with the goals completed, and the daily stages' plays left.
 		public readonly List<KMCareerStageInfo> Stages;
 		public readonly List<KMDailyStageInfo> DailyStages;
+		// The friends who asked the player for a favour, and those the player asked.
+		public readonly List<KMCareerFriendProfileInfo> FavorAsks;
+		public readonly List<long> FavorAsked = new List<long>();
+		// The next time each friend (by uid) can be sent energy.
+		public readonly Dictionary<long, long> EnergySent = new Dictionary<long, long>();
+		public byte VipGrade;
+		public float VipPoint;
+		public readonly PacketCSRsMyLeagueInfo League;
+		public readonly PacketCSRsSocialItemRaceRank ItemRank;
+		// The VIP shop's sales (a bought one is blind) and their next free refresh.
+		public VIPSaleItem[] VipSales;
+		public long VipRefreshTime;
+		// The local player's winning streak, which each room's slot starts with.
+		public byte WinStreak;
 		private long m_lastItemUid;
 
 		public PlayerRun(PlayerData data)
@@ -63,6 +79,14 @@ namespace GameServer
 			PacketCSRsCareerEpisodeMap map = data.Read<PacketCSRsCareerEpisodeMap>();
 			Stages = new List<KMCareerStageInfo>(map.stageInfo ?? new KMCareerStageInfo[0]);
 			DailyStages = new List<KMDailyStageInfo>(map.DailyStageList ?? new KMDailyStageInfo[0]);
+			FavorAsks = new List<KMCareerFriendProfileInfo>(data.Read<PacketCSRsCareerFavorAskList>().FriendsProfileArray ?? new KMCareerFriendProfileInfo[0]);
+			VipGrade = social != null && social.SocialUserInfo != null ? social.SocialUserInfo.VipGrade : (byte)0;
+			VipPoint = social != null && social.SocialUserInfo != null ? social.SocialUserInfo.VIPPoint : 0;
+			League = data.Read<PacketCSRsMyLeagueInfo>();
+			ItemRank = data.Read<PacketCSRsSocialItemRaceRank>();
+			PacketCSRsGameRoomInfo room = data.Read<PacketCSRsGameRoomInfo>();
+			KMPlayerInfo local = Array.Find(room.arrPlayerInfo ?? new KMPlayerInfo[0], player => player.slotId == room.byMySlotID);
+			WinStreak = local != null ? local.winningStreak : (byte)0;
 			m_lastItemUid = data.LastItemUid();
 		}
 
@@ -80,7 +104,9 @@ namespace GameServer
 			else if (packet is PacketCSRsLoadPostBox)
 				((PacketCSRsLoadPostBox)packet).posts = Posts.ToArray();
 			else if (packet is PacketCSRsFriendList)
-				((PacketCSRsFriendList)packet).socialInfoList = Friends.ToArray();
+				((PacketCSRsFriendList)packet).socialInfoList = SetSendTimes(Friends.ToArray());
+			else if (packet is PacketCSRsKakaoFriendList)
+				SetSendTimes(((PacketCSRsKakaoFriendList)packet).socialInfoList);
 			else if (packet is PacketCSRsFriendRequestList)
 				((PacketCSRsFriendRequestList)packet).socialInfoList = Received.ToArray();
 			else if (packet is PacketCSRsFriendResponseList)
@@ -98,6 +124,28 @@ namespace GameServer
 				SetNickname(((PacketCSRsUserSocialInfo)packet).socialInfo);
 			else if (packet is PacketCSRsGetUserInfo && ((PacketCSRsGetUserInfo)packet).socialInfo != null)
 				SetNickname(((PacketCSRsGetUserInfo)packet).socialInfo);
+			else if (packet is PacketCSRsCareerFavorAskList)
+				((PacketCSRsCareerFavorAskList)packet).FriendsProfileArray = FavorAsks.ToArray();
+			else if (packet is PacketCSRsCareerNewFavorAskCheck)
+				((PacketCSRsCareerNewFavorAskCheck)packet).IsNewFavorRequest = FavorAsks.Count > 0;
+			else if (packet is PacketCSRsMyLeagueInfo)
+				Set(packet, League);
+			else if (packet is PacketCSRsSocialItemRaceRank)
+				Set(packet, ItemRank);
+			if (packet is PacketCSRsUserInfo)
+			{
+				((PacketCSRsUserInfo)packet).ItemMode = League.ItemLeagueInfo;
+				((PacketCSRsUserInfo)packet).SpeedMode = League.SpeedLeagueInfo;
+			}
+		}
+
+		// Each friend's next energy send, as the run keeps it.
+		private KMSocialProfile[] SetSendTimes(KMSocialProfile[] friends)
+		{
+			long next;
+			foreach (KMSocialProfile friend in friends ?? new KMSocialProfile[0])
+				friend.TimeToSendRefreshFatigueGoods = EnergySent.TryGetValue(friend.UserUID, out next) ? next : friend.TimeToSendRefreshFatigueGoods;
+			return friends;
 		}
 
 		// The packet takes the fields of another of its class.
@@ -119,11 +167,16 @@ namespace GameServer
 			return stage;
 		}
 
-		// The player's own social info shows the nickname registered.
+		// The player's own social info shows the nickname registered and the VIP grade.
 		private void SetNickname(KMSocialInfo social)
 		{
 			if (social.SocialUserInfo != null && Nickname != null)
 				social.SocialUserInfo.Name = Nickname;
+			if (social.SocialUserInfo != null)
+			{
+				social.SocialUserInfo.VipGrade = VipGrade;
+				social.SocialUserInfo.VIPPoint = VipPoint;
+			}
 		}
 
 		public int Balance(KMGoodsType goods)

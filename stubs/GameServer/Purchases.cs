@@ -5,6 +5,7 @@
 // (Responder.Answer refuses their verifies).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using AldaRo;
 using KMCSCommonLib;
 
@@ -33,8 +34,33 @@ namespace GameServer
 				{
 					Dictionary<string, string> row = Tables.Row("CSV/cs_Shopiteminfo", "SN", request.GetType().GetField("SerialNumber").GetValue(request));
 					KMGoodsType goods = (KMGoodsType)Tables.Int(row, "GoodsType");
-					if (PayFor(reply, goods, Tables.Int(row, "PriceValue"), SHORT_FOR_ITEM[goods]))
-						reply.GetType().GetField("items").SetValue(reply, new KMBuyItemInfo[] { Bought(Tables.Int(row, "ItemID"), (bool)request.GetType().GetField("isEquip").GetValue(request)) });
+					if (!PayFor(reply, goods, Tables.Int(row, "PriceValue"), SHORT_FOR_ITEM[goods]))
+						break;
+					reply.GetType().GetField("items").SetValue(reply, new KMBuyItemInfo[] { Bought(Tables.Int(row, "ItemID"), (bool)request.GetType().GetField("isEquip").GetValue(request)) });
+					// A VIP shop's sale bought is blind.
+					if ((int)request.GetType().GetField("PurchasingPlace").GetValue(request) == (int)PurchasingPlace.VIP_STORE)
+						Array.ForEach(m_player.VipSales ?? new VIPSaleItem[0], sale => sale.Blind |= sale.SaleID == Tables.Int(row, "SN"));
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqUserVIPShopInfo:
+			case C2SPacketEnum.CMD_PacketCSRqRefreshTime:
+				{
+					// The VIP shop's sales: as many rows of its table as the VIP grade shows
+					// (cs_VIPGrade), drawn anew once the refresh time has come or when a refresh is
+					// bought (the const table's price in stars), with the next refresh time.
+					PacketCSRsUserVIPShopInfo shop = (PacketCSRsUserVIPShopInfo)reply;
+					PacketCSRqRefreshTime refresh = request as PacketCSRqRefreshTime;
+					bool bought = refresh != null && refresh.Buy;
+					if (bought && !PayFor(reply, KMGoodsType.CASH, ConstValue("Vip_Refresh_Gold"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+						break;
+					if (m_player.VipSales == null || bought || DateTime.Now.Ticks >= m_player.VipRefreshTime)
+					{
+						Dictionary<string, string> grade = Tables.Row("CSV/cs_VIPGrade", "Grade", m_player.VipGrade);
+						m_player.VipSales = Tables.Rows("CSV/cs_VIPShop").OrderBy(row => s_random.Next()).Take(Tables.Int(grade, "StoreShowItemCount")).Select(row => new VIPSaleItem { SaleID = Tables.Int(row, "SaleID") }).ToArray();
+						m_player.VipRefreshTime = DateTime.Now.AddMinutes(Tables.Int(grade, "StoreRefreshDelayTime")).Ticks;
+					}
+					shop.SaleIDList = m_player.VipSales;
+					shop.RefreshTime = m_player.VipRefreshTime;
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyPeriodItem:
@@ -110,7 +136,10 @@ namespace GameServer
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash:
-				if (((PacketCSRqCareerPlayRewardMoreUseCash)request).IsUseCoupon)
+			case C2SPacketEnum.CMD_PacketCSRqChannelPlayRewardMoreChoiceUseCash:
+				// The second pick, for stars (the const table's price) or a coupon, takes the second
+				// card.
+				if ((bool)request.GetType().GetField("IsUseCoupon").GetValue(request))
 				{
 					// The second pick takes a race reward's coupon (its type in the client's coupon
 					// table); the coupon's count goes before the reply.
@@ -124,6 +153,9 @@ namespace GameServer
 					--coupon.Quantity;
 					((PacketCSNtUpdateCouponQuantity)Add(replies, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null)).couponItem = coupon;
 				}
+				else if (!PayFor(reply, KMGoodsType.CASH, ConstValue("RaceRewardGachaMorePickPrice"), ClientErrorMessage.REWARD_PLAY_CHANNEL_NOT_ENOUGH_CASH_MONEY))
+					break;
+				Give(m_cards[1], after);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyMagicBox:
 				{
@@ -178,23 +210,31 @@ namespace GameServer
 					eGachaTypeInfo bonus = (eGachaTypeInfo)((PacketCSRqGachaGuageBonus)request).BillType;
 					ZpStore_GachaDialog.STORE_GACHA_PATSTYPE parts = bonus == eGachaTypeInfo.BONUS_BODY ? ZpStore_GachaDialog.STORE_GACHA_PATSTYPE.StoreGacha_Body : bonus == eGachaTypeInfo.BONUS_SPOILER ? ZpStore_GachaDialog.STORE_GACHA_PATSTYPE.StoreGacha_Spoiler : ZpStore_GachaDialog.STORE_GACHA_PATSTYPE.StoreGacha_Wheel;
 					PacketCsRsGachaGuagePoint gauge = m_player.Gauge;
-					int left = bonus == eGachaTypeInfo.BONUS_BODY ? gauge.TriLevelGachaCount-- : bonus == eGachaTypeInfo.BONUS_SPOILER ? gauge.TwoLevelGachaCount-- : gauge.OneLevelGachaCount--;
+					int left = bonus == eGachaTypeInfo.BONUS_BODY ? gauge.TriLevelGachaCount : bonus == eGachaTypeInfo.BONUS_SPOILER ? gauge.TwoLevelGachaCount : gauge.OneLevelGachaCount;
 					if (left <= 0)
 					{
 						SetGauge(reply);
 						SetRetCode(reply, ClientErrorMessage.ITEM_GACHA_FAIL);
 						break;
 					}
+					if (bonus == eGachaTypeInfo.BONUS_BODY)
+						--gauge.TriLevelGachaCount;
+					else if (bonus == eGachaTypeInfo.BONUS_SPOILER)
+						--gauge.TwoLevelGachaCount;
+					else
+						--gauge.OneLevelGachaCount;
 					((PacketCSRsGachaGuageBonus)reply).GachaItemArray = new KMBuyItemInfo[] { DrawPart(row => Tables.Int(row, "PartsType") == (int)parts) };
 					SetGauge(reply);
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqGachaPaint:
 				{
-					// A paint of the paint gacha's table for the bill's goods, for the equipped body.
+					// A paint of the paint gacha's table for the bill's goods, for the equipped body; a
+					// gold bill is the high-grade draw. Both are paid in silver at their gacha row's
+					// price, as the dialog shows and checks them.
 					PacketCSRqGachaPaint draw = (PacketCSRqGachaPaint)request;
 					KMGoodsType goods = GoodsOfBill(draw.SilverBillType);
-					if (!PayFor(reply, goods, GachaPrice((eGachaTypeInfo)draw.PaintType, goods), ClientErrorMessage.ITEM_GACHA_NOT_ENOUGH_COST))
+					if (!PayFor(reply, KMGoodsType.GAMEMONEY, GachaPrice(goods == KMGoodsType.CASH ? eGachaTypeInfo.PAINT_HIGH_GACHA : eGachaTypeInfo.PAINT_NORMAL_GACHA, KMGoodsType.GAMEMONEY), ClientErrorMessage.ITEM_GACHA_NOT_ENOUGH_COST))
 						break;
 					int roll = s_random.Next(10000);
 					List<Dictionary<string, string>> paints = Tables.Rows("CSV/cs_PaintGachaChance").FindAll(row => Tables.Int(row, "GoodsType") == (int)goods);
@@ -215,9 +255,13 @@ namespace GameServer
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen:
-				// A locked stage opens for the const table's price in stars.
-				if (PayFor(reply, KMGoodsType.CASH, ConstValue("CareerGoldOpenPrice"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
-					m_player.Stage(((PacketCSRqCareerForcedOpen)request).stageNumber);
+				{
+					// A locked stage opens for the const table's price in stars; an episode's first
+					// stage is the next episode's open (the favour dialog's pay), at its own price.
+					short stageNumber = ((PacketCSRqCareerForcedOpen)request).stageNumber;
+					if (PayFor(reply, KMGoodsType.CASH, ConstValue(stageNumber % 100 == 1 ? "CareerNextEpisodeGoldOpenPrice" : "CareerGoldOpenPrice"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+						m_player.Stage(stageNumber);
+				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyDailyStage:
 				// A daily stage's play costs what the client asks for it, the forced open's price.

@@ -86,6 +86,8 @@ namespace GameServer
 				? AttachmentCode(((PacketCSRqPostGetAttachment)request).postUid) : ReplyCode(requestCode);
 			if (replyCode == C2SPacketEnum.CMD_NONE)
 			{
+				if (requestCode == C2SPacketEnum.CMD_PacketCSRqReleaseGachaState)
+					m_skillDraws = 0;
 				Console.WriteLine(code + " " + requestCode + " -> no reply");
 				return replies;
 			}

@@ -30,16 +30,22 @@ namespace Game.Tests
             }
         }
 
-        // Driven to the goal, the career race ends: a card of the reward pick is picked and taken,
-        // the result shows the stage's missions, and its exit goes back to the map, where the stage
-        // that the won race opened (the server tells it) is the token's.
+        // Driven to the goal, the career race ends: its reward is the player's, a card of the reward
+        // pick is picked and taken, the result shows the stage's missions, and its exit goes back to
+        // the map, where the stage that the won race opened (the server tells it) is the token's.
         [Fact]
         public void CareerRaceDrivenToTheGoalShowsItsResultWhoseExitReturnsToTheMap()
         {
             using (Start start = EnterCareer())
             {
+                int silver = ZpGlobals.PlayerM.GameMoneyGold, exp = ZpGlobals.PlayerM.Exp;
                 ZpGUIRaceResult_CareerMode result = RaceToResult(start, 2);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice + " -> ", start.Log);
+                // The race's reward and the silver of the card taken are the player's.
+                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
+                Assert.True(local.m_RewardGold > 0);
+                Assert.Equal(silver + local.m_RewardGold + Picked.Take(1).Where(card => card.ItemType == 3 && card.ItemID == (int)KMGoodsType.GAMEMONEY).Sum(card => card.Quantity), ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.Equal(exp + local.m_RewardExp, ZpGlobals.PlayerM.Exp);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd + " -> ", start.Log);
                 Assert.Equal(1, ZpGameGlobals.GetVehicleLOCAL().m_FinalRank);
                 Assert.Equal(3, result.GetComponentsInChildren<ZpCareerMode_StageMission>().Length);
@@ -62,9 +68,14 @@ namespace Game.Tests
             {
                 int coupons = ZpGlobals.PlayerM.GetCouponCount(KMCouponType.GACHA_RACE_REWARD);
                 Assert.Equal(overlays.Length, coupons);
+                int stars = ZpGlobals.PlayerM.CashStar;
                 RaceToResult(start, 1, "RewardCardArray1 OnClick", button + " OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash + " -> ", start.Log);
                 Assert.Equal(0, ZpGlobals.PlayerM.GetCouponCount(KMCouponType.GACHA_RACE_REWARD));
+                // The two cards picked (the stage's drop rewards) are the player's; the stars' pick
+                // costs its price, the coupon's none.
+                long price = overlays.Length == 0 ? ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("RaceRewardGachaMorePickPrice") : 0;
+                Assert.Equal(stars - price + Picked.Take(2).Where(card => card.ItemType == 3 && card.ItemID == (int)KMGoodsType.CASH).Sum(card => card.Quantity), ZpGlobals.PlayerM.CashStar);
                 AssertNoException(start);
             }
         }
@@ -104,8 +115,21 @@ namespace Game.Tests
             start.Drive(new[] { "StageBtn" + stage + " OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
             DriveToTheGoal();
             Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
-            start.Drive(picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+            start.Drive(picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => KeepPicked() && result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
             return result();
+        }
+
+        // The reward pick's cards, in the order its picks take them, as its pop-up last held them.
+        internal static AldaRo.KMProductItem[] Picked;
+
+        internal static bool KeepPicked()
+        {
+            ZpGUIRaceResult_RewardGacha pick = UnityEngine.Object.FindObjectOfType<ZpGUIRaceResult_RewardGacha>();
+            if (pick != null)
+            {
+                Picked = (AldaRo.KMProductItem[])typeof(ZpGUIRaceResult_RewardGacha).GetField("Reward_Info", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(pick);
+            }
+            return true;
         }
 
         // The race on the local kart's track moved to its goal.
@@ -163,8 +187,8 @@ namespace Game.Tests
             }
         }
 
-        // Offline, yes on the forced open opens the stage as the server's answer would, and the map
-        // stays usable: the stage's window opens.
+        // Offline, yes on the forced open takes its price from the stars and opens the stage as the
+        // server's answer would, and the map stays usable: the stage's window opens.
         [Fact]
         public void CareerLockedStageOpensForGoldOffline()
         {
@@ -172,7 +196,9 @@ namespace Game.Tests
             {
                 int next = ZpCareerManager.instance.GetEnableFrocedOpenNextEpisodStage();
                 string stage = (next % 100).ToString();
+                int stars = ZpGlobals.PlayerM.CashStar;
                 start.Drive(new[] { "StageLockBtn" + stage + " OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == next, 600);
+                Assert.Equal(stars - ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("CareerGoldOpenPrice"), ZpGlobals.PlayerM.CashStar);
                 start.Drive(new[] { "StageBtn" + stage + " OnClick" }, () => Missions().Length == 3, 600);
                 AssertNoException(start);
             }
@@ -252,17 +278,20 @@ namespace Game.Tests
         }
 
         // A race left through the pause counts as retired: the stage keeps the stars won on it
-        // before.
+        // before, and it earns nothing.
         [Fact]
         public void CareerRetiredRaceLeavesTheStagesStars()
         {
             using (Start start = EnterCareer("CareerFavor.json"))
             {
                 Assert.Equal(3, ZpCareerManager.instance.GetCareerStageMyRank(101));
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
                 start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd, new[] { "m_PauseBtn OnClick", "m_btnExit OnClick" },
                     () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation);
                 Assert.Equal(3, ZpCareerManager.instance.GetCareerStageMyRank(101));
+                // A retired race earns no reward.
+                Assert.Equal(silver, ZpGlobals.PlayerM.GameMoneyGold);
             }
         }
 

@@ -101,6 +101,8 @@ namespace Game.Tests
         [Fact]
         public void EpisodeMapOpensItsStagesAndDailyPlaysAndARefusedRaceStartClosesTheStageWindow()
         {
+            // The career's tables read the reward tables, loaded as the start loads them.
+            ZpCSVDataPool.Instance.InitAllData();
             Reply(C2SPacketEnum.CMD_PacketCSRsCareerEpisodeMap, new PacketCSRsCareerEpisodeMap
             {
                 retCode = Ok, stageInfo = new[] { new KMCareerStageInfo(101, new[] { true, false }) }, DailyStageList = new[] { new KMDailyStageInfo(124, 2) }

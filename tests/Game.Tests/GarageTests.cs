@@ -33,7 +33,7 @@ namespace Game.Tests
                 start.Drive(new[] { "CheckBoxItem#2 OnClick" }, () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId == 20000200, 300);
                 start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
-                Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick" },
+                Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick", "CheckBoxItem OnClick" },
                     () => inventory.getSelectOriginalAvatarType == BMAvatarClass.TOTO && inventory.GetOriginalAvatarUID() == 11);
             }
         }
@@ -86,23 +86,33 @@ namespace Game.Tests
                 Job(start, C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick" },
                     () => wheel.isOpenSkill && Shown<ZpMessageBoxExpertSkillGacha>());
                 start.Drive(new[] { "SkillGachaOKBtn OnClick" }, () => !Shown<ZpMessageBoxExpertSkillGacha>() && !ZpGlobals.GlobalGUI.m_Collider.enabled, 300);
-                // A draw for stars draws the skill again, shown in the same result.
-                start.Drive(new[] { "m_btnSkillGachaCash OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill + " -> ").Length == 3 && Shown<ZpMessageBoxExpertSkillGacha>(), 600);
+                // A draw for stars, at the price its button shows (the first paid draw's), draws the
+                // skill again, shown in the same result.
+                int stars = ZpGlobals.PlayerM.CashStar;
+                int price = Price(UnityEngine.Object.FindObjectOfType<ZpGarage_InfoVehicle>().m_labelSkillBtnCashPrice);
+                Assert.Equal(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("AffectGachaprice"), price);
+                start.Drive(new[] { "m_btnSkillGachaCash OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill + " -> ").Length == 3 && Shown<ZpMessageBoxExpertSkillGacha>()
+                    && ZpGlobals.PlayerM.CashStar == stars - price, 600);
                 start.Drive(new[] { "SkillGachaOKBtn OnClick" }, () => !Shown<ZpMessageBoxExpertSkillGacha>() && !ZpGlobals.GlobalGUI.m_Collider.enabled, 300);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold, new[] { "m_btnSkillUpgradePopup OnClick", "PayGameMoneyBtn OnClick" }, () => wheel.SkillInfo.SkillLevel == 2);
                 Assert.Equal(9, Elements(71000001));
             }
         }
 
-        // The character's locked property is unlocked for its mastery level's price (cs_AffectPoint).
+        // The character's locked property is unlocked for the price the garage shows: its mastery
+        // level's row of cs_AffectPoint, the next level's once the exp reaches the level's total
+        // (1,000).
         [Fact]
         public void GarageUnlocksTheCharactersProperty()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 int silver = ZpGlobals.PlayerM.GameMoneyGold;
-                Job(start, C2SPacketEnum.CMD_PacketCSRqUnLockProperty, new[] { "m_checkBoxCharacterTab OnClick", "m_btnSkillUnlock OnClick", "m_SelectItemBtn_2 OnClick" },
-                    () => !Item(11).PropertyInfoArray[0].IsLock && ZpGlobals.GlobalGUI.IsExistPopup() && ZpGlobals.PlayerM.GameMoneyGold == silver - 500);
+                start.Drive(new[] { "m_checkBoxCharacterTab OnClick", "CheckBoxItem OnClick" }, () => GameObject.Find("m_btnSkillUnlock") != null, 300);
+                int price = Price(UnityEngine.Object.FindObjectOfType<ZpGarage_InfoCharacter>().m_labelSkillBtnUnlockPrice);
+                Assert.Equal(1000, price);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqUnLockProperty, new[] { "m_btnSkillUnlock OnClick", "m_SelectItemBtn_2 OnClick" },
+                    () => !Item(11).PropertyInfoArray[0].IsLock && ZpGlobals.GlobalGUI.IsExistPopup() && ZpGlobals.PlayerM.GameMoneyGold == silver - price);
             }
         }
 

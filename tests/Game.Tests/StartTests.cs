@@ -80,6 +80,12 @@ namespace Game.Tests
             }
         }
 
+        // The price that a label shows.
+        internal static int Price(UILabel label)
+        {
+            return int.Parse(label.text, System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         internal static bool IsInLobby()
         {
             return ZpGlobals.SceneM != null && ZpGlobals.SceneM.MainMenuScene != null && ZpGlobals.SceneM.MainMenuScene.IsInLobby();

@@ -184,8 +184,11 @@ namespace Game.Tests
             {
                 start.Drive(new[] { "StoreBtn OnClick" }, () => Store() != null && ShownItems().Length > 0 && !Store().StoreManager.GetComponent<TweenPosition>().enabled, 300);
                 start.Drive(new[] { "m_BtnGachapon OnClick" }, () => Store().StoreManager.GachaDialog.btn_silver.gameObject.activeInHierarchy, 300);
-                int wheels = StartTests.Held(20600100);
-                start.Drive(new[] { "SilverGachaBtn OnClick" }, () => Open("prefabMessageBoxGachaResult"), 600);
+                int wheels = StartTests.Held(20600100), silver = ZpGlobals.PlayerM.GameMoneyGold;
+                // The draw's price is its gacha row's, which the dialog shows.
+                int price = StartTests.Price(Store().StoreManager.GachaDialog.txt_silver_price);
+                Assert.True(price > 0);
+                start.Drive(new[] { "SilverGachaBtn OnClick" }, () => Open("prefabMessageBoxGachaResult") && ZpGlobals.PlayerM.GameMoneyGold == silver - price, 600);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
                 Assert.Equal(wheels + 1, StartTests.Held(20600100));
@@ -196,6 +199,21 @@ namespace Game.Tests
                 start.Drive(new[] { "SilverGachaBtn OnClick" }, () => Open("prefabMessageBoxGachaResult"), 600);
                 Assert.Equal(wheels + 2, StartTests.Held(20600100));
                 Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // With less silver than the draw's price, the store gacha's own check refuses it: the
+        // not-enough box, and no request.
+        [Fact]
+        public void StoreGachaRefusesADrawTheSilverDoesNotCover()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "StoreBtn OnClick" }, () => Store() != null && ShownItems().Length > 0 && !Store().StoreManager.GetComponent<TweenPosition>().enabled, 300);
+                start.Drive(new[] { "m_BtnGachapon OnClick" }, () => Store().StoreManager.GachaDialog.btn_silver.gameObject.activeInHierarchy, 300);
+                ZpGlobals.PlayerM.GameMoneyGold = StartTests.Price(Store().StoreManager.GachaDialog.txt_silver_price) - 1;
+                start.Drive(new[] { "SilverGachaBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpMessageBox>() != null, 300);
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ", start.Log);
             }
         }
 
@@ -258,8 +276,9 @@ namespace Game.Tests
             }
         }
 
-        // The VIP tab asks the server for the VIP shop's sale list and shows its items; the
-        // refresh button asks for a new list once the refresh time has passed.
+        // The VIP tab asks the server for the VIP shop's sale list and shows its items; its row is
+        // bought at its shop row's price; before the list's refresh time the refresh button offers
+        // a new list for the const table's stars, and yes buys it.
         [Fact]
         public void VipTabShowsTheServersSaleListAndRefreshesIt()
         {
@@ -268,7 +287,12 @@ namespace Game.Tests
                 start.Drive(new[] { "StoreBtn OnClick" }, () => Store() != null && ShownItems().Length > 0, 300);
                 start.Drive(new[] { "VIPTabBtn OnClick" }, () => VipItems().Contains(20300100), 300);
                 Assert.Equal(ZpStore_StoreManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.VIP, Store().StoreManager.ItemTypeCategoryTab.getCurrentItemType);
-                start.Drive(new[] { "m_BtnVIPRefresh OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqRefreshTime + " -> "), 300);
+                tagShopItemInfo row = Store().StoreManager.Grid_VIP.GetComponentsInChildren<ZpStore_StoreManager_Grid_Item_Element>().First(item => item.gameObject.activeInHierarchy).getValue;
+                int silver = ZpGlobals.PlayerM.GameMoneyGold, spoilers = StartTests.Held(20300100);
+                start.Drive(new[] { "ItemElementPare0 OnClick", "VehicleBuyBtn OnClick", "ComfirmButton OnClick" }, () => StartTests.Held(20300100) == spoilers + 1 && ZpGlobals.PlayerM.GameMoneyGold == silver - row.Price.Value, 600);
+                int stars = ZpGlobals.PlayerM.CashStar;
+                start.Drive(new[] { "ComfirmButton OnClick", "m_BtnVIPRefresh OnClick", "ZpMessageBox Press_Comfirm" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqRefreshTime + " -> ")
+                    && ZpGlobals.PlayerM.CashStar == stars - ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("Vip_Refresh_Gold"), 600);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqUserVIPShopInfo + " -> ", start.Log);
                 Assert.DoesNotContain("Exception", start.Log);
@@ -353,23 +377,30 @@ namespace Game.Tests
             }
         }
 
-        // The tuning shop's paint gacha draws a paint for silver: the server logs the draw, and
-        // after the draw's animation the result shows the paint; the high-grade gacha opens too.
+        // The tuning shop's paint gacha draws a paint for silver, at the price it shows (its gacha
+        // row's): the server logs the draw, and after the draw's animation the result shows the
+        // paint; the high-grade gacha draws for its own price.
         [Fact]
         public void TuningShopPaintGachaDrawsAPaintForSilver()
         {
             using (Start start = Lobby(false))
             {
                 start.Drive(new[] { "TuningShopBtn OnClick", "PaintGachaBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.GUITuningShop.m_TuningShopM.GachaDialog.btn_silver.gameObject.activeInHierarchy, 300);
-                start.Drive(new[] { "SilverGachaBtn OnClick" }, () => Open("prefabMessageBoxGachaResult"), 600);
+                ZpGachaSystem gacha = ZpGlobals.SceneM.MainMenuScene.GUITuningShop.m_TuningShopM.GachaDialog;
+                int silver = ZpGlobals.PlayerM.GameMoneyGold, price = StartTests.Price(gacha.txt_silver_price);
+                Assert.True(price > 0);
+                start.Drive(new[] { "SilverGachaBtn OnClick" }, () => Open("prefabMessageBoxGachaResult") && ZpGlobals.PlayerM.GameMoneyGold == silver - price, 600);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGachaPaint + " -> ", start.Log);
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20900100, KEY_ITEMDB.s_Name.ToString()), GameObject.Find("prefabMessageBoxGachaResult").GetComponent<ZpMessageBoxGachaResultPop>().txt_item_name.text);
 
                 // Closed, the gacha goes back to the paints, whose high-grade button opens the
-                // high-grade paint gacha.
-                ZpGachaSystem gacha = ZpGlobals.SceneM.MainMenuScene.GUITuningShop.m_TuningShopM.GachaDialog;
-                start.Drive(new[] { "GachaResultOKBtn OnClick", "CancelGachaBtn OnClick", "PaintGachaHighBtn OnClick" }, () => gacha.txt_title.text == ZpGlobalText.Instance.GetString("Gacha_Popup_Title_Paint_High") && gacha.btn_silver.gameObject.activeInHierarchy, 600);
+                // high-grade paint gacha, whose draw takes its price.
+                start.Drive(new[] { "GachaResultOKBtn OnClick", "CancelGachaBtn OnClick", "PaintGachaHighBtn OnClick" }, () => gacha.txt_title.text == ZpGlobalText.Instance.GetString("Gacha_Popup_Title_Paint_High") && gacha.btn_silver_high.gameObject.activeInHierarchy, 600);
+                silver = ZpGlobals.PlayerM.GameMoneyGold;
+                price = StartTests.Price(gacha.txt_silver_high_price);
+                Assert.True(price > 0);
+                start.Drive(new[] { "SilverHighGachaBtn OnClick" }, () => Open("prefabMessageBoxGachaResult") && ZpGlobals.PlayerM.GameMoneyGold == silver - price, 600);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
