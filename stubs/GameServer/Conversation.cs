@@ -55,10 +55,10 @@ namespace GameServer
 					// An invitation accepted enters the room it names, the file's, whose owner is the
 					// inviting friend, in the room's mode and the invitation's channel.
 					PacketCSRqResponseInviteFriend response = (PacketCSRqResponseInviteFriend)request;
-					PacketCSRsGameRoomInfo room = m_player.Data.Read<PacketCSRsGameRoomInfo>();
-					KMPlayerInfo inviter = Array.Find(room.arrPlayerInfo ?? new KMPlayerInfo[0], player => player.UserUID == response.friendUID);
 					if (!response.IsAccept)
 						break;
+					PacketCSRsGameRoomInfo room = m_player.Data.Read<PacketCSRsGameRoomInfo>();
+					KMPlayerInfo inviter = Array.Find(room.arrPlayerInfo ?? new KMPlayerInfo[0], player => player.UserUID == response.friendUID);
 					if (inviter == null || (long)room.ulGameRoomUID != response.RoomID)
 					{
 						SetRetCode(reply, ClientErrorMessage.SOCIAL_INVITE_GAME_ROOM_JOIN_FAIL);
@@ -137,11 +137,25 @@ namespace GameServer
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerAcceptFavor:
-				// The friends given their favour have it no more to ask.
-				m_player.FavorAsks.RemoveAll(friend => Array.IndexOf(((PacketCSRqCareerAcceptFavor)request).FriendUIDArray, friend.lUserUID) >= 0);
+				{
+					// The friends given their favour, each of whom asked for it, have it no more to
+					// ask.
+					long[] friends = ((PacketCSRqCareerAcceptFavor)request).FriendUIDArray;
+					if (!Array.TrueForAll(friends, uid => m_player.FavorAsks.Exists(friend => friend.lUserUID == uid)))
+						SetRetCode(reply, ClientErrorMessage.CAREER_FAVOR_NO_DATA);
+					else
+						m_player.FavorAsks.RemoveAll(friend => Array.IndexOf(friends, friend.lUserUID) >= 0);
+				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerAskFavor:
-				m_player.FavorAsked.AddRange(((PacketCSRqCareerAskFavor)request).FriendUIDArray);
+				{
+					// A friend is asked once.
+					long[] friends = ((PacketCSRqCareerAskFavor)request).FriendUIDArray;
+					if (friends.Any(m_player.FavorAsked.Contains))
+						SetRetCode(reply, ClientErrorMessage.CAREER_FAVOR_REQUEST_FAIL);
+					else
+						m_player.FavorAsked.AddRange(friends);
+				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqTakeDailyLeagueReward:
 				TakeLeagueReward(reply, after);

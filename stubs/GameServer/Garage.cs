@@ -92,7 +92,10 @@ namespace GameServer
 					if (item.isOpenSkill && !open.IsUseCoupon && !PayFor(reply, KMGoodsType.CASH, ConstValue(prices[Math.Min(m_skillDraws, 2)]), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
 						break;
 					if (item.isOpenSkill && open.IsUseCoupon)
+					{
 						--coupon.Quantity;
+						((PacketCSNtUpdateCouponQuantity)Add(after, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null)).couponItem = coupon;
+					}
 					else if (item.isOpenSkill)
 						++m_skillDraws;
 					item.isOpenSkill = true;

@@ -59,6 +59,7 @@ namespace GameServer
 			}
 		}
 
+		// What the notice tells becomes the run's.
 		private void Adopt(object notice, List<KeyValuePair<int, object>> after)
 		{
 			if (notice is PacketNtVIPInfo)

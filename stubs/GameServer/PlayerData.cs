@@ -1,5 +1,6 @@
 // The player that the game-server stand-in answers about, read from Player.json beside it: the
-// stand-in's input (it keeps nothing between runs and computes no game rules).
+// stand-in's input, which it keeps and changes for one run (PlayerRun.cs) and nothing between runs;
+// the prices, draws and rewards it answers with come from the client's own tables (Tables.cs).
 //
 // How a reply is filled from the file: each top-level key is the class name of a packet that the
 // server sends (PacketCSRsFriendList, PacketCSNtUserGeneralItem, ...); its value holds that
@@ -14,6 +15,8 @@
 // attachment is), PacketCSRsGameRoomInfo (the room that a create, quick-join or practice request
 // enters) and PacketCSRsCareerEpisodeMap (the daily stages told after a daily-stage purchase, the
 // stage bought with one play more); a new item's uid comes after every item uid that the file names.
+// A section of a class and a key ("PacketCSRsGetUserInfo 2001") is that packet for the key: the
+// profile of each person the data names.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -94,7 +94,11 @@ namespace GameServer
 		public void Apply(object packet)
 		{
 			if (packet is PacketCSRsUserInfo)
+			{
 				((PacketCSRsUserInfo)packet).userInfo = User;
+				((PacketCSRsUserInfo)packet).ItemMode = League.ItemLeagueInfo;
+				((PacketCSRsUserInfo)packet).SpeedMode = League.SpeedLeagueInfo;
+			}
 			else if (packet is PacketCSNtUserGeneralItem)
 				((PacketCSNtUserGeneralItem)packet).items = Items.ToArray();
 			else if (packet is PacketCSNtUserProductItem)
@@ -132,11 +136,6 @@ namespace GameServer
 				Set(packet, League);
 			else if (packet is PacketCSRsSocialItemRaceRank)
 				Set(packet, ItemRank);
-			if (packet is PacketCSRsUserInfo)
-			{
-				((PacketCSRsUserInfo)packet).ItemMode = League.ItemLeagueInfo;
-				((PacketCSRsUserInfo)packet).SpeedMode = League.SpeedLeagueInfo;
-			}
 		}
 
 		// Each friend's next energy send, as the run keeps it.

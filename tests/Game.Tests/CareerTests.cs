@@ -115,21 +115,21 @@ namespace Game.Tests
             start.Drive(new[] { "StageBtn" + stage + " OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
             DriveToTheGoal();
             Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
-            start.Drive(picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => KeepPicked() && result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+            string[] lines = picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" };
+            start.Drive(lines.Take(1), () => PickedCards() != null, 1500);
+            Picked = PickedCards();
+            start.Drive(lines.Skip(1), () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
             return result();
         }
 
-        // The reward pick's cards, in the order its picks take them, as its pop-up last held them.
-        internal static AldaRo.KMProductItem[] Picked;
+        // The cards of the last race's reward pick.
+        private static AldaRo.KMProductItem[] Picked;
 
-        internal static bool KeepPicked()
+        // The cards of the open reward pick, in the order its picks take them.
+        internal static AldaRo.KMProductItem[] PickedCards()
         {
             ZpGUIRaceResult_RewardGacha pick = UnityEngine.Object.FindObjectOfType<ZpGUIRaceResult_RewardGacha>();
-            if (pick != null)
-            {
-                Picked = (AldaRo.KMProductItem[])typeof(ZpGUIRaceResult_RewardGacha).GetField("Reward_Info", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(pick);
-            }
-            return true;
+            return pick == null ? null : (AldaRo.KMProductItem[])typeof(ZpGUIRaceResult_RewardGacha).GetField("Reward_Info", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(pick);
         }
 
         // The race on the local kart's track moved to its goal.
@@ -297,7 +297,8 @@ namespace Game.Tests
 
         // Past the first episode's boss, the favour stage opens the favour dialog with the helper
         // who opened the next episode so far (Bo) and the price to pay instead; its friends' list asks the friend checked
-        // (Eve, the social platform's friend), who then leaves the list.
+        // (Eve, the social platform's friend), who then leaves the list and is not asked twice; its
+        // pay opens the next episode for that price.
         [Fact]
         public void CareerFavourStageAsksTheFriendChecked()
         {
@@ -312,6 +313,12 @@ namespace Game.Tests
                 Assert.Equal(price.ToString(), dialog().m_labelPayBtn.text);
                 start.Drive(new[] { "m_labelShowFriendsListBtn OnClick" }, () => friends().SequenceEqual(new[] { "Eve" }), 600);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAskFavor, new[] { "FavorCheck OnClick", "m_labelRequestBtn OnClick" }, () => friends().Length == 0);
+                // Its pay opens the next episode for the price it shows.
+                int stars = ZpGlobals.PlayerM.CashStar;
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "m_labelShowPrevBtn OnClick", "m_labelPayBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.PlayerM.CashStar == stars - price);
+                // The server keeps her asked: asked again, as the dialog asks, she is refused.
+                ZpGlobals.Network.SendTCP_CareerModeRequestFavor(new long[] { 2005 });
+                start.Drive(new string[0], () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRsCareerAskFavor + " retCode " + (int)ClientErrorMessage.CAREER_FAVOR_REQUEST_FAIL), 600);
             }
         }
 
@@ -363,7 +370,7 @@ namespace Game.Tests
         }
 
         // The mode select's favour button lists the friends who asked for a favour (Ann, Bo); the
-        // one checked is given it and leaves the list.
+        // one checked is given it and leaves the list, also when it is opened again.
         [Fact]
         public void CareerFavourIsGivenToTheFriendChecked()
         {
@@ -373,6 +380,9 @@ namespace Game.Tests
                     .Where(row => row.gameObject.activeInHierarchy).Select(row => row.m_LabelNickName.text).ToArray();
                 start.Drive(new[] { "m_objFavorGiveDialogBtn OnClick" }, () => askers().Length == 2, 600);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAcceptFavor, new[] { "FavorGiveCheck OnClick", "m_labelSendGiveBtn OnClick" }, () => askers().SequenceEqual(new[] { "Bo" }));
+                // Opened again, the server's list has Ann's favour given.
+                start.Drive(new[] { "m_labelCloseBtn OnClick" }, () => askers().Length == 0, 600);
+                start.Drive(new[] { "m_objFavorGiveDialogBtn OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqCareerFavorAskList + " -> ").Length == 3 && askers().SequenceEqual(new[] { "Bo" }), 600);
             }
         }
 

@@ -116,8 +116,8 @@ namespace Game.Tests
             }
         }
 
-        // A game friend's row opens that friend's profile: the friend's name and level, and the
-        // friend's menu.
+        // A game friend's row opens that friend's profile: the friend's name, level (from the
+        // friend's exp) and record, and the friend's menu; the second row's is the second friend's.
         [Fact]
         public void AGameFriendsRowOpensTheFriendsProfile()
         {
@@ -128,12 +128,17 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Ann", "Lv.8" }, new[] { profile.m_LabelName.text, profile.m_LabelLevel.text });
                 Assert.True(profile.m_FriendMenu.activeSelf && !profile.m_UnFriendMenu.activeSelf);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
+                string annsRate = profile.m_LabelWinningRateValue.text;
+                start.Drive(new[] { "prefabProfile/CloseBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Profile == null, 300);
+                start.Drive(new[] { "FriendInfoBtn#2 OnClick" }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelName.text == "Bo", 300);
+                Assert.Equal("Lv.12", profile.m_LabelLevel.text);
+                Assert.NotEqual(annsRate, profile.m_LabelWinningRateValue.text);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
         // Energy goes to the social friend, to the second game friend's row, then to all the game
-        // friends who can take it; each can take energy again only later.
+        // friends who can take it; each can take energy again only later, also when listed again.
         [Fact]
         public void EnergyIsSentToOneFriendAndToAll()
         {
@@ -147,6 +152,10 @@ namespace Game.Tests
                 Assert.Equal(3, Requests(start, C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods));
                 Assert.All(Dialog().m_gameFriends.GetComponentsInChildren<ZpContentsFriendGame>().Where(row => row.gameObject.activeSelf),
                     row => Assert.False(row.m_buttonEnergy.collider.enabled));
+                // Listed again by the server, each friend sent to still waits for its next send.
+                int lists = Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendList);
+                start.Drive(new[] { "RequestFriendsTab OnClick", "GameFriendsTab OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendList) > lists && Names(Dialog().m_gameFriends).Length == 2, 300);
+                Assert.False(ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001) || ZpGlobals.PlayerM.IsReadySendEnergyFriends(2002));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -180,7 +189,7 @@ namespace Game.Tests
         }
 
         // A friend's invitation to a room, which the server tells, shows; accepting it enters the
-        // friend's room, the friend its host.
+        // friend's room in its mode, the friend its host.
         [Fact]
         public void AnInvitationAcceptedEntersTheFriendsWaitingRoom()
         {
@@ -192,6 +201,7 @@ namespace Game.Tests
                 start.Drive(new[] { Confirm }, () => ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 1200);
                 ZpRoomData room = ZpGlobals.PlayerM.GetRoomData();
                 Assert.Equal(KMCreateMode.WITH_FRIEND, room.m_CreateMode);
+                Assert.Equal(SolleNixMode.ITEM, room.m_GameMode);
                 Assert.Equal("Ann", ZpGlobals.PlayerM.GetRoomPlayerFromSlot(room.m_SlotHost).m_Nick);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqResponseInviteFriend + " -> ", start.Log);
                 Assert.DoesNotContain("Exception", start.Log);

@@ -201,8 +201,14 @@ namespace Game.Tests
                 Assert.StartsWith("Bronze 2", Shown<ZpLeagueInfoPopup>().m_ItemModeInfo.mLabel_Tier.text);
 
                 start.Drive(new[] { "mBtn_Close OnClick", "MineTab OnClick", "TierUpBtn OnClick" }, () => ZpLeagueDialog.m_NowLeagueTier == 3, 300);
-                start.Drive(new[] { "RewardBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.League.m_SpriteTimerFinish.spriteName == "button_bg_cancel", 300);
+                // The day's reward, as the dialog names it, is the player's, once.
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
+                ItemUIInfo reward = ZpItemUtil.GetItemUIInfoWithReward(ZpCSVDataPool.Instance.IfLeague.GetNowRewardID(ZpGlobals.PlayerM.LeagueInfos.GetMaxClass(), ZpGlobals.PlayerM.LeagueInfos.GetMaxTier()))[0];
+                start.Drive(new[] { "RewardBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.League.m_SpriteTimerFinish.spriteName == "button_bg_cancel" && ZpGlobals.PlayerM.GameMoneyGold == silver + reward.quantity, 300);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTakeDailyLeagueReward + " -> ", start.Log);
+                ZpGlobals.Network.SendTCP_UserLeagueReward();
+                start.Drive(new string[0], () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRsTakeDailyLeagueReward + " retCode " + (int)ClientErrorMessage.EVENT_DAILY_NOT_TO_DAY_REWARD), 300);
+                Assert.Equal(silver + reward.quantity, ZpGlobals.PlayerM.GameMoneyGold);
 
                 start.Drive(new[] { "TierBtn OnClick" }, () => Shown<ZpLeagueTier>() != null, 300);
                 start.Drive(new[] { "ComfirmButton OnClick", "PayHelpBtn OnClick", "m_UISpriteTab7 OnClick" }, () => Shown<ZpLeagueRewardPopup>() != null && Shown<ZpLeagueRewardPopup>().m_ContatinInfo[0].m_labelWeek.gameObject.activeSelf, 300);
@@ -341,7 +347,7 @@ namespace Game.Tests
         }
 
         // A VIP grade up that the server tells at the login shows in the lobby's queue, from the
-        // grade before to the new one.
+        // grade before to the new one, which the server's profile then shows.
         [Fact]
         public void VipGradeUpShowsItsNoticeInTheQueue()
         {
@@ -352,6 +358,9 @@ namespace Game.Tests
                 // Once its effects have played, the change is taken as told.
                 start.Drive(new string[0], () => ZpGlobals.PlayerM.VIPGradeChange == VIPUpgrade.NONE, 300);
                 start.Drive(new[] { "VipChangeOkBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Ranking != null, 600);
+                start.Drive(new[] { "CloseBtn OnClick", "ProfileBtn OnClick" }, () => Shown<ZpLobby_Profile>() != null && start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> "), 600);
+                Assert.Equal(ZpItemUtil.GetVIPIconName(ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_VIPInfo.m_VipGrade), Shown<ZpLobby_Profile>().spr_VIP_icon.spriteName);
+                Assert.Equal(VIP_GRADE.VIP_Brass + 1, ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_VIPInfo.m_VipGrade);
                 AssertNoException(start);
             }
         }
@@ -370,7 +379,7 @@ namespace Game.Tests
         }
 
         // The season move's rewards (told at the login) show after the friends' ranking: the
-        // rewards' goods, then the stars.
+        // rewards' goods, then the stars; both are the player's.
         [Fact]
         public void SeasonMoveRewardsShowInTheQueue()
         {
@@ -380,13 +389,15 @@ namespace Game.Tests
                 start.Drive(new[] { "TransferLevelOkBtn OnClick" }, () => Shown<ZpTransferReward_Goods>() != null, 600);
                 Assert.Equal("50 stars", Shown<ZpTransferReward_Goods>().txt_star.text);
                 start.Drive(new[] { "TransferCashOkBtn OnClick" }, () => Shown<ZpTransferReward_Goods>() == null, 600);
+                // The data's 500 stars, the move's 50 and its reward's one (cs_Reward 9002).
+                Assert.Equal(500 + 50 + 1, ZpGlobals.PlayerM.CashStar);
                 AssertNoException(start);
             }
         }
 
         // A league class change that the server tells in the lobby (LeagueUp.json: bronze 2 to
         // bronze 1 in the item league) shows its pop-up with the up effect, and the player's item
-        // league is the new tier.
+        // league is the new tier, also in the server's league info.
         [Fact]
         public void LeagueChangeShowsItsPopupAndTheNewTier()
         {
@@ -396,6 +407,9 @@ namespace Game.Tests
                 Assert.True(Shown<ZpLeagueChangePopup>().m_UpEffect.activeSelf);
                 Assert.Equal(1, ZpGlobals.PlayerM.LeagueInfos.LItemTier);
                 start.Drive(new[] { "LeagueChangeCloseBtn OnClick" }, () => Shown<ZpLeagueChangePopup>() == null, 300);
+                ZpGlobals.PlayerM.LeagueInfos.LItemTier = 0;
+                start.Drive(new[] { "LeagueBtn OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqMyLeagueInfo + " -> ") && ZpGlobals.PlayerM.LeagueInfos.LItemTier != 0, 600);
+                Assert.Equal(1, ZpGlobals.PlayerM.LeagueInfos.LItemTier);
                 AssertNoException(start);
             }
         }
@@ -416,7 +430,8 @@ namespace Game.Tests
 
         // A friend passed in the item ranking, told by the server in the lobby (RankingUp.json:
         // from 2nd to 1st past Ann), shows its pop-up once no other is open: the friend's card by
-        // the friend's profile, and the player's rank and wins turn to the new ones.
+        // the friend's profile, and the player's rank and wins turn to the new ones, which the
+        // server's ranking (the file's before it: Ann first) then lists.
         [Fact]
         public void RankingChangeShowsThePlayerPassingTheFriend()
         {
@@ -428,6 +443,10 @@ namespace Game.Tests
                 Assert.Equal("1", popup.m_labelRankingMine.text);
                 Assert.Equal("7 wins", popup.m_labelRankingPointMine.text);
                 start.Drive(new[] { "RankingChangeCloseBtn OnClick" }, () => popup == null, 600);
+                ZpLobby lobby = ZpGlobals.SceneM.MainMenuScene.Lobby;
+                start.Drive(new[] { "RankingBtn OnClick" }, () => lobby.Ranking != null && lobby.Ranking.gameObject.activeInHierarchy && lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>().Length > 0, 600);
+                ZpRanking_FriendsListContents mine = lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>()[0];
+                Assert.Equal("1 Racer", mine.m_LabelRank.text + " " + mine.m_LabelID.text);
                 AssertNoException(start);
             }
         }

@@ -129,20 +129,42 @@ namespace Game.Tests
 
         // Online the room's race is the server's: the laps are the room's track's (3, not the
         // default 2), and the player's last lap has the server end the race (its ranks, the
-        // others retired), so the result follows.
+        // others retired), so the result follows, and the race's reward is the player's. In the
+        // premium channel (its gold tickets bought) the reward pick follows, whose card taken is the
+        // player's too, and the waiting room after it; the win's streak stays into the next room.
         [Fact]
         public void OnlineItemRaceDrivenToTheGoalGetsTheServersEnd()
         {
             using (StartTests.Start start = new StartTests.Start(false))
             {
-                ZpGameMaster gm = EnterRace(start, StartTests.OnlineLogin, new[] { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" }, SolleNixMode.ITEM, "StartButton OnClick");
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+                start.Drive(new[] { "m_objMPlayBtn OnClick", "DefaultJoin OnClick", "m_SelectItemBtn_2 OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.ChannelSelect.m_LabelTicket.text == "10", 600);
+                ZpGameMaster gm = EnterRace(start, null, new[] { "DefaultJoin OnClick", "Personal_WithFriend OnClick" }, SolleNixMode.ITEM, "StartButton OnClick");
                 Assert.Equal(ZpGlobals.PlayerM.GetRoomData().GetTrackMaxLapCount(), gm.m_TotalLaps);
+                int silver = ZpGlobals.PlayerM.GameMoneyGold, exp = ZpGlobals.PlayerM.Exp, plays = ZpGlobals.PlayerM.PlayCount;
                 ZpVehicleBase local = DriveToTheGoal(gm);
 
                 ZpGUIRaceResult result = Result(start, new string[0]);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqMultiLapTime + " -> ", start.Log);
                 Assert.Equal(1, local.m_FinalRank);
                 Assert.Equal(local.m_NickName, result.Slot[0].Name.text);
+
+                start.Drive(new[] { "RewardCardArray1 OnClick" }, () => StartTests.PickedCards() != null, 600);
+                AldaRo.KMProductItem card = StartTests.PickedCards()[0];
+                start.Drive(new[] { "obj_OK_button OnClick" }, () => Application.loadedLevelName == "031_WaitingRoom", 1500);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqChannelPlayRewardChoice + " -> ", start.Log);
+                Assert.True(local.m_RewardGold > 0);
+                Assert.Equal(silver + local.m_RewardGold + (card.ItemType == 3 ? card.Quantity : 0), ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.True(card.ItemType == 3 || StartTests.Held(card.ItemID) > 0);
+                Assert.Equal(exp + local.m_RewardExp, ZpGlobals.PlayerM.Exp);
+                Assert.Equal(plays + 1, ZpGlobals.PlayerM.PlayCount);
+
+                // The win's streak goes with the player into the next room (the lobby's last
+                // tutorial, the career's, has its turn on the way).
+                Assert.Equal(1, ZpGlobals.PlayerM.GetRoomPlayerLocal().m_WinStrait);
+                start.Drive(new[] { "btn_golobby_ OnClick", "StageBtn1 OnClick", "btn_golobby_ OnClick", "btn_golobby_ OnClick", "m_objMPlayBtn OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" },
+                    () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqCreateGameRoom + " -> ").Length == 3 && ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 3000, 45);
+                Assert.Equal(1, ZpGlobals.PlayerM.GetRoomPlayerLocal().m_WinStrait);
             }
         }
 
@@ -237,10 +259,14 @@ namespace Game.Tests
             return Result(start, new[] { "m_btnExit OnClick" });
         }
 
-        // The race master with the player's kart and the HUD, in the racing state.
+        // The race master with the player's kart and the HUD, in the racing state (from the lobby
+        // when no login lines are given).
         private static ZpGameMaster EnterRace(StartTests.Start start, string[] login, string[] modeSelect, SolleNixMode raceMode, string startLine = "ZpWaitingRoom PressButtonStartGame")
         {
-            start.Drive(login.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+            if (login != null)
+            {
+                start.Drive(login.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+            }
             start.Drive(modeSelect.Concat(new[] { startLine }), () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 3000);
             ZpGameMaster gm = ZpGameGlobals.m_ScriptGM;
             Assert.Equal(raceMode, gm.GetGameMode());
