@@ -120,6 +120,12 @@ namespace Game.Tests
                 // The help manuals are not yet seen, as a new player has them (kept in the process's
                 // player prefs, whatever an earlier test read).
                 LobbyTests.ClearManuals();
+                // The in-race tutorial's steps are not yet done either (kept in the device's prefs).
+                PlayerPrefs.DeleteKey("COMPLETE_INGAME");
+                foreach (ZpTutorial_INGAME.E_Step step in Enum.GetValues(typeof(ZpTutorial_INGAME.E_Step)))
+                {
+                    PlayerPrefs.DeleteKey("_" + step + "_");
+                }
                 if (offline)
                 {
                     Player.Start(true);
