@@ -37,16 +37,22 @@ namespace Game.Tests
             }
         }
 
-        // Driven to the goal, the career race ends: a card of the reward pick is picked and taken,
-        // the result shows the stage's missions, and its exit goes back to the map, where the stage
-        // that the won race opened (the server tells it) is the token's.
+        // Driven to the goal, the career race ends: its reward is the player's, a card of the reward
+        // pick is picked and taken, the result shows the stage's missions, and its exit goes back to
+        // the map, where the stage that the won race opened (the server tells it) is the token's.
         [Fact]
         public void CareerRaceDrivenToTheGoalShowsItsResultWhoseExitReturnsToTheMap()
         {
             using (Start start = EnterCareer())
             {
+                int silver = ZpGlobals.PlayerM.GameMoneyGold, exp = ZpGlobals.PlayerM.Exp;
                 ZpGUIRaceResult_CareerMode result = RaceToResult(start, 2);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice + " -> ", start.Log);
+                // The race's reward and the silver of the card taken are the player's.
+                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
+                Assert.True(local.m_RewardGold > 0);
+                Assert.Equal(silver + local.m_RewardGold + Picked.Take(1).Where(card => card.ItemType == 3 && card.ItemID == (int)KMGoodsType.GAMEMONEY).Sum(card => card.Quantity), ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.Equal(exp + local.m_RewardExp, ZpGlobals.PlayerM.Exp);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd + " -> ", start.Log);
                 Assert.Equal(1, ZpGameGlobals.GetVehicleLOCAL().m_FinalRank);
                 Assert.Equal(3, result.GetComponentsInChildren<ZpCareerMode_StageMission>().Length);
@@ -69,9 +75,14 @@ namespace Game.Tests
             {
                 int coupons = ZpGlobals.PlayerM.GetCouponCount(KMCouponType.GACHA_RACE_REWARD);
                 Assert.Equal(overlays.Length, coupons);
+                int stars = ZpGlobals.PlayerM.CashStar;
                 RaceToResult(start, 1, "RewardCardArray1 OnClick", button + " OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash + " -> ", start.Log);
                 Assert.Equal(0, ZpGlobals.PlayerM.GetCouponCount(KMCouponType.GACHA_RACE_REWARD));
+                // The two cards picked (the stage's drop rewards) are the player's; the stars' pick
+                // costs its price, the coupon's none.
+                long price = overlays.Length == 0 ? ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("RaceRewardGachaMorePickPrice") : 0;
+                Assert.Equal(stars - price + Picked.Take(2).Where(card => card.ItemType == 3 && card.ItemID == (int)KMGoodsType.CASH).Sum(card => card.Quantity), ZpGlobals.PlayerM.CashStar);
                 AssertNoException(start);
             }
         }
@@ -111,8 +122,21 @@ namespace Game.Tests
             start.Drive(new[] { "StageBtn" + stage + " OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
             DriveToTheGoal();
             Func<ZpGUIRaceResult_CareerMode> result = () => (ZpGUIRaceResult_CareerMode)UnityEngine.Object.FindObjectOfType(typeof(ZpGUIRaceResult_CareerMode));
-            start.Drive(picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" }, () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
+            string[] lines = picks.Length > 0 ? picks : new[] { "RewardCardArray1 OnClick", "obj_OK_button OnClick" };
+            start.Drive(lines.Take(1), () => PickedCards() != null, 1500);
+            Picked = PickedCards();
+            start.Drive(lines.Skip(1), () => result() != null && result().m_ExitBtn.gameObject.activeInHierarchy, 1500);
             return result();
+        }
+
+        // The cards of the last race's reward pick.
+        private static AldaRo.KMProductItem[] Picked;
+
+        // The cards of the open reward pick, in the order its picks take them.
+        internal static AldaRo.KMProductItem[] PickedCards()
+        {
+            ZpGUIRaceResult_RewardGacha pick = UnityEngine.Object.FindObjectOfType<ZpGUIRaceResult_RewardGacha>();
+            return pick == null ? null : (AldaRo.KMProductItem[])typeof(ZpGUIRaceResult_RewardGacha).GetField("Reward_Info", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(pick);
         }
 
         // The race on the local kart's track moved to its goal.
@@ -213,8 +237,8 @@ namespace Game.Tests
             }
         }
 
-        // Offline, yes on the forced open opens the stage as the server's answer would, and the map
-        // stays usable: the stage's window opens.
+        // Offline, yes on the forced open takes its price from the stars and opens the stage as the
+        // server's answer would, and the map stays usable: the stage's window opens.
         [Fact]
         public void CareerLockedStageOpensForGoldOffline()
         {
@@ -222,7 +246,9 @@ namespace Game.Tests
             {
                 int next = ZpCareerManager.instance.GetEnableFrocedOpenNextEpisodStage();
                 string stage = (next % 100).ToString();
+                int stars = ZpGlobals.PlayerM.CashStar;
                 start.Drive(new[] { "StageLockBtn" + stage + " OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == next, 600);
+                Assert.Equal(stars - ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("CareerGoldOpenPrice"), ZpGlobals.PlayerM.CashStar);
                 start.Drive(new[] { "StageBtn" + stage + " OnClick" }, () => Missions().Length == 3, 600);
                 AssertNoException(start);
             }
@@ -317,24 +343,28 @@ namespace Game.Tests
         }
 
         // A race left through the pause counts as retired: the stage keeps the stars won on it
-        // before.
+        // before, and it earns nothing.
         [Fact]
         public void CareerRetiredRaceLeavesTheStagesStars()
         {
             using (Start start = EnterCareer("CareerFavor.json"))
             {
                 Assert.Equal(3, ZpCareerManager.instance.GetCareerStageMyRank(101));
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
                 start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd, new[] { "m_PauseBtn OnClick", "m_btnExit OnClick" },
                     () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation);
                 Assert.Equal(3, ZpCareerManager.instance.GetCareerStageMyRank(101));
+                // A retired race earns no reward.
+                Assert.Equal(silver, ZpGlobals.PlayerM.GameMoneyGold);
             }
         }
 
         // Past the first episode's boss, the favour stage opens the favour dialog with the helper
         // who opened the next episode so far (Bo) and the price to pay instead (its info pop-up
         // tells it too); its friends' list asks the friend checked (Eve, the social platform's
-        // friend), who then leaves the list.
+        // friend), who then leaves the list and is not asked twice; its pay opens the next episode
+        // for that price.
         [Fact]
         public void CareerFavourStageAsksTheFriendChecked()
         {
@@ -354,6 +384,12 @@ namespace Game.Tests
                 start.Drive(new[] { "FavorInfoCloseBtn OnClick" }, () => !info.gameObject.activeInHierarchy, 300);
                 start.Drive(new[] { "m_labelShowFriendsListBtn OnClick" }, () => friends().SequenceEqual(new[] { "Eve" }), 600);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAskFavor, new[] { "FavorCheck OnClick", "m_labelRequestBtn OnClick" }, () => friends().Length == 0);
+                // Its pay opens the next episode for the price it shows.
+                int stars = ZpGlobals.PlayerM.CashStar;
+                Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "m_labelShowPrevBtn OnClick", "m_labelPayBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.PlayerM.CashStar == stars - price);
+                // The server keeps her asked: asked again, as the dialog asks, she is refused.
+                ZpGlobals.Network.SendTCP_CareerModeRequestFavor(new long[] { 2005 });
+                start.Drive(new string[0], () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRsCareerAskFavor + " retCode " + (int)ClientErrorMessage.CAREER_FAVOR_REQUEST_FAIL), 600);
             }
         }
 
@@ -405,7 +441,7 @@ namespace Game.Tests
         }
 
         // The mode select's favour button lists the friends who asked for a favour (Ann, Bo); the
-        // one checked is given it and leaves the list.
+        // one checked is given it and leaves the list, also when it is opened again.
         [Fact]
         public void CareerFavourIsGivenToTheFriendChecked()
         {
@@ -415,6 +451,9 @@ namespace Game.Tests
                     .Where(row => row.gameObject.activeInHierarchy).Select(row => row.m_LabelNickName.text).ToArray();
                 start.Drive(new[] { "m_objFavorGiveDialogBtn OnClick" }, () => askers().Length == 2, 600);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAcceptFavor, new[] { "FavorGiveCheck OnClick", "m_labelSendGiveBtn OnClick" }, () => askers().SequenceEqual(new[] { "Bo" }));
+                // Opened again, the server's list has Ann's favour given.
+                start.Drive(new[] { "m_labelCloseBtn OnClick" }, () => askers().Length == 0, 600);
+                start.Drive(new[] { "m_objFavorGiveDialogBtn OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqCareerFavorAskList + " -> ").Length == 3 && askers().SequenceEqual(new[] { "Bo" }), 600);
             }
         }
 

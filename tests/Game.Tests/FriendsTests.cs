@@ -119,8 +119,9 @@ namespace Game.Tests
             }
         }
 
-        // A game friend's row opens that friend's profile: the friend's name and level, and the
-        // friend's menu; a received request's row asks for its player's profile too.
+        // A game friend's row opens that friend's profile: the friend's name, level (from the
+        // friend's exp) and record, and the friend's menu; the second row's is the second friend's;
+        // a received request's row asks for its player's profile too.
         [Fact]
         public void AGameFriendsRowOpensTheFriendsProfile()
         {
@@ -131,14 +132,19 @@ namespace Game.Tests
                 Assert.Equal(new[] { "Ann", "Lv.8" }, new[] { profile.m_LabelName.text, profile.m_LabelLevel.text });
                 Assert.True(profile.m_FriendMenu.activeSelf && !profile.m_UnFriendMenu.activeSelf);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
+                string annsRate = profile.m_LabelWinningRateValue.text;
+                start.Drive(new[] { "prefabProfile/CloseBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Profile == null, 300);
+                start.Drive(new[] { "FriendInfoBtn#2 OnClick" }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelName.text == "Bo", 300);
+                Assert.Equal("Lv.12", profile.m_LabelLevel.text);
+                Assert.NotEqual(annsRate, profile.m_LabelWinningRateValue.text);
                 start.Drive(new[] { "prefabProfile/CloseBtn OnClick", "RequestFriendsTab OnClick", "RequestProfileBtn OnClick" },
-                    () => Requests(start, C2SPacketEnum.CMD_PacketCSRqGetUserInfo) == 2 && UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>() != null, 300);
+                    () => Requests(start, C2SPacketEnum.CMD_PacketCSRqGetUserInfo) == 3 && (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelName.text == "Cy", 300);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
         // Energy goes to the social friend, to the second game friend's row, then to all the game
-        // friends who can take it; each can take energy again only later.
+        // friends who can take it; each can take energy again only later, also when listed again.
         [Fact]
         public void EnergyIsSentToOneFriendAndToAll()
         {
@@ -152,6 +158,10 @@ namespace Game.Tests
                 Assert.Equal(3, Requests(start, C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods));
                 Assert.All(Dialog().m_gameFriends.GetComponentsInChildren<ZpContentsFriendGame>().Where(row => row.gameObject.activeSelf),
                     row => Assert.False(row.m_buttonEnergy.collider.enabled));
+                // Listed again by the server, each friend sent to still waits for its next send.
+                int lists = Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendList);
+                start.Drive(new[] { "RequestFriendsTab OnClick", "GameFriendsTab OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendList) > lists && Names(Dialog().m_gameFriends).Length == 2, 300);
+                Assert.False(ZpGlobals.PlayerM.IsReadySendEnergyFriends(2001) || ZpGlobals.PlayerM.IsReadySendEnergyFriends(2002));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -206,8 +216,8 @@ namespace Game.Tests
         }
 
         // A friend's invitation to a room, which the server tells, shows; accepting it enters the
-        // friend's room, the friend its host: in a team room (TeamRoom.json) the guest's team
-        // change button shows, and moves the player to the other team.
+        // friend's room in its mode, the friend its host: in a team room (TeamRoom.json) the guest's
+        // team change button shows, and moves the player to the other team.
         [Fact]
         public void AnInvitationAcceptedEntersTheFriendsWaitingRoom()
         {

@@ -84,6 +84,12 @@ namespace Game.Tests
             }
         }
 
+        // The price that a label shows.
+        internal static int Price(UILabel label)
+        {
+            return int.Parse(label.text, System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         internal static bool IsInLobby()
         {
             return ZpGlobals.SceneM != null && ZpGlobals.SceneM.MainMenuScene != null && ZpGlobals.SceneM.MainMenuScene.IsInLobby();
@@ -124,6 +130,12 @@ namespace Game.Tests
                 LobbyTests.ClearManuals();
                 // The day's invite offer is not yet seen either, as in a new run.
                 PlayerPrefs.DeleteKey(PropertyString._INDUCE_FRIEND_INVITE_DAY_);
+                // The in-race tutorial's steps are not yet done either (kept in the device's prefs).
+                PlayerPrefs.DeleteKey("COMPLETE_INGAME");
+                foreach (ZpTutorial_INGAME.E_Step step in Enum.GetValues(typeof(ZpTutorial_INGAME.E_Step)))
+                {
+                    PlayerPrefs.DeleteKey("_" + step + "_");
+                }
                 if (offline)
                 {
                     Player.Start(true);
