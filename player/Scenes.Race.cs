@@ -203,6 +203,13 @@ public static partial class Scenes
 		TouchManager touch = PrefabBuilder.New<TouchManager>("TouchRightHeld");
 		touch.transform.parent = go.transform;
 		touch.m_ObjectItemUse = new GameObject[2];
+		// The item slots (the HUD shows their item's icon), whose press uses the slot's item.
+		for (int i = 0; i < touch.m_ObjectItemUse.Length; i++)
+		{
+			touch.m_ObjectItemUse[i] = Child("m_ObjectItemUse" + i, touch.gameObject);
+			PrefabBuilder.Fill(touch.m_ObjectItemUse[i].AddComponent<ZpItemButton>()).m_AnimUpgrade.clip = ShotClip();
+			touch.m_ObjectItemUse[i].AddComponent<ZpUIEventListener>().m_OnPress = "OnUseRaceItem_" + (i + 1);
+		}
 		touch.m_ObjectConsume1 = Child("m_ObjectConsume1", touch.gameObject);
 		touch.m_ObjectConsume1.AddComponent<Animation>().clip = ShotClip();
 		PrefabBuilder.Fill(touch.m_ObjectConsume1.AddComponent<ZpItemButtonConsume>());
@@ -346,6 +353,18 @@ public static partial class Scenes
 		};
 		ZpItemPool pool = PrefabBuilder.New<ZpItemPool>("ItemPool");
 		pool.m_ArrayPrefabItem = System.Array.ConvertAll(items, item => new GameObject(item.Name, item));
+		// The thunder: its throw (the clip played on the thrower), its strike on each kart ahead and
+		// the shock on a kart hit.
+		ZpItemThunder thunder = pool.m_ArrayPrefabItem[(int)BMItemType.THUNDER].GetComponent<ZpItemThunder>();
+		Animation fly = PrefabBuilder.New<Animation>("ThunderThrow");
+		fly.clip = ShotClip();
+		fly.clip.name = "ItemFlyF1";
+		thunder.m_PrefabThunderThrow = fly.gameObject;
+		thunder.m_PrefabThunderThrow.AddComponent<ZpPatternThunderThrow>();
+		ZpPatternThunder strike = PrefabBuilder.New<ZpPatternThunder>("Thunder");
+		strike.m_ArrayCloud = strike.m_ArrayLightening = strike.m_ArrayElectronicShock = new GameObject[0];
+		thunder.m_PrefabThunder = strike.gameObject;
+		thunder.m_PrefabThunderHit = new GameObject("ThunderHit", typeof(ZpPatternThunderHit));
 		return pool.gameObject;
 	}
 }

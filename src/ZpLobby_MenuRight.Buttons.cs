@@ -65,8 +65,9 @@ public partial class ZpLobby_MenuRight {
             }
         }
 
-        // The mission screen is not broadcast while ChageDay is true, whoever set it.
-        if (!ZpGlobals.PlayerM.ChageDay) {
+        // The mission screen is not broadcast while ChageDay is true, whoever set it, nor offline,
+        // where no server has sent the missions it lists.
+        if (!ZpGlobals.PlayerM.ChageDay && ZpGlobals.UsingNetwork) {
             ZpEventListener.Broadcast("MissionShowStep");
         }
     }

@@ -128,21 +128,31 @@ namespace Game.Tests
             }
         }
 
-        // An item's hit on a computer kart in a career race: the attack splash shows the kart hit
-        // with the item's icon, and stage 102's item-attack mission (one hit) counts it. The race's
-        // items have no built prefabs and the physics stand-in moves none, so the test sends the hit
-        // as an item's pattern does on hitting a kart (ZpPatternItemBase.SendSuccedMessage).
+        // An item's hit on a computer kart in a career race (stage 102, an item race): the player
+        // picks a thunder from an item box and uses it by the HUD's item slot; it strikes the kart
+        // ahead, the attack splash shows that kart with the item's icon, and the stage's
+        // item-attack mission (one hit) counts it. The physics stand-in moves no kart and fires no
+        // trigger, so the test moves a computer ahead and enters a box's trigger with the player's
+        // kart, as the engine would; the race master's next item for the player makes the box's
+        // draw a thunder.
         [Fact]
         public void CareerItemHitShowsTheAttackSplashAndCountsTheItemAttackMission()
         {
             using (Start start = EnterCareer())
             {
                 start.Drive(new[] { "StageBtn2 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
                 ZpVehicleBase computer = ZpGameGlobals.m_ScriptGM.m_dicVehicles.Values.First(vehicle => !vehicle.IsVehicleLocal());
-                ZpEventListener.Broadcast("EVENT_UI_SPLASH_ATTACK_TARGET", new System.Collections.Generic.List<int> { computer.m_PlayerSlot }, BMItemType.MISSILE, false);
-                ZpGUIAttackTargetInfo splash = UnityEngine.Object.FindObjectOfType<ZpGUIAttackTargetInfo>();
-                start.Drive(new string[0], () => splash.IsShow, 60);
-                Assert.Equal("misile_01", splash.m_spriteIcon.spriteName);
+                Vector3 normal;
+                computer.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(computer.gameObject, 25f, out normal) + normal * 0.5f;
+                ZpGameGlobals.m_ScriptGM.SetNextItemForLocal(BMItemType.THUNDER);
+                GameObject.Find("ItemBox0").GetComponent<ZpTriggerItemBox>().OnTriggerEnter(local.m_ColliderBody);
+                Assert.Equal(BMItemType.THUNDER, local.GetRaceItemNum(0).m_BaseType);
+                ZpGUIAttackTargetInfo splash = null;
+                start.Drive(new[] { "m_ObjectItemUse0 OnPress true" }, () => (splash = UnityEngine.Object.FindObjectOfType<ZpGUIAttackTargetInfo>()) != null && splash.IsShow, 300);
+                Assert.Equal("thunderbolt_01", splash.m_spriteIcon.spriteName);
+                Assert.True(computer.IsNowAffectedPattern(BMItemType.THUNDER));
+                Assert.Null(local.GetRaceItemNum(0));
                 ZpCareerManager.cCareerConditionData attacks = ZpCareerManager.instance.GetConditionData(ConditionType.ITEMATTACK_SUCCESS_COUNT);
                 Assert.Equal(1f, attacks.fCurrent);
                 Assert.True(attacks.arrayCompleted[0]);
