@@ -10,8 +10,9 @@
 // An input line is "<object or component name> <method> [argument]", e.g. "Press OnClick"; it waits
 // until an active object of that name, or a component of that type on an active object (the newest
 // of them), is there with its collider on (if it has one), its scripts started and no longer moving
-// (Moving), and while no loader's screen or fade covers the scene; "<name>#<n>" names the n-th
-// active object of that name in the scene, in the order of the tree.
+// (Moving), while no pop-up is closing (Closing), and while no loader's screen or fade covers the
+// scene; "<name>#<n>" names the n-th active object of that name in the scene, in the order of the
+// tree.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -116,7 +117,7 @@ public static class Player
 		}
 		// A button whose collider is off, whose scripts have not started, or that is still moving
 		// (a pop-up opening or closing), takes no tap yet.
-		if (target == null || target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled || !EngineHost.Started(target) || Moving(target) || Unseen(target))
+		if (target == null || target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled || !EngineHost.Started(target) || Moving(target) || Unseen(target) || Closing())
 		{
 			return false;
 		}
@@ -139,6 +140,21 @@ public static class Player
 		foreach (UITweener tween in target.transform.root.GetComponentsInChildren<UITweener>())
 		{
 			if (tween.enabled && tween.style == UITweener.Style.Once)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	// A pop-up that is closing still covers the screen under it: a person taps there once it is
+	// gone (its scale's tween shrinks it to nothing).
+	private static bool Closing()
+	{
+		foreach (ZpPopupDialogBase popup in UnityEngine.Object.FindObjectsOfType(typeof(ZpPopupDialogBase)))
+		{
+			TweenScale tween = popup.m_TweenScale != null ? popup.m_TweenScale.GetComponent<TweenScale>() : null;
+			if (tween != null && tween.enabled && tween.style == UITweener.Style.Once && tween.to == Vector3.zero)
 			{
 				return true;
 			}

@@ -26,7 +26,13 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolutionResultPopup", () => AnimatedResult<PartsEvolution_ResultPopup, PartsEvolution_ResultEffect>("prefabPartsEvolutionResultPopup"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabAllSynthesisPopup", SynthesisPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabSynthesis_GridItem", () => TappedRow<ZpGarage_Compose_Element_GridItem>("PrefabSynthesis_GridItem", "PressCheckItem"));
-		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageComposeResult", () => PrefabBuilder.Build<ZpGarage_Composs_Element_Result>("prefabMessageComposeResult"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageComposeResult", () =>
+		{
+			// The compose's result: the elements made, and its Confirm, which closes it.
+			ZpGarage_Composs_Element_Result result = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_Composs_Element_Result>("prefabMessageComposeResult"));
+			Button("ComposeResultOKBtn", result.m_TweenScale, result.gameObject, "PressButton_Close");
+			return result.gameObject;
+		});
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGetRoutePopup", GetRoutePopup);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Tuning)", TuningShop);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_PaintItem", PaintRow);
@@ -212,8 +218,8 @@ public static partial class Scenes
 	}
 
 	// The synthesis pop-up: a window for each of its tabs (parts, elements, evolution kits) holding
-	// that tab's panel; the element window lists the elements that can be made, and the chosen
-	// one's count and compose button.
+	// that tab's panel, hidden until the tab is shown; the element window lists the elements that can
+	// be made, and the chosen one's count and compose button.
 	private static GameObject SynthesisPopup()
 	{
 		prefabAllSynthesisPopup popup = PrefabBuilder.New<prefabAllSynthesisPopup>("prefabAllSynthesisPopup");
@@ -223,6 +229,10 @@ public static partial class Scenes
 		popup.PartsAlchemy.transform.parent = popup.menuWindow[0].transform;
 		popup.ElementCompose.transform.parent = popup.menuWindow[1].transform;
 		popup.EvolutionKitsCompose.transform.parent = popup.menuWindow[2].transform;
+		foreach (GameObject window in popup.menuWindow)
+		{
+			window.SetActive(false);
+		}
 		ZpGarage_Compose_Element compose = popup.ElementCompose;
 		ZpGarage_Compose_Element_GridList list = compose.Compose_Element_Inventory.item_grid_stuff;
 		ZpUIDraggablePanelEx listPanel = Child("ListPanel", list.gameObject).AddComponent<ZpUIDraggablePanelEx>();

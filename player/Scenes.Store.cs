@@ -188,6 +188,11 @@ public static partial class Scenes
 		box.m_bAddPopupList = false;
 		box.point_info.m_bAddPopupList = false;
 		box.result_info.m_bAddPopupList = false;
+		// The pop-ups inside are hidden until a result or a list shows them (their Close hides them).
+		foreach (ZpPopupDialogBase inner in new ZpPopupDialogBase[] { box.popup_result_one, box.popup_result_ten, box.point_info, box.result_info })
+		{
+			inner.gameObject.SetActive(false);
+		}
 		string[] names = { "MagicBoxOnePointBtn", "MagicBoxTenPointBtn" };
 		for (int i = 0; i < box.MagicBoxItems.Length; i++)
 		{

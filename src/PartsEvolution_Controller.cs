@@ -153,6 +153,9 @@ public class PartsEvolution_Controller : MonoBehaviour
             ZpGlobals.s_ScriptInventoryM.UpdateProductItem(changeItemInfo);
         }
 
+        // The garage's tab lists its parts again and shows the evolved one, as after an upgrade.
+        ZpEventListener.Broadcast("RefreshUIAfterUpgradeComplted", new object[] { ZpItemUtil.GetPartsType(_packetData.EvolutionItem.itemId) });
+
         // The order base, kits, result fills the popup's three slots, and all three show the
         // result's upgrade level.
         ListItemID.Add(EvolutionInfo.BaseItemID);

@@ -155,7 +155,7 @@ namespace Game.Tests
 
         // The wheel at its max level, equipped by its tap, evolves into the part its evolution tree
         // names, for the tree's price and one of the player's two kits, and stays equipped; the
-        // result's confirm closes it.
+        // result's confirm closes it, and the garage's grid and info show the evolved wheel.
         [Fact]
         public void GarageEvolvesThePartAtItsMaxLevel()
         {
@@ -167,6 +167,9 @@ namespace Game.Tests
                 Assert.True(Item(12).isEquip);
                 Assert.Equal(1, ZpGlobals.s_ScriptInventoryM.GetEvolutionKitsByItemID(73000001).Quantity);
                 CloseResult<PartsEvolution_ResultPopup>(start);
+                Assert.NotNull(GridItem(20600200));
+                Assert.Null(GridItem(20600100));
+                Assert.Equal(ZpItemDB.Instance.GetItemDB(20600200, KEY_ITEMDB.s_Name.ToString()), ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_itemName.text);
             }
         }
 
@@ -181,15 +184,23 @@ namespace Game.Tests
         }
 
         // Elements chosen in the synthesis pop-up make elements of the next class, as many as the
-        // count asked (two, of five elements each, for 100 silver each: cs_ElementCompose).
+        // count asked (one, of five elements, for 100 silver: cs_ElementCompose); the result's
+        // Confirm closes it, and a second compose makes one more.
         [Fact]
-        public void GarageComposesElementsIntoTheOneChosen()
+        public void GarageComposesElementsIntoTheOneChosenTwice()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 int silver = ZpGlobals.PlayerM.GameMoneyGold;
-                Job(start, C2SPacketEnum.CMD_PacketCSRqElementCompose, new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick", "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnPlusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" },
-                    () => Elements(71000002) == 2 && Elements(71000001) == 0 && ZpGlobals.PlayerM.GameMoneyGold == silver - 200);
+                string[] compose = { "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" };
+                Job(start, C2SPacketEnum.CMD_PacketCSRqElementCompose, new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick" }.Concat(compose).ToArray(),
+                    () => Elements(71000002) == 1 && Shown<ZpGarage_Composs_Element_Result>());
+                Assert.Equal("1", UnityEngine.Object.FindObjectOfType<ZpGarage_Composs_Element_Result>().tex_item_cnt.text);
+                start.Drive(new[] { "ComposeResultOKBtn OnClick" }.Concat(compose).Concat(new[] { "ComposeResultOKBtn OnClick" }), () => !Shown<ZpGarage_Composs_Element_Result>() && Elements(71000002) == 2, 900);
+                Assert.Equal(0, Elements(71000001));
+                Assert.Equal(silver - 200, ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.DoesNotContain("Coroutine couldn't be started", start.Log);
+                AssertNoException(start);
             }
         }
 

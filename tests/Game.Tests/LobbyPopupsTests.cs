@@ -51,6 +51,7 @@ namespace Game.Tests
             using (StartTests.Start start = InLobby())
             {
                 start.Drive(new[] { "DailyMissionBtn OnClick", "DailyTab OnClick" }, () => Lobby.MissionDialog != null && Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>() != null, 300);
+                LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_LOBBY_DAILYMISSION);
                 ZpMissionGridSlotItem mission = Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>();
                 Assert.Equal("Race", mission.mLabel_MissionName.text);
                 Assert.Equal("1/3", mission.mLabel_ConditionCount.text);

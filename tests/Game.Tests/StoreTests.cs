@@ -215,10 +215,12 @@ namespace Game.Tests
                 Assert.Equal(11, ZpGlobals.PlayerM.BonusGachaGagePoint);
                 Assert.Equal(silver - 1000, ZpGlobals.PlayerM.GameMoneyGold);
 
-                // The result's redraw for silver draws the card again.
+                // The result's redraw for silver draws the card again; its OK closes it, and the
+                // card's next tap, once the result is gone, draws a third time.
                 start.Drive(new[] { "GachaResultItem OnClick", "_AgainGoldBtn OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ").Length == 3 && Open("prefabGachaResult"), 900);
+                start.Drive(new[] { "GachaResultItem OnClick", "_OKBtn OnClick", "PrefabContentsItemGacha_GridItem#2 OnClick", "ZpMessageBox Press_Comfirm" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ").Length == 4 && Open("prefabGachaResult"), 900);
                 wheels = StartTests.Held(20600100);
-                start.Drive(new[] { "GachaResultItem OnClick", "_OKBtn OnClick", "m_BonusButton0 OnClick" }, () => Open("prefabGachaResult") && GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>().GachaResultItem.txt_name.text == wheel && StartTests.Held(20600100) == wheels + 1, 900);
+                start.Drive(new[] { "_OKBtn OnClick", "m_BonusButton0 OnClick" }, () => Open("prefabGachaResult") && GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>().GachaResultItem.txt_name.text == wheel && StartTests.Held(20600100) == wheels + 1, 900);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGachaGuageBonus + " -> ", start.Log);
                 Assert.Equal(0, ZpGlobals.PlayerM.BonusGachaPoint1LvCount);
                 Assert.DoesNotContain("Exception", start.Log);
@@ -339,13 +341,14 @@ namespace Game.Tests
         }
 
         // The magic box's info buttons list the magic points (cs_MagicPoint) and the goods a box
-        // may give (c_magicboxGoodsList).
+        // may give (c_magicboxGoodsList); the box opens right after the tutorial's store closes,
+        // over the lobby's pop-up queue.
         [Fact]
         public void MagicBoxListsItsMagicPointsAndTheGoodsItGives()
         {
             using (Start start = Lobby(false))
             {
-                start.Drive(new[] { "RecommendCloseBtn OnClick", "CloseBtn OnClick", "CloseBtn OnClick", "m_MagicBoxBtn OnClick", "btn_point_info OnClick", "btn_result_info OnClick" }, () => MagicBox() != null && MagicBox().result_info.gameObject.activeSelf, 600);
+                start.Drive(new[] { "m_MagicBoxBtn OnClick", "btn_point_info OnClick", "btn_result_info OnClick" }, () => MagicBox() != null && MagicBox().result_info.gameObject.activeSelf, 600);
 
                 Assert.Equal("100", MagicBox().point_info.m_magicPointInfoContents.m_labelMagicPoint.text);
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), MagicBox().result_info.SlotLabel[0].text);
