@@ -53,7 +53,16 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabMaking_Effect", () => PrefabBuilder.Build<ZpTuningShop_Making_Effect>("prefabMaking_Effect"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_GridItem", () => TappedRow<ZpGarage_PartsItemSell_GridListItem>("PrefabPartsItemSell_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_SelectedItem", () => TappedRow<ZpGarage_PartsItemSell_SelectedItemInfo>("PrefabPartsItemSell_SelectedItem", "PressButton_Unselected"));
-		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabContentsExpertSkillPreView", () => PrefabBuilder.Build<ZpContentsExpertSkillPreView>("prefabContentsExpertSkillPreView"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabContentsExpertSkillPreView", () =>
+		{
+			// A skill of the preview: a tap on its icon ("IconController OnClick") opens its detail.
+			ZpContentsExpertSkillPreView row = PrefabBuilder.Fill(PrefabBuilder.New<ZpContentsExpertSkillPreView>("prefabContentsExpertSkillPreView"));
+			PrefabBuilder.Button(row.IconController, row.gameObject, "PressButton_IconTouch");
+			return row.gameObject;
+		});
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabExpertSkillDetail", ExpertSkillDetail);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabExpertSkillGuide", ExpertSkillGuide);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabContentsExpertSkillGuide", () => TappedRow<ZpContentsExpertSkillGuide>("prefabContentsExpertSkillGuide", "PressButton_TouchIcon"));
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabCarPartsLevelUpgradeEffect", () => new GameObject("prefabCarPartsLevelUpgradeEffect", typeof(BlankEffect)));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGarageManager_Grid_Item", () => GridRow<ZpGarage_Grid_Item_Element>("prefabGarageManager_Grid_Item", "PressCheckBox_Element"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGarageManager_Grid_MakingItem", () => GridRow<ZpGarage_Grid_Item_MakingElement>("prefabGarageManager_Grid_MakingItem", "PressCheckBox_Element"));
@@ -104,6 +113,26 @@ public static partial class Scenes
 		// Shown once the info shows a locked property.
 		PrefabBuilder.Button(right.m_infoCharacter.m_btnSkillUnlock.gameObject, right.m_infoCharacter.gameObject, "PressButton_CharacterSkillUnlock").SetActive(false);
 		return go;
+	}
+
+	// A skill's detail: its icon, name and text, the parts that give it (three slots in the
+	// lobby's layout, one in the store's and the garage's), its guide button and close button.
+	private static GameObject ExpertSkillDetail()
+	{
+		ZpExpertSkillDetail detail = PrefabBuilder.Fill(Sized(PrefabBuilder.New<ZpExpertSkillDetail>("prefabExpertSkillDetail"), 3));
+		Button("SkillGuideBtn", detail.m_TweenScale, detail.gameObject, "PressButton_OpenGuide");
+		Button("SkillDetailCloseBtn", detail.m_TweenScale, detail.gameObject, "PressButton_Close");
+		return detail.gameObject;
+	}
+
+	// The skills' guide: the list of the skills of the detail's kind (a row each, whose tap focuses
+	// it), the focused skill's icon, name and text, and the close button.
+	private static GameObject ExpertSkillGuide()
+	{
+		ZpExpertSkillGuide guide = PrefabBuilder.Fill(PrefabBuilder.New<ZpExpertSkillGuide>("prefabExpertSkillGuide"));
+		guide.m_ExpertSkillList.gameObject.AddComponent<UIGrid>();
+		Button("SkillGuideCloseBtn", guide.m_TweenScale, guide.gameObject, "PressButton_Close");
+		return guide.gameObject;
 	}
 
 	// The stat enhance pop-up: the part and its stats, the material grid with its tabs and sort

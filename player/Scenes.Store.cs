@@ -28,8 +28,8 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemSpecialStorePopup", SpecialStorePopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabSpecialStore_Premium", SpecialStoreRow);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxGachaResult", GachaResultBox);
-		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemPackageView", () => ItemView("prefabItemPackageView"));
-		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabSetItemView", () => ItemView("prefabSetItemView"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemPackageView", () => ItemView<ZpItemPackageView>("prefabItemPackageView"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabSetItemView", () => ItemView<ZpSetItemView>("prefabSetItemView"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemGachaInappStorePopup", ItemGachaInappStorePopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabContentsItemGacha_GridItem", ItemGachaRow);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabContentsInappStore_GridItemType2", InappRow);
@@ -124,12 +124,22 @@ public static partial class Scenes
 	}
 
 	// The view of a package's or a set's items: a slot for each of five (its icon and name, which
-	// its tween scales in) and the close button.
-	private static GameObject ItemView(string name)
+	// its tween scales in) and the close button; a set's also the marks of the three parts held and
+	// of the whole set, and its bonus skill, which its tween scales in.
+	private static GameObject ItemView<T>(string name) where T : ZpItemPackageView
 	{
-		ZpItemPackageView view = PrefabBuilder.New<ZpItemPackageView>(name);
+		T view = PrefabBuilder.New<T>(name);
 		view.m_EquipItems = new GameObject[5];
+		ZpSetItemView set = view as ZpSetItemView;
+		if (set != null)
+		{
+			set.CheckingObj = new GameObject[4];
+		}
 		PrefabBuilder.Fill(view);
+		if (set != null)
+		{
+			set.SetSkillResult.AddComponent<TweenScale>();
+		}
 		foreach (GameObject slot in view.m_EquipItems)
 		{
 			slot.AddComponent<TweenScale>();

@@ -22,7 +22,9 @@ namespace Game.Tests
         }
 
         // A tap in the grid equips the body (the first row's, then the second row's), then a
-        // spoiler; the character tab equips its character.
+        // spoiler; the character tab equips its character. The first body is a part of a set
+        // (cs_CarPartsSetItem), whose view shows the set's three parts, each marked held; the
+        // second is of no set, and its info has no set button.
         [Fact]
         public void GarageEquipsThePartsAndTheCharacterTappedInItsGrid()
         {
@@ -30,7 +32,13 @@ namespace Game.Tests
             {
                 ZpInventory inventory = ZpGlobals.s_ScriptInventoryM;
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId == 20000100, 300);
+                start.Drive(new[] { "m_btnSetItemInfoPopup OnClick" }, () => Shown<ZpSetItemView>() && UnityEngine.Object.FindObjectOfType<ZpSetItemView>().IsClosePossible(), 300);
+                ZpSetItemView set = UnityEngine.Object.FindObjectOfType<ZpSetItemView>();
+                Assert.Equal(new[] { 20000100, 20300100, 20600100 }.Select(id => (string)ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString())), set.m_EquipItems.Where(slot => slot.activeSelf).Select(slot => slot.GetComponentInChildren<UILabel>().text));
+                Assert.All(set.CheckingObj, mark => Assert.True(mark.activeSelf));
+                start.Drive(new[] { "ItemViewCloseBtn OnClick" }, () => !Shown<ZpSetItemView>(), 300);
                 start.Drive(new[] { "CheckBoxItem#2 OnClick" }, () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId == 20000200, 300);
+                Assert.False(ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_btnSetItemInfoPopup.gameObject.activeSelf);
                 start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick" },
@@ -76,7 +84,9 @@ namespace Game.Tests
         }
 
         // The wheel at its max level draws its hidden skill (the result shows it), draws it again
-        // for stars, then upgrades it with an element.
+        // for stars, then upgrades it with an element. The skill's icon in the preview opens its
+        // detail (the skill, c_AffectInfo, and the part that gives it), whose guide lists the
+        // parts' skills.
         [Fact]
         public void GarageOpensThePartsHiddenSkillAndUpgradesIt()
         {
@@ -86,6 +96,14 @@ namespace Game.Tests
                 Job(start, C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick" },
                     () => wheel.isOpenSkill && Shown<ZpMessageBoxExpertSkillGacha>());
                 start.Drive(new[] { "SkillGachaOKBtn OnClick" }, () => !Shown<ZpMessageBoxExpertSkillGacha>() && !ZpGlobals.GlobalGUI.m_Collider.enabled, 300);
+                start.Drive(new[] { "IconController OnClick", "SkillGuideBtn OnClick" }, () => Shown<ZpExpertSkillGuide>() && Shown<ZpContentsExpertSkillGuide>(), 300);
+                ZpExpertSkillDetail detail = UnityEngine.Object.FindObjectOfType<ZpExpertSkillDetail>();
+                tagAffectInfo skill;
+                ZpGlobals.s_ScriptCSVDataPool.IfAffectInfo.TryGetValue(1, out skill);
+                Assert.Equal(skill.Name, detail.LabelSkillName.text);
+                Assert.Equal(ZpItemDB.Instance.GetItemDB(20600100, KEY_ITEMDB.s_Name.ToString()), detail.LabelPartsName_S.text);
+                Assert.Equal(skill.Name, UnityEngine.Object.FindObjectOfType<ZpContentsExpertSkillGuide>().LabelName.text);
+                start.Drive(new[] { "SkillGuideCloseBtn OnClick", "SkillDetailCloseBtn OnClick" }, () => !Shown<ZpExpertSkillDetail>() && !Shown<ZpExpertSkillGuide>(), 300);
                 // A draw for stars draws the skill again, shown in the same result.
                 start.Drive(new[] { "m_btnSkillGachaCash OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill + " -> ").Length == 3 && Shown<ZpMessageBoxExpertSkillGacha>(), 600);
                 start.Drive(new[] { "SkillGachaOKBtn OnClick" }, () => !Shown<ZpMessageBoxExpertSkillGacha>() && !ZpGlobals.GlobalGUI.m_Collider.enabled, 300);
