@@ -69,7 +69,8 @@ public static partial class Scenes
 	}
 
 	// The garage: its three menus, the item tabs (each a check box of one group that tells the tab
-	// manager of a tap), the grid of items, and the buttons of the right menu and the part's info.
+	// manager of a tap), the grid of items, the buttons of the right menu and the part's info, and
+	// the shortcut to the tuning shop.
 	private static GameObject Garage()
 	{
 		ZpGarage garage = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage>("prefabMainMenu(Garage)"), "m_disassemble", "m_partsAlchemy", "m_StatEnhanceManager");
@@ -110,6 +111,7 @@ public static partial class Scenes
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaCoupon.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachaCoupon");
 		Button("GetRouteBtn", right.m_infoVehicle.gameObject, right.m_infoVehicle.gameObject, "PressButton_GetVehiclePartsPopup");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSetItemInfoPopup.gameObject, right.m_infoVehicle.gameObject, "PressButton_SetItemInfoPopup");
+		Button("GoTuningShopBtn", go, go, "PressButton_GoTuningShop");
 		// Shown once the info shows a locked property.
 		PrefabBuilder.Button(right.m_infoCharacter.m_btnSkillUnlock.gameObject, right.m_infoCharacter.gameObject, "PressButton_CharacterSkillUnlock").SetActive(false);
 		return go;
@@ -340,7 +342,7 @@ public static partial class Scenes
 
 	// The tuning shop: its paint shop (the grid of paints, the MAKE tab's making list with its
 	// recipe and ingredient tabs) beside the info of the chosen paint or recipe, which both hold;
-	// its tab buttons and the buy button.
+	// its tab buttons, the buy button and the shortcuts to the garage and the store.
 	private static GameObject TuningShop()
 	{
 		ZpGUITuningShop shop = PrefabBuilder.New<ZpGUITuningShop>("prefabMainMenu(Tuning)");
@@ -358,6 +360,8 @@ public static partial class Scenes
 		PrefabBuilder.Button(Child("RecipeTabBtn", making), making, "PressCheckBoxMakingTab");
 		PrefabBuilder.Button(Child("IngredientTabBtn", making), making, "PressCheckBoxIngredientTab");
 		PrefabBuilder.Button(shop.m_PaintItemInfo.ButtonBuy.gameObject, shop.m_PaintItemInfo.gameObject, "PressButton_BuyPaintItem");
+		Button("GoGarageBtn", go, go, "PressButton_GoGarage");
+		Button("GoStoreBtn", go, go, "PressButton_GoStore");
 		return go;
 	}
 

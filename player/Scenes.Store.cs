@@ -54,8 +54,8 @@ public static partial class Scenes
 	}
 
 	// The store menu: the item type tabs with their sub-tabs (a tap on each, e.g. "AvatarTabBtn
-	// OnClick"), the normal, Disney and VIP lists, each a grid in its draggable panel, and the
-	// info panel of the selected item with its buy buttons.
+	// OnClick"), the normal, Disney and VIP lists, each a grid in its draggable panel, the info
+	// panel of the selected item with its buy buttons, and the shortcuts to the other shops.
 	private static GameObject Store()
 	{
 		ZpStore store = PrefabBuilder.New<ZpStore>("prefabMainMenu(Store)");
@@ -82,6 +82,8 @@ public static partial class Scenes
 		TabButtons(tabs.AvatarTypeCategoryTab.gameObject, "PressCheckBox_", "Rio", "Vanilla", "Toto");
 		TabButtons(tabs.EtcTab.gameObject, "PressCheckBox_", "Package", "Shout");
 		Tapped(tabs.VIPTab.m_BtnVIPRefresh.gameObject, tabs.VIPTab.gameObject, "PressButton_RefreshVIPItem");
+		Button("GoGarageBtn", go, go, "PressButton_GoGarage");
+		Button("GoTuningShopBtn", go, go, "PressButton_GoTuningShop");
 		return go;
 	}
 

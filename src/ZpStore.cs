@@ -489,7 +489,10 @@ public class ZpStore : ZpMenuBase {
                 StoreManager.Show(isShow, fDuration, fDelay);
             }
 
-            m_ItemInfo.Show(isShow, fDuration, fDelay);
+            // Forced active, so that its hide tween runs and ends the store's (Hide), as the tuning
+            // shop's info does.
+            NGUITools.SetActiveSelf(m_ItemInfo.gameObject, true);
+            m_ItemInfo.Show(isShow, fDuration, fDelay, m_ItemInfo.gameObject, gameObject, "Hide");
             if(ZpUtility.GetActive(StoreManager.ItemTypeCategoryTab.EtcTab.gameObject)) {
                 StoreManager.ItemTypeCategoryTab.EtcTab.HideChangeItemButton();
             }

@@ -276,6 +276,24 @@ namespace Game.Tests
             }
         }
 
+        // The shortcuts between the store, the garage and the tuning shop: each lands on its
+        // screen, whose next line goes through (the store's leave clears the screen it darkened).
+        [Fact]
+        public void ShortcutsLeadBetweenTheStoreTheGarageAndTheTuningShop()
+        {
+            using (Start start = Enter("StoreBtn OnClick", () => ZpGlobals.SceneM.MainMenuScene.Store != null && ZpGlobals.SceneM.MainMenuScene.Store.StoreManager.IsShowState()))
+            {
+                ZpMainMenuScene scene = ZpGlobals.SceneM.MainMenuScene;
+                start.Drive(new[] { "GoGarageBtn OnClick", "m_checkBoxWheelTab OnClick" }, () => scene.IsInGarage() && GridItem(20600100) != null, 600);
+                start.Drive(new[] { "GoTuningShopBtn OnClick", "MakeTabBtn OnClick" }, () => IsInTuningShop() && Shown<ZpTuningShop_Making_Grid_RecipeItem>(), 600);
+                start.Drive(new[] { "GoStoreBtn OnClick", "AvatarTabBtn OnClick" }, () => scene.menuState == ZpMainMenuScene.MENU.STORE_VEHICLE && scene.Store.StoreManager.ItemTypeCategoryTab.getCurrentItemType == ZpStore_StoreManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.AVATAR, 600);
+                start.Drive(new[] { "GoTuningShopBtn OnClick", "MakeTabBtn OnClick" }, () => IsInTuningShop() && Shown<ZpTuningShop_Making_Grid_RecipeItem>(), 600);
+                start.Drive(new[] { "GoGarageBtn OnClick", "m_checkBoxSpoilerTab OnClick" }, () => scene.IsInGarage() && GridItem(20300100) != null, 600);
+                Assert.False(ZpGlobals.GlobalGUI.m_Collider.enabled);
+                AssertNoException(start);
+            }
+        }
+
         // The online start, through the lobby's tutorial, to the screen that the lobby's button
         // opens, shown (then on the wheel tab, when the lines open it).
         private static Start Enter(string button, Func<bool> shown, params string[] lines)
