@@ -37,6 +37,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGachya", GachaLever);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGachaResult", GachaResult);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore", AppStoreMessageBox);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore_Fixed", AppStoreFixedMessageBox);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRecommended", Recommended);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInAppStore_Gift", InAppStoreGift);
 	}
@@ -360,12 +361,26 @@ public static partial class Scenes
 		return gauge;
 	}
 
-	// A goods row of the in-app store: a tap on it buys it.
+	// A goods row of the in-app store: a tap on it buys it; the monthly fixed-price stars' row
+	// shows its layout instead, with its own buy button ("CashFixedBuyBtn OnClick").
 	private static GameObject InappRow()
 	{
 		ZpItemGachaInappStore_InappContents row = PrefabBuilder.Build<ZpItemGachaInappStore_InappContents>("PrefabContentsInappStore_GridItemType2").GetComponent<ZpItemGachaInappStore_InappContents>();
 		PrefabBuilder.Button(row.gameObject, row.gameObject, "PressButton_Purchase");
+		ZpItemGachaInappStore_CashFixed fixedItem = PrefabBuilder.Fill(row.obj_FixedItem.AddComponent<ZpItemGachaInappStore_CashFixed>());
+		Button("CashFixedBuyBtn", fixedItem.gameObject, fixedItem.gameObject, "PressButtonBuyFixedItem");
 		return row.gameObject;
+	}
+
+	// The monthly fixed-price purchase's question: its messages, yes and no, and the button that
+	// shows the withdrawal's details.
+	private static GameObject AppStoreFixedMessageBox()
+	{
+		ZpMessageBoxStoreFixed box = PrefabBuilder.Fill(PrefabBuilder.New<ZpMessageBoxStoreFixed>("prefabYesorNoMessageBox_AppStore_Fixed"));
+		Tapped(box.ComfirmButton.gameObject, box.gameObject, "Press_Comfirm");
+		Tapped(box.CancelButton.gameObject, box.gameObject, "Press_Cancel");
+		Button("DetailViewBtn", box.m_TweenScale, box.gameObject, "PressButton_Detailview");
+		return box.gameObject;
 	}
 
 	// The in-app purchase's question, with its yes and no buttons.

@@ -49,7 +49,7 @@ namespace Game.Tests
         }
 
         // Each goods counter of the task bar opens the in-app store on its tab, with that tab's
-        // goods as rows.
+        // goods as rows (the stars': a pack and the monthly fixed-price stars).
         [Fact]
         public void TaskBarCountersOpenTheInAppStoreOnTheirTabs()
         {
@@ -61,14 +61,16 @@ namespace Game.Tests
                     ZpItemGachaInappStoreTabMenu_Base tab = counter == "Energy" ? Popup().m_tabMenuEnergy
                         : counter == "Silver" ? (ZpItemGachaInappStoreTabMenu_Base)Popup().m_tabMenuGameMoney : Popup().m_tabMenuCash;
                     Assert.True(tab.m_checkBtn.isChecked);
-                    Assert.Single(tab.GetComponentsInChildren<ZpItemGachaInappStore_InappContents>().Where(row => row.gameObject.activeInHierarchy));
+                    Assert.Equal(counter == "Gold" ? 2 : 1, tab.GetComponentsInChildren<ZpItemGachaInappStore_InappContents>().Count(row => row.gameObject.activeInHierarchy));
                 }
             }
         }
 
         // A real-money row asks the server for a transaction, the app store's stand-in leaves it
         // unpaid, and the fail dialog says so; offline, with no store to pay, it ends the same way.
-        // The stars stay as they were.
+        // Online the monthly fixed-price stars' row does the same from its own box (whose detail
+        // button tells of the withdrawal); offline its script fails at its start, as the fixed
+        // charge's data comes only with the server's user info. The stars stay as they were.
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
@@ -78,11 +80,18 @@ namespace Game.Tests
             {
                 string stars = ZpTaskBar.TaskBar().LabelGold.text;
                 start.Drive(new[] { "Gold OnClick", "PrefabContentsInappStore_GridItemType2 OnClick", "ComfirmButton OnClick" }, () => FailShown(), 600);
+                Func<int> transactions = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ").Length - 1;
+                if (!offline)
+                {
+                    start.Drive(new[] { "ZpMessageBox Press_Comfirm", "CashFixedBuyBtn OnClick", "DetailViewBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpMessageBox>() != null && UnityEngine.Object.FindObjectOfType<ZpMessageBox>().MessageObject.text == ZpGlobalText.Instance.GetString("InApp_BuyWithdrawnDetail_Message"), 600);
+                    start.Drive(new[] { "ZpMessageBox Press_Comfirm", "ComfirmButton OnClick" }, () => transactions() == 2 && FailShown(), 600);
+                }
 
-                Assert.Equal(offline ? 0 : 1, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ").Length - 1);
+                Assert.Equal(offline ? 0 : 2, transactions());
                 Assert.Equal(stars, ZpTaskBar.TaskBar().LabelGold.text);
                 Assert.Equal(ZpUIHelper.GetValueToCommaNumber(ZpGlobals.PlayerM.CashStar), stars);
-                Assert.DoesNotContain("Exception", start.Log);
+                Assert.Equal(offline ? 1 : 0, start.Log.Split("\nException: ").Length - 1);
+                Assert.Equal(offline, start.Log.Contains("at ZpItemGachaInappStore_CashFixed.SetFixedCashMask()"));
             }
         }
 
