@@ -15,6 +15,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorial_PLAY", Tutorial<ZpTutorial_PLAY, ZpGUITutorial_PLAY>);
 		Prefab(zpPrefabLoadUtil.kPathTutorial + "prefabTutorial_CAREERMODE", Tutorial<ZpTutorial_CAREERMODE, ZpGUITutorial_CAREERMODE>);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabExpertSkillInfo", () => PrefabBuilder.Build<ZpExpertSkillInfo>("prefabExpertSkillInfo"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabCharacterssales", CharacterPackagePopup);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "PrefabVehicleShadow(OutGame)", VehicleShadow);
 		Prefab("VehicleEffect/EFFECT_SHADOW", () => new GameObject("EFFECT_SHADOW", typeof(Projector)));
 		foreach (int face in ZpFactory.ms_ArrayFace_CHARACTER)
@@ -57,11 +58,31 @@ public static partial class Scenes
 		PrefabBuilder.Button(Child("WeeklyRankingEventBtn", right.gameObject), go, "PressButtonWeeklyRankingEvent");
 		PrefabBuilder.Button(Child("NoticeBtn", right.gameObject), right.gameObject, "PressButton_Notice");
 		PrefabBuilder.Button(Child("EventBtn", right.gameObject), right.gameObject, "PressButton_Event_Third");
+		// The character package's button, beside the event button, shown while a package is on sale.
+		GameObject package = Child("CharacterPackageBtn", right.gameObject);
+		PrefabBuilder.Button(package, package.AddComponent<ZpCharacterPackageBtn>().gameObject, "PressButton_Character");
 		ZpLobby_SideMenu side = PrefabBuilder.Fill(Child("SideMenu", go).AddComponent<ZpLobby_SideMenu>());
 		PrefabBuilder.Button(Child("SideEventBtn", side.gameObject), side.gameObject, "PressButton_Event");
 		PrefabBuilder.Button(Child("SideDailyMissionBtn", side.gameObject), side.gameObject, "PressButton_DailyMission");
 		PrefabBuilder.Button(Child("SideIllustratedBookBtn", side.gameObject), bottom.gameObject, "PressButton_IllustratedBook");
 		return go;
+	}
+
+	// The character package on sale: its time left (two digits each of hours, minutes, seconds),
+	// the main character and the two goods beside it, the price, the buy button
+	// ("CharacterPackageBuyBtn OnClick") and the close button.
+	private static GameObject CharacterPackagePopup()
+	{
+		ZpCharacterPackagePopup popup = PrefabBuilder.New<ZpCharacterPackagePopup>("prefabCharacterssales");
+		popup.str_time_hour = new UILabel[2];
+		popup.str_time_min = new UILabel[2];
+		popup.str_time_sec = new UILabel[2];
+		popup.SubItemInfo = new ZpCharacterPackageSubItem[2];
+		PrefabBuilder.Fill(popup);
+		popup.go_BuyBtn.name = "CharacterPackageBuyBtn";
+		PrefabBuilder.Button(popup.go_BuyBtn, popup.gameObject, "Press_BuyBtn");
+		Button("CharacterPackageCloseBtn", popup.m_TweenScale, popup.gameObject, "PressButtonClose");
+		return popup.gameObject;
 	}
 
 	// A main-menu tutorial: the step sequence, and its screen (a panel, which fades out at the end)

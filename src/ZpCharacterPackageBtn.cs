@@ -74,8 +74,10 @@ public class ZpCharacterPackageBtn : MonoBehaviour
 
                     ZpSingleton<ZpInAppManager>.instance.Initialize();
                     Debug.Log("@@@@@@@@@@ StartCharacterPackageTime : " + ZpGlobals.PlayerM.CharacterPackgeBuyCount.ToString() + " : " + sellInfo.ID.ToString());
-                    // The button is shown again when the reply reaches OnButtonFuntion.
-                    ZpGlobals.Network.SendTCP_PacketCSRqEventCharacterPackagePurchaseCount(CharacterPackgeID);
+                    // The button is shown again when the reply reaches OnButtonFuntion; offline no
+                    // count is asked (no network object), and the button stays shown.
+                    if (ZpGlobals.UsingNetwork)
+                        ZpGlobals.Network.SendTCP_PacketCSRqEventCharacterPackagePurchaseCount(CharacterPackgeID);
 
                     break;
 

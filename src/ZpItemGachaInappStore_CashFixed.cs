@@ -86,8 +86,9 @@ public class ZpItemGachaInappStore_CashFixed : MonoBehaviour
 
 	private void SetFixedCashMask()
 	{
-		// While the subscription is active, the mask covers the offer and shows the countdown.
-		if (ZpGlobals.PlayerM.CashFixed.bUsed)
+		// While the subscription is active, the mask covers the offer and shows the countdown;
+		// offline no subscription is known (only the server's user info tells it).
+		if (ZpGlobals.UsingNetwork && ZpGlobals.PlayerM.CashFixed.bUsed)
 		{
 			this.obj_mask.SetActive(true);
 			// Started by name so that StopCoroutine("SetDayLeftTime") can end it.

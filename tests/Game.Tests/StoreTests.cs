@@ -69,8 +69,7 @@ namespace Game.Tests
         // A real-money row asks the server for a transaction, the app store's stand-in leaves it
         // unpaid, and the fail dialog says so; offline, with no store to pay, it ends the same way.
         // Online the monthly fixed-price stars' row does the same from its own box (whose detail
-        // button tells of the withdrawal); offline its script fails at its start, as the fixed
-        // charge's data comes only with the server's user info. The stars stay as they were.
+        // button tells of the withdrawal). The stars stay as they were.
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
@@ -90,8 +89,31 @@ namespace Game.Tests
                 Assert.Equal(offline ? 0 : 2, transactions());
                 Assert.Equal(stars, ZpTaskBar.TaskBar().LabelGold.text);
                 Assert.Equal(ZpUIHelper.GetValueToCommaNumber(ZpGlobals.PlayerM.CashStar), stars);
-                Assert.Equal(offline ? 1 : 0, start.Log.Split("\nException: ").Length - 1);
-                Assert.Equal(offline, start.Log.Contains("at ZpItemGachaInappStore_CashFixed.SetFixedCashMask()"));
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The lobby's character package button (a package on sale, cs_CharacterEventSetTimer)
+        // opens it: its main character (its reward's item) and two goods beside it, its price;
+        // its close closes it; its real-money buy asks the server for a transaction, which the
+        // app store's stand-in leaves unpaid, and the fail dialog's OK closes the package.
+        [Fact]
+        public void CharacterPackageOpensFromTheLobbyAndItsPurchaseEndsUnpaid()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "CharacterPackageBtn OnClick" }, () => Open("prefabCharacterssales"), 600);
+                ZpCharacterPackagePopup package = GameObject.Find("prefabCharacterssales").GetComponent<ZpCharacterPackagePopup>();
+                Assert.Equal(ZpItemDB.Instance.GetItemDB(10299000, KEY_ITEMDB.s_Name.ToString()), package.lbl_CharacterName.text);
+                Assert.Equal(new[] { 33000000, 32000100 }.Select(id => ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString())), package.SubItemInfo.Select(item => item.lbl_text.text));
+                Assert.Equal("11,000", package.str_buyPay.text);
+                start.Drive(new[] { "CharacterPackageCloseBtn OnClick" }, () => GameObject.Find("prefabCharacterssales") == null, 300);
+                start.Drive(new[] { "CharacterPackageBtn OnClick", "CharacterPackageBuyBtn OnClick", "ComfirmButton OnClick" }, () => FailShown(), 600);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => GameObject.Find("prefabCharacterssales") == null, 300);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqEventCharacterPackagePurchaseCount + " -> ", start.Log);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
             }
         }
 
