@@ -95,6 +95,29 @@ public static partial class Scenes
 		right.m_infoRecipe.m_arrayIngredientInfo = new ZpGarage_InfoRecipe_IngredientInfo[4];
 		PrefabBuilder.Fill(right.m_infoRecipe);
 		PrefabBuilder.Button(right.m_infoRecipe.m_btnMakingGameMoney.gameObject, right.m_infoRecipe.gameObject, "PressButton_Making");
+		// The infos' get-route buttons: a recipe's own and its ingredients' (each slot's tap), an
+		// element's routes (three, as its handlers) and an evolution kit's (hidden until the info
+		// shows an item's routes), and a character's.
+		Button("GetRecipeRouteBtn", right.m_infoRecipe.gameObject, right.m_infoRecipe.gameObject, "PressButton_GetRecipe");
+		for (int i = 0; i < 4; i++)
+		{
+			PrefabBuilder.Button(right.m_infoRecipe.m_arrayIngredientInfo[i].gameObject, right.m_infoRecipe.gameObject, "PressButton_GetRecipe" + (i + 1) + "Popup");
+		}
+		right.m_infoElement.m_arrayObjGetRouteBtn = new GameObject[3];
+		right.m_infoElement.m_arrayLabelGetRouteBtn = new UILabel[3];
+		PrefabBuilder.Fill(right.m_infoElement);
+		for (int i = 0; i < 3; i++)
+		{
+			PrefabBuilder.Button(right.m_infoElement.m_arrayObjGetRouteBtn[i], right.m_infoElement.gameObject, "PressButton_GetRoute" + (i + 1)).SetActive(false);
+		}
+		Button("GetCharacterRouteBtn", right.m_infoCharacter.gameObject, right.m_infoCharacter.gameObject, "PressButton_GetCharacterPopup");
+		right.m_InfoEvolutionKits.mArr_GetRouteBtn = new GameObject[1];
+		right.m_InfoEvolutionKits.mArrLabel_GetRouteBtn = new UILabel[1];
+		PrefabBuilder.Fill(right.m_InfoEvolutionKits);
+		PrefabBuilder.Button(right.m_InfoEvolutionKits.mArr_GetRouteBtn[0], right.m_InfoEvolutionKits.gameObject, "PressButton_GetRoute1").SetActive(false);
+		Button("StatEnhanceBtn", right.gameObject, right.gameObject, "PressButton_StatEnhance");
+		Button("SynthesisPartsBtn", right.gameObject, right.gameObject, "PressButton_AllSynthesisPopupPartsPopup");
+		Button("DecomposeBtn", right.m_infoVehicle.gameObject, right.m_infoVehicle.gameObject, "PressButtonItemDecompose");
 		PrefabBuilder.Button(right.go_btn_disassemble, right.gameObject, "PressButton_DisassemblePopup");
 		PrefabBuilder.Button(right.go_btn_PartsAlchemy, right.gameObject, "PressButton_PartsAlchemyPopup");
 		PrefabBuilder.Button(right.go_btn_partsItemSell, right.gameObject, "PressButton_PartsItemSell");
@@ -104,6 +127,8 @@ public static partial class Scenes
 		upgrade.gameObject.AddComponent<ZpPlaySound>();
 		PrefabBuilder.Button(upgrade.m_btnUpgradePopup.gameObject, upgrade.gameObject, "PressButton_UpgradePopup");
 		PrefabBuilder.Button(upgrade.m_btnSkillUpgradePopup.gameObject, upgrade.gameObject, "PressButton_SkillUpgradePopup");
+		// Shown while a skill's upgrade runs: completes it at once, for stars.
+		PrefabBuilder.Button(upgrade.m_objSkillUpgradingBtn, upgrade.gameObject, "PressButton_SkillUpgradeImmediately");
 		Button("UpgradeGameMoneyBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeGameMoney");
 		PrefabBuilder.Button(upgrade.mBtn_PartsEvolution.gameObject, right.m_infoVehicle.gameObject, "PressButton_PartsEvolution");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
@@ -160,6 +185,7 @@ public static partial class Scenes
 		}
 		popup.mArrCheckBtn_Tab[0].isChecked = true;
 		PrefabBuilder.Button(popup.mEnhanceButton.gameObject, popup.gameObject, "PressButton_Enhance");
+		PrefabBuilder.Button(popup.mEnhanceStarButton.gameObject, popup.gameObject, "PressButton_EnhanceStar");
 		return popup.gameObject;
 	}
 
@@ -178,6 +204,7 @@ public static partial class Scenes
 	{
 		ZpGarage_PartsItemSellPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsItemSellPopup>("prefabPartsItemSellPopup"));
 		ZpGarage_PartsItemSell_Controller controller = popup.m_partsItemSellController;
+		PrefabBuilder.Button(controller.m_btnAllDeselct.gameObject, controller.gameObject, "PressButton_AllDeselect");
 		return PartsPopup(popup, controller, controller.m_btnPartsItemSell, "PressButton_PartsItemSell");
 	}
 
@@ -190,6 +217,7 @@ public static partial class Scenes
 		controller.m_selectedList.m_nItemListHeight = 100;
 		PrefabBuilder.Fill(controller.m_selectedList);
 		Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
+		PrefabBuilder.Button(controller.m_btnAllDeselct.gameObject, controller.gameObject, "PressButton_AllDeselect");
 		return PartsPopup(popup, controller, controller.m_btnDisassemble, "PressButton_Disassemble");
 	}
 
@@ -203,6 +231,7 @@ public static partial class Scenes
 		PrefabBuilder.Fill(controller.m_selectedList);
 		PrefabBuilder.Button(controller.m_btnPartsAlchemyStar.gameObject, controller.gameObject, "PressButton_PartsAlchemyStar");
 		Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
+		PrefabBuilder.Button(controller.m_btnAllDeselect.gameObject, controller.gameObject, "PressButton_AllDeselect");
 		return PartsPopup(popup, controller, controller.m_btnPartsAlchemy, "PressButton_PartsAlchemy");
 	}
 
@@ -249,7 +278,8 @@ public static partial class Scenes
 	}
 
 	// The synthesis pop-up: a window for each of its tabs (parts, elements, evolution kits) holding
-	// that tab's panel, hidden until the tab is shown; the element window lists the elements that can
+	// that tab's panel (the parts' with the two slots of the chosen parts), hidden until the tab is
+	// shown; the element window lists the elements that can
 	// be made, and the chosen one's count and compose button.
 	private static GameObject SynthesisPopup()
 	{
@@ -258,6 +288,8 @@ public static partial class Scenes
 		popup.menuWindow = new GameObject[3];
 		PrefabBuilder.Fill(popup, "m_resultPopup");
 		popup.PartsAlchemy.transform.parent = popup.menuWindow[0].transform;
+		popup.PartsAlchemy.m_PartsAlchemyController.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_PartsAlchemy_SelectedItemInfo[2];
+		PrefabBuilder.Fill(popup.PartsAlchemy.m_PartsAlchemyController.m_selectedList);
 		popup.ElementCompose.transform.parent = popup.menuWindow[1].transform;
 		popup.EvolutionKitsCompose.transform.parent = popup.menuWindow[2].transform;
 		foreach (GameObject window in popup.menuWindow)
@@ -271,6 +303,20 @@ public static partial class Scenes
 		list.m_dragPanel = listPanel;
 		ZpGarage_Compose_Element_Ingredient ingredient = compose.element_compose;
 		PrefabBuilder.Button(ingredient.btnPlusCount.gameObject, ingredient.gameObject, "PressButtonPlusCount");
+		PrefabBuilder.Button(ingredient.btnMinusCount.gameObject, ingredient.gameObject, "PressButtonMinusCount");
+		PrefabBuilder.Button(ingredient.btnNumberPad.gameObject, ingredient.gameObject, "PressButtonNumpad");
+		// The number pad: its digits (each named by its digit, "0".."9"), the max, delete and
+		// confirm buttons. The pop-up stays out of the global list, so that the number pad inside
+		// is not moved apart from it (it cannot move, and its overlap check would not end).
+		popup.m_bAddPopupList = false;
+		GameObject numpad = ingredient.obj_Numpad.gameObject;
+		for (int digit = 0; digit < 10; digit++)
+		{
+			Button(digit.ToString(), ingredient.obj_Numpad.m_TweenScale, numpad, "PressButton_Num");
+		}
+		Button("NumpadMaxBtn", ingredient.obj_Numpad.m_TweenScale, numpad, "PressButton_MaxCount");
+		Button("NumpadDelBtn", ingredient.obj_Numpad.m_TweenScale, numpad, "PressButton_Del");
+		Button("NumpadConfirmBtn", ingredient.obj_Numpad.m_TweenScale, numpad, "PressButton_Cunfirm");
 		PrefabBuilder.Button(ingredient.btnCompose.gameObject, compose.gameObject, "PressButtonCompose");
 		return popup.gameObject;
 	}

@@ -82,6 +82,11 @@ public static partial class Scenes
 		TabButtons(tabs.VehiclePartsCategoryTab.gameObject, "PressCheckBox_", "Body", "Spoiler", "Wheel", "Paint");
 		TabButtons(tabs.AvatarTypeCategoryTab.gameObject, "PressCheckBox_", "Rio", "Vanilla", "Toto");
 		TabButtons(tabs.EtcTab.gameObject, "PressCheckBox_", "Package", "Shout");
+		// The arrows that turn the shown package's items (the package's change buttons, with
+		// their sound).
+		manager.m_ChangeItemViewBtns.AddComponent<ZpPlaySound>();
+		Button("PackageItemLeftBtn", manager.m_ChangeItemViewBtns, tabs.EtcTab.gameObject, "PressButton_ChangePackageItemLeft");
+		Button("PackageItemRightBtn", manager.m_ChangeItemViewBtns, tabs.EtcTab.gameObject, "PressButton_ChangePackageItemRight");
 		Tapped(tabs.VIPTab.m_BtnVIPRefresh.gameObject, tabs.VIPTab.gameObject, "PressButton_RefreshVIPItem");
 		Button("GoGarageBtn", go, go, "PressButton_GoGarage");
 		Button("GoTuningShopBtn", go, go, "PressButton_GoTuningShop");

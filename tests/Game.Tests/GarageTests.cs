@@ -24,13 +24,15 @@ namespace Game.Tests
         // A tap in the grid equips the body (the first row's, then the second row's), then a
         // spoiler; the character tab equips its character. The first body is a part of a set
         // (cs_CarPartsSetItem), whose view shows the set's three parts, each marked held; the
-        // second is of no set, and its info has no set button.
+        // second is of no set, and its info has no set button. The info's decompose button refuses
+        // the basic kart (no decompose), and asks for the racing kart, whose yes sends nothing.
         [Fact]
         public void GarageEquipsThePartsAndTheCharacterTappedInItsGrid()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 ZpInventory inventory = ZpGlobals.s_ScriptInventoryM;
+                start.Drive(new[] { "DecomposeBtn OnClick" }, () => start.Log.Contains("Impossible Decompose Item Is Not Decompose Item"), 60);
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId == 20000100, 300);
                 start.Drive(new[] { "m_btnSetItemInfoPopup OnClick" }, () => Shown<ZpSetItemView>() && UnityEngine.Object.FindObjectOfType<ZpSetItemView>().IsClosePossible(), 300);
                 ZpSetItemView set = UnityEngine.Object.FindObjectOfType<ZpSetItemView>();
@@ -39,6 +41,10 @@ namespace Game.Tests
                 start.Drive(new[] { "ItemViewCloseBtn OnClick" }, () => !Shown<ZpSetItemView>(), 300);
                 start.Drive(new[] { "CheckBoxItem#2 OnClick" }, () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId == 20000200, 300);
                 Assert.False(ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_btnSetItemInfoPopup.gameObject.activeSelf);
+                long kart = inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY);
+                start.Drive(new[] { "DecomposeBtn OnClick", "ComfirmButton OnClick" }, () => start.Log.Contains("NET_DECOMPOSE_VEHICLE_ITEM SelectUID : " + kart), 300);
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqDecomposeItem.ToString(), start.Log);
+                Assert.NotNull(Item(kart));
                 start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick" },
@@ -48,7 +54,8 @@ namespace Game.Tests
 
         // The shown part's upgrade (the spoiler tapped in its grid), confirmed in its box, raises
         // its level when the reply comes, for its level's price (cs_PartsUpgradePrice: 200); the
-        // part's info and its grid row show the new level.
+        // part's info and its grid row show the new level, and the right menu's enhance button
+        // opens the enhance pop-up for it.
         [Fact]
         public void GarageUpgradesTheShownPartsLevel()
         {
@@ -65,12 +72,17 @@ namespace Game.Tests
                 string level = ZpGlobalText.Instance.GetString("InfoLabelLevel") + 2;
                 Assert.Equal(level, info.m_upgradeLevel.text);
                 Assert.Equal(level, GridItem(20300100).txt_upgradeLV.text);
+                // The right menu's enhance button opens the enhance pop-up for the part shown.
+                start.Drive(new[] { "StatEnhanceBtn OnClick" }, () => Shown<ZpGarage_Stat_Enhance_Manager>() && Find<ZpGarage_Stat_Enhance_Manager>().CurremtItemInfo.itemUid == 8, 300);
+                AssertNoException(start);
             }
         }
 
         // The shown part is enhanced with the material chosen in the enhance pop-up, which it takes:
         // the material's parts exp (200) covers the next level's need (cs_PartsUpgrade: 200), at
-        // the level's gold param (10) a point of exp.
+        // the level's gold param (10) a point of exp. The pop-up's tabs list the materials of their
+        // part, its sort boxes turn their order, and a second material enhances it for the star
+        // price that the pop-up shows.
         [Fact]
         public void GarageEnhancesTheShownPartWithTheChosenMaterial()
         {
@@ -80,7 +92,25 @@ namespace Game.Tests
                 Job(start, C2SPacketEnum.CMD_PacketCSRqItemEnhance, new[] { "m_btnUpgradePopup OnClick", "prefabEnhance_ConsumeItem OnClick", "mEnhanceButton OnClick", "ComfirmButton OnClick" },
                     () => Item(1).upgradeLevel == 2 && Item(7) == null && !ZpGlobals.GlobalGUI.m_Collider.enabled);
                 start.Drive(new string[0], () => ZpGlobals.PlayerM.GameMoneyGold == silver - 2000, 60);
+
+                ZpGarage_Stat_Enhance_Manager popup = UnityEngine.Object.FindObjectOfType<ZpGarage_Stat_Enhance_Manager>();
+                Func<ZpInventory.VEHICLE_PARTS, bool> lists = parts => Materials(popup).Length > 0 && Materials(popup).All(item => ZpItemUtil.GetPartsType(item.itemId) == parts);
+                start.Drive(new[] { "mArrCheckBtn_Tab1 OnClick" }, () => lists(ZpInventory.VEHICLE_PARTS.SPOILER), 60);
+                Vector3[] orders = popup.mArrSpr_SortType.Select(sprite => sprite.transform.localEulerAngles).ToArray();
+                start.Drive(new[] { "mArrCheckBtn_Tab0 OnClick", "mArrCheckBtn_Sort1 OnClick" }, () => lists(ZpInventory.VEHICLE_PARTS.BODY) && !orders.SequenceEqual(popup.mArrSpr_SortType.Select(sprite => sprite.transform.localEulerAngles)), 60);
+                int stars = ZpGlobals.PlayerM.CashStar;
+                start.Drive(new[] { "prefabEnhance_ConsumeItem OnClick" }, () => popup.mLabel_EnhanceStarPrice.text != "0", 60);
+                int price = int.Parse(popup.mLabel_EnhanceStarPrice.text.Replace(",", ""));
+                start.Drive(new[] { "mEnhanceStarButton OnClick", "ComfirmButton OnClick" }, () => ZpGlobals.PlayerM.CashStar == stars - price, 600);
+                Assert.Equal(3, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqItemEnhance + " -> ").Length);
+                AssertNoException(start);
             }
+        }
+
+        // The materials the enhance pop-up lists.
+        private static KMUserItem[] Materials(ZpGarage_Stat_Enhance_Manager popup)
+        {
+            return popup.m_ConsumeGrid.GetComponentsInChildren<ZPGarage_Stat_Enhance_ConsumeGridListItem>().Select(row => row.ConsumeItemInfo).Where(item => item != null).ToArray();
         }
 
         // The wheel at its max level draws its hidden skill (the result shows it), draws it again
@@ -125,26 +155,30 @@ namespace Game.Tests
         }
 
         // The two parts chosen in the sell pop-up (the class-2 bodies: the file's and the gacha
-        // tutorial's) are sold for the sum of their prices (cs_SellPrice: 300 each).
+        // tutorial's) are sold for the sum of their prices (cs_SellPrice: 300 each), once a first
+        // choice has been deselected.
         [Fact]
         public void GarageSellsThePartsChosenInTheSellPopup()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 int silver = ZpGlobals.PlayerM.GameMoneyGold;
-                Job(start, C2SPacketEnum.CMD_PacketCSRqSellItems, new[] { "go_btn_partsItemSell OnClick", "PrefabPartsItemSell_GridItem OnClick", "PrefabPartsItemSell_GridItem#2 OnClick", "m_btnPartsItemSell OnClick", "m_SelectItemBtn_2 OnClick" },
+                DeselectAll(start, "go_btn_partsItemSell OnClick", "PrefabPartsItemSell_GridItem OnClick", "m_btnAllDeselct OnClick", () => Find<ZpGarage_PartsItemSell_Controller>()?.m_btnPartsItemSell.gameObject);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqSellItems, new[] { "PrefabPartsItemSell_GridItem OnClick", "PrefabPartsItemSell_GridItem#2 OnClick", "m_btnPartsItemSell OnClick", "m_SelectItemBtn_2 OnClick" },
                     () => Item(7) == null && Held(20000100) == 0 && ZpGlobals.PlayerM.GameMoneyGold == silver + 600);
             }
         }
 
         // The part chosen in the disassemble pop-up (a class-1 kart) is taken apart into the element
-        // of its class (cs_Element), as many as its decompose count.
+        // of its class (cs_Element), as many as its decompose count, once a first choice has been
+        // deselected.
         [Fact]
         public void GarageDisassemblesThePartChosenIntoElements()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                Job(start, C2SPacketEnum.CMD_PacketCSRqDecomposeItem, new[] { "go_btn_disassemble OnClick", "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
+                DeselectAll(start, "go_btn_disassemble OnClick", "PrefabDisassemble_GridItem OnClick", "m_btnAllDeselct OnClick", () => Find<ZpGarage_Disassemble_Controller>()?.m_btnDisassemble.gameObject);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqDecomposeItem, new[] { "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
                     () => Item(13) == null && Elements(71000001) == 11 && Shown<ZpGarage_Disassemble_ResultPopup>());
             }
         }
@@ -153,14 +187,15 @@ namespace Game.Tests
         // the part of the class and type that the table names (a class-2 body); the result's
         // animation hides its skip button and shows its confirm, which closes it, and the pop-up's
         // body list is empty; a second alchemy, paid in stars, makes a part of the two spoilers at
-        // their max level.
+        // their max level. A first choice is deselected.
         [Fact]
         public void GarageMakesANewPartOfTheTwoChosenInTheAlchemyPopupTwice()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 int silver = ZpGlobals.PlayerM.GameMoneyGold, bodies = Held(20000100);
-                Job(start, C2SPacketEnum.CMD_PacketCSRqItemCompose, new[] { "go_btn_PartsAlchemy OnClick", "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemy OnClick", "m_SelectItemBtn_2 OnClick" },
+                DeselectAll(start, "go_btn_PartsAlchemy OnClick", "PrefabPartsAlchemy_GridItem OnClick", "m_btnAllDeselect OnClick", () => Find<ZpGarage_PartsAlchemy_Controller>()?.m_btnAllDeselect.gameObject);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqItemCompose, new[] { "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemy OnClick", "m_SelectItemBtn_2 OnClick" },
                     () => Item(13) == null && Item(14) == null && Held(20000100) == bodies + 1 && ZpGlobals.PlayerM.GameMoneyGold == silver - 200 && Shown<ZpGarage_PartsAlchemy_ResultPopup>());
                 CloseResult<ZpGarage_PartsAlchemy_ResultPopup>(start);
                 Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType(typeof(ZpGarage_PartsAlchemy_GridListItem)), row => ((Component)row).gameObject.activeInHierarchy);
@@ -173,7 +208,8 @@ namespace Game.Tests
 
         // The wheel at its max level, equipped by its tap, evolves into the part its evolution tree
         // names, for the tree's price and one of the player's two kits, and stays equipped; the
-        // result's confirm closes it, and the garage's grid and info show the evolved wheel.
+        // result's confirm closes it, and the garage's grid and info show the evolved wheel; the
+        // right menu's synthesis button then opens the synthesis pop-up on its parts.
         [Fact]
         public void GarageEvolvesThePartAtItsMaxLevel()
         {
@@ -188,7 +224,23 @@ namespace Game.Tests
                 Assert.NotNull(GridItem(20600200));
                 Assert.Null(GridItem(20600100));
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20600200, KEY_ITEMDB.s_Name.ToString()), ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_itemName.text);
+                // The right menu's synthesis button opens the synthesis pop-up on its parts window.
+                start.Drive(new[] { "SynthesisPartsBtn OnClick" }, () => Shown<prefabAllSynthesisPopup>() && Find<prefabAllSynthesisPopup>().menuWindow[0].activeSelf && Find<prefabAllSynthesisPopup>().checkBtn[0].isChecked, 300);
+                AssertNoException(start);
             }
+        }
+
+        // A parts pop-up opened and a row chosen (its action button takes taps), then all
+        // deselected (the button takes none).
+        private static void DeselectAll(Start start, string open, string row, string deselect, Func<GameObject> button)
+        {
+            start.Drive(new[] { open, row }, () => button() != null && button().GetComponent<Collider>().enabled, 300);
+            start.Drive(new[] { deselect }, () => !button().GetComponent<Collider>().enabled, 60);
+        }
+
+        private static T Find<T>() where T : Component
+        {
+            return UnityEngine.Object.FindObjectOfType<T>();
         }
 
         // A result whose animation plays its falling stars and then its confirm button, tapped:
@@ -202,19 +254,24 @@ namespace Game.Tests
         }
 
         // Elements chosen in the synthesis pop-up make elements of the next class, as many as the
-        // count asked (one, of five elements, for 100 silver: cs_ElementCompose); the result's
-        // Confirm closes it, and a second compose makes one more.
+        // count asked (one, of five elements, for 100 silver: cs_ElementCompose: two up, one down);
+        // the result's Confirm closes it, and a second compose makes one more, its count entered
+        // on the number pad (a digit past the count that the elements allow, deleted, then the
+        // max).
         [Fact]
         public void GarageComposesElementsIntoTheOneChosenTwice()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 int silver = ZpGlobals.PlayerM.GameMoneyGold;
-                string[] compose = { "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" };
-                Job(start, C2SPacketEnum.CMD_PacketCSRqElementCompose, new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick" }.Concat(compose).ToArray(),
+                Job(start, C2SPacketEnum.CMD_PacketCSRqElementCompose, new[] { "m_checkBoxElementTab OnClick", "go_btn_Synthesis OnClick", "PrefabSynthesis_GridItem OnClick", "btnPlusCount OnClick", "btnPlusCount OnClick", "btnMinusCount OnClick", "btnCompose OnClick", "ComfirmButton OnClick" },
                     () => Elements(71000002) == 1 && Shown<ZpGarage_Composs_Element_Result>());
                 Assert.Equal("1", UnityEngine.Object.FindObjectOfType<ZpGarage_Composs_Element_Result>().tex_item_cnt.text);
-                start.Drive(new[] { "ComposeResultOKBtn OnClick" }.Concat(compose).Concat(new[] { "ComposeResultOKBtn OnClick" }), () => !Shown<ZpGarage_Composs_Element_Result>() && Elements(71000002) == 2, 900);
+                ZpGarage_Compose_Numpad numpad = UnityEngine.Object.FindObjectOfType<ZpGarage_Compose_Element_Ingredient>().obj_Numpad;
+                start.Drive(new[] { "ComposeResultOKBtn OnClick", "PrefabSynthesis_GridItem OnClick", "btnNumberPad OnClick", "2 OnClick" }, () => numpad.txt_number.text == "1", 300);
+                start.Drive(new[] { "NumpadDelBtn OnClick" }, () => numpad.txt_number.text == "0", 60);
+                start.Drive(new[] { "NumpadMaxBtn OnClick", "NumpadConfirmBtn OnClick" }, () => !numpad.gameObject.activeSelf, 60);
+                start.Drive(new[] { "btnCompose OnClick", "ComfirmButton OnClick", "ComposeResultOKBtn OnClick" }, () => !Shown<ZpGarage_Composs_Element_Result>() && Elements(71000002) == 2, 900);
                 Assert.Equal(0, Elements(71000001));
                 Assert.Equal(silver - 200, ZpGlobals.PlayerM.GameMoneyGold);
                 Assert.DoesNotContain("Coroutine couldn't be started", start.Log);
@@ -222,15 +279,25 @@ namespace Game.Tests
             }
         }
 
-        // The route pop-up of a part that a recipe makes leads to the recipe tab.
+        // The route pop-up of a part that a recipe makes leads to the recipe tab. The other
+        // infos' route buttons lead where their item is got (C_ItemAcquisitionCourse): the recipe
+        // to a race (single play: the mode select), its ingredient and an element to the
+        // disassembly, the character to the gacha, an evolution kit to the channel select.
         [Fact]
         public void GarageRoutePopupLeadsToTheRecipeThatMakesThePart()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage, "m_checkBoxWheelTab OnClick"))
             {
-                ZpGarage_GarageManager_ItemTypeCategoryTab tabs = ZpGlobals.SceneM.MainMenuScene.MyRoom.m_bottomMenu.m_garageMng.m_itemTypeCategoryTab;
+                ZpMainMenuScene scene = ZpGlobals.SceneM.MainMenuScene;
+                ZpGarage_GarageManager_ItemTypeCategoryTab tabs = scene.MyRoom.m_bottomMenu.m_garageMng.m_itemTypeCategoryTab;
                 start.Drive(new[] { "CheckBoxItem OnClick", "GetRouteBtn OnClick" }, () => Shown<ZpGarage_GetItemRoute>() && UnityEngine.Object.FindObjectOfType<ZpGarage_GetItemRoute>().IsClosePossible(), 300);
                 start.Drive(new[] { "m_objBtnSet1 OnClick" }, () => tabs.getCurrentItemType == ZpGarage_GarageManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.RECIPE && !Shown<ZpGarage_GetItemRoute>(), 300);
+
+                start.Drive(new[] { "m_checkBtn OnClick", "GetRecipeRouteBtn OnClick", "Set2B OnClick" }, () => scene.GameModeSelect != null && scene.GameModeSelect.gameObject.activeInHierarchy, 300);
+                start.Drive(new[] { "btn_golobby_ OnClick", "m_arrayIngredientInfo0 OnClick", "m_objBtnSet1 OnClick" }, () => Shown<ZpGarage_DisassemblePopup>(), 600);
+                start.Drive(new[] { "m_checkBoxElementTab OnClick", "m_checkBtn OnClick", "m_arrayObjGetRouteBtn0 OnClick" }, () => UnityEngine.Object.FindObjectsOfType(typeof(ZpGarage_DisassemblePopup)).Length == 2, 300);
+                start.Drive(new[] { "m_checkBoxCharacterTab OnClick", "GetCharacterRouteBtn OnClick", "m_objBtnSet1 OnClick" }, () => ZpGlobals.GlobalGUI.ItemGachaInappStorePopup != null, 300);
+                start.Drive(new[] { "InappStoreCloseBtn OnClick", "m_checkBoxEvolutionKitsTab OnClick", "m_checkBtn OnClick", "mArr_GetRouteBtn0 OnClick" }, () => scene.ChannelSelect != null && scene.ChannelSelect.gameObject.activeInHierarchy, 300);
                 AssertNoException(start);
             }
         }

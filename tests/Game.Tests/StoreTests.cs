@@ -175,9 +175,10 @@ namespace Game.Tests
             }
         }
 
-        // A package (a spoiler and a wheel, for 20 stars), whose magnifier views its items, is bought
-        // from the etc tab's package list, whose confirm box names it: the server takes its price,
-        // its items join the inventory and the completion box shows.
+        // A package (a spoiler and a wheel, for 20 stars), whose arrows turn the item shown and
+        // whose magnifier views its items, is bought from the etc tab's package list, whose
+        // confirm box names it: the server takes its price, its items join the inventory and the
+        // completion box shows.
         [Fact]
         public void StoreBuysAPackageWhoseItemsJoinTheInventory()
         {
@@ -188,8 +189,17 @@ namespace Game.Tests
                 tagPackageItemInfo package;
                 ZpGlobals.s_ScriptCSVDataPool.IfShopItemInfo.TryGetPackgeValue(90000001, out package);
 
+                // The arrows turn the vehicle's info to the package's other item and back.
+                UILabel shown = Store().m_ItemInfo.VehicleItemInfo.LabelName;
+                string[] names = package.ItemID.Select(id => (string)ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString())).ToArray();
+                start.Drive(new[] { "ItemElementPare0 OnClick" }, () => names.Contains(shown.text), 300);
+                string first = shown.text;
+                start.Drive(new[] { "PackageItemRightBtn OnClick" }, () => shown.text != first, 30);
+                Assert.Equal(names[(Array.IndexOf(names, first) + 1) % names.Length], shown.text);
+                start.Drive(new[] { "PackageItemLeftBtn OnClick" }, () => shown.text == first, 30);
+
                 // The chosen row's magnifier views the package's items.
-                start.Drive(new[] { "ItemElementPare0 OnClick", "ButtonMagnifier OnClick" }, () => Open("prefabItemPackageView"), 300);
+                start.Drive(new[] { "ButtonMagnifier OnClick" }, () => Open("prefabItemPackageView"), 300);
                 ZpItemPackageView view = GameObject.Find("prefabItemPackageView").GetComponent<ZpItemPackageView>();
                 Assert.Equal(package.ItemID.Select(id => (string)ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString())), view.m_EquipItems.Where(slot => slot.activeSelf).Select(slot => slot.GetComponentInChildren<UILabel>().text));
                 start.Drive(new[] { "ItemViewCloseBtn OnClick" }, () => GameObject.Find("prefabItemPackageView") == null, 300);
