@@ -26,7 +26,13 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolutionResultPopup", () => AnimatedResult<PartsEvolution_ResultPopup, PartsEvolution_ResultEffect>("prefabPartsEvolutionResultPopup"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabAllSynthesisPopup", SynthesisPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabSynthesis_GridItem", () => TappedRow<ZpGarage_Compose_Element_GridItem>("PrefabSynthesis_GridItem", "PressCheckItem"));
-		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageComposeResult", () => PrefabBuilder.Build<ZpGarage_Composs_Element_Result>("prefabMessageComposeResult"));
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageComposeResult", () =>
+		{
+			// The compose's result: the elements made, and its Confirm, which closes it.
+			ZpGarage_Composs_Element_Result result = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_Composs_Element_Result>("prefabMessageComposeResult"));
+			Button("ComposeResultOKBtn", result.m_TweenScale, result.gameObject, "PressButton_Close");
+			return result.gameObject;
+		});
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGetRoutePopup", GetRoutePopup);
 		Prefab(zpPrefabLoadUtil.kPathPrefabs + "prefabMainMenu(Tuning)", TuningShop);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabTuningShop_PaintItem", PaintRow);
@@ -47,14 +53,24 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabMaking_Effect", () => PrefabBuilder.Build<ZpTuningShop_Making_Effect>("prefabMaking_Effect"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_GridItem", () => TappedRow<ZpGarage_PartsItemSell_GridListItem>("PrefabPartsItemSell_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsItemSell_SelectedItem", () => TappedRow<ZpGarage_PartsItemSell_SelectedItemInfo>("PrefabPartsItemSell_SelectedItem", "PressButton_Unselected"));
-		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabContentsExpertSkillPreView", () => PrefabBuilder.Build<ZpContentsExpertSkillPreView>("prefabContentsExpertSkillPreView"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabContentsExpertSkillPreView", () =>
+		{
+			// A skill of the preview: a tap on its icon ("IconController OnClick") opens its detail.
+			ZpContentsExpertSkillPreView row = PrefabBuilder.Fill(PrefabBuilder.New<ZpContentsExpertSkillPreView>("prefabContentsExpertSkillPreView"));
+			PrefabBuilder.Button(row.IconController, row.gameObject, "PressButton_IconTouch");
+			return row.gameObject;
+		});
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabExpertSkillDetail", ExpertSkillDetail);
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabExpertSkillGuide", ExpertSkillGuide);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabContentsExpertSkillGuide", () => TappedRow<ZpContentsExpertSkillGuide>("prefabContentsExpertSkillGuide", "PressButton_TouchIcon"));
 		Prefab(zpPrefabLoadUtil.kPathEffect + "prefabCarPartsLevelUpgradeEffect", () => new GameObject("prefabCarPartsLevelUpgradeEffect", typeof(BlankEffect)));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGarageManager_Grid_Item", () => GridRow<ZpGarage_Grid_Item_Element>("prefabGarageManager_Grid_Item", "PressCheckBox_Element"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabGarageManager_Grid_MakingItem", () => GridRow<ZpGarage_Grid_Item_MakingElement>("prefabGarageManager_Grid_MakingItem", "PressCheckBox_Element"));
 	}
 
 	// The garage: its three menus, the item tabs (each a check box of one group that tells the tab
-	// manager of a tap), the grid of items, and the buttons of the right menu and the part's info.
+	// manager of a tap), the grid of items, the buttons of the right menu and the part's info, and
+	// the shortcut to the tuning shop.
 	private static GameObject Garage()
 	{
 		ZpGarage garage = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage>("prefabMainMenu(Garage)"), "m_disassemble", "m_partsAlchemy", "m_StatEnhanceManager");
@@ -79,6 +95,29 @@ public static partial class Scenes
 		right.m_infoRecipe.m_arrayIngredientInfo = new ZpGarage_InfoRecipe_IngredientInfo[4];
 		PrefabBuilder.Fill(right.m_infoRecipe);
 		PrefabBuilder.Button(right.m_infoRecipe.m_btnMakingGameMoney.gameObject, right.m_infoRecipe.gameObject, "PressButton_Making");
+		// The infos' get-route buttons: a recipe's own and its ingredients' (each slot's tap), an
+		// element's routes (three, as its handlers) and an evolution kit's (hidden until the info
+		// shows an item's routes), and a character's.
+		Button("GetRecipeRouteBtn", right.m_infoRecipe.gameObject, right.m_infoRecipe.gameObject, "PressButton_GetRecipe");
+		for (int i = 0; i < 4; i++)
+		{
+			PrefabBuilder.Button(right.m_infoRecipe.m_arrayIngredientInfo[i].gameObject, right.m_infoRecipe.gameObject, "PressButton_GetRecipe" + (i + 1) + "Popup");
+		}
+		right.m_infoElement.m_arrayObjGetRouteBtn = new GameObject[3];
+		right.m_infoElement.m_arrayLabelGetRouteBtn = new UILabel[3];
+		PrefabBuilder.Fill(right.m_infoElement);
+		for (int i = 0; i < 3; i++)
+		{
+			PrefabBuilder.Button(right.m_infoElement.m_arrayObjGetRouteBtn[i], right.m_infoElement.gameObject, "PressButton_GetRoute" + (i + 1)).SetActive(false);
+		}
+		Button("GetCharacterRouteBtn", right.m_infoCharacter.gameObject, right.m_infoCharacter.gameObject, "PressButton_GetCharacterPopup");
+		right.m_InfoEvolutionKits.mArr_GetRouteBtn = new GameObject[1];
+		right.m_InfoEvolutionKits.mArrLabel_GetRouteBtn = new UILabel[1];
+		PrefabBuilder.Fill(right.m_InfoEvolutionKits);
+		PrefabBuilder.Button(right.m_InfoEvolutionKits.mArr_GetRouteBtn[0], right.m_InfoEvolutionKits.gameObject, "PressButton_GetRoute1").SetActive(false);
+		Button("StatEnhanceBtn", right.gameObject, right.gameObject, "PressButton_StatEnhance");
+		Button("SynthesisPartsBtn", right.gameObject, right.gameObject, "PressButton_AllSynthesisPopupPartsPopup");
+		Button("DecomposeBtn", right.m_infoVehicle.gameObject, right.m_infoVehicle.gameObject, "PressButtonItemDecompose");
 		PrefabBuilder.Button(right.go_btn_disassemble, right.gameObject, "PressButton_DisassemblePopup");
 		PrefabBuilder.Button(right.go_btn_PartsAlchemy, right.gameObject, "PressButton_PartsAlchemyPopup");
 		PrefabBuilder.Button(right.go_btn_partsItemSell, right.gameObject, "PressButton_PartsItemSell");
@@ -88,6 +127,8 @@ public static partial class Scenes
 		upgrade.gameObject.AddComponent<ZpPlaySound>();
 		PrefabBuilder.Button(upgrade.m_btnUpgradePopup.gameObject, upgrade.gameObject, "PressButton_UpgradePopup");
 		PrefabBuilder.Button(upgrade.m_btnSkillUpgradePopup.gameObject, upgrade.gameObject, "PressButton_SkillUpgradePopup");
+		// Shown while a skill's upgrade runs: completes it at once, for stars.
+		PrefabBuilder.Button(upgrade.m_objSkillUpgradingBtn, upgrade.gameObject, "PressButton_SkillUpgradeImmediately");
 		Button("UpgradeGameMoneyBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeGameMoney");
 		PrefabBuilder.Button(upgrade.mBtn_PartsEvolution.gameObject, right.m_infoVehicle.gameObject, "PressButton_PartsEvolution");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
@@ -95,9 +136,30 @@ public static partial class Scenes
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaCoupon.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachaCoupon");
 		Button("GetRouteBtn", right.m_infoVehicle.gameObject, right.m_infoVehicle.gameObject, "PressButton_GetVehiclePartsPopup");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSetItemInfoPopup.gameObject, right.m_infoVehicle.gameObject, "PressButton_SetItemInfoPopup");
+		Button("GoTuningShopBtn", go, go, "PressButton_GoTuningShop");
 		// Shown once the info shows a locked property.
 		PrefabBuilder.Button(right.m_infoCharacter.m_btnSkillUnlock.gameObject, right.m_infoCharacter.gameObject, "PressButton_CharacterSkillUnlock").SetActive(false);
 		return go;
+	}
+
+	// A skill's detail: its icon, name and text, the parts that give it (three slots in the
+	// lobby's layout, one in the store's and the garage's), its guide button and close button.
+	private static GameObject ExpertSkillDetail()
+	{
+		ZpExpertSkillDetail detail = PrefabBuilder.Fill(Sized(PrefabBuilder.New<ZpExpertSkillDetail>("prefabExpertSkillDetail"), 3));
+		Button("SkillGuideBtn", detail.m_TweenScale, detail.gameObject, "PressButton_OpenGuide");
+		Button("SkillDetailCloseBtn", detail.m_TweenScale, detail.gameObject, "PressButton_Close");
+		return detail.gameObject;
+	}
+
+	// The skills' guide: the list of the skills of the detail's kind (a row each, whose tap focuses
+	// it), the focused skill's icon, name and text, and the close button.
+	private static GameObject ExpertSkillGuide()
+	{
+		ZpExpertSkillGuide guide = PrefabBuilder.Fill(PrefabBuilder.New<ZpExpertSkillGuide>("prefabExpertSkillGuide"));
+		guide.m_ExpertSkillList.gameObject.AddComponent<UIGrid>();
+		Button("SkillGuideCloseBtn", guide.m_TweenScale, guide.gameObject, "PressButton_Close");
+		return guide.gameObject;
 	}
 
 	// The stat enhance pop-up: the part and its stats, the material grid with its tabs and sort
@@ -123,6 +185,7 @@ public static partial class Scenes
 		}
 		popup.mArrCheckBtn_Tab[0].isChecked = true;
 		PrefabBuilder.Button(popup.mEnhanceButton.gameObject, popup.gameObject, "PressButton_Enhance");
+		PrefabBuilder.Button(popup.mEnhanceStarButton.gameObject, popup.gameObject, "PressButton_EnhanceStar");
 		return popup.gameObject;
 	}
 
@@ -141,6 +204,7 @@ public static partial class Scenes
 	{
 		ZpGarage_PartsItemSellPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsItemSellPopup>("prefabPartsItemSellPopup"));
 		ZpGarage_PartsItemSell_Controller controller = popup.m_partsItemSellController;
+		PrefabBuilder.Button(controller.m_btnAllDeselct.gameObject, controller.gameObject, "PressButton_AllDeselect");
 		return PartsPopup(popup, controller, controller.m_btnPartsItemSell, "PressButton_PartsItemSell");
 	}
 
@@ -153,6 +217,7 @@ public static partial class Scenes
 		controller.m_selectedList.m_nItemListHeight = 100;
 		PrefabBuilder.Fill(controller.m_selectedList);
 		Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
+		PrefabBuilder.Button(controller.m_btnAllDeselct.gameObject, controller.gameObject, "PressButton_AllDeselect");
 		return PartsPopup(popup, controller, controller.m_btnDisassemble, "PressButton_Disassemble");
 	}
 
@@ -166,6 +231,7 @@ public static partial class Scenes
 		PrefabBuilder.Fill(controller.m_selectedList);
 		PrefabBuilder.Button(controller.m_btnPartsAlchemyStar.gameObject, controller.gameObject, "PressButton_PartsAlchemyStar");
 		Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
+		PrefabBuilder.Button(controller.m_btnAllDeselect.gameObject, controller.gameObject, "PressButton_AllDeselect");
 		return PartsPopup(popup, controller, controller.m_btnPartsAlchemy, "PressButton_PartsAlchemy");
 	}
 
@@ -212,8 +278,9 @@ public static partial class Scenes
 	}
 
 	// The synthesis pop-up: a window for each of its tabs (parts, elements, evolution kits) holding
-	// that tab's panel; the element window lists the elements that can be made, and the chosen
-	// one's count and compose button.
+	// that tab's panel (the parts' with the two slots of the chosen parts), hidden until the tab is
+	// shown; the element window lists the elements that can
+	// be made, and the chosen one's count and compose button.
 	private static GameObject SynthesisPopup()
 	{
 		prefabAllSynthesisPopup popup = PrefabBuilder.New<prefabAllSynthesisPopup>("prefabAllSynthesisPopup");
@@ -221,8 +288,14 @@ public static partial class Scenes
 		popup.menuWindow = new GameObject[3];
 		PrefabBuilder.Fill(popup, "m_resultPopup");
 		popup.PartsAlchemy.transform.parent = popup.menuWindow[0].transform;
+		popup.PartsAlchemy.m_PartsAlchemyController.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_PartsAlchemy_SelectedItemInfo[2];
+		PrefabBuilder.Fill(popup.PartsAlchemy.m_PartsAlchemyController.m_selectedList);
 		popup.ElementCompose.transform.parent = popup.menuWindow[1].transform;
 		popup.EvolutionKitsCompose.transform.parent = popup.menuWindow[2].transform;
+		foreach (GameObject window in popup.menuWindow)
+		{
+			window.SetActive(false);
+		}
 		ZpGarage_Compose_Element compose = popup.ElementCompose;
 		ZpGarage_Compose_Element_GridList list = compose.Compose_Element_Inventory.item_grid_stuff;
 		ZpUIDraggablePanelEx listPanel = Child("ListPanel", list.gameObject).AddComponent<ZpUIDraggablePanelEx>();
@@ -230,6 +303,20 @@ public static partial class Scenes
 		list.m_dragPanel = listPanel;
 		ZpGarage_Compose_Element_Ingredient ingredient = compose.element_compose;
 		PrefabBuilder.Button(ingredient.btnPlusCount.gameObject, ingredient.gameObject, "PressButtonPlusCount");
+		PrefabBuilder.Button(ingredient.btnMinusCount.gameObject, ingredient.gameObject, "PressButtonMinusCount");
+		PrefabBuilder.Button(ingredient.btnNumberPad.gameObject, ingredient.gameObject, "PressButtonNumpad");
+		// The number pad: its digits (each named by its digit, "0".."9"), the max, delete and
+		// confirm buttons. The pop-up stays out of the global list, so that the number pad inside
+		// is not moved apart from it (it cannot move, and its overlap check would not end).
+		popup.m_bAddPopupList = false;
+		GameObject numpad = ingredient.obj_Numpad.gameObject;
+		for (int digit = 0; digit < 10; digit++)
+		{
+			Button(digit.ToString(), ingredient.obj_Numpad.m_TweenScale, numpad, "PressButton_Num");
+		}
+		Button("NumpadMaxBtn", ingredient.obj_Numpad.m_TweenScale, numpad, "PressButton_MaxCount");
+		Button("NumpadDelBtn", ingredient.obj_Numpad.m_TweenScale, numpad, "PressButton_Del");
+		Button("NumpadConfirmBtn", ingredient.obj_Numpad.m_TweenScale, numpad, "PressButton_Cunfirm");
 		PrefabBuilder.Button(ingredient.btnCompose.gameObject, compose.gameObject, "PressButtonCompose");
 		return popup.gameObject;
 	}
@@ -301,7 +388,7 @@ public static partial class Scenes
 
 	// The tuning shop: its paint shop (the grid of paints, the MAKE tab's making list with its
 	// recipe and ingredient tabs) beside the info of the chosen paint or recipe, which both hold;
-	// its tab buttons and the buy button.
+	// its tab buttons, the buy button and the shortcuts to the garage and the store.
 	private static GameObject TuningShop()
 	{
 		ZpGUITuningShop shop = PrefabBuilder.New<ZpGUITuningShop>("prefabMainMenu(Tuning)");
@@ -319,6 +406,8 @@ public static partial class Scenes
 		PrefabBuilder.Button(Child("RecipeTabBtn", making), making, "PressCheckBoxMakingTab");
 		PrefabBuilder.Button(Child("IngredientTabBtn", making), making, "PressCheckBoxIngredientTab");
 		PrefabBuilder.Button(shop.m_PaintItemInfo.ButtonBuy.gameObject, shop.m_PaintItemInfo.gameObject, "PressButton_BuyPaintItem");
+		Button("GoGarageBtn", go, go, "PressButton_GoGarage");
+		Button("GoStoreBtn", go, go, "PressButton_GoStore");
 		return go;
 	}
 

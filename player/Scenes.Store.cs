@@ -28,8 +28,8 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemSpecialStorePopup", SpecialStorePopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabSpecialStore_Premium", SpecialStoreRow);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxGachaResult", GachaResultBox);
-		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemPackageView", () => ItemView("prefabItemPackageView"));
-		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabSetItemView", () => ItemView("prefabSetItemView"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemPackageView", () => ItemView<ZpItemPackageView>("prefabItemPackageView"));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabSetItemView", () => ItemView<ZpSetItemView>("prefabSetItemView"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemGachaInappStorePopup", ItemGachaInappStorePopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabContentsItemGacha_GridItem", ItemGachaRow);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabContentsInappStore_GridItemType2", InappRow);
@@ -37,6 +37,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGachya", GachaLever);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabGachaResult", GachaResult);
 		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore", AppStoreMessageBox);
+		Prefab(zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore_Fixed", AppStoreFixedMessageBox);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRecommended", Recommended);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInAppStore_Gift", InAppStoreGift);
 	}
@@ -54,8 +55,8 @@ public static partial class Scenes
 	}
 
 	// The store menu: the item type tabs with their sub-tabs (a tap on each, e.g. "AvatarTabBtn
-	// OnClick"), the normal, Disney and VIP lists, each a grid in its draggable panel, and the
-	// info panel of the selected item with its buy buttons.
+	// OnClick"), the normal, Disney and VIP lists, each a grid in its draggable panel, the info
+	// panel of the selected item with its buy buttons, and the shortcuts to the other shops.
 	private static GameObject Store()
 	{
 		ZpStore store = PrefabBuilder.New<ZpStore>("prefabMainMenu(Store)");
@@ -81,7 +82,14 @@ public static partial class Scenes
 		TabButtons(tabs.VehiclePartsCategoryTab.gameObject, "PressCheckBox_", "Body", "Spoiler", "Wheel", "Paint");
 		TabButtons(tabs.AvatarTypeCategoryTab.gameObject, "PressCheckBox_", "Rio", "Vanilla", "Toto");
 		TabButtons(tabs.EtcTab.gameObject, "PressCheckBox_", "Package", "Shout");
+		// The arrows that turn the shown package's items (the package's change buttons, with
+		// their sound).
+		manager.m_ChangeItemViewBtns.AddComponent<ZpPlaySound>();
+		Button("PackageItemLeftBtn", manager.m_ChangeItemViewBtns, tabs.EtcTab.gameObject, "PressButton_ChangePackageItemLeft");
+		Button("PackageItemRightBtn", manager.m_ChangeItemViewBtns, tabs.EtcTab.gameObject, "PressButton_ChangePackageItemRight");
 		Tapped(tabs.VIPTab.m_BtnVIPRefresh.gameObject, tabs.VIPTab.gameObject, "PressButton_RefreshVIPItem");
+		Button("GoGarageBtn", go, go, "PressButton_GoGarage");
+		Button("GoTuningShopBtn", go, go, "PressButton_GoTuningShop");
 		return go;
 	}
 
@@ -124,12 +132,22 @@ public static partial class Scenes
 	}
 
 	// The view of a package's or a set's items: a slot for each of five (its icon and name, which
-	// its tween scales in) and the close button.
-	private static GameObject ItemView(string name)
+	// its tween scales in) and the close button; a set's also the marks of the three parts held and
+	// of the whole set, and its bonus skill, which its tween scales in.
+	private static GameObject ItemView<T>(string name) where T : ZpItemPackageView
 	{
-		ZpItemPackageView view = PrefabBuilder.New<ZpItemPackageView>(name);
+		T view = PrefabBuilder.New<T>(name);
 		view.m_EquipItems = new GameObject[5];
+		ZpSetItemView set = view as ZpSetItemView;
+		if (set != null)
+		{
+			set.CheckingObj = new GameObject[4];
+		}
 		PrefabBuilder.Fill(view);
+		if (set != null)
+		{
+			set.SetSkillResult.AddComponent<TweenScale>();
+		}
 		foreach (GameObject slot in view.m_EquipItems)
 		{
 			slot.AddComponent<TweenScale>();
@@ -188,6 +206,11 @@ public static partial class Scenes
 		box.m_bAddPopupList = false;
 		box.point_info.m_bAddPopupList = false;
 		box.result_info.m_bAddPopupList = false;
+		// The pop-ups inside are hidden until a result or a list shows them (their Close hides them).
+		foreach (ZpPopupDialogBase inner in new ZpPopupDialogBase[] { box.popup_result_one, box.popup_result_ten, box.point_info, box.result_info })
+		{
+			inner.gameObject.SetActive(false);
+		}
 		string[] names = { "MagicBoxOnePointBtn", "MagicBoxTenPointBtn" };
 		for (int i = 0; i < box.MagicBoxItems.Length; i++)
 		{
@@ -346,12 +369,26 @@ public static partial class Scenes
 		return gauge;
 	}
 
-	// A goods row of the in-app store: a tap on it buys it.
+	// A goods row of the in-app store: a tap on it buys it; the monthly fixed-price stars' row
+	// shows its layout instead, with its own buy button ("CashFixedBuyBtn OnClick").
 	private static GameObject InappRow()
 	{
 		ZpItemGachaInappStore_InappContents row = PrefabBuilder.Build<ZpItemGachaInappStore_InappContents>("PrefabContentsInappStore_GridItemType2").GetComponent<ZpItemGachaInappStore_InappContents>();
 		PrefabBuilder.Button(row.gameObject, row.gameObject, "PressButton_Purchase");
+		ZpItemGachaInappStore_CashFixed fixedItem = PrefabBuilder.Fill(row.obj_FixedItem.AddComponent<ZpItemGachaInappStore_CashFixed>());
+		Button("CashFixedBuyBtn", fixedItem.gameObject, fixedItem.gameObject, "PressButtonBuyFixedItem");
 		return row.gameObject;
+	}
+
+	// The monthly fixed-price purchase's question: its messages, yes and no, and the button that
+	// shows the withdrawal's details.
+	private static GameObject AppStoreFixedMessageBox()
+	{
+		ZpMessageBoxStoreFixed box = PrefabBuilder.Fill(PrefabBuilder.New<ZpMessageBoxStoreFixed>("prefabYesorNoMessageBox_AppStore_Fixed"));
+		Tapped(box.ComfirmButton.gameObject, box.gameObject, "Press_Comfirm");
+		Tapped(box.CancelButton.gameObject, box.gameObject, "Press_Cancel");
+		Button("DetailViewBtn", box.m_TweenScale, box.gameObject, "PressButton_Detailview");
+		return box.gameObject;
 	}
 
 	// The in-app purchase's question, with its yes and no buttons.

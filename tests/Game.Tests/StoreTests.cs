@@ -50,7 +50,7 @@ namespace Game.Tests
         }
 
         // Each goods counter of the task bar opens the in-app store on its tab, with that tab's
-        // goods as rows.
+        // goods as rows (the stars': a pack and the monthly fixed-price stars).
         [Fact]
         public void TaskBarCountersOpenTheInAppStoreOnTheirTabs()
         {
@@ -62,7 +62,7 @@ namespace Game.Tests
                     ZpItemGachaInappStoreTabMenu_Base tab = counter == "Energy" ? Popup().m_tabMenuEnergy
                         : counter == "Silver" ? (ZpItemGachaInappStoreTabMenu_Base)Popup().m_tabMenuGameMoney : Popup().m_tabMenuCash;
                     Assert.True(tab.m_checkBtn.isChecked);
-                    Assert.Single(tab.GetComponentsInChildren<ZpItemGachaInappStore_InappContents>().Where(row => row.gameObject.activeInHierarchy));
+                    Assert.Equal(counter == "Gold" ? 2 : 1, tab.GetComponentsInChildren<ZpItemGachaInappStore_InappContents>().Count(row => row.gameObject.activeInHierarchy));
                 }
                 Assert.DoesNotContain("Exception", start.Log);
             }
@@ -70,7 +70,8 @@ namespace Game.Tests
 
         // A real-money row asks the server for a transaction, the app store's stand-in leaves it
         // unpaid, and the fail dialog says so; offline, with no store to pay, it ends the same way.
-        // The stars stay as they were.
+        // Online the monthly fixed-price stars' row does the same from its own box (whose detail
+        // button tells of the withdrawal). The stars stay as they were.
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
@@ -80,10 +81,40 @@ namespace Game.Tests
             {
                 string stars = ZpTaskBar.TaskBar().LabelGold.text;
                 start.Drive(new[] { "Gold OnClick", "PrefabContentsInappStore_GridItemType2 OnClick", "ComfirmButton OnClick" }, () => FailShown(start), 600);
+                Func<int> transactions = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ").Length - 1;
+                if (!offline)
+                {
+                    start.Drive(new[] { "ZpMessageBox Press_Comfirm", "CashFixedBuyBtn OnClick", "DetailViewBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpMessageBox>() != null && UnityEngine.Object.FindObjectOfType<ZpMessageBox>().name.StartsWith("prefabMessageBoxOfferWithdrawn"), 600);
+                    start.Drive(new[] { "ZpMessageBox Press_Comfirm", "ComfirmButton OnClick" }, () => transactions() == 2 && FailShown(start), 600);
+                }
 
-                Assert.Equal(offline ? 0 : 1, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ").Length - 1);
+                Assert.Equal(offline ? 0 : 2, transactions());
                 Assert.Equal(stars, ZpTaskBar.TaskBar().LabelGold.text);
                 Assert.Equal(ZpUIHelper.GetValueToCommaNumber(ZpGlobals.PlayerM.CashStar), stars);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // The lobby's character package button (a package on sale, cs_CharacterEventSetTimer)
+        // opens it: its main character (its reward's item) and two goods beside it, its price;
+        // its close closes it; its real-money buy asks the server for a transaction, which the
+        // app store's stand-in leaves unpaid, and the fail dialog's OK closes the package.
+        [Fact]
+        public void CharacterPackageOpensFromTheLobbyAndItsPurchaseEndsUnpaid()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "CharacterPackageBtn OnClick" }, () => Open("prefabCharacterssales"), 600);
+                ZpCharacterPackagePopup package = GameObject.Find("prefabCharacterssales").GetComponent<ZpCharacterPackagePopup>();
+                Assert.Equal(ZpItemDB.Instance.GetItemDB(10299000, KEY_ITEMDB.s_Name.ToString()), package.lbl_CharacterName.text);
+                Assert.Equal(new[] { 33000000, 32000100 }.Select(id => ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString())), package.SubItemInfo.Select(item => item.lbl_text.text));
+                Assert.Equal("11,000", package.str_buyPay.text);
+                start.Drive(new[] { "CharacterPackageCloseBtn OnClick" }, () => GameObject.Find("prefabCharacterssales") == null, 300);
+                start.Drive(new[] { "CharacterPackageBtn OnClick", "CharacterPackageBuyBtn OnClick", "ComfirmButton OnClick" }, () => FailShown(start), 600);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => GameObject.Find("prefabCharacterssales") == null, 300);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqEventCharacterPackagePurchaseCount + " -> ", start.Log);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppPurchaseTransactionID + " -> ", start.Log);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -146,9 +177,10 @@ namespace Game.Tests
             }
         }
 
-        // A package (a spoiler and a wheel, for 20 stars), whose magnifier views its items, is bought
-        // from the etc tab's package list, whose confirm box names it: the server takes its price,
-        // its items join the inventory and the completion box shows.
+        // A package (a spoiler and a wheel, for 20 stars), whose arrows turn the item shown and
+        // whose magnifier views its items, is bought from the etc tab's package list, whose
+        // confirm box names it: the server takes its price, its items join the inventory and the
+        // completion box shows.
         [Fact]
         public void StoreBuysAPackageWhoseItemsJoinTheInventory()
         {
@@ -159,8 +191,17 @@ namespace Game.Tests
                 tagPackageItemInfo package;
                 ZpGlobals.s_ScriptCSVDataPool.IfShopItemInfo.TryGetPackgeValue(90000001, out package);
 
+                // The arrows turn the vehicle's info to the package's other item and back.
+                UILabel shown = Store().m_ItemInfo.VehicleItemInfo.LabelName;
+                string[] names = package.ItemID.Select(id => (string)ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString())).ToArray();
+                start.Drive(new[] { "ItemElementPare0 OnClick" }, () => names.Contains(shown.text), 300);
+                string first = shown.text;
+                start.Drive(new[] { "PackageItemRightBtn OnClick" }, () => shown.text != first, 30);
+                Assert.Equal(names[(Array.IndexOf(names, first) + 1) % names.Length], shown.text);
+                start.Drive(new[] { "PackageItemLeftBtn OnClick" }, () => shown.text == first, 30);
+
                 // The chosen row's magnifier views the package's items.
-                start.Drive(new[] { "ItemElementPare0 OnClick", "ButtonMagnifier OnClick" }, () => Open("prefabItemPackageView"), 300);
+                start.Drive(new[] { "ButtonMagnifier OnClick" }, () => Open("prefabItemPackageView"), 300);
                 ZpItemPackageView view = GameObject.Find("prefabItemPackageView").GetComponent<ZpItemPackageView>();
                 Assert.Equal(package.ItemID.Select(id => (string)ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString())), view.m_EquipItems.Where(slot => slot.activeSelf).Select(slot => slot.GetComponentInChildren<UILabel>().text));
                 start.Drive(new[] { "ItemViewCloseBtn OnClick" }, () => GameObject.Find("prefabItemPackageView") == null, 300);
@@ -235,10 +276,12 @@ namespace Game.Tests
                 Assert.Equal(11, ZpGlobals.PlayerM.BonusGachaGagePoint);
                 Assert.Equal(silver - 1000, ZpGlobals.PlayerM.GameMoneyGold);
 
-                // The result's redraw for silver draws the card again.
+                // The result's redraw for silver draws the card again; its OK closes it, and the
+                // card's next tap, once the result is gone, draws a third time.
                 start.Drive(new[] { "GachaResultItem OnClick", "_AgainGoldBtn OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ").Length == 3 && Open("prefabGachaResult"), 900);
+                start.Drive(new[] { "GachaResultItem OnClick", "_OKBtn OnClick", "PrefabContentsItemGacha_GridItem#2 OnClick", "ZpMessageBox Press_Comfirm" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqTotalGacha + " -> ").Length == 4 && Open("prefabGachaResult"), 900);
                 wheels = StartTests.Held(20600100);
-                start.Drive(new[] { "GachaResultItem OnClick", "_OKBtn OnClick", "m_BonusButton0 OnClick" }, () => Open("prefabGachaResult") && GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>().GachaResultItem.txt_name.text == wheel && StartTests.Held(20600100) == wheels + 1, 900);
+                start.Drive(new[] { "_OKBtn OnClick", "m_BonusButton0 OnClick" }, () => Open("prefabGachaResult") && GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>().GachaResultItem.txt_name.text == wheel && StartTests.Held(20600100) == wheels + 1, 900);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGachaGuageBonus + " -> ", start.Log);
                 Assert.Equal(0, ZpGlobals.PlayerM.BonusGachaPoint1LvCount);
                 Assert.DoesNotContain("Exception", start.Log);
@@ -365,7 +408,8 @@ namespace Game.Tests
         }
 
         // The magic box's info buttons list the magic points (cs_MagicPoint) and the goods a box
-        // may give (c_magicboxGoodsList).
+        // may give (c_magicboxGoodsList); the box opens right after the tutorial's store closes,
+        // over the lobby's pop-up queue.
         [Fact]
         public void MagicBoxListsItsMagicPointsAndTheGoodsItGives()
         {
