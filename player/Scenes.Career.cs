@@ -194,12 +194,13 @@ public static partial class Scenes
 		}, popup => popup.m_labelConfirm);
 	}
 
-	// The race's reward pick: three cards, each with its box steps (closed, open, opening, the item);
+	// The race's reward pick: three cards shown, each with its box steps (closed, open, opening, the item);
 	// the pick and the OK count down by themselves; a second pick for stars or a coupon.
 	private static GameObject RewardGacha()
 	{
 		ZpGUIRaceResult_RewardGacha gacha = PrefabBuilder.New<ZpGUIRaceResult_RewardGacha>("prefebIngame_Materials");
 		gacha.RewardCardArray = new ZpGUIRaceResult_RewardGacha_Card[3];
+		gacha.m_nUseBoxCount = 3;
 		gacha.txt_OneMore_desc = new UILabel[0];
 		PrefabBuilder.Fill(gacha);
 		foreach (ZpGUIRaceResult_RewardGacha_Card card in gacha.RewardCardArray)

@@ -76,7 +76,7 @@ namespace Game.Tests
                 int coupons = ZpGlobals.PlayerM.GetCouponCount(KMCouponType.GACHA_RACE_REWARD);
                 Assert.Equal(overlays.Length, coupons);
                 int stars = ZpGlobals.PlayerM.CashStar;
-                RaceToResult(start, 1, "RewardCardArray1 OnClick", button + " OnClick", "RewardCardArray1 OnClick", "obj_OK_button OnClick");
+                RaceToResult(start, 1, "RewardCardArray1 OnClick", button + " OnClick", "RewardCardArray2 OnClick", "obj_OK_button OnClick");
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash + " -> ", start.Log);
                 Assert.Equal(0, ZpGlobals.PlayerM.GetCouponCount(KMCouponType.GACHA_RACE_REWARD));
                 // The two cards picked (the stage's drop rewards) are the player's; the stars' pick
