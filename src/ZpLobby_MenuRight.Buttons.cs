@@ -20,7 +20,9 @@ public partial class ZpLobby_MenuRight {
     }
 
     private void PressButton_League() {
-        ZpGlobals.Network.SendTCP_UserLeagueDialogInfo();
+        // Offline there is no server to ask for the league.
+        if (ZpGlobals.UsingNetwork)
+            ZpGlobals.Network.SendTCP_UserLeagueDialogInfo();
     }
 
     private void PressButton_Event_Third() {

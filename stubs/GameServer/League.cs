@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the league's lists. Its racers are the player (the class, tier
-// and points of each mode that PacketCSRsMyLeagueInfo gives) and the data file's other racers
+// and points of each mode of the run's league, as its notices change it) and the data file's other racers
 // (LeagueRacers: each one's row and its league in each mode). A list is the racers of the mode,
 // class and tier that the request asks for, by their points, highest first; asked for the highest
 // (KMLeagueClass.MAX), it is the highest class and tier that a racer of the mode holds.
@@ -54,7 +54,7 @@ namespace GameServer
 		private List<LeagueRacer> Racers()
 		{
 			List<LeagueRacer> racers = new List<LeagueRacer>(m_player.Data.Read<LeagueRacers>().Racers ?? new LeagueRacer[0]);
-			PacketCSRsMyLeagueInfo mine = m_player.Data.Read<PacketCSRsMyLeagueInfo>();
+			PacketCSRsMyLeagueInfo mine = m_player.League;
 			racers.Add(new LeagueRacer
 			{
 				UserUID = m_player.Data.Read<PacketCSRsLoginGameServer>().userUid, NickName = m_player.Nickname, Level = m_player.User.level,

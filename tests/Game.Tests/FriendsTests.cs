@@ -240,18 +240,19 @@ namespace Game.Tests
         }
 
         // Offline the post box has no path of its own: its tap loads nothing and asks for no
-        // posts; the profile's, the daily missions' (no server has sent any) and the weekly
-        // ranking event's last-week taps ask no server and open nothing; later taps work.
+        // posts; the profile's, the daily missions' (no server has sent any), the league's and the
+        // weekly ranking event's last-week taps ask no server and open nothing; later taps work.
         [Fact]
         public void OfflineThePostBoxTapLeavesLaterTapsWorking()
         {
             using (StartTests.Start start = new StartTests.Start(true))
             {
                 start.Drive(new[] { "Press OnClick" }, StartTests.IsInLobby, 1200);
-                start.Drive(new[] { "PostBtn OnClick", "PostBtn OnClick", "ProfileBtn OnClick", "DailyMissionBtn OnClick", "WeeklyRankingEventBtn OnClick", "LastWeekRankingBtn OnClick", "m_obtGarageBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM, 300);
+                start.Drive(new[] { "PostBtn OnClick", "PostBtn OnClick", "ProfileBtn OnClick", "DailyMissionBtn OnClick", "LeagueBtn OnClick", "WeeklyRankingEventBtn OnClick", "LastWeekRankingBtn OnClick", "m_obtGarageBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.menuState == ZpMainMenuScene.MENU.MYROOM, 300);
                 Assert.NotNull(ZpGlobals.SceneM.MainMenuScene.MailBox);
                 Assert.Null(ZpGlobals.SceneM.MainMenuScene.Lobby.Profile);
                 Assert.Null(ZpGlobals.SceneM.MainMenuScene.Lobby.MissionDialog);
+                Assert.Null(ZpGlobals.SceneM.MainMenuScene.Lobby.League);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }

@@ -426,7 +426,8 @@ namespace Game.Tests
 
         // A league class change that the server tells in the lobby (LeagueUp.json: bronze 2 to
         // bronze 1 in the item league) shows its pop-up with the up effect, and the player's item
-        // league is the new tier, also in the server's league info.
+        // league is the new tier, also in the server's league info and lists, which list the
+        // player in it.
         [Fact]
         public void LeagueChangeShowsItsPopupAndTheNewTier()
         {
@@ -437,8 +438,10 @@ namespace Game.Tests
                 Assert.Equal(1, ZpGlobals.PlayerM.LeagueInfos.LItemTier);
                 start.Drive(new[] { "LeagueChangeCloseBtn OnClick" }, () => Shown<ZpLeagueChangePopup>() == null, 300);
                 ZpGlobals.PlayerM.LeagueInfos.LItemTier = 0;
-                start.Drive(new[] { "LeagueBtn OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqMyLeagueInfo + " -> ") && ZpGlobals.PlayerM.LeagueInfos.LItemTier != 0, 600);
+                start.Drive(new[] { "LeagueBtn OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqMyLeagueInfo + " -> ") && ZpGlobals.PlayerM.LeagueInfos.LItemTier != 0
+                    && Shown<ZpLeagueContain_List>() != null && !ZpLeagueDialog.IsNetLock, 600);
                 Assert.Equal(1, ZpGlobals.PlayerM.LeagueInfos.LItemTier);
+                Assert.Equal(new[] { "1 Racer 1,200" }, LeagueRows());
                 AssertNoException(start);
             }
         }
