@@ -526,7 +526,7 @@ public class ZpUIDraggablePanelEx : UIDraggablePanel
 			}
 			else 
 			{
-				if (_nInFocus == nGridIndex && null == rtGridItem)
+				if (_nInFocus == contents.index && null == rtGridItem)
 				{
 					rtGridItem 					= contents;
 				}

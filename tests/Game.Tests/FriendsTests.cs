@@ -83,15 +83,20 @@ namespace Game.Tests
             }
         }
 
-        // The option not to take requests is sent as it is switched; a received request (Cy's) is
-        // refused and stays refused, the other (Gil's) is accepted and joins the friends; a
-        // recommended player asked is a sent request, which is cancelled; a friend is removed and
-        // stays removed when the list is opened again. Each child tab shows its own list alone.
+        // One of the data's two friends is removed; the option not to take requests is sent as it
+        // is switched; a received request (Cy's) is refused and stays refused, the other (Gil's) is
+        // accepted and joins the friends; a recommended player asked is a sent request, which is
+        // cancelled; the friend removed stays removed when the list is opened again. Each child tab
+        // shows its own list alone.
         [Fact]
         public void RequestsAreRefusedAcceptedSentAndCancelledAndAFriendIsRemoved()
         {
             using (StartTests.Start start = OpenFriends())
             {
+                start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 2, 300);
+                string[] friends = null;
+                start.Drive(new[] { "RemoveFriendBtn OnClick", Confirm }, () => (friends = Names(Dialog().m_gameFriends)).Length == 1, 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveFriend + " -> ", start.Log);
                 ZpFriendTabMenu_RequestGameFriend requests = Dialog().m_requestGameFriend;
                 start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(requests, 2).Length == 1, 300);
                 bool accepting = ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_IsAcceptFriendRequest;
@@ -108,13 +113,9 @@ namespace Game.Tests
                 start.Drive(new[] { "ReceivedRequestsTab OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendRequestList) == 2, 300);
                 Assert.Empty(Names(requests));
                 Assert.Equal(new[] { true, false }, Shown(requests));
-                start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 3, 300);
-                string[] friends = null;
-                start.Drive(new[] { "RemoveFriendBtn OnClick", Confirm }, () => (friends = Names(Dialog().m_gameFriends)).Length == 2, 300);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveFriend + " -> ", start.Log);
                 int lists = Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendList);
-                start.Drive(new[] { "RequestFriendsTab OnClick", "GameFriendsTab OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendList) > lists, 300);
-                start.Drive(new string[0], () => Names(Dialog().m_gameFriends).SequenceEqual(friends), 300);
+                start.Drive(new[] { "GameFriendsTab OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqFriendList) > lists, 300);
+                start.Drive(new string[0], () => Names(Dialog().m_gameFriends).OrderBy(name => name).SequenceEqual(friends.Concat(new[] { "Gil" }).OrderBy(name => name)), 300);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
