@@ -62,6 +62,22 @@ public static partial class Scenes
 		PrefabBuilder.Button(profile.m_NickNameChangeBtn, go, "PressButton_ChangeNickName");
 		PrefabBuilder.Button(profile.m_BtnViewMyRoom.gameObject, go, "PressButton_ViewRoom");
 		PrefabBuilder.Button(profile.m_BtnViewFriendRoom.gameObject, go, "PressButton_ViewRoom");
+		// Another's profile: each menu's buttons (a friend's, a non-friend's, a social friend's in
+		// the social tab) under their menu, each with the message whose handler the profile names.
+		GameObject[] menus = { profile.m_FriendMenu, profile.m_UnFriendMenu, profile.m_KaKaoFriendMenu };
+		ZpUIButton[][] menuButtons = {
+			new[] { profile.m_BtnFriendPresent, profile.m_BtnFriendRequest, profile.m_BtnDeleteFriend, profile.m_BtnViewFriendRoom },
+			new[] { profile.m_BtnUnfriendPresent, profile.m_BtnAddFriend, profile.m_BtnViewUserRoom },
+			new[] { profile.m_BtnKaKaoView, profile.m_BtnKaKaoPresent } };
+		for (int i = 0; i < menus.Length; i++)
+		{
+			foreach (ZpUIButton button in menuButtons[i])
+			{
+				button.transform.parent = menus[i].transform;
+				if (button.GetComponent<UIButtonMessage>() == null)
+					PrefabBuilder.Button(button.gameObject, go, null);
+			}
+		}
 		Button("VIPInfoBtn", go, go, "PressButton_ShowVIPInfoDialog");
 		Button("ProfileLeagueBtn", go, go, "PressButtonLeague");
 		Button("CloseBtn", go, go, "PressButton_Close");

@@ -121,7 +121,8 @@ namespace Game.Tests
         }
 
         // A game friend's row opens that friend's profile: the friend's name, level (from the
-        // friend's exp) and record, and the friend's menu; the second row's is the second friend's;
+        // friend's exp) and record, and the friend's menu, whose gift button tells that gifts are
+        // coming; the second row's is the second friend's, whose delete button removes that friend;
         // a received request's row asks for its player's profile too.
         [Fact]
         public void AGameFriendsRowOpensTheFriendsProfile()
@@ -131,13 +132,18 @@ namespace Game.Tests
                 ZpLobby_Profile profile = null;
                 start.Drive(new[] { "GameFriendsTab OnClick", "FriendInfoBtn OnClick" }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null, 300);
                 Assert.Equal(new[] { "Ann", "Lv.8" }, new[] { profile.m_LabelName.text, profile.m_LabelLevel.text });
-                Assert.True(profile.m_FriendMenu.activeSelf && !profile.m_UnFriendMenu.activeSelf);
+                Assert.True(profile.m_BtnDeleteFriend.gameObject.activeInHierarchy && !profile.m_BtnAddFriend.gameObject.activeInHierarchy);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
+                ZpTweetBox tweet = null;
+                start.Drive(new[] { "m_BtnFriendPresent OnClick" }, () => (tweet = UnityEngine.Object.FindObjectOfType<ZpTweetBox>()) != null, 300);
+                Assert.Equal(ZpGlobalText.Instance.GetString("CommingSoon_Notice1"), tweet.m_LabelTitle.text);
                 string annsRate = profile.m_LabelWinningRateValue.text;
                 start.Drive(new[] { "prefabProfile/CloseBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Profile == null, 300);
                 start.Drive(new[] { "FriendInfoBtn#2 OnClick" }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelName.text == "Bo", 300);
                 Assert.Equal("Lv.12", profile.m_LabelLevel.text);
                 Assert.NotEqual(annsRate, profile.m_LabelWinningRateValue.text);
+                start.Drive(new[] { "m_BtnDeleteFriend OnClick", Confirm }, () => ZpGlobals.PlayerM.GetGameFriendInfo(2002) == null, 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRemoveFriend + " -> ", start.Log);
                 start.Drive(new[] { "prefabProfile/CloseBtn OnClick", "RequestFriendsTab OnClick", "RequestProfileBtn OnClick" },
                     () => Requests(start, C2SPacketEnum.CMD_PacketCSRqGetUserInfo) == 3 && (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelName.text == "Cy", 300);
                 Assert.DoesNotContain("Exception", start.Log);
