@@ -55,6 +55,7 @@ public class ZpMagicBoxNew : ZpPopupDialogBase
     {
         magic_point_count = 0;
         is_open_magicbox = false;
+        is_complate = true;
 
         base.Initialize( true );
 
@@ -243,8 +244,8 @@ public class ZpMagicBoxNew : ZpPopupDialogBase
     }
 
     /// <summary>
-    /// Closing defers to the base only while is_complate is true. It is cleared on confirm and set
-    /// after the results show.
+    /// Closing defers to the base only while is_complate is true. It is set at the start, cleared
+    /// on confirm and set again after the results show.
     /// </summary>
     public override bool IsClosePossible()
     {

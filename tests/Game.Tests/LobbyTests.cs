@@ -128,7 +128,7 @@ namespace Game.Tests
         // the recommended items, the attendance and the invite offer), the daily missions (whose
         // open updates the right menu's mission notice), the achievements and the
         // magic box show it at their first open, the premium store on its help button (the magic
-        // box is left open: it closes only once a box has been opened).
+        // box, closed before a box is opened, leaves no help button of its own).
         [Fact]
         public void LobbyScreensShowTheirManualsAtTheFirstOpenAndOnTheirHelpButtons()
         {
@@ -139,8 +139,8 @@ namespace Game.Tests
                 Manual(start, new[] { "DailyMissionBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_DAILYMISSION, true, "CloseBtn OnClick");
                 Assert.DoesNotContain("has no UpdateDailyMissionInfo", start.Log);
                 Manual(start, new[] { "m_obtAchiBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_ACHIEVEMENT, true, "CloseBtn OnClick");
+                Manual(start, new[] { "m_MagicBoxBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_MAGICBOX, true, "MagicBoxCloseBtn OnClick");
                 Manual(start, new[] { "ZpTaskBar PressButtonPremiumPoint" }, eTutorial_ManualType.MANUAL_PREMIUM_STORE, false, "SpecialStoreCloseBtn OnClick");
-                Manual(start, new[] { "m_MagicBoxBtn OnClick" }, eTutorial_ManualType.MANUAL_LOBBY_MAGICBOX, true);
 
                 Assert.DoesNotContain("Failed StartTutorial_Manual", start.Log);
                 AssertNoException(start);

@@ -359,7 +359,7 @@ namespace Game.Tests
         {
             using (Start start = Lobby(false))
             {
-                start.Drive(StartTests.Queue.Concat(new[] { "m_MagicBoxBtn OnClick", "MagicBoxOnePointBtn OnClick" }), () => MagicBox() != null && MagicBox().GetIsOpenMagicBoxComplete(), 900, 30);
+                start.Drive(StartTests.Queue.Concat(new[] { "m_MagicBoxBtn OnClick", "MagicBoxOnePointBtn OnClick" }), () => MagicBox() != null && MagicBox().popup_result_one.gameObject.activeSelf && MagicBox().GetIsOpenMagicBoxComplete(), 900, 30);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyMagicBox + " -> ", start.Log);
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), MagicBox().popup_result_one.result_item_list[0].txt_name.text);
