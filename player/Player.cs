@@ -11,11 +11,12 @@
 // until an active object of that name, or a component of that type on an active object (the newest
 // of them), is there with its collider on (if it has one), its scripts started and no longer moving
 // (Moving), while no pop-up is closing (Closing), and while no loader's screen or fade covers the
-// scene; "<name>#<n>" names the n-th active object of that name in the scene, in the order of the
+// scene; a manual's page takes one touch, once its tips have shown (Untouchable); "<name>#<n>" names the n-th active object of that name in the scene, in the order of the
 // tree. "<name> OnPress true" holds a touch down on it, "<name> OnPress false" lets it go.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -117,7 +118,7 @@ public static class Player
 		}
 		// A button whose collider is off, whose scripts have not started, or that is still moving
 		// (a pop-up opening or closing), takes no tap yet.
-		if (target == null || target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled || !EngineHost.Started(target) || Moving(target) || Unseen(target) || Closing())
+		if (target == null || target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled || !EngineHost.Started(target) || Moving(target) || Unseen(target) || Closing() || Untouchable(target))
 		{
 			return false;
 		}
@@ -160,6 +161,26 @@ public static class Player
 				return true;
 			}
 		}
+		return false;
+	}
+
+	// A manual's page takes a touch once its tips have shown, and the first one only
+	// (ZpTutorial_MANUAL.OnTouchNextStep drops the others): a person touches each page once, then.
+	private static ZpTutorial_Manual_STEP s_pageTouched;
+
+	private static bool Untouchable(GameObject target)
+	{
+		ZpTutorial_MANUAL manual = NGUITools.FindInParents<ZpTutorial_MANUAL>(target);
+		if (manual == null)
+		{
+			return false;
+		}
+		ZpTutorial_Manual_STEP page = manual.GetComponentsInChildren<ZpTutorial_Manual_STEP>().Where(step => !step.IsCompleted).OrderBy(step => step.m_nStep).FirstOrDefault();
+		if (page == null || !page.IsShowEnd() || page == s_pageTouched)
+		{
+			return true;
+		}
+		s_pageTouched = page;
 		return false;
 	}
 

@@ -9,11 +9,19 @@ namespace Game.Tests
     // The garage and the tuning shop, from the lobby of the online start (StartTests.cs).
     public partial class StartTests
     {
+        // The README's lines: the queue's and the garage's, each manual's two touches sent as soon
+        // as the start takes them (as lines typed a second apart are, after a line that waited):
+        // each page takes its touch once its tips have shown, so both manuals are read to their
+        // end and the garage's tabs answer.
         [Fact]
         public void GarageShowsItsTabsAndLeavesForTheLobby()
         {
-            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            using (Start start = new Start(false))
             {
+                start.Drive(OnlineLogin.Concat(GachaTutorial), TutorialsDone, 4000);
+                start.Drive(Queue.Concat(new[] { "m_obtGarageBtn OnClick", "ManualTouch OnClick", "ManualTouch OnClick" }),
+                    () => IsInGarage() && ZpGlobals.TutorialSystem.IsClearManual(eTutorial_ManualType.MANUAL_GARAGE.ToString()) && !ZpGlobals.TutorialSystem.IsProgressingTutorialManual(), 3000);
+                Assert.True(ZpGlobals.TutorialSystem.IsClearManual(eTutorial_ManualType.MANUAL_LOBBY_RANKING.ToString()));
                 start.Drive(new[] { "m_checkBoxCharacterTab OnClick" }, () => GridItem(10399000) != null, 300);
                 start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600000) != null, 300);
                 start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && ZpGlobals.SceneM.MainMenuScene.Lobby.m_rightMenu.IsShowState(), 600);
