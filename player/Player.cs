@@ -164,13 +164,15 @@ public static class Player
 		return false;
 	}
 
-	// A manual's page takes a touch once its tips have shown, and the first one only
-	// (ZpTutorial_MANUAL.OnTouchNextStep drops the others): a person touches each page once, then.
+	// A manual's page takes a touch (the manual's own button's) once its tips have shown, and the
+	// first one only (ZpTutorial_MANUAL.OnTouchNextStep drops the others): a person touches each
+	// page once, then.
 	private static ZpTutorial_Manual_STEP s_pageTouched;
 
 	private static bool Untouchable(GameObject target)
 	{
-		ZpTutorial_MANUAL manual = NGUITools.FindInParents<ZpTutorial_MANUAL>(target);
+		UIButtonMessage touch = target.GetComponent<UIButtonMessage>();
+		ZpTutorial_MANUAL manual = touch != null && touch.target != null ? touch.target.GetComponent<ZpTutorial_MANUAL>() : null;
 		if (manual == null)
 		{
 			return false;

@@ -34,6 +34,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueFriendTier", LeagueFriendTier);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRanking", Ranking);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabRanking_FriendsList", RankingRow);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabRanking_TrackPopupListItem", RankingTrackRow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabOptionWindow", OptionWindow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyRewardDialog", DailyRewardDialog);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInputNickName", InputNickName);
@@ -239,6 +240,7 @@ public static partial class Scenes
 		ranking.m_dragPanelEx.m_prefebContentsName = "prefabRanking_FriendsList";
 		Tab(ranking.m_checkBoxItemModeRankTab, ranking.gameObject, "PressButton_ItemModeTab");
 		Tab(ranking.m_checkBoxSpeedModeRankTab, ranking.gameObject, "PressButton_SpeedModeTab");
+		PrefabBuilder.Button(ranking.m_popupListTracks.m_btnTrackList.gameObject, ranking.m_popupListTracks.gameObject, "PressButton_ShowList");
 		Button("ManualBtn", ranking.gameObject, ranking.gameObject, "PressButton_ShowManual");
 		Button("CloseBtn", ranking.gameObject, ranking.gameObject, "PressButton_Close");
 		return ranking.gameObject;
@@ -250,6 +252,15 @@ public static partial class Scenes
 	{
 		GameObject row = PrefabBuilder.Build<ZpRanking_FriendsListContents>("prefabRanking_FriendsList");
 		return PrefabBuilder.Button(row, row, "PressButton_UserInfo");
+	}
+
+	// A row of the speed ranking's track list: a tap on it ("PrefabRanking_TrackPopupListItem
+	// OnClick", once the list has opened: "m_btnTrackList OnClick") picks its track.
+	private static GameObject RankingTrackRow()
+	{
+		ZpPopupListItem row = PrefabBuilder.New<ZpPopupListItem>("PrefabRanking_TrackPopupListItem");
+		row.m_btnItem = PrefabBuilder.Button(row.gameObject, row.gameObject, "PressButtonCondition").GetComponent<UIButton>();
+		return PrefabBuilder.Fill(row).gameObject;
 	}
 
 	// The daily attendance: the grid that the day slots go in (each a copy of the slot prefab, whose

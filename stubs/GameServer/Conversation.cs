@@ -198,6 +198,14 @@ namespace GameServer
 				// The rankings are renewed at the start of the next day.
 				((PacketCSRsSocialRankInfo)reply).NextRenewalTime = DateTime.Today.AddDays(1).Ticks;
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqSocialSpeedRaceRank:
+				// The data file's speed rows are its track's; another track has no record yet.
+				if (((PacketCSRqSocialSpeedRaceRank)request).TrackID != m_player.Data.Read<PacketCSRsSocialSpeedRaceRank>().TrackID)
+				{
+					((PacketCSRsSocialSpeedRaceRank)reply).UIInfo = new SocialRankUIInfo();
+					((PacketCSRsSocialSpeedRaceRank)reply).SpeedRankList = new SocialSpeedRank[0];
+				}
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerRaceStart:
 			case C2SPacketEnum.CMD_PacketCSRqCareerReRaceStart:
 				// A race on a daily stage, and its retry, takes one of its plays today.

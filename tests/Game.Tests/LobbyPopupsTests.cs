@@ -94,6 +94,7 @@ namespace Game.Tests
                 ZpRanking_FriendsListContents[] rows = Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>();
                 Assert.Equal(new[] { "1 Eve", "2 Racer" }, rows.Select(row => row.m_LabelRank.text + " " + row.m_LabelID.text));
                 Assert.Equal("Win item races to climb the friends' ranking", Lobby.Ranking.m_labelRankingTypeExplanation.text);
+                LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_LOBBY_RANKING);
 
                 // The server's refresh time is ahead: the ranking opened again asks only for the
                 // friends, not for the ranking info.
@@ -104,8 +105,23 @@ namespace Game.Tests
                 // The player's own row asks for the player's profile, which opens over the ranking.
                 start.Drive(new[] { "prefabRanking_FriendsList#2 OnClick" }, () => Lobby.Profile != null && Lobby.Profile.m_LabelName.text == "Racer", 300);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqGetUserInfo + " -> ", start.Log);
+
+                // The speed tab lists the records on its first track (Track 01), and its track list
+                // the other track, whose pick asks for that track's rows: none yet.
+                start.Drive(new[] { "prefabProfile/CloseBtn OnClick", "m_checkBoxSpeedModeRankTab OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqSocialSpeedRaceRank + " -> ")
+                    && Lobby.Ranking.m_popupListTracks.gameObject.activeInHierarchy && Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>().Length == 2, 300);
+                rows = Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>();
+                Assert.Equal(new[] { "1 Eve " + ZpUtility.RecordTimeToString(95.5f), "2 Racer " + ZpUtility.RecordTimeToString(101.25f) }, rows.Select(row => row.m_LabelRank.text + " " + row.m_LabelID.text + " " + row.m_LabePointlValue.text));
+                Assert.Equal(new[] { TrackName(80500001), TrackName(80400001) }, new[] { Lobby.Ranking.m_popupListTracks.txt_current_condition.text, Lobby.Ranking.GetComponentInChildren<ZpPopupListItem>().m_labelCondition.text });
+                start.Drive(new[] { "m_btnTrackList OnClick", "PrefabRanking_TrackPopupListItem OnClick" }, () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqSocialSpeedRaceRank + " -> ").Length == 3
+                    && Lobby.Ranking.m_popupListTracks.txt_current_condition.text == TrackName(80400001) && Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>().Length == 0, 300);
                 AssertNoException(start);
             }
+        }
+
+        private static string TrackName(int track)
+        {
+            return ((string)ZpItemDB.Instance.GetItemDB(track, KEY_ITEMDB.s_Name.ToString())).Split('[')[0];
         }
 
         // The login asks for the day's attendance, and the lobby's pop-up queue shows its reward
