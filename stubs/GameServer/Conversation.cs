@@ -27,9 +27,11 @@ namespace GameServer
 		private int m_consumableDraws;
 		// The local player's winning streak that the last race broke, which its guard can give back.
 		private byte m_brokenStreak;
-		// The career stage raced, and the reward pick's cards in the order the picks take them.
+		// The career stage raced, the reward pick's cards in the order the picks take them, and the
+		// cards picked that are not yet the player's.
 		private short m_careerStage;
 		private KMProductItem[] m_cards = new KMProductItem[0];
+		private readonly List<KMProductItem> m_picked = new List<KMProductItem>();
 
 		// The room entered in this connection, else the data file's.
 		private PacketCSRsGameRoomInfo Room
@@ -86,6 +88,7 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqChangeTrack:
 				if (m_room != null)
 					m_room.nTrackID = ((PacketCSRqChangeTrack)request).trackId;
+				((PacketCSRsChangeTrack)reply).RecordArray = TimeAttackRecords(((PacketCSRqChangeTrack)request).trackId);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqTeamChange:
 				ChangeTeam((PacketCSRsTeamChange)reply);
@@ -128,8 +131,10 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice:
 			case C2SPacketEnum.CMD_PacketCSRqChannelPlayRewardChoice:
 				{
-					// The cards in a drawn order; the first pick takes the first. A channel whose row
-					// (c_RaceResultGacha) does not show the pick offers none.
+					// The cards in a drawn order; the first pick takes the first (whichever box the
+					// player taps, the client shows it there), which is the player's once picked
+					// (TakePicked). A channel whose row (c_RaceResultGacha) does not show the pick
+					// offers none.
 					FieldInfo cards = reply.GetType().GetField("RewardCandidateArray");
 					if (requestCode == C2SPacketEnum.CMD_PacketCSRqChannelPlayRewardChoice && Tables.Int(Tables.Row("CSV/c_RaceResultGacha", "ChannelID", Room.byChannelType), "Show") == 0)
 					{
@@ -139,7 +144,7 @@ namespace GameServer
 					KMProductItem[] offered = requestCode == C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice ? DropRewards(m_careerStage) : (KMProductItem[])cards.GetValue(reply);
 					m_cards = offered.OrderBy(card => s_random.Next()).ToArray();
 					cards.SetValue(reply, m_cards);
-					Give(m_cards[0], after);
+					m_picked.Add(m_cards[0]);
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerAcceptFavor:
@@ -179,7 +184,9 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods:
 			case C2SPacketEnum.CMD_PacketCSRqAcceptAllGameMoney:
 			case C2SPacketEnum.CMD_PacketCSRqAcceptAllCash:
+			case C2SPacketEnum.CMD_PacketCSRqAcceptAllPostFlower:
 			case C2SPacketEnum.CMD_PacketCSRqAddFriend:
+			case C2SPacketEnum.CMD_PacketCSRqSetFriendRequest:
 			case C2SPacketEnum.CMD_PacketCSRqRemoveRequestFriend:
 			case C2SPacketEnum.CMD_PacketCSRqRemoveFriend:
 			case C2SPacketEnum.CMD_PacketCSRqGetUserInfo:
@@ -200,8 +207,13 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerRaceStart:
 			case C2SPacketEnum.CMD_PacketCSRqCareerReRaceStart:
-				// A race on a daily stage, and its retry, takes one of its plays today.
+				// A race on a daily stage, and its retry, takes one of its plays today. The race's
+				// start (not its retry) takes the stage's energy (cs_Career's ReqEnergy), as the
+				// stage window takes it on the client.
 				m_careerStage = (short)request.GetType().GetField("stageNumber").GetValue(request);
+				if (requestCode == C2SPacketEnum.CMD_PacketCSRqCareerRaceStart
+				    && !PayFor(reply, KMGoodsType.ENERGY, Tables.Int(Tables.Row("CSV/cs_Career", "StageIndex", m_careerStage), "ReqEnergy"), ClientErrorMessage.GAME_ROOM_NEED_FLOWER))
+					break;
 				CountDailyPlays(m_careerStage, -1, after);
 				break;
 			}
@@ -332,12 +344,14 @@ namespace GameServer
 
 			if (room.byGameMode == (byte)SolleNixMode.TIMEATTACK)
 			{
-				// The local record first, then the data file's other records.
+				// The time is the player's best on the track if it is below the one kept; the
+				// notice tells it first, then the track's ranking.
+				float best;
+				if (!m_player.BestTimes.TryGetValue(room.nTrackID, out best) || lap.clientTick < best)
+					m_player.BestTimes[room.nTrackID] = lap.clientTick;
 				PacketCSNtTimeAttackEndGame end = (PacketCSNtTimeAttackEndGame)Add(after, C2SPacketEnum.CMD_PacketCSNtTimeAttackEndGame, null);
-				KMPlayerInfo local = LocalPlayer(room);
-				List<KMTimeAttackResult> results = new List<KMTimeAttackResult>(end.ResultArray);
-				results.Insert(0, new KMTimeAttackResult { NickName = local != null ? local.Name : string.Empty, RaceRecordTime = lap.clientTick });
-				end.ResultArray = results.ToArray();
+				KMTimeAttackRecord[] records = TimeAttackRecords(room.nTrackID);
+				end.ResultArray = new[] { new KMTimeAttackResult(records[0].TimeAttackInfo.NickName, lap.clientTick) }.Concat(records.Skip(1).Select(record => record.TimeAttackInfo)).ToArray();
 				return;
 			}
 			List<SolleNixResult> gameResults = new List<SolleNixResult>(m_finished);
@@ -349,9 +363,36 @@ namespace GameServer
 			PacketCSNtEndGame endGame = (PacketCSNtEndGame)Add(after, C2SPacketEnum.CMD_PacketCSNtEndGame, null);
 			endGame.gameResults = gameResults.ToArray();
 			endGame.winningStreak = CountStreak(room, gameResults[0].slotId == room.byMySlotID);
-			// The reward that the data file gives a race joins the player's, and the race is counted.
+			// The reward that the data file gives a race joins the player's, and the race is counted,
+			// in its kind of mode (a won one as a win too).
 			endGame.playCount = ++m_player.User.playCount;
+			if (room.byGameMode == (byte)SolleNixMode.SPEED || room.byGameMode == (byte)SolleNixMode.LEAGUE_SPEED)
+				++m_player.Races.SpeedModeCount;
+			else
+				++m_player.Races.ItemModeCount;
+			if (gameResults[0].slotId == room.byMySlotID)
+				++m_player.User.winCount;
 			Reward(endGame.rewardGold, endGame.rewardExp, after);
+		}
+
+		// The time attack's records of the track: the player's own first (the best time the run
+		// keeps for it, else the data file's, with the items equipped), then the ranking: the data
+		// file's other records (RecordArray, any track's) and the player's best, the ten fastest.
+		private KMTimeAttackRecord[] TimeAttackRecords(int trackId)
+		{
+			KMTimeAttackRecord[] records = ((PacketCSRsChangeTrack)Build(C2SPacketEnum.CMD_PacketCSRsChangeTrack, null)).RecordArray;
+			KMTimeAttackRecord mine = records.Length > 0 ? records[0] : new KMTimeAttackRecord { TimeAttackInfo = new KMTimeAttackResult(), EquipInfo = new KMSocialEquipInfo() };
+			mine.TimeAttackInfo.NickName = m_player.Nickname ?? mine.TimeAttackInfo.NickName;
+			mine.EquipInfo = mine.EquipInfo ?? new KMSocialEquipInfo();
+			m_player.SetEquipment(mine.EquipInfo);
+			List<KMTimeAttackRecord> ranking = records.Skip(1).ToList();
+			float best;
+			if (m_player.BestTimes.TryGetValue(trackId, out best))
+			{
+				mine.TimeAttackInfo.RaceRecordTime = best;
+				ranking.Add(mine);
+			}
+			return new[] { mine }.Concat(ranking.OrderBy(record => record.TimeAttackInfo.RaceRecordTime).Take(10)).ToArray();
 		}
 
 		// The race's reward joins the player's: the silver, and the exp, told in its notice with the
@@ -386,6 +427,17 @@ namespace GameServer
 					: new KMProductItem { ItemID = Tables.Int(item, "TargetItemId"), Quantity = Tables.Int(item, "Quantity"), ItemType = 1 });
 			}
 			return cards;
+		}
+
+		// The reward pick's cards picked become the player's at the client's next request after the
+		// pick (but a ping), as the pick itself tells the server nothing: the channel's reward done,
+		// a second pick's request, the career's next request once its result shows.
+		private void TakePicked(C2SPacketEnum requestCode, List<KeyValuePair<int, object>> after)
+		{
+			if (requestCode == C2SPacketEnum.CMD_PacketCSRsPing)
+				return;
+			m_picked.ForEach(card => Give(card, after));
+			m_picked.Clear();
 		}
 
 		// The card's goods join the player's balance of them, its item the inventory (told after the

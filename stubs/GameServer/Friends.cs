@@ -1,12 +1,14 @@
 // Stand-in for the game's server: the friends and post box replies, from the run's player
 // (PlayerRun.cs). A search finds the player of that nickname among the friends, the requests and
 // the recommendations, and a person's profile is that person's section of the data file
-// ("PacketCSRsGetUserInfo <uid>": record, equipment and exp), a friend's marked so; a
-// request refused leaves, one accepted joins the friends; a recommended player asked is a sent
-// request, which a cancel takes back to the recommendations; a friend removed leaves the friends;
-// all stays so for the run. A friend sent energy can be sent energy again a day later, not before; taking all
-// gold or star posts takes each post of that kind, its goods added to the player's. A racer of
-// the league's lists is told by its league in each mode (League.cs).
+// ("PacketCSRsGetUserInfo <uid>": record, equipment and exp), a friend's marked so, the player's
+// own as the run holds it (PlayerRun); a request refused leaves, one accepted joins the friends; a
+// recommended player or another that the search finds asked is a sent request, which a cancel
+// takes back to the recommendations; a friend removed leaves the friends; the option to take
+// requests is kept; all stays so for the run. A friend sent energy can be sent energy again a day
+// later, not before; taking all energy, gold or star posts takes each post of that kind, its goods
+// added to the player's. A racer of the league's lists is told by its league in each mode
+// (League.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,16 +43,22 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqAddFriend:
 				{
+					// A recommended player, or another that the search finds, asked.
 					long friendUid = ((PacketCSRqAddFriend)request).friendUID;
 					KMRecommendPlayerInfo player = m_player.Recommended.Find(recommended => recommended.UserUID == friendUid);
-					if (player == null)
+					KMSocialProfile found = m_player.Friends.Concat(m_player.Received).Concat(m_player.Sent).FirstOrDefault(profile => profile.UserUID == friendUid);
+					if (player == null && found == null)
 					{
 						SetRetCode(reply, ClientErrorMessage.SOCIAL_NOT_FOUND_USER);
 						break;
 					}
 					m_player.Recommended.Remove(player);
-					m_player.Sent.Add(new KMSocialProfile { UserUID = player.UserUID, name = player.Nickname, level = player.Level });
+					if (!m_player.Sent.Exists(profile => profile.UserUID == friendUid))
+						m_player.Sent.Add(player != null ? new KMSocialProfile { UserUID = player.UserUID, name = player.Nickname, level = player.Level } : new KMSocialProfile { UserUID = found.UserUID, name = found.name, level = found.level });
 				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqSetFriendRequest:
+				m_player.TakesRequests = ((PacketCSRqSetFriendRequest)request).IsAccept;
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqRemoveRequestFriend:
 				{
@@ -126,6 +134,10 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqAcceptAllCash:
 				((PacketCSRsAcceptAllCash)reply).RemovePostUIDArray = TakeAll(KMPostType.STAR);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqAcceptAllPostFlower:
+				((PacketCSRsAcceptAllPostFlower)reply).postGoods = TakeAll(KMPostType.FLOWER)
+					.Select(postUid => new KMUserPostGoods { postUid = postUid, goodsType = (byte)KMGoodsType.ENERGY, totalAmount = m_player.Balance(KMGoodsType.ENERGY) }).ToArray();
 				break;
 			}
 		}

@@ -24,16 +24,24 @@ namespace GameServer
 			switch (requestCode)
 			{
 			case C2SPacketEnum.CMD_PacketCSRqEquipOneItem:
+			case C2SPacketEnum.CMD_PacketCSRqEquipItem:
 				{
-					KMUserItem item = m_player.Item(((PacketCSRqEquipOneItem)request).itemUID);
-					if (item == null)
+					// The item, or each item of the list and its costume, takes the place of the one
+					// of its kind.
+					PacketCSRqEquipItem list = request as PacketCSRqEquipItem;
+					List<KMUserItem> items = (list == null ? new[] { ((PacketCSRqEquipOneItem)request).itemUID } : list.itemUids.Concat(new[] { list.costumeItemUID }).Where(uid => uid != 0))
+						.Select(m_player.Item).ToList();
+					if (items.Contains(null))
 					{
 						SetRetCode(reply, ClientErrorMessage.ITEM_EQUIP_FAIL);
 						break;
 					}
-					foreach (KMUserItem other in m_player.Items.Where(other => Kind(other.itemId) == Kind(item.itemId)))
-						other.isEquip = false;
-					item.isEquip = true;
+					foreach (KMUserItem item in items)
+					{
+						foreach (KMUserItem other in m_player.Items.Where(other => Kind(other.itemId) == Kind(item.itemId)))
+							other.isEquip = false;
+						item.isEquip = true;
+					}
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqItemEnhance:
@@ -108,22 +116,29 @@ namespace GameServer
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold:
+			case C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByStar:
 				{
-					// The skill's next level for its row's price in silver and its element.
-					PacketCSRsUpgradePartsSkillByGold upgraded = (PacketCSRsUpgradePartsSkillByGold)reply;
-					KMUserItem item = m_player.Item(((PacketCSRqUpgradePartsSkillByGold)request).ItemUID);
+					// The skill's next level for its row's delivery price and its element. The client
+					// holds the price in stars and shows it in silver at the minimum exchange rate
+					// (ZpPrice), the price that each of the upgrade pop-up's buttons asks.
+					bool stars = requestCode == C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByStar;
+					KMUserItem item = m_player.Item((long)request.GetType().GetField("ItemUID").GetValue(request));
 					Dictionary<string, string> row = item == null ? null : Tables.Rows("CSV/cs_AffectUpgrade").Find(level => Tables.Int(level, "ItemClass") == item.itemClass && Tables.Int(level, "Level") == item.SkillInfo.SkillLevel + 1);
-					if (row == null || !m_player.Holds(Tables.Int(row, "ElementID"), Tables.Int(row, "ElementCount"))
-					    || !PayFor(reply, KMGoodsType.GAMEMONEY, Tables.Int(row, "DeliveryPrice"), ClientErrorMessage.ITEM_UPGRADE_NOT_ENOUGH_SILVER))
+					if (row == null || !m_player.Holds(Tables.Int(row, "ElementID"), Tables.Int(row, "ElementCount")))
 					{
 						SetRetCode(reply, ClientErrorMessage.ITEM_UPGRADE_FAIL_INVALID_CONDITION);
 						break;
 					}
+					ZpPrice price = new ZpPrice(KMGoodsType.CASH, Tables.Int(row, "DeliveryPrice"));
+					if (!stars)
+						price.ChangePriceType(KMGoodsType.GAMEMONEY, true);
+					if (!PayFor(reply, stars ? KMGoodsType.CASH : KMGoodsType.GAMEMONEY, price.Value, stars ? ClientErrorMessage.ITEM_UPGRADE_NOT_ENOUGH_GOLD : ClientErrorMessage.ITEM_UPGRADE_NOT_ENOUGH_SILVER))
+						break;
 					m_player.Use(Tables.Int(row, "ElementID"), Tables.Int(row, "ElementCount"));
 					++item.SkillInfo.SkillLevel;
-					upgraded.SkillInfo = item.SkillInfo;
-					upgraded.ElementItemID = Tables.Int(row, "ElementID");
-					upgraded.ElementQty = Tables.Int(row, "ElementCount");
+					reply.GetType().GetField("SkillInfo").SetValue(reply, item.SkillInfo);
+					reply.GetType().GetField("ElementItemID").SetValue(reply, Tables.Int(row, "ElementID"));
+					reply.GetType().GetField("ElementQty").SetValue(reply, Tables.Int(row, "ElementCount"));
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqUnLockProperty:
@@ -266,7 +281,7 @@ namespace GameServer
 
 		// What an equipped item takes the place of: a part of its type, a character, a costume of
 		// its character.
-		private static string Kind(int itemId)
+		internal static string Kind(int itemId)
 		{
 			if (Part(itemId) != null)
 				return "part " + Tables.Int(Part(itemId), "i_PartsType");

@@ -1,11 +1,12 @@
 // Stand-in for the game's server: the player within one run, shared by all the server's
 // connections. It starts as the player data file gives it (Player.json and the data files laid
 // over it, PlayerData.cs) and changes as each request asks (Responder.cs): the balances, the
-// inventory's items and elements, the gacha gauge, the tickets and coupons, the posts, the friends and
-// requests, the energy sent, the favours asked of the player, the nickname, the VIP grade, the
-// league, the item ranking, the VIP shop's sales, the win streak, the career's stages and daily
-// plays. A reply that
-// carries a part of the player (Apply) carries it as it stands now; nothing is kept between runs.
+// inventory's items (paints too) and elements, the gacha gauge, the tickets and coupons, the posts,
+// the friends and requests and the option to take requests, the energy sent, the favours asked of
+// the player, the nickname, the VIP grade, the league, the item ranking, the VIP shop's sales, the
+// win streak, the exp and record, the career's stages and daily plays, the time attack's best time
+// on each track. A reply that carries a part of the player (Apply) carries it as it stands now, the
+// player's own profile and social info too; nothing is kept between runs.
 // A change that another request makes joins here: the part it changes, read once from the file.
 using System;
 using System.Collections.Generic;
@@ -57,6 +58,12 @@ namespace GameServer
 		public long VipRefreshTime;
 		// The local player's winning streak, which each room's slot starts with.
 		public byte WinStreak;
+		// Whether the player takes friend requests (the request tab's option).
+		public bool TakesRequests;
+		// The races run in each kind of mode (item, speed), as the player's profile counts them.
+		public readonly KMSocialRaceInfo Races;
+		// The player's best time attack time on each track (by its id).
+		public readonly Dictionary<int, float> BestTimes = new Dictionary<int, float>();
 		private long m_lastItemUid;
 
 		public PlayerRun(PlayerData data)
@@ -82,6 +89,8 @@ namespace GameServer
 			FavorAsks = new List<KMCareerFriendProfileInfo>(data.Read<PacketCSRsCareerFavorAskList>().FriendsProfileArray ?? new KMCareerFriendProfileInfo[0]);
 			VipGrade = social != null && social.SocialUserInfo != null ? social.SocialUserInfo.VipGrade : (byte)0;
 			VipPoint = social != null && social.SocialUserInfo != null ? social.SocialUserInfo.VIPPoint : 0;
+			TakesRequests = social != null && social.SocialUserInfo != null && social.SocialUserInfo.FriendRequest;
+			Races = social != null && social.SocialRaceInfo != null ? social.SocialRaceInfo : new KMSocialRaceInfo();
 			League = data.Read<PacketCSRsMyLeagueInfo>();
 			ItemRank = data.Read<PacketCSRsSocialItemRaceRank>();
 			PacketCSRsGameRoomInfo room = data.Read<PacketCSRsGameRoomInfo>();
@@ -125,9 +134,9 @@ namespace GameServer
 				((PacketCSRsCareerEpisodeMap)packet).DailyStageList = DailyStages.ToArray();
 			}
 			else if (packet is PacketCSRsUserSocialInfo && ((PacketCSRsUserSocialInfo)packet).socialInfo != null)
-				SetNickname(((PacketCSRsUserSocialInfo)packet).socialInfo);
+				SetOwn(((PacketCSRsUserSocialInfo)packet).socialInfo);
 			else if (packet is PacketCSRsGetUserInfo && ((PacketCSRsGetUserInfo)packet).socialInfo != null)
-				SetNickname(((PacketCSRsGetUserInfo)packet).socialInfo);
+				SetOwn(((PacketCSRsGetUserInfo)packet).socialInfo);
 			else if (packet is PacketCSRsCareerFavorAskList)
 				((PacketCSRsCareerFavorAskList)packet).FriendsProfileArray = FavorAsks.ToArray();
 			else if (packet is PacketCSRsCareerNewFavorAskCheck)
@@ -166,8 +175,10 @@ namespace GameServer
 			return stage;
 		}
 
-		// The player's own social info shows the nickname registered and the VIP grade.
-		private void SetNickname(KMSocialInfo social)
+		// The player's own social info shows the nickname registered, the VIP grade, the option to
+		// take requests, the level and exp, the record (wins and plays, in each kind of mode) and the
+		// items equipped.
+		private void SetOwn(KMSocialInfo social)
 		{
 			if (social.SocialUserInfo != null && Nickname != null)
 				social.SocialUserInfo.Name = Nickname;
@@ -175,6 +186,47 @@ namespace GameServer
 			{
 				social.SocialUserInfo.VipGrade = VipGrade;
 				social.SocialUserInfo.VIPPoint = VipPoint;
+				social.SocialUserInfo.FriendRequest = TakesRequests;
+				social.SocialUserInfo.Level = User.level;
+				social.SocialUserInfo.ExpPoint = User.exp;
+			}
+			if (social.SocialRaceInfo != null)
+			{
+				social.SocialRaceInfo.WinCount = User.winCount;
+				social.SocialRaceInfo.PlayCount = User.playCount;
+				social.SocialRaceInfo.ItemModeCount = Races.ItemModeCount;
+				social.SocialRaceInfo.SpeedModeCount = Races.SpeedModeCount;
+			}
+			if (social.SocialEquipInfo != null)
+				SetEquipment(social.SocialEquipInfo);
+		}
+
+		/// <summary>The equipment info takes the items equipped: the character, the parts and the paint.</summary>
+		public void SetEquipment(KMSocialEquipInfo equipment)
+		{
+			foreach (KMUserItem item in Items.FindAll(held => held.isEquip))
+			{
+				switch (Responder.Kind(item.itemId))
+				{
+				case "character":
+					equipment.CharacterID = item.itemId;
+					break;
+				case "part 1":
+					equipment.CarBodyItemID = item.itemId;
+					equipment.CarBodyUpgradeLevel = item.upgradeLevel;
+					break;
+				case "part 2":
+					equipment.CarSpoilerItemID = item.itemId;
+					equipment.CarSpoilerUpgradeLevel = item.upgradeLevel;
+					break;
+				case "part 3":
+					equipment.CarWheelItemID = item.itemId;
+					equipment.CarWheelUpgradeLevel = item.upgradeLevel;
+					break;
+				case "part 4":
+					equipment.PaintID = item.itemId;
+					break;
+				}
 			}
 		}
 

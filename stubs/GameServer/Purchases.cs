@@ -1,10 +1,12 @@
 // Stand-in for the game's server: the requests that cost the player goods or pay them (a sale),
 // each at the price that the client shows, read from the client's own tables (Tables.cs), taken from the run's player
 // (PlayerRun.cs); a price above the balance gets the reply's own failure code and changes
-// nothing. What is bought joins the inventory with a new uid. Real-money purchases stay unpaid
-// (Responder.Answer refuses their verifies).
+// nothing. What is bought joins the inventory with a new uid. A request whose cost or gain no
+// client table gives is refused (UNPRICED). Real-money purchases stay unpaid (Responder.Answer
+// refuses their verifies).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using AldaRo;
 using KMCSCommonLib;
@@ -13,20 +15,47 @@ namespace GameServer
 {
 	public sealed partial class Responder
 	{
-		// A shop purchase's failure code, by the goods it costs.
 		// The tickets that a ticket purchase gives (the channel select's offer).
 		private const int TICKETS_BOUGHT = 10;
 
 		private static readonly Random s_random = new Random();
 
+		// A shop purchase's failure code, by the goods it costs.
 		private static readonly Dictionary<KMGoodsType, ClientErrorMessage> SHORT_FOR_ITEM = new Dictionary<KMGoodsType, ClientErrorMessage>
 		{
 			{ KMGoodsType.GAMEMONEY, ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY }, { KMGoodsType.CASH, ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD },
 		};
 
+		// The requests that would cost or give what no client table prices or names, refused with
+		// the reply's failure code: the magic box for stars or silver and the character gacha
+		// (cs_Gacha_info has no rows of theirs), the car parts gacha (no gacha type of its own), a
+		// gacha coupon (cs_Coupon names none), a character's or a class's upgrade (no price table),
+		// a puzzle's set (cs_CharacterPuzzle holds none); and a part's delivered upgrade, whose end
+		// the client keeps no tick of (GetUpgradeEndTick), with the upgrade-now and confirm of a part
+		// or a skill, of which none is under way (a skill's upgrade ends at once, cs_AffectUpgrade's
+		// DeliveryTime 0).
+		private static readonly Dictionary<C2SPacketEnum, ClientErrorMessage> UNPRICED = new Dictionary<C2SPacketEnum, ClientErrorMessage>
+		{
+			{ C2SPacketEnum.CMD_PacketCSRqBuyMagicBoxByGold, ClientErrorMessage.MAGICBOX_NOT_EXIST }, { C2SPacketEnum.CMD_PacketCSRqBuyMagicBoxBySilver, ClientErrorMessage.MAGICBOX_NOT_EXIST },
+			{ C2SPacketEnum.CMD_PacketCSRqGachaCharacter, ClientErrorMessage.ITEM_GACHA_CHARACTER_FAIL }, { C2SPacketEnum.CMD_PacketCSRqGachaCarParts, ClientErrorMessage.ITEM_GACHA_CAR_PARTS_FAIL },
+			{ C2SPacketEnum.CMD_PacketCSRqGachaByCoupon, ClientErrorMessage.COUPON_USE_FAIL_NOT_DEFINE_COUPON },
+			{ C2SPacketEnum.CMD_PacketCSRqUpgradeCharacter, ClientErrorMessage.ITEM_UPGRADE_CANNOT_UPGRADE_ITEM_TYPE }, { C2SPacketEnum.CMD_PacketCSRqUpgradeItemClass, ClientErrorMessage.ITEM_UPGRADE_FAIL },
+			{ C2SPacketEnum.CMD_PacketC2SReqExchangeItem, ClientErrorMessage.ITEM_EXCHANGE_ERROR_NOT_FIND_SET_ID },
+			{ C2SPacketEnum.CMD_PacketCSRqUpgradeItemBySilver, ClientErrorMessage.ITEM_UPGRADE_FAIL_INVALID_CONDITION },
+			{ C2SPacketEnum.CMD_PacketCSRqUpgradeItemImmediately, ClientErrorMessage.ITEM_UPGRADE_FAIL_INVALID_CONDITION }, { C2SPacketEnum.CMD_PacketCSRqUpgradeConfirm, ClientErrorMessage.ITEM_UPGRADE_FAIL_INVALID_CONDITION },
+			{ C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillImmediately, ClientErrorMessage.ITEM_UPGRADE_FAIL_INVALID_CONDITION }, { C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillConfirm, ClientErrorMessage.ITEM_UPGRADE_FAIL_INVALID_CONDITION },
+		};
+
 		// The requests that cost goods; false for the others.
 		private bool Purchase(C2SPacketEnum requestCode, object request, object reply, List<KeyValuePair<int, object>> replies, List<KeyValuePair<int, object>> after)
 		{
+			ClientErrorMessage refusal;
+			if (UNPRICED.TryGetValue(requestCode, out refusal))
+			{
+				SetRetCode(reply, refusal);
+				Console.WriteLine("  refused: no table prices it");
+				return true;
+			}
 			switch (requestCode)
 			{
 			case C2SPacketEnum.CMD_PacketCSRqBuyItemSilver:
@@ -97,9 +126,12 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyInAppItem:
 				{
-					// A row paid in stars gives its goods, with the bonus.
+					// A row paid in stars gives its goods, with the bonus; a row of real money is
+					// refused, as purchases stay unpaid.
 					Dictionary<string, string> row = Tables.Row("CSV/cs_InAppShop", "SN", ((PacketCSRqBuyInAppItem)request).SerialNumber);
-					if (PayFor(reply, KMGoodsType.CASH, Tables.Int(row, "StarPrice"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
+					if (row == null || double.Parse(row["RealPriceDollar"], CultureInfo.InvariantCulture) > 0 || Tables.Int(row, "RealPriceWon") > 0)
+						SetRetCode(reply, ClientErrorMessage.ITEM_IAP_VERIFY_FAIL);
+					else if (PayFor(reply, KMGoodsType.CASH, Tables.Int(row, "StarPrice"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_GOLD))
 						m_player.Add((KMGoodsType)Tables.Int(row, "ChargeType"), Tables.Int(row, "RealCount") + Tables.Int(row, "BonusCount"));
 				}
 				break;
@@ -138,7 +170,7 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash:
 			case C2SPacketEnum.CMD_PacketCSRqChannelPlayRewardMoreChoiceUseCash:
 				// The second pick, for stars (the const table's price) or a coupon, takes the second
-				// card.
+				// card (the player's once picked).
 				if ((bool)request.GetType().GetField("IsUseCoupon").GetValue(request))
 				{
 					// The second pick takes a race reward's coupon (its type in the client's coupon
@@ -155,7 +187,7 @@ namespace GameServer
 				}
 				else if (!PayFor(reply, KMGoodsType.CASH, ConstValue("RaceRewardGachaMorePickPrice"), ClientErrorMessage.REWARD_PLAY_CHANNEL_NOT_ENOUGH_CASH_MONEY))
 					break;
-				Give(m_cards[1], after);
+				m_picked.Add(m_cards[1]);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyMagicBox:
 				{
@@ -187,16 +219,23 @@ namespace GameServer
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqTotalGacha:
+			case C2SPacketEnum.CMD_PacketCSRqTotalGachaTenPull:
 				{
-					// The total gacha of the bill's goods, for its price; a part of the parts gacha
-					// table of that bill; a point more on the gauge.
-					PacketCSRsTotalGacha drawn = (PacketCSRsTotalGacha)reply;
-					KMGoodsType goods = GoodsOfBill(((PacketCSRqTotalGacha)request).BillType);
-					if (!PayFor(reply, goods, GachaPrice(goods == KMGoodsType.CASH ? eGachaTypeInfo.TOTAL_HIGH_GACHA : eGachaTypeInfo.TOTAL_NORMAL_GACHA, goods), ClientErrorMessage.ITEM_GACHA_NOT_ENOUGH_COST))
-						break;
-					drawn.GachaItemArray = new KMBuyItemInfo[] { DrawPart(row => Tables.Int(row, "BillType") == (int)goods) };
-					++m_player.Gauge.GuagePoint;
-					SetGauge(reply);
+					// The total gacha of the bill's goods, one part or ten of any kind.
+					bool ten = requestCode == C2SPacketEnum.CMD_PacketCSRqTotalGachaTenPull;
+					bool high = GoodsOfBill((byte)request.GetType().GetField("BillType").GetValue(request)) == KMGoodsType.CASH;
+					eGachaTypeInfo gacha = ten ? (high ? eGachaTypeInfo.TOTAL_HIGH_GACHA_TEN : eGachaTypeInfo.TOTAL_NORMAL_GACHA_TEN) : high ? eGachaTypeInfo.TOTAL_HIGH_GACHA : eGachaTypeInfo.TOTAL_NORMAL_GACHA;
+					reply.GetType().GetField("GachaItemArray").SetValue(reply, DrawGacha(reply, gacha, ten ? 10 : 1, row => true));
+				}
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqGacha:
+				{
+					// The parts gacha of the type: bodies, or spoilers and wheels, one or ten.
+					eGachaTypeInfo gacha = (eGachaTypeInfo)((PacketCSRqGacha)request).GachaType;
+					bool bodies = gacha == eGachaTypeInfo.BODY_NOMAL_ONE || gacha == eGachaTypeInfo.BODY_HIGH_ONE || gacha == eGachaTypeInfo.BODY_NOMAL_TEN || gacha == eGachaTypeInfo.BODY_HIGH_TEN;
+					bool ten = gacha.ToString().EndsWith("_TEN", StringComparison.Ordinal);
+					((PacketCSRsGacha)reply).GachaItemArray = DrawGacha(reply, gacha, ten ? 10 : 1,
+						row => (Tables.Int(row, "PartsType") == (int)ZpStore_GachaDialog.STORE_GACHA_PATSTYPE.StoreGacha_Body) == bodies);
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCompleteGachaTutorial:
@@ -229,8 +268,8 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqGachaPaint:
 				{
-					// A paint of the paint gacha's table for the bill's goods, for the equipped body; a
-					// gold bill is the high-grade draw. Both are paid in silver at their gacha row's
+					// A paint of the paint gacha's table for the bill's goods, for the equipped body,
+					// joins the player's items; a gold bill is the high-grade draw. Both are paid in silver at their gacha row's
 					// price, as the dialog shows and checks them.
 					PacketCSRqGachaPaint draw = (PacketCSRqGachaPaint)request;
 					KMGoodsType goods = GoodsOfBill(draw.SilverBillType);
@@ -240,18 +279,18 @@ namespace GameServer
 					List<Dictionary<string, string>> paints = Tables.Rows("CSV/cs_PaintGachaChance").FindAll(row => Tables.Int(row, "GoodsType") == (int)goods);
 					Dictionary<string, string> paint = paints.Find(row => roll < Tables.Int(row, "Chance")) ?? paints[paints.Count - 1];
 					((PacketCSRsGachaPaint)reply).bodyItemUID = EquippedBody();
-					((PacketCSRsGachaPaint)reply).acqurePaintItemID = Tables.Int(paint, "PaintID");
+					((PacketCSRsGachaPaint)reply).acqurePaintItemID = m_player.AddItem(Tables.Int(paint, "PaintID"), 1).itemId;
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyPaint:
 				{
-					// The paint's shop row, for the equipped body.
+					// The paint's shop row, for the equipped body; the paint joins the player's items.
 					Dictionary<string, string> row = Tables.Row("CSV/cs_Shopiteminfo", "SN", ((PacketCSRqBuyPaint)request).SerialNumber);
 					KMGoodsType goods = (KMGoodsType)Tables.Int(row, "GoodsType");
 					if (!PayFor(reply, goods, Tables.Int(row, "PriceValue"), ClientErrorMessage.BUY_PAINT_FAIL))
 						break;
 					((PacketCSRsBuyPaint)reply).bodyItemUID = EquippedBody();
-					((PacketCSRsBuyPaint)reply).acquirePaintItemID = Tables.Int(row, "ItemID");
+					((PacketCSRsBuyPaint)reply).acquirePaintItemID = m_player.AddItem(Tables.Int(row, "ItemID"), 1).itemId;
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen:
@@ -290,19 +329,25 @@ namespace GameServer
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqUpgradeItem:
+			case C2SPacketEnum.CMD_PacketCSRqUpgradeItemByGold:
 				{
-					// The part's next level for the upgrade price table's silver at its level.
-					PacketCSRsUpgradeItem upgraded = (PacketCSRsUpgradeItem)reply;
-					KMUserItem item = m_player.Item(((PacketCSRqUpgradeItem)request).itemUid);
+					// The part's next level for the upgrade price table's silver at its level, or
+					// that price in stars (at the exchange rate, as the upgrade slot that asks for
+					// it shows it).
+					bool stars = requestCode == C2SPacketEnum.CMD_PacketCSRqUpgradeItemByGold;
+					KMUserItem item = m_player.Item((long)request.GetType().GetField("itemUid").GetValue(request));
 					if (item == null)
 					{
 						SetRetCode(reply, ClientErrorMessage.ITEM_UPGRADE_NOT_EXIST_ITEM);
 						break;
 					}
-					if (!PayFor(reply, KMGoodsType.GAMEMONEY, Tables.Int(Tables.Row("CSV/cs_PartsUpgradePrice", "Index", item.itemId), "Level" + item.upgradeLevel), ClientErrorMessage.ITEM_UPGRADE_NOT_ENOUGH_SILVER))
+					ZpPrice price = new ZpPrice(Tables.Int(Tables.Row("CSV/cs_PartsUpgradePrice", "Index", item.itemId), "Level" + item.upgradeLevel));
+					if (stars)
+						price.ChangePriceType(KMGoodsType.CASH, false);
+					if (!PayFor(reply, stars ? KMGoodsType.CASH : KMGoodsType.GAMEMONEY, price.Value, stars ? ClientErrorMessage.ITEM_UPGRADE_NOT_ENOUGH_GOLD : ClientErrorMessage.ITEM_UPGRADE_NOT_ENOUGH_SILVER))
 						break;
-					upgraded.targetItemId = item.itemId;
-					upgraded.targetItemLevel = ++item.upgradeLevel;
+					reply.GetType().GetField("targetItemId").SetValue(reply, item.itemId);
+					reply.GetType().GetField("targetItemLevel").SetValue(reply, ++item.upgradeLevel);
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqUpdateNickName:
@@ -360,6 +405,27 @@ namespace GameServer
 				roll -= Tables.Int(row, rateColumn);
 			}
 			return rows[rows.Count - 1];
+		}
+
+		// The gacha of the type (its row of cs_Gacha_info) for the row's price in its goods: the
+		// count of parts, each drawn from the parts gacha table's rows of those goods (BillType)
+		// that match, a point more on the gauge for each. None, with the reply's failure code,
+		// where the table has no row of the type or no part for it, or the balance is short.
+		private KMBuyItemInfo[] DrawGacha(object reply, eGachaTypeInfo gacha, int count, Predicate<Dictionary<string, string>> match)
+		{
+			Dictionary<string, string> info = Tables.Row("CSV/cs_Gacha_info", "GachaType", (int)gacha);
+			KMGoodsType goods = (KMGoodsType)Tables.Int(info, "GoodsType");
+			Predicate<Dictionary<string, string>> parts = row => Tables.Int(row, "BillType") == (int)goods && match(row);
+			if (info == null || !Tables.Rows("CSV/cs_CarPartsGacha").Exists(parts))
+			{
+				SetRetCode(reply, ClientErrorMessage.ITEM_GACHA_FAIL);
+				return new KMBuyItemInfo[0];
+			}
+			if (!PayFor(reply, goods, Tables.Int(info, "DefaultPrice"), ClientErrorMessage.ITEM_GACHA_NOT_ENOUGH_COST))
+				return new KMBuyItemInfo[0];
+			m_player.Gauge.GuagePoint += count;
+			SetGauge(reply);
+			return Enumerable.Range(0, count).Select(draw => DrawPart(parts)).ToArray();
 		}
 
 		// A part drawn from the parts gacha table's rows that match, new in the inventory.

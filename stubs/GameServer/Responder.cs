@@ -94,6 +94,7 @@ namespace GameServer
 
 			object reply = Build(replyCode, request);
 			Dictionary<KMGoodsType, int> balances = m_player.Balances();
+			TakePicked(requestCode, after);
 			switch (requestCode)
 			{
 			case C2SPacketEnum.CMD_PacketCSRqUserInventory:
@@ -109,7 +110,8 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqInAppGiftPurchaseVerify:
 			case C2SPacketEnum.CMD_PacketCSRqInAppGiftVerify:
 			case C2SPacketEnum.CMD_PacketCSRqConfirmBilling:
-				// Purchases stay unpaid: no transaction is verified.
+			case C2SPacketEnum.CMD_PacketCSRqStarFriendShip:
+				// Purchases stay unpaid: no transaction is verified, nor shared with a friend.
 				FieldInfo transactions = reply.GetType().GetField("transactionID");
 				if (transactions != null)
 					transactions.SetValue(reply, new KMBillingData[0]);

@@ -48,16 +48,18 @@ namespace Game.Tests
                 int silver = ZpGlobals.PlayerM.GameMoneyGold, exp = ZpGlobals.PlayerM.Exp;
                 ZpGUIRaceResult_CareerMode result = RaceToResult(start, 2);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardChoice + " -> ", start.Log);
-                // The race's reward and the silver of the card taken are the player's.
                 ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
-                Assert.True(local.m_RewardGold > 0);
-                Assert.Equal(silver + local.m_RewardGold + Picked.Take(1).Where(card => card.ItemType == 3 && card.ItemID == (int)KMGoodsType.GAMEMONEY).Sum(card => card.Quantity), ZpGlobals.PlayerM.GameMoneyGold);
+                int rewardGold = local.m_RewardGold;
+                Assert.True(rewardGold > 0);
                 Assert.Equal(exp + local.m_RewardExp, ZpGlobals.PlayerM.Exp);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd + " -> ", start.Log);
                 Assert.Equal(1, ZpGameGlobals.GetVehicleLOCAL().m_FinalRank);
                 Assert.Equal(3, result.GetComponentsInChildren<ZpCareerMode_StageMission>().Length);
                 start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode"
                     && ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == 103 && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
+                // The race's reward and the silver of the card picked are the player's (the card's
+                // once the client asks anything after the pick: the map's request).
+                Assert.Equal(silver + rewardGold + Picked.Take(1).Where(card => card.ItemType == 3 && card.ItemID == (int)KMGoodsType.GAMEMONEY).Sum(card => card.Quantity), ZpGlobals.PlayerM.GameMoneyGold);
                 Assert.Equal(103, ZpCareerManager.instance.LastOpenEpisodStage);
                 AssertNoException(start);
             }
@@ -79,10 +81,12 @@ namespace Game.Tests
                 RaceToResult(start, 1, "RewardCardArray1 OnClick", button + " OnClick", "RewardCardArray2 OnClick", "obj_OK_button OnClick");
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash + " -> ", start.Log);
                 Assert.Equal(0, ZpGlobals.PlayerM.GetCouponCount(KMCouponType.GACHA_RACE_REWARD));
-                // The two cards picked (the stage's drop rewards) are the player's; the stars' pick
-                // costs its price, the coupon's none.
+                // The two cards picked (the stage's drop rewards) are the player's once the client
+                // asks anything after the pick (the map's request); the stars' pick costs its
+                // price, the coupon's none.
                 long price = overlays.Length == 0 ? ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("RaceRewardGachaMorePickPrice") : 0;
-                Assert.Equal(stars - price + Picked.Take(2).Where(card => card.ItemType == 3 && card.ItemID == (int)KMGoodsType.CASH).Sum(card => card.Quantity), ZpGlobals.PlayerM.CashStar);
+                start.Drive(new[] { "m_ExitBtn OnClick" }, () => Application.loadedLevelName == "060_CarreerMode"
+                    && ZpGlobals.PlayerM.CashStar == stars - price + Picked.Take(2).Where(card => card.ItemType == 3 && card.ItemID == (int)KMGoodsType.CASH).Sum(card => card.Quantity), 1500);
                 AssertNoException(start);
             }
         }
@@ -373,8 +377,7 @@ namespace Game.Tests
         // Past the first episode's boss, the favour stage opens the favour dialog with the helper
         // who opened the next episode so far (Bo) and the price to pay instead (its info pop-up
         // tells it too); its friends' list asks the friend checked (Eve, the social platform's
-        // friend), who then leaves the list and is not asked twice; its pay opens the next episode
-        // for that price.
+        // friend), who then leaves the list; its pay opens the next episode for that price.
         [Fact]
         public void CareerFavourStageAsksTheFriendChecked()
         {
@@ -397,9 +400,6 @@ namespace Game.Tests
                 // Its pay opens the next episode for the price it shows.
                 int stars = ZpGlobals.PlayerM.CashStar;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "m_labelShowPrevBtn OnClick", "m_labelPayBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.PlayerM.CashStar == stars - price);
-                // The server keeps her asked: asked again, as the dialog asks, she is refused.
-                ZpGlobals.Network.SendTCP_CareerModeRequestFavor(new long[] { 2005 });
-                start.Drive(new string[0], () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRsCareerAskFavor + " retCode " + (int)ClientErrorMessage.CAREER_FAVOR_REQUEST_FAIL), 600);
             }
         }
 

@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
     // The race (ZpGameMaster and the race's prefabs in player/Scenes.Race.cs).
-    public class RaceTests
+    public partial class RaceTests
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
 

@@ -9,7 +9,7 @@ namespace Game.Tests
 {
     // The store's jobs from the start (player/): the item gacha and in-app store pop-up, the
     // store menu, the magic box.
-    public class StoreTests
+    public partial class StoreTests
     {
         private static readonly string[] OfflineLobby = new[] { "Press OnClick" }.Concat(StartTests.GachaTutorial).ToArray();
         private static readonly string[] OnlineLobby = StartTests.OnlineLogin.Concat(StartTests.GachaTutorial).ToArray();

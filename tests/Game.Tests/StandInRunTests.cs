@@ -1,0 +1,111 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Start = Game.Tests.StartTests.Start;
+
+namespace Game.Tests
+{
+    // Jobs whose requests the server stand-in answers from the client's tables, and whose results
+    // it keeps for the run.
+    public partial class RaceTests
+    {
+        // The time attack run to its goal (the test drives the kart) keeps the time: back in the
+        // waiting room, its top ten lists the player's time beside the data file's record (Ann's).
+        [Fact]
+        public void OnlineTimeAttackDrivenToTheGoalShowsItsTimeInTheTopTen()
+        {
+            using (Start start = new Start(false))
+            {
+                ZpGameMaster gm = EnterRace(start, StartTests.OnlineLogin, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_TimeAttack" }, SolleNixMode.TIMEATTACK);
+                DriveToTheGoal(gm);
+                Result(start, new string[0]);
+                float time, best;
+                ZpGlobals.PlayerM.GetRoomData().GetMyTimeAttackRecordTime(out time, out best);
+                start.Drive(new[] { "m_QuitBtn OnClick" }, () => Application.loadedLevelName == "031_WaitingRoom" && ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 900);
+                Func<ZpWaitingRoom_TimeAttackRecordRanking_ListItem[]> rows = () => UnityEngine.Object.FindObjectsOfType(typeof(ZpWaitingRoom_TimeAttackRecordRanking_ListItem)).Cast<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>().ToArray();
+                start.Drive(new[] { "m_TimeAttackTop10Btn OnClick" }, () => rows().Length > 0, 600);
+                Assert.Contains(rows(), row => row.m_LabelUserName.text == "Racer" && row.m_LabelRecordTime.text == ZpUtility.RecordTimeToString(time));
+                Assert.Contains(rows(), row => row.m_LabelUserName.text == "Ann");
+                Assert.DoesNotContain("Exception:", start.Log);
+            }
+        }
+
+        // After a room's race won (the test drives the kart), the player's own profile shows what the
+        // run holds: the exp the race added and the race among the item races, from the server's
+        // answer as from the client's own count.
+        [Fact]
+        public void OnlineRaceWonShowsItsExpAndPlayInThePlayersProfile()
+        {
+            using (Start start = new Start(false))
+            {
+                ZpGameMaster gm = EnterRace(start, StartTests.OnlineLogin, new[] { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" }, SolleNixMode.ITEM, "StartButton OnClick");
+                int exp = ZpGlobals.PlayerM.Exp, itemRaces = ZpGlobals.PlayerM.SocialUser.m_RaceInfo.m_ItemRaceCount;
+                ZpVehicleBase local = DriveToTheGoal(gm);
+                Result(start, new string[0]);
+                // The lobby, through the career map where its tutorial completes.
+                ZpLobby_Profile profile = null;
+                start.Drive(new[] { "btn_golobby_ OnClick", "StageBtn1 OnClick", "btn_golobby_ OnClick", "btn_golobby_ OnClick", "ZpMessageBox Press_Comfirm", "ProfileBtn OnClick" },
+                    () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelTotalItemRaceValue.text != string.Empty, 3000, 45);
+                Assert.True(local.m_RewardExp > 0);
+                Assert.Equal(exp + local.m_RewardExp, ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_Exp);
+                Assert.Equal(exp + local.m_RewardExp, StartTests.Price(profile.m_LabelTotalExpValue));
+                Assert.Equal(itemRaces + 1, StartTests.Price(profile.m_LabelTotalItemRaceValue));
+                Assert.DoesNotContain("Exception:", start.Log);
+            }
+        }
+    }
+
+    public partial class StoreTests
+    {
+        // The in-app store's ten draw (the card after the single draws and the body gacha) takes the
+        // price its button shows and draws ten parts, which join the inventory: the result, once
+        // the lever's time has run, opens its ten balls, each naming its part.
+        [Fact]
+        public void InAppGachaTabsTenDrawDrawsTenPartsForItsPrice()
+        {
+            using (Start start = Lobby(false))
+            {
+                Func<int> parts = () => StartTests.Held(20600100) + StartTests.Held(20000100);
+                int silver = ZpGlobals.PlayerM.GameMoneyGold, held = parts(), gauge = ZpGlobals.PlayerM.BonusGachaGagePoint;
+                Func<ZpGachaResult> result = () => Open("prefabGachaResult") ? GameObject.Find("prefabGachaResult").GetComponent<ZpGachaResult>() : null;
+                start.Drive(StartTests.Queue.Concat(new[] { "m_objItemGachaBtn OnClick", "PrefabContentsItemGacha_GridItem#5 OnClick", "ZpMessageBox Press_Comfirm" }),
+                    () => result() != null && result()._OKBtn.gameObject.activeInHierarchy, 2000, 30);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqTotalGachaTenPull + " -> ", start.Log);
+                Assert.Equal(silver - StartTests.Price(ZpGlobals.GlobalGUI.ItemGachaContents.m_labelPurchaseBtnPrice), ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.Equal(10, result().m_ListGachaResultItem.Count(ball => ball._Close && ball.txt_name.text != string.Empty));
+                Assert.Equal(held + 10, parts());
+                Assert.Equal(gauge + 10, ZpGlobals.PlayerM.BonusGachaGagePoint);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+    }
+
+    public partial class StartTests
+    {
+        // The wheel's hidden skill opened, its upgrade pop-up offers the next level for stars and for
+        // silver (cs_AffectUpgrade's delivery price, held in stars): each pay takes the price its
+        // button shows, with the level's element, and raises the skill a level.
+        [Fact]
+        public void GarageUpgradesThePartsSkillForStarsAndForSilver()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage, "m_checkBoxWheelTab OnClick"))
+            {
+                AldaRo.KMUserItem wheel = Item(12);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, new[] { "CheckBoxItem OnClick", "m_btnSkillGachaFree OnClick" }, () => wheel.isOpenSkill && Shown<ZpMessageBoxExpertSkillGacha>());
+                start.Drive(new[] { "SkillGachaOKBtn OnClick" }, () => !Shown<ZpMessageBoxExpertSkillGacha>() && !ZpGlobals.GlobalGUI.m_Collider.enabled, 300);
+                ZpUpgradePopUp popup = null;
+                Func<bool> offered = () => (popup = UnityEngine.Object.FindObjectOfType<ZpUpgradePopUp>()) != null && popup.IsClosePossible();
+                start.Drive(new[] { "m_btnSkillUpgradePopup OnClick" }, offered, 300);
+                int stars = ZpGlobals.PlayerM.CashStar, elements = Elements(71000001), price = Price(popup.m_labelCashPrice);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByStar, new[] { "PayCashBtn OnClick" }, () => wheel.SkillInfo.SkillLevel == 2 && ZpGlobals.PlayerM.CashStar == stars - price);
+                Assert.Equal(elements - 1, Elements(71000001));
+                start.Drive(new[] { "m_btnSkillUpgradePopup OnClick" }, offered, 300);
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
+                price = Price(popup.m_labelGameMoneyPrice);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold, new[] { "PayGameMoneyBtn OnClick" }, () => wheel.SkillInfo.SkillLevel == 3 && ZpGlobals.PlayerM.GameMoneyGold == silver - price);
+                Assert.Equal(elements - 2, Elements(71000001));
+            }
+        }
+    }
+}
