@@ -107,5 +107,26 @@ namespace Game.Tests
                 Assert.Equal(elements - 2, Elements(71000001));
             }
         }
+
+        // The option not to take friend requests, switched, stays as the run keeps it: the player's
+        // own profile, whose answer gives the client the player's social info again, leaves it so,
+        // and the request tab opened again shows it.
+        [Fact]
+        public void TheOptionNotToTakeRequestsStaysAfterThePlayersProfile()
+        {
+            using (Start start = new Start(false))
+            {
+                start.Drive(OnlineLogin.Concat(GachaTutorial), TutorialsDone, 4000);
+                ZpPlayerManager.ZpSocialUser user = ZpGlobals.PlayerM.SocialUser;
+                bool taking = user.m_UserInfo.m_IsAcceptFriendRequest;
+                start.Drive(new[] { "FriendsBtn OnClick", "RequestFriendsTab OnClick", "m_QuiesceCheckBtn OnClick" }, () => user.m_UserInfo.m_IsAcceptFriendRequest != taking, 900, 45);
+                start.Drive(new[] { "ProfileBtn OnClick" }, () => ZpGlobals.PlayerM.SocialUser != user && Shown<ZpLobby_Profile>(), 600, 30);
+                ZpFriendTabMenu_RequestGameFriend requests = ZpGlobals.SceneM.MainMenuScene.FriendsDialog.m_requestGameFriend;
+                start.Drive(new[] { "prefabProfile/CloseBtn OnClick", "GameFriendsTab OnClick", "RequestFriendsTab OnClick" }, () => !Shown<ZpLobby_Profile>() && requests.gameObject.activeInHierarchy, 900, 45);
+                Assert.Equal(!taking, ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_IsAcceptFriendRequest);
+                Assert.Equal(taking, requests.m_QuiesceCheckBtn.isChecked);
+                Assert.Equal(1, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqSetFriendRequest + " -> ").Length - 1);
+            }
+        }
     }
 }
