@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
     // The friends list and the post box, online from the start against the server stand-in.
-    public class FriendsTests
+    public partial class FriendsTests
     {
         private const string Confirm = "ZpMessageBox Press_Comfirm";
 

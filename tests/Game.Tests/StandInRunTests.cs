@@ -129,4 +129,23 @@ namespace Game.Tests
             }
         }
     }
+
+    public partial class FriendsTests
+    {
+        // A player that the search finds (Cy, whose request the player received) is asked as a
+        // recommended one is: the player's sent requests list Cy.
+        [Fact]
+        public void APlayerFoundBySearchIsAsked()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                ZpFriendTabMenu_RequestGameFriend requests = Dialog().m_requestGameFriend;
+                start.Drive(new[] { "RequestFriendsTab OnClick", "SentRequestsTab OnClick" }, () => Names(requests, 2).Length == 1 && Shown(requests)[1], 300);
+                start.Drive(new[] { "m_inputName OnInput Cy", "SearchBtn OnClick" }, () => Names(requests, 2).SequenceEqual(new[] { "Cy" }), 300);
+                start.Drive(new[] { "RequestBtn OnClick", Confirm }, () => Names(requests, 1).SequenceEqual(new[] { "Cy" }), 300);
+                Assert.Equal(1, Requests(start, C2SPacketEnum.CMD_PacketCSRqAddFriend));
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+    }
 }
