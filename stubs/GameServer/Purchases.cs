@@ -53,7 +53,7 @@ namespace GameServer
 			if (UNPRICED.TryGetValue(requestCode, out refusal))
 			{
 				SetRetCode(reply, refusal);
-				Console.WriteLine("  refused: no table prices it");
+				Console.WriteLine("  refused: no client table gives its cost or gain");
 				return true;
 			}
 			switch (requestCode)
