@@ -20,7 +20,13 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassembleResultPopup", () => Slots<ZpGarage_Disassemble_ResultPopup>("prefabDisassembleResultPopup", 1));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemy", AlchemyPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsAlchemy_GridItem", () => TappedRow<ZpGarage_PartsAlchemy_GridListItem>("PrefabPartsAlchemy_GridItem", "PressCheckItem"));
-		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () => PrefabBuilder.Build<ZpPopupListItem>("Prefab_IllustratedBook_SerchItem"));
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () =>
+		{
+			// A row of a drop-down list: its button chooses its condition.
+			ZpPopupListItem row = PrefabBuilder.New<ZpPopupListItem>("Prefab_IllustratedBook_SerchItem");
+			row.m_btnItem = PrefabBuilder.Button(row.gameObject, row.gameObject, "PressButtonCondition").GetComponent<UIButton>();
+			return PrefabBuilder.Fill(row).gameObject;
+		});
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemyResultPopup", () => AnimatedResult<ZpGarage_PartsAlchemy_ResultPopup, ZpGarage_PartsAlchemy_ResultEffect>("prefabPartsAlchemyResultPopup"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolution", EvolutionPopup);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolutionResultPopup", () => AnimatedResult<PartsEvolution_ResultPopup, PartsEvolution_ResultEffect>("prefabPartsEvolutionResultPopup"));
@@ -186,6 +192,7 @@ public static partial class Scenes
 		popup.mArrCheckBtn_Tab[0].isChecked = true;
 		PrefabBuilder.Button(popup.mEnhanceButton.gameObject, popup.gameObject, "PressButton_Enhance");
 		PrefabBuilder.Button(popup.mEnhanceStarButton.gameObject, popup.gameObject, "PressButton_EnhanceStar");
+		Button("EnhanceCloseBtn", popup.m_TweenScale, popup.gameObject, "PressBtn_Close");
 		return popup.gameObject;
 	}
 
@@ -205,6 +212,7 @@ public static partial class Scenes
 		ZpGarage_PartsItemSellPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsItemSellPopup>("prefabPartsItemSellPopup"));
 		ZpGarage_PartsItemSell_Controller controller = popup.m_partsItemSellController;
 		PrefabBuilder.Button(controller.m_btnAllDeselct.gameObject, controller.gameObject, "PressButton_AllDeselect");
+		Button("SellCloseBtn", popup.m_TweenScale, popup.gameObject, "PressButton_Close");
 		return PartsPopup(popup, controller, controller.m_btnPartsItemSell, "PressButton_PartsItemSell");
 	}
 
@@ -216,22 +224,29 @@ public static partial class Scenes
 		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_Disassemble_SelectedItemInfo[10];
 		controller.m_selectedList.m_nItemListHeight = 100;
 		PrefabBuilder.Fill(controller.m_selectedList);
+		UnderInfoRoot(controller.m_selectedList.m_arraySelectedItemInfoList);
 		Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
 		PrefabBuilder.Button(controller.m_btnAllDeselct.gameObject, controller.gameObject, "PressButton_AllDeselect");
+		Button("DisassembleCloseBtn", popup.m_TweenScale, popup.gameObject, "PressButton_Close");
 		return PartsPopup(popup, controller, controller.m_btnDisassemble, "PressButton_Disassemble");
 	}
 
 	// The alchemy pop-up: as the sell pop-up, with the two slots of the chosen parts, the grade list
-	// of its grid, and its second button, which pays in stars.
+	// of its grid, and its second button, which pays in stars; its script is a panel, so the
+	// pop-up that opens it and closes it by its close button sits beside it.
 	private static GameObject AlchemyPopup()
 	{
 		ZpGarage_PartsAlchemyPopup popup = PrefabBuilder.Fill(PrefabBuilder.New<ZpGarage_PartsAlchemyPopup>("prefabPartsAlchemy"), "m_resultPopup");
 		ZpGarage_PartsAlchemy_Controller controller = popup.m_PartsAlchemyController;
 		controller.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_PartsAlchemy_SelectedItemInfo[2];
 		PrefabBuilder.Fill(controller.m_selectedList);
+		UnderInfoRoot(controller.m_selectedList.m_arraySelectedItemInfoList);
 		PrefabBuilder.Button(controller.m_btnPartsAlchemyStar.gameObject, controller.gameObject, "PressButton_PartsAlchemyStar");
 		Button("ManualBtn", popup.gameObject, popup.gameObject, "PressButton_ShowManual");
 		PrefabBuilder.Button(controller.m_btnAllDeselect.gameObject, controller.gameObject, "PressButton_AllDeselect");
+		// The grade list's tap opens or closes its rows.
+		PrefabBuilder.Button(controller.m_popupListClassSort.gameObject, controller.m_popupListClassSort.gameObject, "PressButton_ShowList");
+		Button("AlchemyCloseBtn", PrefabBuilder.Fill(popup.gameObject.AddComponent<ZpPopupDialogBase>()).m_TweenScale, popup.gameObject, "PressButton_Close");
 		return PartsPopup(popup, controller, controller.m_btnPartsAlchemy, "PressButton_PartsAlchemy");
 	}
 
@@ -274,6 +289,7 @@ public static partial class Scenes
 		PartsEvolution_Manager popup = PrefabBuilder.Fill(PrefabBuilder.New<PartsEvolution_Manager>("prefabPartsEvolution"));
 		PartsEvolution_Controller controller = popup.m_PartsEvolutionController;
 		PrefabBuilder.Button(controller.mBtn_PartsEvolution.gameObject, controller.gameObject, "PressButton_PartsEvolution");
+		Button("EvolutionCloseBtn", popup.m_TweenScale, popup.gameObject, "PressButton_ClosePartsEvolution");
 		return popup.gameObject;
 	}
 
@@ -290,6 +306,7 @@ public static partial class Scenes
 		popup.PartsAlchemy.transform.parent = popup.menuWindow[0].transform;
 		popup.PartsAlchemy.m_PartsAlchemyController.m_selectedList.m_arraySelectedItemInfoList = new ZpGarage_PartsAlchemy_SelectedItemInfo[2];
 		PrefabBuilder.Fill(popup.PartsAlchemy.m_PartsAlchemyController.m_selectedList);
+		UnderInfoRoot(popup.PartsAlchemy.m_PartsAlchemyController.m_selectedList.m_arraySelectedItemInfoList);
 		popup.ElementCompose.transform.parent = popup.menuWindow[1].transform;
 		popup.EvolutionKitsCompose.transform.parent = popup.menuWindow[2].transform;
 		foreach (GameObject window in popup.menuWindow)
@@ -318,6 +335,7 @@ public static partial class Scenes
 		Button("NumpadDelBtn", ingredient.obj_Numpad.m_TweenScale, numpad, "PressButton_Del");
 		Button("NumpadConfirmBtn", ingredient.obj_Numpad.m_TweenScale, numpad, "PressButton_Cunfirm");
 		PrefabBuilder.Button(ingredient.btnCompose.gameObject, compose.gameObject, "PressButtonCompose");
+		Button("SynthesisCloseBtn", popup.m_TweenScale, popup.gameObject, "PressButton_Close");
 		return popup.gameObject;
 	}
 
@@ -358,6 +376,21 @@ public static partial class Scenes
 		}
 		PrefabBuilder.Button(button.gameObject, controller.gameObject, function);
 		return popup.gameObject;
+	}
+
+	// The slots of the chosen parts: each one's icon, name, level, class and rare mark sit under its
+	// info root, which the slot hides while it holds no part.
+	private static void UnderInfoRoot(Component[] slots)
+	{
+		foreach (Component slot in slots)
+		{
+			Transform root = ((GameObject)slot.GetType().GetField("m_objItemInfoRoot").GetValue(slot)).transform;
+			foreach (string field in new[] { "m_textureItemIcon", "m_labelItemName", "m_labelUpgradeLV", "m_spriteClass", "m_objRare" })
+			{
+				object widget = slot.GetType().GetField(field).GetValue(slot);
+				(widget is GameObject ? ((GameObject)widget).transform : ((Component)widget).transform).parent = root;
+			}
+		}
 	}
 
 	// A pop-up whose arrays (its result slots) each hold count elements, and whose fields set

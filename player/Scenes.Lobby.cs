@@ -74,7 +74,7 @@ public static partial class Scenes
 	}
 
 	// The character package on sale: its time left (two digits each of hours, minutes, seconds),
-	// the main character and the two goods beside it, the price, the buy button
+	// the main character and its skill, the two goods beside it, the price, the buy button
 	// ("CharacterPackageBuyBtn OnClick") and the close button.
 	private static GameObject CharacterPackagePopup()
 	{
@@ -87,6 +87,9 @@ public static partial class Scenes
 		popup.go_BuyBtn.name = "CharacterPackageBuyBtn";
 		PrefabBuilder.Button(popup.go_BuyBtn, popup.gameObject, "Press_BuyBtn");
 		Button("CharacterPackageCloseBtn", popup.m_TweenScale, popup.gameObject, "PressButtonClose");
+		// The character's skill: its icon's tap shows the skill's pop-up, whose close hides it.
+		PrefabBuilder.Button(popup.tex_CharacterSkillIcon.gameObject, popup.gameObject, "PressButton_IconTouch");
+		Button("CharacterSkillCloseBtn", popup.PopMene.gameObject, popup.gameObject, "PressButton_ClossSkill");
 		return popup.gameObject;
 	}
 

@@ -237,12 +237,14 @@ public static partial class Scenes
 		box.btn_result_info = Button("btn_result_info", box.gameObject, box.gameObject, "PressButtonResultInfo").GetComponent<UIButton>();
 	}
 
+	// A result, built apart and then put in the box, so that its slots are its own (not the other
+	// result's).
 	private static ZpMagicBoxResultPopup MagicBoxResult(GameObject box, string name, int items)
 	{
-		ZpMagicBoxResultPopup result = Child(name, box).AddComponent<ZpMagicBoxResultPopup>();
+		ZpMagicBoxResultPopup result = PrefabBuilder.New<ZpMagicBoxResultPopup>(name);
 		result.result_item_list = new ZpMagicBoxResultItem[items];
 		result.m_bAddPopupList = false;
-		PrefabBuilder.Fill(result);
+		PrefabBuilder.Fill(result).transform.parent = box.transform;
 		PrefabBuilder.Button(Child(name + "_OK", result.m_TweenScale), result.gameObject, "PressButtonConfirm");
 		return result;
 	}

@@ -1195,11 +1195,16 @@ public class ZpInventory
     {
         // LobbyCharacter, VersusCharacter, LobbyVehicle, MyRoomCharacter, MyRoomVehicle
 
-        if (IsChangeEquipAvatar())
+        // Reports a request sent, whose reply the callers wait for: offline none is sent.
+        if (!ZpGlobals.UsingNetwork)
+            return false;
+
+        if (IsChangeEquipAvatar() && IsContainCurrentAvatarType(m_CurrentAvatarType))
         {
             // A class change and a costume change both send the current avatar UID. At most one
             // request is sent per call: the first difference found wins, and later differences
-            // need another call.
+            // need another call. A class only shown, with no item of it (the character tab's
+            // default TOTO), is no change.
             SendPacketChangeEquipItem(GetCurrentAvatarUID());
             return true;
         }

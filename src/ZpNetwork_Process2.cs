@@ -95,8 +95,12 @@ public partial class ZpNetwork : MonoBehaviour
 				// REQ_ChangeEquipItems sends one change at a time; the screens go on once no change
 				// is left to send, or when the server refused one.
 				bool isEquipped = CheckReply(C2SPacketEnum.CMD_PacketCSRqEquipOneItem, packet.retCode);
+				// The garage's grid moves its equipped mark from the item worn before.
 				if (isEquipped)
+				{
+					ZpEventListener.Broadcast("SetEquipedItemMarkInGarageItemList", packet.itemUID);
 					inventory.EquipOriginalItem(packet.itemUID);
+				}
 				if (!isEquipped || !inventory.REQ_ChangeEquipItems())
 					ZpEventListener.Broadcast("CompleteChangeEquipItems");
 			}

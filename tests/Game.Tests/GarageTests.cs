@@ -9,6 +9,8 @@ namespace Game.Tests
     // The garage and the tuning shop, from the lobby of the online start (StartTests.cs).
     public partial class StartTests
     {
+        // Tabs only looked at (the character tab shows TOTO, whom the player holds no item of
+        // as worn) change no equipment: the garage is left with no equip request.
         [Fact]
         public void GarageShowsItsTabsAndLeavesForTheLobby()
         {
@@ -17,12 +19,29 @@ namespace Game.Tests
                 start.Drive(new[] { "m_checkBoxCharacterTab OnClick" }, () => GridItem(10399000) != null, 300);
                 start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600000) != null, 300);
                 start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && ZpGlobals.SceneM.MainMenuScene.Lobby.m_rightMenu.IsShowState(), 600);
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqEquipOneItem + " -> ", start.Log);
+                Assert.Equal(BMAvatarClass.RIO, ZpGlobals.s_ScriptInventoryM.getSelectOriginalAvatarType);
                 AssertNoException(start);
             }
         }
 
-        // A tap in the grid equips the body (the first row's, then the second row's), then a
-        // spoiler; the character tab equips its character. The first body is a part of a set
+        // Offline the garage is left after its character tab as after its other tabs.
+        [Fact]
+        public void OfflineGarageIsLeftAfterItsCharacterTab()
+        {
+            using (Start start = new Start(true))
+            {
+                start.Drive(new[] { "Press OnClick" }.Concat(GachaTutorial), TutorialsDone, 4000);
+                start.Drive(new[] { "m_obtGarageBtn OnClick", "m_checkBoxCharacterTab OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.IsInGarage()
+                    && ZpGlobals.SceneM.MainMenuScene.MyRoom.m_bottomMenu.m_garageMng.m_itemTypeCategoryTab.getCurrentItemType == ZpGarage_GarageManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.CHARACTER, 1000);
+                start.Drive(new[] { "btn_golobby_ OnClick" }, IsInLobby, 600);
+                AssertNoException(start);
+            }
+        }
+
+        // After a look at the character tab, a tap in the grid equips the body (the first row's,
+        // then the second row's), each a request that the server takes, and the grid's mark moves
+        // to its row; then a spoiler; the character tab equips its character. The first body is a part of a set
         // (cs_CarPartsSetItem), whose view shows the set's three parts, each marked held; the
         // second is of no set, and its info has no set button. The info's decompose button refuses
         // the basic kart (no decompose), and asks for the racing kart, whose yes sends nothing.
@@ -32,8 +51,11 @@ namespace Game.Tests
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 ZpInventory inventory = ZpGlobals.s_ScriptInventoryM;
+                start.Drive(new[] { "m_checkBoxCharacterTab OnClick", "m_checkBoxBodyTab OnClick" }, () => GridItem(20000000) != null, 300);
                 start.Drive(new[] { "DecomposeBtn OnClick" }, () => start.Log.Contains("Impossible Decompose Item Is Not Decompose Item"), 60);
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId == 20000100, 300);
+                Assert.True(GridItem(20000100).SpriteEquippedItem.gameObject.activeSelf);
+                Assert.False(GridItem(20000000).SpriteEquippedItem.gameObject.activeSelf);
                 start.Drive(new[] { "m_btnSetItemInfoPopup OnClick" }, () => Shown<ZpSetItemView>() && UnityEngine.Object.FindObjectOfType<ZpSetItemView>().IsClosePossible(), 300);
                 ZpSetItemView set = UnityEngine.Object.FindObjectOfType<ZpSetItemView>();
                 Assert.Equal(new[] { 20000100, 20300100, 20600100 }.Select(id => (string)ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString())), set.m_EquipItems.Where(slot => slot.activeSelf).Select(slot => slot.GetComponentInChildren<UILabel>().text));
@@ -49,6 +71,9 @@ namespace Game.Tests
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick", "CheckBoxItem OnClick" },
                     () => inventory.getSelectOriginalAvatarType == BMAvatarClass.TOTO && inventory.GetOriginalAvatarUID() == 11);
+                Assert.True(GridItem(10399000).SpriteEquippedItem.gameObject.activeSelf);
+                Assert.Equal(4, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqEquipOneItem + " -> ").Length - 1);
+                Assert.DoesNotContain("retCode " + (int)ClientErrorMessage.ITEM_EQUIP_FAIL, start.Log);
             }
         }
 
@@ -165,29 +190,32 @@ namespace Game.Tests
         }
 
         // The two parts chosen in the sell pop-up (the class-2 bodies: the file's and the gacha
-        // tutorial's) are sold for the sum of their prices (cs_SellPrice: 300 each), once a first
-        // choice has been deselected.
+        // tutorial's) are sold for the sum of their prices (cs_SellPrice: 300 each).
         [Fact]
         public void GarageSellsThePartsChosenInTheSellPopup()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 int silver = ZpGlobals.PlayerM.GameMoneyGold;
-                DeselectAll(start, "go_btn_partsItemSell OnClick", "PrefabPartsItemSell_GridItem OnClick", "m_btnAllDeselct OnClick", () => Find<ZpGarage_PartsItemSell_Controller>()?.m_btnPartsItemSell.gameObject);
-                Job(start, C2SPacketEnum.CMD_PacketCSRqSellItems, new[] { "PrefabPartsItemSell_GridItem OnClick", "PrefabPartsItemSell_GridItem#2 OnClick", "m_btnPartsItemSell OnClick", "m_SelectItemBtn_2 OnClick" },
+                Job(start, C2SPacketEnum.CMD_PacketCSRqSellItems, new[] { "go_btn_partsItemSell OnClick", "PrefabPartsItemSell_GridItem OnClick", "PrefabPartsItemSell_GridItem#2 OnClick", "m_btnPartsItemSell OnClick", "m_SelectItemBtn_2 OnClick" },
                     () => Item(7) == null && Held(20000100) == 0 && ZpGlobals.PlayerM.GameMoneyGold == silver + 600);
             }
         }
 
         // The part chosen in the disassemble pop-up (a class-1 kart) is taken apart into the element
         // of its class (cs_Element), as many as its decompose count, once a first choice has been
-        // deselected.
+        // deselected by the deselect-all: its slot is emptied and the action button takes no tap.
         [Fact]
         public void GarageDisassemblesThePartChosenIntoElements()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                DeselectAll(start, "go_btn_disassemble OnClick", "PrefabDisassemble_GridItem OnClick", "m_btnAllDeselct OnClick", () => Find<ZpGarage_Disassemble_Controller>()?.m_btnDisassemble.gameObject);
+                Func<ZpGarage_Disassemble_Controller> popup = Find<ZpGarage_Disassemble_Controller>;
+                start.Drive(new[] { "go_btn_disassemble OnClick", "PrefabDisassemble_GridItem OnClick" }, () => popup() != null && popup().m_btnDisassemble.GetComponent<Collider>().enabled, 300);
+                UILabel slot = popup().m_selectedList.m_arraySelectedItemInfoList[0].m_labelItemName;
+                Assert.True(slot.gameObject.activeInHierarchy);
+                start.Drive(new[] { "m_btnAllDeselct OnClick" }, () => !popup().m_btnDisassemble.GetComponent<Collider>().enabled, 60);
+                Assert.False(slot.gameObject.activeInHierarchy);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqDecomposeItem, new[] { "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
                     () => Item(13) == null && Elements(71000001) == 11 && Shown<ZpGarage_Disassemble_ResultPopup>());
             }
@@ -197,15 +225,14 @@ namespace Game.Tests
         // the part of the class and type that the table names (a class-2 body); the result's
         // animation hides its skip button and shows its confirm, which closes it, and the pop-up's
         // body list is empty; a second alchemy, paid in stars, makes a part of the two spoilers at
-        // their max level. A first choice is deselected.
+        // their max level.
         [Fact]
         public void GarageMakesANewPartOfTheTwoChosenInTheAlchemyPopupTwice()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
                 int silver = ZpGlobals.PlayerM.GameMoneyGold, bodies = Held(20000100);
-                DeselectAll(start, "go_btn_PartsAlchemy OnClick", "PrefabPartsAlchemy_GridItem OnClick", "m_btnAllDeselect OnClick", () => Find<ZpGarage_PartsAlchemy_Controller>()?.m_btnAllDeselect.gameObject);
-                Job(start, C2SPacketEnum.CMD_PacketCSRqItemCompose, new[] { "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemy OnClick", "m_SelectItemBtn_2 OnClick" },
+                Job(start, C2SPacketEnum.CMD_PacketCSRqItemCompose, new[] { "go_btn_PartsAlchemy OnClick", "PrefabPartsAlchemy_GridItem OnClick", "PrefabPartsAlchemy_GridItem#2 OnClick", "m_btnPartsAlchemy OnClick", "m_SelectItemBtn_2 OnClick" },
                     () => Item(13) == null && Item(14) == null && Held(20000100) == bodies + 1 && ZpGlobals.PlayerM.GameMoneyGold == silver - 200 && Shown<ZpGarage_PartsAlchemy_ResultPopup>());
                 CloseResult<ZpGarage_PartsAlchemy_ResultPopup>(start);
                 Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType(typeof(ZpGarage_PartsAlchemy_GridListItem)), row => ((Component)row).gameObject.activeInHierarchy);
@@ -240,12 +267,40 @@ namespace Game.Tests
             }
         }
 
-        // A parts pop-up opened and a row chosen (its action button takes taps), then all
-        // deselected (the button takes none).
-        private static void DeselectAll(Start start, string open, string row, string deselect, Func<GameObject> button)
+        // The alchemy's grade list: its tap shows the other grades, a row's tap lists the parts of
+        // its grade (none of grade 2 at their max level), and the first grade again lists the
+        // two karts.
+        [Fact]
+        public void GarageAlchemysGradeListFiltersItsParts()
         {
-            start.Drive(new[] { open, row }, () => button() != null && button().GetComponent<Collider>().enabled, 300);
-            start.Drive(new[] { deselect }, () => !button().GetComponent<Collider>().enabled, 60);
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                Func<int> rows = () => UnityEngine.Object.FindObjectsOfType(typeof(ZpGarage_PartsAlchemy_GridListItem)).Count(row => ((Component)row).gameObject.activeInHierarchy);
+                start.Drive(new[] { "go_btn_PartsAlchemy OnClick" }, () => rows() == 2, 300);
+                ZpPopupList grades = Find<ZpGarage_PartsAlchemy_Controller>().m_popupListClassSort;
+                start.Drive(new[] { "m_popupListClassSort OnClick", "Prefab_IllustratedBook_SerchItem OnClick" }, () => grades.GetCondition() == 1, 300);
+                Assert.Equal(0, rows());
+                start.Drive(new[] { "m_popupListClassSort OnClick", "Prefab_IllustratedBook_SerchItem OnClick" }, () => grades.GetCondition() == 0, 300);
+                Assert.Equal(2, rows());
+                AssertNoException(start);
+            }
+        }
+
+        // The part pop-ups close by their buttons: enhance, sell, disassemble (its manual first
+        // shown), alchemy, synthesis and evolution.
+        [Fact]
+        public void GaragePartPopupsCloseByTheirButtons()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                start.Drive(new[] { "m_btnUpgradePopup OnClick", "EnhanceCloseBtn OnClick" }, () => !Shown<ZpGarage_Stat_Enhance_Manager>(), 300);
+                start.Drive(new[] { "go_btn_partsItemSell OnClick", "SellCloseBtn OnClick" }, () => !Shown<ZpGarage_PartsItemSellPopup>(), 300);
+                start.Drive(new[] { "go_btn_disassemble OnClick", "ManualTouch OnClick", "DisassembleCloseBtn OnClick" }, () => !Shown<ZpGarage_DisassemblePopup>(), 300, 30);
+                start.Drive(new[] { "go_btn_PartsAlchemy OnClick", "AlchemyCloseBtn OnClick" }, () => !Shown<ZpGarage_PartsAlchemyPopup>(), 300);
+                start.Drive(new[] { "SynthesisPartsBtn OnClick", "SynthesisCloseBtn OnClick" }, () => !Shown<prefabAllSynthesisPopup>(), 300);
+                start.Drive(new[] { "m_checkBoxWheelTab OnClick", "CheckBoxItem OnClick", "mBtn_PartsEvolution OnClick", "EvolutionCloseBtn OnClick" }, () => Item(12).isEquip && !Shown<PartsEvolution_Manager>(), 300);
+                AssertNoException(start);
+            }
         }
 
         private static T Find<T>() where T : Component
@@ -308,6 +363,9 @@ namespace Game.Tests
                 start.Drive(new[] { "m_checkBoxElementTab OnClick", "m_checkBtn OnClick", "m_arrayObjGetRouteBtn0 OnClick" }, () => UnityEngine.Object.FindObjectsOfType(typeof(ZpGarage_DisassemblePopup)).Length == 2, 300);
                 start.Drive(new[] { "m_checkBoxCharacterTab OnClick", "CheckBoxItem OnClick", "GetCharacterRouteBtn OnClick", "m_objBtnSet1 OnClick" }, () => ZpGlobals.GlobalGUI.ItemGachaInappStorePopup != null, 300);
                 start.Drive(new[] { "InappStoreCloseBtn OnClick", "m_checkBoxEvolutionKitsTab OnClick", "m_checkBtn OnClick", "mArr_GetRouteBtn0 OnClick" }, () => scene.ChannelSelect != null && scene.ChannelSelect.gameObject.activeInHierarchy, 300);
+                // The channel select's way back leads to the garage, whose own leaves it.
+                start.Drive(new[] { "btn_golobby_ OnClick" }, () => scene.ChannelSelect == null && scene.IsInGarage(), 300);
+                start.Drive(new[] { "btn_golobby_ OnClick" }, IsInLobby, 600);
                 AssertNoException(start);
             }
         }

@@ -109,6 +109,14 @@ namespace Game.Tests
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(10299000, KEY_ITEMDB.s_Name.ToString()), package.lbl_CharacterName.text);
                 Assert.Equal(new[] { 33000000, 32000100 }.Select(id => ZpItemDB.Instance.GetItemDB(id, KEY_ITEMDB.s_Name.ToString())), package.SubItemInfo.Select(item => item.lbl_text.text));
                 Assert.Equal("11,000", package.str_buyPay.text);
+                // The character's skill (its first affect's type, c_AffectInfo): its icon's tap shows
+                // the skill's pop-up, its close hides it.
+                tagAffectInfo skill;
+                ZpGlobals.s_ScriptCSVDataPool.IfAffectInfo.TryGetValue((int)ZpGlobals.s_ScriptCSVDataPool.IfAffect.GetAffectTypeFromAffectID((int)ZpItemDB.Instance.GetItemDB(10299000, KEY_ITEMDB.i_AffectID1)), out skill);
+                Assert.Equal(skill.Name, package.lbl_CharacterSkillName.text);
+                start.Drive(new[] { "tex_CharacterSkillIcon OnClick" }, () => package.PopMene.gameObject.activeInHierarchy && package.PopMene.SkillName.text == skill.Name, 300);
+                start.Drive(new[] { "CharacterSkillCloseBtn OnClick" }, () => !package.PopMene.gameObject.activeInHierarchy, 300);
+                Assert.DoesNotContain("Not Found Contain Key", start.Log);
                 start.Drive(new[] { "CharacterPackageCloseBtn OnClick" }, () => GameObject.Find("prefabCharacterssales") == null, 300);
                 start.Drive(new[] { "CharacterPackageBtn OnClick", "CharacterPackageBuyBtn OnClick", "ComfirmButton OnClick" }, () => FailShown(start), 600);
                 start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => GameObject.Find("prefabCharacterssales") == null, 300);
@@ -129,7 +137,7 @@ namespace Game.Tests
             using (Start start = Lobby(false))
             {
                 ZpEventListener.Broadcast("ShowInAppStoreGift", new AldaRo.KMAppFriendInfo { userUID = 2001 });
-                start.Drive(new[] { "ButtonElement0 OnClick", "ZpMessageBox Press_Comfirm" }, () => FailShown(start), 900);
+                start.Drive(new[] { "ButtonElement0 OnClick", "ZpMessageBox Press_Comfirm" }, () => FailShown(start, "Send_Present_Star_Send_Failed"), 900);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqInAppGiftPurchaseTransactionID + " -> ", start.Log);
                 Assert.DoesNotContain("Exception", start.Log);
@@ -317,6 +325,11 @@ namespace Game.Tests
                 int points = ZpGlobals.PlayerM.PremiumPoint, wheels = StartTests.Held(20600100);
                 start.Drive(new[] { "SpecialStoreBuyBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuySpecialItem + " -> ") && ZpGlobals.PlayerM.PremiumPoint == points - 100, 300);
                 Assert.Equal(wheels + 1, StartTests.Held(20600100));
+                // Two more buys spend the points; a fourth is refused by the check of the row's own
+                // goods (premium points, not stars) and asks nothing.
+                start.Drive(new[] { "SpecialStoreBuyBtn OnClick", "ZpMessageBox Press_Comfirm", "SpecialStoreBuyBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.PlayerM.PremiumPoint == 0, 600);
+                start.Drive(new[] { "SpecialStoreBuyBtn OnClick" }, () => BoxShown("Goods_NotEnough_PREMIUM_Message"), 300);
+                Assert.Equal(3, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqBuySpecialItem + " -> ").Length - 1);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -369,6 +382,8 @@ namespace Game.Tests
                 // The ten boxes' button opens as many as the points pay for (nine), each a reward.
                 start.Drive(new[] { "popup_result_one_OK OnClick", "MagicBoxTenPointBtn OnClick" }, () => ZpGlobals.PlayerM.MagicPoint == 0 && MagicBox().GetIsOpenMagicBoxComplete(), 900);
                 Assert.Equal(11, StartTests.Held(20300100));
+                // The result of ten lists the nine, its last slot empty.
+                Assert.Equal(Enumerable.Repeat((string)ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), 9).Append(""), MagicBox().popup_result_ten.result_item_list.Select(item => item.txt_name.text));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
@@ -504,13 +519,18 @@ namespace Game.Tests
             return popup != null && popup.GetComponent<ZpPopupDialogBase>().IsClosePossible();
         }
 
-        // Whether a purchase's fail dialog is shown: the message box (the purchase's question is
-        // another kind of box) that the failure shows, online once the app store's stand-in has
-        // answered the purchase unpaid (offline no store is asked).
-        internal static bool FailShown(Start start)
+        // Whether a purchase's fail dialog is shown: the in-app failure's message box (the gift's
+        // its own), online once the app store's stand-in has answered the purchase unpaid (offline
+        // no store is asked).
+        internal static bool FailShown(Start start, string message = "InApp_Fail_Message")
         {
-            ZpMessageBox box = UnityEngine.Object.FindObjectOfType<ZpMessageBox>();
-            return box != null && box.gameObject.activeInHierarchy && (!ZpGlobals.UsingNetwork || start.Log.Contains("IAPManager.Purchase : "));
+            return BoxShown(message) && (!ZpGlobals.UsingNetwork || start.Log.Contains("IAPManager.Purchase : "));
+        }
+
+        // Whether a message box shows the text of the key.
+        private static bool BoxShown(string key)
+        {
+            return UnityEngine.Object.FindObjectsOfType(typeof(ZpMessageBox)).Cast<ZpMessageBox>().Any(box => box.gameObject.activeInHierarchy && box.MessageObject.text == ZpGlobalText.Instance.GetString(key));
         }
     }
 }
