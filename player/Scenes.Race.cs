@@ -298,20 +298,28 @@ public static partial class Scenes
 	}
 
 	// The time attack's records: the run's and the best time, the track's top three (each row in a
-	// panel of its own that fades in), and the buttons that race again or leave.
+	// panel of its own that fades in, at its rank's place: the row's sprite, and the name and the
+	// time on the part that turns as the ranks change), and the buttons that race again or leave.
 	private static ZpGUIRaceResultTimeAttack TimeAttackResult(GameObject parent)
 	{
 		ZpGUIRaceResultTimeAttack timeAttack = Child("m_TimeAttack", parent).AddComponent<ZpGUIRaceResultTimeAttack>();
 		int ranks = (int)ZpGUIRaceResultTimeAttack.RANK.THIRD + 1;
 		timeAttack.m_ArrayRankRecord = new GameObject[ranks];
-		for (int i = 0; i < ranks; i++)
-		{
-			timeAttack.m_ArrayRankRecord[i] = Child("m_ArrayRankRecord" + i, Child("Rank" + i, timeAttack.gameObject));
-		}
 		timeAttack.m_ArrayRankRecordRotation = new GameObject[ranks];
 		timeAttack.m_ArrayRankLabelName = new UILabel[ranks];
 		timeAttack.m_ArrayRankLabelRecordTime = new UILabel[ranks];
 		timeAttack.m_ArrayTransformRank = new Transform[ranks];
+		for (int i = 0; i < ranks; i++)
+		{
+			GameObject rank = Child("Rank" + i, timeAttack.gameObject);
+			rank.AddComponent<UIPanel>();
+			timeAttack.m_ArrayTransformRank[i] = rank.transform;
+			timeAttack.m_ArrayRankRecord[i] = Child("m_ArrayRankRecord" + i, rank);
+			Child("Sprite", timeAttack.m_ArrayRankRecord[i]).AddComponent<UISprite>();
+			timeAttack.m_ArrayRankRecordRotation[i] = Child("m_ArrayRankRecordRotation" + i, timeAttack.m_ArrayRankRecord[i]);
+			timeAttack.m_ArrayRankLabelName[i] = Label("m_ArrayRankLabelName" + i, timeAttack.m_ArrayRankRecordRotation[i]);
+			timeAttack.m_ArrayRankLabelRecordTime[i] = Label("m_ArrayRankLabelRecordTime" + i, timeAttack.m_ArrayRankRecordRotation[i]);
+		}
 		timeAttack.m_RenewalObj = Child("m_RenewalObj", timeAttack.gameObject);
 		timeAttack.m_RenewalObj.AddComponent<UIPanel>();
 		PrefabBuilder.Fill(timeAttack);

@@ -72,15 +72,19 @@ namespace Game.Tests
         }
 
         // Online the practice room's time attack waits for the server's load and count, records
-        // the player's run as the ghost while it races (until the result closes the run), and its
-        // result is the time attack's; its quit button leaves the race for the waiting room.
+        // the player's run as the ghost while it races (until the result closes the run), and,
+        // driven to its goal, its result is the time attack's; its quit button leaves the race for
+        // the waiting room.
         [Fact]
         public void OnlineTimeAttackRacesAfterTheServersCountAndQuitsToTheWaitingRoom()
         {
             using (StartTests.Start start = new StartTests.Start(false))
             {
-                ZpGUIRaceResult result = Race(start, StartTests.OnlineLogin, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_TimeAttack" }, SolleNixMode.TIMEATTACK);
+                ZpGameMaster gm = EnterRace(start, StartTests.OnlineLogin, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_TimeAttack" }, SolleNixMode.TIMEATTACK);
+                Assert.True(ZpGhost.getInstance().isRecording());
+                DriveToTheGoal(gm);
 
+                ZpGUIRaceResult result = Result(start, new string[0]);
                 Assert.True(result.m_TimeAttack.gameObject.activeSelf);
                 Assert.Equal("Track 01", result.m_TimeAttack.m_LabelTrackName.text);
                 Assert.False(ZpGhost.getInstance().isRecording());
@@ -88,8 +92,20 @@ namespace Game.Tests
                 {
                     Assert.Contains(request + " -> ", start.Log);
                 }
+                // The run's record is new and takes the first of the empty ranks: the reveal swaps it
+                // in as the best, moves it into the rank with the player's name and shows the
+                // rank's highlight, then the buttons.
+                ZpGUIRaceResultTimeAttack timeAttack = result.m_TimeAttack;
+                start.Drive(new string[0], () => timeAttack.m_QuitBtn.activeSelf && !timeAttack.m_ArrayRankRecord[0].activeSelf, 600);
+                float record, best;
+                ZpGlobals.PlayerM.GetRoomData().GetMyTimeAttackRecordTime(out record, out best);
+                string time = ZpUtility.RecordTimeToString(record);
+                Assert.True(record > 0 && record == best);
+                Assert.Equal(ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_NickName, timeAttack.m_ArrayRankLabelName[0].text);
+                Assert.Equal(new[] { time, time, time, time }, new[] { timeAttack.m_LebelCurrentRecordTime.text, timeAttack.m_LebelBestRecordTime.text, timeAttack.m_ArrayRankLabelRecordTime[0].text, timeAttack.m_LabelRenwalObjTime.text });
                 start.Drive(new[] { "m_QuitBtn OnClick" }, () => Application.loadedLevelName == "031_WaitingRoom", 600);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSNtExitRace + " -> ", start.Log);
+                Assert.DoesNotContain("Exception:", start.Log);
             }
         }
 
