@@ -10,9 +10,10 @@
 // An input line is "<object or component name> <method> [argument]", e.g. "Press OnClick"; it waits
 // until an active object of that name, or a component of that type on an active object (the newest
 // of them), is there with its collider on (if it has one), its scripts started and no longer moving
-// (Moving), while no pop-up is closing (Closing), and while no loader's screen or fade covers the
-// scene; "<name>#<n>" names the n-th active object of that name in the scene, in the order of the
-// tree. "<name> OnPress true" holds a touch down on it, "<name> OnPress false" lets it go.
+// (Moving), while no pop-up is closing (Closing), while no loader's screen or fade covers the
+// scene and while no career map's stage animation plays (Animating); "<name>#<n>" names the n-th
+// active object of that name in the scene, in the order of the tree. "<name> OnPress true" holds a
+// touch down on it, "<name> OnPress false" lets it go.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -99,7 +100,7 @@ public static class Player
 		}
 		// No tap gets through the loader's screen, which covers a scene until the scene is ready
 		// and takes it away, or the global GUI's screen-wide collider, on while a fade is.
-		if ((ZpGlobals.SceneM != null && ZpGlobals.SceneM.m_RootOfLoader != null) || (ZpGlobals.GlobalGUI != null && ZpGlobals.GlobalGUI.m_Collider.enabled))
+		if ((ZpGlobals.SceneM != null && ZpGlobals.SceneM.m_RootOfLoader != null) || (ZpGlobals.GlobalGUI != null && ZpGlobals.GlobalGUI.m_Collider.enabled) || Animating())
 		{
 			return false;
 		}
@@ -146,6 +147,14 @@ public static class Player
 			}
 		}
 		return false;
+	}
+
+	// A person waits for the career map's stage animation (its entry, the token's walk), whose
+	// taps the map drops, unless a pop-up that the animation waits on is open over it.
+	private static bool Animating()
+	{
+		ZpCareerMode map = ZpGlobals.SceneM != null ? ZpGlobals.SceneM.CareerMode : null;
+		return map != null && map.m_bPlayStageAnimation && (ZpGlobals.GlobalGUI == null || !ZpGlobals.GlobalGUI.IsExistPopup());
 	}
 
 	// A pop-up that is closing still covers the screen under it: a person taps there once it is
