@@ -940,6 +940,20 @@ public partial class ZpGameMaster : ZpGM {
 	{
 		RetryGameStart();
 	}
+
+	/// <summary>
+	/// The career result's check, heard at progress 2 (the career tutorial's favour step passed,
+	/// its sequence only closed): the career race completes the career tutorial, as a tutorial's
+	/// completion does (ZpTutorial_INORDER_PROGRESS.SendPacketCompleteTutorial, offline on the
+	/// spot), and progress 3 has the career map show the completion when the player returns to it.
+	/// </summary>
+	void TutorialCheck()
+	{
+		ZpPlayerPrefs.SetInt(eTutorialInorderProgressType.INORDER_PROGRESS_CAREERMODE.ToString(), 3);
+		ZpGlobals.PlayerM.SetTutorialState(KMTutorialType.CAREER_MODE_TUTORIAL, false);
+		if (ZpGlobals.UsingNetwork)
+			ZpGlobals.Network.SendTCP_REQ_TutorialComplete(KMTutorialType.CAREER_MODE_TUTORIAL, false);
+	}
 	#endregion
 
 	#region Network during the race

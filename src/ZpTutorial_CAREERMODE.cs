@@ -99,7 +99,8 @@ public class ZpTutorial_CAREERMODE : ZpTutorial_INORDER_PROGRESS<ZpTutorial_CARE
         ZpGlobals.GlobalGUI.ActiveCollider(true);
 
         yield return null;
-        TUTORIAL_COMPLETE();
+        // This sequence only closes and never calls TUTORIAL_COMPLETE itself.
+        TutorialOnlyClose();
     }
     #endregion Coroutine ...
     //==================================================//

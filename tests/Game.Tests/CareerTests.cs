@@ -280,35 +280,62 @@ namespace Game.Tests
             }
         }
 
-        // Once the map's first visit has given the career tutorial, the last of the lobby's, its
-        // turn (it completes there), the task bar's back button leaves the map for the lobby,
-        // which shows the tutorials' completion message.
+        // The career tutorial, the last of the lobby's, by its own path: the map's first visit
+        // gives it its turn, which only closes it (its steps have no texts), so the first career
+        // race, past its favour step, completes it by the result's check (TutorialCheck); back on
+        // the map its completion shows, and the task bar's back button leaves the map for the
+        // lobby, which keeps the player (no tutorial's turn takes the player back).
         [Fact]
-        public void CareerBackButtonLeavesTheMapForTheLobby()
+        public void CareerTutorialCompletesAfterTheFirstRaceAndTheBackButtonLeavesTheMapForTheLobby()
         {
             using (Start start = EnterCareer())
             {
-                start.Drive(new string[0], () => !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL) && ZpGlobals.SceneM.CareerMode.m_bEnableChangeSelected, 600);
-                start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap + " -> ", start.Log);
+                Func<int> completions = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqCompleteTutorial + " -> ").Length;
+                int before = completions();
+                PlayCareerTutorial(start);
                 Assert.False(ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL));
+                Assert.Equal(before + 1, completions());
+                Assert.Equal(0, ZpPlayerPrefs.GetInt(eTutorialInorderProgressType.INORDER_PROGRESS_CAREERMODE.ToString(), 0));
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm", "btn_golobby_ OnClick" }, IsInLobby, 1500, 45);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap + " -> ", start.Log);
+                for (int frame = 0; frame < 90; frame++)
+                {
+                    EngineHost.Frame();
+                }
+                Assert.True(TutorialsDone() && Application.loadedLevelName == "030_MainMenuScene");
                 AssertNoException(start);
             }
         }
 
-        // After a race on the map (the career tutorial's turn taken at its first visit), the task
-        // bar's back button leaves the map for the lobby, which shows the tutorials' completion
-        // message.
-        [Fact]
-        public void CareerRaceBeforeTheFirstLeaveEndsInTheLobbysCompletionMessage()
+        // On the map, the career tutorial's turn taken, which leaves it to be done: its favour
+        // step, which has no text, stores the progress (2) at which the career race listens for
+        // the result's check, so the test stores it; the first stage's race driven to its goal
+        // ends in its result, whose exit goes back to the map, where the completion shows.
+        internal static void PlayCareerTutorial(Start start)
         {
-            using (Start start = EnterCareer())
-            {
-                RaceToResult(start, 1);
-                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
-                start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
-                AssertNoException(start);
-            }
+            TakeTutorialTurn(start);
+            Assert.True(ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL));
+            ZpPlayerPrefs.SetInt(eTutorialInorderProgressType.INORDER_PROGRESS_CAREERMODE.ToString(), 2);
+            RaceToResult(start, 1);
+            start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
+        }
+
+        // From the lobby (online), the career tutorial played by its own path (PlayCareerTutorial):
+        // its completion's message closed, the map is left for the lobby, which then keeps the
+        // player.
+        internal static void CompleteCareerTutorial(Start start)
+        {
+            start.Drive(new[] { "m_objSPlayBtn OnClick", "CareerMode OnClick" }, () => ZpGlobals.SceneM.CareerMode != null, 1000);
+            PlayCareerTutorial(start);
+            start.Drive(new[] { "ZpMessageBox Press_Comfirm", "btn_golobby_ OnClick" }, IsInLobby, 1500, 45);
+        }
+
+        // The career tutorial's turn on the map entered, which starts at the end of the map's entry
+        // and only closes.
+        private static void TakeTutorialTurn(Start start)
+        {
+            start.Drive(new string[0], ZpGlobals.TutorialSystem.IsProgressingTutorialInMainMenu, 600);
+            start.Drive(new string[0], () => !ZpGlobals.TutorialSystem.IsProgressingTutorialInMainMenu() && ZpGlobals.SceneM.CareerMode.m_bEnableChangeSelected, 600);
         }
 
         // The tutorial stage (100), whose window the career tutorial's last step opens (its step
@@ -320,7 +347,7 @@ namespace Game.Tests
             using (Start start = EnterCareer())
             {
                 Func<ZpTutorial_InGamePartsChangePopup> notice = () => UnityEngine.Object.FindObjectOfType<ZpTutorial_InGamePartsChangePopup>();
-                start.Drive(new string[0], () => !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL) && ZpGlobals.SceneM.CareerMode.m_bEnableChangeSelected, 600);
+                TakeTutorialTurn(start);
                 ZpGlobals.SceneM.CareerMode.ShowStageWindow(ZpTutorial_CAREERMODE.TUTORIAL_STAGE);
                 start.Drive(new[] { "m_objStartBtn OnClick" }, () => notice() != null, 1500);
                 Assert.True(ZpCareerManager.instance.IsPlayingTutorial());

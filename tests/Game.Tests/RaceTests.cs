@@ -147,13 +147,15 @@ namespace Game.Tests
         // default 2), and the player's last lap has the server end the race (its ranks, the
         // others retired), so the result follows, and the race's reward is the player's. In the
         // premium channel (its gold tickets bought) the reward pick follows, whose card taken is the
-        // player's too, and the waiting room after it; the win's streak stays into the next room.
+        // player's too, and the waiting room after it; the win's streak stays into the next room
+        // (the career tutorial, whose turn the lobby gives until it is done, played first).
         [Fact]
         public void OnlineItemRaceDrivenToTheGoalGetsTheServersEnd()
         {
             using (StartTests.Start start = new StartTests.Start(false))
             {
                 start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+                StartTests.CompleteCareerTutorial(start);
                 start.Drive(new[] { "m_objMPlayBtn OnClick", "DefaultJoin OnClick", "m_SelectItemBtn_2 OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.ChannelSelect.m_LabelTicket.text == "10", 600);
                 ZpGameMaster gm = EnterRace(start, null, new[] { "DefaultJoin OnClick", "Personal_WithFriend OnClick" }, SolleNixMode.ITEM, "StartButton OnClick");
                 Assert.Equal(ZpGlobals.PlayerM.GetRoomData().GetTrackMaxLapCount(), gm.m_TotalLaps);
@@ -175,10 +177,9 @@ namespace Game.Tests
                 Assert.Equal(exp + local.m_RewardExp, ZpGlobals.PlayerM.Exp);
                 Assert.Equal(plays + 1, ZpGlobals.PlayerM.PlayCount);
 
-                // The win's streak goes with the player into the next room (the lobby's last
-                // tutorial, the career's, has its turn on the way).
+                // The win's streak goes with the player into the next room.
                 Assert.Equal(1, ZpGlobals.PlayerM.GetRoomPlayerLocal().m_WinStrait);
-                start.Drive(new[] { "btn_golobby_ OnClick", "StageBtn1 OnClick", "btn_golobby_ OnClick", "btn_golobby_ OnClick", "m_objMPlayBtn OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" },
+                start.Drive(new[] { "btn_golobby_ OnClick", "m_objMPlayBtn OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" },
                     () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqCreateGameRoom + " -> ").Length == 3 && ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 3000, 45);
                 Assert.Equal(1, ZpGlobals.PlayerM.GetRoomPlayerLocal().m_WinStrait);
             }
@@ -212,16 +213,17 @@ namespace Game.Tests
         // stand-in moves none) counts as given up: back in the lobby, once its pop-ups are closed
         // (the channel select it reopens, closed by the task bar's back button), the advice to
         // upgrade shows, the silver covering the cheapest part's next level; cancel closes it.
-        // The career's first visit has ended the lobby's tutorials (the career tutorial's turn).
+        // The lobby gives the career tutorial its turn until a career race's result completes it,
+        // which offline cannot end (no server answers its reward): the player is one who has done
+        // it, as a login tells, so the lobby shows the tutorials' completion message instead.
         [Fact]
         public void RaceEndedLastAdvisesAnUpgradeInTheLobby()
         {
             using (StartTests.Start start = new StartTests.Start(true))
             {
                 start.Drive(new[] { "Press OnClick" }.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
-                start.Drive(new[] { "m_objSPlayBtn OnClick", "CareerMode OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1000);
-                start.Drive(new[] { "StageBtn1 OnClick", "btn_golobby_ OnClick", "btn_golobby_ OnClick" }, () => StartTests.IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500, 45);
-                start.Drive(new[] { "ZpMessageBox Press_Comfirm", "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_Personal_WithTogether", "ZpWaitingRoom PressButtonStartGame" },
+                ZpGlobals.PlayerM.SetTutorialState(KMTutorialType.CAREER_MODE_TUTORIAL, false);
+                start.Drive(new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_Personal_WithTogether", "ZpWaitingRoom PressButtonStartGame" },
                     () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 3000);
                 foreach (ZpVehicleBase other in ZpGameGlobals.m_ScriptGM.m_dicVehicles.Values.Where(vehicle => !vehicle.IsVehicleLocal()))
                 {
@@ -232,7 +234,7 @@ namespace Game.Tests
                 Result(start, new[] { "m_btnExit OnClick" });
                 Assert.Equal(4, ZpGameGlobals.GetVehicleLOCAL().m_FinalRank);
 
-                start.Drive(new[] { "btn_golobby_ OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpAdviseUpgradePopupDialog>() != null, 1500);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm", "btn_golobby_ OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpAdviseUpgradePopupDialog>() != null, 1500);
                 Assert.True(StartTests.IsInLobby());
                 start.Drive(new[] { "AdviseCancelBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpAdviseUpgradePopupDialog>() == null, 300);
                 Assert.Equal(0, ZpGlobals.PlayerM.LastRank);

@@ -72,7 +72,7 @@ namespace Game.Tests
 
                 // The first leave after the lobby's tutorials goes on to the career tutorial, which
                 // the lobby takes to the career map.
-                start.Drive(new[] { "btn_golobby_ OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL), 1500);
+                start.Drive(new[] { "btn_golobby_ OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && ZpGlobals.TutorialSystem.IsProgressingTutorialInMainMenu(), 1500);
                 Assert.Equal(!offline, start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveGameRoom + " -> "));
                 Assert.DoesNotContain("Exception", start.Log);
             }
