@@ -550,22 +550,15 @@ public class ZpCareerMode : MonoBehaviour
     void SendOpenNextStage()
     {
         long forcedOpenStagePrice;
-        // Without a price entry, nothing is sent and the selection is left as it is.
-        if (ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerGoldOpenPrice", out forcedOpenStagePrice))
+        // Without a network or a price entry, nothing is sent and the selection is left as it is.
+        if (ZpGlobals.UsingNetwork && ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerGoldOpenPrice", out forcedOpenStagePrice))
         {
-            // When the request goes out, the answer arrives as NET_CAREER_OPEN_NEXT_STAGE; with no
-            // server the price is taken from the stars and the stage opens as that answer opens it.
-            // When cash is short, the selection is dropped.
-            if (!ZpItemUtil.CheckEnoughCash((int)forcedOpenStagePrice, true))
-                ResetSelectedStage();
-            else if (ZpGlobals.UsingNetwork)
+            // When the request goes out, the answer arrives as NET_CAREER_OPEN_NEXT_STAGE. When
+            // cash is short, the selection is dropped.
+            if (ZpItemUtil.CheckEnoughCash((int)forcedOpenStagePrice, true))
                 ZpGlobals.Network.SendTCP_CareerModeStageForcedOpen(m_SelectedStage.GetEpisodStageNumber());
             else
-            {
-                ZpGlobals.PlayerM.CashStar -= (int)forcedOpenStagePrice;
-                ZpEventListener.Broadcast("TaskBar_RefreshUI", false);
-                NET_CAREER_OPEN_NEXT_STAGE();
-            }
+                ResetSelectedStage();
         }
     }
 

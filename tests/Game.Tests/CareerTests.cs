@@ -247,23 +247,6 @@ namespace Game.Tests
             }
         }
 
-        // Offline, yes on the forced open takes its price from the stars and opens the stage as the
-        // server's answer would, and the map stays usable: the stage's window opens.
-        [Fact]
-        public void CareerLockedStageOpensForGoldOffline()
-        {
-            using (Start start = EnterCareer(new Start(true), new[] { "Press OnClick" }))
-            {
-                int next = ZpCareerManager.instance.GetEnableFrocedOpenNextEpisodStage();
-                string stage = (next % 100).ToString();
-                int stars = ZpGlobals.PlayerM.CashStar;
-                start.Drive(new[] { "StageLockBtn" + stage + " OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == next, 600);
-                Assert.Equal(stars - ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("CareerGoldOpenPrice"), ZpGlobals.PlayerM.CashStar);
-                start.Drive(new[] { "StageBtn" + stage + " OnClick" }, () => Missions().Length == 3, 600);
-                AssertNoException(start);
-            }
-        }
-
         // The stage window's start loads the stage's track with its computer drivers, and the
         // count starts the race; leaving it from the pause pop-up ends it and goes back to the map.
         [Fact]
