@@ -144,7 +144,7 @@ public static partial class Scenes
 	}
 
 	// A grand prix's standings after each of its tracks: the players' rows by their points, the
-	// next track (or, after the last, the career result), the way out and the way to the map.
+	// next track (or, after the last, the career result) and the way out.
 	private static GameObject GrandPrixResult()
 	{
 		ZpGUIRaceResult_GrandPrixMode result = PrefabBuilder.New<ZpGUIRaceResult_GrandPrixMode>("prefabCareerGrandPrixModeResult");
@@ -154,9 +154,6 @@ public static partial class Scenes
 		PrefabBuilder.Fill(result);
 		Tapped(result.m_btnNext.gameObject, go, "PressButton_Next");
 		Tapped(result.m_btnExit.gameObject, go, "PressButton_Exit");
-		// The way back to the world map, which its handler's comment places in a save-point
-		// window that no code opens: here on the standings.
-		Button("GoCareerWorldBtn", go, go, "PressButton_GoCareerWorld");
 		return go;
 	}
 

@@ -216,21 +216,6 @@ namespace Game.Tests
             }
         }
 
-        // The grand prix standings' way to the world map, after the first track, goes back to the
-        // map.
-        [Fact]
-        public void CareerGrandPrixStandingsGoBackToTheMap()
-        {
-            using (Start start = EnterCareer("CareerFavor.json"))
-            {
-                start.Drive(new[] { "StageBtn3 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
-                DriveToTheGoal();
-                start.Drive(new[] { "GoCareerWorldBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
-                Assert.Null(ZpGlobals.PlayerM.GetRoomData());
-                AssertNoException(start);
-            }
-        }
-
         // The next stage's lock button offers it for gold; yes opens it for the const table's price
         // (CareerGoldOpenPrice: 30 stars), the token walks its path there, and its window opens.
         [Fact]
