@@ -56,6 +56,8 @@ public static partial class Scenes
 		scroll.m_Grid.arrangement = UIGrid.Arrangement.Vertical;
 		scroll.m_Grid.cellHeight = 1024f;
 		scroll.m_ViewRange = new Vector2(ZpConst.SCREEN_WIDTH, 1024f);
+		// An episode's map a unit high, as its stages stand (CareerStagePosition).
+		scroll.transform.localScale = Vector3.one / scroll.m_Grid.cellHeight;
 		scroll.m_prefebContentsName = "prefabCareer_WorldMap";
 		world.m_MapScroll = scroll;
 		world.m_StageMng = Child("m_StageMng", world.gameObject).AddComponent<ZpCareerMode_StageManager>();

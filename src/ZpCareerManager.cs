@@ -240,7 +240,7 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 #region Opened stages
 	/// <summary>
 	/// The stage the player's token stands on: set by the map when the token arrives; until then
-	/// the furthest opened stage on the main path (normal and boss stages).
+	/// the furthest opened stage on the main path (normal and boss stages, then the favour stage).
 	/// </summary>
 	public int LastOpenEpisodStage
 	{
@@ -257,6 +257,10 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 				if((eType == StageType.NORMAL || eType == StageType.BOSS) && !IsTutorialStage(nEpisodStage) && nEpisodStage > nLast)
 					nLast = nEpisodStage;
 			}
+			// Past its cleared boss the token stands on the episode's favour stage, whose favours
+			// (or pay) open the next episode.
+			if(IsBossStage(nLast) && IsPossibleOpenFavorStage(GetEpisodWithIndex(nLast)))
+				nLast = GetEpisodStageWithIndex(GetEpisodWithIndex(nLast), (int)StageType.FAVOR);
 			return nLast > 0 ? nLast : GetEpisodStageWithIndex(1, 1);
 		}
 	}
@@ -327,7 +331,7 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 	public int GetEnableMoveOpenNextEpisodStage(bool _bForced)
 	{
 		int nLast = LastOpenEpisodStage;
-		if(!_bForced && GetCareerStageMyRank(nLast) <= 0)
+		if(!_bForced && !IsFavorStage(nLast) && GetCareerStageMyRank(nLast) <= 0)
 			return nLast;
 
 		int nNext = GetNextMainPathStage(nLast);
@@ -341,6 +345,9 @@ public class ZpCareerManager : ZpSingleton<ZpCareerManager>
 
 	int GetNextMainPathStage(int _nEpisodStage)
 	{
+		// The favour stage leads to the next episode's first stage once that episode can open.
+		if(IsFavorStage(_nEpisodStage))
+			return IsPossibleOpenNextEpisod() ? GetEpisodStageWithIndex(GetEpisodWithIndex(_nEpisodStage) + 1, 1) : 0;
 		if(IsBossStage(_nEpisodStage))
 			return 0;
 

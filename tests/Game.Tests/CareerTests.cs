@@ -369,7 +369,7 @@ namespace Game.Tests
         // who opened the next episode so far (Bo) and the price to pay instead (its info pop-up
         // tells it too); its friends' list asks the friend checked (Eve, the social platform's
         // friend), who then leaves the list and is not asked twice; its pay opens the next episode
-        // for that price.
+        // for that price: the token walks to its first stage.
         [Fact]
         public void CareerFavourStageAsksTheFriendChecked()
         {
@@ -392,6 +392,11 @@ namespace Game.Tests
                 // Its pay opens the next episode for the price it shows.
                 int stars = ZpGlobals.PlayerM.CashStar;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "m_labelShowPrevBtn OnClick", "m_labelPayBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.PlayerM.CashStar == stars - price);
+                // The next episode's first stage opens on the map, and the token walks there.
+                ZpCareerMode_StageInfo next = null;
+                start.Drive(new string[0], () => ZpGlobals.SceneM.CareerMode.m_WorldMng.GetStageInfoFromEpisodStageNumber(201, out next) && next.IsEnableStage()
+                    && ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == 201 && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 600);
+                Assert.Equal(201, ZpCareerManager.instance.LastOpenEpisodStage);
                 // The server keeps her asked: asked again, as the dialog asks, she is refused.
                 ZpGlobals.Network.SendTCP_CareerModeRequestFavor(new long[] { 2005 });
                 start.Drive(new string[0], () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRsCareerAskFavor + " retCode " + (int)ClientErrorMessage.CAREER_FAVOR_REQUEST_FAIL), 600);
