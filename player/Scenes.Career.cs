@@ -56,6 +56,8 @@ public static partial class Scenes
 		scroll.m_Grid.arrangement = UIGrid.Arrangement.Vertical;
 		scroll.m_Grid.cellHeight = 1024f;
 		scroll.m_ViewRange = new Vector2(ZpConst.SCREEN_WIDTH, 1024f);
+		// An episode's map a unit high, as its stages stand (CareerStagePosition).
+		scroll.transform.localScale = Vector3.one / scroll.m_Grid.cellHeight;
 		scroll.m_prefebContentsName = "prefabCareer_WorldMap";
 		world.m_MapScroll = scroll;
 		world.m_StageMng = Child("m_StageMng", world.gameObject).AddComponent<ZpCareerMode_StageManager>();
@@ -144,7 +146,7 @@ public static partial class Scenes
 	}
 
 	// A grand prix's standings after each of its tracks: the players' rows by their points, the
-	// next track (or, after the last, the career result), the way out and the way to the map.
+	// next track (or, after the last, the career result) and the way out.
 	private static GameObject GrandPrixResult()
 	{
 		ZpGUIRaceResult_GrandPrixMode result = PrefabBuilder.New<ZpGUIRaceResult_GrandPrixMode>("prefabCareerGrandPrixModeResult");
@@ -154,9 +156,6 @@ public static partial class Scenes
 		PrefabBuilder.Fill(result);
 		Tapped(result.m_btnNext.gameObject, go, "PressButton_Next");
 		Tapped(result.m_btnExit.gameObject, go, "PressButton_Exit");
-		// The way back to the world map, which its handler's comment places in a save-point
-		// window that no code opens: here on the standings.
-		Button("GoCareerWorldBtn", go, go, "PressButton_GoCareerWorld");
 		return go;
 	}
 

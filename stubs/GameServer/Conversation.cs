@@ -352,13 +352,14 @@ namespace GameServer
 
 			if (room.byGameMode == (byte)SolleNixMode.TIMEATTACK)
 			{
-				// The time is the player's best on the track if it is below the one kept; the
-				// notice tells it first, then the track's ranking.
+				// The notice tells the time first, then the track's ranking before it (the client's
+				// result puts a new best into its rank itself); the time is then the player's best
+				// on the track if it is below the one kept.
+				PacketCSNtTimeAttackEndGame end = (PacketCSNtTimeAttackEndGame)Add(after, C2SPacketEnum.CMD_PacketCSNtTimeAttackEndGame, null);
+				KMTimeAttackRecord[] records = TimeAttackRecords(room.nTrackID);
 				float best;
 				if (!m_player.BestTimes.TryGetValue(room.nTrackID, out best) || lap.clientTick < best)
 					m_player.BestTimes[room.nTrackID] = lap.clientTick;
-				PacketCSNtTimeAttackEndGame end = (PacketCSNtTimeAttackEndGame)Add(after, C2SPacketEnum.CMD_PacketCSNtTimeAttackEndGame, null);
-				KMTimeAttackRecord[] records = TimeAttackRecords(room.nTrackID);
 				end.ResultArray = new[] { new KMTimeAttackResult(records[0].TimeAttackInfo.NickName, lap.clientTick) }.Concat(records.Skip(1).Select(record => record.TimeAttackInfo)).ToArray();
 				return;
 			}

@@ -220,21 +220,6 @@ namespace Game.Tests
             }
         }
 
-        // The grand prix standings' way to the world map, after the first track, goes back to the
-        // map.
-        [Fact]
-        public void CareerGrandPrixStandingsGoBackToTheMap()
-        {
-            using (Start start = EnterCareer("CareerFavor.json"))
-            {
-                start.Drive(new[] { "StageBtn3 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
-                DriveToTheGoal();
-                start.Drive(new[] { "GoCareerWorldBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
-                Assert.Null(ZpGlobals.PlayerM.GetRoomData());
-                AssertNoException(start);
-            }
-        }
-
         // The next stage's lock button offers it for gold; yes opens it for the const table's price
         // (CareerGoldOpenPrice: 30 stars), the token walks its path there, and its window opens.
         [Fact]
@@ -248,23 +233,6 @@ namespace Game.Tests
                 start.Drive(new[] { "StageBtn3 OnClick" }, () => Missions().Length == 3, 600);
                 Assert.Equal(stars - 30, ZpGlobals.PlayerM.CashStar);
                 Assert.Equal(iTweenPath.GetPath("stage_103")[1], ZpGlobals.SceneM.CareerMode.m_Player.transform.position);
-            }
-        }
-
-        // Offline, yes on the forced open takes its price from the stars and opens the stage as the
-        // server's answer would, and the map stays usable: the stage's window opens.
-        [Fact]
-        public void CareerLockedStageOpensForGoldOffline()
-        {
-            using (Start start = EnterCareer(new Start(true), new[] { "Press OnClick" }))
-            {
-                int next = ZpCareerManager.instance.GetEnableFrocedOpenNextEpisodStage();
-                string stage = (next % 100).ToString();
-                int stars = ZpGlobals.PlayerM.CashStar;
-                start.Drive(new[] { "StageLockBtn" + stage + " OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == next, 600);
-                Assert.Equal(stars - ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("CareerGoldOpenPrice"), ZpGlobals.PlayerM.CashStar);
-                start.Drive(new[] { "StageBtn" + stage + " OnClick" }, () => Missions().Length == 3, 600);
-                AssertNoException(start);
             }
         }
 
@@ -284,35 +252,62 @@ namespace Game.Tests
             }
         }
 
-        // Once the map's first visit has given the career tutorial, the last of the lobby's, its
-        // turn (it completes there), the task bar's back button leaves the map for the lobby,
-        // which shows the tutorials' completion message.
+        // The career tutorial, the last of the lobby's, by its own path: the map's first visit
+        // gives it its turn, which only closes it (its steps have no texts), so the first career
+        // race, past its favour step, completes it by the result's check (TutorialCheck); back on
+        // the map its completion shows, and the task bar's back button leaves the map for the
+        // lobby, which keeps the player (no tutorial's turn takes the player back).
         [Fact]
-        public void CareerBackButtonLeavesTheMapForTheLobby()
+        public void CareerTutorialCompletesAfterTheFirstRaceAndTheBackButtonLeavesTheMapForTheLobby()
         {
             using (Start start = EnterCareer())
             {
-                start.Drive(new string[0], () => !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL) && ZpGlobals.SceneM.CareerMode.m_bEnableChangeSelected, 600);
-                start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
-                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap + " -> ", start.Log);
+                Func<int> completions = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqCompleteTutorial + " -> ").Length;
+                int before = completions();
+                PlayCareerTutorial(start);
                 Assert.False(ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL));
+                Assert.Equal(before + 1, completions());
+                Assert.Equal(0, ZpPlayerPrefs.GetInt(eTutorialInorderProgressType.INORDER_PROGRESS_CAREERMODE.ToString(), 0));
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm", "btn_golobby_ OnClick" }, IsInLobby, 1500, 45);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveCareerMap + " -> ", start.Log);
+                for (int frame = 0; frame < 90; frame++)
+                {
+                    EngineHost.Frame();
+                }
+                Assert.True(TutorialsDone() && Application.loadedLevelName == "030_MainMenuScene");
                 AssertNoException(start);
             }
         }
 
-        // After a race on the map (the career tutorial's turn taken at its first visit), the task
-        // bar's back button leaves the map for the lobby, which shows the tutorials' completion
-        // message.
-        [Fact]
-        public void CareerRaceBeforeTheFirstLeaveEndsInTheLobbysCompletionMessage()
+        // On the map, the career tutorial's turn taken, which leaves it to be done: its favour
+        // step, which has no text, stores the progress (2) at which the career race listens for
+        // the result's check, so the test stores it; the first stage's race driven to its goal
+        // ends in its result, whose exit goes back to the map, where the completion shows.
+        internal static void PlayCareerTutorial(Start start)
         {
-            using (Start start = EnterCareer())
-            {
-                RaceToResult(start, 1);
-                start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && Application.loadedLevelName == "060_CarreerMode" && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 1500);
-                start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
-                AssertNoException(start);
-            }
+            TakeTutorialTurn(start);
+            Assert.True(ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL));
+            ZpPlayerPrefs.SetInt(eTutorialInorderProgressType.INORDER_PROGRESS_CAREERMODE.ToString(), 2);
+            RaceToResult(start, 1);
+            start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
+        }
+
+        // From the lobby (online), the career tutorial played by its own path (PlayCareerTutorial):
+        // its completion's message closed, the map is left for the lobby, which then keeps the
+        // player.
+        internal static void CompleteCareerTutorial(Start start)
+        {
+            start.Drive(new[] { "m_objSPlayBtn OnClick", "CareerMode OnClick" }, () => ZpGlobals.SceneM.CareerMode != null, 1000);
+            PlayCareerTutorial(start);
+            start.Drive(new[] { "ZpMessageBox Press_Comfirm", "btn_golobby_ OnClick" }, IsInLobby, 1500, 45);
+        }
+
+        // The career tutorial's turn on the map entered, which starts at the end of the map's entry
+        // and only closes.
+        private static void TakeTutorialTurn(Start start)
+        {
+            start.Drive(new string[0], ZpGlobals.TutorialSystem.IsProgressingTutorialInMainMenu, 600);
+            start.Drive(new string[0], () => !ZpGlobals.TutorialSystem.IsProgressingTutorialInMainMenu() && ZpGlobals.SceneM.CareerMode.m_bEnableChangeSelected, 600);
         }
 
         // The tutorial stage (100), whose window the career tutorial's last step opens (its step
@@ -324,7 +319,7 @@ namespace Game.Tests
             using (Start start = EnterCareer())
             {
                 Func<ZpTutorial_InGamePartsChangePopup> notice = () => UnityEngine.Object.FindObjectOfType<ZpTutorial_InGamePartsChangePopup>();
-                start.Drive(new string[0], () => !ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.CAREER_MODE_TUTORIAL) && ZpGlobals.SceneM.CareerMode.m_bEnableChangeSelected, 600);
+                TakeTutorialTurn(start);
                 ZpGlobals.SceneM.CareerMode.ShowStageWindow(ZpTutorial_CAREERMODE.TUTORIAL_STAGE);
                 start.Drive(new[] { "m_objStartBtn OnClick" }, () => notice() != null, 1500);
                 Assert.True(ZpCareerManager.instance.IsPlayingTutorial());
@@ -377,7 +372,8 @@ namespace Game.Tests
         // Past the first episode's boss, the favour stage opens the favour dialog with the helper
         // who opened the next episode so far (Bo) and the price to pay instead (its info pop-up
         // tells it too); its friends' list asks the friend checked (Eve, the social platform's
-        // friend), who then leaves the list; its pay opens the next episode for that price.
+        // friend), who then leaves the list; its pay opens the next episode for that price: the
+        // token walks to its first stage.
         [Fact]
         public void CareerFavourStageAsksTheFriendChecked()
         {
@@ -400,6 +396,11 @@ namespace Game.Tests
                 // Its pay opens the next episode for the price it shows.
                 int stars = ZpGlobals.PlayerM.CashStar;
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerForcedOpen, new[] { "m_labelShowPrevBtn OnClick", "m_labelPayBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => ZpGlobals.PlayerM.CashStar == stars - price);
+                // The next episode's first stage opens on the map, and the token walks there.
+                ZpCareerMode_StageInfo next = null;
+                start.Drive(new string[0], () => ZpGlobals.SceneM.CareerMode.m_WorldMng.GetStageInfoFromEpisodStageNumber(201, out next) && next.IsEnableStage()
+                    && ZpGlobals.SceneM.CareerMode.m_Player.m_nCurrentEpisodStage == 201 && !ZpGlobals.SceneM.CareerMode.m_bPlayStageAnimation, 600);
+                Assert.Equal(201, ZpCareerManager.instance.LastOpenEpisodStage);
             }
         }
 

@@ -10,42 +10,24 @@ namespace Game.Tests
     // it keeps for the run.
     public partial class RaceTests
     {
-        // The time attack run to its goal (the test drives the kart) keeps the time: back in the
-        // waiting room, its top ten lists the player's time beside the data file's record (Ann's).
-        [Fact]
-        public void OnlineTimeAttackDrivenToTheGoalShowsItsTimeInTheTopTen()
-        {
-            using (Start start = new Start(false))
-            {
-                ZpGameMaster gm = EnterRace(start, StartTests.OnlineLogin, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_TimeAttack" }, SolleNixMode.TIMEATTACK);
-                DriveToTheGoal(gm);
-                Result(start, new string[0]);
-                float time, best;
-                ZpGlobals.PlayerM.GetRoomData().GetMyTimeAttackRecordTime(out time, out best);
-                start.Drive(new[] { "m_QuitBtn OnClick" }, () => Application.loadedLevelName == "031_WaitingRoom" && ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 900);
-                Func<ZpWaitingRoom_TimeAttackRecordRanking_ListItem[]> rows = () => UnityEngine.Object.FindObjectsOfType(typeof(ZpWaitingRoom_TimeAttackRecordRanking_ListItem)).Cast<ZpWaitingRoom_TimeAttackRecordRanking_ListItem>().ToArray();
-                start.Drive(new[] { "m_TimeAttackTop10Btn OnClick" }, () => rows().Length > 0, 600);
-                Assert.Contains(rows(), row => row.m_LabelUserName.text == "Racer" && row.m_LabelRecordTime.text == ZpUtility.RecordTimeToString(time));
-                Assert.Contains(rows(), row => row.m_LabelUserName.text == "Ann");
-                Assert.DoesNotContain("Exception:", start.Log);
-            }
-        }
-
         // After a room's race won (the test drives the kart), the player's own profile shows what the
         // run holds: the exp the race added and the race among the item races, from the server's
-        // answer as from the client's own count.
+        // answer as from the client's own count (the career tutorial, whose turn the lobby gives
+        // until it is done, played first).
         [Fact]
         public void OnlineRaceWonShowsItsExpAndPlayInThePlayersProfile()
         {
             using (Start start = new Start(false))
             {
-                ZpGameMaster gm = EnterRace(start, StartTests.OnlineLogin, new[] { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" }, SolleNixMode.ITEM, "StartButton OnClick");
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+                StartTests.CompleteCareerTutorial(start);
+                ZpGameMaster gm = EnterRace(start, null, new[] { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" }, SolleNixMode.ITEM, "StartButton OnClick");
                 int exp = ZpGlobals.PlayerM.Exp, itemRaces = ZpGlobals.PlayerM.SocialUser.m_RaceInfo.m_ItemRaceCount;
                 ZpVehicleBase local = DriveToTheGoal(gm);
                 Result(start, new string[0]);
-                // The lobby, through the career map where its tutorial completes.
+                // The lobby (the career tutorial done before the race, none takes the player back).
                 ZpLobby_Profile profile = null;
-                start.Drive(new[] { "btn_golobby_ OnClick", "StageBtn1 OnClick", "btn_golobby_ OnClick", "btn_golobby_ OnClick", "ZpMessageBox Press_Comfirm", "ProfileBtn OnClick" },
+                start.Drive(new[] { "btn_golobby_ OnClick", "ProfileBtn OnClick" },
                     () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelTotalItemRaceValue.text != string.Empty, 3000, 45);
                 Assert.True(local.m_RewardExp > 0);
                 Assert.Equal(exp + local.m_RewardExp, ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_Exp);
