@@ -20,13 +20,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassembleResultPopup", () => Slots<ZpGarage_Disassemble_ResultPopup>("prefabDisassembleResultPopup", 1));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemy", AlchemyPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsAlchemy_GridItem", () => TappedRow<ZpGarage_PartsAlchemy_GridListItem>("PrefabPartsAlchemy_GridItem", "PressCheckItem"));
-		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () =>
-		{
-			// A row of a drop-down list: its button chooses its condition.
-			ZpPopupListItem row = PrefabBuilder.New<ZpPopupListItem>("Prefab_IllustratedBook_SerchItem");
-			row.m_btnItem = PrefabBuilder.Button(row.gameObject, row.gameObject, "PressButtonCondition").GetComponent<UIButton>();
-			return PrefabBuilder.Fill(row).gameObject;
-		});
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () => PopupListRow("Prefab_IllustratedBook_SerchItem"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemyResultPopup", () => AnimatedResult<ZpGarage_PartsAlchemy_ResultPopup, ZpGarage_PartsAlchemy_ResultEffect>("prefabPartsAlchemyResultPopup"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolution", EvolutionPopup);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsEvolutionResultPopup", () => AnimatedResult<PartsEvolution_ResultPopup, PartsEvolution_ResultEffect>("prefabPartsEvolutionResultPopup"));

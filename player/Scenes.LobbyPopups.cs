@@ -34,7 +34,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueFriendTier", LeagueFriendTier);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabRanking", Ranking);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "prefabRanking_FriendsList", RankingRow);
-		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabRanking_TrackPopupListItem", RankingTrackRow);
+		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabRanking_TrackPopupListItem", () => PopupListRow("PrefabRanking_TrackPopupListItem"));
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabOptionWindow", OptionWindow);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyRewardDialog", DailyRewardDialog);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabInputNickName", InputNickName);
@@ -254,11 +254,12 @@ public static partial class Scenes
 		return PrefabBuilder.Button(row, row, "PressButton_UserInfo");
 	}
 
-	// A row of the speed ranking's track list: a tap on it ("PrefabRanking_TrackPopupListItem
-	// OnClick", once the list has opened: "m_btnTrackList OnClick") picks its track.
-	private static GameObject RankingTrackRow()
+	// A row of a drop-down list (the alchemy's grades, the speed ranking's tracks): a tap on it (e.g.
+	// "PrefabRanking_TrackPopupListItem OnClick", once the list has opened: "m_btnTrackList
+	// OnClick") chooses its condition.
+	private static GameObject PopupListRow(string name)
 	{
-		ZpPopupListItem row = PrefabBuilder.New<ZpPopupListItem>("PrefabRanking_TrackPopupListItem");
+		ZpPopupListItem row = PrefabBuilder.New<ZpPopupListItem>(name);
 		row.m_btnItem = PrefabBuilder.Button(row.gameObject, row.gameObject, "PressButtonCondition").GetComponent<UIButton>();
 		return PrefabBuilder.Fill(row).gameObject;
 	}
