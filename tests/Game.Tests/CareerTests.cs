@@ -386,9 +386,13 @@ namespace Game.Tests
                 long price;
                 Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("CareerNextEpisodeGoldOpenPrice", out price));
                 Assert.Equal(price.ToString(), dialog().m_labelPayBtn.text);
-                // Its info button tells the wait of the next episode's favours and the price.
+                // Its info button tells the wait of the next episode's favours (episode 2, past the
+                // last open one, whose row a missing one would read as 0 hours) and the price.
                 ZpCareerMode_FavorInfoDialog info = dialog().m_favorInfoPopup;
                 start.Drive(new[] { "FavorInfoBtn OnClick" }, () => info.gameObject.activeInHierarchy && info.IsClosePossible(), 300);
+                int hours = ZpSingleton<ZpCareerManager>.instance.GetCareerInfo.GetEpisodOpenCondition(2).nFavorWaitHour;
+                Assert.NotEqual(0, hours);
+                Assert.Equal(string.Format(ZpGlobals.s_ScriptCSVGlobalText.GetString("Next_Episode_Unlock_Text2"), hours), info.m_arrayLabelInfo[1].text);
                 Assert.Equal(string.Format(ZpGlobals.s_ScriptCSVGlobalText.GetString("Next_Episode_Unlock_Text3"), price), info.m_arrayLabelInfo[2].text);
                 start.Drive(new[] { "FavorInfoCloseBtn OnClick" }, () => !info.gameObject.activeInHierarchy, 300);
                 start.Drive(new[] { "m_labelShowFriendsListBtn OnClick" }, () => friends().SequenceEqual(new[] { "Eve" }), 600);
