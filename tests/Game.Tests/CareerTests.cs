@@ -252,15 +252,16 @@ namespace Game.Tests
             }
         }
 
-        // The career tutorial, the last of the lobby's, by its own path: the map's first visit
-        // gives it its turn, which only closes it (its steps have no texts), so the first career
-        // race, past its favour step, completes it by the result's check (TutorialCheck); back on
-        // the map its completion shows, and the task bar's back button leaves the map for the
-        // lobby, which keeps the player (no tutorial's turn takes the player back).
+        // The career tutorial, the last of the lobby's, by its own path for a new player (who has
+        // it ahead): the map's first visit gives it its turn, which only closes it (its steps have
+        // no texts), so the first career race, past its favour step, completes it by the result's
+        // check (TutorialCheck); back on the map its completion shows, and the task bar's back
+        // button leaves the map for the lobby, which keeps the player (no tutorial's turn takes
+        // the player back).
         [Fact]
         public void CareerTutorialCompletesAfterTheFirstRaceAndTheBackButtonLeavesTheMapForTheLobby()
         {
-            using (Start start = EnterCareer())
+            using (Start start = EnterCareerAsNewPlayer())
             {
                 Func<int> completions = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqCompleteTutorial + " -> ").Length;
                 int before = completions();
@@ -292,16 +293,6 @@ namespace Game.Tests
             start.Drive(new[] { "m_ExitBtn OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
         }
 
-        // From the lobby (online), the career tutorial played by its own path (PlayCareerTutorial):
-        // its completion's message closed, the map is left for the lobby, which then keeps the
-        // player.
-        internal static void CompleteCareerTutorial(Start start)
-        {
-            start.Drive(new[] { "m_objSPlayBtn OnClick", "CareerMode OnClick" }, () => ZpGlobals.SceneM.CareerMode != null, 1000);
-            PlayCareerTutorial(start);
-            start.Drive(new[] { "ZpMessageBox Press_Comfirm", "btn_golobby_ OnClick" }, IsInLobby, 1500, 45);
-        }
-
         // The career tutorial's turn on the map entered, which starts at the end of the map's entry
         // and only closes.
         private static void TakeTutorialTurn(Start start)
@@ -316,7 +307,7 @@ namespace Game.Tests
         [Fact]
         public void CareerTutorialStageRaceWaitsForItsNotice()
         {
-            using (Start start = EnterCareer())
+            using (Start start = EnterCareerAsNewPlayer())
             {
                 Func<ZpTutorial_InGamePartsChangePopup> notice = () => UnityEngine.Object.FindObjectOfType<ZpTutorial_InGamePartsChangePopup>();
                 TakeTutorialTurn(start);
@@ -476,6 +467,14 @@ namespace Game.Tests
         private static Start EnterCareer(params string[] overlays)
         {
             return EnterCareer(new Start(false, overlays.Select(file => Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", file)).ToArray()), OnlineLogin);
+        }
+
+        // The career map from a first login (FirstLogin.json: its nickname typed), whose new player
+        // has every tutorial ahead, the career tutorial too.
+        private static Start EnterCareerAsNewPlayer()
+        {
+            string[] login = OnlineLogin.Take(4).Concat(new[] { "NickNameInput OnInput Neo", "m_ButtonOK OnClick", "Press OnClick" }).ToArray();
+            return EnterCareer(new Start(false, LobbyPopupsTests.Data("FirstLogin.json")), login);
         }
 
         // The career map from the start begun, after its login lines.

@@ -153,15 +153,13 @@ namespace Game.Tests
         // default 2), and the player's last lap has the server end the race (its ranks, the
         // others retired), so the result follows, and the race's reward is the player's. In the
         // premium channel (its gold tickets bought) the reward pick follows, whose card taken is the
-        // player's too, and the waiting room after it; the win's streak stays into the next room
-        // (the career tutorial, whose turn the lobby gives until it is done, played first).
+        // player's too, and the waiting room after it; the win's streak stays into the next room.
         [Fact]
         public void OnlineItemRaceDrivenToTheGoalGetsTheServersEnd()
         {
             using (StartTests.Start start = new StartTests.Start(false))
             {
                 start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
-                StartTests.CompleteCareerTutorial(start);
                 start.Drive(new[] { "m_objMPlayBtn OnClick", "DefaultJoin OnClick", "m_SelectItemBtn_2 OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.ChannelSelect.m_LabelTicket.text == "10", 600);
                 ZpGameMaster gm = EnterRace(start, null, new[] { "DefaultJoin OnClick", "Personal_WithFriend OnClick" }, SolleNixMode.ITEM, "StartButton OnClick");
                 Assert.Equal(ZpGlobals.PlayerM.GetRoomData().GetTrackMaxLapCount(), gm.m_TotalLaps);

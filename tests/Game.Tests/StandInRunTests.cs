@@ -12,22 +12,21 @@ namespace Game.Tests
     {
         // After a room's race won (the test drives the kart), the player's own profile shows what the
         // run holds: the exp the race added and the race among the item races, from the server's
-        // answer as from the client's own count (the career tutorial, whose turn the lobby gives
-        // until it is done, played first).
+        // answer as from the client's own count.
         [Fact]
         public void OnlineRaceWonShowsItsExpAndPlayInThePlayersProfile()
         {
             using (Start start = new Start(false))
             {
                 start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
-                StartTests.CompleteCareerTutorial(start);
                 ZpGameMaster gm = EnterRace(start, null, new[] { "m_objMPlayBtn OnClick", "Premium OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" }, SolleNixMode.ITEM, "StartButton OnClick");
                 int exp = ZpGlobals.PlayerM.Exp, itemRaces = ZpGlobals.PlayerM.SocialUser.m_RaceInfo.m_ItemRaceCount;
                 ZpVehicleBase local = DriveToTheGoal(gm);
                 Result(start, new string[0]);
-                // The lobby (the career tutorial done before the race, none takes the player back).
+                // The lobby, which keeps the player (the data's player has done the career
+                // tutorial): the tutorials' completion message closed, the profile.
                 ZpLobby_Profile profile = null;
-                start.Drive(new[] { "btn_golobby_ OnClick", "ProfileBtn OnClick" },
+                start.Drive(new[] { "btn_golobby_ OnClick", "ZpMessageBox Press_Comfirm", "ProfileBtn OnClick" },
                     () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelTotalItemRaceValue.text != string.Empty, 3000, 45);
                 Assert.True(local.m_RewardExp > 0);
                 Assert.Equal(exp + local.m_RewardExp, ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_Exp);

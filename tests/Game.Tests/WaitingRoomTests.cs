@@ -33,7 +33,9 @@ namespace Game.Tests
 
         // The host turns the track list to the next track (a tap on a row changes nothing), sends
         // a chat line whose listed word shows as stars, buys the random consumable, and leaves: the
-        // first leave goes on to the career map.
+        // first leave goes on to the career map for a player who has the career tutorial ahead
+        // (offline, where no server tells it), and online the lobby keeps the data's player, who
+        // has done it.
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
@@ -70,9 +72,23 @@ namespace Game.Tests
                     Assert.Equal(!offline, start.Log.Contains(request + " -> "));
                 }
 
-                // The first leave after the lobby's tutorials goes on to the career tutorial, which
-                // the lobby takes to the career map.
-                start.Drive(new[] { "btn_golobby_ OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && ZpGlobals.TutorialSystem.IsProgressingTutorialInMainMenu(), 1500);
+                // The first leave after the lobby's tutorials: offline the lobby gives the career
+                // tutorial its turn on the career map; online it shows the tutorials' completion
+                // message, and the player stays in the lobby once it is closed.
+                if (offline)
+                {
+                    start.Drive(new[] { "btn_golobby_ OnClick" }, () => ZpGlobals.SceneM.CareerMode != null && ZpGlobals.TutorialSystem.IsProgressingTutorialInMainMenu(), 1500);
+                }
+                else
+                {
+                    start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && GameObject.Find("prefabMessageBoxTutorial(Clone)") != null, 1500);
+                    start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => GameObject.Find("prefabMessageBoxTutorial(Clone)") == null, 300);
+                    for (int frame = 0; frame < 150; frame++)
+                    {
+                        EngineHost.Frame();
+                    }
+                    Assert.True(IsInLobby() && Application.loadedLevelName == "030_MainMenuScene" && !ZpGlobals.TutorialSystem.IsProgressingTutorialInMainMenu());
+                }
                 Assert.Equal(!offline, start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqLeaveGameRoom + " -> "));
                 Assert.DoesNotContain("Exception", start.Log);
             }
