@@ -387,47 +387,50 @@ public class ZpSpecialStore_LeaguePoint : ZpGeneralContents
 	}
 
 	/// <summary>
-	/// The price that the request sends is checked: pair 02 when unlocked, pair 01 otherwise, each
-	/// by its own goods ID: 3 cash, 2 game money, 5 premium points. Any other ID returns false.
+	/// The locked price is always checked as cash against value 01. The unlocked price is checked
+	/// by goods ID: 3 cash, 2 game money, 5 premium points. Any other ID returns false.
 	/// </summary>
 	bool CheckMoney()
 	{
-		int nGoodsID = m_Storeiteminfo.i_SGoodsID01;
-		int nGoodsValue = m_Storeiteminfo.i_SGoodsValue01;
-		if (bCompleted)
+		if (!bCompleted)
+		{
+			if (ZpItemUtil.CheckEnoughCash(m_Storeiteminfo.i_SGoodsValue01, true))
+			{
+				return true;
+			}
+		}
+		else
 		{
 			spr_rock.gameObject.SetActive(false);
-			nGoodsID = m_Storeiteminfo.i_SGoodsID02;
-			nGoodsValue = m_Storeiteminfo.i_SGoodsValue02;
-		}
-		switch (nGoodsID)
-		{
-			case 3:
+			switch (m_Storeiteminfo.i_SGoodsID02)
 			{
-				//cash
-				if (ZpItemUtil.CheckEnoughCash(nGoodsValue, true))
+				case 3:
 				{
-					return true;
+					//cash
+					if (ZpItemUtil.CheckEnoughCash(m_Storeiteminfo.i_SGoodsValue02, true))
+					{
+						return true;
+					}
 				}
-			}
-			break;
-			case 2:
-			{
-				//gameMoney
-				if (ZpItemUtil.CheckEnoughGameMoney(nGoodsValue, true))
+				break;
+				case 2:
 				{
-					return true;
+					//gameMoney
+					if (ZpItemUtil.CheckEnoughGameMoney(m_Storeiteminfo.i_SGoodsValue02, true))
+					{
+						return true;
+					}
 				}
-			}
-			break;
-			case 5:
-			{
-				if (ZpItemUtil.CheckEnoughPremiumPoint(nGoodsValue, true))
+				break;
+				case 5:
 				{
-					return true;
+					if (ZpItemUtil.CheckEnoughPremiumPoint(m_Storeiteminfo.i_SGoodsValue02, true))
+					{
+						return true;
+					}
 				}
+				break;
 			}
-			break;
 		}
 		return false;
 	}

@@ -212,9 +212,12 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuySpecialItem:
 				{
-					// The special store's row: its item for its first goods.
-					Dictionary<string, string> row = Tables.Row("CSV/cs_SpecialStore", "Index", ((PacketCSRqBuySpecialItem)request).SerialNumber);
-					if (PayFor(reply, (KMGoodsType)Tables.Int(row, "GoodsID01"), Tables.Int(row, "GoodsValue01"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
+					// The special store's row of the serial number that the client sends: its item for
+					// the goods of the pair that the request names (02 when its goal is met, else 01).
+					PacketCSRqBuySpecialItem buy = (PacketCSRqBuySpecialItem)request;
+					Dictionary<string, string> row = Tables.Row("CSV/cs_SpecialStore", "SerialNumber", buy.SerialNumber);
+					string pair = buy.GoalState ? "02" : "01";
+					if (PayFor(reply, (KMGoodsType)Tables.Int(row, "GoodsID" + pair), Tables.Int(row, "GoodsValue" + pair), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
 						((PacketCSRsBuySpecialItem)reply).SpecialItem = Bought(Tables.Int(row, "ItemID"), false);
 				}
 				break;

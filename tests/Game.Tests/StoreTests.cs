@@ -314,14 +314,17 @@ namespace Game.Tests
         }
 
         // The task bar's premium point counter (shown in the league mode select) opens the special
-        // store on its premium tab; a row whose goal is met (a wheel) is bought for its 100
-        // premium points.
+        // store on its premium tab; a row with no goal to meet (a wheel) is unlocked, shows its
+        // second pair's price (premium points) and is bought for its 100 premium points.
         [Fact]
         public void SpecialStoreBuysARowForPremiumPoints()
         {
             using (Start start = Lobby(false))
             {
                 start.Drive(new[] { "ZpTaskBar PressButtonPremiumPoint" }, () => GameObject.Find("SpecialStoreBuyBtn") != null, 300);
+                ZpSpecialStore_LeaguePoint row = UnityEngine.Object.FindObjectOfType<ZpSpecialStore_LeaguePoint>();
+                Assert.False(row.spr_rock.gameObject.activeSelf);
+                Assert.Equal("icon_point_up", row.spr_priceMark[0].spriteName);
                 int points = ZpGlobals.PlayerM.PremiumPoint, wheels = StartTests.Held(20600100);
                 start.Drive(new[] { "SpecialStoreBuyBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuySpecialItem + " -> ") && ZpGlobals.PlayerM.PremiumPoint == points - 100, 300);
                 Assert.Equal(wheels + 1, StartTests.Held(20600100));
