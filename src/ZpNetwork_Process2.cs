@@ -609,6 +609,7 @@ public partial class ZpNetwork : MonoBehaviour
 				if (!CheckReply(C2SPacketEnum.CMD_PacketCSRqBuyMagicBox, packet.retCode))
 					break;
 				ZpGlobals.PlayerM.MagicPoint = packet.currentMagicPoint;
+				ZpEventListener.Broadcast(KMEventIDTable.OnRefreshMagicPoint.ToString());
 				ZpEventListener.Broadcast(NETEVENT.NET_MAGICBOX_BUY_BY_MAGICPOINT_RESULT.ToString(), new ZpParameter(packet._rewardItemID[0]));
 				ZpEventListener.Broadcast("ConfirmMagicBoxOpen", packet._rewardItemID, eMAGICBOX_PRICE_TYPE.point);
 			}

@@ -369,7 +369,7 @@ namespace Game.Tests
         // The magic box (once the lobby's queue is closed by its lines, StartTests.Queue) opens one
         // box for its 100 magic points: the server sends the reward (the box's table: a spoiler),
         // which joins the inventory and the result of one shows once
-        // the box's opening has played; the ten boxes' button opens as many as the points pay for.
+        // the box's opening has played, and the task bar's counter drops; the ten boxes' button opens as many as the points pay for.
         [Fact]
         public void MagicBoxOpensABoxForMagicPointsAndShowsItsReward()
         {
@@ -380,6 +380,8 @@ namespace Game.Tests
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyMagicBox + " -> ", start.Log);
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), MagicBox().popup_result_one.result_item_list[0].txt_name.text);
                 Assert.Equal(900, ZpGlobals.PlayerM.MagicPoint);
+                // The task bar's box counter tells the boxes the points left pay for.
+                Assert.Equal("9", ZpTaskBar.TaskBar().MagicBoxManager.m_LabelBoxMagicPoint.text);
                 Assert.Equal(2, StartTests.Held(20300100));
 
                 // The ten boxes' button opens as many as the points pay for (nine), each a reward.
