@@ -362,7 +362,7 @@ namespace GameServer
 				{
 					// The random consumable, for the price of the room's buys so far (past the table,
 					// its last row), drawn from the consumables of the room's kind (a booster in a
-					// speed room); remainGold is the silver left.
+					// speed room).
 					PacketCSRsBuyConsumableGacha drawn = (PacketCSRsBuyConsumableGacha)reply;
 					List<Dictionary<string, string>> prices = Tables.Rows("CSV/cs_Magicboxitem_Pricesalerate");
 					Dictionary<string, string> price = prices.Find(row => Tables.Int(row, "Count") == m_consumableDraws) ?? prices[prices.Count - 1];
@@ -372,7 +372,6 @@ namespace GameServer
 					bool speed = Room.byGameMode == (byte)SolleNixMode.SPEED || Room.byGameMode == (byte)SolleNixMode.LEAGUE_SPEED;
 					List<Dictionary<string, string>> consumables = Tables.Rows("Table/cs_ConsumeItem").FindAll(row => (Tables.Int(row, "i_Index") / 52000000 == 1) == speed);
 					drawn.firstGacha = Tables.Int(consumables[s_random.Next(consumables.Count)], "i_Index");
-					drawn.remainGold = m_player.Balance(KMGoodsType.GAMEMONEY);
 				}
 				break;
 			default:

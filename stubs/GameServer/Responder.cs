@@ -35,11 +35,12 @@ namespace GameServer
 		private static readonly string[] SUCCESS_FIELDS = { "retCode", "resultCode", "Result" };
 
 		// A reply's field that reports a balance, by the goods it counts (the client reads
-		// remainRara as its silver).
+		// remainRara as its silver, and the random consumable's remainGold), a reply's own before
+		// the field's name.
 		private static readonly Dictionary<string, KMGoodsType> REPORTED = new Dictionary<string, KMGoodsType>
 		{
 			{ "remainSilver", KMGoodsType.GAMEMONEY }, { "remainRara", KMGoodsType.GAMEMONEY }, { "remainGold", KMGoodsType.CASH },
-			{ "currentMagicPoint", KMGoodsType.MAGICPOINT },
+			{ "currentMagicPoint", KMGoodsType.MAGICPOINT }, { "PacketCSRsBuyConsumableGacha.remainGold", KMGoodsType.GAMEMONEY },
 		};
 
 		// A reply's field that reports the balance of the goods that another of its fields names.
@@ -280,7 +281,7 @@ namespace GameServer
 				string typeField;
 				if (REPORTED_BY_TYPE.TryGetValue(field.Name, out typeField))
 					goods = (KMGoodsType)Convert.ToInt32(reply.GetType().GetField(typeField).GetValue(reply));
-				else if (!REPORTED.TryGetValue(field.Name, out goods))
+				else if (!REPORTED.TryGetValue(reply.GetType().Name + "." + field.Name, out goods) && !REPORTED.TryGetValue(field.Name, out goods))
 					continue;
 				field.SetValue(reply, Convert.ChangeType(m_player.Balance(goods), field.FieldType));
 				reported.Add(goods);

@@ -52,7 +52,8 @@ namespace Game.Tests
                 Assert.Equal(track, ZpGlobals.PlayerM.GetRoomData().m_TrackID);
                 start.Drive(new[] { "ZpChattingSystem SetMacroText you idiot", "m_BtnSendMessage OnClick" }, () => room.PlayerSlotManager.SelfSlot.textballoon_.txt_label_.text == "you *****", 300);
                 // The consumable: its dialog draws one of the table's consumables for the price of
-                // the first buy, shows the next buy's price, and its OK button closes it.
+                // the first buy (the task bar's silver counts down to it), shows the next buy's
+                // price, and its OK button closes it.
                 int silver = ZpGlobals.PlayerM.GameMoneyGold;
                 ZpCSVMagicItemPriceInfo prices = ZpGlobals.s_ScriptCSVDataPool.IfMagicItemPriceInfo;
                 start.Drive(new[] { "MagicItem OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog != null && ZpGlobals.PlayerM.MagicItemCount == 1, 300);
@@ -63,6 +64,7 @@ namespace Game.Tests
                 start.Drive(new string[0], dialog.IsClosePossible, 300);
                 Assert.Equal(ZpUIHelper.GetValueToCommaNumber(next.Price), dialog.MagicItemPrice.text);
                 Assert.Equal(silver - first.Price, ZpGlobals.PlayerM.GameMoneyGold);
+                start.Drive(new string[0], () => ZpTaskBar.TaskBar().LabelSilver.text == ZpUIHelper.GetValueToCommaNumber(silver - first.Price), 300);
                 Assert.Contains(ZpGlobals.PlayerM.GetConsumeRandomIDFirst(), ZpGlobals.s_ScriptItemDB.GetConsumeItemList());
                 start.Drive(new[] { "m_UseItemBtn OnClick" }, () => room.LeftMenuUI.m_ConsumableShop.MagicItemDialog == null, 300);
                 foreach (C2SPacketEnum request in new[] { C2SPacketEnum.CMD_PacketCSRqChangeTrack, C2SPacketEnum.CMD_PacketCSRqRoomChatMessage, C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha })
