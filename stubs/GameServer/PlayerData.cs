@@ -12,7 +12,7 @@
 // lays its sections over this file's (e.g. FirstLogin.json: the login's user on a first login).
 // The code reads some sections for other packets too: PacketCSRsUserInfo.userInfo (silver, gold:
 // the balances that buy and upgrade replies report), PacketCSRsLoadPostBox.posts (what a post's
-// attachment is), PacketCSRsGameRoomInfo (the room that a create, quick-join or practice request
+// attachment is; its tickTime counts from the run's start), PacketCSRsGameRoomInfo (the room that a create, quick-join or practice request
 // enters) and PacketCSRsCareerEpisodeMap (the daily stages told after a daily-stage purchase, the
 // stage bought with one play more); a new item's uid comes after every item uid that the file names.
 // A section of a class and a key ("PacketCSRsGetUserInfo 2001") is that packet for the key: the

@@ -73,6 +73,9 @@ namespace GameServer
 			Items = new List<KMUserItem>(data.Read<PacketCSNtUserGeneralItem>().items ?? new KMUserItem[0]);
 			Products = new List<KMProductItem>(data.Read<PacketCSNtUserProductItem>().productItems ?? new KMProductItem[0]);
 			Posts = new List<KMPost>(data.Read<PacketCSRsLoadPostBox>().posts ?? new KMPost[0]);
+			// The data gives a post's tickTime (when the post box deletes it) in ticks from the run's start.
+			foreach (KMPost post in Posts)
+				post.tickTime += DateTime.Now.Ticks;
 			Friends = new List<KMSocialProfile>(data.Read<PacketCSRsFriendList>().socialInfoList ?? new KMSocialProfile[0]);
 			Received = new List<KMSocialProfile>(data.Read<PacketCSRsFriendRequestList>().socialInfoList ?? new KMSocialProfile[0]);
 			Sent = new List<KMSocialProfile>(data.Read<PacketCSRsFriendResponseList>().socialInfoList ?? new KMSocialProfile[0]);

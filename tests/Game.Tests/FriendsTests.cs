@@ -273,6 +273,8 @@ namespace Game.Tests
             using (StartTests.Start start = Lobby())
             {
                 start.Drive(new[] { "PostBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.MailBox.GetComponentInChildren<ZpContentsTakePost>() != null, 300);
+                // The post's time left until the post box deletes it, a week from the run's start.
+                Assert.Equal("6d", ZpGlobals.SceneM.MainMenuScene.MailBox.GetComponentInChildren<ZpContentsTakePost>().m_RemainTime.text);
                 int energy = ZpGlobals.PlayerM.Energy;
                 start.Drive(new[] { "TakePostBtn OnClick" }, () => ZpPostDataManager.GetEnergyPostList().Count == 0, 300);
                 Assert.Equal(energy + 1, ZpGlobals.PlayerM.Energy);
