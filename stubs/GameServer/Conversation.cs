@@ -385,8 +385,9 @@ namespace GameServer
 		}
 
 		// The time attack's records of the track: the player's own first (the best time the run
-		// keeps for it, else the data file's, with the items equipped), then the ranking: the data
-		// file's other records (RecordArray, any track's) and the player's best, the ten fastest.
+		// keeps for it, else the data file's, RecordArray's first, with the items equipped), then
+		// the ranking: the other racers' records of the track (the data file's "PacketCSRsChangeTrack
+		// <track id>", none for a track it has no section of) and the player's best, the ten fastest.
 		private KMTimeAttackRecord[] TimeAttackRecords(int trackId)
 		{
 			KMTimeAttackRecord[] records = ((PacketCSRsChangeTrack)Build(C2SPacketEnum.CMD_PacketCSRsChangeTrack, null)).RecordArray;
@@ -394,7 +395,10 @@ namespace GameServer
 			mine.TimeAttackInfo.NickName = m_player.Nickname ?? mine.TimeAttackInfo.NickName;
 			mine.EquipInfo = mine.EquipInfo ?? new KMSocialEquipInfo();
 			m_player.SetEquipment(mine.EquipInfo);
-			List<KMTimeAttackRecord> ranking = records.Skip(1).ToList();
+			PacketCSRsChangeTrack track = new PacketCSRsChangeTrack();
+			if (m_player.Data.Apply(track, trackId))
+				Fill(track, null, 0);
+			List<KMTimeAttackRecord> ranking = (track.RecordArray ?? new KMTimeAttackRecord[0]).ToList();
 			float best;
 			if (m_player.BestTimes.TryGetValue(trackId, out best))
 			{
