@@ -158,13 +158,24 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyEnterTicket:
 				{
-					// Ten tickets of the channel for the const table's price in silver; the tickets
-					// come before the reply, which shows them.
-					string price = ((PacketCSRqBuyEnterTicket)request).ChannelType == (byte)KMChannelType.PK ? "PKTicket_Price" : "GoldTicket_Price";
-					if (!PayFor(reply, KMGoodsType.GAMEMONEY, ConstValue(price), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
+					// Ten tickets of the channel for the const table's price in silver: the gold
+					// channel's (the coupon that the data's notice names) or the PK channel's (the
+					// client's coupon of its type, Table/cs_Coupon); the tickets come before the
+					// reply, which shows them.
+					bool pk = ((PacketCSRqBuyEnterTicket)request).ChannelType == (byte)KMChannelType.PK;
+					if (!PayFor(reply, KMGoodsType.GAMEMONEY, ConstValue(pk ? "PKTicket_Price" : "GoldTicket_Price"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
 						break;
-					m_player.Tickets += TICKETS_BOUGHT;
-					((PacketCSNtUpdateCouponQuantity)Add(replies, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null)).couponItem.Quantity = m_player.Tickets;
+					PacketCSNtUpdateCouponQuantity tickets = (PacketCSNtUpdateCouponQuantity)Add(replies, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null);
+					if (!pk)
+					{
+						tickets.couponItem.Quantity = m_player.Tickets += TICKETS_BOUGHT;
+						break;
+					}
+					int pkTicket = Tables.Int(Tables.Row("Table/cs_Coupon", "s_Type", KMCouponType.ENTER_PK_CHANNEL.ToString()), "i_Index");
+					tickets.couponItem = m_player.Coupons.Find(held => held.ItemID == pkTicket);
+					if (tickets.couponItem == null)
+						m_player.Coupons.Add(tickets.couponItem = new KMCouponItem { ItemID = pkTicket });
+					tickets.couponItem.Quantity += TICKETS_BOUGHT;
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash:

@@ -427,6 +427,26 @@ namespace Game.Tests
             }
         }
 
+        // A friend's invitation to a room of the PK channel, accepted without a PK ticket, offers
+        // the channel's tickets for the const table's silver (PKTicket_Price): the server logs the
+        // buy, and the player holds ten PK tickets and the silver left.
+        [Fact]
+        public void PKChannelInvitationBuysPKTicketsForSilver()
+        {
+            using (Start start = new Start(false, LobbyPopupsTests.Data("PKInvitation.json")))
+            {
+                start.Drive(OnlineLobby, StartTests.TutorialsDone, 4000);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => Open("prefabMessageBox_SelectItem"), 600);
+                long price, silver = ZpGlobals.PlayerM.GameMoneyGold;
+                Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("PKTicket_Price", out price));
+                start.Drive(new[] { "m_SelectItemBtn_2 OnClick" }, () => ZpGlobals.PlayerM.GetCouponCount(KMCouponType.ENTER_PK_CHANNEL) == 10 && ZpGlobals.PlayerM.GameMoneyGold == silver - price, 300);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyEnterTicket + " -> ", start.Log);
+                Assert.Equal(0, ZpGlobals.PlayerM.GetCouponCount(KMCouponType.ENTER_GOLD_CHANNEL));
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         // The magic box's info buttons list the magic points (cs_MagicPoint) and the goods a box
         // may give (c_magicboxGoodsList); the box opens right after the tutorial's store closes,
         // over the lobby's pop-up queue.
