@@ -158,13 +158,24 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuyEnterTicket:
 				{
-					// Ten tickets of the channel for the const table's price in silver; the tickets
-					// come before the reply, which shows them.
-					string price = ((PacketCSRqBuyEnterTicket)request).ChannelType == (byte)KMChannelType.PK ? "PKTicket_Price" : "GoldTicket_Price";
-					if (!PayFor(reply, KMGoodsType.GAMEMONEY, ConstValue(price), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
+					// Ten tickets of the channel for the const table's price in silver: the gold
+					// channel's (the coupon that the data's notice names) or the PK channel's (the
+					// client's coupon of its type, Table/cs_Coupon); the tickets come before the
+					// reply, which shows them.
+					bool pk = ((PacketCSRqBuyEnterTicket)request).ChannelType == (byte)KMChannelType.PK;
+					if (!PayFor(reply, KMGoodsType.GAMEMONEY, ConstValue(pk ? "PKTicket_Price" : "GoldTicket_Price"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
 						break;
-					m_player.Tickets += TICKETS_BOUGHT;
-					((PacketCSNtUpdateCouponQuantity)Add(replies, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null)).couponItem.Quantity = m_player.Tickets;
+					PacketCSNtUpdateCouponQuantity tickets = (PacketCSNtUpdateCouponQuantity)Add(replies, C2SPacketEnum.CMD_PacketCSNtUpdateCouponQuantity, null);
+					if (!pk)
+					{
+						tickets.couponItem.Quantity = m_player.Tickets += TICKETS_BOUGHT;
+						break;
+					}
+					int pkTicket = Tables.Int(Tables.Row("Table/cs_Coupon", "s_Type", KMCouponType.ENTER_PK_CHANNEL.ToString()), "i_Index");
+					tickets.couponItem = m_player.Coupons.Find(held => held.ItemID == pkTicket);
+					if (tickets.couponItem == null)
+						m_player.Coupons.Add(tickets.couponItem = new KMCouponItem { ItemID = pkTicket });
+					tickets.couponItem.Quantity += TICKETS_BOUGHT;
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCareerPlayRewardMoreUseCash:
@@ -212,9 +223,12 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqBuySpecialItem:
 				{
-					// The special store's row: its item for its first goods.
-					Dictionary<string, string> row = Tables.Row("CSV/cs_SpecialStore", "Index", ((PacketCSRqBuySpecialItem)request).SerialNumber);
-					if (PayFor(reply, (KMGoodsType)Tables.Int(row, "GoodsID01"), Tables.Int(row, "GoodsValue01"), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
+					// The special store's row of the serial number that the client sends: its item for
+					// the goods of the pair that the request names (02 when its goal is met, else 01).
+					PacketCSRqBuySpecialItem buy = (PacketCSRqBuySpecialItem)request;
+					Dictionary<string, string> row = Tables.Row("CSV/cs_SpecialStore", "SerialNumber", buy.SerialNumber);
+					string pair = buy.GoalState ? "02" : "01";
+					if (PayFor(reply, (KMGoodsType)Tables.Int(row, "GoodsID" + pair), Tables.Int(row, "GoodsValue" + pair), ClientErrorMessage.ITEM_BUY_NOT_ENOUGH_CURRNECY))
 						((PacketCSRsBuySpecialItem)reply).SpecialItem = Bought(Tables.Int(row, "ItemID"), false);
 				}
 				break;
@@ -359,7 +373,7 @@ namespace GameServer
 				{
 					// The random consumable, for the price of the room's buys so far (past the table,
 					// its last row), drawn from the consumables of the room's kind (a booster in a
-					// speed room); remainGold is the silver left.
+					// speed room).
 					PacketCSRsBuyConsumableGacha drawn = (PacketCSRsBuyConsumableGacha)reply;
 					List<Dictionary<string, string>> prices = Tables.Rows("CSV/cs_Magicboxitem_Pricesalerate");
 					Dictionary<string, string> price = prices.Find(row => Tables.Int(row, "Count") == m_consumableDraws) ?? prices[prices.Count - 1];
@@ -369,7 +383,6 @@ namespace GameServer
 					bool speed = Room.byGameMode == (byte)SolleNixMode.SPEED || Room.byGameMode == (byte)SolleNixMode.LEAGUE_SPEED;
 					List<Dictionary<string, string>> consumables = Tables.Rows("Table/cs_ConsumeItem").FindAll(row => (Tables.Int(row, "i_Index") / 52000000 == 1) == speed);
 					drawn.firstGacha = Tables.Int(consumables[s_random.Next(consumables.Count)], "i_Index");
-					drawn.remainGold = m_player.Balance(KMGoodsType.GAMEMONEY);
 				}
 				break;
 			default:

@@ -314,14 +314,17 @@ namespace Game.Tests
         }
 
         // The task bar's premium point counter (shown in the league mode select) opens the special
-        // store on its premium tab; a row whose goal is met (a wheel) is bought for its 100
-        // premium points.
+        // store on its premium tab; a row with no goal to meet (a wheel) is unlocked, shows its
+        // second pair's price (premium points) and is bought for its 100 premium points.
         [Fact]
         public void SpecialStoreBuysARowForPremiumPoints()
         {
             using (Start start = Lobby(false))
             {
                 start.Drive(new[] { "ZpTaskBar PressButtonPremiumPoint" }, () => GameObject.Find("SpecialStoreBuyBtn") != null, 300);
+                ZpSpecialStore_LeaguePoint row = UnityEngine.Object.FindObjectOfType<ZpSpecialStore_LeaguePoint>();
+                Assert.False(row.spr_rock.gameObject.activeSelf);
+                Assert.Equal("icon_point_up", row.spr_priceMark[0].spriteName);
                 int points = ZpGlobals.PlayerM.PremiumPoint, wheels = StartTests.Held(20600100);
                 start.Drive(new[] { "SpecialStoreBuyBtn OnClick", "ZpMessageBox Press_Comfirm" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqBuySpecialItem + " -> ") && ZpGlobals.PlayerM.PremiumPoint == points - 100, 300);
                 Assert.Equal(wheels + 1, StartTests.Held(20600100));
@@ -366,7 +369,7 @@ namespace Game.Tests
         // The magic box (once the lobby's queue is closed by its lines, StartTests.Queue) opens one
         // box for its 100 magic points: the server sends the reward (the box's table: a spoiler),
         // which joins the inventory and the result of one shows once
-        // the box's opening has played; the ten boxes' button opens as many as the points pay for.
+        // the box's opening has played, and the task bar's counter drops; the ten boxes' button opens as many as the points pay for.
         [Fact]
         public void MagicBoxOpensABoxForMagicPointsAndShowsItsReward()
         {
@@ -377,6 +380,8 @@ namespace Game.Tests
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyMagicBox + " -> ", start.Log);
                 Assert.Equal(ZpItemDB.Instance.GetItemDB(20300100, KEY_ITEMDB.s_Name.ToString()), MagicBox().popup_result_one.result_item_list[0].txt_name.text);
                 Assert.Equal(900, ZpGlobals.PlayerM.MagicPoint);
+                // The task bar's box counter tells the boxes the points left pay for.
+                Assert.Equal("9", ZpTaskBar.TaskBar().MagicBoxManager.m_LabelBoxMagicPoint.text);
                 Assert.Equal(2, StartTests.Held(20300100));
 
                 // The ten boxes' button opens as many as the points pay for (nine), each a reward.
@@ -418,6 +423,26 @@ namespace Game.Tests
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyEnterTicket + " -> ", start.Log);
                 Assert.Equal(10, ZpGlobals.PlayerM.GetCouponCount(KMCouponType.ENTER_GOLD_CHANNEL));
                 Assert.Equal(49000, ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
+        // A friend's invitation to a room of the PK channel, accepted without a PK ticket, offers
+        // the channel's tickets for the const table's silver (PKTicket_Price): the server logs the
+        // buy, and the player holds ten PK tickets and the silver left.
+        [Fact]
+        public void PKChannelInvitationBuysPKTicketsForSilver()
+        {
+            using (Start start = new Start(false, LobbyPopupsTests.Data("PKInvitation.json")))
+            {
+                start.Drive(OnlineLobby, StartTests.TutorialsDone, 4000);
+                start.Drive(new[] { "ZpMessageBox Press_Comfirm" }, () => Open("prefabMessageBox_SelectItem"), 600);
+                long price, silver = ZpGlobals.PlayerM.GameMoneyGold;
+                Assert.True(ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.TryGetValue("PKTicket_Price", out price));
+                start.Drive(new[] { "m_SelectItemBtn_2 OnClick" }, () => ZpGlobals.PlayerM.GetCouponCount(KMCouponType.ENTER_PK_CHANNEL) == 10 && ZpGlobals.PlayerM.GameMoneyGold == silver - price, 300);
+
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqBuyEnterTicket + " -> ", start.Log);
+                Assert.Equal(0, ZpGlobals.PlayerM.GetCouponCount(KMCouponType.ENTER_GOLD_CHANNEL));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
