@@ -15,7 +15,8 @@ namespace UnityEngine
         public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         public static Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>>();
         public static string ResourcesPath = FindResourcesPath();
-        public static string PersistentPath = Path.Combine(Path.GetTempPath(), "GameEngineHost-" + Environment.ProcessId);
+        // Each start its own folder, so every start is a new run (a process id can come again).
+        public static string PersistentPath = Path.Combine(Path.GetTempPath(), "GameEngineHost-" + Guid.NewGuid().ToString("N"));
         public static bool QuitRequested;
         public static int FrameCount;
 
