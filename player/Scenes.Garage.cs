@@ -478,15 +478,26 @@ public static partial class Scenes
 		tab.functionName = function;
 	}
 
-	// A grid row: the element script with its check box, whose tap sends function to the element.
+	// A grid row: the element script with its check box, whose tap sends function to the element
+	// (the tap, not each change of the box: the code checks and unchecks rows itself); the grid that
+	// holds the row is the check box's group, so one row is checked at a time.
 	private static GameObject GridRow<T>(string name, string function) where T : ZpGeneralContents
 	{
 		T row = PrefabBuilder.Build<T>(name).GetComponent<T>();
 		row.gameObject.AddComponent<ZpPlaySound>();
 		ZpUICheckbox check = row.GetComponentsInChildren<ZpUICheckbox>(true)[0];
-		check.eventReceiver = row.gameObject;
-		check.functionName = function;
+		PrefabBuilder.Button(check.gameObject, row.gameObject, function);
+		check.gameObject.AddComponent<GridRowGroup>();
 		return row.gameObject;
+	}
+}
+
+// A grid row's check box takes the grid that the row is placed under as its group.
+public class GridRowGroup : MonoBehaviour
+{
+	void Start()
+	{
+		GetComponent<ZpUICheckbox>().radioButtonRoot = transform.parent.parent;
 	}
 }
 

@@ -48,8 +48,8 @@ namespace Game.Tests
         }
 
         // After a look at the character tab, a tap in the grid equips the body (the first row's,
-        // then the second row's), each a request that the server takes, and the grid's mark moves
-        // to its row; then a spoiler; the character tab equips its character. The first body is a part of a set
+        // then the second row's), each a request that the server takes, and the grid's mark and
+        // check move to its row (one row checked); then a spoiler; the character tab equips its character. The first body is a part of a set
         // (cs_CarPartsSetItem), whose view shows the set's three parts, each marked held; the
         // second is of no set, and its info has no set button. The info's decompose button refuses
         // the basic kart (no decompose), and asks for the racing kart, whose yes sends nothing.
@@ -70,6 +70,7 @@ namespace Game.Tests
                 Assert.All(set.CheckingObj, mark => Assert.True(mark.activeSelf));
                 start.Drive(new[] { "ItemViewCloseBtn OnClick" }, () => !Shown<ZpSetItemView>(), 300);
                 start.Drive(new[] { "CheckBoxItem#2 OnClick" }, () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId == 20000200, 300);
+                Assert.Equal(new[] { inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY) }, ZpGlobals.SceneM.MainMenuScene.MyRoom.m_bottomMenu.m_garageMng.m_draggablePanel.GetComponentsInChildren<ZpGarage_Grid_Item_Element>().Where(row => row.CheckBoxItem.isChecked).Select(row => row.getValue.itemUid));
                 Assert.False(ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_btnSetItemInfoPopup.gameObject.activeSelf);
                 long kart = inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY);
                 start.Drive(new[] { "DecomposeBtn OnClick", "ComfirmButton OnClick" }, () => start.Log.Contains("NET_DECOMPOSE_VEHICLE_ITEM SelectUID : " + kart), 300);
