@@ -1199,12 +1199,11 @@ public class ZpInventory
         if (!ZpGlobals.UsingNetwork)
             return false;
 
-        if (IsChangeEquipAvatar() && IsContainCurrentAvatarType(m_CurrentAvatarType))
+        if (IsChangeEquipAvatar())
         {
             // A class change and a costume change both send the current avatar UID. At most one
             // request is sent per call: the first difference found wins, and later differences
-            // need another call. A class only shown, with no item of it (the character tab's
-            // default TOTO), is no change.
+            // need another call.
             SendPacketChangeEquipItem(GetCurrentAvatarUID());
             return true;
         }

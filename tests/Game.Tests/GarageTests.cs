@@ -13,8 +13,7 @@ namespace Game.Tests
         // as the start takes them (as lines typed a second apart are, after a line that waited):
         // each page takes its touch once its tips have shown, so both manuals are read to their
         // end and the garage's tabs answer. Tabs only looked at (the character tab shows TOTO,
-        // whom the player holds no item of as worn) change no equipment: the garage is left with
-        // no equip request.
+        // whom the player wears) change no equipment: the garage is left with no equip request.
         [Fact]
         public void GarageShowsItsTabsAndLeavesForTheLobby()
         {
@@ -28,7 +27,8 @@ namespace Game.Tests
                 start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600000) != null, 300);
                 start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && ZpGlobals.SceneM.MainMenuScene.Lobby.m_rightMenu.IsShowState(), 600);
                 Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqEquipOneItem + " -> ", start.Log);
-                Assert.Equal(BMAvatarClass.RIO, ZpGlobals.s_ScriptInventoryM.getSelectOriginalAvatarType);
+                Assert.Equal(BMAvatarClass.TOTO, ZpGlobals.s_ScriptInventoryM.getSelectOriginalAvatarType);
+                Assert.Equal(11, ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarUID());
                 AssertNoException(start);
             }
         }
@@ -49,7 +49,8 @@ namespace Game.Tests
 
         // After a look at the character tab, a tap in the grid equips the body (the first row's,
         // then the second row's), each a request that the server takes, and the grid's mark and
-        // check move to its row (one row checked); then a spoiler; the character tab equips its character. The first body is a part of a set
+        // check move to its row (one row checked); then a spoiler; the character tab equips TOTO's
+        // suit in the place of the TOTO worn. The first body is a part of a set
         // (cs_CarPartsSetItem), whose view shows the set's three parts, each marked held; the
         // second is of no set, and its info has no set button. The info's decompose button refuses
         // the basic kart (no decompose), and asks for the racing kart, whose yes sends nothing.
@@ -78,9 +79,9 @@ namespace Game.Tests
                 Assert.NotNull(Item(kart));
                 start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
-                Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick", "CheckBoxItem OnClick" },
-                    () => inventory.getSelectOriginalAvatarType == BMAvatarClass.TOTO && inventory.GetOriginalAvatarUID() == 11);
-                Assert.True(GridItem(10399000).SpriteEquippedItem.gameObject.activeSelf);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick", "CheckBoxItem#2 OnClick" },
+                    () => inventory.getSelectOriginalAvatarType == BMAvatarClass.TOTO && inventory.GetOriginalAvatarUID() == 23);
+                Assert.True(GridItem(10301003).SpriteEquippedItem.gameObject.activeSelf);
                 Assert.Equal(4, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqEquipOneItem + " -> ").Length - 1);
                 Assert.DoesNotContain("retCode " + (int)ClientErrorMessage.ITEM_EQUIP_FAIL, start.Log);
             }
