@@ -17,7 +17,13 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsItemSellPopup", SellPopup);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassemblePopup", DisassemblePopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabDisassemble_GridItem", () => TappedRow<ZpGarage_Disassemble_GridListItem>("PrefabDisassemble_GridItem", "PressCheckItem"));
-		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassembleResultPopup", () => Slots<ZpGarage_Disassemble_ResultPopup>("prefabDisassembleResultPopup", 1));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassembleResultPopup", () =>
+		{
+			// The disassembly's result: the elements it gave, and its Confirm, which closes it.
+			ZpGarage_Disassemble_ResultPopup result = Slots<ZpGarage_Disassemble_ResultPopup>("prefabDisassembleResultPopup", 1).GetComponent<ZpGarage_Disassemble_ResultPopup>();
+			Button("DisassembleResultOKBtn", result.m_TweenScale, result.gameObject, "PressButton_Close");
+			return result.gameObject;
+		});
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemy", AlchemyPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsAlchemy_GridItem", () => TappedRow<ZpGarage_PartsAlchemy_GridListItem>("PrefabPartsAlchemy_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () => PopupListRow("Prefab_IllustratedBook_SerchItem"));

@@ -214,7 +214,8 @@ namespace Game.Tests
 
         // The part chosen in the disassemble pop-up (a class-1 kart) is taken apart into the element
         // of its class (cs_Element), as many as its decompose count, once a first choice has been
-        // deselected by the deselect-all: its slot is emptied and the action button takes no tap.
+        // deselected by the deselect-all: its slot is emptied and the action button takes no tap;
+        // the result's Confirm closes it.
         [Fact]
         public void GarageDisassemblesThePartChosenIntoElements()
         {
@@ -228,6 +229,7 @@ namespace Game.Tests
                 Assert.False(slot.gameObject.activeInHierarchy);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqDecomposeItem, new[] { "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
                     () => Item(13) == null && Elements(71000001) == 11 && Shown<ZpGarage_Disassemble_ResultPopup>());
+                start.Drive(new[] { "DisassembleResultOKBtn OnClick" }, () => !Shown<ZpGarage_Disassemble_ResultPopup>(), 300);
             }
         }
 
