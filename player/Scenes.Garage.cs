@@ -136,6 +136,7 @@ public static partial class Scenes
 		// Shown while a skill's upgrade runs: completes it at once, for stars.
 		PrefabBuilder.Button(upgrade.m_objSkillUpgradingBtn, upgrade.gameObject, "PressButton_SkillUpgradeImmediately");
 		Button("UpgradeGameMoneyBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeGameMoney");
+		Button("UpgradeCashBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeCash");
 		PrefabBuilder.Button(upgrade.mBtn_PartsEvolution.gameObject, right.m_infoVehicle.gameObject, "PressButton_PartsEvolution");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaCash.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachaCash");

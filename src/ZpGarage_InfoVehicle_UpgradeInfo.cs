@@ -312,7 +312,7 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
         {
             m_upgradeDelayGameMoneyPrice = new ZpPrice(priceInfo.LevelUpPrice[_item.upgradeLevel]);
             m_upgradeCashPrice = new ZpPrice(priceInfo.LevelUpPrice[_item.upgradeLevel]);
-            m_upgradeCashPrice.ChangePriceType(KMGoodsType.CASH, true);
+            m_upgradeCashPrice.ChangePriceType(KMGoodsType.CASH, false);
         }
 
         // 업그레이드 오픈 되었는지 아닌지.
@@ -1042,9 +1042,14 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
             return;
         }
 
-        // The reply (RsUpgradeItem) raises the level and plays the effect, which ends the wait.
+        // The reply (RsUpgradeItem, or RsUpgradeItemByGold for stars, as the item upgrade slot
+        // asks) raises the level and plays the effect, which ends the wait. A star upgrade uses no
+        // element: an empty product, as a skill upgrade that needs none sends.
         m_bReceivePacket = false;
-        ZpGlobals.Network.SendTCP_REQ_UpgradeItem(m_itemInfo.itemUid);
+        if (_billType == KMGoodsType.CASH)
+            ZpGlobals.Network.SendTCP_REQ_UpgradeItemByGold(m_itemInfo.itemUid, false, new KMProductItem());
+        else
+            ZpGlobals.Network.SendTCP_REQ_UpgradeItem(m_itemInfo.itemUid);
     }
     //----------------------------------
     private void SendPackettItemSkillUpgrade(KMGoodsType _billType)

@@ -113,6 +113,26 @@ namespace Game.Tests
             }
         }
 
+        // The shown part's upgrade for stars asks for the upgrade paid in stars, which takes the
+        // star price that its box shows and no silver.
+        [Fact]
+        public void GarageUpgradesTheShownPartForTheStarsItsBoxShows()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
+                start.Drive(new[] { "CheckBoxItem OnClick" }, () => ZpGlobals.s_ScriptInventoryM.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
+                start.Drive(new[] { "UpgradeCashBtn OnClick" }, () => Shown<ZpMessageBoxSelectItem>() && Find<ZpMessageBoxSelectItem>().IsClosePossible(), 300);
+                int shown = Price(Find<ZpMessageBoxSelectItem>().m_LabelPrice_2);
+                int stars = ZpGlobals.PlayerM.CashStar;
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
+                Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradeItemByGold, new[] { "m_SelectItemBtn_2 OnClick" }, () => Item(8).upgradeLevel == 2 && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                Assert.Equal(stars - shown, ZpGlobals.PlayerM.CashStar);
+                Assert.Contains("(CASH " + stars + " -> " + (stars - shown) + ")", start.Log);
+                Assert.Equal(silver, ZpGlobals.PlayerM.GameMoneyGold);
+            }
+        }
+
         // The shown part is enhanced with the material chosen in the enhance pop-up, which it takes:
         // the material's parts exp (200) covers the next level's need (cs_PartsUpgrade: 200), at
         // the level's gold param (10) a point of exp. The pop-up's tabs list the materials of their
