@@ -1,10 +1,12 @@
 // Stand-in for the game's server: the friends and post box replies, from the run's player
 // (PlayerRun.cs). A search finds the player of that nickname among the friends, the requests and
 // the recommendations, and a person's profile is that person's section of the data file
-// ("PacketCSRsGetUserInfo <uid>": record, equipment and exp), a friend's marked so, the player's
-// own as the run holds it (PlayerRun); a request refused leaves, one accepted joins the friends; a
-// recommended player or another that the search finds asked is a sent request, which a cancel
-// takes back to the recommendations; a friend removed leaves the friends; the option to take
+// ("PacketCSRsGetUserInfo <uid>": record, equipment and exp), the player's own as the run holds it
+// (PlayerRun); the profile and the search tell what the person is to the player (a friend, one who
+// asked the player, one whom the player asked, a social platform's friend); a request refused
+// leaves, one accepted joins the friends; a recommended player asked is a sent request, which a
+// cancel takes back to the recommendations, and asking a friend, or one who asked or was asked, is
+// refused as already so; a friend removed leaves the friends; the option to take
 // requests is kept; all stays so for the run. A friend sent energy can be sent energy again a day
 // later, not before; taking all energy, gold or star posts takes each post of that kind, its goods
 // added to the player's. A racer of the league's lists is told by its league in each mode
@@ -43,18 +45,23 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqAddFriend:
 				{
-					// A recommended player, or another that the search finds, asked.
+					// A recommended player asked; a friend, or one who asked the player or whom the
+					// player asked, is already so.
 					long friendUid = ((PacketCSRqAddFriend)request).friendUID;
 					KMRecommendPlayerInfo player = m_player.Recommended.Find(recommended => recommended.UserUID == friendUid);
-					KMSocialProfile found = m_player.Friends.Concat(m_player.Received).Concat(m_player.Sent).FirstOrDefault(profile => profile.UserUID == friendUid);
-					if (player == null && found == null)
+					FriendState relation = Relation(friendUid);
+					if (relation == FriendState.FRIEND || relation == FriendState.REQUEST_FRIEND || relation == FriendState.ADD_FRIEND)
+					{
+						SetRetCode(reply, ClientErrorMessage.ERROR_FRIEND_ALREADY_FRIEND);
+						break;
+					}
+					if (player == null)
 					{
 						SetRetCode(reply, ClientErrorMessage.SOCIAL_NOT_FOUND_USER);
 						break;
 					}
 					m_player.Recommended.Remove(player);
-					if (!m_player.Sent.Exists(profile => profile.UserUID == friendUid))
-						m_player.Sent.Add(player != null ? new KMSocialProfile { UserUID = player.UserUID, name = player.Nickname, level = player.Level } : new KMSocialProfile { UserUID = found.UserUID, name = found.name, level = found.level });
+					m_player.Sent.Add(new KMSocialProfile { UserUID = player.UserUID, name = player.Nickname, level = player.Level });
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqSetFriendRequest:
@@ -95,12 +102,13 @@ namespace GameServer
 						break;
 					}
 					user.Name = nickName;
+					((PacketCSRsSearchFriend)reply).socialInfo.FriendState = (byte)Relation(user.UserUID);
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqGetUserInfo:
 				{
 					// The player's own profile for the player's uid, else the person's of the data
-					// file, a friend's with the friend state.
+					// file, with what the person is to the player.
 					long uid = ((PacketCSRqGetUserInfo)request).friendUID;
 					if (uid == m_player.Data.Read<PacketCSRsLoginGameServer>().userUid)
 						break;
@@ -110,8 +118,7 @@ namespace GameServer
 						break;
 					}
 					Fill(reply, null, 0);
-					if (m_player.Friends.Exists(profile => profile.UserUID == uid))
-						((PacketCSRsGetUserInfo)reply).socialInfo.FriendState = (byte)FriendState.FRIEND;
+					((PacketCSRsGetUserInfo)reply).socialInfo.FriendState = (byte)Relation(uid);
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqSendRefreshFatigueGoods:
@@ -140,6 +147,21 @@ namespace GameServer
 					.Select(postUid => new KMUserPostGoods { postUid = postUid, goodsType = (byte)KMGoodsType.ENERGY, totalAmount = m_player.Balance(KMGoodsType.ENERGY) }).ToArray();
 				break;
 			}
+		}
+
+		// What the person is to the player in the run: a friend, one who asked the player, one whom
+		// the player asked, a friend on the social platform, or none.
+		private FriendState Relation(long uid)
+		{
+			if (m_player.Friends.Exists(profile => profile.UserUID == uid))
+				return FriendState.FRIEND;
+			if (m_player.Received.Exists(profile => profile.UserUID == uid))
+				return FriendState.REQUEST_FRIEND;
+			if (m_player.Sent.Exists(profile => profile.UserUID == uid))
+				return FriendState.ADD_FRIEND;
+			if ((m_player.Data.Read<PacketCSRsKakaoFriendList>().socialInfoList ?? new KMSocialProfile[0]).Any(profile => profile.UserUID == uid))
+				return FriendState.KAKAO_FRIEND;
+			return FriendState.NONE;
 		}
 
 		// A racer of the league's lists (League.cs): its nickname and level, and its league in each

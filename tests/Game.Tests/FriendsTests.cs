@@ -150,6 +150,23 @@ namespace Game.Tests
             }
         }
 
+        // The profile of one who asked the player, which the server tells so, offers the accept,
+        // whose yes makes her a friend: the profile turns to the friend's menu.
+        [Fact]
+        public void ARequestersProfileAccepts()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                ZpLobby_Profile profile = null;
+                start.Drive(new[] { "RequestFriendsTab OnClick", "RequestProfileBtn OnClick" }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelName.text == "Cy", 300);
+                Assert.True(profile.m_BtnAddFriend.gameObject.activeInHierarchy);
+                start.Drive(new[] { "m_BtnAddFriend OnClick", Confirm }, () => ZpGlobals.PlayerM.GetGameFriendInfo(2003) != null && profile.m_BtnDeleteFriend.gameObject.activeInHierarchy, 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRqResponseFriend + " -> ", start.Log);
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqAddFriend + " -> ", start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         // Energy goes to the social friend, to the second game friend's row, then to all the game
         // friends who can take it; each can take energy again only later, also when listed again.
         [Fact]

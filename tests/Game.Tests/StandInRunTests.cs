@@ -114,18 +114,19 @@ namespace Game.Tests
 
     public partial class FriendsTests
     {
-        // A player that the search finds (Cy, whose request the player received) is asked as a
-        // recommended one is: the player's sent requests list Cy.
+        // A player that the search finds who already asked the player (Cy) is not asked: the server
+        // refuses it as already so, and the player's sent requests stay empty.
         [Fact]
-        public void APlayerFoundBySearchIsAsked()
+        public void APlayerFoundBySearchWhoAskedIsNotAsked()
         {
             using (StartTests.Start start = OpenFriends())
             {
                 ZpFriendTabMenu_RequestGameFriend requests = Dialog().m_requestGameFriend;
                 start.Drive(new[] { "RequestFriendsTab OnClick", "SentRequestsTab OnClick" }, () => Names(requests, 2).Length == 1 && Shown(requests)[1], 300);
                 start.Drive(new[] { "m_inputName OnInput Cy", "SearchBtn OnClick" }, () => Names(requests, 2).SequenceEqual(new[] { "Cy" }), 300);
-                start.Drive(new[] { "RequestBtn OnClick", Confirm }, () => Names(requests, 1).SequenceEqual(new[] { "Cy" }), 300);
-                Assert.Equal(1, Requests(start, C2SPacketEnum.CMD_PacketCSRqAddFriend));
+                start.Drive(new[] { "RequestBtn OnClick", Confirm }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqAddFriend) == 1 && UnityEngine.Object.FindObjectOfType<ZpTweetBox>() != null, 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRsAddFriend + " retCode " + (int)ClientErrorMessage.ERROR_FRIEND_ALREADY_FRIEND, start.Log);
+                Assert.Empty(Names(requests, 1));
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
