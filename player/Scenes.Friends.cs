@@ -20,7 +20,7 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendGame, () => Row<ZpContentsFriendGame>(kRowFriendGame,
 			"m_buttonEnergy", "PressButton_SendEnergy", "RemoveFriendBtn", "PressButton_RequestRemoveFriend", "FriendInfoBtn", "PressButton_FriendInfo"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendSocial, () => Row<ZpContentsFriendSocial>(kRowFriendSocial, "m_buttonEnergy", "PressButton_SendEnergy",
-			"m_buttonFriendSeason", "PressButton_SendSeasonOne"));
+			"m_buttonFriendSeason", "PressButton_SendSeasonOne", "SocialProfileBtn", "PreeButton_Profile"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRequest, () => Row<ZpContentsFriendRequestGame>(kRowFriendRequest,
 			"m_objAcceptBtn", "PressButton_Accept", "RefuseBtn", "PressButton_Refuse", "RequestProfileBtn", "PressButton_Profile"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + kRowFriendRecommended, () => Row<ZpContentsFriendRecommended>(kRowFriendRecommended, "RequestBtn", "PressButton_Request"));

@@ -65,11 +65,14 @@ public static partial class Scenes
 		PrefabBuilder.Button(profile.m_BtnViewFriendRoom.gameObject, go, "PressButton_ViewRoom");
 		// Another's profile: each menu's buttons (a friend's, a non-friend's, a social friend's in
 		// the social tab) under their menu, each with the message whose handler the profile names.
+		// The gift request shows only for a social friend, in the social friend's menu, and asks
+		// for a gift.
 		GameObject[] menus = { profile.m_FriendMenu, profile.m_UnFriendMenu, profile.m_KaKaoFriendMenu };
 		ZpUIButton[][] menuButtons = {
-			new[] { profile.m_BtnFriendPresent, profile.m_BtnFriendRequest, profile.m_BtnDeleteFriend, profile.m_BtnViewFriendRoom },
+			new[] { profile.m_BtnFriendPresent, profile.m_BtnDeleteFriend, profile.m_BtnViewFriendRoom },
 			new[] { profile.m_BtnUnfriendPresent, profile.m_BtnAddFriend, profile.m_BtnViewUserRoom },
-			new[] { profile.m_BtnKaKaoView, profile.m_BtnKaKaoPresent } };
+			new[] { profile.m_BtnKaKaoView, profile.m_BtnKaKaoPresent, profile.m_BtnFriendRequest } };
+		PrefabBuilder.Button(profile.m_BtnFriendRequest.gameObject, go, "PressButton_RequestGift");
 		for (int i = 0; i < menus.Length; i++)
 		{
 			foreach (ZpUIButton button in menuButtons[i])

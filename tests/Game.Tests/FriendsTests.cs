@@ -150,6 +150,24 @@ namespace Game.Tests
             }
         }
 
+        // The social friend's row opens her profile, which the server tells as a social friend's:
+        // the social friend's menu, with the gift request, whose yes asks the platform to send it;
+        // its stand-in cannot, and the failure dialog shows.
+        [Fact]
+        public void ASocialFriendsProfileOffersTheGiftRequest()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                ZpLobby_Profile profile = null;
+                start.Drive(new[] { "SocialProfileBtn OnClick" }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelName.text == "Eve", 300);
+                Assert.True(profile.m_KaKaoFriendMenu.activeInHierarchy && profile.m_BtnFriendRequest.gameObject.activeInHierarchy);
+                Assert.False(profile.m_FriendMenu.activeInHierarchy || profile.m_UnFriendMenu.activeInHierarchy);
+                ZpMessageBox failure = null;
+                start.Drive(new[] { "m_BtnFriendRequest OnClick", Confirm }, () => (failure = UnityEngine.Object.FindObjectOfType<ZpMessageBox>()) != null && failure.MessageObject.text.StartsWith("NMResult("), 300);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         // The profile of one who asked the player, which the server tells so, offers the accept,
         // whose yes makes her a friend: the profile turns to the friend's menu.
         [Fact]
