@@ -17,7 +17,13 @@ public static partial class Scenes
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsItemSellPopup", SellPopup);
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassemblePopup", DisassemblePopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabDisassemble_GridItem", () => TappedRow<ZpGarage_Disassemble_GridListItem>("PrefabDisassemble_GridItem", "PressCheckItem"));
-		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassembleResultPopup", () => Slots<ZpGarage_Disassemble_ResultPopup>("prefabDisassembleResultPopup", 1));
+		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabDisassembleResultPopup", () =>
+		{
+			// The disassembly's result: the elements it gave, and its Confirm, which closes it.
+			ZpGarage_Disassemble_ResultPopup result = Slots<ZpGarage_Disassemble_ResultPopup>("prefabDisassembleResultPopup", 1).GetComponent<ZpGarage_Disassemble_ResultPopup>();
+			Button("DisassembleResultOKBtn", result.m_TweenScale, result.gameObject, "PressButton_Close");
+			return result.gameObject;
+		});
 		Prefab(zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsAlchemy", AlchemyPopup);
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "PrefabPartsAlchemy_GridItem", () => TappedRow<ZpGarage_PartsAlchemy_GridListItem>("PrefabPartsAlchemy_GridItem", "PressCheckItem"));
 		Prefab(zpPrefabLoadUtil.kPathGridContents + "Prefab_IllustratedBook_SerchItem", () => PopupListRow("Prefab_IllustratedBook_SerchItem"));
@@ -130,6 +136,7 @@ public static partial class Scenes
 		// Shown while a skill's upgrade runs: completes it at once, for stars.
 		PrefabBuilder.Button(upgrade.m_objSkillUpgradingBtn, upgrade.gameObject, "PressButton_SkillUpgradeImmediately");
 		Button("UpgradeGameMoneyBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeGameMoney");
+		Button("UpgradeCashBtn", upgrade.gameObject, upgrade.gameObject, "PressButton_UpgradeCash");
 		PrefabBuilder.Button(upgrade.mBtn_PartsEvolution.gameObject, right.m_infoVehicle.gameObject, "PressButton_PartsEvolution");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaFree.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachFree");
 		PrefabBuilder.Button(right.m_infoVehicle.m_btnSkillGachaCash.gameObject, right.m_infoVehicle.gameObject, "PressButton_SkillGachaCash");
@@ -478,15 +485,26 @@ public static partial class Scenes
 		tab.functionName = function;
 	}
 
-	// A grid row: the element script with its check box, whose tap sends function to the element.
+	// A grid row: the element script with its check box, whose tap sends function to the element
+	// (the tap, not each change of the box: the code checks and unchecks rows itself); the grid that
+	// holds the row is the check box's group, so one row is checked at a time.
 	private static GameObject GridRow<T>(string name, string function) where T : ZpGeneralContents
 	{
 		T row = PrefabBuilder.Build<T>(name).GetComponent<T>();
 		row.gameObject.AddComponent<ZpPlaySound>();
 		ZpUICheckbox check = row.GetComponentsInChildren<ZpUICheckbox>(true)[0];
-		check.eventReceiver = row.gameObject;
-		check.functionName = function;
+		PrefabBuilder.Button(check.gameObject, row.gameObject, function);
+		check.gameObject.AddComponent<GridRowGroup>();
 		return row.gameObject;
+	}
+}
+
+// A grid row's check box takes the grid that the row is placed under as its group.
+public class GridRowGroup : MonoBehaviour
+{
+	void Start()
+	{
+		GetComponent<ZpUICheckbox>().radioButtonRoot = transform.parent.parent;
 	}
 }
 

@@ -13,8 +13,7 @@ namespace Game.Tests
         // as the start takes them (as lines typed a second apart are, after a line that waited):
         // each page takes its touch once its tips have shown, so both manuals are read to their
         // end and the garage's tabs answer. Tabs only looked at (the character tab shows TOTO,
-        // whom the player holds no item of as worn) change no equipment: the garage is left with
-        // no equip request.
+        // whom the player wears) change no equipment: the garage is left with no equip request.
         [Fact]
         public void GarageShowsItsTabsAndLeavesForTheLobby()
         {
@@ -28,7 +27,8 @@ namespace Game.Tests
                 start.Drive(new[] { "m_checkBoxWheelTab OnClick" }, () => GridItem(20600000) != null, 300);
                 start.Drive(new[] { "btn_golobby_ OnClick" }, () => IsInLobby() && ZpGlobals.SceneM.MainMenuScene.Lobby.m_rightMenu.IsShowState(), 600);
                 Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqEquipOneItem + " -> ", start.Log);
-                Assert.Equal(BMAvatarClass.RIO, ZpGlobals.s_ScriptInventoryM.getSelectOriginalAvatarType);
+                Assert.Equal(BMAvatarClass.TOTO, ZpGlobals.s_ScriptInventoryM.getSelectOriginalAvatarType);
+                Assert.Equal(11, ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarUID());
                 AssertNoException(start);
             }
         }
@@ -48,8 +48,9 @@ namespace Game.Tests
         }
 
         // After a look at the character tab, a tap in the grid equips the body (the first row's,
-        // then the second row's), each a request that the server takes, and the grid's mark moves
-        // to its row; then a spoiler; the character tab equips its character. The first body is a part of a set
+        // then the second row's), each a request that the server takes, and the grid's mark and
+        // check move to its row (one row checked); then a spoiler; the character tab equips TOTO's
+        // suit in the place of the TOTO worn. The first body is a part of a set
         // (cs_CarPartsSetItem), whose view shows the set's three parts, each marked held; the
         // second is of no set, and its info has no set button. The info's decompose button refuses
         // the basic kart (no decompose), and asks for the racing kart, whose yes sends nothing.
@@ -70,6 +71,7 @@ namespace Game.Tests
                 Assert.All(set.CheckingObj, mark => Assert.True(mark.activeSelf));
                 start.Drive(new[] { "ItemViewCloseBtn OnClick" }, () => !Shown<ZpSetItemView>(), 300);
                 start.Drive(new[] { "CheckBoxItem#2 OnClick" }, () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId == 20000200, 300);
+                Assert.Equal(new[] { inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY) }, ZpGlobals.SceneM.MainMenuScene.MyRoom.m_bottomMenu.m_garageMng.m_draggablePanel.GetComponentsInChildren<ZpGarage_Grid_Item_Element>().Where(row => row.CheckBoxItem.isChecked).Select(row => row.getValue.itemUid));
                 Assert.False(ZpGlobals.SceneM.MainMenuScene.MyRoom.m_rightMenu.m_infoVehicle.m_btnSetItemInfoPopup.gameObject.activeSelf);
                 long kart = inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY);
                 start.Drive(new[] { "DecomposeBtn OnClick", "ComfirmButton OnClick" }, () => start.Log.Contains("NET_DECOMPOSE_VEHICLE_ITEM SelectUID : " + kart), 300);
@@ -77,9 +79,9 @@ namespace Game.Tests
                 Assert.NotNull(Item(kart));
                 start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
-                Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick", "CheckBoxItem OnClick" },
-                    () => inventory.getSelectOriginalAvatarType == BMAvatarClass.TOTO && inventory.GetOriginalAvatarUID() == 11);
-                Assert.True(GridItem(10399000).SpriteEquippedItem.gameObject.activeSelf);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick", "CheckBoxItem#2 OnClick" },
+                    () => inventory.getSelectOriginalAvatarType == BMAvatarClass.TOTO && inventory.GetOriginalAvatarUID() == 23);
+                Assert.True(GridItem(10301003).SpriteEquippedItem.gameObject.activeSelf);
                 Assert.Equal(4, start.Log.Split(C2SPacketEnum.CMD_PacketCSRqEquipOneItem + " -> ").Length - 1);
                 Assert.DoesNotContain("retCode " + (int)ClientErrorMessage.ITEM_EQUIP_FAIL, start.Log);
             }
@@ -108,6 +110,26 @@ namespace Game.Tests
                 // The right menu's enhance button opens the enhance pop-up for the part shown.
                 start.Drive(new[] { "StatEnhanceBtn OnClick" }, () => Shown<ZpGarage_Stat_Enhance_Manager>() && Find<ZpGarage_Stat_Enhance_Manager>().CurremtItemInfo.itemUid == 8, 300);
                 AssertNoException(start);
+            }
+        }
+
+        // The shown part's upgrade for stars asks for the upgrade paid in stars, which takes the
+        // star price that its box shows and no silver.
+        [Fact]
+        public void GarageUpgradesTheShownPartForTheStarsItsBoxShows()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                start.Drive(new[] { "m_checkBoxSpoilerTab OnClick" }, () => GridItem(20300100) != null, 300);
+                start.Drive(new[] { "CheckBoxItem OnClick" }, () => ZpGlobals.s_ScriptInventoryM.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.SPOILER) == 8, 300);
+                start.Drive(new[] { "UpgradeCashBtn OnClick" }, () => Shown<ZpMessageBoxSelectItem>() && Find<ZpMessageBoxSelectItem>().IsClosePossible(), 300);
+                int shown = Price(Find<ZpMessageBoxSelectItem>().m_LabelPrice_2);
+                int stars = ZpGlobals.PlayerM.CashStar;
+                int silver = ZpGlobals.PlayerM.GameMoneyGold;
+                Job(start, C2SPacketEnum.CMD_PacketCSRqUpgradeItemByGold, new[] { "m_SelectItemBtn_2 OnClick" }, () => Item(8).upgradeLevel == 2 && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                Assert.Equal(stars - shown, ZpGlobals.PlayerM.CashStar);
+                Assert.Contains("(CASH " + stars + " -> " + (stars - shown) + ")", start.Log);
+                Assert.Equal(silver, ZpGlobals.PlayerM.GameMoneyGold);
             }
         }
 
@@ -212,7 +234,8 @@ namespace Game.Tests
 
         // The part chosen in the disassemble pop-up (a class-1 kart) is taken apart into the element
         // of its class (cs_Element), as many as its decompose count, once a first choice has been
-        // deselected by the deselect-all: its slot is emptied and the action button takes no tap.
+        // deselected by the deselect-all: its slot is emptied and the action button takes no tap;
+        // the result's Confirm closes it.
         [Fact]
         public void GarageDisassemblesThePartChosenIntoElements()
         {
@@ -226,6 +249,7 @@ namespace Game.Tests
                 Assert.False(slot.gameObject.activeInHierarchy);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqDecomposeItem, new[] { "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
                     () => Item(13) == null && Elements(71000001) == 11 && Shown<ZpGarage_Disassemble_ResultPopup>());
+                start.Drive(new[] { "DisassembleResultOKBtn OnClick" }, () => !Shown<ZpGarage_Disassemble_ResultPopup>(), 300);
             }
         }
 
