@@ -43,21 +43,25 @@ namespace Game.Tests
             }
         }
 
-        // The day's mission row with its progress and reward, the week's row on its tab, and the
-        // achievement row of the grade in progress, its definition read from the achievement table.
+        // The day's mission row with its progress and reward under the missions' manual, the
+        // week's rows on their tab, over which the help button shows the manual again (its page
+        // highlights the first three rows of the tab), and the achievement row of the grade in
+        // progress, its definition read from the achievement table.
         [Fact]
         public void DailyMissionsAndAchievementsShowTheirRows()
         {
             using (StartTests.Start start = InLobby())
             {
-                start.Drive(new[] { "DailyMissionBtn OnClick", "DailyTab OnClick" }, () => Lobby.MissionDialog != null && Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>() != null, 300);
+                start.Drive(new[] { "DailyMissionBtn OnClick" }, () => Lobby.MissionDialog != null && Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>() != null, 300);
                 LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_LOBBY_DAILYMISSION);
                 ZpMissionGridSlotItem mission = Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>();
                 Assert.Equal("Race", mission.mLabel_MissionName.text);
                 Assert.Equal("1/3", mission.mLabel_ConditionCount.text);
                 Assert.Equal("100", mission.mLabel_RewardItemQuantity.text);
                 start.Drive(new[] { "WeeklyTab OnClick" }, () => Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>().mLabel_MissionName.text == "Weekly Race", 300);
-                Assert.Equal("4/10", Lobby.MissionDialog.GetComponentInChildren<ZpMissionGridSlotItem>().mLabel_ConditionCount.text);
+                Assert.Equal(new[] { "Weekly Race 4/10", "Weekly Win 1/3", "Weekly Items 12/20" }, Lobby.MissionDialog.GetComponentsInChildren<ZpMissionGridSlotItem>().Select(row => row.mLabel_MissionName.text + " " + row.mLabel_ConditionCount.text));
+                start.Drive(new[] { "ManualBtn OnClick" }, () => ZpGlobals.TutorialSystem.IsProgressingTutorialManual(), 300);
+                LobbyTests.ReadManual(start, eTutorial_ManualType.MANUAL_LOBBY_DAILYMISSION);
 
                 start.Drive(new[] { "CloseBtn OnClick", "m_obtAchiBtn OnClick" }, () => Lobby.Achievement != null && Lobby.Achievement.GetComponentInChildren<ZpAchievementItem>() != null, 300);
                 ZpAchievementItem achievement = Lobby.Achievement.GetComponentInChildren<ZpAchievementItem>();
