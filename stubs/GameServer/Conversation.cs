@@ -168,6 +168,20 @@ namespace GameServer
 						m_player.FavorAsked.AddRange(friends);
 				}
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqCompleteTutorial:
+				// The tutorial is done, played through or skipped.
+				m_player.CompleteTutorial(((PacketCSRqCompleteTutorial)request).TutorialType);
+				break;
+			case C2SPacketEnum.CMD_PacketCSRqCareerFavorAcceptList:
+				{
+					// The next episode opens by itself its favours' wait (cs_CareerOpenCondition's
+					// FavorWaitHour) after the run's start: the episode after the last one open, the
+					// last one's row past it.
+					int next = m_player.Stages.Select(stage => stage.StageNumber / 100).DefaultIfEmpty(0).Max() + 1;
+					Dictionary<string, string> condition = Tables.Rows("CSV/cs_CareerOpenCondition").LastOrDefault(row => Tables.Int(row, "Episode") <= next);
+					((PacketCSRsCareerFavorAcceptList)reply).CareerAutoOpenTick = m_player.Started.AddHours(Tables.Int(condition, "FavorWaitHour")).Ticks;
+				}
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqTakeDailyLeagueReward:
 				TakeLeagueReward(reply, after);
 				break;
@@ -216,11 +230,10 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqCareerRaceStart:
 			case C2SPacketEnum.CMD_PacketCSRqCareerReRaceStart:
 				// A race on a daily stage, and its retry, takes one of its plays today. The race's
-				// start (not its retry) takes the stage's energy (cs_Career's ReqEnergy), as the
-				// stage window takes it on the client.
+				// start and its retry take the stage's energy (cs_Career's ReqEnergy), as the
+				// stage window and the result's retry check it on the client.
 				m_careerStage = (short)request.GetType().GetField("stageNumber").GetValue(request);
-				if (requestCode == C2SPacketEnum.CMD_PacketCSRqCareerRaceStart
-				    && !PayFor(reply, KMGoodsType.ENERGY, Tables.Int(Tables.Row("CSV/cs_Career", "StageIndex", m_careerStage), "ReqEnergy"), ClientErrorMessage.GAME_ROOM_NEED_FLOWER))
+				if (!PayFor(reply, KMGoodsType.ENERGY, Tables.Int(Tables.Row("CSV/cs_Career", "StageIndex", m_careerStage), "ReqEnergy"), ClientErrorMessage.GAME_ROOM_NEED_FLOWER))
 					break;
 				CountDailyPlays(m_careerStage, -1, after);
 				break;
@@ -255,14 +268,18 @@ namespace GameServer
 		// The room of the data file in the request's mode, then the relay to race through. Quick join
 		// and an invitation find the file's room, which another player may own, its other guests
 		// ready; a created or practice room is the player's own, with the player alone in it. The
-		// owner is told whether the room can start.
+		// player's slot has the run's win streak, character and parts worn. The owner is told
+		// whether the room can start.
 		private void EnterRoom(KMCreateMode mode, bool own, object request, List<KeyValuePair<int, object>> after)
 		{
 			m_room = (PacketCSRsGameRoomInfo)Add(after, C2SPacketEnum.CMD_PacketCSRsGameRoomInfo, request);
 			m_room.byCreateMode = (byte)mode;
 			m_consumableDraws = 0;
 			if (LocalPlayer(m_room) != null)
+			{
 				LocalPlayer(m_room).winningStreak = m_player.WinStreak;
+				m_player.SetEquipment(LocalPlayer(m_room));
+			}
 			if (own)
 			{
 				m_room.byOwnerSlotID = m_room.byMySlotID;
@@ -443,11 +460,12 @@ namespace GameServer
 		}
 
 		// The reward pick's cards picked become the player's at the client's next request after the
-		// pick (but a ping), as the pick itself tells the server nothing: the channel's reward done,
-		// a second pick's request, the career's next request once its result shows.
+		// pick (but its pings, the room's too), as the pick itself tells the server nothing: the
+		// channel's reward done, a second pick's request, the career's next request once its result
+		// shows.
 		private void TakePicked(C2SPacketEnum requestCode, List<KeyValuePair<int, object>> after)
 		{
-			if (requestCode == C2SPacketEnum.CMD_PacketCSRsPing)
+			if (requestCode == C2SPacketEnum.CMD_PacketCSRqPing || requestCode == C2SPacketEnum.CMD_PacketCSRqRoomBroadcastPing)
 				return;
 			m_picked.ForEach(card => Give(card, after));
 			m_picked.Clear();

@@ -1,11 +1,12 @@
 // Stand-in for the game's server: the friends and post box replies, from the run's player
-// (PlayerRun.cs). A search finds the player of that nickname among the friends, the requests and
-// the recommendations, and a person's profile is that person's section of the data file
-// ("PacketCSRsGetUserInfo <uid>": record, equipment and exp), the player's own as the run holds it
-// (PlayerRun); the profile and the search tell what the person is to the player (a friend, one who
-// asked the player, one whom the player asked, a social platform's friend); a request refused
-// leaves, one accepted joins the friends; a recommended player asked is a sent request, which a
-// cancel takes back to the recommendations, and asking a friend, or one who asked or was asked, is
+// (PlayerRun.cs). A search finds the player of that nickname among the friends, the requests, the
+// recommendations and the people whose profile the run holds, and a person's profile is that
+// person's section of the data file ("PacketCSRsGetUserInfo <uid>": record, equipment and exp),
+// the player's own as the run holds it (PlayerRun); the profile and the search tell what the
+// person is to the player (a friend, one who asked the player, one whom the player asked, a social
+// platform's friend); a request refused leaves, one accepted joins the friends; a recommended
+// player, or another person whose profile the run holds, asked is a sent request, which a cancel
+// takes back to the recommendations, and asking a friend, or one who asked or was asked, is
 // refused as already so; a friend removed leaves the friends; the option to take
 // requests is kept; all stays so for the run. A friend sent energy can be sent energy again a day
 // later, not before; taking all energy, gold or star posts takes each post of that kind, its goods
@@ -45,10 +46,10 @@ namespace GameServer
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqAddFriend:
 				{
-					// A recommended player asked; a friend, or one who asked the player or whom the
-					// player asked, is already so.
+					// A recommended player, or another person whose profile the run holds, asked; a
+					// friend, or one who asked the player or whom the player asked, is already so.
 					long friendUid = ((PacketCSRqAddFriend)request).friendUID;
-					KMRecommendPlayerInfo player = m_player.Recommended.Find(recommended => recommended.UserUID == friendUid);
+					KMRecommendPlayerInfo player = Person(person => person.UserUID == friendUid);
 					FriendState relation = Relation(friendUid);
 					if (relation == FriendState.FRIEND || relation == FriendState.REQUEST_FRIEND || relation == FriendState.ADD_FRIEND)
 					{
@@ -85,7 +86,7 @@ namespace GameServer
 					string nickName = ((PacketCSRqSearchFriend)request).NickName;
 					KMSocialUserInfo user = ((PacketCSRsSearchFriend)reply).socialInfo.SocialUserInfo;
 					KMSocialProfile found = m_player.Friends.Concat(m_player.Received).Concat(m_player.Sent).FirstOrDefault(profile => profile.name == nickName);
-					KMRecommendPlayerInfo recommended = m_player.Recommended.Find(player => player.Nickname == nickName);
+					KMRecommendPlayerInfo recommended = Person(player => player.Nickname == nickName);
 					if (found != null)
 					{
 						user.UserUID = found.UserUID;
@@ -162,6 +163,14 @@ namespace GameServer
 			if ((m_player.Data.Read<PacketCSRsKakaoFriendList>().socialInfoList ?? new KMSocialProfile[0]).Any(profile => profile.UserUID == uid))
 				return FriendState.KAKAO_FRIEND;
 			return FriendState.NONE;
+		}
+
+		// The first recommended player that matches, else the first person whose profile the run
+		// holds (the data file's "PacketCSRsGetUserInfo <uid>"), as a recommendation; null for none.
+		private KMRecommendPlayerInfo Person(Func<KMRecommendPlayerInfo, bool> match)
+		{
+			return m_player.Recommended.Concat(m_player.Data.ReadAll<PacketCSRsGetUserInfo>().Select(profile => profile.socialInfo.SocialUserInfo)
+				.Select(user => new KMRecommendPlayerInfo { UserUID = user.UserUID, Nickname = user.Name, Level = user.Level })).FirstOrDefault(match);
 		}
 
 		// A racer of the league's lists (League.cs): its nickname and level, and its league in each

@@ -11,12 +11,12 @@
 // class with the fields it carries: no code is needed. Another data file named when the server starts
 // lays its sections over this file's (e.g. FirstLogin.json: the login's user on a first login).
 // The code reads some sections for other packets too: PacketCSRsUserInfo.userInfo (silver, gold:
-// the balances that buy and upgrade replies report), PacketCSRsLoadPostBox.posts (what a post's
+// the balances that buy and upgrade replies report) and its TutorialInfo (the tutorials done), PacketCSRsLoadPostBox.posts (what a post's
 // attachment is; its tickTime counts from the run's start), PacketCSRsGameRoomInfo (the room that a create, quick-join or practice request
 // enters) and PacketCSRsCareerEpisodeMap (the daily stages told after a daily-stage purchase, the
 // stage bought with one play more); a new item's uid comes after every item uid that the file names.
 // A section of a class and a key ("PacketCSRsGetUserInfo 2001") is that packet for the key: the
-// profile of each person the data names.
+// profile of each person the data names, whom the friends' search and requests reach.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -80,6 +80,21 @@ namespace GameServer
 			T packet = new T();
 			Apply(packet);
 			return packet;
+		}
+
+		/// <summary>Each of the file's sections of T for a key (e.g. each person's profile).</summary>
+		public List<T> ReadAll<T>() where T : new()
+		{
+			List<T> packets = new List<T>();
+			foreach (JsonProperty section in m_root.EnumerateObject())
+			{
+				if (!section.Name.StartsWith(typeof(T).Name + " ", StringComparison.Ordinal))
+					continue;
+				T packet = new T();
+				Set(packet, section.Value);
+				packets.Add(packet);
+			}
+			return packets;
 		}
 
 		/// <summary>The highest item uid that the file names, which new items come after.</summary>

@@ -5,8 +5,8 @@
 // the friends and requests and the option to take requests, the energy sent, the favours asked of
 // the player, the nickname, the VIP grade, the league, the item ranking, the VIP shop's sales, the
 // win streak, the exp and record, the career's stages and daily plays, the time attack's best time
-// on each track. A reply that carries a part of the player (Apply) carries it as it stands now, the
-// player's own profile and social info too; nothing is kept between runs.
+// on each track, the tutorials done. A reply that carries a part of the player (Apply) carries it
+// as it stands now, the player's own profile and social info too; nothing is kept between runs.
 // A change that another request makes joins here: the part it changes, read once from the file.
 using System;
 using System.Collections.Generic;
@@ -25,7 +25,11 @@ namespace GameServer
 		};
 
 		public readonly PlayerData Data;
+		// When the run started, which the posts' and the favours' times count from.
+		public readonly DateTime Started = DateTime.Now;
 		public readonly KMUserInfo User;
+		// Each tutorial's state, as the user info tells it (one done is not progressable).
+		public readonly List<KMTutorialInfo> Tutorials;
 		public readonly List<KMUserItem> Items;
 		// The elements and recipes.
 		public readonly List<KMProductItem> Products;
@@ -70,12 +74,13 @@ namespace GameServer
 		{
 			Data = data;
 			User = data.Read<PacketCSRsUserInfo>().userInfo ?? new KMUserInfo();
+			Tutorials = new List<KMTutorialInfo>(data.Read<PacketCSRsUserInfo>().TutorialInfo ?? new KMTutorialInfo[0]);
 			Items = new List<KMUserItem>(data.Read<PacketCSNtUserGeneralItem>().items ?? new KMUserItem[0]);
 			Products = new List<KMProductItem>(data.Read<PacketCSNtUserProductItem>().productItems ?? new KMProductItem[0]);
 			Posts = new List<KMPost>(data.Read<PacketCSRsLoadPostBox>().posts ?? new KMPost[0]);
 			// The data gives a post's tickTime (when the post box deletes it) in ticks from the run's start.
 			foreach (KMPost post in Posts)
-				post.tickTime += DateTime.Now.Ticks;
+				post.tickTime += Started.Ticks;
 			Friends = new List<KMSocialProfile>(data.Read<PacketCSRsFriendList>().socialInfoList ?? new KMSocialProfile[0]);
 			Received = new List<KMSocialProfile>(data.Read<PacketCSRsFriendRequestList>().socialInfoList ?? new KMSocialProfile[0]);
 			Sent = new List<KMSocialProfile>(data.Read<PacketCSRsFriendResponseList>().socialInfoList ?? new KMSocialProfile[0]);
@@ -108,6 +113,7 @@ namespace GameServer
 			if (packet is PacketCSRsUserInfo)
 			{
 				((PacketCSRsUserInfo)packet).userInfo = User;
+				((PacketCSRsUserInfo)packet).TutorialInfo = Tutorials.ToArray();
 				((PacketCSRsUserInfo)packet).ItemMode = League.ItemLeagueInfo;
 				((PacketCSRsUserInfo)packet).SpeedMode = League.SpeedLeagueInfo;
 			}
@@ -164,6 +170,13 @@ namespace GameServer
 		{
 			foreach (FieldInfo field in from.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 				field.SetValue(packet, field.GetValue(from));
+		}
+
+		/// <summary>The tutorial of the type is done: the next login's user info tells it so.</summary>
+		public void CompleteTutorial(byte tutorialType)
+		{
+			Tutorials.RemoveAll(info => info.TutorialType == tutorialType);
+			Tutorials.Add(new KMTutorialInfo(tutorialType, false));
 		}
 
 		/// <summary>The career stage of the number, opened with no goal completed if it was not.</summary>
@@ -231,6 +244,22 @@ namespace GameServer
 					break;
 				}
 			}
+		}
+
+		/// <summary>The room's slot takes the character (and its kind) and the parts worn.</summary>
+		public void SetEquipment(KMPlayerInfo slot)
+		{
+			KMSocialEquipInfo worn = new KMSocialEquipInfo(slot.avatarCostume, slot.vehicleBody, slot.vehicleBodyLevel, slot.vehicleSpoiler, slot.vehicleSpoilerLevel, slot.vehicleTire, slot.vehicleTireLevel, slot.vehiclePaint, 0);
+			SetEquipment(worn);
+			slot.avatarCostume = worn.CharacterID;
+			slot.selectAvatar = Tables.Int(Tables.Row("Table/cs_DefaultCharacter", "i_Index", worn.CharacterID), "i_AvartarType");
+			slot.vehicleBody = worn.CarBodyItemID;
+			slot.vehicleBodyLevel = worn.CarBodyUpgradeLevel;
+			slot.vehicleSpoiler = worn.CarSpoilerItemID;
+			slot.vehicleSpoilerLevel = worn.CarSpoilerUpgradeLevel;
+			slot.vehicleTire = worn.CarWheelItemID;
+			slot.vehicleTireLevel = worn.CarWheelUpgradeLevel;
+			slot.vehiclePaint = worn.PaintID;
 		}
 
 		public int Balance(KMGoodsType goods)

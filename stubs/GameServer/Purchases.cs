@@ -253,7 +253,9 @@ namespace GameServer
 				}
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqCompleteGachaTutorial:
-				// The tutorial's free draw from its gacha's parts (the body gacha's).
+				// The tutorial's free draw from its gacha's parts (the body gacha's); the tutorial is
+				// done.
+				m_player.CompleteTutorial((byte)KMTutorialType.GACHA_TUTORIAL);
 				((PacketCSRsCompleteGachaTutorial)reply).GachaItem = DrawPart(row => Tables.Int(row, "PartsType") == (int)ZpStore_GachaDialog.STORE_GACHA_PATSTYPE.StoreGacha_Body);
 				break;
 			case C2SPacketEnum.CMD_PacketCSRqGachaGuageBonus:

@@ -91,16 +91,20 @@ namespace Game.Tests
             }
         }
 
-        // The career result's retry asks the server for the stage again and runs the race anew.
+        // The career result's retry asks the server for the stage again, which takes the stage's
+        // energy as the start does, and runs the race anew.
         [Fact]
         public void CareerResultRetryRunsTheRaceAgain()
         {
             using (Start start = EnterCareer())
             {
                 RaceToResult(start, 1);
-                int before = start.Log.Length;
+                int before = start.Log.Length, energy = ZpGlobals.PlayerM.Energy;
                 start.Drive(new[] { "m_RetryBtn OnClick" }, () => start.Log.IndexOf("[scene] Track01", before) >= 0 && ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqCareerReRaceStart + " -> ", start.Log);
+                int required = ZpCareerManager.instance.CurrentPlayCareerInfo.reqEnergy;
+                Assert.NotEqual(0, required);
+                start.Drive(new string[0], () => ZpGlobals.PlayerM.Energy == energy - required, 300);
                 AssertNoException(start);
             }
         }
@@ -386,6 +390,9 @@ namespace Game.Tests
                 Assert.Equal(string.Format(ZpGlobals.s_ScriptCSVGlobalText.GetString("Next_Episode_Unlock_Text2"), hours), info.m_arrayLabelInfo[1].text);
                 Assert.Equal(string.Format(ZpGlobals.s_ScriptCSVGlobalText.GetString("Next_Episode_Unlock_Text3"), price), info.m_arrayLabelInfo[2].text);
                 start.Drive(new[] { "FavorInfoCloseBtn OnClick" }, () => !info.gameObject.activeInHierarchy, 300);
+                // The next episode opens by itself that wait after the server's start: the countdown
+                // shows the last hour of it.
+                Assert.StartsWith((hours - 1).ToString("00") + ":", dialog().m_labelRemainTime.text);
                 start.Drive(new[] { "m_labelShowFriendsListBtn OnClick" }, () => friends().SequenceEqual(new[] { "Eve" }), 600);
                 Job(start, C2SPacketEnum.CMD_PacketCSRqCareerAskFavor, new[] { "FavorCheck OnClick", "m_labelRequestBtn OnClick" }, () => friends().Length == 0);
                 // Its pay opens the next episode for the price it shows.

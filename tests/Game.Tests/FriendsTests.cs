@@ -83,6 +83,22 @@ namespace Game.Tests
             }
         }
 
+        // A person whose profile the server holds, neither a friend nor recommended (Eve, the social
+        // friend), is found by her nickname and asked: she joins the sent requests.
+        [Fact]
+        public void SearchFindsAndAsksAPersonTheServerKnows()
+        {
+            using (StartTests.Start start = OpenFriends())
+            {
+                ZpFriendTabMenu_RequestGameFriend requests = Dialog().m_requestGameFriend;
+                start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(requests, 2).Length == 1, 300);
+                start.Drive(new[] { "m_inputName OnInput Eve", "SearchBtn OnClick" }, () => Names(requests, 2).SequenceEqual(new[] { "Eve" }), 300);
+                start.Drive(new[] { "SentRequestsTab OnClick", "RequestBtn OnClick", Confirm }, () => Names(requests, 1).SequenceEqual(new[] { "Eve" }), 300);
+                Assert.Contains(C2SPacketEnum.CMD_PacketCSRsAddFriend + " retCode " + (int)ClientErrorMessage.ERROR_NORMAL, start.Log);
+                Assert.DoesNotContain("Exception", start.Log);
+            }
+        }
+
         // One of the data's two friends is removed; the option not to take requests is sent as it
         // is switched; a received request (Cy's) is refused and stays refused, the other (Gil's) is
         // accepted and joins the friends; a recommended player asked is a sent request, which is

@@ -461,6 +461,20 @@ namespace Game.Tests
             }
         }
 
+        // A body equipped in the garage is the one that the player's slot of a room made next has.
+        [Fact]
+        public void ARoomsSlotHasTheBodyEquippedInTheGarage()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                Func<int> body = () => Item(ZpGlobals.s_ScriptInventoryM.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId;
+                start.Drive(new[] { "CheckBoxItem OnClick" }, () => body() != 20000000, 300);
+                start.Drive(new[] { "btn_golobby_ OnClick" }.Concat(ItemWithFriends), () => ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 1500);
+                Assert.Equal(body(), ZpGlobals.PlayerM.GetRoomPlayerLocal().m_ArrayVehicleParts[(int)ZpInventory.VEHICLE_PARTS.BODY]);
+                AssertNoException(start);
+            }
+        }
+
         // The online start, through the lobby's tutorial, to the screen that the lobby's button
         // opens, shown (then on the wheel tab, when the lines open it).
         private static Start Enter(string button, Func<bool> shown, params string[] lines)

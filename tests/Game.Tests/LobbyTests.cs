@@ -266,6 +266,21 @@ namespace Game.Tests
             }
         }
 
+        // The tutorials completed stay done for the server's run: logged out through the options
+        // and in again, the player has no tutorial left to play, and no second free part is drawn.
+        [Fact]
+        public void TutorialsDoneStayDoneAtASecondLoginInTheRun()
+        {
+            using (Start start = Lobby(false))
+            {
+                start.Drive(new[] { "btn_option_root OnClick", "m_checkBoxInfoTab OnClick", "LogoutBtn OnClick", "ZpMessageBox Press_Comfirm", "ZpMessageBox Press_Comfirm" }, () => Application.loadedLevelName == "020_TitleScene", 600);
+                start.Drive(StartTests.OnlineLogin, StartTests.TutorialsDone, 4000);
+                Assert.False(ZpGlobals.PlayerM.IsAblePlayTutorial(KMTutorialType.GACHA_TUTORIAL));
+                Assert.Single(start.Log.Split(C2SPacketEnum.CMD_PacketCSRqCompleteGachaTutorial + " -> ").Skip(1));
+                AssertNoException(start);
+            }
+        }
+
         // The profile's buttons: the VIP grades' benefits with the player's points toward the next
         // grade, a nickname bought for the const table's price in stars, a photo chosen, the
         // player's league, and the player's room (the model view).

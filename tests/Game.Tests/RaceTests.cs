@@ -171,6 +171,15 @@ namespace Game.Tests
                 Assert.Equal(1, local.m_FinalRank);
                 Assert.Equal(local.m_NickName, result.Slot[0].Name.text);
 
+                // The cards wait for the pick: the race's ping while it is open gives none.
+                start.Drive(new string[0], () => StartTests.PickedCards() != null, 600);
+                int[] held = StartTests.PickedCards().Select(offered => StartTests.Held(offered.ItemID)).ToArray();
+                Func<int> pings = () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqPing + " -> ").Length;
+                int pinged = pings();
+                int after = 0;
+                start.Drive(new string[0], () => pings() > pinged && ++after > 10, 300);
+                Assert.Equal(silver + local.m_RewardGold, ZpGlobals.PlayerM.GameMoneyGold);
+                Assert.Equal(held, StartTests.PickedCards().Select(offered => StartTests.Held(offered.ItemID)));
                 start.Drive(new[] { "RewardCardArray1 OnClick" }, () => StartTests.PickedCards() != null, 600);
                 AldaRo.KMProductItem card = StartTests.PickedCards()[0];
                 start.Drive(new[] { "obj_OK_button OnClick" }, () => Application.loadedLevelName == "031_WaitingRoom", 1500);
