@@ -14,7 +14,8 @@
 // scene and while no career map's stage animation plays (Animating); a manual's page takes one
 // touch, once its tips have shown (Untouchable); "<name>#<n>" names the n-th active object of that
 // name in the scene, in the order of the tree. "<name> OnPress true" holds a touch down on it,
-// "<name> OnPress false" lets it go.
+// "<name> OnPress false" lets it go; "<name> OnInput <text>" types the text, in which "\b" is a
+// backspace (it removes the last character).
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -127,8 +128,9 @@ public static class Player
 		Console.WriteLine("> " + line);
 		if (words.Length > 2)
 		{
-			// "OnPress true" holds a touch down on the object, "OnPress false" lets it go.
-			target.SendMessage(words[1], words[1] == "OnPress" ? (object)bool.Parse(words[2]) : words[2], SendMessageOptions.RequireReceiver);
+			// "OnPress true" holds a touch down on the object, "OnPress false" lets it go; in typed
+			// text, "\b" is a backspace.
+			target.SendMessage(words[1], words[1] == "OnPress" ? (object)bool.Parse(words[2]) : words[2].Replace("\\b", "\b"), SendMessageOptions.RequireReceiver);
 		}
 		else
 		{

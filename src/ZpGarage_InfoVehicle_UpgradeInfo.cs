@@ -1047,9 +1047,13 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
         // element: an empty product, as a skill upgrade that needs none sends.
         m_bReceivePacket = false;
         if (_billType == KMGoodsType.CASH)
+        {
             ZpGlobals.Network.SendTCP_REQ_UpgradeItemByGold(m_itemInfo.itemUid, false, new KMProductItem());
+        }
         else
+        {
             ZpGlobals.Network.SendTCP_REQ_UpgradeItem(m_itemInfo.itemUid);
+        }
     }
     //----------------------------------
     private void SendPackettItemSkillUpgrade(KMGoodsType _billType)
@@ -1706,9 +1710,9 @@ public class ZpGarage_InfoVehicle_UpgradeInfo : MonoBehaviour
         switch(_eTutorialType)
         {
             // 업그레이드 튜토리얼인 경우
-            case eTutorialInorderProgressType.INORDER_PROGRESS_GARAGE:
+            case eTutorialInorderProgressType.AUTO_UPGRADE_TUTORIAL:
 
-                break;  // case eTutorialInorderProgressType.INORDER_PROGRESS_GARAGE:
+                break;  // case eTutorialInorderProgressType.AUTO_UPGRADE_TUTORIAL:
 
             default:
                 break;

@@ -1766,14 +1766,15 @@ public class ZpGlobalGUI : MonoBehaviour
 
 	/// <summary>
 	/// Returns true only if every entry was closed or was already destroyed. Unlike
-	/// IsPossibleShowExitPopup, an empty list gives false.
+	/// IsPossibleShowExitPopup, an empty list gives false. A popup's close also closes the tweet,
+	/// which leaves the list at once, so the loop goes over a copy of it.
 	/// </summary>
 	public bool CloseAllPopup(bool _bForce = false)
 	{
 		if (this.IsExistPopup())
 		{
 			int num = 0;
-			foreach (ZpPopupDialogBase current in this.m_PopupDialogList)
+			foreach (ZpPopupDialogBase current in this.m_PopupDialogList.ToArray())
 			{
 				if (current)
 				{

@@ -432,10 +432,23 @@ public class UIInput : MonoBehaviour
 		}
 	}
 
-	// Text typed on a keyboard, which the UI camera hands to the input: it joins the text.
+	// Text typed on a keyboard, which the UI camera hands to the input: it joins the text, and a
+	// backspace ('\b') removes the last character, as NGUI's input takes it.
 	public void OnInput(string input)
 	{
-		text += input;
+		string typed = m_text;
+		foreach (char c in input)
+		{
+			if (c != '\b')
+			{
+				typed += c;
+			}
+			else if (typed.Length > 0)
+			{
+				typed = typed.Substring(0, typed.Length - 1);
+			}
+		}
+		text = typed;
 	}
 
 	public void OnSelect(bool isSelected)

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace UnityEngine
 {
@@ -15,8 +16,10 @@ namespace UnityEngine
         public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         public static Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>>();
         public static string ResourcesPath = FindResourcesPath();
-        // Each start its own folder, so every start is a new run (a process id can come again).
-        public static string PersistentPath = Path.Combine(Path.GetTempPath(), "GameEngineHost-" + Guid.NewGuid().ToString("N"));
+        // Each start its own folder, so every start is a new run (a process id can come again);
+        // the folder goes when the start ends, also by Ctrl-C or a kill (which skip ProcessExit).
+        public static string PersistentPath = OwnFolder();
+        private static PosixSignalRegistration[] s_stops;
         public static bool QuitRequested;
         public static int FrameCount;
 
@@ -40,6 +43,21 @@ namespace UnityEngine
             public MonoBehaviour m_owner;
             public string m_methodName;
             public double m_due;
+        }
+
+        private static string OwnFolder()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "GameEngineHost-" + Guid.NewGuid().ToString("N"));
+            Action remove = () =>
+            {
+                if (Directory.Exists(path))
+                {
+                    Directory.Delete(path, true);
+                }
+            };
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => remove();
+            s_stops = new[] { PosixSignalRegistration.Create(PosixSignal.SIGINT, context => remove()), PosixSignalRegistration.Create(PosixSignal.SIGTERM, context => remove()) };
+            return path;
         }
 
         private static string FindResourcesPath()

@@ -68,8 +68,8 @@ namespace Game.Tests
             }
         }
 
-        // A player found by nickname takes the place of the recommendations; a name nobody has
-        // finds no one.
+        // A player found by nickname takes the place of the recommendations; a name nobody has,
+        // typed once the first is cleared (two backspaces), finds no one.
         [Fact]
         public void SearchShowsThePlayerOfThatNickname()
         {
@@ -77,7 +77,8 @@ namespace Game.Tests
             {
                 start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(Dialog().m_requestGameFriend, 2).Length == 1, 300);
                 start.Drive(new[] { "m_inputName OnInput Cy", "SearchBtn OnClick" }, () => Names(Dialog().m_requestGameFriend, 2).SequenceEqual(new[] { "Cy" }), 300);
-                start.Drive(new[] { "m_inputName OnInput Zed", "SearchBtn OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqSearchFriend) == 2 && ZpGlobals.GlobalGUI.IsExistPopup(), 300);
+                start.Drive(new[] { "m_inputName OnInput \\b\\bZed", "SearchBtn OnClick" }, () => Requests(start, C2SPacketEnum.CMD_PacketCSRqSearchFriend) == 2 && ZpGlobals.GlobalGUI.IsExistPopup(), 300);
+                Assert.Equal("Zed", Object.FindObjectOfType<ZpFriendSearch>().m_inputName.text);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRsSearchFriend + " retCode " + (int)ClientErrorMessage.SOCIAL_NOT_FOUND_USER, start.Log);
                 Assert.Equal(new[] { "Cy" }, Names(Dialog().m_requestGameFriend, 2));
             }

@@ -107,6 +107,8 @@ namespace Game.Tests
         {
             private readonly TextWriter m_console = Console.Out;
             private readonly StringWriter m_log = new StringWriter();
+            // The log's writer for every thread: it writes under its own lock, which the reads take.
+            private readonly TextWriter m_synchronized;
             private readonly GameServer.Server m_server;
             private readonly string m_patch;
             private readonly bool m_offline;
@@ -114,7 +116,8 @@ namespace Game.Tests
             public Start(bool offline, params string[] overlays)
             {
                 m_offline = offline;
-                Console.SetOut(TextWriter.Synchronized(m_log));
+                m_synchronized = TextWriter.Synchronized(m_log);
+                Console.SetOut(m_synchronized);
                 EngineHost.Reset();
                 // The channel select's premium check is on, as in a new run (a static of its own).
                 typeof(ZpChannelSelect).GetField("IsPremium", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
@@ -176,7 +179,16 @@ namespace Game.Tests
                 urls[(int)assetM.m_AssetURL] = new Uri(m_patch + Path.DirectorySeparatorChar).AbsoluteUri;
             }
 
-            public string Log { get { return m_log.ToString(); } }
+            public string Log
+            {
+                get
+                {
+                    lock (m_synchronized)
+                    {
+                        return m_log.ToString();
+                    }
+                }
+            }
 
             // Sends the lines as a person types them, each once it can be tapped and at least pace
             // frames after the one before, and runs frames until done holds; online the frames
