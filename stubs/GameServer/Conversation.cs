@@ -215,6 +215,10 @@ namespace GameServer
 			case C2SPacketEnum.CMD_PacketCSRqRegistNickName:
 				m_player.Nickname = ((PacketCSRqRegistNickName)request).NickName;
 				break;
+			case C2SPacketEnum.CMD_PacketCSRqProfileImgChange:
+				m_player.Photo.ProfileImgIndex = ((PacketCSRqProfileImgChange)request).ProfileIndex;
+				m_player.Photo.ProfileImgURL = ((PacketCSRqProfileImgChange)request).ProfileURL;
+				break;
 			case C2SPacketEnum.CMD_PacketCSRqSocialRankInfo:
 				// The rankings are renewed at the start of the next day.
 				((PacketCSRsSocialRankInfo)reply).NextRenewalTime = DateTime.Today.AddDays(1).Ticks;

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: what it tells by itself when the player data says so. An account
-// that is leaving (the platform login's retCode LOGIN_WILL_LEAVE in the data) logs in once this
-// connection has asked to restore it; a player of the first season (a PacketCSNtSeason1User
+// that is leaving (the platform login's retCode LOGIN_WILL_LEAVE in the data) logs in once the run
+// has asked to restore it; a player of the first season (a PacketCSNtSeason1User
 // section) is told so after the game-server login; an announcement (a PacketCSNtAnnouncement
 // section) is told when the lobby asks for new requests, and so is, once, a friend's invitation to
 // a room (a PacketCSSnInviteFriendInGameRoom section: the friend, the room, its channel). The
@@ -9,8 +9,9 @@
 // info (which they change) when the data has
 // their section, and the lobby's own (a league class change, an achievement done, a friend passed in
 // the item ranking, the play event's goals and the player's progress) once when the lobby asks for
-// new requests. What a notice tells becomes the run's: the VIP grade, the league's class and tier,
-// the item ranking's rows, the season move's stars and rewards.
+// new requests; once a run (PlayerRun.cs), whatever its connections. What a notice tells becomes
+// the run's: the VIP grade, the league's class and tier, the item ranking's rows, the season move's
+// stars and rewards.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -32,15 +33,11 @@ namespace GameServer
 			C2SPacketEnum.CMD_PacketNtGuerrillaEventInfo, C2SPacketEnum.CMD_PacketNtUpdateGuerrillaUserData,
 		};
 
-		private bool m_restored;
-		private bool m_invited;
-		private readonly HashSet<C2SPacketEnum> m_told = new HashSet<C2SPacketEnum>();
-
 		private void Tell(C2SPacketEnum requestCode, object reply, List<KeyValuePair<int, object>> after)
 		{
 			if (requestCode == C2SPacketEnum.CMD_PacketCSRqRestoreAccount)
-				m_restored = true;
-			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest && m_restored)
+				m_player.Restored = true;
+			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginKakaoGuest && m_player.Restored)
 				SetRetCode(reply, ClientErrorMessage.ERROR_NORMAL);
 			else if (requestCode == C2SPacketEnum.CMD_PacketCSRqLoginGameServer && m_player.Data.Apply(new PacketCSNtSeason1User()))
 				Add(after, C2SPacketEnum.CMD_PacketCSNtSeason1User, null);
@@ -51,9 +48,9 @@ namespace GameServer
 				if (m_player.Data.Apply(new PacketCSNtAnnouncement()))
 					Add(after, C2SPacketEnum.CMD_PacketCSNtAnnouncement, null);
 				TellOnce(LOBBY_NOTICES, after);
-				if (!m_invited && m_player.Data.Apply(new PacketCSSnInviteFriendInGameRoom()))
+				if (!m_player.Invited && m_player.Data.Apply(new PacketCSSnInviteFriendInGameRoom()))
 				{
-					m_invited = true;
+					m_player.Invited = true;
 					Add(after, C2SPacketEnum.CMD_PacketCSSnInviteFriendInGameRoom, null);
 				}
 			}
@@ -98,15 +95,15 @@ namespace GameServer
 			}
 		}
 
-		// Each notice whose packet the data file has a section for, once a connection.
+		// Each notice whose packet the data file has a section for, once a run.
 		private void TellOnce(C2SPacketEnum[] notices, List<KeyValuePair<int, object>> after)
 		{
 			foreach (C2SPacketEnum notice in notices)
 			{
 				Type packet = typeof(C2SPacketDecoder).GetMethod("Decode" + notice.ToString().Substring("CMD_".Length)).ReturnType;
-				if (!m_told.Contains(notice) && m_player.Data.Apply(Activator.CreateInstance(packet)))
+				if (!m_player.Told.Contains(notice) && m_player.Data.Apply(Activator.CreateInstance(packet)))
 				{
-					m_told.Add(notice);
+					m_player.Told.Add(notice);
 					Adopt(Add(after, notice, null), after);
 				}
 			}

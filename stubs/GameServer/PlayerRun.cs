@@ -4,9 +4,10 @@
 // inventory's items (paints too) and elements, the gacha gauge, the tickets and coupons, the posts,
 // the friends and requests and the option to take requests, the energy sent, the favours asked of
 // the player, the nickname, the VIP grade, the league, the item ranking, the VIP shop's sales, the
-// win streak, the exp and record, the career's stages and daily plays, the time attack's best time
-// on each track, the tutorials done. A reply that carries a part of the player (Apply) carries it
-// as it stands now, the player's own profile and social info too; nothing is kept between runs.
+// win streak, the exp and record, the profile photo, the career's stages and daily plays, the time
+// attack's best time on each track, the tutorials done, the notices told. A reply that carries a
+// part of the player (Apply) carries it as it stands now, the player's own profile and social info
+// too; nothing is kept between runs.
 // A change that another request makes joins here: the part it changes, read once from the file.
 using System;
 using System.Collections.Generic;
@@ -40,6 +41,8 @@ namespace GameServer
 		public readonly List<KMSocialProfile> Sent;
 		public readonly List<KMRecommendPlayerInfo> Recommended;
 		public string Nickname;
+		// The profile photo chosen (its index and URL), the data's until one is.
+		public readonly KMSocialProfileInfo Photo;
 		public readonly PacketCsRsGachaGuagePoint Gauge;
 		// The gold channel's tickets (the coupon that PacketCSNtUpdateCouponQuantity names).
 		public int Tickets;
@@ -68,6 +71,11 @@ namespace GameServer
 		public readonly KMSocialRaceInfo Races;
 		// The player's best time attack time on each track (by its id).
 		public readonly Dictionary<int, float> BestTimes = new Dictionary<int, float>();
+		// The notices told, whether the account asked to be restored, and whether the friend's
+		// room invitation was told (Notices.cs).
+		public readonly HashSet<C2SPacketEnum> Told = new HashSet<C2SPacketEnum>();
+		public bool Restored;
+		public bool Invited;
 		private long m_lastItemUid;
 
 		public PlayerRun(PlayerData data)
@@ -87,6 +95,7 @@ namespace GameServer
 			Recommended = new List<KMRecommendPlayerInfo>(data.Read<PacketCSRsRecommendFriendList>().RecommendFriendArray ?? new KMRecommendPlayerInfo[0]);
 			KMSocialInfo social = data.Read<PacketCSRsUserSocialInfo>().socialInfo;
 			Nickname = social != null && social.SocialUserInfo != null ? social.SocialUserInfo.Name : null;
+			Photo = social != null && social.SocialProfileInfo != null ? social.SocialProfileInfo : new KMSocialProfileInfo();
 			Gauge = data.Read<PacketCsRsGachaGuagePoint>();
 			KMCouponItem tickets = data.Read<PacketCSNtUpdateCouponQuantity>().couponItem;
 			Tickets = tickets != null ? tickets.Quantity : 0;
@@ -192,10 +201,13 @@ namespace GameServer
 		}
 
 		// The player's own social info shows the nickname registered, the VIP grade, the option to
-		// take requests, the level and exp, the record (wins and plays, in each kind of mode) and the
-		// items equipped.
+		// take requests, the level and exp, the photo chosen, the record (wins and plays, in each
+		// kind of mode) and the items equipped.
 		private void SetOwn(KMSocialInfo social)
 		{
+			social.SocialProfileInfo = social.SocialProfileInfo ?? new KMSocialProfileInfo();
+			social.SocialProfileInfo.ProfileImgIndex = Photo.ProfileImgIndex;
+			social.SocialProfileInfo.ProfileImgURL = Photo.ProfileImgURL;
 			if (social.SocialUserInfo != null && Nickname != null)
 				social.SocialUserInfo.Name = Nickname;
 			if (social.SocialUserInfo != null)
@@ -217,16 +229,15 @@ namespace GameServer
 				SetEquipment(social.SocialEquipInfo);
 		}
 
-		/// <summary>The equipment info takes the items equipped: the character, the parts and the paint.</summary>
+		/// <summary>The equipment info takes the items equipped: the avatar worn, the parts and the paint.</summary>
 		public void SetEquipment(KMSocialEquipInfo equipment)
 		{
+			if (Avatar() != null)
+				equipment.CharacterID = Avatar().itemId;
 			foreach (KMUserItem item in Items.FindAll(held => held.isEquip))
 			{
 				switch (Responder.Kind(item.itemId))
 				{
-				case "character":
-					equipment.CharacterID = item.itemId;
-					break;
 				case "part 1":
 					equipment.CarBodyItemID = item.itemId;
 					equipment.CarBodyUpgradeLevel = item.upgradeLevel;
@@ -246,13 +257,14 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>The room's slot takes the character (and its kind) and the parts worn.</summary>
+		/// <summary>The room's slot takes the avatar worn (its kind and properties too) and the parts worn.</summary>
 		public void SetEquipment(KMPlayerInfo slot)
 		{
 			KMSocialEquipInfo worn = new KMSocialEquipInfo(slot.avatarCostume, slot.vehicleBody, slot.vehicleBodyLevel, slot.vehicleSpoiler, slot.vehicleSpoilerLevel, slot.vehicleTire, slot.vehicleTireLevel, slot.vehiclePaint, 0);
 			SetEquipment(worn);
 			slot.avatarCostume = worn.CharacterID;
-			slot.selectAvatar = Tables.Int(Tables.Row("Table/cs_DefaultCharacter", "i_Index", worn.CharacterID), "i_AvartarType");
+			slot.selectAvatar = AvatarType(worn.CharacterID);
+			slot.PropertyInfoArray = Avatar() != null ? Avatar().PropertyInfoArray : slot.PropertyInfoArray;
 			slot.vehicleBody = worn.CarBodyItemID;
 			slot.vehicleBodyLevel = worn.CarBodyUpgradeLevel;
 			slot.vehicleSpoiler = worn.CarSpoilerItemID;
@@ -260,6 +272,20 @@ namespace GameServer
 			slot.vehicleTire = worn.CarWheelItemID;
 			slot.vehicleTireLevel = worn.CarWheelUpgradeLevel;
 			slot.vehiclePaint = worn.PaintID;
+		}
+
+		// The avatar worn, as the client wears it (one of each kind of character): the costume worn
+		// of the character's kind where one is, else the character; null for none.
+		private KMUserItem Avatar()
+		{
+			KMUserItem character = Items.Find(item => item.isEquip && Responder.Kind(item.itemId) == "character");
+			return character == null ? null : Items.Find(item => item.isEquip && Responder.Kind(item.itemId) == "costume " + AvatarType(character.itemId)) ?? character;
+		}
+
+		// The kind of character (i_AvartarType) of a character or a costume.
+		private static int AvatarType(int itemId)
+		{
+			return Tables.Int(Tables.Row("Table/cs_DefaultCharacter", "i_Index", itemId) ?? Tables.Row("Table/cs_Costume", "i_Index", itemId), "i_AvartarType");
 		}
 
 		public int Balance(KMGoodsType goods)

@@ -424,7 +424,8 @@ namespace GameServer
 
 		// The gacha of the type (its row of cs_Gacha_info) for the row's price in its goods: the
 		// count of parts, each drawn from the parts gacha table's rows of those goods (BillType)
-		// that match, a point more on the gauge for each. None, with the reply's failure code,
+		// that match, a point more on the gauge for each (a mark of the gauge that the points reach,
+		// 10, 20 or 30, gives one more bonus of its level). None, with the reply's failure code,
 		// where the table has no row of the type or no part for it, or the balance is short.
 		private KMBuyItemInfo[] DrawGacha(object reply, eGachaTypeInfo gacha, int count, Predicate<Dictionary<string, string>> match)
 		{
@@ -438,7 +439,11 @@ namespace GameServer
 			}
 			if (!PayFor(reply, goods, Tables.Int(info, "DefaultPrice"), ClientErrorMessage.ITEM_GACHA_NOT_ENOUGH_COST))
 				return new KMBuyItemInfo[0];
-			m_player.Gauge.GuagePoint += count;
+			PacketCsRsGachaGuagePoint gauge = m_player.Gauge;
+			gauge.OneLevelGachaCount += gauge.GuagePoint < 10 && gauge.GuagePoint + count >= 10 ? 1 : 0;
+			gauge.TwoLevelGachaCount += gauge.GuagePoint < 20 && gauge.GuagePoint + count >= 20 ? 1 : 0;
+			gauge.TriLevelGachaCount += gauge.GuagePoint < 30 && gauge.GuagePoint + count >= 30 ? 1 : 0;
+			gauge.GuagePoint += count;
 			SetGauge(reply);
 			return Enumerable.Range(0, count).Select(draw => DrawPart(parts)).ToArray();
 		}

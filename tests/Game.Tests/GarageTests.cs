@@ -461,16 +461,22 @@ namespace Game.Tests
             }
         }
 
-        // A body equipped in the garage is the one that the player's slot of a room made next has.
+        // A body and TOTO's suit equipped in the garage are the ones that the player's slot of a room
+        // made next has, with the suit's properties.
         [Fact]
-        public void ARoomsSlotHasTheBodyEquippedInTheGarage()
+        public void ARoomsSlotHasTheBodyAndTheSuitEquippedInTheGarage()
         {
             using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
             {
-                Func<int> body = () => Item(ZpGlobals.s_ScriptInventoryM.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId;
+                ZpInventory inventory = ZpGlobals.s_ScriptInventoryM;
+                Func<int> body = () => Item(inventory.getOriginalVehiclePartsItemUID(ZpInventory.VEHICLE_PARTS.BODY)).itemId;
                 start.Drive(new[] { "CheckBoxItem OnClick" }, () => body() != 20000000, 300);
+                Job(start, C2SPacketEnum.CMD_PacketCSRqEquipOneItem, new[] { "m_checkBoxCharacterTab OnClick", "CheckBoxItem#2 OnClick" }, () => inventory.GetOriginalAvatarUID() == 23);
                 start.Drive(new[] { "btn_golobby_ OnClick" }.Concat(ItemWithFriends), () => ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 1500);
-                Assert.Equal(body(), ZpGlobals.PlayerM.GetRoomPlayerLocal().m_ArrayVehicleParts[(int)ZpInventory.VEHICLE_PARTS.BODY]);
+                ZpRoomPlayer local = ZpGlobals.PlayerM.GetRoomPlayerLocal();
+                Assert.Equal(body(), local.m_ArrayVehicleParts[(int)ZpInventory.VEHICLE_PARTS.BODY]);
+                Assert.Equal(inventory.GetOriginalAvatarCostumeID(), local.m_CharacterTopID);
+                Assert.Equal(Item(23).PropertyInfoArray.Select(property => property.PropertyID), local.m_PropertyInfoList.Select(property => property.PropertyID));
                 AssertNoException(start);
             }
         }

@@ -282,8 +282,9 @@ namespace Game.Tests
         }
 
         // The profile's buttons: the VIP grades' benefits with the player's points toward the next
-        // grade, a nickname bought for the const table's price in stars, a photo chosen, the
-        // player's league, and the player's room (the model view).
+        // grade, a nickname bought for the const table's price in stars, a photo chosen (the
+        // profile opened again, from the server's answer, shows it), the player's league, and the
+        // player's room (the model view).
         [Fact]
         public void ProfileShowsTheVipInfoChangesTheNicknameAndPhotoAndOpensTheLeagueAndTheRoom()
         {
@@ -300,6 +301,9 @@ namespace Game.Tests
                 Assert.Equal(stars - price, ZpGlobals.PlayerM.CashStar);
 
                 start.Drive(new[] { "m_BtnPhotoChange OnClick", "m_SelPhotoList1Slot OnClick" }, () => start.Log.Contains(C2SPacketEnum.CMD_PacketCSRqProfileImgChange + " -> "), 300);
+                Assert.Equal(2, ZpGlobals.PlayerM.SocialUser.m_ProfileInfo.m_ProfileIndex);
+                ZpPlayerManager.ZpSocialUser user = ZpGlobals.PlayerM.SocialUser;
+                start.Drive(new[] { "prefabProfile/CloseBtn OnClick", "ProfileBtn OnClick" }, () => ZpGlobals.PlayerM.SocialUser != user && Shown<ZpLobby_Profile>() != null, 600, 30);
                 Assert.Equal(2, ZpGlobals.PlayerM.SocialUser.m_ProfileInfo.m_ProfileIndex);
 
                 start.Drive(new[] { "ProfileLeagueBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.League != null, 300);
@@ -423,7 +427,8 @@ namespace Game.Tests
         }
 
         // The season move's rewards (told at the login) show after the friends' ranking: the
-        // rewards' goods, then the stars; both are the player's.
+        // rewards' goods, then the stars; both are the player's, once: a second login in the run
+        // is not told them again.
         [Fact]
         public void SeasonMoveRewardsShowInTheQueue()
         {
@@ -434,6 +439,9 @@ namespace Game.Tests
                 Assert.Equal("50 stars", Shown<ZpTransferReward_Goods>().txt_star.text);
                 start.Drive(new[] { "TransferCashOkBtn OnClick" }, () => Shown<ZpTransferReward_Goods>() == null, 600);
                 // The data's 500 stars, the move's 50 and its reward's one (cs_Reward 9002).
+                Assert.Equal(500 + 50 + 1, ZpGlobals.PlayerM.CashStar);
+                start.Drive(new[] { "btn_option_root OnClick", "m_checkBoxInfoTab OnClick", "LogoutBtn OnClick", "ZpMessageBox Press_Comfirm", "ZpMessageBox Press_Comfirm" }, () => Application.loadedLevelName == "020_TitleScene", 600);
+                start.Drive(StartTests.OnlineLogin, StartTests.TutorialsDone, 4000);
                 Assert.Equal(500 + 50 + 1, ZpGlobals.PlayerM.CashStar);
                 AssertNoException(start);
             }

@@ -41,7 +41,8 @@ namespace Game.Tests
     {
         // The in-app store's ten draw (the card after the single draws and the body gacha) takes the
         // price its button shows and draws ten parts, which join the inventory: the result, once
-        // the lever's time has run, opens its ten balls, each naming its part.
+        // the lever's time has run, opens its ten balls, each naming its part. Its points reach the
+        // gauge's second mark (20), whose bonus (a spoiler) the level-2 button then draws.
         [Fact]
         public void InAppGachaTabsTenDrawDrawsTenPartsForItsPrice()
         {
@@ -57,6 +58,10 @@ namespace Game.Tests
                 Assert.Equal(10, result().m_ListGachaResultItem.Count(ball => ball._Close && ball.txt_name.text != string.Empty));
                 Assert.Equal(held + 10, parts());
                 Assert.Equal(gauge + 10, ZpGlobals.PlayerM.BonusGachaGagePoint);
+                Assert.Equal(1, ZpGlobals.PlayerM.BonusGachaPoint2LvCount);
+                int spoilers = StartTests.Held(20300100);
+                start.Drive(new[] { "_OKBtn OnClick", "m_BonusButton1 OnClick" }, () => result() != null && StartTests.Held(20300100) == spoilers + 1, 900);
+                Assert.Equal(0, ZpGlobals.PlayerM.BonusGachaPoint2LvCount);
                 Assert.DoesNotContain("Exception", start.Log);
             }
         }
