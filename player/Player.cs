@@ -66,6 +66,7 @@ public static class Player
 				if (Send(line))
 				{
 					lines.TryDequeue(out line);
+					held = null;
 				}
 				else if (line != held)
 				{

@@ -465,7 +465,7 @@ public class ZpGarage_Disassemble_Controller : MonoBehaviour
 	}
 	/// <summary>
 	/// Waits until the popup reports its show state, then rebuilds the cache, redraws the current
-	/// tab and refreshes the selection. It also asks the garage inventory to refresh its body,
+	/// tab and empties the selection. It also asks the garage inventory to refresh its body,
 	/// spoiler and wheel tabs.
 	/// </summary>
 	private IEnumerator CoroutineRefreshItemList(ZpGarage_Disassemble_ResultPopup _resultPopup)
@@ -479,7 +479,7 @@ public class ZpGarage_Disassemble_Controller : MonoBehaviour
 		// Forced, because the tab is unchanged and the call would otherwise return early.
 		RefreshItemListUI(m_eCarPartsType, true);
 
-		m_selectedList.RefreshSelectedItemInfoList();
+		m_selectedList.RefreshSelectedItemInfoList(true);
 
 		SetButtonState();
 

@@ -235,7 +235,8 @@ namespace Game.Tests
         // The part chosen in the disassemble pop-up (a class-1 kart) is taken apart into the element
         // of its class (cs_Element), as many as its decompose count, once a first choice has been
         // deselected by the deselect-all: its slot is emptied and the action button takes no tap;
-        // the result's Confirm closes it.
+        // the result's Confirm closes it and empties the slot again, so the next disassembly sends
+        // only the part then chosen.
         [Fact]
         public void GarageDisassemblesThePartChosenIntoElements()
         {
@@ -250,6 +251,7 @@ namespace Game.Tests
                 Job(start, C2SPacketEnum.CMD_PacketCSRqDecomposeItem, new[] { "PrefabDisassemble_GridItem OnClick", "m_btnDisassemble OnClick", "ComfirmButton OnClick" },
                     () => Item(13) == null && Elements(71000001) == 11 && Shown<ZpGarage_Disassemble_ResultPopup>());
                 start.Drive(new[] { "DisassembleResultOKBtn OnClick" }, () => !Shown<ZpGarage_Disassemble_ResultPopup>(), 300);
+                Assert.False(slot.gameObject.activeInHierarchy);
             }
         }
 

@@ -158,15 +158,17 @@ namespace Game.Tests
             return Path.Combine(EngineHost.ResourcesPath, "..", "..", "stubs", "GameServer", name);
         }
 
-        // A first login asks for a nickname, which goes to the server and back before the title;
-        // the profile shows it.
+        // A first login asks for a nickname, which goes to the server and back before the title
+        // (a name of one character gets the length message's tweet and is not sent); the profile
+        // shows it.
         [Fact]
         public void FirstLoginRegistersTheNicknameTyped()
         {
             using (StartTests.Start start = new StartTests.Start(false, Data("FirstLogin.json")))
             {
-                string[] lines = StartTests.OnlineLogin.Take(4).Concat(new[] { "NickNameInput OnInput Neo", "m_ButtonOK OnClick", "Press OnClick" }).ToArray();
-                start.Drive(lines, StartTests.IsInLobby, 3000);
+                start.Drive(StartTests.OnlineLogin.Take(4).Concat(new[] { "NickNameInput OnInput N", "m_ButtonOK OnClick" }), () => UnityEngine.Object.FindObjectOfType<ZpTweetBox>() != null, 3000);
+                Assert.DoesNotContain(C2SPacketEnum.CMD_PacketCSRqRegistNickName + " -> ", start.Log);
+                start.Drive(new[] { "NickNameInput OnInput \\b", "NickNameInput OnInput Neo", "m_ButtonOK OnClick", "Press OnClick" }, StartTests.IsInLobby, 3000);
 
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqRegistNickName + " -> ", start.Log);
                 Assert.Equal("Neo", ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_NickName);
