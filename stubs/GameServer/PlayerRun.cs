@@ -232,8 +232,9 @@ namespace GameServer
 		/// <summary>The equipment info takes the items equipped: the avatar worn, the parts and the paint.</summary>
 		public void SetEquipment(KMSocialEquipInfo equipment)
 		{
-			if (Avatar() != null)
-				equipment.CharacterID = Avatar().itemId;
+			KMUserItem avatar = Avatar();
+			if (avatar != null)
+				equipment.CharacterID = avatar.itemId;
 			foreach (KMUserItem item in Items.FindAll(held => held.isEquip))
 			{
 				switch (Responder.Kind(item.itemId))
@@ -264,7 +265,8 @@ namespace GameServer
 			SetEquipment(worn);
 			slot.avatarCostume = worn.CharacterID;
 			slot.selectAvatar = AvatarType(worn.CharacterID);
-			slot.PropertyInfoArray = Avatar() != null ? Avatar().PropertyInfoArray : slot.PropertyInfoArray;
+			KMUserItem avatar = Avatar();
+			slot.PropertyInfoArray = avatar != null ? avatar.PropertyInfoArray : slot.PropertyInfoArray;
 			slot.vehicleBody = worn.CarBodyItemID;
 			slot.vehicleBodyLevel = worn.CarBodyUpgradeLevel;
 			slot.vehicleSpoiler = worn.CarSpoilerItemID;
