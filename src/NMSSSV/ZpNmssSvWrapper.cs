@@ -42,6 +42,7 @@ namespace NMSSSV
         public void release()
         {
             CNmssSvWrapper.rlsvar( m_handle );
+            System.GC.SuppressFinalize( this );
         }
 	}
 	
@@ -83,6 +84,7 @@ namespace NMSSSV
         public void release()
         {
             CNmssSvWrapper.rlsvar( m_handle );
+            System.GC.SuppressFinalize( this );
         }
 	}
 	
@@ -124,6 +126,7 @@ namespace NMSSSV
         public void release()
         {
             CNmssSvWrapper.rlsvar( m_handle );
+            System.GC.SuppressFinalize( this );
         }
 	}
 	
@@ -164,6 +167,7 @@ namespace NMSSSV
         public void release()
         {
             CNmssSvWrapper.rlsvar( m_handle );
+            System.GC.SuppressFinalize( this );
         }
 	}
 	
@@ -205,6 +209,7 @@ namespace NMSSSV
         public void release()
         {
             CNmssSvWrapper.rlsvar( m_handle );
+            System.GC.SuppressFinalize( this );
         }
 	}
 	
@@ -247,6 +252,7 @@ namespace NMSSSV
         public void release()
         {
             CNmssSvWrapper.rlsvar( m_handle );
+            System.GC.SuppressFinalize( this );
         }
 	}
 	
@@ -287,6 +293,7 @@ namespace NMSSSV
         public void release()
         {
             CNmssSvWrapper.rlsvar( m_handle );
+            System.GC.SuppressFinalize( this );
         }
 	}
 	
