@@ -18,6 +18,7 @@ namespace NorlaNix
 				rDel.Key = keyArray;
 				rDel.Mode = System.Security.Cryptography.CipherMode.CBC;
 				rDel.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+				rDel.IV = new byte[16];
 
 				using (ICryptoTransform cTransform = rDel.CreateEncryptor())
 				{
@@ -37,6 +38,7 @@ namespace NorlaNix
 				rDel.Key = keyArray;
 				rDel.Mode = System.Security.Cryptography.CipherMode.CBC;
 				rDel.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+				rDel.IV = new byte[16];
 
 				using (ICryptoTransform cTransform = rDel.CreateDecryptor())
 				{
@@ -61,6 +63,7 @@ namespace NorlaNix
 				rDel.Key = keyArray;
 				rDel.Mode = System.Security.Cryptography.CipherMode.CBC;
 				rDel.Padding = System.Security.Cryptography.PaddingMode.PKCS7;
+				rDel.IV = new byte[16];
 
 				using (ICryptoTransform cTransform = rDel.CreateEncryptor())
 				{
