@@ -222,9 +222,9 @@ namespace NorlaNix
                 EndPoint whatever = (EndPoint)recvEndPoint;
                 mRecvPacketBuffer.Initialize();
                 int packetSize = mSocket.ReceiveFrom(mRecvPacketBuffer, 0, mRecvPacketBuffer.Length, SocketFlags.None, ref whatever);
-                // The first 10 bytes are always read as the header, so a datagram must be longer
-                // than 10 bytes to be accepted.
-                if(packetSize <= 10)
+                // The first 10 bytes are always read as the header, so a datagram must be at least
+                // 10 bytes long to be accepted.
+                if(packetSize < 10)
                 {
                     ClientErrorLogger.PrintLog("UDPRelaySocket.ReceiveFrom() : not enough received packet size " + packetSize);
                     return 1;
