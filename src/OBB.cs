@@ -159,9 +159,9 @@ public class OBB
 		Vector3 t = rotA.TransformVector(obb2.pos - obb1.pos);
 		Matrix3x3 r = rotA * rotBT;
 
-		// Indexed copies so each extent can be picked by axis number in the loops.
-		float[] sizeA = new float[] { obb1.size.x, obb1.size.y, obb1.size.z };
-		float[] sizeB = new float[] { obb2.size.x, obb2.size.y, obb2.size.z };
+		// Indexed half sizes so each extent can be picked by axis number in the loops.
+		float[] sizeA = new float[] { 0.5f * obb1.size.x, 0.5f * obb1.size.y, 0.5f * obb1.size.z };
+		float[] sizeB = new float[] { 0.5f * obb2.size.x, 0.5f * obb2.size.y, 0.5f * obb2.size.z };
 
 		float ra;
 		float rb;
@@ -171,8 +171,8 @@ public class OBB
 		{
 			// Each axis compares the projected centre distance with the summed projected extents.
 			// Any gap returns false, and true means none of the 15 axes separated.
-			ra = obb1.size[(int)row];
-			rb = obb2.size[0] * Mathf.Abs(r[row, 0u]) + obb2.size[1] * Mathf.Abs(r[row, 1u]) + obb2.size[2] * Mathf.Abs(r[row, 2u]);
+			ra = sizeA[(int)row];
+			rb = sizeB[0] * Mathf.Abs(r[row, 0u]) + sizeB[1] * Mathf.Abs(r[row, 1u]) + sizeB[2] * Mathf.Abs(r[row, 2u]);
 			if(Mathf.Abs(t[(int)row]) > ra + rb)
 				return false;
 		}
