@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 /// <summary>
@@ -37,6 +38,7 @@ public class ZpCSVLevelExpInfo : ZpCSVLoadBase<Dictionary<int, tagLevelExp>>
                 level = item.level - 1;
                 break;
             }
+            level = item.level;
         }
         
         return level;
@@ -125,7 +127,7 @@ public class ZpCSVLevelExpInfo : ZpCSVLoadBase<Dictionary<int, tagLevelExp>>
             info.expR = int.Parse(csvParserLocal.getTok(0) as string);                                          //  5    expDivR
 			csvParserLocal.getTok(0);
 
-			info.scoreBonus = float.Parse(csvParserLocal.getTok(0) as string);
+			info.scoreBonus = float.Parse(csvParserLocal.getTok(0) as string, CultureInfo.InvariantCulture);
 			csvParserLocal.getTok(0);
 
             app.Add(info.level, info);

@@ -264,7 +264,7 @@ public class ZpCSVLeague : ZpCSVLoadBase<List<tagLeagueRewardText>> {
     {
         // Returns the index of the first row whose threshold is above InExp, so thresholds are
         // read as ascending. Example: thresholds 100, 300, 600 with InExp 250 give 1. Exp at or
-        // above the last threshold returns 0, the same as a value below the first.
+        // above the last threshold returns the last row's index.
         int currentLevel = 0;
         for (int i = 0; i < m_ListLeagueSystem.Count; ++i)
         {
@@ -274,7 +274,7 @@ public class ZpCSVLeague : ZpCSVLoadBase<List<tagLeagueRewardText>> {
                 currentLevel = i;
                 break;
             }
-
+            currentLevel = i;
         }
 
         return currentLevel;
