@@ -80,18 +80,18 @@ public class ZpActorAnimationControll : MonoBehaviour
 		GUILayout.BeginHorizontal();
 		{
 			GUI.color = isAniLoop ? Color.green : Color.white;
-			// Loop and Once write the wrap mode on both objects, so both must already be set.
+			// Loop and Once write the wrap mode on each object that is set.
 			if ( GUI.Button(new Rect(20, Screen.height-60, 100, 30),"Ani Loop") ) {
 				isAniLoop = true;
-				character_obj_ani.animation.wrapMode = WrapMode.Loop;
-				vehicle_obj_ani.animation.wrapMode = WrapMode.Loop;
+				if( character_obj_ani != null ) character_obj_ani.animation.wrapMode = WrapMode.Loop;
+				if( vehicle_obj_ani != null ) vehicle_obj_ani.animation.wrapMode = WrapMode.Loop;
 			}
 			
 			GUI.color = !isAniLoop ? Color.green : Color.white;
 			if ( GUI.Button(new Rect(150, Screen.height-60, 100, 30),"Ani Once") ) {
 				isAniLoop = false;
-				character_obj_ani.animation.wrapMode = WrapMode.Once;
-				vehicle_obj_ani.animation.wrapMode = WrapMode.Once;
+				if( character_obj_ani != null ) character_obj_ani.animation.wrapMode = WrapMode.Once;
+				if( vehicle_obj_ani != null ) vehicle_obj_ani.animation.wrapMode = WrapMode.Once;
 			}
 
 			// The toggle appears only when both objects are set. Red means the vehicle list is
