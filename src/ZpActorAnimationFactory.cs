@@ -180,7 +180,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
 				
 				if ( modeler_prefab == null )
 				{
-					modeler_prefab = Resources.Load( m_ConstCharacterPath + FullPath );
+					modeler_prefab = Resources.Load( m_ConstCharacterPath + tmpPath );
 				}
 				
 				if ( modeler_prefab == null )
@@ -1296,7 +1296,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
     	
 		// Paint materials are tried in a fixed order of folders, and the method returns without
 		// change if none of them holds matName.
-		if (is_play_model == false)	new_mat = Resources.Load(path_mat_play + matName) as Material;
+		if (is_play_model == true)	new_mat = Resources.Load(path_mat_play + matName) as Material;
     	if (new_mat == null)	new_mat = Resources.Load(path_mat_disp + matName) as Material;
     	if (new_mat == null)	new_mat = Resources.Load(path_mat + matName) as Material;
     	if (new_mat == null)	return;
