@@ -794,6 +794,7 @@ public class ZpActorAnimationUtilty : MonoBehaviour
         // SetupWheels that found all four disc nodes.
         if (m_ArrayFWheel == null || m_ArrayFWheel.Length == 0) return;
         if (m_ArrayRWheel == null || m_ArrayRWheel.Length == 0) return;
+        if (m_ArrayFWheel[0].m_Collider == null || m_ArrayRWheel[0].m_Collider == null) return;
 
         int wheel_index = 0;
         WheelHit wheel_hit;
@@ -807,6 +808,7 @@ public class ZpActorAnimationUtilty : MonoBehaviour
             float wheel_radius = wheel.m_WheelRadius;
 
             //Update suspention
+            collider.GetGroundHit(out wheel_hit);
             Vector3 local_position = collider.transform.InverseTransformPoint(wheel_hit.point);
             float target_suspention;
 
@@ -846,6 +848,7 @@ public class ZpActorAnimationUtilty : MonoBehaviour
             float wheel_radius = wheel.m_WheelRadius;
 
             //Update suspention
+            collider.GetGroundHit(out wheel_hit);
             Vector3 local_position = collider.transform.InverseTransformPoint(wheel_hit.point);
             float target_suspention;
 
