@@ -469,7 +469,7 @@ public class ZpAssetManager : MonoBehaviour
             {
                 Debug.LogError(ex.Message);
             }
-            if( IsSuccess )
+            if( IsSuccess && objValue != null )
             {
                 if(Application.platform == RuntimePlatform.IPhonePlayer 
                     || ZpGlobals.SceneM.m_UseDevice == ZpSceneManager.RMDevice.iPhone )
@@ -930,7 +930,7 @@ public class ZpAssetManager : MonoBehaviour
             catch (Exception)
             {
             }
-            if (IsSuccess)
+            if (IsSuccess && objValue != null)
             {
 				Dictionary<string, object> objVersion = (Dictionary<string, object>)objValue["VERSION"];              
 				m_Version = objVersion;
@@ -964,6 +964,16 @@ public class ZpAssetManager : MonoBehaviour
 
 				Dictionary<string, object> objSIZE = (Dictionary<string, object>)objValue["SIZE"];
 				m_AssetSize = objSIZE;
+            }
+            else
+            {
+                m_Version = null;
+                ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBox,
+                                                 ZpGlobalGUI.ZpGlobalGUIDelegateManager.hGUIDelegate.Application_Quit,
+                                                 // 에셋번들 버전 체크에 실패하였습니다. 게임 종료 합니다.
+                                                 ZpGlobalText.Instance.GetString("AssetMGameUpdateFail"),
+                                                 string.Empty, 
+                                                 string.Empty);
             }
         }
         else
@@ -1068,6 +1078,11 @@ public class ZpAssetManager : MonoBehaviour
         // 최신 버전 다운로드
         String AURLVersion = m_AssetUrlRoot + m_ConstVersionFileName + GetURLWildcardNumber();
         yield return StartCoroutine(DownloadStringFromURL(AURLVersion, 5, DelegateVersion));
+        if (m_Version == null)
+        {
+            m_UpdateErrorOccured = true;
+            yield break;
+        }
 
         // 리소스 업데이트
         int ATotalCount = 0, ACurrentCount = 0;
