@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using AldaRo;
 
 
@@ -229,9 +230,9 @@ public class ZpCSVAffect : ZpCSVLoadBase<Dictionary<PARTS_FUNC, tagAffect>>
 			int tpAffectType = tmpCSV.getInt();
 			tpInfo.AffectType = (PARTS_FUNC)tpAffectType;
 			
-			// float.Parse uses the current culture's decimal separator.
-			tpInfo.Value = float.Parse(tmpCSV.getString());
-			tpInfo.UpgradePlusValue = float.Parse(tmpCSV.getString());
+			// float.Parse uses the invariant culture's decimal separator.
+			tpInfo.Value = float.Parse(tmpCSV.getString(), CultureInfo.InvariantCulture);
+			tpInfo.UpgradePlusValue = float.Parse(tmpCSV.getString(), CultureInfo.InvariantCulture);
 
 			if( 0 < tpAffectType && 49 > tpAffectType ){
 				// For a repeated ID, the first row wins and later ones are logged.

@@ -106,7 +106,7 @@ public class ZpCSVAffectSkillUpgradeInfo : ZpCSVLoadBase<Dictionary<ItemClass, t
 			data = new tagSkillUpgradeData();
 			data.eItemClass				= (ItemClass)CSVParser.getInt();
 			data.nLevel					= CSVParser.getInt();
-			data.fAddValue				= float.Parse(CSVParser.getString());
+			data.fAddValue				= float.Parse(CSVParser.getString(), System.Globalization.CultureInfo.InvariantCulture);
 			// Columns are price, element ID, element count, then delivery time. This differs from
 			// the field order, and the reads must follow the column order.
 			data.nDeliveryPrice			= CSVParser.getInt();

@@ -68,9 +68,9 @@ public class ZpCSVCarPartsUIStats : ZpCSVLoadBase<Dictionary<int/*ID*/, tagVehic
 			// Every value read is paired with a discarded getTok(0), as in the other loaders.
 			int ID = int.Parse(CSVParser.getTok(0)); CSVParser.getTok(0);
 			tagVehicleStatusForUI data = new tagVehicleStatusForUI();
-			data.maxSpeed = float.Parse(CSVParser.getTok(0)); CSVParser.getTok(0);
-			data.accel = float.Parse(CSVParser.getTok(0)); CSVParser.getTok(0);
-			data.turbo = float.Parse(CSVParser.getTok(0)); CSVParser.getTok(0);
+			data.maxSpeed = float.Parse(CSVParser.getTok(0), System.Globalization.CultureInfo.InvariantCulture); CSVParser.getTok(0);
+			data.accel = float.Parse(CSVParser.getTok(0), System.Globalization.CultureInfo.InvariantCulture); CSVParser.getTok(0);
+			data.turbo = float.Parse(CSVParser.getTok(0), System.Globalization.CultureInfo.InvariantCulture); CSVParser.getTok(0);
 
 			// A repeated ID throws ArgumentException.
 			m.Add(ID, data);

@@ -48,8 +48,8 @@ public class ZpCSVConstFloatInfo : ZpCSVLoadBase<Dictionary<string, float>>
             string type = parser.getTok(0);
             parser.getTok(0);
              
-            // float.Parse follows the current culture and throws on unreadable text.
-            float value = float.Parse( parser.getTok(0) );
+            // float.Parse throws on unreadable text.
+            float value = float.Parse( parser.getTok(0), System.Globalization.CultureInfo.InvariantCulture );
             parser.getTok(0);
 
             // A repeated key throws ArgumentException.

@@ -183,8 +183,7 @@ public class ZpCSVInAppStoreInfo : ZpCSVLoadBase<Dictionary<int, tagInAppStoreIn
             // tokens.
             info.ProductId = csvParserLocal.getTok(0) as string;
             csvParserLocal.getTok(0);
-            // float.Parse uses the device's current culture to read the decimal separator.
-            info.RealPriceDollar = float.Parse(csvParserLocal.getTok(0) as string);
+            info.RealPriceDollar = float.Parse(csvParserLocal.getTok(0) as string, System.Globalization.CultureInfo.InvariantCulture);
             csvParserLocal.getTok(0);
 
             info.RealPriceWon = csvParserLocal.getInt();

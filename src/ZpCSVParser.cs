@@ -154,12 +154,11 @@ public class ZpCSVParser
 	}
 
 	/// <summary>
-	/// An empty cell reads as 0. The number is read in the current culture, as the tables' own
-	/// float.Parse calls read theirs.
+	/// An empty cell reads as 0.
 	/// </summary>
 	public float getFloat()
 	{
 		string strCell = getString();
-		return strCell.Length == 0 ? 0.0f : float.Parse(strCell);
+		return strCell.Length == 0 ? 0.0f : float.Parse(strCell, System.Globalization.CultureInfo.InvariantCulture);
 	}
 }

@@ -168,9 +168,8 @@ public class ZpCSVPartsAlchemyInfo : ZpCSVLoadBase<Dictionary<VEHICLE_PARTS, Dic
 
             info.nDefaultPrice = parser_Row_Col.getInt();
 
-            // float.Parse follows the current culture's decimal separator.
-            info.fRareRate = float.Parse(parser_Row_Col.getString());
-            info.fSamePartsRate = float.Parse(parser_Row_Col.getString());
+            info.fRareRate = float.Parse(parser_Row_Col.getString(), System.Globalization.CultureInfo.InvariantCulture);
+            info.fSamePartsRate = float.Parse(parser_Row_Col.getString(), System.Globalization.CultureInfo.InvariantCulture);
 
             //새로운 타입 설정시
             if (app.TryGetValue(ePartsType, out dicTemp) == true)

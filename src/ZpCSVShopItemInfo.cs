@@ -223,7 +223,7 @@ public class ZpCSVShopItemInfo : ZpCSVLoadBase<Dictionary<int, tagShopItemInfo>>
 
             int SpeedValue_field = int.Parse(csvParser.getTok(0));	    csvParser.getTok(0);
 
-            float fTopSpeaedIncreaseValue_field = float.Parse(csvParser.getTok(0)); csvParser.getTok(0);
+            float fTopSpeaedIncreaseValue_field = float.Parse(csvParser.getTok(0), System.Globalization.CultureInfo.InvariantCulture); csvParser.getTok(0);
 
             info.SpecialType = int.Parse(csvParser.getTok(0));  csvParser.getTok(0);
             info.SpecialTypeDescription = csvParser.getTok(0);  csvParser.getTok(0);

@@ -138,15 +138,14 @@ public class ZpCSVSkillValues : ZpCSVLoadBase<Dictionary<string, float>>
         app = new Dictionary<string, float>();
 
         // Row 0 is the header. Each row holds a key and then a value, and each is followed by a
-        // dropped getTok(0). float.Parse uses the current culture's decimal separator, and a
-        // repeated key makes app.Add throw.
+        // dropped getTok(0). A repeated key makes app.Add throw.
         for (int i = 1; i < Info_Row; i++)
         {
             //Key
             string		key = csvParser.getTok(0);	csvParser.getTok(0);
 
             //Value
-            float		value = float.Parse(csvParser.getTok(0));	csvParser.getTok(0);
+            float		value = float.Parse(csvParser.getTok(0), System.Globalization.CultureInfo.InvariantCulture);	csvParser.getTok(0);
 
             app.Add(key, value);
         }
