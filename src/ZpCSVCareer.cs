@@ -121,8 +121,8 @@ public class CareerTrack
 
 	public CareerGameMode GetGameMode(int _nIndex = -1)
 	{
-		if(_nIndex == -1){	_nIndex = currentPlayTrackIndex;	}
 		if(currentPlayTrackIndex == -1){	currentPlayTrackIndex = 0;	}
+		if(_nIndex == -1){	_nIndex = currentPlayTrackIndex;	}
 
 		if(gameMode != null && _nIndex < gameMode.Length)
 		{
@@ -141,7 +141,7 @@ public class CareerTrack
 
 	public bool IsGameMode(CareerGameMode _gameMode)
 	{
-		currentPlayTrackIndex = currentPlayTrackIndex >= trackID.Length? 0 : currentPlayTrackIndex;
+		currentPlayTrackIndex = (currentPlayTrackIndex >= trackID.Length || currentPlayTrackIndex < 0)? 0 : currentPlayTrackIndex;
 		// gameMode needs at least as many entries as the current track index, or this throws.
 		return gameMode[currentPlayTrackIndex] == _gameMode;
 	}
@@ -189,7 +189,7 @@ public class CareerStageInfo {
 	{
 		int nLItemID = _lItem.itemID, nRItemID = _rItem.itemID;
 
-		if(ZpItemUtil.GetItemType(nLItemID) == ItemType.GOODS)	return 1;
+		if(ZpItemUtil.GetItemType(nLItemID) == ItemType.GOODS)	return ZpItemUtil.GetItemType(nRItemID) == ItemType.GOODS ? 0 : 1;
 		if(ZpItemUtil.GetItemType(nRItemID) == ItemType.GOODS)	return-1;
 
 		int nLClass = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(nLItemID, KEY_ITEMDB.i_Class);
