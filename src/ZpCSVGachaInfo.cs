@@ -27,7 +27,7 @@ public struct tagGachaPriceInfo
     /// </summary>
     public int GetFinalPrice(int discount_count)
     {
-        if ((discount_count <= max_discount) && arr_price[discount_count] > 0)
+        if ((discount_count <= max_discount) && discount_count < arr_price.Length && arr_price[discount_count] > 0)
         {
             return arr_price[discount_count];
         }
