@@ -246,7 +246,7 @@ public class ZpCSVLeague : ZpCSVLoadBase<List<tagLeagueRewardText>> {
             }
         }
 
-        if( index != -1 )
+        if( index != -1 && index + 1 < m_ListLeagueSystem.Count )
         {
             tagLeagueSystem sys = m_ListLeagueSystem[index + 1];
 
@@ -286,8 +286,8 @@ public class ZpCSVLeague : ZpCSVLoadBase<List<tagLeagueRewardText>> {
         int levelIndex = CalculateLevel(InExp);
         if (levelIndex > 0)
         {
-            int toExp = InExp - m_ListLeagueSystem[levelIndex].Tclass;
-            int oriExp = m_ListLeagueSystem[levelIndex].Tclass - 1;
+            int toExp = InExp - m_ListLeagueSystem[levelIndex - 1].TPointMax;
+            int oriExp = m_ListLeagueSystem[levelIndex].TPointMax - m_ListLeagueSystem[levelIndex - 1].TPointMax;
             levelPercent = (float)toExp / (float)oriExp;
         }
         return levelPercent;
