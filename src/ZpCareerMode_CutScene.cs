@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
@@ -320,6 +321,6 @@ public class ZpCareerMode_CutScene : ZpPopupDialogBase
             }
         }
 
-        m_LabelDesc.text = _strDialogue;
+        m_LabelDesc.text = Regex.Replace(_strDialogue, @"\\+([\s\S]?)", m => m.Groups[1].Length > 0 ? "\n" : string.Empty);
     }
 }

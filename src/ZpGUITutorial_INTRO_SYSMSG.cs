@@ -115,7 +115,7 @@ public class ZpGUITutorial_INTRO_SYSMSG : ZpGUITutorial_ANIM
 			m_LabelMessage.text = textDisplay;
 		}		
 		
-		m_LabelMessage.text = data.text;
+		m_LabelMessage.text = System.Text.RegularExpressions.Regex.Replace(data.text, @"\\+([\s\S]?)", m => m.Groups[1].Length > 0 ? "\n" : string.Empty);
 		m_IsCompleteTyping = true;
 		
 		yield break;
