@@ -35,6 +35,7 @@ public class ZpCareerMode_EpisodInfoUI : ZpMoveMenuUI
 		if (m_bossItemInfoUI != null)
 		{
 			int maxEpisodCount = ZpSingleton<ZpCareerManager>.instance.MaxEpisodCount;
+			bool bFirstListed = true;
 			for (int i = 0; i < maxEpisodCount; i++)
 			{
 				AchievementInfo achievementInfo = ZpAchievementDB.Instance.getAchievementInfo(ZpUtility.ParsingStringToEnumType<KEY_ACHIEVEMENT>("GOAL_COMPLETE_SINGLEMODE_EPISODE_" + (i + 1)));
@@ -48,7 +49,7 @@ public class ZpCareerMode_EpisodInfoUI : ZpMoveMenuUI
 					int rewardId2 = achievementInfo2.contents[0].rewardId;
 					// The first listed episode reuses the template already in the grid, and later
 					// episodes clone it.
-					if (i > 0)
+					if (!bFirstListed)
 					{
 						GameObject gameObject = UnityEngine.Object.Instantiate(m_bossItemInfoUI.gameObject) as GameObject;
 						ZpCareerMode_EpisodInfo_RewardItem component = gameObject.GetComponent<ZpCareerMode_EpisodInfo_RewardItem>();
@@ -65,7 +66,7 @@ public class ZpCareerMode_EpisodInfoUI : ZpMoveMenuUI
 					{
 						m_bossItemInfoUI.SetEpisodRewardItemInfoUI(num, rewardId);
 					}
-					if (i > 0)
+					if (!bFirstListed)
 					{
 						GameObject gameObject2 = UnityEngine.Object.Instantiate(m_hiddenItemInfoUI.gameObject) as GameObject;
 						ZpCareerMode_EpisodInfo_RewardItem component2 = gameObject2.GetComponent<ZpCareerMode_EpisodInfo_RewardItem>();
@@ -81,6 +82,7 @@ public class ZpCareerMode_EpisodInfoUI : ZpMoveMenuUI
 					else
 					{
 						m_hiddenItemInfoUI.SetEpisodRewardItemInfoUI(num, rewardId2);
+						bFirstListed = false;
 					}
 				}
 			}
