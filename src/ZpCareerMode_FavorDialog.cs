@@ -62,6 +62,10 @@ public class ZpCareerMode_FavorDialog : ZpPopupDialogBase
     private bool m_bUpdateEnd;
     private bool m_bGameFriendListSet;
     /// <summary>
+    /// Number of social friend entries already read into the list, skipped ones included.
+    /// </summary>
+    private int m_nSocialSourceIndex;
+    /// <summary>
     /// Root x offset when the friend list is shown. The panel clip range is shifted by the same
     /// amount, divided by the panel scale.
     /// </summary>
@@ -208,6 +212,7 @@ public class ZpCareerMode_FavorDialog : ZpPopupDialogBase
                 m_dicFavorRequest.Add(friendInfo.uID, false);
             }
         }
+        m_nSocialSourceIndex = nMin;
         AddListContents();
         // True when the count is not a multiple of 50, meaning the last page came back short.
         m_bUpdateEnd = IsListUpdateEnd();
@@ -466,6 +471,7 @@ public class ZpCareerMode_FavorDialog : ZpPopupDialogBase
         m_bAllSelect = false;
         m_bReceivePacket = true;
         m_bUpdateEnd = false;
+        m_nSocialSourceIndex = 0;
     }
 
     /// <summary>
@@ -590,14 +596,14 @@ public class ZpCareerMode_FavorDialog : ZpPopupDialogBase
             if (socialFriendInfoList.Count < 1)
                 return;
 
-            // For example, 50 rows shown with 130 social friends gives nMin = 100, so entries
-            // 50..99 are read.
-            int nMin = Mathf.Min(m_dicFriends.Count + m_constFriendsListCountMax, socialFriendInfoList.Count);
+            // For example, 50 entries already read with 130 social friends gives nMin = 100, so
+            // entries 50..99 are read.
+            int nMin = Mathf.Min(m_nSocialSourceIndex + m_constFriendsListCountMax, socialFriendInfoList.Count);
 
             int nCount = m_dicFriends.Count;
             // Last row before the append, passed as the panel's start row.
             int nIndex = nCount - 1;
-            for (int i = nCount; i < nMin; ++i)
+            for (int i = m_nSocialSourceIndex; i < nMin; ++i)
             {                
                 ZpPlayerManager.FriendProfileInfo friendInfo = socialFriendInfoList[i];
                 if (friendInfo.bRequestedFavor)
@@ -616,10 +622,11 @@ public class ZpCareerMode_FavorDialog : ZpPopupDialogBase
 
                 if (m_bAllSelect)
                 {
-                    SelectFavorRequest(true, new KeyValuePair<int, long>(i, friendInfo.uID));
+                    SelectFavorRequest(true, new KeyValuePair<int, long>(nCount - 1, friendInfo.uID));
                 }
             }
 
+            m_nSocialSourceIndex = nMin;
             m_dragPanel.Initialize(m_dicFriends.Count, new ZpUIDraggablePanelEx.delegateSetContents(SetFriendsListContents), nIndex);
             m_bUpdateEnd = IsListUpdateEnd();            
             m_bShowSocialFriendsTab = true;
@@ -707,7 +714,7 @@ public class ZpCareerMode_FavorDialog : ZpPopupDialogBase
     
     /// <summary>
     /// Toggles select-all for visible rows through the broadcast, then for every known uID. Pair
-    /// keys here are positions in the key copy, not row indices.
+    /// keys here are the row indices of each uID.
     /// </summary>
     void PressButton_AllSelect()
     {
@@ -718,8 +725,21 @@ public class ZpCareerMode_FavorDialog : ZpPopupDialogBase
         m_dicFavorRequest.Keys.CopyTo(arrayUID, 0);
         for (int i = 0; i < arrayUID.Length; ++i)
         {            
-            SelectFavorRequest(m_bAllSelect, new KeyValuePair<int, long>(i, arrayUID[i]));
+            SelectFavorRequest(m_bAllSelect, new KeyValuePair<int, long>(GetFriendRowKey(arrayUID[i]), arrayUID[i]));
         }
+    }
+
+    private int GetFriendRowKey(long _uID)
+    {
+        foreach (KeyValuePair<int, ZpParameter> pair in m_dicFriends)
+        {
+            ZpPlayerManager.FriendProfileInfo friendInfo = pair.Value[0] as ZpPlayerManager.FriendProfileInfo;
+            if (friendInfo != null && friendInfo.uID == _uID)
+            {
+                return pair.Key;
+            }
+        }
+        return -1;
     }
 
     void PressButton_FriendsListOpen()
