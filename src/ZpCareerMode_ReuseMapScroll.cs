@@ -261,7 +261,7 @@ public class ZpCareerMode_ReuseMapScroll : MonoBehaviour {
         }
         else
         {
-            nIndex = (int)(_vPos.y / m_Grid.cellHeight);
+            nIndex = (int)(-_vPos.y / m_Grid.cellHeight);
         }
 
         return nIndex;
@@ -451,17 +451,18 @@ public class ZpCareerMode_ReuseMapScroll : MonoBehaviour {
         HideDummyObject();
 
         int nIndex = 0;
+        int nFirst = (FIRST_ITEM != null) ? Mathf.Clamp(FIRST_ITEM.index, 0, m_CountContents - m_LinkedListContents.Count) : 0;
         foreach (GridContents item in m_LinkedListContents)
         {
             // Entries beyond the element count get index 0 and are not refilled; only in-range
             // entries advance nIndex.
-            if (m_CountContents <= (FIRST_ITEM.index + nIndex))
+            if (m_CountContents <= (nFirst + nIndex))
             {
                 item.index = 0;
             }
             else
             {
-                m_delegateSetContents(item, FIRST_ITEM.index + nIndex);
+                m_delegateSetContents(item, nFirst + nIndex);
                 ++nIndex;
             }
         }

@@ -398,17 +398,18 @@ public class ZpUIDraggablePanelEx : UIDraggablePanel
 		HideDummyObject();
 		
 		int i = 0;
+		int nFirst = (FIRST_ITEM != null) ? Mathf.Clamp(FIRST_ITEM.index, 0, GetContentsCount - m_LinkedListContents.Count) : 0;
 		foreach ( GridContents Contents in m_LinkedListContents)
 		{
 			// Items past the last entry get index 0 and are not refilled; i only advances for
 			// filled items.
-			if(GetContentsCount <= (FIRST_ITEM.index + i))
+			if(GetContentsCount <= (nFirst + i))
 			{
 				Contents.index 		= 0;
 			}
 			else
 			{
-				int contentsIdex = FIRST_ITEM.index + i++;
+				int contentsIdex = nFirst + i++;
 				Contents.index = contentsIdex;
 				SetContentsInfo(Contents, contentsIdex);
 			}
