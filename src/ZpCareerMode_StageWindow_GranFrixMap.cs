@@ -84,8 +84,10 @@ public class ZpCareerMode_StageWindow_GranFrixMap : MonoBehaviour
     /// </summary>
     private void DestroyChild()
     {
-        foreach (Transform childTrans in m_grid.transform)
+        for (int i = m_grid.transform.childCount - 1; i >= 0; --i)
         {
+            Transform childTrans = m_grid.transform.GetChild(i);
+            childTrans.parent = null;
             Destroy(childTrans.gameObject);
         }
     }
