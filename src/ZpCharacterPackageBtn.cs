@@ -107,8 +107,8 @@ public class ZpCharacterPackageBtn : MonoBehaviour
 
     void CharacterPackageSellEnd()
     {
-        gameObject.SetActive(false);
         CheckCharacterPackageTime();
+        gameObject.SetActive(false);
 
     }
 
