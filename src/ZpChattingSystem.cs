@@ -199,7 +199,7 @@ public class ZpChattingSystem : ZpMoveMenuUI
 			ZpGlobals.Network.SendTCP_Room_RequestTextChatting( (byte)room.m_SlotLocal ,strText );
 		}
 		//! 로컬에서도 채팅 메세지 받으러 감.
-		else
+		else if( room != null )
 		{
 			// Without the network, the chat event is raised locally with the same slot and text.
 			ZpEventListener.Broadcast( NETEVENT.NET_ROOM_BROADCAST_CHATTING.ToString(), room.m_SlotLocal, strText );
