@@ -201,6 +201,7 @@ public class ZpChatting_Macro : MonoBehaviour
 		for( int i = 0; i < custom_macro_list.Count; i++ )
 		{
 			custom_macro_list[i] = string.Empty;
+			PlayerPrefs.DeleteKey( kNamePlayerPrefsMacroName + i.ToString() );
 		}
 		// 설정창 전체 지우기
 		Macro_Setting.RemoveAllMacroSettingGridItem();
@@ -212,8 +213,11 @@ public class ZpChatting_Macro : MonoBehaviour
 		{			
 			obj = m_Grid.transform.GetChild( i ).gameObject;
 			NGUITools.SetActiveSelf( obj, false );
+			macro_button_list.Remove( obj.GetComponent<ZpChatting_MacroGridButton>() );
 			Destroy( obj );
 		}
+		custom_macro_count = 0;
+		PlayerPrefs.SetInt( kNamePlayerPrefsMacroCount, custom_macro_count );
 		
 		RefreshMacroButtonList();
 	}
