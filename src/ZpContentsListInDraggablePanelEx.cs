@@ -273,9 +273,9 @@ public class ZpContentsListInDraggablePanelEx : MonoBehaviour
 
                 if (m_sortList != null)
                 {
-                    // For an existing key _sortData must equal the stored pair in both key and
-                    // value, or IndexOf gives -1, which RemoveAt rejects.
-                    int nIndex = m_sortList.IndexOf(_sortData);
+                    // For an existing key the stored pair with the same key is replaced by
+                    // _sortData.
+                    int nIndex = m_sortList.FindIndex(pair => pair.Key.Equals(_key));
                     m_sortList.RemoveAt(nIndex);
                     m_sortList.Insert(nIndex, _sortData);
                 }
