@@ -95,7 +95,9 @@ public class ZpContentsTakeFlower : ZpGeneralContents
             AldaRo.KMAppFriendInfo friendInfo = iter.Value;
             if (friendInfo.userUID == APost.fromUserUid)
             {
-                return ZpGlobals.PlayerM.AppFriends[friendInfo.platformID];
+                ZpPlayerManager.SocialFriendInfo socialFriend;
+                ZpGlobals.PlayerM.AppFriends.TryGetValue(friendInfo.platformID, out socialFriend);
+                return socialFriend;
             }
         }
 

@@ -127,7 +127,7 @@ public class ZpContentsWeeklyRankingRewardItem : ZpGeneralContents {
 		foreach(KeyValuePair<string, AldaRo.KMAppFriendInfo> i in ZpGlobals.PlayerM.KMAppFriends){
 			AldaRo.KMAppFriendInfo kakaoInfo = i.Value;
 			if(kakaoInfo.userUID == userUID){
-				return ZpGlobals.PlayerM.AppFriends[kakaoInfo.platformID];
+				return ZpGlobals.PlayerM.AppFriends.ContainsKey(kakaoInfo.platformID) ? ZpGlobals.PlayerM.AppFriends[kakaoInfo.platformID] : null;
 			}
 		}
 		
