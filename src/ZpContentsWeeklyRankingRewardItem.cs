@@ -47,12 +47,13 @@ public class ZpContentsWeeklyRankingRewardItem : ZpGeneralContents {
 		}
 		
 		// 이름 10자이상인 경우 ... 처리
-		if(10 < kakaoInfo.m_strNickName.Length){
-			kakaoInfo.m_strNickName = kakaoInfo.m_strNickName.Substring(0, 10);
-			kakaoInfo.m_strNickName += "...";
+		string nickName = kakaoInfo.m_strNickName;
+		if(10 < nickName.Length){
+			nickName = nickName.Substring(0, 10);
+			nickName += "...";
 		}
 		
-		LabelName.text = kakaoInfo.m_strNickName;
+		LabelName.text = nickName;
 		if( !ZpSingleton<ZpDownloadTextureManager>.instance.StartDownload( kakaoInfo.m_strProfileImgURL, TextureKakaoImg, DefaultKakaoImg ) )
 		{
 			TextureKakaoImg.mainTexture = DefaultKakaoImg;
