@@ -134,6 +134,8 @@ public class ZpDailyRewardDialog : ZpPopupDialogBase
 		// slots.
 		m_Grid.Reposition();
 		M_Slot = m_Grid.GetComponentsInChildren<ZpDailyRewardDialogSlot>();
+		// The day also has to fit within the slots that were created.
+		m_dayCount = Mathf.Min(m_dayCount, M_Slot.Length);
 		for (int j = 0; j < M_Slot.Length; j++)
 		{
 			if (j < _arrayRewardID.Length)
