@@ -34,6 +34,14 @@ public class ZpDailyRewardDialogSlot : MonoBehaviour
 	private void Awake()
 	{
 		m_AniClip = new AnimationClip[m_CheckAni.GetClipCount()];
+		int nClip = 0;
+		foreach (AnimationState state in m_CheckAni)
+		{
+			if (nClip < m_AniClip.Length)
+			{
+				m_AniClip[nClip++] = state.clip;
+			}
+		}
 		// The original name position is cached so GOODS items can restore it after a non-GOODS
 		// item moved it to x = 5.
 		m_vItemNamePos = m_UIItemName.transform.localPosition;

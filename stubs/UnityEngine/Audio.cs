@@ -89,7 +89,7 @@ namespace UnityEngine
     [Serializable]
     public sealed class AnimationState
     {
-        internal AnimationClip clip;
+        public AnimationClip clip;
         public string name;
         public float speed = 1f;
         public float time;
