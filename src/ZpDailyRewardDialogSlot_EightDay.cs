@@ -28,6 +28,14 @@ public class ZpDailyRewardDialogSlot_EightDay : MonoBehaviour
 	private void Awake()
 	{
 		m_AniClip = new AnimationClip[m_CheckAni.GetClipCount()];
+		int num = 0;
+		foreach (AnimationState item in m_CheckAni)
+		{
+			if (num < m_AniClip.Length)
+			{
+				m_AniClip[num++] = item.clip;
+			}
+		}
 		HideCheckSprite();
 		// Formats the "Day" text with an empty argument.
 		m_LabelDay.text = string.Format(ZpGlobalText.Instance.GetString("Day"), string.Empty);
