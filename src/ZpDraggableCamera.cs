@@ -121,6 +121,8 @@ public class ZpDraggableCamera : UIDraggableCamera
 		if( m_UICenter )
 			this.onDragFinished = m_UICenter.Recenter;
 
+		m_UICam = GetComponent<UICamera>();
+
 		TweenPosition tween = GetComponent<TweenPosition>();
 		if( tween )
 		{
@@ -255,8 +257,8 @@ public class ZpDraggableCamera : UIDraggableCamera
 		{
 			// The screen rect is re-based at zero so that the Lerp below yields a size.
 			// Vector3.Lerp clamps t to 0..1, so a cam size of 1 or more gives the whole rect.
+			vScreenMax -= vScreenMin;
 			vScreenMin = new Vector3( Math.Abs( vScreenMin.x ), Math.Abs( vScreenMin.y ), Math.Abs( vScreenMin.z ) );
-			vScreenMax += vScreenMin;
 			vScreenMin = Vector3.zero;
 			Vector3 vMoveScreenSize = Vector3.Lerp( vScreenMin, vScreenMax, _fCamSize );
 			
@@ -938,14 +940,14 @@ public class ZpDraggableCamera : UIDraggableCamera
 			// Unity camera rects are normalised 0..1 from the bottom-left, so y comes from the
 			// bottom-right marker.
 			Rect rt = new Rect( vTL.x / Screen.width, vBR.y / Screen.height, ( vBR.x - vTL.x ) / Screen.width, ( vTL.y - vBR.y ) / Screen.height );
-			fullSize = fullSize * rt.height;
+			float fViewSize = fullSize * rt.height;
 			if( rt != mCam.rect ) mCam.rect = rt;
 
-			if( mCam.orthographicSize != fullSize )
+			if( mCam.orthographicSize != fViewSize )
 			{
 				mCamFullSize = fullSize;
 
-				mCam.orthographicSize = fullSize;
+				mCam.orthographicSize = fViewSize;
 			}
 		}
 	}
