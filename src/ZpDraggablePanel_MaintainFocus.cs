@@ -252,7 +252,7 @@ public class ZpDraggablePanel_MaintainFocus : ZpUIDraggablePanelEx
 	{
 		base.LateUpdate();
 
-		if (m_SpringPanel && m_SpringPanel.enabled)
+		if (m_SpringPanel && m_SpringPanel.enabled && m_FocusContents != null && m_FocusContentsClone != null)
 		{
 			SetFocusContentsPos();
 		}
