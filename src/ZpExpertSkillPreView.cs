@@ -183,7 +183,7 @@ public class ZpExpertSkillPreView : MonoBehaviour
 						_ExpertSkillInfo.isSet = false;
 
 						tagSkillInfo skillInfo = new tagSkillInfo();
-						skillInfo.SetVehiclePartsSkill(row.Key.Second.SkillID, row.Key.Second.SkillLevel, ClassType);
+						skillInfo.SetVehiclePartsSkill(nAffectID, row.Key.Second.SkillLevel, ClassType);
 
 						_ExpertSkillInfo.partsList.Add(new Pair<int, tagSkillInfo>(row.Key.First, skillInfo));
 
