@@ -2111,7 +2111,7 @@ public class ZpFactory
 
         // 파츠 조합 데이터 체크.
         // 차체 파츠 가져오기
-        string subKey = "Play/Bone" + m_ConstDefaultBodyPartsIndex;
+        string subKey = "Play/Prefabs/Bone" + m_ConstDefaultBodyPartsIndex;
         string szLocalKey = ZpUtility.GetModelPathForLocale() + subKey;
 
         Object RawBodyObject = ZpGlobals.AssetM.LoadVehicle(szLocalKey);
