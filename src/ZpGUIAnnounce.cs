@@ -54,10 +54,11 @@ public class ZpGUIAnnounce : MonoBehaviour
 	//#region Interfaces
 	public void	EVENT_ANNOUNCE_BROADCAST ( string InMessage , bool IsEmergency )
 	{
-		// The show tween runs only when hidden; later broadcasts just enqueue. Polling begins
+		// The show tween runs only when hidden or hiding; later broadcasts just enqueue. Polling begins
 		// after the slide-in finishes.
-		if( ! ZpUtility.GetActive( m_Root ) )
+		if( ! ZpUtility.GetActive( m_Root ) || ! m_IsActive )
 		{
+			m_IsActive = true;
 			m_Root.SetActive( true );
 
 			TweenPosition ATween = TweenPosition.Begin( this.gameObject , 0.75f , m_ShowPosition );
@@ -148,6 +149,7 @@ public class ZpGUIAnnounce : MonoBehaviour
 				{
 					// Polling stops here. The next broadcast reactivates the root and restarts it
 					// through the show tween.
+					m_IsActive = false;
 					TweenPosition ATween = TweenPosition.Begin( this.gameObject , 0.75f , m_HidePosition );
 					ATween.onFinished = OnFinished_HIDE;
 					break;
