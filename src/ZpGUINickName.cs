@@ -167,6 +167,8 @@ public class ZpGUINickName : MonoBehaviour
 				
 					if ( m_nickList[i].text != AVehicle.m_NickName )
 						m_nickList[i].text = AVehicle.m_NickName;
+					if ( ZpGameGlobals.m_ScriptGM.IsTeamMode() )
+						m_nickList[i].color = AVehicle.m_Team == BMTeamColor.BLUE ? new Color(0, 0, 1) : AVehicle.m_Team == BMTeamColor.RED ? new Color(1, 0, 0) : Color.white;
 				} else {
 					if ( ZpUtility.GetActive( ATransform.gameObject ) ) {
 						ATransform.gameObject.SetActive( false );
