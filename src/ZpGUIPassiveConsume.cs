@@ -39,6 +39,7 @@ public class ZpGUIPassiveConsume : MonoBehaviour
 		ZpEventListener.AddListener( "EVENT_UI_PASSIVE_MESSAGE_DEMAGEBOOSTER", this );
 		ZpEventListener.AddListener( "EVENT_UI_PASSIVE_MESSAGE_LASTSPURT", this );
 		ZpEventListener.AddListener( "EVENT_UI_PASSIVE_MESSAGE_LAPBOOSTER", this );
+		ZpEventListener.AddListener( "EVENT_UI_PASSIVE_MESSAGE_SLIPSTREAM", this );
 		
 		// Recorded so the shrinking tweens below can put the root back to its design scale.
 		m_LocalScale = transform.localScale;
