@@ -729,6 +729,8 @@ public class ZpGUIRaceResult_RewardGacha : MonoBehaviour
     {
         if (ZpGlobals.PlayerM.IsHaveCoupon(KMCouponType.GACHA_RACE_REWARD))
         {
+            isRepick = true;
+
             StopCoroutine("CoroutineActiveWaitCounting");
             ActiveWaitCounting(false);
 
