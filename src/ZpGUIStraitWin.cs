@@ -27,7 +27,7 @@ public class ZpGUIStraitWin : MonoBehaviour
 		ZpEventListener.AddListener("EVENT_GUI_RESULT_STRAIT_WIN", this);
 	}
 
-	void Destroy()
+	void OnDestroy()
 	{
 		ZpEventListener.RemoveListener(this);
 	}
