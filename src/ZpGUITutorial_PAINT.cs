@@ -67,6 +67,7 @@ public class ZpGUITutorial_PAINT : ZpGUITutorial_CHARACTER_MESSAGETYPE_BASE<ZpTu
 		{
 			yield return null;
 		}
+		m_gachaPopup = ZpGlobals.GlobalGUI.ItemGachaInappStorePopup;
 
 		int nStep = (int)_param[1];
 		ShowCharacter(nStep, true);
