@@ -28,8 +28,8 @@ public class ZpGUITutorial_PLAY : ZpGUITutorial_CHARACTER_MESSAGETYPE_BASE<ZpTut
 	{
 		// Colliders are restored before the automatic skip presses buttons.
 		ZpGlobals.GlobalGUI.ActiveCollider(true);
-		StopCoroutine(Skip());
-		StartCoroutine(Skip());
+		StopCoroutine("Skip");
+		StartCoroutine("Skip");
 	}
 
     /// <summary>
