@@ -76,6 +76,9 @@ public class ZpGUIWarning : MonoBehaviour {
         // Restarting resets the timer. Alphas are reset because a stopped run may have left them
         // partly faded.
         StopCoroutine( "CoroutineWarning" );
+        foreach (TweenAlpha ATweenAlpha in gameObject.GetComponentsInChildren<TweenAlpha>()) {
+            ATweenAlpha.enabled = false;
+        }
         m_Sprite.alpha = 1.0f;
         m_Picture.alpha = 1.0f;
         StartCoroutine( "CoroutineWarning" );
