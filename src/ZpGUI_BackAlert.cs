@@ -267,11 +267,10 @@ public class ZpGUI_BackAlert : MonoBehaviour
 				fDistance = (int)(vehicleMine.m_CurrentDistance - vehicleEnemy.m_CurrentDistance);
 			}
 
-			// The refresh timer is shared by all rivals and reset on the first refresh. Rivals
-			// handled later in the same frame may keep their older text.
-			m_fDelayTimeForBackAlertDistance += Time.deltaTime;
+			// Each rival has its own refresh timer in backalert_list, reset on its own refresh.
+			backalert_list[i].delay_time += Time.deltaTime;
 
-			if(m_fDelayTimeForBackAlertDistance >= Time.fixedDeltaTime * 2)
+			if(backalert_list[i].delay_time >= Time.fixedDeltaTime * 2)
 			{
 				// NGUI [rrggbb] colour tags: up to 15 m red, 16–30 m blue, farther green.
 				if (fDistance <= 15)
@@ -286,7 +285,7 @@ public class ZpGUI_BackAlert : MonoBehaviour
 				{
 					PlayerList[i].DistanceLable.text = string.Format("[32ff32]{0}m", fDistance);
 				}
-				m_fDelayTimeForBackAlertDistance = 0;
+				backalert_list[i].delay_time = 0;
 			}
 
 			// A rival is shown only when the distance is above 0.5 and below the configured
