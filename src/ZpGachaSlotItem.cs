@@ -41,7 +41,7 @@ public class ZpGachaSlotItem : MonoBehaviour
         if (_bResult)
             m_CurrentItemID = m_ResultItemID;
 
-        string dirPath = ZpItemUtil.GetItemResourcePath(_nID);
+        string dirPath = ZpItemUtil.GetItemResourcePath(m_CurrentItemID);
         string szfilename = (string)ZpGlobals.s_ScriptItemDB.GetItemDB(m_CurrentItemID, KEY_ITEMDB.s_Icon.ToString());
         dirPath = dirPath + szfilename;
 
