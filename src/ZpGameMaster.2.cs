@@ -565,9 +565,9 @@ public partial class ZpGameMaster : ZpGM
 			LastRecord = vehicle.m_FinalRecord;
 			
 			bool IsRetired = false;
-			// A final rank of 4 or an infinite record counts as retired.
-			int retiredRank = 4;
-			if(vehicle.m_FinalRank == retiredRank || LastRecord == Mathf.Infinity)
+			// A final rank of 255 or more or an infinite record counts as retired.
+			int retiredRank = 255;
+			if(vehicle.m_FinalRank >= retiredRank || LastRecord == Mathf.Infinity)
 				IsRetired = true;
 			
 			// 싱글모드일 때, VehicleTable 결과를 기록
