@@ -19,6 +19,7 @@ public class ZpGameModeLeague : MonoBehaviour
     private List<ZpParameter>		m_leagueParam;
 	private List<ZpParameter>		m_classParam;
     private List<ZpParameter>		m_RewardParam;
+	private Coroutine				m_gridRoutine;
 
 	public UISprite[]				m_spriteTabBtn;
 	public UILabel[]				m_labelTabBtn;
@@ -278,9 +279,10 @@ public class ZpGameModeLeague : MonoBehaviour
                                          ZpGlobalText.Instance.GetString(m_globalText[i]), true);
         }
 
-		// Each call starts another grid coroutine. Only the tab and class parts that aren't cached
+		// Each call replaces the running grid coroutine. Only the tab and class parts that aren't cached
 		// yet are rebuilt.
-		StartCoroutine(CreateLeagueGrid(SelectClass));
+		if (m_gridRoutine != null) { StopCoroutine(m_gridRoutine); }
+		m_gridRoutine = StartCoroutine(CreateLeagueGrid(SelectClass));
 	}
 	
 	private IEnumerator CreateLeagueGrid(int SelectClass)
