@@ -156,6 +156,7 @@ public class ZpGameModeSelect : ZpPopupDialogBase
 
 		// The notice is considered only while the single panel is active.
 		bool bShowCareerNoti = (NGUITools.GetActive(m_Single) && ZpCareerManager.IsExistCareerNewEpisodNoti() );
+		bool bPopIn = false;
 		
 		if( bShowCareerNoti && m_objNewEpisodNoti != null )
 		{
@@ -167,10 +168,11 @@ public class ZpGameModeSelect : ZpPopupDialogBase
 				m_objNewEpisodNoti.GetComponentInChildren<UILabel>().text = string.Format(ZpGlobals.s_ScriptCSVGlobalText.GetString("Career_End_Time_Desc"), nEpisod );
 				m_objNewEpisodNoti.transform.localScale = Vector3.zero;
 				TweenScale.Begin( m_objNewEpisodNoti, 0.4f, Vector3.one).method = UITweener.Method.BounceIn;
+				bPopIn = true;
 			}
 		}
 
-		if( bShowCareerNoti )
+		if( bShowCareerNoti && !bPopIn )
 		{
 			HideCareerNoti();
 		}
@@ -660,7 +662,6 @@ public class ZpGameModeSelect : ZpPopupDialogBase
 
 	void PressButton_LeagueQuick()
 	{				
-		if( !CheckInventoryItemMAX() )
 		{
 			switch (m_eGameType)
 			{
@@ -670,7 +671,8 @@ public class ZpGameModeSelect : ZpPopupDialogBase
 				case SolleNixMode.LEAGUE_SPEED:		m_eGameMode = eGameMode.LEAGUE_SPEED;		break;
 				default:Debug.LogError("리그 종류 오류!"); return;
 			}
-			EnterGameMode();
+			if( !CheckInventoryItemMAX() )
+				EnterGameMode();
 		}		
 	}
 
