@@ -439,7 +439,7 @@ public class ZpGarage_GarageManager : MonoBehaviour
 					m_itemList.Add(new ZpParameter(new object[] { itemUserInventoryList[i] }));
 
                     if (itemUserInventoryList[i].itemUid == selectitemUid)
-                        focusIndex = i;
+                        focusIndex = m_itemList.Count - 1;
                 }
             }
             else
@@ -447,7 +447,7 @@ public class ZpGarage_GarageManager : MonoBehaviour
 				m_itemList.Add(new ZpParameter(new object[] { itemUserInventoryList[i] }));
 
                 if (itemUserInventoryList[i].itemUid == selectitemUid)
-                    focusIndex = i;
+                    focusIndex = m_itemList.Count - 1;
             }
         }
 
@@ -1184,7 +1184,7 @@ public class ZpGarage_GarageManager : MonoBehaviour
 					m_itemList.Add(new ZpParameter(new object[] { itemUserInventoryList[i] }));
 
                     if (itemUserInventoryList[i].itemUid == selectitemUid)
-                        focusIndex = i;
+                        focusIndex = m_itemList.Count - 1;
                 }
             }
             else
@@ -1192,7 +1192,7 @@ public class ZpGarage_GarageManager : MonoBehaviour
 				m_itemList.Add(new ZpParameter(new object[] { itemUserInventoryList[i] }));
 
                 if (itemUserInventoryList[i].itemUid == selectitemUid)
-                    focusIndex = i;
+                    focusIndex = m_itemList.Count - 1;
             }
         }
 
