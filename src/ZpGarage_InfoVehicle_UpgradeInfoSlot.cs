@@ -120,7 +120,8 @@ public class ZpGarage_InfoVehicle_UpgradeInfoSlot : MonoBehaviour
                 // stat value, both truncated to int.
                 int nLevel = m_eType == ZpGarage_InfoVehicle_UpgradeInfo.UpgradeInfoType.LEVEL ?  (int)_item.upgradeLevel : (int)_upgradeInfo.currentStatusValue ;
                 SetMaxUpgradeStatUI(nLevel);
-                SetCurrentStepSliderBar(_upgradeInfo.currentStatusValue, UPGRADE_STATE_MAX);
+                if(m_eType == ZpGarage_InfoVehicle_UpgradeInfo.UpgradeInfoType.LEVEL) SetCurrentStepSliderBar(_item.upgradeLevel, nMaxUpgradeLevel);
+                else SetCurrentStepSliderBar(_upgradeInfo.currentStatusValue, UPGRADE_STATE_MAX);
                 SetUpgradeProgressingEffect( false, true, 0, 0.3f );
             }
         }
