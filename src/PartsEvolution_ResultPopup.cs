@@ -138,10 +138,10 @@ public class PartsEvolution_ResultPopup : ZpPopupDialogBase {
         // Skip jumps each animator to a fixed normalized time in its current state, 0.135 and
         // 0.620.
         AnimatorStateInfo currState = m_animationAlchemyRoot.GetCurrentAnimatorStateInfo(0);
-        m_animationAlchemyRoot.Play(currState.nameHash, currState.tagHash, 0.135f);
+        m_animationAlchemyRoot.Play(currState.nameHash, 0, 0.135f);
 
         currState = m_animationAlchemy.GetCurrentAnimatorStateInfo(0);
-        m_animationAlchemy.Play(currState.nameHash, currState.tagHash, 0.620f);
+        m_animationAlchemy.Play(currState.nameHash, 0, 0.620f);
 
         HideSkipButton();
     }

@@ -171,10 +171,10 @@ public class ZpGarage_PartsAlchemy_ResultPopup : ZpPopupDialogBase
     void PressButton_Skip()
     {
         AnimatorStateInfo stateInfo = m_animationAlchemyRoot.GetCurrentAnimatorStateInfo(0);
-        m_animationAlchemyRoot.Play(stateInfo.nameHash, stateInfo.tagHash, 0.135f);
+        m_animationAlchemyRoot.Play(stateInfo.nameHash, 0, 0.135f);
 
         stateInfo = m_animationAlchemy.GetCurrentAnimatorStateInfo(0);
-        m_animationAlchemy.Play(stateInfo.nameHash, stateInfo.tagHash, 0.62f);
+        m_animationAlchemy.Play(stateInfo.nameHash, 0, 0.62f);
 
         HideSkipButton();
     }
