@@ -186,6 +186,9 @@ public class ZpGarage_VehicleItemInfo : MonoBehaviour
         NGUITools.SetActive(Turbo.gameObject, false);
         NGUITools.SetActive(Acceleration.gameObject, false);
         NGUITools.SetActive(UpgradeLv, false);
+        NGUITools.SetActive(LimitLv.gameObject, false);
+        NGUITools.SetActive(SpriteClass.gameObject, false);
+        NGUITools.SetActive(SpriteSetItem.gameObject, false);
 
         // Everything starts hidden and blank, so a skin part, which skips the block below, shows
         // no stats.
