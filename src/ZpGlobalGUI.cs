@@ -1483,9 +1483,9 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.mWaitingCircle = this.CreateDialog(DialogType.WaitingCircle, ZpGlobalGUIDelegateManager.hGUIDelegate.None, string.Empty, string.Empty, string.Empty).GetComponent<ZpWaitingCircle>();
 		this.mWaitingCircle.m_bHideBG = true;
 		yield return new WaitForSeconds((float)_param[0]);
-		this.mWaitingCircle.StartCircleRotation();
 		if (this.mWaitingCircle != null)
 		{
+			this.mWaitingCircle.StartCircleRotation();
 			this.mWaitingCircle.m_fHeightPos = (float)_param[1];
 			this.mWaitingCircle.m_bHideBG = (bool)_param[2];
 		}
@@ -2006,7 +2006,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	private IEnumerator CoroutineShowPopup()
 	{
 		ZpTaskBar taskBar = ZpTaskBar.TaskBar();
-		while (ZpGlobals.SceneM.CurrentScene != ZpSceneManager.RMScene.LOAD_MAIN || !ZpGlobals.PlayerM.IsCompleteTutorialInMainMenu || taskBar.IsModelViewMode || (taskBar != null && !taskBar.IsShowState()) || this.IsExistPopup())
+		while (ZpGlobals.SceneM.CurrentScene != ZpSceneManager.RMScene.LOAD_MAIN || !ZpGlobals.PlayerM.IsCompleteTutorialInMainMenu || (taskBar != null && taskBar.IsModelViewMode) || (taskBar != null && !taskBar.IsShowState()) || this.IsExistPopup())
 		{
 			yield return null;
 		}
