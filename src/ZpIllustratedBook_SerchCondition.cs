@@ -103,6 +103,7 @@ public class ZpIllustratedBook_SerchCondition : MonoBehaviour
         List<int> _ItemList = new List<int>();
         _ItemList = ZpItemDB.Instance.GetCarPartsList();
 
+        CarPartsItemList.Clear();
         foreach (int _ItemId in _ItemList)
         {
             IllustratedBookItem _Item = new IllustratedBookItem();
