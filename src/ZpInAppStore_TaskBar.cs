@@ -196,14 +196,14 @@ public class ZpInAppStore_TaskBar : MonoBehaviour
 	
 	/// <summary>
 	/// Moves the label from its current number to _InValue in steps of one tenth of the difference,
-	/// then writes the exact value. The label must hold text that int.Parse accepts. For example,
+	/// then writes the exact value. The label must hold a number, with or without commas. For example,
 	/// 100 to 150 rises by 5 every 0.02 s, and equal values skip both loops.
 	/// </summary>
 	private IEnumerator CoroutineDigitCount( int _InValue, UILabel _InLabel ) // Update에서는 해당 부분을 실행하지 않는다.
     {
 		yield return new WaitForSeconds( m_fDelay );
 
-		int lastCount = int.Parse(_InLabel.text);
+		int lastCount = int.Parse(_InLabel.text.Replace(",", ""));
 		float fCountCurrent	= (float)lastCount;
 		float fAdd = (float)( Mathf.Abs( lastCount - _InValue ) / m_Duration );
 		
