@@ -2662,7 +2662,7 @@ public class ZpInventory
         AddVehicleSkillUpgradeCheck(userItem);
 
         // 디폴트 차/부품 조회용 아이템 저장
-        if (GetDefaultVehicleParts(vehicleParts) == userItem.itemId)
+        if (DefaultVehicle.ContainsKey(vehicleParts) && GetDefaultVehicleParts(vehicleParts) == userItem.itemId)
         {
             // Records the owned instance of the slot's default ID; a later copy of the same ID
             // replaces it.
@@ -2796,7 +2796,7 @@ public class ZpInventory
 
     public bool IsDefaultVehicleParts(int _nItemID)
     {
-        return (_nItemID == DefaultVehicle[ZpItemUtil.GetPartsType(_nItemID)]);        
+        return (DefaultVehicle.ContainsKey(ZpItemUtil.GetPartsType(_nItemID)) && _nItemID == DefaultVehicle[ZpItemUtil.GetPartsType(_nItemID)]);        
     }
 
     public List<KMUserItem> GetVehicleItemInventory_MyRoom(ZpInventory.VEHICLE_PARTS partsType)
@@ -3306,7 +3306,11 @@ public class ZpInventory
             {
                 VehiclePartsItemList[vehicleParts].Clear();
             }
-        }        
+        }
+        if (VehiclePartsItemList.ContainsKey(VEHICLE_PARTS.DISNEY))
+        {
+            VehiclePartsItemList[VEHICLE_PARTS.DISNEY].Clear();
+        }
     }
 
     void ChangeVehiclePartsItem ( VEHICLE_PARTS vehiclePartsType, KMUserItem _changeItem )
