@@ -40,7 +40,7 @@ public class ZpItemMagneticField : ZpItemBase
         m_Upgraded = upgraded;
         m_buildup_value = buildupvalue;
 
-        ZpPatternMagneticField.Spawn(m_PrefabMagneticField, m_ScriptOwner, m_Upgraded, m_buildup_value);
+        ZpPatternMagneticField.Spawn(m_Upgraded ? m_PrefabMagneticFieldUpgrade : m_PrefabMagneticField, m_ScriptOwner, m_Upgraded, m_buildup_value);
 
         Invoke("ClearAll", 60f);
     }
