@@ -79,6 +79,8 @@ public class ZpItemPackageView : ZpPopupDialogBase
 		tween.to = _vTo;
 		tween.duration = 0.3f;
 		tween.method = UITweener.Method.EaseIn;
+		tween.Reset();
+		tween.Play(true);
 	}
 
 	/// <summary>
