@@ -20,7 +20,7 @@ public class ZpItemPool : MonoBehaviour
         {
             ZpItemIceBall.ms_ItemDefault = TempIceBall;
         }
-		if (TempIceBall)
+		if (TempIceBall && ZpItemIceBall.ms_ItemDefault != TempIceBall)
         {
             Destroy(TempIceBall.gameObject);
         }
