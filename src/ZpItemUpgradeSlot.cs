@@ -345,7 +345,7 @@ public class ZpItemUpgradeSlot : MonoBehaviour
 			currentLevel = maxLevel;
 		}
 
-		m_UpgradeDelayGoldPrice = priceInfo.LevelUpPrice[_AItem.upgradeLevel];
+		m_UpgradeDelayGoldPrice = new ZpPrice(priceInfo.LevelUpPrice[_AItem.upgradeLevel]);
 		m_UpgradeDelayGoldPrice.ChangePriceType(KMGoodsType.CASH, false);
 
 		// 기본 스탯
