@@ -622,7 +622,7 @@ public class ZpItemUpgrade_ItemUpgradeManager : ZpMoveMenuUI {
 			if( ZpGlobals.UsingNetwork )
 			{
 				if(IsNeedUpdateParts(_Slot))
-					StartCoroutine( CoroutineChangeEquipItems(_Slot, KMGoodsType.GAMEMONEY) );
+					StartCoroutine( CoroutineChangeEquipItems(_Slot, KMGoodsType.CASH) );
 				else
 				{
 					// Set before the request so the progress effect and looping sound show while
