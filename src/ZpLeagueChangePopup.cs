@@ -135,8 +135,8 @@ public class ZpLeagueChangePopup : ZpLeagueHelper
 
     void SetSprite()
     {
-        KMLeagueClass Oclass = (KMLeagueClass)m_Info.OClass;
-        int Otier = m_Info.OTier;
+        KMLeagueClass Oclass = (KMLeagueClass)m_Info.LClass;
+        int Otier = m_Info.LTier;
         KMLeagueClass Cclass = (KMLeagueClass)m_Info.OClass;
         int Ctier = m_Info.OTier;
         SetSpriteClass(m_Sprite[0], Oclass, Otier);
