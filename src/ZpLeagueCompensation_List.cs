@@ -137,7 +137,7 @@ public class ZpLeagueCompensation_List : ZpGeneralContents
             txtglobal = ZpGlobalText.Instance.GetString(m_textGlobal[2]);
         }
         ZpUIHelper.AutoUILabelResize(m_LabeTitle, txtglobal, true);
-        NGUITools.SetActiveSelf(m_MineObj, true);
+        NGUITools.SetActiveSelf(m_MineObj, m_IsMy);
 
         ZpUIHelper.AutoUILabelResize(m_LabeClass, m_ListClassText[(int)_class] + EndClass, true);
         StartClass = string.Format("{0}{1}", IMGClass_ROOT_PATH, Iconname);
