@@ -192,13 +192,15 @@ public class ZpLeagueDialog : ZpLeagueHelper
         string strRemainTime = string.Empty;
         System.DateTime refreshTime = ZpRealTime.NowRealTime();
         int dayweek = (int)refreshTime.DayOfWeek;
-        dayweek -= 8;
+        dayweek = (8 - dayweek) % 7;
         dayweek = Mathf.Abs(dayweek);
         System.DateTime TempTime = new System.DateTime(ZpRealTime.NowRealTime().Year,
                                                   ZpRealTime.NowRealTime().Month,
                                                   ZpRealTime.NowRealTime().Day);
         TempTime = TempTime.AddDays(dayweek);
         TempTime = TempTime.AddHours(10);
+        if (TempTime <= refreshTime)
+            TempTime = TempTime.AddDays(7);
 
         while (true)
         {
@@ -642,7 +644,7 @@ public static void SetLeagueGameModeList(KMListLeagueInfo[] netList, int _class,
     m_LeagueRankList = netList;
     List<ZpParameter> _list = GetDicLeagueHUNDRED(m_DialogTab, _class, _tier);
     #region if
-    if ((m_LeagueRankList == null) && (_list == null))
+    if ((m_LeagueRankList == null) || (_list == null))
         return;
     #endregion
     string myNickName = ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_NickName;
