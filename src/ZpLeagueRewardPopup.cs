@@ -262,14 +262,18 @@ public class ZpLeagueRewardPopup : ZpLeagueHelper
 		int info = 0;
 		foreach(KeyValuePair<string,string> kkk in m_ListID)
 		{
-			// Icons beyond the texture slots are dropped. Slots not reached this time keep their
-			// earlier texture.
+			// Icons beyond the texture slots are dropped. Slots not reached this time are
+			// cleared below.
 			if(info >= m_UITextureInfo.Length)
 				break;
 
 			m_UITextureInfo[info].mainTexture = ZpGlobals.AssetM.LoadIconTexture((kkk.Value));
 			
 			info ++;
+		}
+		for(; info < m_UITextureInfo.Length; info++)
+		{
+			m_UITextureInfo[info].mainTexture = null;
 		}
 	}
 
