@@ -36,7 +36,7 @@ public class ZpLobby_MyVehicleInfo : ZpInfoBase {
     public void Initialize() {
         // Takes the main menu's expert skill info when there is one, and otherwise keeps the
         // current reference.
-        if ((bool)ZpGlobals.SceneM && (bool)ZpGlobals.SceneM.MainMenuScene.ExpertSkillInfo) {
+        if ((bool)ZpGlobals.SceneM && (bool)ZpGlobals.SceneM.MainMenuScene && (bool)ZpGlobals.SceneM.MainMenuScene.ExpertSkillInfo) {
             ExpertSkillInfo = ZpGlobals.SceneM.MainMenuScene.ExpertSkillInfo;
         }
 
