@@ -768,7 +768,7 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 		
 		PlayerPrefs.SetInt("_INGAME_CONTROL_TYPE_",0);
 		// Dynamic physics is 0 for auto mode and 1 for manual mode. MostHard also sets it to 1,
-		// while Normal and Hard set it to 0.
+		// while Easy, Normal and Hard set it to 0.
 		PlayerPrefs.SetInt("_USE_DYNAMIC_PHYSICS_", 0 );
 		
 	}
@@ -803,6 +803,7 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 		m_ArrayLabelSensorDesc[0].text = ZpGlobalText.Instance.GetString("Option_Control_AutoTip");
 		
 		PlayerPrefs.SetInt("_POWER_HANDLE_LEVEL_",0);	
+		PlayerPrefs.SetInt("_USE_DYNAMIC_PHYSICS_", 0 );
 		
 		Vector3 vPos = m_SpriteAutoModeYellowBar.transform.localPosition;
 		vPos.x = -170;
