@@ -435,8 +435,8 @@ public class ZpLobby_Profile : ZpPopupDialogBase
         NGUITools.SetActive(m_BtnViewMyRoom.gameObject, false);
 		NGUITools.SetActive(m_KaKaoFriendMenu.gameObject, false);
 
-        NGUITools.SetActive(m_BtnFriendPresent, _FriendState == FriendState.FRIEND || _FriendState == FriendState.KAKAO_FRIEND);
-        NGUITools.SetActive(m_BtnFriendRequest, _FriendState == FriendState.KAKAO_FRIEND);
+        NGUITools.SetActive(m_BtnFriendPresent.gameObject, _FriendState == FriendState.FRIEND || _FriendState == FriendState.KAKAO_FRIEND);
+        NGUITools.SetActive(m_BtnFriendRequest.gameObject, _FriendState == FriendState.KAKAO_FRIEND);
 
         bool isKaKaoMode = false;
 
