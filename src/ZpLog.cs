@@ -168,6 +168,7 @@ public class ZpLog : MonoBehaviour {
 	
 	private bool	m_ExceptionOccured	= false;
 	private bool	m_IsFirst = true;
+	private bool	m_bInLogHandler = false;
 	
 	private GameObject DebugBG;
 	public Vector2		m_ScrollPosition;
@@ -203,7 +204,7 @@ public class ZpLog : MonoBehaviour {
 		m_Inst	= this;
 		
 		// Every Unity log message, including Debug.Log output from this class, comes back through
-		// LogMessageHandler.
+		// LogMessageHandler, except the console echo that the handler itself logs.
 		Application.RegisterLogCallback (new Application.LogCallback( LogMessageHandler ));
 
 		m_DebugText		= String.Empty;
@@ -325,12 +326,17 @@ public class ZpLog : MonoBehaviour {
 	
 	void LogMessageHandler (string logString, string stackTrace, LogType type)
 	{
+		if (m_bInLogHandler)	return;
+
 		ProcessCrashHandler( logString, stackTrace, type );
 
 		// Example: LogType.Warning (2) becomes 1 << 2, which is Warning.
 		E_Level eLogLevel = (E_Level)( ( 1 << (int)type ) );
 		if( ( m_eLevel & eLogLevel ) == 0 )		return;
 
+		m_bInLogHandler = true;
+		try
+		{
 		// Everything from Unity is filed under System. Assert goes to Normal.
 		switch( type )
 		{
@@ -346,6 +352,11 @@ public class ZpLog : MonoBehaviour {
 		default:
 			Normal(E_Category.System, logString, stackTrace);
 			break;
+		}
+		}
+		finally
+		{
+			m_bInLogHandler = false;
 		}
 	}
 	
