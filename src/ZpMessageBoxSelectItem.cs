@@ -215,7 +215,7 @@ public class ZpMessageBoxSelectItem : ZpMessageBoxWithSlot {
 			}
 			else
 			{
-				ZpEventListener.Broadcast(msgBroadcastNo, new object[]{m_Parameter});
+				ZpEventListener.Broadcast(msgBroadcastNo, m_Parameter.Parameter);
 			}
 		}
 
