@@ -450,8 +450,8 @@ public class ZpMissionDialog : ZpPopupDialogBase
     // 이벤트 리스너.    
     void REQUEST_MANUAL_HIGHLIGHT_UILIST(eTutorial_ManualType _eManualType, int _nStep)
     {
-        // Step 1 scrolls the list to the top and highlights parts of the first three slots, so
-        // CurrentList needs at least three entries.
+        // Step 1 scrolls the list to the top and highlights parts of the first three slots; with
+        // fewer than three entries it highlights none.
         switch (_eManualType)
         {
             case eTutorial_ManualType.MANUAL_LOBBY_DAILYMISSION:
@@ -465,6 +465,7 @@ public class ZpMissionDialog : ZpPopupDialogBase
                                     mDragPanel_MissionList.SetDragAmount(0.0f, 0.0f, false);
                                 }
 
+                                if (CurrentList.Count < 3) break;
                                 ZpGlobals.TutorialSystem.SendManualHighLightUIlist(mObj_RemainTimeRoot,
                                                                                     CurrentList[0].mLabel_Condition.gameObject,
                                                                                     CurrentList[2].mLabel_ConditionCount.gameObject,
