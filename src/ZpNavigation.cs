@@ -205,6 +205,7 @@ public class ZpNavigation : MonoBehaviour
 	{
 		int ACountPlayers							= ZpGameGlobals.m_ScriptGM.CountVehicles();
 		m_SelfSlot									= ZpGameGlobals.m_ScriptVL.m_PlayerSlot;
+		m_ListOtherSlot.Clear();
 
 		for (int i = 0; i < ACountPlayers; ++i)
 		{
@@ -396,6 +397,8 @@ public class ZpNavigation : MonoBehaviour
 			        {
 						fLocalToOtherDist			= Mathf.Max(-150, Mathf.Min(fLocalToOtherDist, m_ConstNaviRangeHalf));
 						float ARatio				= fLocalToOtherDist / m_ConstNaviRangeHalf;
+						if (i >= m_ArrayOtherObject.Length)
+							continue;
 						ZpNavigationItem_Other otherNavi	= m_ArrayOtherObject[i];
 						if (i < m_ArrayOtherObject.Length)
 						{
