@@ -20,7 +20,7 @@ public class ZpNavigationItem_Other : MonoBehaviour
 
 	public void SetColorFrame(Color color)
 	{
-		Picture.color = color;
+		Frame.color = color;
 	}
 	
 	public void SetColor(Color color)

@@ -95,7 +95,7 @@ public class ZpNavigationItem_Self : MonoBehaviour {
 	//#region Control Functions
 	public void SetColorFrame( Color color )
 	{
-		Picture.color = color;
+		Frame.color = color;
 	}
 	
 	public void SetColor( Color color )
