@@ -105,10 +105,11 @@ public class ZpNavigationItem_Self : MonoBehaviour {
 	
 	public void SetRank( int rank )
 	{
-		// A negative rank shows "?" and leaves RankPREV unchanged.
+		// A negative rank shows "?" and resets RankPREV, so the next rank is shown again.
 		if( rank < 0 )
 		{
 			Rank.text = "?";
+			RankPREV = -1;
 			return;
 		}
 			
