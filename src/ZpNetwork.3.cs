@@ -257,10 +257,10 @@ public partial class ZpNetwork : MonoBehaviour
             if (!ZpGlobals.GlobalGUIIsNull())
             {
                 ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqQuickJoinGameRoom, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+                // The matching dialog is opened under the same null guard. Its text is looked up
+                // by the "Matching_Waiting" key.
+                ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.TweetBox, string.Empty, string.Empty, ZpGlobalText.Instance.GetString("Matching_Waiting"), string.Empty, new ZpParameter(new object[] { ((float) 100f) }));
             }
-            // The matching dialog is opened through GlobalGUI directly, outside the null guard
-            // above. Its text is looked up by the "Matching_Waiting" key.
-            ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.TweetBox, string.Empty, string.Empty, ZpGlobalText.Instance.GetString("Matching_Waiting"), string.Empty, new ZpParameter(new object[] { ((float) 100f) }));
             Debug.LogWarning("In ChannelType: " + channel.ToString());
             // Quick join always sends an empty int array as its third argument.
             PacketCSRqQuickJoinGameRoom data = new PacketCSRqQuickJoinGameRoom((byte) InMode, (byte) channel, new int[0]);
