@@ -83,7 +83,7 @@ public partial class ZpNetwork : MonoBehaviour
 		// The stage is narrowed to short and the rank to byte. A stage above 32767 wraps, so 40000
 		// is sent as -25536.
 		PacketCSRqCareerRaceEnd Packet = new PacketCSRqCareerRaceEnd((short)_nEpisodStage, _arrayConditionCompleted
-																	, (byte)_nRaceRank, (int)(byte)_fRaceTimeRecord);
+																	, (byte)_nRaceRank, (int)_fRaceTimeRecord);
 		SendTCP(C2SPacketEnum.CMD_PacketCSRqCareerRaceEnd, Packet);
 	}
 
@@ -159,7 +159,7 @@ public partial class ZpNetwork : MonoBehaviour
 		
 		// Same narrowing of stage and rank as in SendTCP_CareerModeRaceEndResult.
 		PacketCSRqUpdateCareerResult Packet = new PacketCSRqUpdateCareerResult((short)_nEpisodStage, _arrayConditionCompleted
-																	, (byte)_nRaceRank, (int)(byte)_fRaceTimeRecord);
+																	, (byte)_nRaceRank, (int)_fRaceTimeRecord);
 		SendTCP(C2SPacketEnum.CMD_PacketCSRqUpdateCareerResult, Packet);
 	}
 	
