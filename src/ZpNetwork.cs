@@ -623,7 +623,7 @@ public partial class ZpNetwork : MonoBehaviour {
 
   //current network state check
   public bool CheckNetworkDisconnection() {
-    bool IsNetworkState = true;
+    bool IsNetworkState = false;
 
     if (!string.IsNullOrEmpty(m_strLocalIPAddress)) {
       // Any difference from the IP recorded at connect counts as a network change. True means
