@@ -231,10 +231,7 @@ public class ZpNotification : MonoBehaviour {
         SetDescription(_nID, _Label);
         SetIconForNotification(_nID, _Texture);
 
-        if (_Texture.mainTexture == null)
-        {
-            NGUITools.SetActive(_Texture.gameObject, false);
-        }
+        NGUITools.SetActive(_Texture.gameObject, _Texture.mainTexture != null);
 
         // The slot that showed the previous message slides down to -80. The current slot drops
         // from 80 to 0 after a 0.15 s delay.
