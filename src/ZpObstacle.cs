@@ -109,7 +109,7 @@ public class ZpObstacle
 	}
 	
 	/// <summary>
-	/// Tests the other obstacle's four local corners against this boundary, so both must have been
+	/// Tests whether the other obstacle's rectangle overlaps this boundary, so both must have been
 	/// built in the same local frame.
 	/// </summary>
 	public bool IsBoundaryIntersect(ZpObstacle InObstacle)
@@ -132,7 +132,8 @@ public class ZpObstacle
 			return true;
 		}
 		
-		return false;
+		return InObstacle.m_NearLeftLocal.x <= m_NearRightLocal.x && InObstacle.m_NearRightLocal.x >= m_NearLeftLocal.x
+			&& InObstacle.m_NearLeftLocal.z <= m_FarLeftLocal.z && InObstacle.m_FarLeftLocal.z >= m_NearLeftLocal.z;
 	}
 	
 	/// <summary>
