@@ -251,6 +251,7 @@ public class ZpPatternBallon : ZpPatternItemBase
 		float StartTime = Time.realtimeSinceStartup;
 		float AnimTime	= BallonAnimation[m_AnimStart].length;
 		bool isIdleAnim	= false;
+		bool isEnded	= false;
 		while (m_eState == State.ACTIVE)
 		{
 			if ((Time.realtimeSinceStartup - StartTime) >= AnimTime && !isIdleAnim)
@@ -264,13 +265,17 @@ public class ZpPatternBallon : ZpPatternItemBase
 				(Time.realtimeSinceStartup - StartTime) > m_ActiveDuration)
 			{
 				SetNextState(State.DISAPEAR);
+				isEnded = true;
 				break;
 			}
 
 			yield return new WaitForFixedUpdate();
 		}
 		
-		NextState();
+		if (isEnded)
+		{
+			NextState();
+		}
 	}
 	
 	IEnumerator DISAPEAR_STATE()
@@ -284,7 +289,7 @@ public class ZpPatternBallon : ZpPatternItemBase
 
 			if (FromVehicle && FromVehicle.IsVehicleLocal() && ZpGameGlobals.m_ScriptSC)
 			{
-				ZpGameGlobals.m_ScriptSC.StopSoundFx(SOUND_FX.BALLON_BOOM);
+				ZpGameGlobals.m_ScriptSC.PlaySoundFx(SOUND_FX.BALLON_BOOM);
 			}
 		}
 		else

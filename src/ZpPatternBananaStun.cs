@@ -92,19 +92,24 @@ public class ZpPatternBananaStun : ZpPatternItemBase
 		m_EmitterWind.renderer.enabled = true;
 	
 		AttachTargetVehicle(gameObject);
+		bool isEnded = false;
 
 		while (m_eState == State.LATENCY)
 		{
 			if ((Time.realtimeSinceStartup - StartTime) > m_LatencyTime)
 			{
 				SetNextState(State.ACTIVATE);
+				isEnded = true;
 				break;
 			}
 			
 			yield return new WaitForFixedUpdate();
 		}
 		
-		NextState();
+		if (isEnded)
+		{
+			NextState();
+		}
 	}
 
 	IEnumerator ACTIVATE_STATE()
@@ -112,19 +117,24 @@ public class ZpPatternBananaStun : ZpPatternItemBase
 		float StartTime	    = Time.realtimeSinceStartup;
 		
 		ZpUtility.EnableRendererRecursive(gameObject, true);
+		bool isEnded = false;
 		
 		while (m_eState == State.ACTIVATE)
 		{
 			if ((Time.realtimeSinceStartup - StartTime) > m_LifeTime)
 			{
 				SetNextState(State.DISAPEAR);
+				isEnded = true;
 				break;
 			}
 			
 			yield return new WaitForFixedUpdate();
 		}
 		
-		NextState();
+		if (isEnded)
+		{
+			NextState();
+		}
 	}
 	
 	IEnumerator DISAPEAR_STATE()

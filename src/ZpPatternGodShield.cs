@@ -255,6 +255,7 @@ public class ZpPatternGodShield : ZpPatternItemBase
 		// Real time, so Time.timeScale has no effect. With a duration of 8, the shield leaves
 		// ACTIVE on the first fixed step after 8 s.
 		float	StartTime		= Time.realtimeSinceStartup;
+		bool	isEnded			= false;
 
 		while( m_eState == State.ACTIVE )
 		{
@@ -263,12 +264,16 @@ public class ZpPatternGodShield : ZpPatternItemBase
 			if( m_ActiveTimes < 1 || Time.realtimeSinceStartup - StartTime > m_ActiveDuration )
 			{
 				SetNextState( State.DISAPEAR );
+				isEnded = true;
 				break;
 			}
 			yield return new WaitForFixedUpdate();
 		}
 
-		NextState();
+		if( isEnded )
+		{
+			NextState();
+		}
 	}
 
 	private IEnumerator DISAPEAR_STATE()

@@ -274,18 +274,23 @@ public class ZpPatternGuardSphere : ZpPatternItemBase
 		// Real time, so Time.timeScale has no effect. A count below 1 or an elapsed duration ends
 		// ACTIVE on the next fixed step.
 		float	StartTime		= Time.realtimeSinceStartup;
+		bool	isEnded			= false;
 
 		while( m_eState == State.ACTIVE )
 		{
 			if( m_ActiveTimes < 1 || Time.realtimeSinceStartup - StartTime > m_ActiveDuration )
 			{
 				SetNextState( State.DISAPEAR );
+				isEnded = true;
 				break;
 			}
 			yield return new WaitForFixedUpdate();
 		}
 
-		NextState();
+		if( isEnded )
+		{
+			NextState();
+		}
 	}
 
 	private IEnumerator DISAPEAR_STATE()
