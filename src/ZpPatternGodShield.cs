@@ -200,7 +200,7 @@ public class ZpPatternGodShield : ZpPatternItemBase
 
 	private void OnDestroy()
 	{
-		if( FromVehicle )
+		if( FromVehicle && FromVehicle.m_ItemAffectedGodShield == this )
 		{
 			FromVehicle.m_ItemAffectedGodShield	= null;
 			FromVehicle.m_OnItemEffectGodShield	= false;
@@ -308,7 +308,7 @@ public class ZpPatternGodShield : ZpPatternItemBase
 
 		DetachFromVehicle( gameObject );
 
-		if( FromVehicle )
+		if( FromVehicle && FromVehicle.m_ItemAffectedGodShield == this )
 		{
 			FromVehicle.m_ItemAffectedGodShield = null;
 		}
