@@ -151,6 +151,7 @@ public class ZpPatternIceCube : ZpPatternItemBase
 
             if( TargetVehicle == null )
             {
+                SetNextState( State.DISAPEAR );
                 break;
             }
 

@@ -144,6 +144,7 @@ public class ZpPatternIcePoly : ZpPatternItemBase
 			}
 			if ( TargetVehicle == null )
 			{
+				SetNextState( State.DISAPEAR );
 				break;
 			}
 			yield return new WaitForFixedUpdate();
