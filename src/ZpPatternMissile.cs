@@ -276,7 +276,7 @@ public class ZpPatternMissile : ZpPatternItemBase
 				DeltaTime = Time.realtimeSinceStartup - LastTime;
 
 				m_CurrentSpeedPerSec = m_CurrentSpeedPerSec + m_AccelationPerSec * DeltaTime;
-				Mathf.Clamp(m_CurrentSpeedPerSec, 0.0f, ZpUtility.ConvertKMPerHourToMetersPerSecond(m_SpeedPerHourdRunAfter));
+				m_CurrentSpeedPerSec = Mathf.Clamp(m_CurrentSpeedPerSec, 0.0f, ZpUtility.ConvertKMPerHourToMetersPerSecond(m_SpeedPerHourdRunAfter));
 
 				rigidbody.velocity =  m_CurrentDirection.normalized * m_CurrentSpeedPerSec;
 
@@ -328,7 +328,7 @@ public class ZpPatternMissile : ZpPatternItemBase
 			transform.LookAt(transform.position + m_CurrentDirection, Vector3.up);
 
 			m_CurrentSpeedPerSec = m_CurrentSpeedPerSec + m_AccelationPerSec * DeltaTime * 0.5f;
-			Mathf.Clamp(m_CurrentSpeedPerSec, 0.0f, ZpUtility.ConvertKMPerHourToMetersPerSecond(m_SpeedPerHourdRunAfter));
+			m_CurrentSpeedPerSec = Mathf.Clamp(m_CurrentSpeedPerSec, 0.0f, ZpUtility.ConvertKMPerHourToMetersPerSecond(m_SpeedPerHourdRunAfter));
 
 			rigidbody.velocity =  m_CurrentDirection.normalized * m_CurrentSpeedPerSec;
 
@@ -383,7 +383,7 @@ public class ZpPatternMissile : ZpPatternItemBase
 			transform.LookAt(transform.position + m_CurrentDirection, Vector3.up);
 
 			m_CurrentSpeedPerSec = m_CurrentSpeedPerSec + m_AccelationPerSec * DeltaTime;
-			Mathf.Clamp(m_CurrentSpeedPerSec, 0.0f, ZpUtility.ConvertKMPerHourToMetersPerSecond(m_SpeedPerHourdRunAfter));
+			m_CurrentSpeedPerSec = Mathf.Clamp(m_CurrentSpeedPerSec, 0.0f, ZpUtility.ConvertKMPerHourToMetersPerSecond(m_SpeedPerHourdRunAfter));
 			
 			rigidbody.velocity =  m_CurrentDirection.normalized * m_CurrentSpeedPerSec;
 
@@ -449,7 +449,7 @@ public class ZpPatternMissile : ZpPatternItemBase
 				transform.LookAt(transform.position + m_CurrentDirection, Vector3.up);
 				
 				m_CurrentSpeedPerSec = m_CurrentSpeedPerSec + m_AccelationPerSec * DeltaTime;
-				Mathf.Clamp(m_CurrentSpeedPerSec, 0.0f, ZpUtility.ConvertKMPerHourToMetersPerSecond(m_SpeedPerHourdRunAfter));
+				m_CurrentSpeedPerSec = Mathf.Clamp(m_CurrentSpeedPerSec, 0.0f, ZpUtility.ConvertKMPerHourToMetersPerSecond(m_SpeedPerHourdRunAfter));
 				
 				rigidbody.velocity =  m_CurrentDirection.normalized * m_CurrentSpeedPerSec;
 
