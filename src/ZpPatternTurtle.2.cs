@@ -25,6 +25,7 @@ public class ZpPatternTurtle : ZpPatternItemBase
 
     const float m_IdleSpeedPerHour = 5f;
 	bool m_RestoreImmediate = false;
+	Transform m_DetachedAvatar;
 
 
 	/// <summary>
@@ -39,6 +40,16 @@ public class ZpPatternTurtle : ZpPatternItemBase
 		if( TargetVehicle )
 		{
 			TargetVehicle.ShowVehicle();
+
+			if( m_DetachedAvatar && m_DetachedAvatar.parent == null )
+			{
+				m_DetachedAvatar.localScale = new Vector3(1f, 1f, 1f);
+				m_DetachedAvatar.parent = TargetVehicle.m_ObjectAvatarRoot.transform;
+				m_DetachedAvatar.localPosition = Vector3.zero;
+				m_DetachedAvatar.localRotation = Quaternion.identity;
+
+				ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.ITEM_ANI_DRIVE_TURTLE_END, TargetVehicle.m_GameObj);
+			}
 		}
 
 		DetachTargetVehicle(gameObject);
@@ -171,6 +182,7 @@ public class ZpPatternTurtle : ZpPatternItemBase
 				// Freed from the avatar root before the vehicle is hidden, then moved onto
 				// m_Cockpit each fixed step.
 				AvatarTransfrom.parent = null;
+				m_DetachedAvatar = AvatarTransfrom;
 			}
 
 			TargetVehicle.HideVehicle();
