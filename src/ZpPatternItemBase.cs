@@ -147,6 +147,19 @@ public class ZpPatternItemBase : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Puts an avatar that a turtle freed back under the target vehicle's avatar root: scale reset
+	/// first, then the local pose zeroed so it sits exactly on the root.
+	/// </summary>
+	protected void ReattachAvatar(Transform InAvatar)
+	{
+		InAvatar.localScale = new Vector3(1f, 1f, 1f);
+		InAvatar.parent = TargetVehicle.m_ObjectAvatarRoot.transform;
+		InAvatar.localPosition = Vector3.zero;
+		InAvatar.localRotation = Quaternion.identity;
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.ITEM_ANI_DRIVE_TURTLE_END, TargetVehicle.m_GameObj);
+	}
+	
 	protected void AttachFromVehicle(GameObject InAttachObject)
 	{
 		if (InAttachObject && FromVehicle)

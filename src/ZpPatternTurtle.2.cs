@@ -212,7 +212,10 @@ public class ZpPatternTurtle : ZpPatternItemBase
 		{
 			/// ĐŁČŁĽş ĽöÁ¤ ÄÚµĺ
 			if( TargetVehicle == null )
+			{
+				SetNextState(State.RESTORE);
 				break;
+			}
 
 			if(AvatarTransfrom)
 			{

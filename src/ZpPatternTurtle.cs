@@ -25,6 +25,7 @@ public class ZpPatternTurtle : ZpPatternItemBase
 
     const float m_IdleSpeedPerHour = 5f;
     bool m_RestoreImmediate = false;
+    Transform m_AvatarTransform;
 
 
     /// <summary>
@@ -35,6 +36,24 @@ public class ZpPatternTurtle : ZpPatternItemBase
     {
         string AMethodName = m_eState.ToString() + "_STATE";
         StopCoroutine(AMethodName);
+
+        if (m_eState == State.TURTLE && TargetVehicle)
+        {
+            if (TargetVehicle.IsVehicleLocal() && ZpGameGlobals.m_ScriptSC != null)
+            {
+                ZpGameGlobals.m_ScriptSC.StopSoundFx(SOUND_FX.TURTLES_ING);
+            }
+
+            if (m_IsNeedInput && TargetVehicle.IsVehicleLocal())
+            {
+                ZpNotificationCenter.instance.PostNotification("REDUCE_ITEM_EFFECT_TURTLE", 0);
+            }
+
+            if (m_AvatarTransform)
+            {
+                ReattachAvatar(m_AvatarTransform);
+            }
+        }
 
         if (TargetVehicle)
         {
@@ -173,6 +192,7 @@ public class ZpPatternTurtle : ZpPatternItemBase
                 // The avatar is unparented before the vehicle is hidden, then pinned to m_Cockpit
                 // every fixed step.
                 AvatarTransfrom.parent = null;
+                m_AvatarTransform = AvatarTransfrom;
             }
 
             TargetVehicle.HideVehicle();
@@ -202,7 +222,10 @@ public class ZpPatternTurtle : ZpPatternItemBase
         {
             /// ĐŁČŁĽş ĽöÁ¤ ÄÚµĺ
             if (TargetVehicle == null)
+            {
+                SetNextState(State.RESTORE);
                 break;
+            }
 
 			if(AvatarTransfrom)
 			{
@@ -249,15 +272,8 @@ public class ZpPatternTurtle : ZpPatternItemBase
 
         if (AvatarTransfrom && TargetVehicle)
         {
-            // Scale is reset before reparenting, and the local pose is then zeroed so the avatar
-            // sits exactly on the root.
-            AvatarTransfrom.localScale = new Vector3(1f, 1f, 1f);
-            AvatarTransfrom.parent = TargetVehicle.m_ObjectAvatarRoot.transform;
-            AvatarTransfrom.localPosition = Vector3.zero;
-            AvatarTransfrom.localRotation = Quaternion.identity;
-
             // ±ę´â ·ÎÄĂ »ýŔÎ Ăł¸®ÇĎµµ·Ď ĽöÁ¤ Ăß°ˇ
-            ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.ITEM_ANI_DRIVE_TURTLE_END, TargetVehicle.m_GameObj);
+            ReattachAvatar(AvatarTransfrom);
         }
 
         // Starts the next state's coroutine; this one ends right after.
