@@ -31,6 +31,7 @@ public class ZpPatternTurtleUpgrade : ZpPatternItemBase
 	private State 										m_eState;
 	private float 										m_TurtleDuration;
 	private float 										m_SlowRadius;
+	private Transform 									m_AvatarTransform;
 	private const float 								m_IdleSpeedPerHour = 5;
 	
 	public enum State
@@ -116,7 +117,21 @@ public class ZpPatternTurtleUpgrade : ZpPatternItemBase
 		StopCoroutine(sMethodName);
 		
 		if (TargetVehicle)
+		{
 			TargetVehicle.ShowVehicle();
+			
+			if (m_eState == State.TURTLE)
+			{
+				if (m_AvatarTransform)
+					ReattachAvatar(m_AvatarTransform);
+				
+				if (TargetVehicle.IsVehicleLocal() && ZpGameGlobals.m_ScriptSC)
+					ZpGameGlobals.m_ScriptSC.StopSoundFx(SOUND_FX.TURTLES_UP_ING);
+				
+				if (m_IsNeedInput && TargetVehicle.IsVehicleLocal())
+					ZpNotificationCenter.instance.PostNotification("REDUCE_ITEM_EFFECT_TURTLE", 0);
+			}
+		}
 		
 		DetachTargetVehicle(gameObject);
 		Destroy(gameObject);
@@ -209,6 +224,7 @@ public class ZpPatternTurtleUpgrade : ZpPatternItemBase
 		if (TargetVehicle)
 		{
 			AvatarTransfrom = TargetVehicle.m_ObjectAvatarRoot.transform.GetChild(0);
+			m_AvatarTransform = AvatarTransfrom;
 			if (AvatarTransfrom)
 				AvatarTransfrom.parent = null;
 			
@@ -236,7 +252,10 @@ public class ZpPatternTurtleUpgrade : ZpPatternItemBase
 		while (m_eState == State.TURTLE)
 		{
 			if (TargetVehicle == null)
+			{
+				SetNextState(State.RESTORE);
 				break;	
+			}
 			
 			if (AvatarTransfrom)
 			{
@@ -278,15 +297,7 @@ public class ZpPatternTurtleUpgrade : ZpPatternItemBase
 			TargetVehicle.ShowVehicle();
 			
 			if (AvatarTransfrom)
-			{
-				AvatarTransfrom.localScale = new Vector3(1f, 1f, 1f);
-				
-				AvatarTransfrom.parent = TargetVehicle.m_ObjectAvatarRoot.transform;
-				AvatarTransfrom.localPosition = Vector3.zero;
-				AvatarTransfrom.localRotation = Quaternion.identity;
-				
-				ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.ITEM_ANI_DRIVE_TURTLE_END, TargetVehicle.m_GameObj);
-			}
+				ReattachAvatar(AvatarTransfrom);
 		}
 		
 		NextState();
