@@ -764,8 +764,8 @@ public class ZpPlayerManager : MonoBehaviour
 
 	public Dictionary<string, SocialFriendInfo> AppSeasonOneFriends
 	{
-		get { return m_AppFriends; }
-		set { m_AppFriends = value; }
+		get { return m_AppSeasonOneFriends; }
+		set { m_AppSeasonOneFriends = value; }
 	}
 	Dictionary<string, SocialFriendInfo> m_AppSeasonOneFriends = new Dictionary<string, SocialFriendInfo>();
 
@@ -1109,7 +1109,8 @@ public class ZpPlayerManager : MonoBehaviour
 			if (m_GameFriendsList != null)
 			foreach( KeyValuePair<long, FriendProfileInfo> elem in m_GameFriendsList )
 			{
-				dicAllList.Add( elem.Key, elem.Value );
+				if( !dicAllList.ContainsKey(elem.Key) )
+					dicAllList.Add( elem.Key, elem.Value );
 			}
 		}
 		else
@@ -1117,7 +1118,8 @@ public class ZpPlayerManager : MonoBehaviour
 			if (m_SocialFriendsList != null)
 			foreach( KeyValuePair<long, FriendProfileInfo> elem in m_SocialFriendsList )
 			{
-				dicAllList.Add( elem.Key, elem.Value );
+				if( !dicAllList.ContainsKey(elem.Key) )
+					dicAllList.Add( elem.Key, elem.Value );
 			}
 		}
 		
