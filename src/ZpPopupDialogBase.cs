@@ -577,9 +577,10 @@ public class ZpPopupDialogBase : ZpMoveMenuUI
 			}
 		}
 		
-		if( m_TweenScale == null && m_arrayTweenAlphaPanel.Length == 0 )
+		if( m_TweenScale == null )
 		{
-			TweenEnd();	
+			if( m_arrayTweenAlphaPanel.Length == 0 )
+				TweenEnd();	
 			return;
 		}
 		
@@ -779,9 +780,10 @@ public class ZpPopupDialogBase : ZpMoveMenuUI
 			}
 		}
 		
-		if( _TweenScale == null && arrayTweenAlpha.Length == 0 )
+		if( _TweenScale == null )
 		{
-			TweenEnd();	
+			if( arrayTweenAlpha.Length == 0 )
+				TweenEnd();	
 			return;
 		}
 		
@@ -827,9 +829,10 @@ public class ZpPopupDialogBase : ZpMoveMenuUI
 			}
 		}
 		
-		if( _TweenScale == null && arrayTweenAlpha.Length == 0 )
+		if( _TweenScale == null )
 		{
-			Close();
+			if( arrayTweenAlpha.Length == 0 )
+				Close();
 			return;
 		}
 		
@@ -872,9 +875,10 @@ public class ZpPopupDialogBase : ZpMoveMenuUI
 			}
 		}
 		
-		if( m_TweenScale == null && m_arrayTweenAlphaPanel.Length == 0 )
+		if( m_TweenScale == null )
 		{
-			TweenEnd();	
+			if( m_arrayTweenAlphaPanel.Length == 0 )
+				TweenEnd();	
 			return;
 		}
 		
@@ -907,9 +911,10 @@ public class ZpPopupDialogBase : ZpMoveMenuUI
 			}
 		}
 		
-		if( m_TweenScale == null && m_arrayTweenAlphaPanel.Length == 0 )
+		if( m_TweenScale == null )
 		{
-			TweenEnd();	
+			if( m_arrayTweenAlphaPanel.Length == 0 )
+				TweenEnd();	
 			return;
 		}
 		
