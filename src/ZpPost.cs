@@ -308,7 +308,7 @@ public class ZpPost : ZpPopupDialogBase
             if (index >= b_newCheckTap.Length)
                 continue;
 
-            checkmarks[index].SetActive(false);
+            checkmarks[index].SetActive(b_newCheckTap[index]);
         }
     }
 
