@@ -78,6 +78,9 @@ public class ZpPostDataManager : ZpSingleton<ZpPostDataManager>
 
         AldaRo.KMPost[] array = (AldaRo.KMPost[])parms[0];
 
+        m_PostListEnergy.Clear();
+        m_PostListRest.Clear();
+
         for (int i = 0; i < array.Length; i++)
             Categorize(array[i]);
 
