@@ -61,7 +61,7 @@ public class ZpRadialBlur : MonoBehaviour
 
 	void OnRenderImage( RenderTexture source, RenderTexture dest )
 	{
-		GetMaterial().SetFloat( "_BlurStrength", m_BlurStrength );
+		GetMaterial().SetFloat( "_BlurStrength", m_BlurStrengthCurrent );
 		GetMaterial().SetFloat( "_BlurWidth", m_BlurWidth );
 		GetMaterial().SetFloat( "_ClipRadius", m_ClipRadius );
 		GetMaterial().SetFloat( "_iHeight", 1.0f );
