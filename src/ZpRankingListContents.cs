@@ -173,6 +173,7 @@ public class ZpRankingListContents : ZpGeneralContents
 			}
 			else
 			{
+				spr_VIP_icon.gameObject.SetActive( true );
 				spr_VIP_icon.MakePixelPerfect();
 			}
 		}
