@@ -364,11 +364,12 @@ public class ZpRanking_Friends : ZpPopupDialogBase
             return;
         }
 
-        for (int i = 0; i < _rewardInfoList.Count; i++)
+        for (int i = 0; i < m_arrayRewardInfo.Length; i++)
         {
             // Tiers fill the rows in order and are numbered from 1.
-            if (i < m_arrayRewardInfo.Length)
+            if (i < _rewardInfoList.Count)
             {
+                NGUITools.SetActiveSelf(m_arrayRewardInfo[i].gameObject, true);
                 m_arrayRewardInfo[i].SetRankingRewardInfo(i + 1, _rewardInfoList[i].nRewardID, _rewardInfoList[i].nMinRank, _rewardInfoList[i].nMaxRank);
             }
             else
