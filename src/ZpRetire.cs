@@ -32,6 +32,7 @@ public class ZpRetire : MonoBehaviour {
         {
             ZpUtility.SetActiveSelf(m_RetireCount, true);
 
+            spr_RetireCount.enabled = true;
             spr_RetireCount.spriteName = num[ n - 1 ];
             spr_RetireCount.MakePixelPerfect();
         }
