@@ -527,6 +527,7 @@ public class ZpRewardNotification : MonoBehaviour
         // the current icon.
         if (!is_hide && is_begin_start_)
         {
+			StopCoroutine("CoroutineNotiTweenScale");
 			is_show_noti_msg_	= true;			// 종료 후 후속 처리 설정변경
 
 			// 다음 표시를 설정
