@@ -91,6 +91,23 @@ namespace Game.Tests
             }
         }
 
+        // The coupon's second pick is the last: once it is picked, the stars' button is not offered
+        // for a third.
+        [Fact]
+        public void CareerRewardPickOffersNoThirdPickAfterTheCoupons()
+        {
+            using (Start start = EnterCareer("RaceCoupon.json"))
+            {
+                start.Drive(new[] { "StageBtn1 OnClick", "m_objStartBtn OnClick" }, () => ZpGameGlobals.m_ScriptGM != null && ZpGameGlobals.m_ScriptGM.IsOnGame(), 1500);
+                DriveToTheGoal();
+                start.Drive(new[] { "RewardCardArray1 OnClick" }, () => PickedCards() != null, 1500);
+                ZpGUIRaceResult_RewardGacha pick = UnityEngine.Object.FindObjectOfType<ZpGUIRaceResult_RewardGacha>();
+                start.Drive(new[] { "obj_coupon_button OnClick", "RewardCardArray2 OnClick" }, () => pick.obj_WaitingMessage.activeSelf, 1500);
+                Assert.False(pick.obj_repick_button.gameObject.activeSelf);
+                AssertNoException(start);
+            }
+        }
+
         // The career result's retry asks the server for the stage again, which takes the stage's
         // energy as the start does, and runs the race anew.
         [Fact]
