@@ -458,6 +458,8 @@ namespace Game.Tests
             {
                 start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), () => StartTests.TutorialsDone() && Shown<ZpLeagueChangePopup>() != null, 4000);
                 Assert.True(Shown<ZpLeagueChangePopup>().m_UpEffect.activeSelf);
+                // Its icons: the class before (bronze 2), then the class after (bronze 1).
+                Assert.Equal(new[] { ZpCSVDataPool.Instance.IfLeague.GetSystemIconName(1, 2), ZpCSVDataPool.Instance.IfLeague.GetSystemIconName(1, 1) }, Shown<ZpLeagueChangePopup>().m_Sprite.Select(icon => icon.mainTexture.name));
                 Assert.Equal(1, ZpGlobals.PlayerM.LeagueInfos.LItemTier);
                 start.Drive(new[] { "LeagueChangeCloseBtn OnClick" }, () => Shown<ZpLeagueChangePopup>() == null, 300);
                 ZpGlobals.PlayerM.LeagueInfos.LItemTier = 0;
