@@ -160,6 +160,23 @@ namespace Game.Tests
             Assert.True(ZpGlobals.PlayerM.NewPostNoti);
         }
 
+        // The lobby loads the post box each time it opens: a second load lists each post once.
+        [Fact]
+        public void PostBoxLoadedAgainListsEachPostOnce()
+        {
+            KMPost[] posts = { new KMPost { postUid = 1, type = (byte)KMPostType.FLOWER, info = "" }, new KMPost { postUid = 2, type = (byte)KMPostType.GOLD, info = "" } };
+            for (int load = 0; load < 2; load++)
+            {
+                bool loaded = false;
+                ZpPostDataManager.UpdatePost(E_PostType.ALL, () => loaded = true);
+                Reply(C2SPacketEnum.CMD_PacketCSRsLoadPostBox, new PacketCSRsLoadPostBox { retCode = Ok, posts = posts });
+                PumpUntil(() => loaded);
+            }
+
+            Assert.Single(ZpPostDataManager.GetEnergyPostList());
+            Assert.Single(ZpPostDataManager.GetRestPostList());
+        }
+
         [Fact]
         public void WeeklyRankQueuesItsRewardAndLetsTheLobbyGoOnAndARefusedRankingInfoFails()
         {
