@@ -291,6 +291,20 @@ namespace Game.Tests
             }
         }
 
+        // Offline: the auto handling's easy level, picked after the most hard one, turns the
+        // dynamic physics that the most hard one turned on off again.
+        [Fact]
+        public void OptionsEasyHandlingAfterTheMostHardTurnsDynamicPhysicsOff()
+        {
+            using (StartTests.Start start = new StartTests.Start(true))
+            {
+                start.Drive(new[] { "Press OnClick", "btn_option_root OnClick", "m_checkBoxControlTab OnClick", "ControlType0 OnClick", "Sensor3 OnClick", "Sensor0 OnClick" },
+                    () => PlayerPrefs.GetInt("_POWER_HANDLE_LEVEL_", -1) == 0, 1200);
+                Assert.Equal(0, PlayerPrefs.GetInt("_USE_DYNAMIC_PHYSICS_", -1));
+                AssertNoException(start);
+            }
+        }
+
         // Online: the push switch goes to the server, and the withdrawal asks the server, whose yes
         // the sign-in SDK's stand-in cannot carry out.
         [Fact]
