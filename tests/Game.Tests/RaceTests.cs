@@ -132,7 +132,7 @@ namespace Game.Tests
         // Driven along the road (the physics stand-in moves no kart, so the test moves it), the
         // player's laps count at the line and the last one is the goal: the player finishes first,
         // the computer drivers after it in their order, and the result shows the player's record
-        // at the top.
+        // at the top and each driver's in its row (the fourth's too: a fourth place is no retire).
         [Fact]
         public void OfflineRaceDrivenToTheGoalRanksThePlayerFirstWithItsRecord()
         {
@@ -146,6 +146,8 @@ namespace Game.Tests
                 Assert.Equal(local.m_NickName, result.Slot[0].Name.text);
                 Assert.Equal(ZpUtility.RecordTimeToString(local.m_FinalRecord), result.Slot[0].Point.text);
                 Assert.Equal(new[] { 2, 3, 4 }, gm.m_dicVehicles.Values.Where(vehicle => !vehicle.IsVehicleLocal()).Select(vehicle => vehicle.m_FinalRank).OrderBy(rank => rank));
+                ZpVehicleBase fourth = gm.m_dicVehicles.Values.Single(vehicle => vehicle.m_FinalRank == 4);
+                Assert.Equal(ZpUtility.RecordTimeToString(fourth.m_FinalRecord), result.Slot[3].Point.text);
             }
         }
 
