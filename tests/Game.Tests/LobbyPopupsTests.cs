@@ -152,6 +152,25 @@ namespace Game.Tests
             }
         }
 
+        // An attendance past the dialog's four days (the fifth of five rewards) shows the four
+        // days checked, and the dialog closes.
+        [Fact]
+        public void DailyAttendancePastTheFourthDayChecksTheFourDays()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "DailyEvent-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(data, "{ \"PacketCSRsDailyEvent\": { \"day\": 5, \"UserType\": 1, \"RewardIDArray\": [ 1, 1, 1, 1, 1 ] } }");
+            using (StartTests.Start start = new StartTests.Start(false, data))
+            {
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+                start.Drive(new[] { "RecommendCloseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>() != null && UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>().IsClosePossible(), 300);
+                ZpDailyRewardDialogSlot[] slots = UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>().m_Grid.GetComponentsInChildren<ZpDailyRewardDialogSlot>(true);
+                Assert.Equal(new[] { true, true, true, true }, slots.Select(slot => slot.m_CheckAni.gameObject.activeSelf));
+                start.Drive(new[] { "CloseBtn OnClick" }, () => UnityEngine.Object.FindObjectOfType<ZpDailyRewardDialog>() == null, 600);
+                AssertNoException(start);
+            }
+            File.Delete(data);
+        }
+
         // A data file of the server stand-in laid over its player data.
         internal static string Data(string name)
         {
