@@ -34,6 +34,8 @@ namespace Game.Tests
             Assert.Equal(1, pool.IfLevelExpInfo.CalculateLevel(0));
             Assert.Equal(2, pool.IfLevelExpInfo.CalculateLevel(299));
             Assert.Equal(199, pool.IfLevelExpInfo.GetExpDelta(299));
+            // The last level (13, from 7,800) keeps any exp past its start.
+            Assert.Equal(13, pool.IfLevelExpInfo.CalculateLevel(9000));
 
             long value;
             Assert.True(pool.IfConstValueInfo.TryGetValue("flower_max", out value));
