@@ -179,6 +179,8 @@ namespace Game.Tests
                 start.Drive(new[] { "SocialProfileBtn OnClick" }, () => (profile = UnityEngine.Object.FindObjectOfType<ZpLobby_Profile>()) != null && profile.m_LabelName.text == "Eve", 300);
                 Assert.True(profile.m_KaKaoFriendMenu.activeInHierarchy && profile.m_BtnFriendRequest.gameObject.activeInHierarchy);
                 Assert.False(profile.m_FriendMenu.activeInHierarchy || profile.m_UnFriendMenu.activeInHierarchy);
+                // Her platform ID, which the server sends encrypted, reads whole: her row's messages go to it.
+                Assert.Equal("platform_friend_eve_2005", ZpGlobals.PlayerM.GetSocialFriendInfo(2005).m_strPlatformID);
                 ZpMessageBox failure = null;
                 start.Drive(new[] { "m_BtnFriendRequest OnClick", Confirm }, () => (failure = UnityEngine.Object.FindObjectOfType<ZpMessageBox>()) != null && failure.MessageObject.text.StartsWith("NMResult("), 300);
                 Assert.DoesNotContain("Exception", start.Log);
