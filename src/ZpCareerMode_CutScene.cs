@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
@@ -321,6 +320,6 @@ public class ZpCareerMode_CutScene : ZpPopupDialogBase
             }
         }
 
-        m_LabelDesc.text = Regex.Replace(_strDialogue, @"\\+([\s\S]?)", m => m.Groups[1].Length > 0 ? "\n" : string.Empty);
+        m_LabelDesc.text = ZpUIHelper.GetTypedText(_strDialogue);
     }
 }

@@ -128,7 +128,9 @@ public class ZpContentsWeeklyRankingRewardItem : ZpGeneralContents {
 		foreach(KeyValuePair<string, AldaRo.KMAppFriendInfo> i in ZpGlobals.PlayerM.KMAppFriends){
 			AldaRo.KMAppFriendInfo kakaoInfo = i.Value;
 			if(kakaoInfo.userUID == userUID){
-				return ZpGlobals.PlayerM.AppFriends.ContainsKey(kakaoInfo.platformID) ? ZpGlobals.PlayerM.AppFriends[kakaoInfo.platformID] : null;
+				ZpPlayerManager.SocialFriendInfo socialFriend;
+				ZpGlobals.PlayerM.AppFriends.TryGetValue(kakaoInfo.platformID, out socialFriend);
+				return socialFriend;
 			}
 		}
 		

@@ -115,7 +115,7 @@ public class ZpGUITutorial_INTRO_SYSMSG : ZpGUITutorial_ANIM
 			m_LabelMessage.text = textDisplay;
 		}		
 		
-		m_LabelMessage.text = System.Text.RegularExpressions.Regex.Replace(data.text, @"\\+([\s\S]?)", m => m.Groups[1].Length > 0 ? "\n" : string.Empty);
+		m_LabelMessage.text = ZpUIHelper.GetTypedText(data.text);
 		m_IsCompleteTyping = true;
 		
 		yield break;

@@ -87,7 +87,7 @@ public class ZpGUITutorial_MESSAGE : MonoBehaviour
             m_labelMessage.text = textDisplay;
         }
 		// Whether the typing finished or was skipped, the label ends with the whole text.
-		m_labelMessage.text = System.Text.RegularExpressions.Regex.Replace(_textInfo.text, @"\\+([\s\S]?)", m => m.Groups[1].Length > 0 ? "\n" : string.Empty);
+		m_labelMessage.text = ZpUIHelper.GetTypedText(_textInfo.text);
         m_bCompleteTyping = true;
         m_bStartTyping = false;
     }

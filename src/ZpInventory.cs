@@ -2796,7 +2796,8 @@ public class ZpInventory
 
     public bool IsDefaultVehicleParts(int _nItemID)
     {
-        return (DefaultVehicle.ContainsKey(ZpItemUtil.GetPartsType(_nItemID)) && _nItemID == DefaultVehicle[ZpItemUtil.GetPartsType(_nItemID)]);        
+        int nDefaultID;
+        return (DefaultVehicle.TryGetValue(ZpItemUtil.GetPartsType(_nItemID), out nDefaultID) && _nItemID == nDefaultID);
     }
 
     public List<KMUserItem> GetVehicleItemInventory_MyRoom(ZpInventory.VEHICLE_PARTS partsType)

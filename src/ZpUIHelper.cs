@@ -16,6 +16,15 @@ public class ZpUIHelper : MonoBehaviour
 {
 	#region setUI
 	
+	/// <summary>
+	/// The whole text as the typing effects show it: a backslash and the character after it make
+	/// one line break, and a backslash at the end shows nothing.
+	/// </summary>
+	public static string GetTypedText( string _text )
+	{
+		return System.Text.RegularExpressions.Regex.Replace( _text, @"\\+([\s\S]?)", m => m.Groups[1].Length > 0 ? "\n" : string.Empty );
+	}
+	
 	/* 숫자배치시 */
 	public static void AutoUINumberResize( UILabel num_label, long num )
 	{
