@@ -402,7 +402,8 @@ public class ZpSceneManager : MonoBehaviour
 
     void OnDestroy()
     {
-        ZpGlobals.SceneM = null;
+        if (ZpGlobals.SceneM == this)
+            ZpGlobals.SceneM = null;
     }
 
     void Start()
