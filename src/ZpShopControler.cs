@@ -310,10 +310,17 @@ public class ZpShopControler : ZpShopControlerBase
                     ZpEventListener.Broadcast("OnActiveBoxWheelAging");
                     break;
                 }
-            // A saved PAINT leaves the aged checkboxes and grids as they already are.
+            // A saved PAINT selects the aged paint checkbox and grid.
             case (int)eVehilcleList.PAINT:
                 {
-
+                    m_CheckVehicleAgingBody.GetComponent<UICheckbox>().isChecked = false;
+                    m_GridBodyAging.SetActive(false);
+                    m_CheckVehicleAgingSpoiler.GetComponent<UICheckbox>().isChecked = false;
+                    m_GridSpoilerAging.SetActive(false);
+                    m_CheckVehicleAgingWheel.GetComponent<UICheckbox>().isChecked = false;
+                    m_GridWheelAging.SetActive(false);
+                    m_CheckVehicleAgingPaint.GetComponent<UICheckbox>().isChecked = true;
+                    m_GridPaintAging.SetActive(true);
                     break;
                 }
             default:

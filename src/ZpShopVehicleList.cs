@@ -66,10 +66,17 @@ public class ZpShopVehicleList : MonoBehaviour {
                     m_GridPaint.SetActive(false);
                     break;
                 }
-            // A saved PAINT leaves the checkboxes and grids as they already are.
+            // A saved PAINT selects the paint checkbox and grid.
             case (int)ZpShopControlerBase.eVehilcleList.PAINT:
                 {
-
+                    m_CheckVehicleBody.GetComponent<UICheckbox>().isChecked = false;
+                    m_GridBody.SetActive(false);
+                    m_CheckVehicleSpoiler.GetComponent<UICheckbox>().isChecked = false;
+                    m_GridSpoiler.SetActive(false);
+                    m_CheckVehicleWheel.GetComponent<UICheckbox>().isChecked = false;
+                    m_GridWheel.SetActive(false);
+                    m_CheckVehiclePaint.GetComponent<UICheckbox>().isChecked = true;
+                    m_GridPaint.SetActive(true);
                     break;
                 }
             default:
