@@ -86,7 +86,7 @@ public class ZpSoundControlManager :  ZpSingleton<ZpSoundControlManager>
 				AudioSource audioSource = ZpSingleton<ZpSoundControlManager>.instance.gameObject.AddComponent<AudioSource>();
 				audioSource.playOnAwake = false;
 				audioSource.clip = audioClip;
-				m_DicSounds.Add(audioClip.name, audioSource);
+				m_DicSounds.Add(clipName, audioSource);
 				return audioSource;
 			}
 		}
@@ -453,7 +453,7 @@ public class ZpSoundControlManager :  ZpSingleton<ZpSoundControlManager>
 			{
 				if(audioSource.loop == false)
 				{
-					Stop(audioSource.clip.name);
+					audioSource.Stop();
 				}
 			}
 		}
