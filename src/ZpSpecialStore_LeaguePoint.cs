@@ -263,9 +263,11 @@ public class ZpSpecialStore_LeaguePoint : ZpGeneralContents
 				{
 					// 달성하지 못함
 					bCompleted = false;
+					SetBuyBtn(false);
 					return;}
 
 				bCompleted = achievementInfo.isAllCompleted;
+				SetBuyBtn(bCompleted);
 			}
 		}
 	}
