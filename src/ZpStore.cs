@@ -250,7 +250,7 @@ public class ZpStore : ZpMenuBase {
                 SetCameraHeight(itemID);
 
                 if(this.StoreManager.ItemTypeCategoryTab.getCurrentItemType == ZpStore_StoreManager_ItemTypeCategoryTab.ITEM_TYPE_CATEGORY_TAB.VIP) {
-                    ZpSingleton<ZpAvatar>.instance.OnRestoreVehicle((BMVehiclePartsType)ZpItemUtil.GetPartsType(prevItemSN), isChangeAni);
+                    ZpSingleton<ZpAvatar>.instance.OnRestoreVehicle((BMVehiclePartsType)ZpItemUtil.GetPartsType(prevItemID), isChangeAni);
                 }
                 ZpSingleton<ZpAvatar>.instance.ChangeVehicle(itemID, isChangeAni, false, false);
                 StartCoroutine("CoroutineSetModelViewTarget", "SetVehicleModelViewTarget");
