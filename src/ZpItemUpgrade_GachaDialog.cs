@@ -156,7 +156,6 @@ public class ZpItemUpgrade_GachaDialog : ZpGachaDialogBase
 						RandomTableT[i] = items[randNum];
 				}
 			}
-			Random.seed = i;
 		}
 	}
 	

@@ -155,8 +155,6 @@ public class ZpStore_GachaDialog : ZpGachaDialogBase
 					RandomTableT[i] = RandomList[_iSeed];
 				}
 			}
-
-			UnityEngine.Random.seed = i;
 		}
 	}
 
@@ -500,13 +498,12 @@ public class ZpStore_GachaDialog : ZpGachaDialogBase
 			ZpEventListener.Broadcast("CloseSelectItemMessgaBox");
 
 			m_bUseCoupon = false;
+			m_GachaType = E_GachaType.Normal;
 
 			if (!ZpGlobals.UsingNetwork) {
 				// 로컬에 요청 (결과도 여기서)
 				buyGachaWithoutNetwork((int)this.m_GachaPartsType, KMGoodsType.GAMEMONEY);
 			}
-
-			m_GachaType = E_GachaType.Normal;
 		}
 	}
 
@@ -522,13 +519,12 @@ public class ZpStore_GachaDialog : ZpGachaDialogBase
 			ZpEventListener.Broadcast("CloseSelectItemMessgaBox");
 
 			m_bUseCoupon = false;
+			m_GachaType = E_GachaType.Lucky;
 
 			if (!ZpGlobals.UsingNetwork) {
 				// 로컬에 요청 (결과도 여기서)
 				buyGachaWithoutNetwork((int)this.m_GachaPartsType, KMGoodsType.CASH);
 			}
-
-			m_GachaType = E_GachaType.Lucky;
 		}
 	}
 
