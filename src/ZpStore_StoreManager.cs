@@ -313,6 +313,8 @@ public class ZpStore_StoreManager : ZpCategoryBase
     public void ShowChangeItemButton(bool _bShow)
     {
         // Only hiding passes a finish callback, which deactivates the buttons once the fade ends.
+        if (_bShow == true)
+            NGUITools.SetActive(m_ChangeItemViewBtns, true);
         TweenShowChangeItemButton(_bShow, 0.2f, _bShow == true ? null : "DeactivateChangeItemButton");
     }
 
