@@ -282,6 +282,7 @@ public class ZpStore_StoreManager_Grid_Item_Element : MonoBehaviour
 		// 아이템 정보(아이템 종류, 관련 폴더명)
 		ItemType itemType = ZpItemUtil.GetItemType( ItemID);
 		string _strResourcePath = ZpItemUtil.GetItemResourcePath( itemType);
+		NGUITools.SetActive( TextureClass.gameObject, false);
 
 		// 아바타
 		if( itemType == ItemType.COSTUME)
@@ -352,6 +353,7 @@ public class ZpStore_StoreManager_Grid_Item_Element : MonoBehaviour
 		}//..if() 아이템이 없음
 		else
 		{
+			NGUITools.SetActive( TextureItemIcon.gameObject, true);
 			// 텍스쳐 출력
 			string strIconName = (string)ZpGlobals.s_ScriptItemDB.GetItemDB( ItemID, KEY_ITEMDB.s_Icon.ToString());
 			// The icon path is the type's resource folder followed by the DB icon name.
@@ -405,6 +407,7 @@ public class ZpStore_StoreManager_Grid_Item_Element : MonoBehaviour
 	 */
 	public void SetHaveIcon( int itemId)
 	{
+		LabelLevel.gameObject.SetActive(false);
 		// 파츠 - 현재 보유 차량의 칠 타입 여부
 		if( ZpItemUtil.IsPaint(itemId))
 		{
@@ -519,6 +522,7 @@ public class ZpStore_StoreManager_Grid_Item_Element : MonoBehaviour
 		SetItemTagInfo();		
 				
 		// 패키지 소유, 레벨 제한 표시 없음
+		LabelLevel.gameObject.SetActive(false);
 		NGUITools.SetActive(HaveIcon.gameObject, false);
 		NGUITools.SetActive(LabelOwned.gameObject, false);	
 		if( obj_level_limit != null) obj_level_limit.SetActive( false);
