@@ -46,7 +46,7 @@ public class ZpTriggerForceMaxSpeed : ZpTrigger
             // Leaving one of several overlapping zones keeps the last-entered speed.
             if (vb && RemoveTrigger(vb, this))
             {
-                vb.m_bOnLimitedMaxSpeedTrigger = false;
+                vb.m_bOnForcedMaxSpeedTrigger = false;
                 vb.m_bOnForcedMaxSpeedZone = false;
                 vb.m_fForcedMaxSpeed = 0f;
                 return true;
