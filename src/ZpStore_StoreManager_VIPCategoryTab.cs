@@ -141,8 +141,8 @@ public class ZpStore_StoreManager_VIPCategoryTab : MonoBehaviour
 		KMUserItem item ;
 		ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory( _lBodyItemUID , out item ) ;
 		if( item == null ) return ;
-		// Reset the attached item to the body itself before equipping the original vehicle.
-		item.attachItemID = item.itemId ;
+		// Attach the bought paint to the body before equipping the original vehicle.
+		item.attachItemID = _nPaintItemID ;
 		ZpInventory.Instance.EquipOriginalVehicle(item);
 		ZpGlobals.s_ScriptInventoryM.UpdateCurrentItemValueByOriginalItemValue() ;
 		ZpGlobals.GlobalGUI.CreateDialogWithSlot( ZpGlobalGUIDelegateManager.hGUIDelegate.None, MsgBoxTitleIcon.None, ZpGlobalText.Instance.GetString("Tuning_PaintShop_BuyComplete_Title"), _nPaintItemID

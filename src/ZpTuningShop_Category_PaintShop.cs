@@ -303,7 +303,7 @@ public class ZpTuningShop_Category_PaintShop : ZpMoveMenuUI
             return;
         }
 
-        UserItem.attachItemID = UserItem.itemId;
+        UserItem.attachItemID = paintItemID;
 
         // The body is equipped as the original first, then current values are copied from the
         // originals, so the preview matches the bought state before the dialog and grid refresh.
