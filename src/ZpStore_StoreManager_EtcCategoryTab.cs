@@ -160,7 +160,7 @@ public class ZpStore_StoreManager_EtcCategoryTab : MonoBehaviour
 		{
 			if (ZpItemUtil.IsAvatar(m_nPrevItemID))
 			{
-				ZpEventListener.Broadcast("OnSendCamera", "eModelCameraOption.MainMenu_Store_Vehicle_ShowInfo");
+				ZpEventListener.Broadcast("OnSendCamera", eModelCameraOption.MainMenu_Store_Vehicle_ShowInfo);
 			}
 			ZpSingleton<ZpAvatar>.instance.ChangeVehicle(_nID, _bChangeAni, false, false);
 		}

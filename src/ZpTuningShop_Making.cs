@@ -48,18 +48,16 @@ public class ZpTuningShop_Making : ZpMenuBase
 
     public void SetMenuActive(bool is_active)
     {
+        if(!is_active && is_recipe_preview)
+        {
+            ModelViewHidePosition();
+        }
+
         gameObject.SetActive(is_active);
 
         if(is_active)
         {
             PressCheckBoxMakingTab();
-        }
-        else
-        {
-            if(is_recipe_preview)
-            {
-                ModelViewHidePosition();
-            }
         }
     }
 
@@ -84,7 +82,7 @@ public class ZpTuningShop_Making : ZpMenuBase
 
         if(is_checked)
         {
-            ZpEventListener.Broadcast("OnSendCamera", "eModelCameraOption.MainMenu_Store_Vehicle_ShowInfo");
+            ZpEventListener.Broadcast("OnSendCamera", eModelCameraOption.MainMenu_Store_Vehicle_ShowInfo);
 
             Item_Info.Show(true);
             is_recipe_preview = true;
