@@ -123,8 +123,6 @@ public class ZpTuningShop_PaintGachaDialog : ZpGachaDialogBase
 					RandomTableL[iTable] = listL[SelectIndex];
 				}
 			}
-
-			UnityEngine.Random.seed = iTable;
 		}
 	}
 
@@ -508,6 +506,7 @@ public class ZpTuningShop_PaintGachaDialog : ZpGachaDialogBase
 			StopAllCoroutines();
 			ZpEventListener.Broadcast("CloseSelectItemMessgaBox");
 			m_bUseCoupon = false;
+			m_GachaType = ZpGachaDialogBase.E_GachaType.Normal;
 
 			if (ZpGlobals.UsingNetwork)
 			{
@@ -516,8 +515,6 @@ public class ZpTuningShop_PaintGachaDialog : ZpGachaDialogBase
 			{
 				buyGachaWithoutNetwork(KMGoodsType.GAMEMONEY);
 			}
-
-			m_GachaType = ZpGachaDialogBase.E_GachaType.Normal;
 		}
 	}
 
@@ -537,6 +534,7 @@ public class ZpTuningShop_PaintGachaDialog : ZpGachaDialogBase
 			StopAllCoroutines();
 			ZpEventListener.Broadcast("CloseSelectItemMessgaBox");
 			m_bUseCoupon = false;
+			m_GachaType = ZpGachaDialogBase.E_GachaType.Lucky;
 
 			if (ZpGlobals.UsingNetwork)
 			{
@@ -545,8 +543,6 @@ public class ZpTuningShop_PaintGachaDialog : ZpGachaDialogBase
 			{
 				buyGachaWithoutNetwork(KMGoodsType.CASH);
 			}
-
-			m_GachaType = ZpGachaDialogBase.E_GachaType.Lucky;
 		}
 	}
 
