@@ -114,8 +114,8 @@ public class ZpTutorial_Manual_STEP : MonoBehaviour
 	
 	IEnumerator CoroutineShowTips(eTutorial_ManualType _manual)
 	{
-		ZpGUITutorial_Manual_TIP tip = m_tipList[m_tipList.Count-1];
-		if(tip == null)
+		ZpGUITutorial_Manual_TIP tip = (m_tipList.Count > 0) ? m_tipList[m_tipList.Count-1] : null;
+		if(m_tipList.Count > 0 && tip == null)
 			yield break;
 
 		// The request carries the manual type and this step number. Replies arrive through
@@ -132,7 +132,7 @@ public class ZpTutorial_Manual_STEP : MonoBehaviour
 		}
 		
 		// tip이 설정 위치만큼 백포그라운드로 내려올때까지 대기
-		while(tip.IsShowEnd == false)
+		while(tip != null && tip.IsShowEnd == false)
 		{
 			yield return null;
 		}
