@@ -104,7 +104,7 @@ public class ZpUIDraggablePanelEx_SetPositionEachSize : ZpUIDraggablePanelEx
 		{
 			if (m_Grid.arrangement == UIGrid.Arrangement.Vertical)
 			{
-				m_LastDummy.transform.localPosition = new Vector3(0, -contentsInfo.m_vPosInGrid.y, 0);
+				m_LastDummy.transform.localPosition = new Vector3(0, contentsInfo.m_vPosInGrid.y, 0);
 			}
 			else
 			{
@@ -141,7 +141,7 @@ public class ZpUIDraggablePanelEx_SetPositionEachSize : ZpUIDraggablePanelEx
 			{
 				// Focus moves at most one index per call and is clamped to the valid range, so a
 				// fast scroll needs several calls to catch up.
-				if (nLocalPosition < (int)(contentsInfo.m_vPosInGrid.y + contentsInfo.m_vUIscale.y))
+				if (nLocalPosition < (int)(contentsInfo.m_vPosInGrid.y - contentsInfo.m_vUIscale.y))
 				{
 					nCurIndex = System.Math.Min(++nCurIndex, GetContentsCount - 1);
 				}
@@ -397,7 +397,7 @@ public class ZpUIDraggablePanelEx_SetPositionEachSize : ZpUIDraggablePanelEx
 
 			if (NGUITools.GetActive(contents.contents.gameObject) == true)
 			{
-				if (InFocus == nIndex && match == null)
+				if (InFocus == nIndex - 1 && match == null)
 				{
 					match = contents;
 				}
