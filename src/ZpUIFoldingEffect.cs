@@ -112,10 +112,10 @@ public class ZpUIFoldingEffect : MonoBehaviour
 			m_vOriBGScale = new Vector3(m_fStartTargetBGScale, m_SpriteBG.transform.localScale.y, m_SpriteBG.transform.localScale.z);
 			for(int i=0 ; i < m_foldingTargetList.Count ;i++)
 			{
-				Vector3 vPos = new Vector3(m_fFoldingDistance, m_foldingTargetList[i].transform.localPosition.y, m_foldingTargetList[i].transform.localPosition.z);
+				Vector3 vPos = new Vector3(m_fFoldingDistance * i, m_foldingTargetList[i].transform.localPosition.y, m_foldingTargetList[i].transform.localPosition.z);
 				// Along the folding axis, target i ends at distance times i, so a distance of 50
 				// gives 0, 50 and 100.
-				m_vTargetPositions[i] =vPos * i;
+				m_vTargetPositions[i] =vPos;
 			}
 		}
 		else
@@ -123,8 +123,8 @@ public class ZpUIFoldingEffect : MonoBehaviour
 			m_vOriBGScale = new Vector3(m_SpriteBG.transform.localScale.x, m_fStartTargetBGScale, m_SpriteBG.transform.localScale.z);
 			for(int i=0 ; i < m_foldingTargetList.Count ;i++)
 			{
-				Vector3 vPos = new Vector3(m_foldingTargetList[i].transform.localPosition.x, m_fFoldingDistance, m_foldingTargetList[i].transform.localPosition.z);
-				m_vTargetPositions[i] = vPos * i;
+				Vector3 vPos = new Vector3(m_foldingTargetList[i].transform.localPosition.x, m_fFoldingDistance * i, m_foldingTargetList[i].transform.localPosition.z);
+				m_vTargetPositions[i] = vPos;
 			}
 		}
 
