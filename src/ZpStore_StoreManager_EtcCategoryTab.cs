@@ -65,7 +65,7 @@ public class ZpStore_StoreManager_EtcCategoryTab : MonoBehaviour
 		ZpEventListener.RemoveListener(this);
 	}
 
-	private void OnDesable()
+	private void OnDisable()
 	{
 		ZpCameraManager.m_bSetDirectMove = false;
 	}

@@ -40,7 +40,7 @@ public class ZpUITabMenuBase : MonoBehaviour
 		SetTabWithOnEnable();
 	}
 
-	void OnDesable()
+	void OnDisable()
 	{
 		SetTabWithOnDisable();
 	}
