@@ -26,7 +26,7 @@ public class ZpVehicleAnimationDisplay : MonoBehaviour
 
 	IEnumerator CoroutineAnimation(string InRandomAnim)
 	{
-		// A missing clip leaves the sequence set but plays nothing.
+		// A missing clip resets the sequence to GarageStand1 and plays nothing.
 		if(m_BaseModel.animation[InRandomAnim])
 		{
 			// Waits the clip's length, then returns to GarageStand1.
@@ -36,6 +36,10 @@ public class ZpVehicleAnimationDisplay : MonoBehaviour
 
 			m_CurrentIdleSequence = m_AnimGarageStand1;
 			m_BaseModel.animation.CrossFade(m_CurrentIdleSequence , 0.2f);
+		}
+		else
+		{
+			m_CurrentIdleSequence = m_AnimGarageStand1;
 		}
 	}
 	
