@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 public partial class ZpVehicleBase : MonoBehaviour {
   public IEnumerator CommandSlowDownZone(ZpTriggerSlowDown.Parameter InParam) {
-    float LastTime = Time.realtimeSinceStartup;
+    float LastTime = Time.realtimeSinceStartup - ZpGameGlobals.m_ScriptGM.GetPausedTime();
     m_OnSlowDownState = true;
     
     ZpVehicleNotify Noti = new ZpVehicleNotify();
@@ -27,8 +27,9 @@ public partial class ZpVehicleBase : MonoBehaviour {
       if(ZpGameGlobals.m_ScriptGM.IsPause()) {
         yield return new WaitForFixedUpdate();
       }
-      // Real time is used, so the braking amount does not follow Time.timeScale.
-      float DeltaTime = Time.realtimeSinceStartup - LastTime;
+      // Real time is used, so the braking amount does not follow Time.timeScale; the time spent
+      // paused is left out.
+      float DeltaTime = Time.realtimeSinceStartup - ZpGameGlobals.m_ScriptGM.GetPausedTime() - LastTime;
         
       // The forward projection's magnitude is unsigned, so the dot product decides the braking
       // direction. Forward motion has forward velocity removed, and backward motion has it added.
@@ -46,7 +47,7 @@ public partial class ZpVehicleBase : MonoBehaviour {
         }
       }
 
-      LastTime = Time.realtimeSinceStartup;
+      LastTime = Time.realtimeSinceStartup - ZpGameGlobals.m_ScriptGM.GetPausedTime();
       yield return new WaitForFixedUpdate();
     }
   }

@@ -699,7 +699,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 	public IEnumerator CommandSlowDown(ZpTriggerSlowDown.Parameter InParam)
 	{
 		float StartTime = Time.realtimeSinceStartup;
-		float LastTime = Time.realtimeSinceStartup;
+		float LastTime = Time.realtimeSinceStartup - ZpGameGlobals.m_ScriptGM.GetPausedTime();
 		
 		// A slow-down ends any regular boost first; the last spurt survives because CancelSpeedUp
 		// returns early for it.
@@ -725,7 +725,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 		for (;;)
 		{
 			float ElapsedTime = Time.realtimeSinceStartup - StartTime;
-			float DeltaTime = Time.realtimeSinceStartup - LastTime;
+			float DeltaTime = Time.realtimeSinceStartup - ZpGameGlobals.m_ScriptGM.GetPausedTime() - LastTime;
 			
 			Vector3 VelocityForward = Vector3.Project(m_RigidBody.velocity, m_Transform.forward);
 
@@ -744,7 +744,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 					m_RigidBody.velocity = m_RigidBody.velocity + m_Transform.forward * ZpUtility.ConvertKMPerHourToMetersPerSecond(InParam.InDecreasePerHour) * DeltaTime;
 			}
 			
-			LastTime = Time.realtimeSinceStartup;
+			LastTime = Time.realtimeSinceStartup - ZpGameGlobals.m_ScriptGM.GetPausedTime();
 			
 			// Duration is wall-clock time, so Time.timeScale does not stretch it.
 			if (ElapsedTime > InParam.InDuration)
