@@ -100,7 +100,10 @@ public partial class ZpVehicleBase : MonoBehaviour
             break;
         }
 
-        ZpVehicleNotify.SendNotify(InHitAni, gameObject, 0);
+        if (InHitAni == ZpVehicleEvent.Type.ITEM_HAMMER_HITTED || InHitAni == ZpVehicleEvent.Type.ITEM_HAMMER_UPGRADE_HITTED)
+        {
+            ZpVehicleNotify.SendNotify(InHitAni, gameObject, 0);
+        }
 
         // 카메라 흔들림 출력
         if (IsVehicleLocal())
