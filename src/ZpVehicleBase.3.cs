@@ -481,7 +481,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 			{
 				if(renderers.materials[i].name.Contains("_BB"))
 				{
-					StartCoroutine("CoroutineApplyTeamColor", renderers.material);					
+					StartCoroutine("CoroutineApplyTeamColor", renderers.materials[i]);					
 				}
 			}
 		}
