@@ -32,8 +32,7 @@ public partial class ZpVehicleBase : MonoBehaviour
         // Runs after both curves are built and before the loops. WheelFrictionCurve is a struct,
         // so each collider keeps a copy of the curves as they stand at assignment, and later edits
         // to these fields do not reach the colliders.
-        if(m_bOnSlipArea)
-            UseLesserStiffness();
+        UseLesserStiffness();
 
         // Setup front wheels.
         index = 0;
