@@ -6,8 +6,8 @@ public partial class ZpVehicleBase : MonoBehaviour
     /// <summary>
     /// Runs once per frame. The bonus is adding the slip-stream ratios to the max-speed and
     /// acceleration-time ratios, and that only happens on the false-to-true change of
-    /// m_OnSlipStreamActive. The matching subtraction happens only on the true-to-false change
-    /// below, so each activation is applied exactly once.
+    /// m_OnSlipStreamActive. The matching subtraction happens on each true-to-false change,
+    /// so each activation is applied exactly once.
     /// </summary>
     protected void UpdateSlipStreamBase()
     {
@@ -28,6 +28,8 @@ public partial class ZpVehicleBase : MonoBehaviour
             if (m_OnSlipStreamActive == true)
             {
                 // 슬립스트림 보너스를 받게 되는 상황에서 다른 차량이나 장애물에 부딪혀 Disable → Off
+                m_CurrentMaxSpeedIncreaseRatio -= m_SlipStreamIncreaseRatioMaxSpeedPerHour;
+                m_TimeToMaxSpeedDecreaseRatio -= m_SlipStreamDecreaseRatioTimeToMaxSpeed;
                 ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.SLIP_STREAM_OFF, m_GameObj);
             }
 
