@@ -926,7 +926,7 @@ m_DriftGaugeAccumTemp = 0.0f;
 		{
 			// The whole car turns by the change in action angle since the last call, only while
 			// steer is within ±0.1.
-			m_DriftActionGapAngle = ( m_DriftActionCurrentAngle - m_DriftActionPrevAngle ) * m_ConstStartBoosterRatioMIN;
+			m_DriftActionGapAngle = ( m_DriftActionCurrentAngle - m_DriftActionPrevAngle );
 			if( Mathf.Abs( m_CurrentSteer ) <= 0.1f )
 			{
 				m_Transform.RotateAround( m_Transform.position, m_GroundedNormal, m_DriftActionGapAngle );
