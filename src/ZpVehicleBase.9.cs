@@ -327,7 +327,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 				{	m_CurrentSteer = 0.1f;		}
 
 				if (DotValue < -float.Epsilon)
-				{	m_CurrentSteer = 0.1f;		}
+				{	m_CurrentSteer = -0.1f;		}
 				
 				CurSpeed = Mathf.Lerp(CurSpeed, ZpUtility.ConvertKMPerHourToMetersPerSecond(InParam.InSpeed), DeltaTime/2.0f);
 				
