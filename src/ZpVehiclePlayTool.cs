@@ -126,6 +126,7 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 		foreach ( ZpWheel AWheel in m_ArrayFWheel )
 		{
 			WheelCollider ACollider = AWheel.m_Collider;
+			ACollider.GetGroundHit( out AWheelHit );
 			float ARadius = AWheel.m_WheelRadius;
 			Vector3 AFramePos = ACollider.transform.InverseTransformPoint( AWheelHit.point );
 			float ASuspention = ( ARadius + AFramePos.y );
@@ -188,6 +189,7 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 		foreach( ZpWheel AWheel in m_ArrayRWheel )
 		{
 			WheelCollider ACollider = AWheel.m_Collider;
+			ACollider.GetGroundHit( out AWheelHit );
 			float ARadius = AWheel.m_WheelRadius;
 			Vector3 AFramePos = ACollider.transform.InverseTransformPoint( AWheelHit.point );
 			float ASuspention = ( ARadius + AFramePos.y );
@@ -567,6 +569,7 @@ public class ZpVehiclePlayTool : ZpVehicleBase
 			else if ( m_DriftTransition == ZpVehicleBase.DRIFT_STATE.NONE && m_DriftAutoState == ZpVehicleBase.DRIFT_AUTO_STATE.CAPABLE )
 			{				
 				StopCoroutine("CoroutineDriftOut");
+				StopCoroutine("ToolCoroutineDriftOut");
 				DriftStart();				
 			}
 			else if( m_DriftTransition == ZpVehicleBase.DRIFT_STATE.DRIFT_OUT )
