@@ -362,9 +362,12 @@ public class ZpVehicleRemoteController : ZpVehicleBase
 		// method makes the lookup return null, and the Invoke then throws.
 		string stateFuncName = m_AIState.ToString() + "_STATE";
 		System.Reflection.MethodInfo MI = this.GetType().GetMethod (stateFuncName, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-		StopCoroutine((IEnumerator)MI.Invoke(this,null));
-		StartCoroutine((IEnumerator)MI.Invoke(this,null));
+		if ( m_StateRoutine != null ) StopCoroutine( m_StateRoutine );
+		m_StateRoutine = (IEnumerator)MI.Invoke(this,null);
+		StartCoroutine( m_StateRoutine );
 	}
+
+	private IEnumerator m_StateRoutine;
 
 	/// <summary>
 	/// This only records the next state. The running state coroutine notices the change at its next
@@ -1514,13 +1517,16 @@ public class ZpVehicleRemoteController : ZpVehicleBase
 		if ( ZpGameGlobals.m_ScriptTrackM )
 		{
 		    Vector3	ForwardWayPoint;
+		    Vector3	ForwardNormal;
+		    RaycastHit	ForwardHit;
+		    int		LayerMask = ( 1 << ZpGameGlobals.m_LayerRoad ) | ( 1 << ZpGameGlobals.m_LayerRoadSide );
 			List< Path > ListAIPath = new List< Path >();
 			
 		    // Samples 10 points along the waypoint line, every 15 m, from 15 m out to 150 m.
 		    for ( int i = 1; i < WAYPOINT_CHECK_ANALYSIS_NUMBER + 1; ++i )
 		    {
-		        ForwardWayPoint =  GetForwardPosition( i * WAYPOINT_CHECK_ANALYSIS_DISTANCE, out ForwardWayPoint );
-		        ForwardWayPoint = m_GroundHitData.point;
+		        ForwardWayPoint =  GetForwardPosition( i * WAYPOINT_CHECK_ANALYSIS_DISTANCE, out ForwardNormal );
+		        if ( Physics.Raycast( ForwardWayPoint, -ForwardNormal, out ForwardHit, Mathf.Infinity, LayerMask ) == true ) ForwardWayPoint = ForwardHit.point;
 
 		        ForwardWayPoint = m_Transform.InverseTransformPoint( ForwardWayPoint );
 		        ForwardWayPoint.y = 0.0f;
@@ -2360,8 +2366,8 @@ public class ZpVehicleRemoteController : ZpVehicleBase
 			FixedUpdateSideForce();
 		}
 
-		// Rotation follows the ground normal unless the car is on a cylinder or stick area with at
-		// least one wheel grounded.
+		// Rotation follows the ground normal unless the car is on a cylinder area (which the road
+		// scan always marks as a stick area too) with at least one wheel grounded.
 		if ( m_bOnCylinderArea == false || m_bOnStickArea == false || m_IsWheelGroundedAny == false )
 		{
 			m_Transform.rotation = Quaternion.LookRotation( m_Transform.forward, m_GroundedNormal );
