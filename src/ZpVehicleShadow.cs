@@ -98,13 +98,13 @@ public class ZpVehicleShadow : MonoBehaviour
 		{
 			original_layer = spoiler_ojb.layer;
 			// The spoiler and the UV-animated parts stay on Light3 only while the shadow is
-			// captured. They get their original layer back after the grow-in finishes.
+			// captured. They get their original layer back at the end (after the grow-in, if any).
 			foreach (ZpUVAnim ret_item in anim_obj) { ChangeLayer(ret_item.gameObject, LayerMask.NameToLayer("Light3")); } // uv anim을 보일 레이어 가져옴. // Light3
 			ChangeLayer(spoiler_ojb, LayerMask.NameToLayer("Light3"));
 		}
 		
-		yield return null;
 		camera_.enabled = true;
+		yield return null;
 
 		// render texture
 		render_texture_alphatogray = new RenderTexture(render_tex_.width, render_tex_.height, 0, RenderTextureFormat.ARGB32);
@@ -161,13 +161,26 @@ public class ZpVehicleShadow : MonoBehaviour
        
        
 
-		// On devices without Blit support the coroutine ends here, before the projector gets the
-		// rendered texture.
+		// On devices without Blit support the projector gets the stock texture, not the rendered
+		// one, and the coroutine ends here.
 		if (ZpUtility.IsNotSupportGrapicsBlit()) // GraphicsBlit()이 지원되지 않는 기기라면.
 		{
 			shadow_tex_size = 1.3f;
             is_LowScpec = true;
 			
+			projector_ = body_root.GetComponentInChildren<Projector>();
+			if (projector_ != null)
+			{
+				projector_.material = new Material(projector_shader);
+				projector_.material.SetTexture("_ShadowTex", original_shadow_texture);
+				projector_.orthoGraphicSize = shadow_tex_size;
+			}
+			if (spoiler_ojb != null)
+			{
+				foreach (ZpUVAnim ret_item in anim_obj) { ChangeLayer(ret_item.gameObject, original_layer); }
+				ChangeLayer(spoiler_ojb, original_layer);
+			}
+			camera_.enabled = false;
 
 			yield break; // uv animation 그림자 깜빡임 버그는 그대로 두자.
 		}
