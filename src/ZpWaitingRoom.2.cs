@@ -499,6 +499,7 @@ public class ZpWaitingRoom_GridTrackList : MonoBehaviour
 		// and the first item is selected.
 		ZpWaitingRoom_GridTrackListItem item = ListGridItem[SelectIndex];
 		SelectTrackID = item.getTrackID;
+		GrigNow = SelectIndex;
 
 		ZpLog.Normal(ZpLog.E_Category.None, SelectTrackID.ToString());
 
