@@ -46,6 +46,7 @@ public class ZpWaitingRoom_FriendList : ZpMoveMenuUI
 	bool m_IsEnable = false;
 	bool m_bRefreshed = false;
 	bool m_bReceivePacket = true;
+	int m_iSocialReadCount = 0;
 
 
 	Dictionary< long, InviteFriendCounter > m_dicFriendsInviteTimeCounter = new Dictionary<long,InviteFriendCounter>();
@@ -119,10 +120,11 @@ public class ZpWaitingRoom_FriendList : ZpMoveMenuUI
 		// 카카오 친구선택
 		if( this.m_socialFriendsTabBtn.isChecked )
 		{
-			// Social friends arrive in pages. Reading starts after the rows already held and takes
-			// at most 50 more. Example: 50 held and 120 received gives indices 50 to 99.
-			int iStartIndex = m_friendsList.Count;
-			int iEnd = Mathf.Min( m_friendsList.Count + m_constFriendsListCountMax, _FriendsList.Count );
+			// Social friends arrive in pages. Reading starts after the rows already read and takes
+			// at most 50 more. Example: 50 read and 120 received gives indices 50 to 99.
+			int iStartIndex = m_iSocialReadCount;
+			int iEnd = Mathf.Min( iStartIndex + m_constFriendsListCountMax, _FriendsList.Count );
+			m_iSocialReadCount = Mathf.Max( iStartIndex, iEnd );
 			for( int i = iStartIndex; i < iEnd; ++i )
 			{
 				ZpPlayerManager.FriendProfileInfo _FriendProfileInfo = _FriendsList[ i ];
@@ -446,7 +448,7 @@ public class ZpWaitingRoom_FriendList : ZpMoveMenuUI
 		// A page holds at most 50 rows, so a count that is not a multiple of 50 means the last
 		// page came back short and no more pages follow. Example: 73 gives 23, so the list is
 		// done; 100 gives 0, so more pages are expected. An empty list also counts as not done.
-		return(( m_friendsList.Count % m_constFriendsListCountMax ) != 0);
+		return(( m_iSocialReadCount % m_constFriendsListCountMax ) != 0);
 	}
 
 	private void ResetFriendsInfo()
@@ -460,6 +462,7 @@ public class ZpWaitingRoom_FriendList : ZpMoveMenuUI
 		m_bReceivePacket = true;
 		m_bUpdateEnd = false;
 		m_bRefreshed = false;
+		m_iSocialReadCount = 0;
 	}
 
 	private void CancelInveite( string _strName )
