@@ -143,7 +143,7 @@ public class ZpWaitingRoom_PlayerSlot : MonoBehaviour
 		}
 		else
 		{
-			StraitWinText.enabled = false;
+			StraitWinText.enabled = true;
 		}
 
 		// Only a positive streak writes the label text. Zero or less hides it.
@@ -440,11 +440,11 @@ public class ZpWaitingRoom_PlayerSlot : MonoBehaviour
 	{
 		if (_bEnable)
 		{
-			if (null != objTimeAttackModeCollider)
+			if (null != objTimeAttackModeCollider && null != objTimeAttackModeCollider.collider)
 			{
 				objTimeAttackModeCollider.collider.enabled = true;
 			}
-			else
+			else if (null != objTimeAttackModeCollider)
 			{
 				NGUITools.AddWidgetCollider(objTimeAttackModeCollider, true);
 			}
