@@ -110,7 +110,7 @@ public class ZpWaitingRoom_RankingChange : MonoBehaviour
     {
         ZpPopupDialogBase.m_bForceStartClickPos = true;
 
-        string strMessage = string.Format(ZpGlobalText.Instance.GetString("Send_Boast_Confirm"), ZpGlobals.PlayerM.AppFriends[m_HighScoreFriend.platformID].m_strNickName);
+        string strMessage = string.Format(ZpGlobalText.Instance.GetString("Send_Boast_Confirm"), ZpGlobals.PlayerM.AppFriends.ContainsKey(m_HighScoreFriend.platformID) ? ZpGlobals.PlayerM.AppFriends[m_HighScoreFriend.platformID].m_strNickName : string.Empty);
 
         m_MessageBoxConfrim = ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBoxYesOrNo,
             "MessageBoxBoastConfirmYes",
