@@ -42,6 +42,7 @@ public class ZpWaitingRoom_TrackListManager : MonoBehaviour
 		else
 		{
 			NGUITools.SetActive(Grid.gameObject, false);
+			NGUITools.SetActive(m_GuestParent, true);
 
 			// The guest item is loaded once and reused on later calls.
 			if (PanelGuestTrack == null)
