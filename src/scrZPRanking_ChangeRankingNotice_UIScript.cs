@@ -38,7 +38,7 @@ public struct tagRankingTrackRewardInfo
 
 		if( _info != null && _info.listGrade.Length > 0 )
 		{
-			int nMinRank = _info.listGrade[0].MaxRank;
+			int nMinRank = 1;
 			for( int i = 0; i < _info.listGrade.Length; ++i )
 			{
 				rewardInfoList.Add( new tagRankingRewardInfo( _info.listGrade[i], nMinRank ) );
