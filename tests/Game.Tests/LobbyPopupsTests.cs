@@ -123,6 +123,24 @@ namespace Game.Tests
             }
         }
 
+        // A weekly reward tier up to rank 3 spans ranks 1 to 3, so the player's rank 2 earns it.
+        [Fact]
+        public void RankingRewardsFirstTierFromRankOne()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "RankReward-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(data, "{ \"PacketCSRsSocialRankInfo\": { \"listReward\": [ { \"TrackID\": 0, \"listGrade\": [ { \"MaxRank\": 3, \"RewardID\": 9001 } ] } ] } }");
+            using (StartTests.Start start = new StartTests.Start(false, data))
+            {
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+                start.Drive(new[] { "RankingBtn OnClick" }, () => Lobby.Ranking != null && Lobby.Ranking.GetComponentsInChildren<ZpRanking_FriendsListContents>().Length == 2, 300);
+                string grade = ZpGlobals.s_ScriptCSVGlobalText.GetString("Ranking_Grade");
+                Assert.Equal(string.Format("1{0} ~ 3{0}", grade), Lobby.Ranking.m_arrayRewardInfo[0].m_labelRewardRankRange.text);
+                Assert.True(Lobby.Ranking.m_LabelCurrentMyRewardTotal.gameObject.activeSelf);
+                AssertNoException(start);
+            }
+            File.Delete(data);
+        }
+
         private static string TrackName(int track)
         {
             return ((string)ZpItemDB.Instance.GetItemDB(track, KEY_ITEMDB.s_Name.ToString())).Split('[')[0];
