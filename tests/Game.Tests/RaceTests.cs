@@ -129,6 +129,29 @@ namespace Game.Tests
             }
         }
 
+        // A kart braked in a track's slow-down zone (its trigger entered, as the engine would; a
+        // computer driver moved ahead, as the leader's top-speed bonus reads a prefab field that the
+        // start leaves unset), paused for three seconds and resumed, brakes by its steps' time, not
+        // by the pause's: it keeps going forward.
+        [Fact]
+        public void PausedRaceInASlowDownZoneBrakesTheKartByItsStepsNotThePause()
+        {
+            using (StartTests.Start start = new StartTests.Start(true))
+            {
+                ZpGameMaster gm = EnterRace(start, new[] { "Press OnClick" }, new[] { "m_objSPlayBtn OnClick", "ZpGameModeSelect PressButton_Personal_WithTogether" }, SolleNixMode.STANDALONE);
+                ZpVehicleBase local = ZpGameGlobals.GetVehicleLOCAL();
+                ZpVehicleBase computer = gm.m_dicVehicles.Values.First(vehicle => !vehicle.IsVehicleLocal());
+                Vector3 normal;
+                computer.transform.position = ZpGameGlobals.m_ScriptTrackM.GetForwardPositionRaw(computer.gameObject, 25f, out normal) + normal * 0.5f;
+                new GameObject("SlowDownZone").AddComponent<ZpTriggerSlowDown>().OnTriggerEnter(local.m_ColliderBody);
+                int frames = 0;
+                start.Drive(new[] { "m_PauseBtn OnClick" }, () => gm.IsPause() && ++frames > 90, 300);
+                local.rigidbody.velocity = local.transform.forward * 40f;
+                start.Drive(new[] { "ContinueBtn OnClick" }, () => !gm.IsPause() && ++frames > 95, 300);
+                Assert.InRange(Vector3.Dot(local.rigidbody.velocity, local.transform.forward), 30f, 39.5f);
+            }
+        }
+
         // Driven along the road (the physics stand-in moves no kart, so the test moves it), the
         // player's laps count at the line and the last one is the goal: the player finishes first,
         // the computer drivers after it in their order, and the result shows the player's record
