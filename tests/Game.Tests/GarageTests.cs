@@ -445,6 +445,19 @@ namespace Game.Tests
             }
         }
 
+        // The paint tab chosen while a recipe is shown hides the recipe's preview before the
+        // making tab goes, so the preview's reset starts with no error.
+        [Fact]
+        public void TuningShopPaintTabHidesTheRecipeShown()
+        {
+            using (Start start = Enter("TuningShopBtn OnClick", IsInTuningShop))
+            {
+                ZpTuningShop_Making making = ZpGlobals.SceneM.MainMenuScene.GUITuningShop.m_TuningShopM.Category_PaintShop.MakingTab;
+                start.Drive(new[] { "MakeTabBtn OnClick", "prefabTuningShop_RecipeItem OnClick", "PaintTabBtn OnClick" }, () => !making.gameObject.activeSelf, 300);
+                Assert.DoesNotContain("couldn't be started", start.Log);
+            }
+        }
+
         // The shortcuts between the store, the garage and the tuning shop: each lands on its
         // screen, whose next line goes through (the store's leave clears the screen it darkened).
         [Fact]
