@@ -223,6 +223,21 @@ namespace Game.Tests
             }
         }
 
+        // The host's race on the track list's second track (Track 04): back in the waiting room the
+        // list turns back to the first.
+        [Fact]
+        public void AfterARaceOnTheSecondTrackTheHostsListTurnsBack()
+        {
+            using (StartTests.Start start = new StartTests.Start(false))
+            {
+                start.Drive(StartTests.OnlineLogin.Concat(StartTests.GachaTutorial), StartTests.TutorialsDone, 4000);
+                start.Drive(StartTests.ItemWithFriends.Concat(new[] { "TrackRight OnClick" }), () => ZpGlobals.PlayerM.GetRoomData().m_TrackID == 80400001, 1200);
+                DriveToTheGoal(EnterRace(start, null, new string[0], SolleNixMode.ITEM, "StartButton OnClick"));
+                start.Drive(new string[0], () => ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 3000);
+                start.Drive(new[] { "TrackLeft OnClick" }, () => ZpGlobals.PlayerM.GetRoomData().m_TrackID == 80500001, 300);
+            }
+        }
+
         // A winning streak broken (WinStreak.json: three wins, and a computer driver in Ann's room
         // that the test drives home first, as the physics stand-in moves no kart): back in the
         // waiting room the guard offers the streak for three wins at the const table's price a win,
