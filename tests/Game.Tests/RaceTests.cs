@@ -215,11 +215,12 @@ namespace Game.Tests
                 Assert.Equal(exp + local.m_RewardExp, ZpGlobals.PlayerM.Exp);
                 Assert.Equal(plays + 1, ZpGlobals.PlayerM.PlayCount);
 
-                // The win's streak goes with the player into the next room.
+                // The win's streak goes with the player into the next room, whose slot shows it.
                 Assert.Equal(1, ZpGlobals.PlayerM.GetRoomPlayerLocal().m_WinStrait);
                 start.Drive(new[] { "btn_golobby_ OnClick", "m_objMPlayBtn OnClick", "DefaultJoin OnClick", "Personal_WithFriend OnClick" },
                     () => start.Log.Split(C2SPacketEnum.CMD_PacketCSRqCreateGameRoom + " -> ").Length == 3 && ZpGlobals.SceneM.WaitingRoom != null && ZpGlobals.SceneM.WaitingRoom.IsShowComplete(), 3000, 45);
                 Assert.Equal(1, ZpGlobals.PlayerM.GetRoomPlayerLocal().m_WinStrait);
+                Assert.True(ZpGlobals.SceneM.WaitingRoom.PlayerSlotManager.SelfSlot.StraitWinText.enabled);
             }
         }
 
