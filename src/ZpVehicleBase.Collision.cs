@@ -884,12 +884,12 @@ public partial class ZpVehicleBase : MonoBehaviour
         contact = InCollisionInfo.contacts[0];
         foreach (var element in InCollisionInfo.contacts)
         {
-            Vector3 v0 = transform.InverseTransformPoint(element.point);
+            Vector3 vContactLocal = transform.InverseTransformPoint(element.point);
 
-            if (v0.z > fCollideMaxZ)
+            if (vContactLocal.z > fCollideMaxZ)
             {
                 contact = element;
-                fCollideMaxZ = v0.z;
+                fCollideMaxZ = vContactLocal.z;
             }
         }
 
@@ -904,14 +904,14 @@ public partial class ZpVehicleBase : MonoBehaviour
         }
 
         // Raycast로 펜스의 노말 벡터를 구한다
-        Vector3 distance = transform.forward;
+        Vector3 vForward = transform.forward;
         // The raycast only hits the fence layer, so when it misses (for example on a track object)
         // the contact normal is used instead.
         bool IsRaycastSuccess = Physics.Raycast(transform.position, contact.point - transform.position, out hit, Mathf.Infinity, FenceLayer);
         Vector3 normal = IsRaycastSuccess ? hit.normal : contact.normal;
 
         // 펜스와 차량 진행방향의 각도차
-        float fNormalAngle = Vector3.Angle(normal, distance) - 90;
+        float fNormalAngle = Vector3.Angle(normal, vForward) - 90;
 
         // 충돌지점과 라인로봇 사이의 벡터
         Vector3 vCrash = contact.point - transform.position;
@@ -919,7 +919,7 @@ public partial class ZpVehicleBase : MonoBehaviour
         bool bCross = (Vector3.Dot(vCrash.normalized, transform.right) < 0) ? true : false;
 
         Quaternion RotateAngle = Quaternion.AngleAxis((bCross ? fNormalAngle : -fNormalAngle), transform.up);
-        Vector3 vChangeDirection = RotateAngle * distance;
+        Vector3 vChangeDirection = RotateAngle * vForward;
 
         // 카메라가 뒤집힐 경우는 +180을 해준다
         bool BackFlag = Vector3.Dot(m_DriveDirection, vChangeDirection) < 0;

@@ -405,21 +405,21 @@ public partial class ZpVehicleBase : MonoBehaviour
 		// Level reported with the notification: NONE gives 0, INSTANT and START use the drift-time
 		// level, any other type uses the drift-gauge level; a positive InBoostLevel overrides all
 		// of these.
-		int BoostValue_ = InParam.BoostType == BOOST.NONE ? 0 :
+		int BoostLevelValue = InParam.BoostType == BOOST.NONE ? 0 :
 						InParam.BoostType == BOOST.INSTANT || InParam.BoostType == BOOST.START ? m_DriftTimeBoostLevel : m_DriftGaugeAcitvatLevel;
 		if( InParam.InBoostLevel > 0 )
-			BoostValue_ = InParam.InBoostLevel;
+			BoostLevelValue = InParam.InBoostLevel;
 		
 		if( InParam.InBoostLevel == 3 ) 
 			m_OnEffectNitroUpgrade = true;
-		int BoostValue_1_ = (int)InParam.BoostType;		
+		int BoostTypeValue = (int)InParam.BoostType;		
 	
-		if( BoostValue_ == 4 )
+		if( BoostLevelValue == 4 )
 		{
 			// Level 4 is reported as TRIGGER_RALPH instead of BOOST_ON.
-			ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.TRIGGER_RALPH, m_GameObj, BoostValue_, BoostValue_1_);	
+			ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.TRIGGER_RALPH, m_GameObj, BoostLevelValue, BoostTypeValue);	
 		}else{
-			ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.BOOST_ON, m_GameObj, BoostValue_, BoostValue_1_);
+			ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.BOOST_ON, m_GameObj, BoostLevelValue, BoostTypeValue);
 		}
 		
 		
@@ -481,7 +481,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 		
 		
 		//------ end Boost ---------------------------------------------------------------------------
-		CancelSpeedUp( true, BoostValue_1_, BoostValue_ );
+		CancelSpeedUp( true, BoostTypeValue, BoostLevelValue );
 		ZpEventListener.Broadcast("LOCAL_BOOST_OFF");
 		//-------------------------------------------------------------------------------------------
 	}

@@ -309,9 +309,9 @@ public partial class ZpVehicleBase : MonoBehaviour
                     // The flag is true only while the bonus guard is created and executed, so code
                     // run from those calls can tell it apart from a guard the player fired.
                     m_bGuardNitroCondition = true;
-                    ZpItemBase tItem2 = ZpGameGlobals.m_ScriptItemPool.Create(BMItemType.GUARD,this); 
-                    tItem2.Upgrade();
-                    tItem2.Execute(1.0f,true);
+                    ZpItemBase tGuardItem = ZpGameGlobals.m_ScriptItemPool.Create(BMItemType.GUARD,this); 
+                    tGuardItem.Upgrade();
+                    tGuardItem.Execute(1.0f,true);
                     m_bGuardNitroCondition = false;
                 }
             }
