@@ -460,10 +460,9 @@ public partial class ZpVehicleBase : MonoBehaviour {
   }
   IEnumerator CoroutineActivateGaugeBooster()
   {
-    bool f = true;
 
     ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.BOOST_START, m_GameObj );
-    CancelSpeedUp(f);
+    CancelSpeedUp(true);
     float SpeedIncrease = 0;
 
     bool bCareerMode = IsVehicleLocal() && ZpCareerManager.IsCareerModeGame() == true;
@@ -519,7 +518,7 @@ public partial class ZpVehicleBase : MonoBehaviour {
                                                                                BOOST.GAUGE,
                                                                                m_DriftGaugeLevel);
     m_DriftGaugeAcitvatLevel = m_DriftGaugeLevel;
-    CancelSpeedUp(f);
+    CancelSpeedUp(true);
     StartCoroutine("CommandSpeedUp", Param);
 
     CalcDriftGaugeLevel();
@@ -532,8 +531,7 @@ public partial class ZpVehicleBase : MonoBehaviour {
   }
   IEnumerator CoroutineStartBooster(float InBoostRatio, float InSpeedupRatio)
   {
-    bool f = true;
-    CancelSpeedUp(f);
+    CancelSpeedUp(true);
 
     float Duration = m_BoostStartupDuration * InBoostRatio;
     Duration = SetSpeedPartsProperty(PARTS_FUNC.START_MASTER, Duration);
@@ -608,7 +606,6 @@ public partial class ZpVehicleBase : MonoBehaviour {
     if (IsGoal())
       yield break;
 
-    bool f = false;
     if (rigidbody.isKinematic == false)
     {
       rigidbody.velocity        = Vector3.zero;
@@ -616,7 +613,7 @@ public partial class ZpVehicleBase : MonoBehaviour {
     }
     // Physics stays off until the kart sits at the reset point, so nothing can push it during the
     // move.
-    EnablePhysics(f);
+    EnablePhysics(false);
 
     if (IsLocalSimulate())
     {
