@@ -455,7 +455,7 @@ public partial class ZpVehicleBase : MonoBehaviour
                 // For example, 50 m at 10 m per percent gives 5 %, or 0.05, capped at the max
                 // percent divided by 100.
                 tIncPeTopRatio = m_DistanceFromTop / m_DriftGaugeInc1PercentMeterForTop / 100.0f;
-                tIncPeTopRatio = Mathf.Clamp(tIncPeTopRatio, 0.0f, (float)m_DriftGaugeIncPercentForTopMax / 100.0f);
+                tIncPeTopRatio = Mathf.Clamp(tIncPeTopRatio, 0.0f, m_DriftGaugeIncPercentForTopMax / 100.0f);
                 // Base × (1 + top ratio) × (1 + mastery). For example, 0.01 becomes 0.0105 with a
                 // 0.05 top ratio and no mastery.
                 tGaugeInc = m_DriftGaugeDefaultIncreasePerSec + (m_DriftGaugeDefaultIncreasePerSec * tIncPeTopRatio);
@@ -697,7 +697,7 @@ public partial class ZpVehicleBase : MonoBehaviour
         tTurboRatio = m_DistanceFromTop / m_SpeedUp1PercentMeterForTop / 100.0f; // 거리에 따른 %를 계산함
         // For example, 30 m from the top at 3 m per percent gives 10 %, or 0.1. This is applied
         // after the slowdown, so it scales the reduced value.
-        tTurboRatio = Mathf.Clamp(tTurboRatio, 0.0f, (float)m_SpeedUpPercentForTopMax / 100.0f); // Max:%를 0.0~1.0으로 변경합니다.
+        tTurboRatio = Mathf.Clamp(tTurboRatio, 0.0f, m_SpeedUpPercentForTopMax / 100.0f); // Max:%를 0.0~1.0으로 변경합니다.
 
         m_CurrentMaxSpeedPerSecond += m_CurrentMaxSpeedPerSecond * tTurboRatio;
     }
