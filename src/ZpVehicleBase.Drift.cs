@@ -256,14 +256,14 @@ public partial class ZpVehicleBase : MonoBehaviour
 		float fhelpingAngle;
 
 		Vector3 branch;
-		forwardPos = ZpGameGlobals.m_ScriptTrackM.GetForwardPosition(m_GameObj, 15f, out branch); // current look forward
+		forwardPos = ZpGameGlobals.m_ScriptTrackM.GetForwardPosition(m_GameObj, m_SteerHelpForwardDistance, out branch); // current look forward
 		currPos = ZpGameGlobals.m_ScriptTrackM.GetForwardPosition(m_GameObj, 0f, out branch); // current position dot cross
 		fowardPosLocalSpace = m_Transform.InverseTransformPoint(forwardPos);
 		currPosLocalSpace = m_Transform.InverseTransformPoint(currPos);
 
 		// smoothing of projpos: calc artificial projpos - currpos
 		float t =0;
-		t = m_OnDriftState ? 10f : 1f; // be strict less look forward on drifting.
+		t = m_OnDriftState ? m_SteerHelpTargetRatioOnDRIFT : m_SteerHelpTargetRatioOnNORMAL; // be strict less look forward on drifting.
 		// Each step the track point is pulled toward the car by dt * t. At a 0.02 s step that is
 		// 2% normally and 20% while drifting.
 		currPosLocalSpace -= currPosLocalSpace * (m_FixedUpdateDeltaTime * t);
@@ -272,7 +272,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 		// vector dot to find angle
 		fhelpingAngle = Vector3.Dot(Vector3.right , fowardPosLocalSpace.normalized);
 
-		t = m_OnDriftState ? 5f : 5f; // smoothing on drifting.
+		t = m_OnDriftState ? m_SteerHelpSensitiveOnDIRFT : m_SteerHelpSensitiveOnNORMAL; // smoothing on drifting.
 		fhelpingAngle *= t;
 
 		// does not work in opposite steer (pevent infinite rotation)
@@ -285,11 +285,11 @@ public partial class ZpVehicleBase : MonoBehaviour
 		// helping calc at low speed
 		if(ZpGameGlobals.m_ScriptGM.IsEnablePowerHandle())
 		{
-			t = 0.2f;
+			t = m_ConstSteerHelpLerp_DEFAULT;
 		}
 		else
 		{
-			t = 1f;
+			t = m_ConstSteerHelpLerp_FULL;
 		}
 
 		// determine steer degree.
@@ -301,7 +301,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 		{
 			// The rate is 5 while drifting, 0.2 with power handle and 1 otherwise, times the fixed
 			// step.
-			m_CurrentSteer = Mathf.Lerp(m_CurrentSteer, fhelpingAngle, (m_OnDriftState ? 5f : t) * m_FixedUpdateDeltaTime);
+			m_CurrentSteer = Mathf.Lerp(m_CurrentSteer, fhelpingAngle, (m_OnDriftState ? m_ConstSteerHelpLerpRatioOnDRIFT : t) * m_FixedUpdateDeltaTime);
 		}
 	}
 

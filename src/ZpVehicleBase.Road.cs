@@ -706,7 +706,7 @@ public partial class ZpVehicleBase : MonoBehaviour
         {
             // Colliders on layer 8 are expected to carry ZpRoadPlane. GetComponent returns null
             // otherwise and reading m_SegNum would throw.
-            if (roadInfo.collider.gameObject.layer == 8)
+            if (roadInfo.collider.gameObject.layer == ZpGameGlobals.m_LayerRoad)
             {
                 segNum = roadInfo.collider.gameObject.GetComponent<ZpRoadPlane>().m_SegNum;
                 return segNum;
@@ -717,7 +717,7 @@ public partial class ZpVehicleBase : MonoBehaviour
         Physics.Raycast(vRayOrigin, vRayDirection, out roadInfo, Mathf.Infinity, m_LayerMask);
         if (roadInfo.collider != null)
         {
-            if (roadInfo.collider.gameObject.layer == 8)
+            if (roadInfo.collider.gameObject.layer == ZpGameGlobals.m_LayerRoad)
             {
                 segNum = roadInfo.collider.gameObject.GetComponent<ZpRoadPlane>().m_SegNum;
                 return segNum;
@@ -728,7 +728,7 @@ public partial class ZpVehicleBase : MonoBehaviour
         Physics.Raycast(vRayOrigin, vRayDirection, out roadInfo, Mathf.Infinity, m_LayerMask);
         if (roadInfo.collider != null)
         {
-            if (roadInfo.collider.gameObject.layer == 8)
+            if (roadInfo.collider.gameObject.layer == ZpGameGlobals.m_LayerRoad)
             {
                 segNum = roadInfo.collider.gameObject.GetComponent<ZpRoadPlane>().m_SegNum;
                 return segNum;
@@ -739,7 +739,7 @@ public partial class ZpVehicleBase : MonoBehaviour
         Physics.Raycast(vRayOrigin, vRayDirection, out roadInfo, Mathf.Infinity, m_LayerMask);
         if (roadInfo.collider != null)
         {
-            if (roadInfo.collider.gameObject.layer == 8)
+            if (roadInfo.collider.gameObject.layer == ZpGameGlobals.m_LayerRoad)
             {
                 segNum = roadInfo.collider.gameObject.GetComponent<ZpRoadPlane>().m_SegNum;
                 return segNum;

@@ -768,7 +768,7 @@ public partial class ZpVehicleBase : MonoBehaviour
 
         // The vehicle counts as airborne only after 0.2 s without contact, so short bumps do not
         // toggle the fly state.
-        m_OnFlyState = (m_ElapsedFromNonGrounded > 0.2f) ? true : false;
+        m_OnFlyState = (m_ElapsedFromNonGrounded > m_ConstConsiderFlyStateTime) ? true : false;
 
         if (tOldValue != m_OnFlyState)
         {
@@ -787,7 +787,7 @@ public partial class ZpVehicleBase : MonoBehaviour
             {
                 // Uses the airborne time from before the reset, so the landing effect needs more
                 // than 0.5 s in the air.
-                if (tElapsedFromNonGroundedBefore > 0.5f)
+                if (tElapsedFromNonGroundedBefore > m_ConstCollideDropTime)
                 {
                     ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.COLLIDE, m_GameObj, (int)CollisionEvent.C_DROP1); // 충돌 효과
                 }

@@ -233,10 +233,10 @@ public partial class ZpVehicleBase : MonoBehaviour
             // Drift target is the steer times m_MaxRotationAngle times 2.5, plus an offset by
             // drift direction, clamped to ±35. Example: max 30 and steer 0.5 give 37.5; with the
             // -60 offset that is -22.5, inside the clamp.
-            val = m_MaxRotationAngle * m_CurrentSteer * 2.5f; 
-            val += ((int)m_DriftDirection == 0) ? m_ConstDriftGraphicSteerAngleADD : -60f;
-            if(val > 35f) val = 35f;
-            if(val < -35f) val = -35f;
+            val = m_MaxRotationAngle * m_CurrentSteer * m_ConstSteerGraphicRatioDrift; 
+            val += (m_DriftDirection == DRIFT_DIRECTION.DRIFT_LEFT) ? m_ConstDriftGraphicSteerAngleADD : -m_ConstDriftGraphicSteerAngleADD;
+            if(val > m_ConstDriftGraphicSteerAngleMAX) val = m_ConstDriftGraphicSteerAngleMAX;
+            if(val < -m_ConstDriftGraphicSteerAngleMAX) val = -m_ConstDriftGraphicSteerAngleMAX;
         }
         else {
             val = m_MaxRotationAngle * m_CurrentSteer * m_ConstSteerGraphicRatio;
@@ -315,10 +315,10 @@ public partial class ZpVehicleBase : MonoBehaviour
             // Steer the graphic to the heading direction.
             float targetAngle = 0f;
             if(m_OnDriftState) {
-                targetAngle = m_MaxRotationAngle * m_CurrentSteer * 2.5f; 
-                targetAngle += ((int)m_DriftDirection == 0) ? m_ConstDriftGraphicSteerAngleADD : -60f;
-                if(targetAngle > 35f) targetAngle = 35f;
-                if(targetAngle < -35f) targetAngle = -35f;
+                targetAngle = m_MaxRotationAngle * m_CurrentSteer * m_ConstSteerGraphicRatioDrift; 
+                targetAngle += (m_DriftDirection == DRIFT_DIRECTION.DRIFT_LEFT) ? m_ConstDriftGraphicSteerAngleADD : -m_ConstDriftGraphicSteerAngleADD;
+                if(targetAngle > m_ConstDriftGraphicSteerAngleMAX) targetAngle = m_ConstDriftGraphicSteerAngleMAX;
+                if(targetAngle < -m_ConstDriftGraphicSteerAngleMAX) targetAngle = -m_ConstDriftGraphicSteerAngleMAX;
 
 
             }
@@ -370,7 +370,7 @@ public partial class ZpVehicleBase : MonoBehaviour
                         Vector3 pointPos = wh.m_WheelGraphic.position - hitDirection * 0.3f - transform.up * 0.2f;
                         // Lateral speed above 15 is scaled to 0..1. Example: a max of 20 and a
                         // lateral speed of 25 give 10/20 = 0.5; 15 or less gives 0.
-                        float speedDegree = Mathf.Clamp(Mathf.Abs(wh.m_GroundSpeed.x)-15.0f,0f,m_ConstSkidMarkIntencityMax);
+                        float speedDegree = Mathf.Clamp(Mathf.Abs(wh.m_GroundSpeed.x)-m_ConstSkidMarkXSpeed,0f,m_ConstSkidMarkIntencityMax);
                         float drfitStrength = speedDegree/m_ConstSkidMarkIntencityMax;
 
                         if(IsVehicleLocal() && m_DriftEffectLeft && m_DriftEffectLeft2) {
@@ -490,10 +490,10 @@ public partial class ZpVehicleBase : MonoBehaviour
                 // Steer the graphic to the heading direction.
                 float targetAngle = 0f;
                 if(m_OnDriftState) {
-                    targetAngle = m_MaxRotationAngle * m_CurrentSteer * 2.5f;
-                    targetAngle += ((int)m_DriftDirection == 0) ? m_ConstDriftGraphicSteerAngleADD : -60f;
-                    if(targetAngle > 35f) targetAngle = 35f;
-                    if(targetAngle < -35f) targetAngle = -35f;
+                    targetAngle = m_MaxRotationAngle * m_CurrentSteer * m_ConstSteerGraphicRatioDrift;
+                    targetAngle += (m_DriftDirection == DRIFT_DIRECTION.DRIFT_LEFT) ? m_ConstDriftGraphicSteerAngleADD : -m_ConstDriftGraphicSteerAngleADD;
+                    if(targetAngle > m_ConstDriftGraphicSteerAngleMAX) targetAngle = m_ConstDriftGraphicSteerAngleMAX;
+                    if(targetAngle < -m_ConstDriftGraphicSteerAngleMAX) targetAngle = -m_ConstDriftGraphicSteerAngleMAX;
 
                 }
                 else {
@@ -552,11 +552,11 @@ public partial class ZpVehicleBase : MonoBehaviour
                         float skidElapsed = (wh.m_SkidmarkTime == 0) ? Time.deltaTime : wh.m_SkidmarkTime;
                         // Unlike centVelo this is not clamped, so lateral speed under 15 gives a
                         // negative value.
-                        float speedDegree = Mathf.Abs(wh.m_GroundSpeed.x)-15.0f;
+                        float speedDegree = Mathf.Abs(wh.m_GroundSpeed.x)-m_ConstSkidMarkXSpeed;
 
                         if(m_OnDriftState) {
                             Vector3 pointPos = wh.m_WheelGraphic.position - hitDirection * 0.3f - transform.up * 0.2f;
-                            float centVelo = Mathf.Clamp(Mathf.Abs(wh.m_GroundSpeed.x)-15.0f,0f,m_ConstSkidMarkIntencityMax);
+                            float centVelo = Mathf.Clamp(Mathf.Abs(wh.m_GroundSpeed.x)-m_ConstSkidMarkXSpeed,0f,m_ConstSkidMarkIntencityMax);
                             float drfitStrength = centVelo/m_ConstSkidMarkIntencityMax;
 
                             if(IsVehicleLocal() && m_DriftEffectLeft && m_DriftEffectLeft2) {
