@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the packets that follow a reply in the room, race, career and
-// post conversations, as the client waits for them (ZpNetwork_Process2.cs, ZpNetwork_Game.cs).
+// post conversations, as the client waits for them (ZpNetwork_ProcessItemsAndRooms.cs, ZpNetwork_Game.cs).
 // The room is the one that the data file gives (PacketCSRsGameRoomInfo), in the mode that the
 // request asks for; the race ends when the local player's lap time reaches the track's last lap,
 // and its reward, as a career race's, joins the player's. The reward pick's cards are a career
