@@ -21,7 +21,7 @@ public class ZpInviteGameInfo
 
 	public static implicit operator bool(ZpInviteGameInfo InInfo)
 	{
-		return (object)InInfo != null;
+		return InInfo != null;
 	}
 
 	public static bool OnInvitingState()

@@ -25,7 +25,7 @@ public class ZpRoomData
 
 	public static implicit operator bool(ZpRoomData InData)
 	{
-		return (object)InData != null;
+		return InData != null;
 	}
 
 	public static ZpRoomData CreateDefaultRoomData()

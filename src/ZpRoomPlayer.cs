@@ -42,7 +42,7 @@ public class ZpRoomPlayer
 
 	public static implicit operator bool(ZpRoomPlayer InPlayer)
 	{
-		return (object)InPlayer != null;
+		return InPlayer != null;
 	}
 
 	/// <summary>
