@@ -28,6 +28,6 @@ public class PacketC2SReqExchangeItem
     }
 
     public void StreamDecoding(System.IO.BinaryReader src) {
-        SetItemID = (int)src.ReadInt32();
+        SetItemID = src.ReadInt32();
     }
 };

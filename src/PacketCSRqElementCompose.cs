@@ -66,6 +66,6 @@ public class PacketCSRqElementCompose
             ComposeItem[i] = new AldaRo.KMProductItem();
             ComposeItem[i].StreamDecoding(src);
         }			// end_for
-        ComposeCount = (int)src.ReadInt32();
+        ComposeCount = src.ReadInt32();
     }
 };

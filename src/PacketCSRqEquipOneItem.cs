@@ -28,6 +28,6 @@ public class PacketCSRqEquipOneItem
     }
 
     public void StreamDecoding(System.IO.BinaryReader src) {
-        itemUID = (long)src.ReadInt64();
+        itemUID = src.ReadInt64();
     }
 };

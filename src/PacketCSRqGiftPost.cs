@@ -45,8 +45,8 @@ if(platformId == null) { platformId = string.Empty;};
 // The length prefix counts UTF-8 bytes, not characters: "ab" gives 2, while a single three-byte
 // character gives 3.
 byte[] platformId_string_bytes = System.Text.Encoding.UTF8.GetBytes(platformId);
-output.Write((int)platformId_string_bytes.Length);
-output.Write((byte[])platformId_string_bytes);
+output.Write(platformId_string_bytes.Length);
+output.Write(platformId_string_bytes);
 output.Write(type);
 output.Write(itemID);
 output.Write(quantity);

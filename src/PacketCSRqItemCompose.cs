@@ -55,14 +55,14 @@ public class PacketCSRqItemCompose
     }
 
     public void StreamDecoding(System.IO.BinaryReader src) {
-        byPriceType = (byte)src.ReadByte();
+        byPriceType = src.ReadByte();
         // A negative count, or one whose UIDs need more than the bytes left on a seekable stream,
         // throws EndOfStreamException.
         int ComposeItemUIDListLen = ReadLength(src, 8);
         ComposeItemUIDList = new long[ComposeItemUIDListLen];
         for (int i = 0; i < ComposeItemUIDList.Length; i++)
         {
-            ComposeItemUIDList[i] = (long)src.ReadInt64();
+            ComposeItemUIDList[i] = src.ReadInt64();
         }			// end_for
     }
 };

@@ -66,13 +66,13 @@ public class PacketCSRqItemEnhance
 
     public void StreamDecoding(System.IO.BinaryReader src) {
         // byPriceType has no range check; any byte value is accepted as read.
-        byPriceType = (byte)src.ReadByte();
-        EnhanceItemUID = (long)src.ReadInt64();
+        byPriceType = src.ReadByte();
+        EnhanceItemUID = src.ReadInt64();
         int ConsumeItemUIDLIstLen = ReadLength(src, 8);
         ConsumeItemUIDLIst = new long[ConsumeItemUIDLIstLen];
         for (int i = 0; i < ConsumeItemUIDLIst.Length; i++)
         {
-            ConsumeItemUIDLIst[i] = (long)src.ReadInt64();
+            ConsumeItemUIDLIst[i] = src.ReadInt64();
         }			// end_for
     }
 };

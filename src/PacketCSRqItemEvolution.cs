@@ -28,6 +28,6 @@ public class PacketCSRqItemEvolution
     }
 
     public void StreamDecoding(System.IO.BinaryReader src) {
-        BaseItemUID = (long)src.ReadInt64();
+        BaseItemUID = src.ReadInt64();
     }
 };

@@ -55,7 +55,7 @@ public class PacketCSRqSellItems
         SellItems = new long[SellItemsLen];
         for (int i = 0; i < SellItems.Length; i++)
         {
-            SellItems[i] = (long)src.ReadInt64();
+            SellItems[i] = src.ReadInt64();
         }			// end_for
     }
 };

@@ -82,12 +82,12 @@ public class PacketCSRsDecomposedItem
     }
 
     public void StreamDecoding(System.IO.BinaryReader src) {
-        retCode = (short)src.ReadInt16();
+        retCode = src.ReadInt16();
         int nItemUIDLen = ReadLength(src, 8);
         nItemUID = new long[nItemUIDLen];
         for (int i = 0; i < nItemUID.Length; i++)
         {
-            nItemUID[i] = (long)src.ReadInt64();
+            nItemUID[i] = src.ReadInt64();
         }			// end_for
         int kResultElementItemLen = ReadLength(src, 1);
         kResultElementItem = new AldaRo.KMProductItem[kResultElementItemLen];

@@ -65,7 +65,7 @@ public class PacketCSRsElementCompose
     }
 
     public void StreamDecoding(System.IO.BinaryReader src) {
-        retCode = (short)src.ReadInt16();
+        retCode = src.ReadInt16();
         // ResultItem is always read, whatever retCode holds, because it is always written.
         ResultItem = new AldaRo.KMProductItem();
         ResultItem.StreamDecoding(src);

@@ -31,7 +31,7 @@ public class PacketCSRsEquipOneItem
     }
 
     public void StreamDecoding(System.IO.BinaryReader src) {
-        retCode = (short)src.ReadInt16();
-        itemUID = (long)src.ReadInt64();
+        retCode = src.ReadInt16();
+        itemUID = src.ReadInt64();
     }
 };

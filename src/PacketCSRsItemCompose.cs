@@ -66,7 +66,7 @@ public class PacketCSRsItemCompose
     }
 
     public void StreamDecoding(System.IO.BinaryReader src) {
-        retCode = (short)src.ReadInt16();
+        retCode = src.ReadInt16();
         // ResultItem is decoded before the count. The two must stay in the order StreamEncoding
         // writes them.
         ResultItem = new AldaRo.KMUserItem();
@@ -75,7 +75,7 @@ public class PacketCSRsItemCompose
         ComposeItemUIDList = new long[ComposeItemUIDListLen];
         for (int i = 0; i < ComposeItemUIDList.Length; i++)
         {
-            ComposeItemUIDList[i] = (long)src.ReadInt64();
+            ComposeItemUIDList[i] = src.ReadInt64();
         }			// end_for
     }
 };

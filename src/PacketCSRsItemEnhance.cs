@@ -73,17 +73,17 @@ public class PacketCSRsItemEnhance
     }
 
     public void StreamDecoding(System.IO.BinaryReader src) {
-        retCode = (short)src.ReadInt16();
-        EnhanceItemUID = (long)src.ReadInt64();
-        EnhanceItemLevel = (int)src.ReadInt32();
-        ItemExpPoint = (int)src.ReadInt32();
+        retCode = src.ReadInt16();
+        EnhanceItemUID = src.ReadInt64();
+        EnhanceItemLevel = src.ReadInt32();
+        ItemExpPoint = src.ReadInt32();
         // 8 is the exact UID size, so on a seekable stream this fails whenever the remaining bytes
         // cannot hold every UID.
         int ConsumeItemUIDLIstLen = ReadLength(src, 8);
         ConsumeItemUIDLIst = new long[ConsumeItemUIDLIstLen];
         for (int i = 0; i < ConsumeItemUIDLIst.Length; i++)
         {
-            ConsumeItemUIDLIst[i] = (long)src.ReadInt64();
+            ConsumeItemUIDLIst[i] = src.ReadInt64();
         }			// end_for
     }
 };

@@ -42,8 +42,8 @@ public class PacketCSRsItemEvolution
     }
 
     public void StreamDecoding(System.IO.BinaryReader src) {
-        Result = (int)src.ReadInt32();
-        EvolutionTreeID = (int)src.ReadInt32();
+        Result = src.ReadInt32();
+        EvolutionTreeID = src.ReadInt32();
         EvolutionItem = new AldaRo.KMUserItem();
         EvolutionItem.StreamDecoding(src);
     }

@@ -61,15 +61,15 @@ public class PacketCSRsSellItems
     }
 
     public void StreamDecoding(System.IO.BinaryReader src) {
-        retCode = (int)src.ReadInt32();
+        retCode = src.ReadInt32();
         // The bound covers only the UIDs. A stream missing the trailing price still fails later,
         // at its ReadInt32.
         int SellItemsLen = ReadLength(src, 8);
         SellItems = new long[SellItemsLen];
         for (int i = 0; i < SellItems.Length; i++)
         {
-            SellItems[i] = (long)src.ReadInt64();
+            SellItems[i] = src.ReadInt64();
         }			// end_for
-        TotalSellPrice = (int)src.ReadInt32();
+        TotalSellPrice = src.ReadInt32();
     }
 };

@@ -111,8 +111,8 @@ public class PacketS2CResExchangeItem
 
     public void StreamDecoding(System.IO.BinaryReader src) {
         // retCode is 4 bytes here, unlike the 2-byte retCode of the compose and enhance responses.
-        retCode = (int)src.ReadInt32();
-        SetItemID = (int)src.ReadInt32();
+        retCode = src.ReadInt32();
+        SetItemID = src.ReadInt32();
         // Element size 1 is only a lower bound for these nested entries. The check rejects counts
         // above the remaining byte count, not every short stream.
         int GainItemsLen = ReadLength(src, 1);

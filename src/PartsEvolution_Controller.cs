@@ -149,7 +149,7 @@ public class PartsEvolution_Controller : MonoBehaviour
             KMChangeComposeItemInfo changeItemInfo = new KMChangeComposeItemInfo();
             changeItemInfo.ItemUID = NeedItemInfo.ItemUID;
             // The table quantity is deducted locally, e.g. 12 held - 5 required = 7.
-            changeItemInfo.Quantity = (int)(NeedItemInfo.Quantity - EvolutionInfo.ElementQuantity);
+            changeItemInfo.Quantity = NeedItemInfo.Quantity - EvolutionInfo.ElementQuantity;
             ZpGlobals.s_ScriptInventoryM.UpdateProductItem(changeItemInfo);
         }
 

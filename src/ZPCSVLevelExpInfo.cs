@@ -48,7 +48,7 @@ public class ZpCSVLevelExpInfo : ZpCSVLoadBase<Dictionary<int, tagLevelExp>>
     public int GetExpDelta(int InExp)
 	{
 		int expDelta = 0;
-		int curLevelCalculate = (int)CalculateLevel(InExp);
+		int curLevelCalculate = CalculateLevel(InExp);
 		
 		if (curLevelCalculate > 0)
 		{
@@ -76,7 +76,7 @@ public class ZpCSVLevelExpInfo : ZpCSVLoadBase<Dictionary<int, tagLevelExp>>
     {
         float outPercentage = 0.0f;
 
-        int curLevelCalculate = (int)CalculateLevel(InExp);
+        int curLevelCalculate = CalculateLevel(InExp);
 
         if (curLevelCalculate > 0)
         {
@@ -120,14 +120,14 @@ public class ZpCSVLevelExpInfo : ZpCSVLoadBase<Dictionary<int, tagLevelExp>>
             tagLevelExp	info;
 			info = new tagLevelExp();
 			
-            info.level = int.Parse( csvParserLocal.getTok(0) as string );                                      //  1    level
+            info.level = int.Parse( csvParserLocal.getTok(0) );                                      //  1    level
 			csvParserLocal.getTok(0);
-            info.exp = int.Parse(csvParserLocal.getTok(0) as string);                                          //  3    expDiv
+            info.exp = int.Parse(csvParserLocal.getTok(0));                                          //  3    expDiv
 			csvParserLocal.getTok(0);
-            info.expR = int.Parse(csvParserLocal.getTok(0) as string);                                          //  5    expDivR
+            info.expR = int.Parse(csvParserLocal.getTok(0));                                          //  5    expDivR
 			csvParserLocal.getTok(0);
 
-			info.scoreBonus = float.Parse(csvParserLocal.getTok(0) as string, CultureInfo.InvariantCulture);
+			info.scoreBonus = float.Parse(csvParserLocal.getTok(0), CultureInfo.InvariantCulture);
 			csvParserLocal.getTok(0);
 
             app.Add(info.level, info);

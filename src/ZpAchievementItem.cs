@@ -118,7 +118,7 @@ public class ZpAchievementItem : ZpGeneralContents
         ZpUIHelper.AutoUILabelResize(m_LabelTitle, curGradeInfo.title, true); //업적 타이틀
         string desc = m_Info.desc;
         // desc is a format string whose {0} receives the comma-grouped goal.
-        desc = string.Format(desc, ZpUIHelper.GetValueToCommaNumber((long)curGradeInfo.goal));
+        desc = string.Format(desc, ZpUIHelper.GetValueToCommaNumber(curGradeInfo.goal));
         ZpUIHelper.AutoUILabelResize(m_LabelConditionDesc, desc, true); //업적 설명 ( ~처지죽이기) 
     }
 }

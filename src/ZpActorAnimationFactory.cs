@@ -811,7 +811,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
 				
 				switch ( (BMVehiclePartsType)i )
 				{
-				case (BMVehiclePartsType)BMVehiclePartsType.BODY:
+				case BMVehiclePartsType.BODY:
 					{
 						// The body mesh hangs under BodyKeyRoot. A ZpVehiclePartAnimBody is only
 						// added when the prefab does not already carry one, so the prefab's own
@@ -835,7 +835,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
 						}
 					}
 					break;
-				case (BMVehiclePartsType)BMVehiclePartsType.HANDLE:
+				case BMVehiclePartsType.HANDLE:
 					{
 						GameObject bone = ZpUtility.FindGameObjectByNameRecursive(Vehicle, "M_Handle_C1");
 						if ( bone != null )
@@ -851,7 +851,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
 						}
 					}
 					break;
-				case (BMVehiclePartsType)BMVehiclePartsType.CHAIR:
+				case BMVehiclePartsType.CHAIR:
 					{
 						GameObject bone = ZpUtility.FindGameObjectByNameRecursive(Vehicle, "M_Chair_C1");
 						if ( bone != null )
@@ -865,7 +865,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
 						}
 					}
 					break;
-				case (BMVehiclePartsType)BMVehiclePartsType.SPOILER:
+				case BMVehiclePartsType.SPOILER:
 					{
 						GameObject bone = ZpUtility.FindGameObjectByNameRecursive(Vehicle, "M_Spoiler_C1");
 						if ( bone != null )
@@ -1375,7 +1375,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
         // returning null, it is retried on every call.
         if (ms_ObjectShadowEffect == null)
         {
-            ms_ObjectShadowEffect = (UnityEngine.Object)UnityEngine.Resources.Load(fullPath);
+            ms_ObjectShadowEffect = UnityEngine.Resources.Load(fullPath);
         }
         return UnityEngine.Object.Instantiate(ms_ObjectShadowEffect) as UnityEngine.GameObject;
     }
@@ -1397,7 +1397,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
 		
 		if (ms_ObjectDriftEffect == null)
 		{
-			ms_ObjectDriftEffect = (UnityEngine.Object)UnityEngine.Resources.Load(fullPath);
+			ms_ObjectDriftEffect = UnityEngine.Resources.Load(fullPath);
 		}
 		return Instantiate(ms_ObjectDriftEffect) as GameObject;
 	}
@@ -1408,7 +1408,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
 
 		if (ms_ObjectBodyEffect == null)
 		{
-			ms_ObjectBodyEffect = (UnityEngine.Object)UnityEngine.Resources.Load(fullPath);
+			ms_ObjectBodyEffect = UnityEngine.Resources.Load(fullPath);
 		}
 		return Instantiate(ms_ObjectBodyEffect) as GameObject;
 	}
@@ -1421,7 +1421,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
 		// call.
 		if (ms_ObjectMufflerEffect == null)
 		{
-			ms_ObjectMufflerEffect = (UnityEngine.Object)UnityEngine.Resources.Load(fullPath);
+			ms_ObjectMufflerEffect = UnityEngine.Resources.Load(fullPath);
 		}
 		return Instantiate(ms_ObjectMufflerEffect) as GameObject;
 	}

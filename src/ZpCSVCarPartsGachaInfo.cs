@@ -17,7 +17,7 @@ public class ZpCSVCarPartsGachaInfo : ZpCSVLoadBase<Dictionary<int/*Serial*/, ta
 		List<tagCarPartsGachaInfo> infoList = new List<tagCarPartsGachaInfo>();
 		foreach(KeyValuePair<int, tagCarPartsGachaInfo> info in m)
 		{
-			if((int)m[info.Key].PartsType == type)
+			if(m[info.Key].PartsType == type)
 			{
 				infoList.Add(m[info.Key]);
 			}
@@ -30,7 +30,7 @@ public class ZpCSVCarPartsGachaInfo : ZpCSVLoadBase<Dictionary<int/*Serial*/, ta
 		List<int> itemIDList = new List<int>();
 		foreach(KeyValuePair<int, tagCarPartsGachaInfo> info in m)
 		{
-			if((int)m[info.Key].PartsType == type)
+			if(m[info.Key].PartsType == type)
 			{
 				itemIDList.Add(m[info.Key].ItemID);
 			}

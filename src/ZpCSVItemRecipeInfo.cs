@@ -94,42 +94,42 @@ public class ZpCSVItemRecipeInfo : ZpCSVLoadBase<Dictionary<int, tagRecipeItemIn
         {
             tagRecipeItemInfo info = new tagRecipeItemInfo();
 
-            info.RecipeItemID = int.Parse(csvParserLocal.getTok(0) as string);                          // column 1
+            info.RecipeItemID = int.Parse(csvParserLocal.getTok(0));                          // column 1
             csvParserLocal.getTok(0);                                                                   // column 2
-            info.Name = csvParserLocal.getTok(0) as string;                                             // column 3
+            info.Name = csvParserLocal.getTok(0);                                             // column 3
             csvParserLocal.getTok(0);                                                                   // column 4
-            info.Icon = csvParserLocal.getTok(0) as string;                                             // column 5
+            info.Icon = csvParserLocal.getTok(0);                                             // column 5
             csvParserLocal.getTok(0);                                                                   // column 6
 
-            info.ItemClass = int.Parse(csvParserLocal.getTok(0) as string);                             // column 7
+            info.ItemClass = int.Parse(csvParserLocal.getTok(0));                             // column 7
             csvParserLocal.getTok(0);                                                                   // column 8
-            info.SellType = int.Parse(csvParserLocal.getTok(0) as string);                              // column 9
+            info.SellType = int.Parse(csvParserLocal.getTok(0));                              // column 9
             csvParserLocal.getTok(0);                                                                   // column 10
-            info.ResultItemID = int.Parse(csvParserLocal.getTok(0) as string);                          // column 11
+            info.ResultItemID = int.Parse(csvParserLocal.getTok(0));                          // column 11
             csvParserLocal.getTok(0);                                                                   // column 12
             // Price type and amount are read separately and combined into one ZpPrice below.
-            int priceType = int.Parse(csvParserLocal.getTok(0) as string);              // column 13
+            int priceType = int.Parse(csvParserLocal.getTok(0));              // column 13
             csvParserLocal.getTok(0);                                                                   // column 14
-            int price = int.Parse(csvParserLocal.getTok(0) as string);                    // column 15
+            int price = int.Parse(csvParserLocal.getTok(0));                    // column 15
 
             info.Price = new ZpPrice((KMGoodsType)priceType, price);
             csvParserLocal.getTok(0);                                                                   // column 16
 
-            info.IngredientID_1 = int.Parse(csvParserLocal.getTok(0) as string);                        // column 17
+            info.IngredientID_1 = int.Parse(csvParserLocal.getTok(0));                        // column 17
             csvParserLocal.getTok(0);                                                                   // column 18
-            info.IngredientCount_1 = int.Parse(csvParserLocal.getTok(0) as string);                     // column 19
+            info.IngredientCount_1 = int.Parse(csvParserLocal.getTok(0));                     // column 19
             csvParserLocal.getTok(0);                                                                   // column 20
-            info.IngredientID_2 = int.Parse(csvParserLocal.getTok(0) as string);                        // column 21
+            info.IngredientID_2 = int.Parse(csvParserLocal.getTok(0));                        // column 21
             csvParserLocal.getTok(0);                                                                   // column 22
-            info.IngredientCount_2 = int.Parse(csvParserLocal.getTok(0) as string);                     // column 23
+            info.IngredientCount_2 = int.Parse(csvParserLocal.getTok(0));                     // column 23
             csvParserLocal.getTok(0);                                                                   // column 24
-            info.IngredientID_3 = int.Parse(csvParserLocal.getTok(0) as string);                        // column 25
+            info.IngredientID_3 = int.Parse(csvParserLocal.getTok(0));                        // column 25
             csvParserLocal.getTok(0);                                                                   // column 26
-            info.IngredientCount_3 = int.Parse(csvParserLocal.getTok(0) as string);                     // column 27
+            info.IngredientCount_3 = int.Parse(csvParserLocal.getTok(0));                     // column 27
             csvParserLocal.getTok(0);                                                                   // column 28
-            info.IngredientID_4 = int.Parse(csvParserLocal.getTok(0) as string);                        // column 29
+            info.IngredientID_4 = int.Parse(csvParserLocal.getTok(0));                        // column 29
             csvParserLocal.getTok(0);                                                                   // column 30
-            info.IngredientCount_4 = int.Parse(csvParserLocal.getTok(0) as string);                     // column 31
+            info.IngredientCount_4 = int.Parse(csvParserLocal.getTok(0));                     // column 31
             csvParserLocal.getTok(0);                                                                   // column 32
 
             // A repeated RecipeItemID makes Add throw.

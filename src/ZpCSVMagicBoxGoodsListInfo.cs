@@ -35,9 +35,9 @@ public class ZpCSVMagicBoxGoodsListInfo : ZpCSVLoadBase<Dictionary<int, int>>
 
         for (int i=1; i<Info_Row; ++i)
         {
-            int nDayCount = int.Parse( csvParserLocal.getTok(0) as string);                                             // column 1
+            int nDayCount = int.Parse( csvParserLocal.getTok(0));                                             // column 1
 			csvParserLocal.getTok(0);                 			// column 2
-            int nGoodsId = int.Parse( csvParserLocal.getTok(0) as string );                                             // column 3
+            int nGoodsId = int.Parse( csvParserLocal.getTok(0) );                                             // column 3
 			csvParserLocal.getTok(0);                 			// column 4
 
             // A repeated day count makes Add throw.

@@ -81,11 +81,11 @@ public class ZpCSVMagicBoxItemInfo : ZpCSVLoadBase<Dictionary<int, tagMagicBoxIt
 
 			info.m_nSerial = csvParserLocal.getInt();
 			info.m_nRewardId = csvParserLocal.getInt();
-			info.Rate1 = int.Parse(csvParserLocal.getTok(0) as string);
+			info.Rate1 = int.Parse(csvParserLocal.getTok(0));
 			csvParserLocal.getTok(0);
-			info.Rate2 = int.Parse(csvParserLocal.getTok(0) as string);
+			info.Rate2 = int.Parse(csvParserLocal.getTok(0));
 			csvParserLocal.getTok(0);
-			info.Rate3 = int.Parse(csvParserLocal.getTok(0) as string);
+			info.Rate3 = int.Parse(csvParserLocal.getTok(0));
 			csvParserLocal.getTok(0);
 
 			app.Add (info.m_nSerial, info);

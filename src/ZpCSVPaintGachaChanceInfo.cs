@@ -97,17 +97,17 @@ public class ZpCSVPaintGachaChanceInfo : ZpCSVLoadBase< List<tagPaintGachaChance
         
 			// Column 1 is parsed only to validate it, and the value is dropped. A non-numeric cell
 			// still throws.
-			int.Parse(csvParserLocal.getTok(0) as string);                  // column	1 
+			int.Parse(csvParserLocal.getTok(0));                  // column	1 
 			csvParserLocal.getTok(0);                                       // column	2
-			info.itemID = int.Parse(csvParserLocal.getTok(0) as string);		// column	3
+			info.itemID = int.Parse(csvParserLocal.getTok(0));		// column	3
 			csvParserLocal.getTok(0);                                       // column	4
-			info.name = csvParserLocal.getTok(0) as string;                 // column	5
+			info.name = csvParserLocal.getTok(0);                 // column	5
 			csvParserLocal.getTok(0);                                       // column	6
-			info.goodsType = int.Parse(csvParserLocal.getTok(0) as string);     // column	7
+			info.goodsType = int.Parse(csvParserLocal.getTok(0));     // column	7
 			csvParserLocal.getTok(0);                                       // column	8
-			info.billType = int.Parse(csvParserLocal.getTok(0) as string);    // column	9
+			info.billType = int.Parse(csvParserLocal.getTok(0));    // column	9
 			csvParserLocal.getTok(0);                                       // column	10
-			info.chance = int.Parse(csvParserLocal.getTok(0) as string);  // column	11
+			info.chance = int.Parse(csvParserLocal.getTok(0));  // column	11
 			csvParserLocal.getTok(0);                                       // column	12
 
 			app.Add(info);

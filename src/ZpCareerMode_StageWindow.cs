@@ -772,7 +772,7 @@ public class ZpCareerMode_StageWindow : ZpPopupDialogBase
 		}
 		playerInfo.vehicleBody					= bTutorialCareer ? (int)ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("tutorial_Parts_Body") : outRecUserItem.itemId;
 		playerInfo.vehicleBodyLevel				= (byte)( bTutorialCareer ? 1 : outRecUserItem.upgradeLevel );
-		playerInfo.vehiclePaint					= (int)( bTutorialCareer ? (int)ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("tutorial_Parts_Paint") : 0 );
+		playerInfo.vehiclePaint					= ( bTutorialCareer ? (int)ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("tutorial_Parts_Paint") : 0 );
 
 		if( !bTutorialCareer )
 		{

@@ -1101,7 +1101,7 @@ public class ZpCharacterAnimation : MonoBehaviour
 		case ZpVehicleEvent.Type.ITEM_ANI_RESULT_GUARD_SUCCESS:
 			{
 				int Magic = Random.Range(0, 2);
-				AnimationID SuccessAniID = (AnimationID)(Magic == 0 ? AnimationID.ITEM_SUCCESS1 : AnimationID.ITEM_SUCCESS1);
+				AnimationID SuccessAniID = (Magic == 0 ? AnimationID.ITEM_SUCCESS1 : AnimationID.ITEM_SUCCESS1);
 				SetNextState(StateAnim.ONCE, GetAnimation(SuccessAniID));
 			}			
 			break;
@@ -1112,7 +1112,7 @@ public class ZpCharacterAnimation : MonoBehaviour
             && (IsPlaying(AnimationID.ITEM_SUCCESS2) == false))
             {
                 int Magic = Random.Range(0, 2);
-                AnimationID FailAniID = (AnimationID)(Magic == 0 ? AnimationID.ITEM_FAIL1 : AnimationID.ITEM_FAIL1);
+                AnimationID FailAniID = (Magic == 0 ? AnimationID.ITEM_FAIL1 : AnimationID.ITEM_FAIL1);
                 SetNextState(StateAnim.ONCE, GetAnimation(FailAniID));
             }
 			break;

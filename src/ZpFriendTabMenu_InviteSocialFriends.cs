@@ -24,7 +24,7 @@ public class ZpFriendTabMenu_InviteSocialFriends : ZpFriendTabMenuBasis
 
     public UISprite m_Spr_Invite_Gauge;
 
-    int MaxInviteCount = (int)0;
+    int MaxInviteCount = 0;
 
     Color m_enableInviteCountColor;
     Color m_disableInviteCountColor;

@@ -119,7 +119,7 @@ public class ZpGUIAttackTargetInfo : MonoBehaviour
 
     private void ScaleAnimation(float _fDuration)
     {
-        TweenScale scale = TweenScale.Begin(base.gameObject, _fDuration, (Vector3) (this.m_vScaleInitial * 1.2f));
+        TweenScale scale = TweenScale.Begin(base.gameObject, _fDuration, this.m_vScaleInitial * 1.2f);
         scale.method = UITweener.Method.EaseInOut;
         scale.style = UITweener.Style.PingPong;
         scale.from = this.m_vScaleInitial;

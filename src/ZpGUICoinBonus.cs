@@ -17,7 +17,7 @@ public class ZpGUICoinBonus : MonoBehaviour
     /// </summary>
     private IEnumerator CoroutineAnimation()
     {
-        yield return new WaitForSeconds((float) (this.m_TweenTime * 2f));
+        yield return new WaitForSeconds(this.m_TweenTime * 2f);
         this.m_TweenScale.transform.localPosition = new Vector3((float) -Screen.width, (float) -Screen.height, this.m_TweenScale.transform.localPosition.z);
     }
 

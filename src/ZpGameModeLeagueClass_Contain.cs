@@ -98,7 +98,7 @@ public class ZpGameModeLeagueClass_Contain : ZpGeneralContents
 
         // The "next class ready" label is shown only when the table reports this class and tier as
         // active.
-        bool IsActiveLockLabel = ifLeague.GetLeagueClassActive((int)m_CellInfo.Class, (int)m_CellInfo.Tier);
+        bool IsActiveLockLabel = ifLeague.GetLeagueClassActive(m_CellInfo.Class, m_CellInfo.Tier);
         NGUITools.SetActiveSelf( m_LabelLockLabel.gameObject, IsActiveLockLabel );
 
         if ( IsActiveLockLabel )

@@ -174,11 +174,11 @@ public class ZpGarage_Compose_Element_Inventory : MonoBehaviour
         if ( false == mb_Order )
         {
             // OrderBy is stable, so items of equal class keep their current grid order.
-            itemList = item_list.OrderBy( itemInfo => (int)( (ElementComposeItemInfo)itemInfo ).itemClass );
+            itemList = item_list.OrderBy( itemInfo => (int)itemInfo.itemClass );
         }
         else
         {
-            itemList = item_list.OrderByDescending( itemInfo => (int)( (ElementComposeItemInfo)itemInfo ).itemClass );
+            itemList = item_list.OrderByDescending( itemInfo => (int)itemInfo.itemClass );
         }
 
         // The LINQ query is lazy and reads item_list only when enumerated. Copying it here makes

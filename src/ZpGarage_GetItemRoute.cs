@@ -65,7 +65,7 @@ public class ZpGarage_GetItemRoute : ZpPopupDialogBase {
 		if( iItemType == 0 )
 		{
 			ZpUIHelper.AutoUILabelResize(m_itemName, ZpGlobals.s_ScriptItemDB.GetItemDB(_itemInfo.itemId, KEY_ITEMDB.s_Name) as string);
-			m_textureItem.mainTexture = ZpGlobals.AssetM.LoadIconTexture(ZpItemUtil.GetItemResourcePath(_itemInfo.itemId) + ZpGlobals.s_ScriptItemDB.GetItemDB(_itemInfo.itemId, KEY_ITEMDB.s_Icon.ToString()) as string);
+			m_textureItem.mainTexture = ZpGlobals.AssetM.LoadIconTexture(ZpItemUtil.GetItemResourcePath(_itemInfo.itemId) + ZpGlobals.s_ScriptItemDB.GetItemDB(_itemInfo.itemId, KEY_ITEMDB.s_Icon.ToString()));
 
 			ZpItemUtil.SetItemClassIcon(ref m_spriteClass, _itemInfo.itemId);
 
@@ -107,7 +107,7 @@ public class ZpGarage_GetItemRoute : ZpPopupDialogBase {
 
 		ZpUIHelper.AutoUILabelResize(m_itemName, ZpGlobals.s_ScriptItemDB.GetItemDB(m_recipeInfo.RecipeItemID, KEY_ITEMDB.s_Name) as string);
 		NGUITools.SetActive(m_textureItem.gameObject, true);
-		m_textureItem.mainTexture = ZpGlobals.AssetM.LoadIconTexture(ZpItemUtil.GetItemResourcePath(ItemType.PRODUCT) + ZpGlobals.s_ScriptItemDB.GetItemDB(m_recipeInfo.RecipeItemID, KEY_ITEMDB.s_Icon.ToString()) as string);
+		m_textureItem.mainTexture = ZpGlobals.AssetM.LoadIconTexture(ZpItemUtil.GetItemResourcePath(ItemType.PRODUCT) + ZpGlobals.s_ScriptItemDB.GetItemDB(m_recipeInfo.RecipeItemID, KEY_ITEMDB.s_Icon.ToString()));
 
 		NGUITools.SetActive(m_spriteClass.gameObject, true);
 
@@ -135,7 +135,7 @@ public class ZpGarage_GetItemRoute : ZpPopupDialogBase {
 
 		ZpUIHelper.AutoUILabelResize(m_itemName, ZpGlobals.s_ScriptItemDB.GetItemDB(iItemID, KEY_ITEMDB.s_Name) as string);
 		NGUITools.SetActive(m_textureItem.gameObject, true);
-		m_textureItem.mainTexture = ZpGlobals.AssetM.LoadIconTexture(ZpItemUtil.GetItemResourcePath(ItemType.PRODUCT) + ZpGlobals.s_ScriptItemDB.GetItemDB(iItemID, KEY_ITEMDB.s_Icon.ToString()) as string);
+		m_textureItem.mainTexture = ZpGlobals.AssetM.LoadIconTexture(ZpItemUtil.GetItemResourcePath(ItemType.PRODUCT) + ZpGlobals.s_ScriptItemDB.GetItemDB(iItemID, KEY_ITEMDB.s_Icon.ToString()));
 		
 		NGUITools.SetActive(m_spriteClass.gameObject, true);
 		iItemClass = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(iItemID, KEY_ITEMDB.i_Class);
@@ -155,7 +155,7 @@ public class ZpGarage_GetItemRoute : ZpPopupDialogBase {
 	{
 		ZpUIHelper.AutoUILabelResize(m_itemName, ZpGlobals.s_ScriptItemDB.GetItemDB(_nElementID, KEY_ITEMDB.s_Name) as string);
 		NGUITools.SetActive(m_textureItem.gameObject, true);
-		m_textureItem.mainTexture = ZpGlobals.AssetM.LoadIconTexture(ZpItemUtil.GetItemResourcePath(ItemType.PRODUCT) + ZpGlobals.s_ScriptItemDB.GetItemDB(_nElementID, KEY_ITEMDB.s_Icon.ToString()) as string);
+		m_textureItem.mainTexture = ZpGlobals.AssetM.LoadIconTexture(ZpItemUtil.GetItemResourcePath(ItemType.PRODUCT) + ZpGlobals.s_ScriptItemDB.GetItemDB(_nElementID, KEY_ITEMDB.s_Icon.ToString()));
 		
 		NGUITools.SetActive(m_spriteClass.gameObject, true);
 		m_spriteClass.spriteName = ZpItemUtil.GetItemSpriteClassName((int)ZpGlobals.s_ScriptItemDB.GetItemDB(_nElementID, KEY_ITEMDB.i_Class));

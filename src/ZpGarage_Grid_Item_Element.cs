@@ -91,7 +91,7 @@ public class ZpGarage_Grid_Item_Element : ZpGeneralContents
 		if(enItemType == ItemType.VEHICLE || 
 		   enItemType == ItemType.COSTUME )
 		{			
-			if (!ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory((long)lUID, out itemCheck))
+			if (!ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(lUID, out itemCheck))
 			{
                 return;
 			}
@@ -412,7 +412,7 @@ public class ZpGarage_Grid_Item_Element : ZpGeneralContents
 		if(enItemType == ItemType.VEHICLE || 
 		   enItemType == ItemType.COSTUME )
 		{			
-			if (!ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory((long)value.itemUid, out itemCheck))
+			if (!ZpGlobals.s_ScriptInventoryM.TryGetValueUserInvetory(value.itemUid, out itemCheck))
 			{
 				return;
 			}
@@ -438,9 +438,9 @@ public class ZpGarage_Grid_Item_Element : ZpGeneralContents
 					null,
 					ZpGlobalGUI.MsgBoxTitleIcon.None,
 					ZpGlobalText.Instance.GetString("Period_Title"), 
-					(int)itemCheck.itemId,
+					itemCheck.itemId,
 					string.Format(ZpGlobalText.Instance.GetString("Period_Repurchase_Confirm"), ZpItemDB.Instance.GetItemDB(itemCheck.itemId, KEY_ITEMDB.s_Name.ToString())),
-					new ZpParameter(new object[]{(int)itemCheck.itemId}));
+					new ZpParameter(new object[]{itemCheck.itemId}));
 				
 				return;
 			}

@@ -185,7 +185,7 @@ using UnityEngine;
 
         if (nCount >0)
         {
-            m_arrayCourse = new int[(int)nCount];
+            m_arrayCourse = new int[nCount];
         }
 
         for (int i = 0; i < m_arrayObjGetRouteBtn.Length; ++i)

@@ -192,7 +192,7 @@ public class ZpGarage_InfoEvolutionKits : ZpGarage_InfoBase
 
         if (nCount > 0)
         {
-            m_arrayCourse = new int[(int)nCount];
+            m_arrayCourse = new int[nCount];
         }
 
         for (int i = 0; i < mArr_GetRouteBtn.Length; ++i)

@@ -365,7 +365,7 @@ public class ZpGarage_Stat_Enhance_PartsStatInfo : MonoBehaviour
 				break;
 			}
 
-			fMaxStat			= (float)vehicleStatus.maxSpeed;
+			fMaxStat			= vehicleStatus.maxSpeed;
 			fMaxStat				+= ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxEnhanceStat_ItemClass((ItemClass)m_ItemInfo.itemClass, ItemStats.Speed);
 			break;
 		case E_STAT_TYPE.eSTAT_ACCEL:
@@ -375,7 +375,7 @@ public class ZpGarage_Stat_Enhance_PartsStatInfo : MonoBehaviour
 				break;
 			}
 
-			fMaxStat			= (float)vehicleAccelStatus.maxSpeed;
+			fMaxStat			= vehicleAccelStatus.maxSpeed;
 			fMaxStat				+= ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxEnhanceStat_ItemClass((ItemClass)m_ItemInfo.itemClass, ItemStats.Accel);
 			break;
 		case E_STAT_TYPE.eSTAT_TURBO:
@@ -385,7 +385,7 @@ public class ZpGarage_Stat_Enhance_PartsStatInfo : MonoBehaviour
 				break;
 			}
 
-			fMaxStat			= (float)vehicleTurboStatus.maxSpeed;
+			fMaxStat			= vehicleTurboStatus.maxSpeed;
 			fMaxStat				+= ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxEnhanceStat_ItemClass((ItemClass)m_ItemInfo.itemClass, ItemStats.Turbo);
 			break;
 		case E_STAT_TYPE.eSTAT_ENHANCE_PER:

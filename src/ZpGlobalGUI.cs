@@ -2808,7 +2808,7 @@ public class ZpGlobalGUI : MonoBehaviour
 				AldaRo.KMUserItem kMUserItem;
 				if (ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarValue(BMAvatarClass.DISNEY, out kMUserItem))
 				{
-					num = (int)kMUserItem.itemId;
+					num = kMUserItem.itemId;
 				}
 				break;
 			}
@@ -3235,8 +3235,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		ZpGlobals.PlayerM.m_EventReward.m_Magic_MP = tD_EVENT_GAME_REWARD_POLICY.magicBoxMP;
 		ZpGlobals.PlayerM.m_EventReward.m_EndDate = tD_EVENT_GAME_REWARD_POLICY.endDate;
 		string endDate = new DateTime(tD_EVENT_GAME_REWARD_POLICY.endDate).ToString("yyyy-MM-dd HH:mm");
-		int exp_MP = (int)ZpGlobals.PlayerM.m_EventReward.m_Exp_MP;
-		int gold_MP = (int)ZpGlobals.PlayerM.m_EventReward.m_Gold_MP;
+		int exp_MP = ZpGlobals.PlayerM.m_EventReward.m_Exp_MP;
+		int gold_MP = ZpGlobals.PlayerM.m_EventReward.m_Gold_MP;
 		bool flag = false;
 		if (ZpGlobals.PlayerM.m_EventReward.m_Exp_MP > 10 || ZpGlobals.PlayerM.m_EventReward.m_Gold_MP > 10)
 		{

@@ -1825,13 +1825,13 @@ public class ZpInventory
         // Classification order is material, recipe, puzzle, evolution kit, and the first match
         // wins. The 0 branch casts to NONE. An item matching none gets a null list from
         // GetProductList and is dropped.
-        productType = (ProductType)((ZpItemUtil.IsElement(item_info.ItemID) == true) ? ProductType.INGREDIENT : 0);
+        productType = ((ZpItemUtil.IsElement(item_info.ItemID) == true) ? ProductType.INGREDIENT : 0);
         if (productType == ProductType.NONE)
-            productType = (ProductType)((ZpItemUtil.IsRecipe(item_info.ItemID) == true) ? ProductType.RECIPE : 0);
+            productType = ((ZpItemUtil.IsRecipe(item_info.ItemID) == true) ? ProductType.RECIPE : 0);
         if (productType == ProductType.NONE)
-            productType = (ProductType)((ZpItemUtil.IsPuzzle(item_info.ItemID) == true) ? ProductType.PUZZLE : 0);
+            productType = ((ZpItemUtil.IsPuzzle(item_info.ItemID) == true) ? ProductType.PUZZLE : 0);
         if (productType == ProductType.NONE)
-            productType = (ProductType)((ZpItemUtil.IsEvolutionKits(item_info.ItemID) == true) ? ProductType.EVOLUTION_KITS : 0);
+            productType = ((ZpItemUtil.IsEvolutionKits(item_info.ItemID) == true) ? ProductType.EVOLUTION_KITS : 0);
 
         Dictionary<long, KMProductItem> itemList = GetProductList(productType);
         if (itemList != null)
@@ -1937,13 +1937,13 @@ public class ZpInventory
         ProductType productType = ProductType.NONE;
 
         // Same first-match classification as ChangeProductItem.
-        productType = (ProductType)((ZpItemUtil.IsElement(_itemInfo.ItemID) == true) ? ProductType.INGREDIENT : 0);
+        productType = ((ZpItemUtil.IsElement(_itemInfo.ItemID) == true) ? ProductType.INGREDIENT : 0);
         if (productType == ProductType.NONE)
-            productType = (ProductType)((ZpItemUtil.IsRecipe(_itemInfo.ItemID) == true) ? ProductType.RECIPE : 0);
+            productType = ((ZpItemUtil.IsRecipe(_itemInfo.ItemID) == true) ? ProductType.RECIPE : 0);
         if (productType == ProductType.NONE)
-            productType = (ProductType)((ZpItemUtil.IsPuzzle(_itemInfo.ItemID) == true) ? ProductType.PUZZLE : 0);
+            productType = ((ZpItemUtil.IsPuzzle(_itemInfo.ItemID) == true) ? ProductType.PUZZLE : 0);
         if (productType == ProductType.NONE)
-            productType = (ProductType)((ZpItemUtil.IsEvolutionKits(_itemInfo.ItemID) == true) ? ProductType.EVOLUTION_KITS : 0);
+            productType = ((ZpItemUtil.IsEvolutionKits(_itemInfo.ItemID) == true) ? ProductType.EVOLUTION_KITS : 0);
 
         Dictionary<long, KMProductItem> itemList = GetProductList(productType);
         if (itemList != null)

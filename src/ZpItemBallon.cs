@@ -46,7 +46,7 @@ public class ZpItemBallon : ZpItemBase {
     public bool BallonNetworkException(ZpVehicleBase scriptOwner, bool[] InPercentValue) {
         // For the local player's own vehicle, or one simulated locally, only the seed is stored
         // and nothing spawns. Execute has already spawned it there.
-        if ((ZpGameGlobals.GetVehicleLOCAL() != null) && ((ZpGameGlobals.GetVehicleLOCAL() as ZpVehicleBase) == scriptOwner)) {
+        if ((ZpGameGlobals.GetVehicleLOCAL() != null) && (ZpGameGlobals.GetVehicleLOCAL() == scriptOwner)) {
             scriptOwner.LastAddBallonSeed(InPercentValue);
             return true;
         }

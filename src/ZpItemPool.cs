@@ -38,7 +38,7 @@ public class ZpItemPool : MonoBehaviour
         GameObject newGO = (GameObject)Instantiate(m_ArrayPrefabItem[(int)InType]);
         newGO.transform.parent = gameObject.transform;
 
-        ZpItemBase IB = newGO.GetComponent<ZpItemBase>() as ZpItemBase;
+        ZpItemBase IB = newGO.GetComponent<ZpItemBase>();
         IB.m_BaseType = InType;
         // Only owned items get owner, active and inventory flags set. Ownerless ones keep their
         // prefab values.

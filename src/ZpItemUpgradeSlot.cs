@@ -337,7 +337,7 @@ public class ZpItemUpgradeSlot : MonoBehaviour
 		m_UpgradeDelaySilverPrice = priceInfo.LevelUpPrice[_AItem.upgradeLevel];
 
 
-		int maxLevel = (int)ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxLevel((ItemClass)_AItem.itemClass);
+		int maxLevel = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxLevel((ItemClass)_AItem.itemClass);
 		int currentLevel = (int)_AItem.upgradeLevel + 1;
 
 		if (currentLevel > maxLevel)

@@ -21,18 +21,18 @@ public static class ZpItemUtil
         int Index = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(itemID, KEY_ITEMDB.i_Index);
         // The type is taken from the DB index, not from itemID, so an item whose index is in the
         // 2xxxxxxx range counts even if its ID is not.
-        return GetItemType((int)Index) == ItemType.VEHICLE;
+        return GetItemType(Index) == ItemType.VEHICLE;
     }
     public static bool IsBike(int itemID)
     {
         int Index = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(itemID, KEY_ITEMDB.i_Index);
 
-        if (GetItemType((int)Index) == ItemType.VEHICLE)
+        if (GetItemType(Index) == ItemType.VEHICLE)
         {
             // The check uses the ten-thousands digit of the DB index. For example, 20120000 /
             // 10000 = 2012, and 2012 % 10 = 2. The index itself must also fall in the VEHICLE
             // range.
-            if ((int)(Index / 10000) % 10 == 2)
+            if ((Index / 10000) % 10 == 2)
             {
                 return true;
             }
@@ -50,7 +50,7 @@ public static class ZpItemUtil
 
         // The check reads the DB index, not the ID passed in. For example, an index of 20912345
         // gives 20912345 / 100000 = 209, and 209 % 100 = 9.
-        if ((int)(Index / 100000) % 100 == 9) return true;
+        if ((Index / 100000) % 100 == 9) return true;
         return false;
     }
     public static bool IsCoupon(int itemID)
@@ -68,7 +68,7 @@ public static class ZpItemUtil
 
         // The parts ID is two digits of the DB index. For example, an index of 20312345 gives 203
         // % 100 = 3. GetPartsType casts this value to VEHICLE_PARTS with no range check.
-        return (int)(Index / 100000) % 100;
+        return (Index / 100000) % 100;
     }
 
     public static bool IsRecipe(int itemID)
@@ -475,9 +475,9 @@ public static class ZpItemUtil
     {
         int Index = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(itemID, KEY_ITEMDB.i_Index);
 
-        if (GetItemType((int)Index) == ItemType.VEHICLE)
+        if (GetItemType(Index) == ItemType.VEHICLE)
         {
-            if ((int)(Index / 10000) % 10 == 2)
+            if ((Index / 10000) % 10 == 2)
             {
                 return true;
             }
@@ -1460,7 +1460,7 @@ public static class ZpItemUtil
                 nNeedEnergy = (int)ZpGlobals.s_ScriptCSVDataPool.IfConstValueInfo.GetValue("SpeedMultiPlayNeedEnergy");
                 break;
         }
-        return (CheckEnoughEnergy((int)nNeedEnergy, _CheckPopup));
+        return (CheckEnoughEnergy(nNeedEnergy, _CheckPopup));
     }
     /// <summary>
     /// 채널 별 필요 에너지 가져오기
@@ -1525,7 +1525,7 @@ public static class ZpItemUtil
             _texBg = ZpGlobals.AssetM.LoadIconTexture(strPath + "Property_All");
         }
 
-        return ((Texture2D)_texBg);
+        return _texBg;
     }
 
     /// <summary>
@@ -1625,7 +1625,7 @@ public static class ZpItemUtil
             }
         }
 
-        return ((string)strKey);
+        return strKey;
     }
     public static string GetLabelColorTextFromItemClass(ItemClass _eItemClass)
     {
