@@ -412,20 +412,20 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 		{
 			return;
 		}
-		float num = 0f;
+		float angle = 0f;
 		if (null != m_VehicleClone)
 		{
-			ZpActorAnimationRotation component = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
+			ZpActorAnimationRotation cloneRotation = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
 			// The clone's current yaw is kept only when animating and the clone already has a
 			// rotation script. Otherwise the camera's default angle applies.
-			if (null != component && isAnimationFlag)
+			if (null != cloneRotation && isAnimationFlag)
 			{
-				num = m_VehicleClone.transform.eulerAngles.y;
+				angle = m_VehicleClone.transform.eulerAngles.y;
 			}
 		}
 		nCurrentVehiclePart = partsType;
 		m_VehicleClone.transform.position = new Vector3(-7.3f, 0f, 5f);
-		SetVehicleRotation(isAnimationFlag, num);
+		SetVehicleRotation(isAnimationFlag, angle);
 		// A gacha rotation suppresses the change animation. The pose still turns to the part's
 		// angle.
 		SetVehicleAnimation(partsType, isAnimationFlag & !isRot);
@@ -538,8 +538,8 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 
 	public void SetVehicleAnimation(BMVehiclePartsType partsType, bool isRot)
 	{
-		ZpVehicleAnimationDisplay component = m_VehicleClone.GetComponent<ZpVehicleAnimationDisplay>();
-		if (null == component)
+		ZpVehicleAnimationDisplay cloneDisplay = m_VehicleClone.GetComponent<ZpVehicleAnimationDisplay>();
+		if (null == cloneDisplay)
 		{
 			return;
 		}
@@ -553,30 +553,30 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 			if (isRot)
 			{
 				// A body change animates both copies. The other parts animate only the clone.
-				component.PlayAnimation("ChangeBody1");
-				ZpVehicleAnimationDisplay component2 = m_Vehicle.GetComponent<ZpVehicleAnimationDisplay>();
-				component2.PlayAnimation("ChangeBody1");
+				cloneDisplay.PlayAnimation("ChangeBody1");
+				ZpVehicleAnimationDisplay vehicleDisplay = m_Vehicle.GetComponent<ZpVehicleAnimationDisplay>();
+				vehicleDisplay.PlayAnimation("ChangeBody1");
 			}
 			y = m_fBodyAngle;
 			break;
 		case BMVehiclePartsType.SPOILER:
 			if (isRot)
 			{
-				component.PlayAnimation("ChangeParts1");
+				cloneDisplay.PlayAnimation("ChangeParts1");
 			}
 			y = m_fSpoilerAngle;
 			break;
 		case BMVehiclePartsType.WHEEL:
 			if (isRot)
 			{
-				component.PlayAnimation("ChangeTire1");
+				cloneDisplay.PlayAnimation("ChangeTire1");
 			}
 			y = m_fWheelAngle;
 			break;
 		case BMVehiclePartsType.PAINT:
 			if (isRot)
 			{
-				component.PlayAnimation("Greeting1");
+				cloneDisplay.PlayAnimation("Greeting1");
 			}
 			// Paint previews face the body angle.
 			y = m_fBodyAngle;
@@ -842,13 +842,13 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 		// Only objects on the Default layer move to Light3. Objects already on any other layer
 		// keep it.
 		Transform[] componentsInChildren = obj.GetComponentsInChildren<Transform>();
-		int num = LayerMask.NameToLayer("Light3");
-		int num2 = LayerMask.NameToLayer("Default");
+		int light3Layer = LayerMask.NameToLayer("Light3");
+		int defaultLayer = LayerMask.NameToLayer("Default");
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			if (componentsInChildren[i].gameObject.layer == num2)
+			if (componentsInChildren[i].gameObject.layer == defaultLayer)
 			{
-				componentsInChildren[i].gameObject.layer = num;
+				componentsInChildren[i].gameObject.layer = light3Layer;
 			}
 		}
 	}

@@ -39,49 +39,49 @@ public class ZpCareerMode_EpisodInfoUI : ZpMoveMenuUI
 			for (int i = 0; i < maxEpisodCount; i++)
 			{
 				AchievementInfo achievementInfo = ZpAchievementDB.Instance.getAchievementInfo(ZpUtility.ParsingStringToEnumType<KEY_ACHIEVEMENT>("GOAL_COMPLETE_SINGLEMODE_EPISODE_" + (i + 1)));
-				AchievementInfo achievementInfo2 = ZpAchievementDB.Instance.getAchievementInfo(ZpUtility.ParsingStringToEnumType<KEY_ACHIEVEMENT>("GOAL_COMPLETE_SINGLEMODE_HIDDEN_STAGE_" + (i + 1)));
+				AchievementInfo hiddenAchievementInfo = ZpAchievementDB.Instance.getAchievementInfo(ZpUtility.ParsingStringToEnumType<KEY_ACHIEVEMENT>("GOAL_COMPLETE_SINGLEMODE_HIDDEN_STAGE_" + (i + 1)));
 				// An episode is listed only when both its boss and hidden achievements have a
 				// reward; otherwise it adds no row to either grid.
-				if (achievementInfo != null && achievementInfo.contents != null && achievementInfo.contents.Length > 0 && achievementInfo2 != null && achievementInfo2.contents != null && achievementInfo2.contents.Length > 0)
+				if (achievementInfo != null && achievementInfo.contents != null && achievementInfo.contents.Length > 0 && hiddenAchievementInfo != null && hiddenAchievementInfo.contents != null && hiddenAchievementInfo.contents.Length > 0)
 				{
-					int num = i + 1;
+					int episodeNumber = i + 1;
 					int rewardId = achievementInfo.contents[0].rewardId;
-					int rewardId2 = achievementInfo2.contents[0].rewardId;
+					int hiddenRewardId = hiddenAchievementInfo.contents[0].rewardId;
 					// The first listed episode reuses the template already in the grid, and later
 					// episodes clone it.
 					if (!bFirstListed)
 					{
-						GameObject gameObject = UnityEngine.Object.Instantiate(m_bossItemInfoUI.gameObject) as GameObject;
-						ZpCareerMode_EpisodInfo_RewardItem component = gameObject.GetComponent<ZpCareerMode_EpisodInfo_RewardItem>();
-						if (component != null)
+						GameObject bossItemObject = UnityEngine.Object.Instantiate(m_bossItemInfoUI.gameObject) as GameObject;
+						ZpCareerMode_EpisodInfo_RewardItem bossItem = bossItemObject.GetComponent<ZpCareerMode_EpisodInfo_RewardItem>();
+						if (bossItem != null)
 						{
-							component.transform.parent = m_gridBossReward.transform;
-							component.transform.localPosition = m_bossItemInfoUI.transform.localPosition;
-							component.transform.localEulerAngles = m_bossItemInfoUI.transform.localEulerAngles;
-							component.transform.localScale = m_bossItemInfoUI.transform.localScale;
-							component.SetEpisodRewardItemInfoUI(num, rewardId);
+							bossItem.transform.parent = m_gridBossReward.transform;
+							bossItem.transform.localPosition = m_bossItemInfoUI.transform.localPosition;
+							bossItem.transform.localEulerAngles = m_bossItemInfoUI.transform.localEulerAngles;
+							bossItem.transform.localScale = m_bossItemInfoUI.transform.localScale;
+							bossItem.SetEpisodRewardItemInfoUI(episodeNumber, rewardId);
 						}
 					}
 					else
 					{
-						m_bossItemInfoUI.SetEpisodRewardItemInfoUI(num, rewardId);
+						m_bossItemInfoUI.SetEpisodRewardItemInfoUI(episodeNumber, rewardId);
 					}
 					if (!bFirstListed)
 					{
-						GameObject gameObject2 = UnityEngine.Object.Instantiate(m_hiddenItemInfoUI.gameObject) as GameObject;
-						ZpCareerMode_EpisodInfo_RewardItem component2 = gameObject2.GetComponent<ZpCareerMode_EpisodInfo_RewardItem>();
-						if (component2 != null)
+						GameObject hiddenItemObject = UnityEngine.Object.Instantiate(m_hiddenItemInfoUI.gameObject) as GameObject;
+						ZpCareerMode_EpisodInfo_RewardItem hiddenItem = hiddenItemObject.GetComponent<ZpCareerMode_EpisodInfo_RewardItem>();
+						if (hiddenItem != null)
 						{
-							component2.transform.parent = m_gridHiddenReward.transform;
-							component2.transform.localPosition = m_hiddenItemInfoUI.transform.localPosition;
-							component2.transform.localEulerAngles = m_hiddenItemInfoUI.transform.localEulerAngles;
-							component2.transform.localScale = m_hiddenItemInfoUI.transform.localScale;
-							component2.SetEpisodRewardItemInfoUI(num, rewardId2);
+							hiddenItem.transform.parent = m_gridHiddenReward.transform;
+							hiddenItem.transform.localPosition = m_hiddenItemInfoUI.transform.localPosition;
+							hiddenItem.transform.localEulerAngles = m_hiddenItemInfoUI.transform.localEulerAngles;
+							hiddenItem.transform.localScale = m_hiddenItemInfoUI.transform.localScale;
+							hiddenItem.SetEpisodRewardItemInfoUI(episodeNumber, hiddenRewardId);
 						}
 					}
 					else
 					{
-						m_hiddenItemInfoUI.SetEpisodRewardItemInfoUI(num, rewardId2);
+						m_hiddenItemInfoUI.SetEpisodRewardItemInfoUI(episodeNumber, hiddenRewardId);
 						bFirstListed = false;
 					}
 				}

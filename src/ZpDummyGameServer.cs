@@ -568,24 +568,24 @@ public class ZpDummyGameServer : ZpSingleton<ZpDummyGameServer>
 		// true, false} this writes 3, then Completed1 = 0, Completed2 = 1 and Completed3 = 0.
 		ZpPlayerPrefs.SetInt("CareerModeCompletedLength", packetCSRqCareerRaceEnd.Complete.Length);
 		ZpSingleton<ZpCareerManager>.instance.GetOpenedStageInfo.SetLastPlayedEpisodStage(packetCSRqCareerRaceEnd.stageNumber);
-		string text = string.Empty;
-		bool flag = false;
+		string key = string.Empty;
+		bool anyCompleted = false;
 		for (int i = 0; i < packetCSRqCareerRaceEnd.Complete.Length; i++)
 		{
 			// Keys are numbered from 1, not 0.
-			text = "CareerModeCompleted" + (i + 1);
+			key = "CareerModeCompleted" + (i + 1);
 			if (packetCSRqCareerRaceEnd.Complete[i])
 			{
-				ZpPlayerPrefs.SetInt(text, 1);
-				flag = true;
+				ZpPlayerPrefs.SetInt(key, 1);
+				anyCompleted = true;
 			}
 			else
 			{
-				ZpPlayerPrefs.SetInt(text, 0);
+				ZpPlayerPrefs.SetInt(key, 0);
 			}
 		}
 		// Save and the reward event happen only when at least one goal is true.
-		if (!flag)
+		if (!anyCompleted)
 		{
 			return;
 		}

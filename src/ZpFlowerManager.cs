@@ -89,26 +89,26 @@ public class ZpFlowerManager : ZpSingleton<ZpFlowerManager>
 	/// </summary>
 	private string ToRemain(int time)
 	{
-		string text = time.ToString();
-		string text2 = "0:00";
-		char[] array = text2.ToCharArray();
-		for (int i = 0; i < text.Length; i++)
+		string digits = time.ToString();
+		string template = "0:00";
+		char[] chars = template.ToCharArray();
+		for (int i = 0; i < digits.Length; i++)
 		{
-			int num = text.Length - i - 1;
-			char c = text[num];
+			int digitIndex = digits.Length - i - 1;
+			char c = digits[digitIndex];
 			switch (i)
 			{
 			case 0:
-				array[3] = c;
+				chars[3] = c;
 				break;
 			case 1:
-				array[2] = c;
+				chars[2] = c;
 				break;
 			case 2:
-				array[0] = c;
+				chars[0] = c;
 				break;
 			}
 		}
-		return new string(array);
+		return new string(chars);
 	}
 }

@@ -73,7 +73,7 @@ public class ZpGUIAttackTarget : MonoBehaviour
     /// </summary>
     private Vector3 GetShowPositionAndSetShowList(int _nSlot)
     {
-        Vector3 zero = Vector3.zero;
+        Vector3 showPos = Vector3.zero;
         if (this.m_showSlotList != null)
         {
             int index = -1;
@@ -86,38 +86,38 @@ public class ZpGUIAttackTarget : MonoBehaviour
                     break;
                 }
             }
-            zero = this.GetShowPosition(0);
+            showPos = this.GetShowPosition(0);
             // The local player never gets a widget, so at most CountVehicles() - 1 positions are
             // scanned.
-            int num3 = ZpGameGlobals.m_ScriptGM.CountVehicles() - 1;
-            int num4 = 0;
-            while (num4 < num3)
+            int otherVehicleCount = ZpGameGlobals.m_ScriptGM.CountVehicles() - 1;
+            int positionIndex = 0;
+            while (positionIndex < otherVehicleCount)
             {
-                bool flag = false;
+                bool taken = false;
                 for (int j = 0; j < this.m_showSlotList.Count; j++)
                 {
-                    if ((zero == this.m_showSlotList[j].Second) && (index != j))
+                    if ((showPos == this.m_showSlotList[j].Second) && (index != j))
                     {
-                        zero = this.GetShowPosition(++num4);
-                        flag = true;
+                        showPos = this.GetShowPosition(++positionIndex);
+                        taken = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!taken)
                 {
                     break;
                 }
             }
             if (index < 0)
             {
-                this.m_showSlotList.Add(new Pair<int, Vector3>(_nSlot, zero));
+                this.m_showSlotList.Add(new Pair<int, Vector3>(_nSlot, showPos));
             }
             else
             {
-                this.m_showSlotList[index].Second = zero;
+                this.m_showSlotList[index].Second = showPos;
             }
         }
-        return zero;
+        return showPos;
     }
 
     /// <summary>
@@ -126,9 +126,9 @@ public class ZpGUIAttackTarget : MonoBehaviour
     /// </summary>
     private Vector3 GetShowPosition(int _nIndex)
     {
-        int num = _nIndex % 4;
-        int num2 = _nIndex / 4;
-        return new Vector3(-this.m_fMoveDistance - (num * 100f), -num2 * 160f, 0f);
+        int column = _nIndex % 4;
+        int row = _nIndex / 4;
+        return new Vector3(-this.m_fMoveDistance - (column * 100f), -row * 160f, 0f);
     }
 
     private void OnDestroy()
@@ -147,41 +147,41 @@ public class ZpGUIAttackTarget : MonoBehaviour
             // The icon table is indexed by the BMItemType value, so its order must follow the
             // enum.
             string name = this.m_ArrayRaceItemIcon[(int)InType];
-            int num = ZpGameGlobals.GetVehicleLOCAL().m_PlayerSlot;
+            int localSlot = ZpGameGlobals.GetVehicleLOCAL().m_PlayerSlot;
             for (int i = 0; i < ListTargetPlayerSlot.Count; i++)
             {
-                ZpGUIAttackTargetInfo component;
-                int item = ListTargetPlayerSlot[i];
+                ZpGUIAttackTargetInfo targetInfo;
+                int targetSlot = ListTargetPlayerSlot[i];
                 // The local player is skipped even if listed as a target.
-                if (item != num)
+                if (targetSlot != localSlot)
                 {
                     // One widget per player slot is created on first hit and reused for every
                     // later hit.
-                    if (!this.m_dicAttackTarget.ContainsKey(item))
+                    if (!this.m_dicAttackTarget.ContainsKey(targetSlot))
                     {
-                        GameObject obj2 = zpPrefabLoadUtil.PrefabLoad(base.gameObject, zpPrefabLoadUtil.kPathGridContents + "prefabGUIAttackTarget");
-                        if (obj2 == null)
+                        GameObject targetObject = zpPrefabLoadUtil.PrefabLoad(base.gameObject, zpPrefabLoadUtil.kPathGridContents + "prefabGUIAttackTarget");
+                        if (targetObject == null)
                         {
                             return;
                         }
-                        component = obj2.GetComponent<ZpGUIAttackTargetInfo>();
-                        if (component == null)
+                        targetInfo = targetObject.GetComponent<ZpGUIAttackTargetInfo>();
+                        if (targetInfo == null)
                         {
                             return;
                         }
-                        component.SetPlayerPhoto(item);
-                        component.transform.localEulerAngles = Vector3.zero;
-                        component.transform.localScale = Vector3.one;
-                        this.m_dicAttackTarget.Add(item, component);
+                        targetInfo.SetPlayerPhoto(targetSlot);
+                        targetInfo.transform.localEulerAngles = Vector3.zero;
+                        targetInfo.transform.localScale = Vector3.one;
+                        this.m_dicAttackTarget.Add(targetSlot, targetInfo);
                     }
                     else
                     {
-                        component = this.m_dicAttackTarget[item];
+                        targetInfo = this.m_dicAttackTarget[targetSlot];
                     }
-                    Vector3 zero = this.GetShowPositionAndSetShowList(item);
-                    component.SetShowPos(zero);
-                    component.SetIconName(name);
-                    component.SplashAnimation();
+                    Vector3 showPos = this.GetShowPositionAndSetShowList(targetSlot);
+                    targetInfo.SetShowPos(showPos);
+                    targetInfo.SetIconName(name);
+                    targetInfo.SplashAnimation();
                 }
             }
         }

@@ -386,8 +386,8 @@ public class ZpGUI_RacingItem : MonoBehaviour
 		}
 		else if (state == 2)
 		{
-			float num = Time.time - startTime;
-			if (num > 0.7f)
+			float elapsed = Time.time - startTime;
+			if (elapsed > 0.7f)
 			{
 				state = 3;
 			}
@@ -407,10 +407,10 @@ public class ZpGUI_RacingItem : MonoBehaviour
 		{
 			// Moves 200 units per second and gains 3 alpha per second, so it reaches full alpha in
 			// about a third of a second.
-			float num2 = Time.deltaTime * 200f;
-			float num3 = Time.deltaTime * 3f;
-			target -= num2;
-			targetAlpha += num3;
+			float moveStep = Time.deltaTime * 200f;
+			float alphaStep = Time.deltaTime * 3f;
+			target -= moveStep;
+			targetAlpha += alphaStep;
 			if (target < 0f)
 			{
 				target = 0f;
@@ -429,9 +429,9 @@ public class ZpGUI_RacingItem : MonoBehaviour
 		}
 		else if (state == 11)
 		{
-			float num4 = Time.time - startTime;
+			float elapsed = Time.time - startTime;
 			// After a 1.5 s hold the banner returns to its parking X and the machine goes idle.
-			if (num4 > 1.5f)
+			if (elapsed > 1.5f)
 			{
 				state = 0;
 				m_LapMessage.transform.localPosition = new Vector3(m_fRapMessageGap, 90f, 0f);
@@ -626,8 +626,8 @@ public class ZpGUI_RacingItem : MonoBehaviour
 	/// </summary>
 	public void OnShowRaceOver(object n)
 	{
-		bool flag = (bool)n;
-		if (flag)
+		bool retired = (bool)n;
+		if (retired)
 		{
 			DoDisplayRetired();
 		}
@@ -847,36 +847,36 @@ public class ZpGUI_RacingItem : MonoBehaviour
 	/// </summary>
 	public void OnShowResult(object n)
 	{
-		ZpRetire component = m_RetireMessage.GetComponent<ZpRetire>();
-		if ((bool)component)
+		ZpRetire retire = m_RetireMessage.GetComponent<ZpRetire>();
+		if ((bool)retire)
 		{
-			component.HideRetire();
+			retire.HideRetire();
 		}
 		if (ZpGameGlobals.m_ScriptGM.GetGameMode() == SolleNixMode.CAREER)
 		{
 			if (ZpSingleton<ZpCareerManager>.instance.CurrentPlayCareerInfo.track.IsGameMode(CareerGameMode.GRANDPRIX_ITEM) || ZpSingleton<ZpCareerManager>.instance.CurrentPlayCareerInfo.track.IsGameMode(CareerGameMode.GRANDPRIX_SPEED))
 			{
-				ZpGUIRaceResult_GrandPrixMode component2 = m_RaceCareerResult.GetComponent<ZpGUIRaceResult_GrandPrixMode>();
-				if ((bool)component2)
+				ZpGUIRaceResult_GrandPrixMode grandPrixResult = m_RaceCareerResult.GetComponent<ZpGUIRaceResult_GrandPrixMode>();
+				if ((bool)grandPrixResult)
 				{
-					component2.ShowResult();
+					grandPrixResult.ShowResult();
 				}
 			}
 			else
 			{
-				ZpGUIRaceResult_CareerMode component3 = m_RaceCareerResult.GetComponent<ZpGUIRaceResult_CareerMode>();
-				if ((bool)component3)
+				ZpGUIRaceResult_CareerMode careerResult = m_RaceCareerResult.GetComponent<ZpGUIRaceResult_CareerMode>();
+				if ((bool)careerResult)
 				{
-					component3.ShowResult();
+					careerResult.ShowResult();
 				}
 			}
 		}
 		else
 		{
-			ZpGUIRaceResult component4 = m_RaceResult.GetComponent<ZpGUIRaceResult>();
-			if ((bool)component4)
+			ZpGUIRaceResult raceResult = m_RaceResult.GetComponent<ZpGUIRaceResult>();
+			if ((bool)raceResult)
 			{
-				component4.ShowResult();
+				raceResult.ShowResult();
 			}
 		}
 	}
@@ -1071,26 +1071,26 @@ public class ZpGUI_RacingItem : MonoBehaviour
 	public void OnShowPlusBooster(object n)
 	{
 		m_PlusBooster.SetActive(value: true);
-		int num = (int)n;
-		string text = "plus_booster";
+		int color = (int)n;
+		string boosterSprite = "plus_booster";
 		// 0 green, 1 blue, 2 red. Any other value uses the base sprite name.
-		switch (num)
+		switch (color)
 		{
 		case 0:
-			text += "_green";
+			boosterSprite += "_green";
 			break;
 		case 1:
-			text += "_blue";
+			boosterSprite += "_blue";
 			break;
 		case 2:
-			text += "_red";
+			boosterSprite += "_red";
 			break;
 		}
-		m_PlusBooster.GetComponent<UISprite>().spriteName = text;
-		Animator component = m_PlusBooster.GetComponent<Animator>();
-		if (component != null)
+		m_PlusBooster.GetComponent<UISprite>().spriteName = boosterSprite;
+		Animator animator = m_PlusBooster.GetComponent<Animator>();
+		if (animator != null)
 		{
-			component.SetTrigger("bstart");
+			animator.SetTrigger("bstart");
 		}
 	}
 
@@ -1693,22 +1693,22 @@ public class ZpGUI_RacingItem : MonoBehaviour
 	/// </summary>
 	private string StringTime(float time)
 	{
-		int num = Mathf.FloorToInt(time);
-		// Hundredths of a second, taken from the fractional part. Example: 75.437 gives num 75 and
-		// num2 7543 - 7500 = 43.
-		int num2 = Mathf.FloorToInt(time * 100f) - num * 100;
+		int wholeSeconds = Mathf.FloorToInt(time);
+		// Hundredths of a second, taken from the fractional part. Example: 75.437 gives
+		// wholeSeconds 75 and hundredths 7543 - 7500 = 43.
+		int hundredths = Mathf.FloorToInt(time * 100f) - wholeSeconds * 100;
 		// Only seconds modulo 60 are shown, with no minutes. 75.437 prints as "15:43", and any
 		// value of 60 or more wraps.
-		int num3 = num % 60;
-		int num4 = num3 / 10;
-		int num5 = num3 % 10;
-		int num6 = num2 / 10;
-		int num7 = num2 % 10;
-		StringBuilder stringBuilder = new StringBuilder(ZpUtility.ConvertToString(num4));
-		stringBuilder.Append(num5);
+		int seconds = wholeSeconds % 60;
+		int secondsTens = seconds / 10;
+		int secondsOnes = seconds % 10;
+		int hundredthsTens = hundredths / 10;
+		int hundredthsOnes = hundredths % 10;
+		StringBuilder stringBuilder = new StringBuilder(ZpUtility.ConvertToString(secondsTens));
+		stringBuilder.Append(secondsOnes);
 		stringBuilder.Append(":");
-		stringBuilder.Append(num6);
-		stringBuilder.Append(num7);
+		stringBuilder.Append(hundredthsTens);
+		stringBuilder.Append(hundredthsOnes);
 		return stringBuilder.ToString();
 	}
 

@@ -379,10 +379,10 @@ public class ZpGlobalGUI : MonoBehaviour
 		ZpEventListener.AddListener("ShowItemSellPopup", this);
 		ZpEventListener.AddListener("NET_League_Change", this);
 		ZpEventListener.AddListener("ShowLeagueTier", this);
-		string text = "v" + ZpNetwork.GetVersionString();
+		string versionText = "v" + ZpNetwork.GetVersionString();
 		if (this.m_LabelVersion)
 		{
-			this.m_LabelVersion.text = text;
+			this.m_LabelVersion.text = versionText;
 		}
 	}
 
@@ -496,7 +496,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// </summary>
 	public void UpdateBloomSetting()
 	{
-		bool flag = false;
+		bool useBloom = false;
 		if (ZpGlobals.SceneM != null)
 		{
 			if (ZpGlobals.SceneM.m_UseBloom == ZpSceneManager.RMSwitch.DEFAULT)
@@ -505,24 +505,24 @@ public class ZpGlobalGUI : MonoBehaviour
 				{
 					if (Application.platform == RuntimePlatform.Android)
 					{
-						flag = false;
+						useBloom = false;
 					}
 					else if (Application.platform == RuntimePlatform.IPhonePlayer)
 					{
-						flag = true;
+						useBloom = true;
 					}
 				}
 				if (!SystemInfo.supportsImageEffects || !SystemInfo.supportsRenderTextures)
 				{
-					flag = false;
+					useBloom = false;
 				}
 			}
 			else if (ZpGlobals.SceneM.m_UseBloom == ZpSceneManager.RMSwitch.FORCE)
 			{
-				flag = true;
+				useBloom = true;
 			}
 		}
-		this.m_Bloom.enabled = flag;
+		this.m_Bloom.enabled = useBloom;
 	}
 
 	/// <summary>
@@ -1695,22 +1695,22 @@ public class ZpGlobalGUI : MonoBehaviour
 	{
 		if (this.IsExistPopup())
 		{
-			int num = 0;
+			int closableCount = 0;
 			foreach (ZpPopupDialogBase current in this.m_PopupDialogList)
 			{
 				if (current)
 				{
 					if (current.IsClosePossible())
 					{
-						num++;
+						closableCount++;
 					}
 				}
 				else
 				{
-					num++;
+					closableCount++;
 				}
 			}
-			return this.m_PopupDialogList.Count == num;
+			return this.m_PopupDialogList.Count == closableCount;
 		}
 		return true;
 	}
@@ -1773,7 +1773,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	{
 		if (this.IsExistPopup())
 		{
-			int num = 0;
+			int closedCount = 0;
 			foreach (ZpPopupDialogBase current in this.m_PopupDialogList.ToArray())
 			{
 				if (current)
@@ -1781,15 +1781,15 @@ public class ZpGlobalGUI : MonoBehaviour
 					if (current.IsClosePossible() || _bForce)
 					{
 						current.PressESCkey_Close();
-						num++;
+						closedCount++;
 					}
 				}
 				else
 				{
-					num++;
+					closedCount++;
 				}
 			}
-			return this.m_PopupDialogList.Count == num;
+			return this.m_PopupDialogList.Count == closedCount;
 		}
 		return false;
 	}
@@ -1929,23 +1929,23 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// </summary>
 	public void SetProfilePhoto(string _strPhotoURL, BMAvatarClass _eCharacterType, ref UITexture _texture)
 	{
-		int num = 0;
+		int profileImageIndex = 0;
 		switch (_eCharacterType)
 		{
 		case BMAvatarClass.RIO:
-			num = 1;
+			profileImageIndex = 1;
 			break;
 		case BMAvatarClass.VANILLA:
-			num = 2;
+			profileImageIndex = 2;
 			break;
 		case BMAvatarClass.TOTO:
-			num = 3;
+			profileImageIndex = 3;
 			break;
 		default:
-			num = 4;
+			profileImageIndex = 4;
 			break;
 		}
-		this.SetProfilePhoto(_strPhotoURL, num, ref _texture);
+		this.SetProfilePhoto(_strPhotoURL, profileImageIndex, ref _texture);
 	}
 
 	/// <summary>
@@ -1961,8 +1961,8 @@ public class ZpGlobalGUI : MonoBehaviour
 				BMAvatarClass avatarType = ZpItemUtil.GetAvatarType(_nCharacterTopID);
 				if (avatarType == BMAvatarClass.DISNEY)
 				{
-					string text = ZpItemUtil.GetTexturePath(TexturePath.PROFILE) + (string)ZpItemDB.Instance.GetItemDB(_nCharacterTopID, KEY_ITEMDB.s_Icon);
-					_texture.mainTexture = ZpGlobals.AssetM.LoadIconTexture(text);
+					string iconPath = ZpItemUtil.GetTexturePath(TexturePath.PROFILE) + (string)ZpItemDB.Instance.GetItemDB(_nCharacterTopID, KEY_ITEMDB.s_Icon);
+					_texture.mainTexture = ZpGlobals.AssetM.LoadIconTexture(iconPath);
 				}
 				else
 				{
@@ -2708,14 +2708,14 @@ public class ZpGlobalGUI : MonoBehaviour
 			{
 				// The UID was boxed as long when the dialog was made; any other boxed type fails
 				// this cast.
-				long num = (long)_param[0];
+				long friendUid = (long)_param[0];
 				ZpEventListener.Broadcast("SetRequestUID", new object[]
 				{
-					num
+					friendUid
 				});
 				if (ZpGlobals.UsingNetwork)
 				{
-					ZpGlobals.Network.SendTCP_RequestAddFriend(num);
+					ZpGlobals.Network.SendTCP_RequestAddFriend(friendUid);
 				}
 			}
 		}
@@ -2738,14 +2738,14 @@ public class ZpGlobalGUI : MonoBehaviour
 	{
 		if (_param != null && _param.Length() > 0)
 		{
-			long num = (long)_param[0];
+			long friendUid = (long)_param[0];
 			ZpEventListener.Broadcast("SetRequestUID", new object[]
 			{
-				num
+				friendUid
 			});
 			if (ZpGlobals.UsingNetwork)
 			{
-				ZpGlobals.Network.SendTCP_RemoveFriend(num);
+				ZpGlobals.Network.SendTCP_RemoveFriend(friendUid);
 			}
 		}
 	}
@@ -2789,37 +2789,37 @@ public class ZpGlobalGUI : MonoBehaviour
 			ZpGlobals.Network.SendTCP_Invite_Noti_SendMsgResult();
 			ZpCSVLevelExpInfo ifLevelExpInfo = ZpGlobals.s_ScriptCSVDataPool.IfLevelExpInfo;
 			int level = ifLevelExpInfo.CalculateLevel(ZpGlobals.PlayerM.Exp);
-			int num = 0;
-			int num2 = 0;
+			int avatarItemId = 0;
+			int masteryLevel = 0;
 			BMAvatarClass selectOriginalAvatarType = ZpGlobals.s_ScriptInventoryM.getSelectOriginalAvatarType;
 			switch (selectOriginalAvatarType)
 			{
 			case BMAvatarClass.RIO:
-				num = 10199000;
+				avatarItemId = 10199000;
 				break;
 			case BMAvatarClass.VANILLA:
-				num = 10299000;
+				avatarItemId = 10299000;
 				break;
 			case BMAvatarClass.TOTO:
-				num = 10399000;
+				avatarItemId = 10399000;
 				break;
 			case BMAvatarClass.DISNEY:
 			{
-				AldaRo.KMUserItem kMUserItem;
-				if (ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarValue(BMAvatarClass.DISNEY, out kMUserItem))
+				AldaRo.KMUserItem disneyAvatarItem;
+				if (ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarValue(BMAvatarClass.DISNEY, out disneyAvatarItem))
 				{
-					num = kMUserItem.itemId;
+					avatarItemId = disneyAvatarItem.itemId;
 				}
 				break;
 			}
 			}
-			AldaRo.KMUserItem kMUserItem2;
-			ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarValue(ZpGlobals.s_ScriptInventoryM.getSelectOriginalAvatarType, out kMUserItem2);
-			if (kMUserItem2.PropertyInfoArray.Length > 0)
+			AldaRo.KMUserItem avatarItem;
+			ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarValue(ZpGlobals.s_ScriptInventoryM.getSelectOriginalAvatarType, out avatarItem);
+			if (avatarItem.PropertyInfoArray.Length > 0)
 			{
-				num2 = (int)kMUserItem2.PropertyInfoArray[0].MasteryLevel;
+				masteryLevel = (int)avatarItem.PropertyInfoArray[0].MasteryLevel;
 			}
-			Boong3LogAPI.InviteFriend(ZpRealTime.NowRealTime(), level, num, num2, this.m_InviteFriendHashForLog);
+			Boong3LogAPI.InviteFriend(ZpRealTime.NowRealTime(), level, avatarItemId, masteryLevel, this.m_InviteFriendHashForLog);
 		}
 		else
 		{
@@ -2841,14 +2841,14 @@ public class ZpGlobalGUI : MonoBehaviour
 	{
 		if (_param != null && _param.Length() > 0)
 		{
-			long num = (long)_param[0];
+			long friendUid = (long)_param[0];
 			ZpEventListener.Broadcast("SetRequestUID", new object[]
 			{
-				num
+				friendUid
 			});
 			if (ZpGlobals.UsingNetwork)
 			{
-				ZpGlobals.Network.SendTCP_ResponseFriend(true, num);
+				ZpGlobals.Network.SendTCP_ResponseFriend(true, friendUid);
 			}
 		}
 	}
@@ -2866,14 +2866,14 @@ public class ZpGlobalGUI : MonoBehaviour
 	{
 		if (_param != null && _param.Length() > 0)
 		{
-			long num = (long)_param[0];
+			long friendUid = (long)_param[0];
 			ZpEventListener.Broadcast("SetRequestUID", new object[]
 			{
-				num
+				friendUid
 			});
 			if (ZpGlobals.UsingNetwork)
 			{
-				ZpGlobals.Network.SendTCP_ResponseFriend(false, num);
+				ZpGlobals.Network.SendTCP_ResponseFriend(false, friendUid);
 			}
 		}
 	}
@@ -2891,14 +2891,14 @@ public class ZpGlobalGUI : MonoBehaviour
 	{
 		if (_param != null && _param.Length() > 0)
 		{
-			long num = (long)_param[0];
+			long friendUid = (long)_param[0];
 			ZpEventListener.Broadcast("SetRequestUID", new object[]
 			{
-				num
+				friendUid
 			});
 			if (ZpGlobals.UsingNetwork)
 			{
-				ZpGlobals.Network.SendTCP_CancelRequestFriend(num);
+				ZpGlobals.Network.SendTCP_CancelRequestFriend(friendUid);
 			}
 		}
 	}
@@ -3052,8 +3052,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		{
 			ZpGlobals.Network.DisconnectTCP(false);
 			ZpGlobals.Network.SetConnectionInfoTCP(inviteInfo.m_ServerIP, inviteInfo.m_ServerPort);
-			bool flag = ZpGlobals.Network.ConnectTCP();
-			if (flag)
+			bool connected = ZpGlobals.Network.ConnectTCP();
+			if (connected)
 			{
 				ZpGlobals.Network.SendTCP_Reconnect_Server(inviteInfo.m_MoveingTicket, inviteInfo.m_ChannelUID, ZpGlobals.PlayerM.Device.GetDeviceInfoForSendPacket());
 			}
@@ -3067,8 +3067,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		{
 			ZpGlobals.Network.DisconnectTCP(false);
 			ZpGlobals.Network.SetConnectionInfoTCP(inviteInfo.m_ServerIP, inviteInfo.m_ServerPort);
-			bool flag = ZpGlobals.Network.ConnectTCP();
-			if (flag)
+			bool connected = ZpGlobals.Network.ConnectTCP();
+			if (connected)
 			{
 				ZpGlobals.Network.SendTCP_Reconnect_Server(inviteInfo.m_MoveingTicket, inviteInfo.m_ChannelUID, ZpGlobals.PlayerM.Device.GetDeviceInfoForSendPacket());
 			}
@@ -3237,14 +3237,14 @@ public class ZpGlobalGUI : MonoBehaviour
 		string endDate = new DateTime(tD_EVENT_GAME_REWARD_POLICY.endDate).ToString("yyyy-MM-dd HH:mm");
 		int exp_MP = ZpGlobals.PlayerM.m_EventReward.m_Exp_MP;
 		int gold_MP = ZpGlobals.PlayerM.m_EventReward.m_Gold_MP;
-		bool flag = false;
+		bool isRateEvent = false;
 		if (ZpGlobals.PlayerM.m_EventReward.m_Exp_MP > 10 || ZpGlobals.PlayerM.m_EventReward.m_Gold_MP > 10)
 		{
-			flag = true;
+			isRateEvent = true;
 		}
 		UnityEngine.Debug.Log("Exp : " + ZpGlobals.PlayerM.m_EventReward.m_Exp_MP);
 		UnityEngine.Debug.Log("Gold : " + ZpGlobals.PlayerM.m_EventReward.m_Gold_MP);
-		if (flag)
+		if (isRateEvent)
 		{
 			this.NRateEventEnd = false;
 			if (ZpGlobals.SceneM.MainMenuScene != null && ZpGlobals.SceneM.MainMenuScene.Lobby)
