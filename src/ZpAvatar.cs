@@ -523,11 +523,11 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 			while (true)
 			{
 				accrueTime += Time.deltaTime;
-				if (accrueTime > 0.5f)
+				if (accrueTime > m_fChangeAngleDuration)
 				{
 					break;
 				}
-				rot.m_Angle = Mathf.LerpAngle(rot.m_Angle, _fAngle, accrueTime / 0.5f);
+				rot.m_Angle = Mathf.LerpAngle(rot.m_Angle, _fAngle, accrueTime / m_fChangeAngleDuration);
 				yield return new WaitForEndOfFrame();
 			}
 			// The drag timer is cleared only after the pose finishes, not when the object has no

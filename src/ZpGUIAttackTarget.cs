@@ -126,9 +126,9 @@ public class ZpGUIAttackTarget : MonoBehaviour
     /// </summary>
     private Vector3 GetShowPosition(int _nIndex)
     {
-        int column = _nIndex % 4;
-        int row = _nIndex / 4;
-        return new Vector3(-this.m_fMoveDistance - (column * 100f), -row * 160f, 0f);
+        int column = _nIndex % m_constMaxHorizontalCount;
+        int row = _nIndex / m_constMaxHorizontalCount;
+        return new Vector3(-this.m_fMoveDistance - (column * m_constTargetPosXGap), -row * m_constTargetPosYGap, 0f);
     }
 
     private void OnDestroy()

@@ -56,9 +56,9 @@ public class ZpGUI_BackAlert : MonoBehaviour
 		// against 1280. For example, 1280x800 gives an aspect of 0.625, so the ratio is 800/720 ≈
 		// 1.11.
 		if(aspec > 0.5625)
-			m_fRatio = Screen.height/720.0f;
+			m_fRatio = Screen.height/ZpConst.SCREEN_HEIGHT;
 		else
-			m_fRatio = Screen.width/1280.0f;
+			m_fRatio = Screen.width/ZpConst.SCREEN_WIDTH;
 		
 		// Half the picture width in this object's parent scale. PlayerList must have at least one
 		// item here.

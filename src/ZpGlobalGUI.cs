@@ -1897,7 +1897,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// </summary>
 	public void SetProfilePhoto(string _strPhotoURL, int _nPhotoIndex, ref UITexture _texture)
 	{
-		if (_nPhotoIndex == 4)
+		if (_nPhotoIndex == ZpConst.USER_PROFILE_WEB_INDEX)
 		{
 			Texture2D texture2D = ZpGlobals.AssetM.LoadIconTexture(ZpLobby_Profile.IMG_ROOT_PATH + UnityEngine.Random.Range(0, 4));
 			if (string.IsNullOrEmpty(_strPhotoURL) || !ZpSingleton<ZpDownloadTextureManager>.instance.StartDownload(_strPhotoURL, _texture, texture2D))
@@ -1942,7 +1942,7 @@ public class ZpGlobalGUI : MonoBehaviour
 			profileImageIndex = 3;
 			break;
 		default:
-			profileImageIndex = 4;
+			profileImageIndex = ZpConst.USER_PROFILE_WEB_INDEX;
 			break;
 		}
 		this.SetProfilePhoto(_strPhotoURL, profileImageIndex, ref _texture);
