@@ -645,8 +645,7 @@ public class ZpGUI_RacingItem : MonoBehaviour
 		{
 			m_WinnerEffect.SetActive(value: true);
 			ParticleEmitter[] componentsInChildren = m_WinnerEffect.GetComponentsInChildren<ParticleEmitter>();
-			ParticleEmitter[] array = componentsInChildren;
-			foreach (ParticleEmitter particleEmitter in array)
+			foreach (ParticleEmitter particleEmitter in componentsInChildren)
 			{
 				particleEmitter.emit = true;
 			}
