@@ -139,7 +139,7 @@ public class ZpLeagueCompensation_List : ZpGeneralContents
         ZpUIHelper.AutoUILabelResize(m_LabeTitle, txtglobal, true);
         NGUITools.SetActiveSelf(m_MineObj, m_IsMy);
 
-        ZpUIHelper.AutoUILabelResize(m_LabeClass, m_ListClassText[(int)_class] + EndClass, true);
+        ZpUIHelper.AutoUILabelResize(m_LabeClass, m_ListClassText[_class] + EndClass, true);
         StartClass = string.Format("{0}{1}", IMGClass_ROOT_PATH, Iconname);
         m_TextureClass.mainTexture = ZpGlobals.AssetM.LoadIconTexture(StartClass);
 

@@ -184,7 +184,7 @@ public class ZpLeagueRewardPopup : ZpLeagueHelper
 				}
 				// The weekly tab uses tier 1 rewards for every class, putting entry 0 in the day
 				// slot and entry 1 in the week slot.
-				int [] inReward = Ifcsv.GetLeagueWeekReward((int)info, 1);
+				int [] inReward = Ifcsv.GetLeagueWeekReward(info, 1);
 				ItemUIInfo[] ifnRewardInfo;
 				ifnRewardInfo = ZpItemUtil.GetItemUIInfoWithReward(inReward[0]);
 				rsoc.m_labelDay.text = ifnRewardInfo[0].quantity.ToString();

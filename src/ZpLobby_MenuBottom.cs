@@ -110,12 +110,12 @@ public class ZpLobby_MenuBottom : ZpMoveMenuUI
             // run, whatever a friend-request notice set before.
             int[] arrayNotiFlag = new int[(int)eLobbyNoticeMenu.END]
             { 
-                (int)((int)(0)),
-                (int)((int)(0)),
-                (int)((ZpGlobals.PlayerM.isMissionNew) ? 1 : 0),
-                (int)((ZpGlobals.PlayerM.isAchivementNew) ? 1 : 0),
-                (int)((int)(0)),
-                (int)((ZpGlobals.PlayerM.isLeagueNew) ? 1 : 0)
+                0,
+                0,
+                ZpGlobals.PlayerM.isMissionNew ? 1 : 0,
+                ZpGlobals.PlayerM.isAchivementNew ? 1 : 0,
+                0,
+                ZpGlobals.PlayerM.isLeagueNew ? 1 : 0
             };
             bool[] arrayNotiPossible = new bool[(int)eLobbyNoticeMenu.END] { false, false, ZpGlobals.PlayerM.isMissionNew, ZpGlobals.PlayerM.isAchivementNew, false, ZpGlobals.PlayerM.isLeagueNew };
             

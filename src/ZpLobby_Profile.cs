@@ -706,7 +706,7 @@ public class ZpLobby_Profile : ZpPopupDialogBase
         float incX = (1.0f / (float)targetWidth);
         float incY = (1.0f / (float)targetHeight);
         for(int px=0; px<rpixels.Length; px++) {
-            rpixels[px] = source.GetPixelBilinear(incX*((float)px%targetWidth), incY*((float)Mathf.Floor((float)(px/targetWidth))));
+            rpixels[px] = source.GetPixelBilinear(incX*((float)px%targetWidth), incY*(Mathf.Floor((float)(px/targetWidth))));
         }
         result.SetPixels(rpixels,0);
         result.Apply();
@@ -1100,7 +1100,7 @@ public class ZpLobby_Profile : ZpPopupDialogBase
         m_eVIPInfo = _VIPInfo;
 
         VIP_GRADE currentGrade = _VIPInfo.m_VipGrade;
-        VIP_GRADE netxGrade = (VIP_GRADE)(_VIPInfo.m_VipGrade + 1);
+        VIP_GRADE netxGrade = _VIPInfo.m_VipGrade + 1;
 
         if(netxGrade == VIP_GRADE.END)
         {

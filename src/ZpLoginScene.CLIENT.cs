@@ -238,8 +238,8 @@ public class ZpUITest : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
 		inventory.setCurrentAvatarType			= BMAvatarClass.RIO;
 
 		// 레벨
-		pm.Level		= (int)1;
-		pm.Exp			= (int)10;
+		pm.Level		= 1;
+		pm.Exp			= 10;
 
 		// EXP정보가 있는 경우에만 연산하자. Unity Studio 로 접속하는 경우 Null Referance
 		if(ZpGlobals.s_ScriptCSVDataPool.IfLevelExpInfo != null)
@@ -248,10 +248,10 @@ public class ZpUITest : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
 		}
 
 		// 재화
-		pm.GameMoneyGold		= (int)100000;
-		pm.CashStar				= (int)1000;
-		pm.MagicPoint			= (int)120;
-		pm.PlayCount			= (int)10;
+		pm.GameMoneyGold		= 100000;
+		pm.CashStar				= 1000;
+		pm.MagicPoint			= 120;
+		pm.PlayCount			= 10;
 
 		// 도감 레벨
 		pm.rioLevel				= 1;
@@ -259,7 +259,7 @@ public class ZpUITest : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
 		pm.totoLevel			= 1;
 
 		// 초기 목숨
-		pm.Energy				= (int)5;
+		pm.Energy				= 5;
 		pm.FlowerChargeTime		= ZpRealTime.NowRealTime();
 		pm.IsFirstBuy			= false;
 

@@ -229,7 +229,7 @@ public class ZpMagicBox : ZpPopupDialogBase
 		for(int i = 0; i < m_magicBoxItemImg.Length; i++ )
 		{
 			// The chosen slot already shows the won item, so only the other slots get decoys.
-			if( i == (int)m_iPressedSlot )
+			if( i == m_iPressedSlot )
 				continue;
 			
 			int magicboxindex = ZpGlobals.s_ScriptCSVDataPool.IfMagicBoxInfo.Info_Row-1;

@@ -341,7 +341,7 @@ public class ZpMissionDialog : ZpPopupDialogBase
 
             }
             // The percent is truncated: 2 of 3 completed gives 66.
-            fPercent_CompleteMission = (float)((float)nCompelete_Num / (float)nTotalMission_Num);
+            fPercent_CompleteMission = ((float)nCompelete_Num / (float)nTotalMission_Num);
             fPercentToInt = fPercent_CompleteMission * 100f;
 
             mLabel_TotalRewardPercent.text = string.Format(ZpGlobalText.Instance.GetString("Percent2String"), (int)fPercentToInt);

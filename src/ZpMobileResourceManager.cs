@@ -8,7 +8,7 @@ public class ZpMobileResourceManager : MonoBehaviour {
 
 	static public Object GetObject(string _path) {
 
-		return (Object)Resources.Load(string.Format("Prefabs/{0}", _path));
+		return Resources.Load(string.Format("Prefabs/{0}", _path));
 	}
 
 	static public Texture2D GetTexture(string _Path) {

@@ -25,7 +25,7 @@ public class ZpMyRoomControler : ZpShopControlerBase
 
         // A missing key yields 0. Negative values are raised to 0, and values above 1 go to the
         // default case of SetActive, the outfit list.
-        nSelectedList = ZpPlayerPrefs.GetInt("SelectedMyRoomList", (int)0);
+        nSelectedList = ZpPlayerPrefs.GetInt("SelectedMyRoomList", 0);
 
         if (nSelectedList <= 0)
             nSelectedList = 0;
@@ -67,7 +67,7 @@ public class ZpMyRoomControler : ZpShopControlerBase
 
                     // ZpBoxContentInfo maps 0 or less to the dress room and anything higher to the
                     // garage when picking which sprite to update.
-                    ZpEventListener.Broadcast("OnSelectedBottomBoard", (int)0);
+                    ZpEventListener.Broadcast("OnSelectedBottomBoard", 0);
 
                     PlayerReset();
                 }
@@ -81,7 +81,7 @@ public class ZpMyRoomControler : ZpShopControlerBase
                     m_BottomVehicleShop.SetActive(true);
                     m_BottomDressShop.SetActive(false);
 
-                    ZpEventListener.Broadcast("OnSelectedBottomBoard", (int)1);
+                    ZpEventListener.Broadcast("OnSelectedBottomBoard", 1);
 
                     VehicleReset();
                 }
@@ -97,7 +97,7 @@ public class ZpMyRoomControler : ZpShopControlerBase
                     m_BottomVehicleShop.SetActive(false);
                     m_BottomDressShop.SetActive(true);
 
-                    ZpEventListener.Broadcast("OnSelectedBottomBoard", (int)0);
+                    ZpEventListener.Broadcast("OnSelectedBottomBoard", 0);
 
                     PlayerReset();
                 }
@@ -113,7 +113,7 @@ public class ZpMyRoomControler : ZpShopControlerBase
     /// </summary>
     public override void PlayerReset()
     {
-        int l_nOrder = ZpPlayerPrefs.GetInt("SelectedPlayerRoom", (int)0);
+        int l_nOrder = ZpPlayerPrefs.GetInt("SelectedPlayerRoom", 0);
 
         if (l_nOrder <= 0)
             l_nOrder = 0;
@@ -178,7 +178,7 @@ public class ZpMyRoomControler : ZpShopControlerBase
     /// </summary>
     public override void VehicleReset()
     {
-        int l_nOrder = ZpPlayerPrefs.GetInt("SelectedVehicleRoom", (int)0);
+        int l_nOrder = ZpPlayerPrefs.GetInt("SelectedVehicleRoom", 0);
 
         if (l_nOrder <= 0)
             l_nOrder = 0;

@@ -56,7 +56,7 @@ public class ZpPatternCrossHairs : MonoBehaviour
             {
                 m_Camera = ZpGameGlobals.m_ScriptCamera.GetComponent<Camera>();
             }
-            float Dot = Vector3.Dot(ZpGameGlobals.m_ScriptCamera.transform.forward, m_TargetObject.transform.position - (ZpGameGlobals.GetVehicleLOCAL() as ZpVehicleBase).transform.position);
+            float Dot = Vector3.Dot(ZpGameGlobals.m_ScriptCamera.transform.forward, m_TargetObject.transform.position - ZpGameGlobals.GetVehicleLOCAL().transform.position);
             // A negative dot means the target is behind the camera. A viewport point would still
             // come out for it, so the texture is hidden instead.
             if (Dot < 0)
@@ -99,8 +99,8 @@ public class ZpPatternCrossHairs : MonoBehaviour
         }
         // The smoothed position is seeded at the default spot ahead of the kart, so IDLE does not
         // glide in from an old point.
-        Vector3 CrossHairsPos = (ZpGameGlobals.GetVehicleLOCAL() as ZpVehicleBase).transform.position +
-            (ZpGameGlobals.GetVehicleLOCAL() as ZpVehicleBase).transform.forward * m_DefaultCrossHairsDistance;
+        Vector3 CrossHairsPos = ZpGameGlobals.GetVehicleLOCAL().transform.position +
+            ZpGameGlobals.GetVehicleLOCAL().transform.forward * m_DefaultCrossHairsDistance;
         m_CurrentCrossHairsPos = m_Camera.WorldToViewportPoint(CrossHairsPos);
         NextState();
     }
@@ -115,8 +115,8 @@ public class ZpPatternCrossHairs : MonoBehaviour
         
         while (State.IDLE == m_eState)
         {
-            Vector3 CrossHairsPos = (ZpGameGlobals.GetVehicleLOCAL() as ZpVehicleBase).transform.position +
-            (ZpGameGlobals.GetVehicleLOCAL() as ZpVehicleBase).transform.forward * m_DefaultCrossHairsDistance;
+            Vector3 CrossHairsPos = ZpGameGlobals.GetVehicleLOCAL().transform.position +
+            ZpGameGlobals.GetVehicleLOCAL().transform.forward * m_DefaultCrossHairsDistance;
             Vector3 TargetPosScreen = m_Camera.WorldToViewportPoint(CrossHairsPos);
 
             // Each 0.02 s tick moves 10% of the remaining way toward the point

@@ -55,7 +55,7 @@ public class ZpPatternGodShield : ZpPatternItemBase
 		ZpLog.Normal(ZpLog.E_Category.None, "[ZpPatternGodShield] - Spawn.InFromVehicle;" + InFromVehicle );
 
 		GameObject		AObj			= (GameObject)GameObject.Instantiate( InPrefab, InFromVehicle.transform.position, InFromVehicle.transform.rotation );
-		ZpPatternGodShield	Pattern		= (ZpPatternGodShield)AObj.GetComponent<ZpPatternGodShield>();
+		ZpPatternGodShield	Pattern		= AObj.GetComponent<ZpPatternGodShield>();
 
 		if( Pattern )
 		{
@@ -214,7 +214,7 @@ public class ZpPatternGodShield : ZpPatternItemBase
 	private void NextState()
 	{
 		string sState = m_eState.ToString() + "_STATE";
-		MethodInfo methodInfo = GetType().GetMethod(sState, (BindingFlags)(BindingFlags.NonPublic | BindingFlags.Instance));
+		MethodInfo methodInfo = GetType().GetMethod(sState, BindingFlags.NonPublic | BindingFlags.Instance);
 		ZpLog.Normal( ZpLog.E_Category.None, "[ZpPatternGodShield] - NextState():" + methodInfo );
 		StartCoroutine((IEnumerator)methodInfo.Invoke(this, null));
 	}

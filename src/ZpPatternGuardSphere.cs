@@ -54,7 +54,7 @@ public class ZpPatternGuardSphere : ZpPatternItemBase
 		ZpLog.Normal(ZpLog.E_Category.None, "[ZpPatternGuardSphere] - Spawn.InFromVehicle;" + InFromVehicle );
 
 		GameObject		AObj			= (GameObject)GameObject.Instantiate( InPrefab, InFromVehicle.transform.position, InFromVehicle.transform.rotation );
-		ZpPatternGuardSphere	Pattern		= (ZpPatternGuardSphere)AObj.GetComponent<ZpPatternGuardSphere>();
+		ZpPatternGuardSphere	Pattern		= AObj.GetComponent<ZpPatternGuardSphere>();
 
 		if( Pattern )
 		{
@@ -228,7 +228,7 @@ public class ZpPatternGuardSphere : ZpPatternItemBase
 	private void NextState()
 	{
 		string sState = m_eState.ToString() + "_STATE";
-		MethodInfo methodInfo = GetType().GetMethod(sState, (BindingFlags)(BindingFlags.NonPublic | BindingFlags.Instance));
+		MethodInfo methodInfo = GetType().GetMethod(sState, BindingFlags.NonPublic | BindingFlags.Instance);
 		ZpLog.Normal( ZpLog.E_Category.None, "[ZpPatternGuardSphere] - NextState():" + methodInfo );
 		StartCoroutine((IEnumerator)methodInfo.Invoke(this, null));
 	}

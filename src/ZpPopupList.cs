@@ -120,7 +120,7 @@ public class ZpPopupList : MonoBehaviour
 	{
 		if(_item != null)
 		{
-			ZpPopupListItem GridListItem = _item.GetComponent<ZpPopupListItem>() as ZpPopupListItem;
+			ZpPopupListItem GridListItem = _item.GetComponent<ZpPopupListItem>();
 			GridListItem.SetCondition( this , idx , condition_desc );
 			
 			m_popupList.Add( GridListItem );

@@ -385,7 +385,7 @@ public class ZpRanking : ZpPopupDialogBase {
 					int Count = m_RankingList.Count;
 					// The trailing own entry is left out when own rank equals the window's max or
 					// the list fits in RANKING_LIST_SIZE.
-					if(m_nMyRank == m_RangeMax || Count <= (int)ZpDraggablePanel_MaintainFocus.RANKING_LIST_SIZE)
+					if(m_nMyRank == m_RangeMax || Count <= ZpDraggablePanel_MaintainFocus.RANKING_LIST_SIZE)
 					   Count--;
 
 					m_DragPanel.Initialize( Count, SetRankingContents, MyRankIndex );

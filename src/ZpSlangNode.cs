@@ -25,7 +25,7 @@ public class ZpSlangNode
 	public ZpSlangNode AddChild( char ch )
 	{
 		//   check if node already exists
-		ZpSlangNode child = (ZpSlangNode)FindChild( ch );
+		ZpSlangNode child = FindChild( ch );
 		if( child != null )
 			return child;
 

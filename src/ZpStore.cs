@@ -259,7 +259,7 @@ public class ZpStore : ZpMenuBase {
                 // and the info camera.
                 if(prevItemSN == CHECKED_ITTEM_ID_NULL) {
                     ZpSingleton<ZpAvatar>.instance.SetForcedUseMyPaintInStore = true;
-                    ZpSingleton<ZpAvatar>.instance.OnRestoreVehicle((BMVehiclePartsType)BMVehiclePartsType.BODY, true);
+                    ZpSingleton<ZpAvatar>.instance.OnRestoreVehicle(BMVehiclePartsType.BODY, true);
                     StartCoroutine("CoroutineSetModelViewTarget", "SetVehicleModelViewTarget");
                     ZpEventListener.Broadcast("OnSendCamera", eModelCameraOption.MainMenu_Store_Vehicle_ShowInfo);
                     return;

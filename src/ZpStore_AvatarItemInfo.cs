@@ -354,7 +354,7 @@ public class ZpStore_AvatarItemInfo : ZpInfoBase
                 else
                 {
                     NGUITools.SetActive(LabelOptionDesc[i + 1].gameObject, true);
-                    LabelOptionDesc[i + 1].text = (string)ListSkillDesc[i];
+                    LabelOptionDesc[i + 1].text = ListSkillDesc[i];
                 }
             }
             

@@ -65,7 +65,7 @@ public class ZpVIP_InfoDialog : ZpPopupDialogBase
         m_Grid.Reposition();
 
         VIP_GRADE currentGrade = m_eVIPInfo.m_VipGrade;
-        VIP_GRADE netxGrade = (VIP_GRADE)(m_eVIPInfo.m_VipGrade + 1);
+        VIP_GRADE netxGrade = m_eVIPInfo.m_VipGrade + 1;
 
         // The top tier has no next tier, so the bar shows the band from the tier below up to the
         // top one. The clamp further down normally fills that band.

@@ -28,7 +28,7 @@ public class ZpVehicleAurora : MonoBehaviour
         Object AObject = null;
         if (!ms_DicryAuroraPool.TryGetValue(InPath, out AObject))
         {
-            AObject = Resources.Load(InPath) as Object;
+            AObject = Resources.Load(InPath);
             ms_DicryAuroraPool.Add(InPath, AObject);
         }
 

@@ -1248,8 +1248,8 @@ void ProcessVehicleEventRemote(ZpVehicleEvent InEvent)
         // Fires once, in the frame where elapsed time crosses the limit. For example, 0.98 + 0.033
         // = 1.013 crosses 1.0; after that the value stays above the limit until ACCEL_ON resets
         // it. Starting from 0 in Start, the first crossing comes about 1 s in.
-        if ((m_ElapsedAccelEffect < (float)m_ControlTimeSmokeShot)
-            && (m_ElapsedAccelEffect + Time.deltaTime) > (float)m_ControlTimeSmokeShot)
+        if ((m_ElapsedAccelEffect < m_ControlTimeSmokeShot)
+            && (m_ElapsedAccelEffect + Time.deltaTime) > m_ControlTimeSmokeShot)
         {
             foreach (string effect in m_Effects.Keys)
             {
@@ -1259,8 +1259,8 @@ void ProcessVehicleEventRemote(ZpVehicleEvent InEvent)
                 }
             }
         }
-        if ((m_ElapsedSlipStreamTime < (float)m_ControlTimeSlipStream)
-            && ( m_ElapsedSlipStreamTime+ Time.deltaTime) > (float)m_ControlTimeSlipStream)
+        if ((m_ElapsedSlipStreamTime < m_ControlTimeSlipStream)
+            && ( m_ElapsedSlipStreamTime+ Time.deltaTime) > m_ControlTimeSlipStream)
         {
 
             foreach (string effect in m_Effects.Keys)

@@ -1273,9 +1273,9 @@ public class ZpVehicleRemoteController : ZpVehicleBase
         {
         	if ( m_OnItemEffectDragonRush == false )	//	최강 무적 드래곤러쉬시 장애물 취급하지 않음.
         	{
-		        Vector3 ThisVelocity		= ( ( Rigidbody )( m_RigidBody ) ).velocity;
-		        Vector3 ThisVelocityNormal	= ( ( Rigidbody )( m_RigidBody ) ).velocity.normalized;
-				float LookAroundLength		= ( ( Rigidbody )( m_RigidBody ) ).velocity.magnitude * ATimeLookAround;
+		        Vector3 ThisVelocity		= m_RigidBody.velocity;
+		        Vector3 ThisVelocityNormal	= m_RigidBody.velocity.normalized;
+				float LookAroundLength		= m_RigidBody.velocity.magnitude * ATimeLookAround;
 
 				if ( LookAroundLength < AOffsetFromVehicle )
 				{

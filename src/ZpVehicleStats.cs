@@ -170,7 +170,7 @@ public class ZpVehicleStats : MonoBehaviour
 				AVehBase.m_iWheelType = (int)ZpItemDB.Instance.GetItemDB(m_iWheelID, KEY_ITEMDB.i_CarPartsType.ToString());
 				
 				//! 가속타입 세팅
-				AVehBase.m_fStatAccel = (float)ATotalAccl;
+				AVehBase.m_fStatAccel = ATotalAccl;
 				AVehBase.m_fSpeedUpRatio = ZpGameGlobals.m_ScriptGM.GetAccelBaseRatio() + ATotalAccl / ZpGameGlobals.m_ScriptGM.GetAccelDenominator();
 				if(AVehBase.m_iBodyType == (int)BODYTYPE.ACCEL)
 				{

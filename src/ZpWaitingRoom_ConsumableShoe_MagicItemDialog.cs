@@ -260,7 +260,7 @@ public class ZpWaitingRoom_ConsumableShoe_MagicItemDialog : ZpPopupDialogBase
 	{
 		int consumRandomId = ZpGlobals.PlayerM.GetConsumeRandomIDFirst();
 
-		int itemType = (int)(consumRandomId / 52000000);
+		int itemType = consumRandomId / 52000000;
 		if (itemType != 1)
 		{
 			Debug.LogWarning("Not Speed Mode Item id   item_id is :" + consumRandomId);

@@ -916,12 +916,12 @@ public class ZpWayPointManager : MonoBehaviour
 	public string GetWayPointObjectName(int _nRoadID, SET _eSet)
 	{
 		// Enum values format by name, so road 2 and S_1 give "WP_Road_2_S_1".
-		return string.Format("WP_Road_{0}_{1}", _nRoadID, (SET)_eSet) ;
+		return string.Format("WP_Road_{0}_{1}", _nRoadID, _eSet) ;
 	}
 	
 	public string GetWayPointObjectName(SET _eSet)
 	{
-		return System.Convert.ToString((SET)_eSet) ;
+		return System.Convert.ToString(_eSet) ;
 	}
 
 	
