@@ -71,7 +71,7 @@ public class ZpLobby_WeeklyRankingReward : MonoBehaviour
 		AldaRo.KMTopRankingFriendInfo kMTopRankingFriendInfo = new AldaRo.KMTopRankingFriendInfo();
 		kMTopRankingFriendInfo.score = num2;
 		kMTopRankingFriendInfo.userUID = ZpGlobals.PlayerM.GetUserUID();
-		int carBodyItemID = (kMTopRankingFriendInfo.carBodyItemID = ZpGlobals.s_ScriptInventoryM.getOriginalBodyItemID());
+		kMTopRankingFriendInfo.carBodyItemID = ZpGlobals.s_ScriptInventoryM.getOriginalBodyItemID();
 		MyRankItem.Initialize(new ZpParameter(kMTopRankingFriendInfo, num3));
 	}
 

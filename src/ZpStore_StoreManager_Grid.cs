@@ -52,8 +52,7 @@ public class ZpStore_StoreManager_Grid : MonoBehaviour
 			array[i] = base.gameObject.transform.GetChild(i);
 		}
 		base.gameObject.transform.DetachChildren();
-		Transform[] array2 = array;
-		foreach (Transform transform in array2)
+		foreach (Transform transform in array)
 		{
 			Object.Destroy(transform.gameObject);
 		}
@@ -95,8 +94,7 @@ public class ZpStore_StoreManager_Grid : MonoBehaviour
 	{
 		foreach (ZpStore_StoreManager_Grid_Item item in ListGridItem)
 		{
-			ZpStore_StoreManager_Grid_Item_Element[] itemElementPare = item.ItemElementPare;
-			foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in itemElementPare)
+			foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in item.ItemElementPare)
 			{
 				// Slots with no value or ItemID 0 are empty and are skipped.
 				if (zpStore_StoreManager_Grid_Item_Element.getValue == null || zpStore_StoreManager_Grid_Item_Element.getValue.ItemID == 0)
@@ -112,8 +110,7 @@ public class ZpStore_StoreManager_Grid : MonoBehaviour
 	{
 		foreach (ZpStore_StoreManager_Grid_Item item in ListGridItem)
 		{
-			ZpStore_StoreManager_Grid_Item_Element[] itemElementPare = item.ItemElementPare;
-			foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in itemElementPare)
+			foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in item.ItemElementPare)
 			{
 				if (zpStore_StoreManager_Grid_Item_Element.getValue == null || zpStore_StoreManager_Grid_Item_Element.getValue.ItemID == 0)
 				{
@@ -132,8 +129,7 @@ public class ZpStore_StoreManager_Grid : MonoBehaviour
 	{
 		foreach (ZpStore_StoreManager_Grid_Item item in ListGridItem)
 		{
-			ZpStore_StoreManager_Grid_Item_Element[] itemElementPare = item.ItemElementPare;
-			foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in itemElementPare)
+			foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in item.ItemElementPare)
 			{
 				if (zpStore_StoreManager_Grid_Item_Element.getValue != null && zpStore_StoreManager_Grid_Item_Element.getValue.ItemID == _Item.ItemID)
 				{

@@ -14,8 +14,7 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 
 	public void RefreshItemValue(tagShopItemInfo[] pareItemInfoValue)
 	{
-		ZpStore_StoreManager_Grid_Item_Element[] itemElementPare = ItemElementPare;
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in itemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
 		{
 			// All slots are hidden first, so slots past the input length stay hidden.
 			NGUITools.SetActive(zpStore_StoreManager_Grid_Item_Element.gameObject, false);
@@ -36,8 +35,7 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 
 	public void RefreshItemValue(tagPackageItemInfo[] pareItemInfoValue)
 	{
-		ZpStore_StoreManager_Grid_Item_Element[] itemElementPare = ItemElementPare;
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in itemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
 		{
 			NGUITools.SetActive(zpStore_StoreManager_Grid_Item_Element.gameObject, false);
 		}
@@ -50,8 +48,7 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 
 	public void RefreshVIPItemValue(tagVIPShopItem[] _vipItem)
 	{
-		ZpStore_StoreManager_Grid_Item_Element[] itemElementPare = ItemElementPare;
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in itemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
 		{
 			NGUITools.SetActive(zpStore_StoreManager_Grid_Item_Element.gameObject, false);
 		}
@@ -69,8 +66,7 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 
 	public void SetCheckItemByItemSN(int itemSN)
 	{
-		ZpStore_StoreManager_Grid_Item_Element[] itemElementPare = ItemElementPare;
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in itemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
 		{
 			if (ZpUtility.GetActive(zpStore_StoreManager_Grid_Item_Element.gameObject))
 			{
@@ -100,8 +96,7 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 	{
 		bool result = false;
 		ElementItem = ItemElementPare[0].getValue;
-		ZpStore_StoreManager_Grid_Item_Element[] itemElementPare = ItemElementPare;
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in itemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
 		{
 			if (!ZpUtility.GetActive(zpStore_StoreManager_Grid_Item_Element.gameObject))
 			{
@@ -129,8 +124,7 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 
 	public void SetActiveGachapon(tagShopItemInfo _ItemInfoValue, bool is_parts)
 	{
-		ZpStore_StoreManager_Grid_Item_Element[] itemElementPare = ItemElementPare;
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in itemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
 		{
 			NGUITools.SetActive(zpStore_StoreManager_Grid_Item_Element.gameObject, false);
 		}

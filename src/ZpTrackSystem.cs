@@ -91,10 +91,9 @@ public class ZpTrackSystem : MonoBehaviour
             "==============MakeTrackData================"
         });
         ZpRoadInfo[] componentsInChildren = base.GetComponentsInChildren<ZpRoadInfo>();
-        ZpRoadInfo[] array = componentsInChildren;
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < componentsInChildren.Length; i++)
         {
-            ZpRoadInfo zpRoadInfo = array[i];
+            ZpRoadInfo zpRoadInfo = componentsInChildren[i];
             zpRoadInfo.m_TrackSystem = this;
             if (zpRoadInfo.MakeTrackData())
             {
@@ -123,10 +122,9 @@ public class ZpTrackSystem : MonoBehaviour
             "==============MakeTrackPostData================"
         });
         ZpRoadInfo[] componentsInChildren = base.GetComponentsInChildren<ZpRoadInfo>();
-        ZpRoadInfo[] array = componentsInChildren;
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < componentsInChildren.Length; i++)
         {
-            ZpRoadInfo zpRoadInfo = array[i];
+            ZpRoadInfo zpRoadInfo = componentsInChildren[i];
             zpRoadInfo.MakeTrackPostData();
         }
     }
@@ -134,10 +132,9 @@ public class ZpTrackSystem : MonoBehaviour
     public void ClearTrackData()
     {
         ZpRoadInfo[] componentsInChildren = base.GetComponentsInChildren<ZpRoadInfo>();
-        ZpRoadInfo[] array = componentsInChildren;
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < componentsInChildren.Length; i++)
         {
-            ZpRoadInfo zpRoadInfo = array[i];
+            ZpRoadInfo zpRoadInfo = componentsInChildren[i];
             zpRoadInfo.ClearTrackData();
         }
         this.m_Roads.Clear();
