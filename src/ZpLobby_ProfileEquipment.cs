@@ -63,10 +63,10 @@ public class ZpLobby_ProfileEquipment : MonoBehaviour
 					break;
 				case BMAvatarClass.DISNEY:
 				{
-					AldaRo.KMUserItem kMUserItem;
-					if (ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarValue(BMAvatarClass.DISNEY, out kMUserItem))
+					AldaRo.KMUserItem originalAvatarItem;
+					if (ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarValue(BMAvatarClass.DISNEY, out originalAvatarItem))
 					{
-						SetEquipResources(kMUserItem.itemId, -1);
+						SetEquipResources(originalAvatarItem.itemId, -1);
 					}
 					else
 					{
@@ -77,19 +77,19 @@ public class ZpLobby_ProfileEquipment : MonoBehaviour
 			}
 			// Characters show the mastery level of their first property, not an upgrade level.
 			// This step runs after the icon is set so its label state wins.
-			AldaRo.KMUserItem kMUserItem2;
-			if (ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarValue(ZpGlobals.s_ScriptInventoryM.getSelectOriginalAvatarType, out kMUserItem2))
+			AldaRo.KMUserItem selectedAvatarItem;
+			if (ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarValue(ZpGlobals.s_ScriptInventoryM.getSelectOriginalAvatarType, out selectedAvatarItem))
 			{
-				if (kMUserItem2.PropertyInfoArray.Length > 0)
+				if (selectedAvatarItem.PropertyInfoArray.Length > 0)
 				{
-					Debug.Log((object)("Property : " + kMUserItem2.PropertyInfoArray[0].PropertyID));
+					Debug.Log((object)("Property : " + selectedAvatarItem.PropertyInfoArray[0].PropertyID));
 					if (m_LabelUpgrade != null)
 					{
 						m_LabelUpgrade.gameObject.SetActive(true);
 					}
-					SetUpgradeLevel(kMUserItem2.PropertyInfoArray[0].MasteryLevel, false);
+					SetUpgradeLevel(selectedAvatarItem.PropertyInfoArray[0].MasteryLevel, false);
 					// At the table's max level the label is hidden rather than showing a number.
-					if (ZpGlobals.s_ScriptCSVDataPool.IfAffectSkillExpInfo.GetMaxLevel() == kMUserItem2.PropertyInfoArray[0].MasteryLevel)
+					if (ZpGlobals.s_ScriptCSVDataPool.IfAffectSkillExpInfo.GetMaxLevel() == selectedAvatarItem.PropertyInfoArray[0].MasteryLevel)
 					{
 						if (m_LabelUpgrade != null)
 						{
@@ -98,7 +98,7 @@ public class ZpLobby_ProfileEquipment : MonoBehaviour
 					}
 					if (m_SpriteClass != null)
 					{
-						ZpItemUtil.SetItemClassIcon(ref m_SpriteClass, kMUserItem2.itemId, false);
+						ZpItemUtil.SetItemClassIcon(ref m_SpriteClass, selectedAvatarItem.itemId, false);
 					}
 				}
 				else if (m_SpriteClass != null)
@@ -219,18 +219,18 @@ public class ZpLobby_ProfileEquipment : MonoBehaviour
 			{
 				ZpItemUtil.SetItemClassIcon(ref m_SpriteClass, _nItemID, false);
 			}
-			int num = 0;
-			num = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(_nItemID, KEY_ITEMDB.i_Class.ToString());
+			int itemClass = 0;
+			itemClass = (int)ZpGlobals.s_ScriptItemDB.GetItemDB(_nItemID, KEY_ITEMDB.i_Class.ToString());
 			// A class of zero or less is read as class 1 so the enhance table lookup still has a
 			// row.
-			if (num <= 0)
+			if (itemClass <= 0)
 			{
-				num = 1;
+				itemClass = 1;
 			}
-			tagStatEnhanceInfo statEnhanceInfo = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetStatEnhanceInfo((ItemClass)num, _nUpgradeLevel);
+			tagStatEnhanceInfo statEnhanceInfo = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetStatEnhanceInfo((ItemClass)itemClass, _nUpgradeLevel);
 			if (statEnhanceInfo != null)
 			{
-				int maxLevel = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxLevel((ItemClass)num);
+				int maxLevel = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxLevel((ItemClass)itemClass);
 				// A level above the table maximum hides the label instead of clamping it. In
 				// practice only a level equal to the maximum reaches the "max" text.
 				if (maxLevel >= _nUpgradeLevel)
@@ -288,10 +288,10 @@ public class ZpLobby_ProfileEquipment : MonoBehaviour
 				// Example: limit 10. Level 7 shows "7", level 10 shows the max text, level -3
 				// shows "0". The default limit of 0 would clamp every level to 0 and always show
 				// the max text, so vehicle callers must pass a limit.
-				int num = Mathf.Clamp(_nLevel, 0, _nLimitLevel);
-				if (num < _nLimitLevel)
+				int shownLevel = Mathf.Clamp(_nLevel, 0, _nLimitLevel);
+				if (shownLevel < _nLimitLevel)
 				{
-					ZpItemUtil.SetLabelForLevelInfo(ref m_LabelUpgrade, num, string.Empty);
+					ZpItemUtil.SetLabelForLevelInfo(ref m_LabelUpgrade, shownLevel, string.Empty);
 				}
 				else
 				{

@@ -35,44 +35,44 @@ public class ZpLobby_WeeklyRankingReward : MonoBehaviour
 		{
 			return;
 		}
-		List<AldaRo.KMTopRankingFriendInfo> list = new List<AldaRo.KMTopRankingFriendInfo>();
-		AldaRo.KMTopRankingFriendInfo[] array = (AldaRo.KMTopRankingFriendInfo[])parms[0];
-		foreach (AldaRo.KMTopRankingFriendInfo item in array)
+		List<AldaRo.KMTopRankingFriendInfo> friends = new List<AldaRo.KMTopRankingFriendInfo>();
+		AldaRo.KMTopRankingFriendInfo[] friendArray = (AldaRo.KMTopRankingFriendInfo[])parms[0];
+		foreach (AldaRo.KMTopRankingFriendInfo item in friendArray)
 		{
-			list.Add(item);
+			friends.Add(item);
 		}
 		// Sorts by score, highest first. List.Sort is not stable, so friends with equal scores may
 		// come out in any order.
-		list.Sort((AldaRo.KMTopRankingFriendInfo aFriend, AldaRo.KMTopRankingFriendInfo bFriend) => (aFriend.score > bFriend.score) ? (-1) : ((aFriend.score == bFriend.score) ? 0 : 1));
-		int num = (int)parms[1];
-		int num2 = (int)parms[2];
-		int num3 = (int)parms[3];
-		int num4 = 1;
-		bool flag = false;
-		foreach (AldaRo.KMTopRankingFriendInfo item2 in list)
+		friends.Sort((AldaRo.KMTopRankingFriendInfo aFriend, AldaRo.KMTopRankingFriendInfo bFriend) => (aFriend.score > bFriend.score) ? (-1) : ((aFriend.score == bFriend.score) ? 0 : 1));
+		int runFriendCount = (int)parms[1];
+		int myScore = (int)parms[2];
+		int myRank = (int)parms[3];
+		int rank = 1;
+		bool myRankPassed = false;
+		foreach (AldaRo.KMTopRankingFriendInfo friend in friends)
 		{
 			// One rank number is skipped at the first friend scoring at or below the player; that
 			// number belongs to the player. Example: scores 900, 700, 500 with the player at 700
 			// give ranks 1, 3, 4.
-			if (item2.score <= num2 && !flag)
+			if (friend.score <= myScore && !myRankPassed)
 			{
-				num4++;
-				flag = true;
+				rank++;
+				myRankPassed = true;
 			}
-			ListContents.Add(new ZpParameter(item2, num4++));
+			ListContents.Add(new ZpParameter(friend, rank++));
 		}
 		UIDraggablePanelEx.Initialize(ListContents.Count, SetupContents, 0);
-		LabelRunFriend.text = ZpUIHelper.GetValueToCommaNumber(num);
-		string p = ZpUtility.ScoreIntToString(ZpGlobals.PlayerM.KMAppFriends.Count);
-		LabelRunFriendTotal.text = string.Format(ZpGlobalText.Instance.GetString("Weekly_Reward_Popup_TotalFriend"), p);
+		LabelRunFriend.text = ZpUIHelper.GetValueToCommaNumber(runFriendCount);
+		string totalFriendCount = ZpUtility.ScoreIntToString(ZpGlobals.PlayerM.KMAppFriends.Count);
+		LabelRunFriendTotal.text = string.Format(ZpGlobalText.Instance.GetString("Weekly_Reward_Popup_TotalFriend"), totalFriendCount);
 		string itemResourcePath = ZpItemUtil.GetItemResourcePath(ItemType.GOODS);
 		TextureRewardItem.mainTexture = ZpGlobals.AssetM.LoadIconTexture(itemResourcePath);
 		TextureRewardItem.MakePixelPerfect();
-		AldaRo.KMTopRankingFriendInfo kMTopRankingFriendInfo = new AldaRo.KMTopRankingFriendInfo();
-		kMTopRankingFriendInfo.score = num2;
-		kMTopRankingFriendInfo.userUID = ZpGlobals.PlayerM.GetUserUID();
-		kMTopRankingFriendInfo.carBodyItemID = ZpGlobals.s_ScriptInventoryM.getOriginalBodyItemID();
-		MyRankItem.Initialize(new ZpParameter(kMTopRankingFriendInfo, num3));
+		AldaRo.KMTopRankingFriendInfo myInfo = new AldaRo.KMTopRankingFriendInfo();
+		myInfo.score = myScore;
+		myInfo.userUID = ZpGlobals.PlayerM.GetUserUID();
+		myInfo.carBodyItemID = ZpGlobals.s_ScriptInventoryM.getOriginalBodyItemID();
+		MyRankItem.Initialize(new ZpParameter(myInfo, myRank));
 	}
 
 	private void SetupContents(ZpUIDraggablePanelEx.GridContents AContents, int index)

@@ -529,12 +529,12 @@ public class ZpLog : MonoBehaviour {
 			nCurrent	= InLog.StackTrace.IndexOf ('\n', nPrev, InLog.StackTrace.Length - nPrev);
 			if (nCurrent == -1)	nCurrent = InLog.StackTrace.Length;
 			
-			string aaa = "        "+ InLog.StackTrace.Substring(nPrev, nCurrent - nPrev);
+			string stackLine = "        "+ InLog.StackTrace.Substring(nPrev, nCurrent - nPrev);
 			
-			ZpLogMessage aaa2 = new ZpLogMessage(E_Level.Log, E_Category.Always, aaa);
+			ZpLogMessage stackLineLog = new ZpLogMessage(E_Level.Log, E_Category.Always, stackLine);
 			
-			aaa2.IsCallStack = true;
-				m_listLog.Add (aaa2);
+			stackLineLog.IsCallStack = true;
+				m_listLog.Add (stackLineLog);
 			
 			nPrev = nCurrent + 1;
 		}

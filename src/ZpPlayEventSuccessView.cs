@@ -61,22 +61,22 @@ public class ZpPlayEventSuccessView : ZpPopupDialogBase
     {
         // Picks the icon by the digit count of the amount, clamped to 2..4 and written as two
         // digits. For example, 5 gives GOODS_SILVER_02, while 1500 and 250000 both give _04.
-        int num = rewardItemQuantity.ToString().Length;
+        int digitCount = rewardItemQuantity.ToString().Length;
         string icon = "Icon/Goods/";
 
-        if (num < 2) {
-            num = 2;
-        } else if (num > 4) {
-            num = 4;
+        if (digitCount < 2) {
+            digitCount = 2;
+        } else if (digitCount > 4) {
+            digitCount = 4;
         }
 
         if (goodtype == GoodsType.GAMEMONEY)
         {
-            icon = string.Format("{0}{1}{2:00}", icon, "GOODS_SILVER_", num);
+            icon = string.Format("{0}{1}{2:00}", icon, "GOODS_SILVER_", digitCount);
         }
         else if (goodtype == GoodsType.CASH)
         {
-            icon = string.Format("{0}{1}{2:00}", icon, "GOODS_CASH_", num);
+            icon = string.Format("{0}{1}{2:00}", icon, "GOODS_CASH_", digitCount);
         }
 
         // Any other goods type loads the bare "Icon/Goods/" path.

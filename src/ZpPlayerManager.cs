@@ -1569,7 +1569,7 @@ public class ZpPlayerManager : MonoBehaviour
 		
 		
 		// return...
-		List<tagRankingProfileInfo> list2 = new List<tagRankingProfileInfo>();
+		List<tagRankingProfileInfo> windowList = new List<tagRankingProfileInfo>();
 		int _iCnt = -1;
 		// Only cursor indexes present in the cache are returned. Gaps are skipped, so the result
 		// can be shorter than the window.
@@ -1577,7 +1577,7 @@ public class ZpPlayerManager : MonoBehaviour
 		{
 			if( rankingList.ContainsKey(i) ) 
 			{
-				list2.Add(rankingList[i]);
+				windowList.Add(rankingList[i]);
 				++_iCnt;
 			}
 			
@@ -1585,13 +1585,13 @@ public class ZpPlayerManager : MonoBehaviour
 			// SocialUser, and focus positions refer to the returned list.
 			if( !bSocialInfo && _iCnt >= 0 )
 			{
-				tagRankingProfileInfo info = list2[_iCnt];
+				tagRankingProfileInfo info = windowList[_iCnt];
 				if( info.profileInfo.uID == uid ) 
 				{
 					ZpPlayerManager.ZpSocialUser socialUser = SocialUser;
 					info.profileInfo.nProfileImgIndex = socialUser.m_ProfileInfo.m_ProfileIndex;
 					info.profileInfo.strProfileImgURL = socialUser.m_ProfileInfo.m_ProfileURL;
-					list2[_iCnt] = info;
+					windowList[_iCnt] = info;
 					
 					SetMyRankIndex(_nTrackID, info.nIndex);
 					ZpLog.Normal(ZpLog.E_Category.Friends, "Item ranking list mine index - "+info.nIndex);
@@ -1610,7 +1610,7 @@ public class ZpPlayerManager : MonoBehaviour
 			}
 		}
 		
-		return list2;
+		return windowList;
 	}
 	/// <summary>
 	/// Speed-mode twin of SetSocialFriendsItemModeRankingList, with the same caching, window and
@@ -1784,25 +1784,25 @@ public class ZpPlayerManager : MonoBehaviour
 		
 		
 		// return...
-		List<tagRankingProfileInfo> list2 = new List<tagRankingProfileInfo>();
+		List<tagRankingProfileInfo> windowList = new List<tagRankingProfileInfo>();
 		int _iCnt = -1;
 		for(int i = startIndex; i <= endIndex; ++i)
 		{
 			if( rankingList.ContainsKey(i) ) 
 			{
-				list2.Add(rankingList[i]);
+				windowList.Add(rankingList[i]);
 				++_iCnt;
 			}
 			
 			if( !bSocialInfo && _iCnt >= 0 )
 			{
-				tagRankingProfileInfo info = list2[_iCnt];
+				tagRankingProfileInfo info = windowList[_iCnt];
 				if( info.profileInfo.uID == uid ) 
 				{
 					ZpPlayerManager.ZpSocialUser socialUser = SocialUser;
 					info.profileInfo.nProfileImgIndex = socialUser.m_ProfileInfo.m_ProfileIndex;
 					info.profileInfo.strProfileImgURL = socialUser.m_ProfileInfo.m_ProfileURL;
-					list2[_iCnt] = info;
+					windowList[_iCnt] = info;
 					
 					SetMyRankIndex(_nTrackID, info.nIndex);
 					ZpLog.Normal(ZpLog.E_Category.Friends, "Speed ranking list mine index - "+info.nIndex);
@@ -1821,7 +1821,7 @@ public class ZpPlayerManager : MonoBehaviour
 			}
 		}
 		
-		return list2;
+		return windowList;
 	}
 	
 	/// <summary>

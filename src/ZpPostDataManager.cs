@@ -76,13 +76,13 @@ public class ZpPostDataManager : ZpSingleton<ZpPostDataManager>
     {
         m_LoadPostCount--;
 
-        AldaRo.KMPost[] array = (AldaRo.KMPost[])parms[0];
+        AldaRo.KMPost[] posts = (AldaRo.KMPost[])parms[0];
 
         m_PostListEnergy.Clear();
         m_PostListRest.Clear();
 
-        for (int i = 0; i < array.Length; i++)
-            Categorize(array[i]);
+        for (int i = 0; i < posts.Length; i++)
+            Categorize(posts[i]);
 
         CheckComplete();
     }

@@ -165,28 +165,28 @@ public class ZpPuzzleManager : ZpPopupDialogBase
     /// </summary>
     private bool CheckCompleteSet(int _nSetID)
     {
-        bool b = false;
-        int n = 0;
+        bool isComplete = false;
+        int ownedCount = 0;
         List<int> Puzzlelist = ZpGlobals.s_ScriptCSVDataPool.IfPuzzleInfo.GetList_PuzzleIndex(_nSetID);
         foreach (int item in Puzzlelist)
         {
             if (ZpGlobals.s_ScriptInventoryM.IsContainProductItem(item))
             {
-                n++;
+                ownedCount++;
             }
         }
 
         int setCount = ZpGlobals.s_ScriptCSVDataPool.IfPuzzleInfo.GetSetCount(_nSetID);
-        if (n == setCount)
+        if (ownedCount == setCount)
         {
-            b = true;
+            isComplete = true;
         }
 
-        mLabel_PuzzleCount.text = string.Format(ZpGlobals.s_ScriptCSVGlobalText.GetString("Count_TotalCount"), n, setCount);
+        mLabel_PuzzleCount.text = string.Format(ZpGlobals.s_ScriptCSVGlobalText.GetString("Count_TotalCount"), ownedCount, setCount);
 
-		mBtn_Completed.TransForSpriteAndLabel(b, "button_bg_ok");
+		mBtn_Completed.TransForSpriteAndLabel(isComplete, "button_bg_ok");
 		
-        return b;
+        return isComplete;
     }
 
     private void PressButton_Completed()

@@ -10,7 +10,7 @@ public class ZpRetire : MonoBehaviour {
     /// <summary>
     /// Indexed by count minus one, so a count of 1 uses "count_retire01".
     /// </summary>
-    private string[] num = { "count_retire01", "count_retire02", "count_retire03",
+    private string[] countSpriteNames = { "count_retire01", "count_retire02", "count_retire03",
                              "count_retire04", "count_retire05", "count_retire06",
                              "count_retire07", "count_retire08", "count_retire09",
                              "count_retire10"};
@@ -33,7 +33,7 @@ public class ZpRetire : MonoBehaviour {
             ZpUtility.SetActiveSelf(m_RetireCount, true);
 
             spr_RetireCount.enabled = true;
-            spr_RetireCount.spriteName = num[ n - 1 ];
+            spr_RetireCount.spriteName = countSpriteNames[ n - 1 ];
             spr_RetireCount.MakePixelPerfect();
         }
         else

@@ -86,11 +86,11 @@ public class ZpRoadSidePlane : MonoBehaviour
             // The bounds start at the float extremes so that the first vertex sets them.
             this.m_Min = new Vector3(3.40282347E+38f, 3.40282347E+38f, 3.40282347E+38f);
             this.m_Max = new Vector3(-3.40282347E+38f, -3.40282347E+38f, -3.40282347E+38f);
-            MeshFilter component = base.GetComponent<MeshFilter>();
+            MeshFilter meshFilter = base.GetComponent<MeshFilter>();
             Mesh mesh;
-            if (component != null)
+            if (meshFilter != null)
             {
-                mesh = component.sharedMesh;
+                mesh = meshFilter.sharedMesh;
             }
             else
             {
@@ -104,13 +104,13 @@ public class ZpRoadSidePlane : MonoBehaviour
                 this.m_Initialized = true;
                 return;
             }
-            Mesh mesh2 = null;
+            Mesh nextMesh = null;
             if (this.m_RoadPlane.m_NextRoad != null)
             {
-                MeshFilter component2 = this.m_RoadPlane.m_NextRoad.GetComponent<MeshFilter>();
-                if (component2 != null)
+                MeshFilter nextMeshFilter = this.m_RoadPlane.m_NextRoad.GetComponent<MeshFilter>();
+                if (nextMeshFilter != null)
                 {
-                    mesh2 = component2.sharedMesh;
+                    nextMesh = nextMeshFilter.sharedMesh;
                 }
                 else
                 {
@@ -125,57 +125,57 @@ public class ZpRoadSidePlane : MonoBehaviour
             }
             // Gives the number of steps. The triangle array holds 6 indices per quad, and
             // m_NumberOfSplit must be at least 2. For example, 60 indices with a split of 2 gives
-            // 10 quads and 10 steps, and num2 = 11 * 2 = 22 vertices.
-            int num = Mathf.Max(1, mesh.triangles.Length / 6 / (this.m_NumberOfSplit - 1));
-            int num2 = (num + 1) * this.m_NumberOfSplit;
+            // 10 quads and 10 steps, and stepVertexCount = 11 * 2 = 22 vertices.
+            int stepCount = Mathf.Max(1, mesh.triangles.Length / 6 / (this.m_NumberOfSplit - 1));
+            int stepVertexCount = (stepCount + 1) * this.m_NumberOfSplit;
             for (int i = 0; i < mesh.vertexCount; i++)
             {
-                Vector3 vector = mesh.vertices[i];
-                Vector3 vector2 = mesh.normals[i];
+                Vector3 vertex = mesh.vertices[i];
+                Vector3 vertexNormal = mesh.normals[i];
                 // Pushes each vertex below the road by m_Depth and above it by m_Height so the
                 // bounds cover the whole volume a vehicle can occupy.
-                Vector3 vector3 = vector - vector2 * this.m_Depth;
-                Vector3 vector4 = vector + vector2 * this.m_Height;
+                Vector3 lowPoint = vertex - vertexNormal * this.m_Depth;
+                Vector3 highPoint = vertex + vertexNormal * this.m_Height;
                 for (int j = 0; j < 3; j++)
                 {
-                    float f = vector[j];
+                    float f = vertex[j];
                     this.m_Min[j] = Mathf.Min(new float[]
                     {
                         this.m_Min[j],
                         f,
-                        vector3[j]
+                        lowPoint[j]
                     });
                     this.m_Min[j] = Mathf.Min(new float[]
                     {
                         this.m_Min[j],
                         f,
-                        vector4[j]
+                        highPoint[j]
                     });
                     this.m_Max[j] = Mathf.Max(new float[]
                     {
                         this.m_Max[j],
                         f,
-                        vector3[j]
+                        lowPoint[j]
                     });
                     this.m_Max[j] = Mathf.Max(new float[]
                     {
                         this.m_Max[j],
                         f,
-                        vector4[j]
+                        highPoint[j]
                     });
                 }
             }
             // Assumes the vertices are laid out in rows of m_NumberOfSplit across the road. Row i
             // starts at index i and the next row starts at i + m_NumberOfSplit, so the last row is
             // never a start row.
-            for (int i = 0; i < num2 - this.m_NumberOfSplit; i += this.m_NumberOfSplit)
+            for (int i = 0; i < stepVertexCount - this.m_NumberOfSplit; i += this.m_NumberOfSplit)
             {
                 int segmentNumber = i / this.m_NumberOfSplit;
                 // Interpolates normals between this mesh's first normal and the next road's first
                 // normal so neighbouring boxes meet. If the next road's mesh is null, this mesh's
                 // last normal is used instead.
-                Vector3 normalStart = this.m_RoadPlane.CalculateNormalByStep(mesh.normals[0], (!(mesh2 != null)) ? mesh.normals[mesh.normals.Length - 1] : mesh2.normals[0], segmentNumber, num);
-                Vector3 normalEnd = this.m_RoadPlane.CalculateNormalByStep(mesh.normals[0], (!(mesh2 != null)) ? mesh.normals[mesh.normals.Length - 1] : mesh2.normals[0], segmentNumber + 1, num);
+                Vector3 normalStart = this.m_RoadPlane.CalculateNormalByStep(mesh.normals[0], (!(nextMesh != null)) ? mesh.normals[mesh.normals.Length - 1] : nextMesh.normals[0], segmentNumber, stepCount);
+                Vector3 normalEnd = this.m_RoadPlane.CalculateNormalByStep(mesh.normals[0], (!(nextMesh != null)) ? mesh.normals[mesh.normals.Length - 1] : nextMesh.normals[0], segmentNumber + 1, stepCount);
 
                 // A plane built from three points takes its normal from their winding, and GetSide
                 // is true on the normal side. The point order therefore decides which side counts

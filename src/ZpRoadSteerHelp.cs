@@ -10,15 +10,15 @@ public class ZpRoadSteerHelp : MonoBehaviour
     /// </summary>
     public void OnCollisionEnter(Collision InCollisionInfo)
     {
-        ZpVehicleBase component = InCollisionInfo.gameObject.GetComponent<ZpVehicleBase>();
-        if (component == null)
+        ZpVehicleBase vehicle = InCollisionInfo.gameObject.GetComponent<ZpVehicleBase>();
+        if (vehicle == null)
         {
             return;
         }
-        if (!component.IsPlayerTypeAI())
+        if (!vehicle.IsPlayerTypeAI())
         {
             return;
         }
-        component.m_OnSteerHelp = this.m_OnSteerHelp;
+        vehicle.m_OnSteerHelp = this.m_OnSteerHelp;
     }
 }

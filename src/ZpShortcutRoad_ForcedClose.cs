@@ -24,7 +24,7 @@ public class ZpShortcutRoad_ForcedClose : MonoBehaviour
         {
             return;
         }
-        bool flag = false;
+        bool closedForVehicle = false;
         // The first matching type cancels the entry and marks it calculated. Vehicles of other
         // types pass through unchanged.
         for (int i = 0; i < this.m_arrayCloseTarget.Length; i++)
@@ -33,7 +33,7 @@ public class ZpShortcutRoad_ForcedClose : MonoBehaviour
             {
                 vehicleScript.m_IsCalculatedEnterShortcutRoad = true;
                 vehicleScript.m_IsEnterShortcutRoad = false;
-                flag = true;
+                closedForVehicle = true;
                 break;
             }
         }

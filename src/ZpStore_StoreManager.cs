@@ -247,20 +247,20 @@ public class ZpStore_StoreManager : ZpCategoryBase
         if(useSort)
             itemList.Sort();
         List<tagShopItemInfo> tempList = new List<tagShopItemInfo>();
-        for(int num = 0; num < itemList.Count; )
+        for(int index = 0; index < itemList.Count; )
         {
-            tempList.Add(itemList[num]);
-            ++num;
-            if (hasGacha && num == 1)
+            tempList.Add(itemList[index]);
+            ++index;
+            if (hasGacha && index == 1)
             {
                 _Grid.AddGridItemGachapon(tempList[0], is_parts);
             }
             else
             {
-                if(num < itemList.Count)
+                if(index < itemList.Count)
                 {
-                    tempList.Add(itemList[num]);
-                    ++num;
+                    tempList.Add(itemList[index]);
+                    ++index;
                 }
                 _Grid.AddGridItem(tempList.ToArray());
             }
@@ -275,14 +275,14 @@ public class ZpStore_StoreManager : ZpCategoryBase
     private void addGridPackageItemWithList( ZpStore_StoreManager_Grid _Grid, List<tagPackageItemInfo> itemList)
     {
         List<tagPackageItemInfo> tempList = new List<tagPackageItemInfo>();
-        for (int num = 0; num < itemList.Count; )
+        for (int index = 0; index < itemList.Count; )
         {
-            tempList.Add(itemList[num]);
-            ++num;
-            if (num < itemList.Count)
+            tempList.Add(itemList[index]);
+            ++index;
+            if (index < itemList.Count)
             {
-                tempList.Add(itemList[num]);
-                ++num;
+                tempList.Add(itemList[index]);
+                ++index;
             }
             _Grid.AddGridPackageItem(tempList.ToArray());
             tempList.Clear();
@@ -295,14 +295,14 @@ public class ZpStore_StoreManager : ZpCategoryBase
     private void AddGridVIPItemWithList(ZpStore_StoreManager_Grid _grid, List<tagVIPShopItem> _itemList)
     {
         List<tagVIPShopItem> tempList = new List<tagVIPShopItem>();
-        for (int num = 0; num < _itemList.Count; )
+        for (int index = 0; index < _itemList.Count; )
         {
-            tempList.Add(_itemList[num]);
-            ++num;
-            if (num < _itemList.Count)
+            tempList.Add(_itemList[index]);
+            ++index;
+            if (index < _itemList.Count)
             {
-                tempList.Add(_itemList[num]);
-                ++num;
+                tempList.Add(_itemList[index]);
+                ++index;
             }
             _grid.AddGridItemVIP(tempList.ToArray());
             tempList.Clear();

@@ -151,12 +151,12 @@ public class ZpStore_StoreManager_EtcCategoryTab : MonoBehaviour
 
 	private void ChangeItem(int _nID, bool _bChangeAni = true)
 	{
-		bool flag = ZpItemUtil.IsCarParts(_nID);
+		bool isCarParts = ZpItemUtil.IsCarParts(_nID);
 		if (_nID == ZpStore.CHECKED_ITTEM_ID_NULL)
 		{
 			ZpSingleton<ZpAvatar>.instance.OnRestoreVehicle(BMVehiclePartsType.BODY, _bChangeAni);
 		}
-		else if (flag)
+		else if (isCarParts)
 		{
 			if (ZpItemUtil.IsAvatar(m_nPrevItemID))
 			{
@@ -170,7 +170,7 @@ public class ZpStore_StoreManager_EtcCategoryTab : MonoBehaviour
 		}
 		// This runs before m_nPrevItemID is updated, so SetCameraHeight still sees the previously
 		// shown item.
-		SetCameraHeight(_nID, flag);
+		SetCameraHeight(_nID, isCarParts);
 		m_nPrevItemID = _nID;
 	}
 
@@ -312,13 +312,13 @@ public class ZpStore_StoreManager_EtcCategoryTab : MonoBehaviour
 			{
 				m_nCurrentPackageIndex = 0;
 			}
-			int num = m_arrayPackageItemID[m_nCurrentPackageIndex];
-			ChangeItem(num);
-			ReFreshUI_ItemInfo(m_nSelectedID, num);
-			ZpPlaySound component = StoreManager.m_ChangeItemViewBtns.GetComponent<ZpPlaySound>();
+			int packageItemID = m_arrayPackageItemID[m_nCurrentPackageIndex];
+			ChangeItem(packageItemID);
+			ReFreshUI_ItemInfo(m_nSelectedID, packageItemID);
+			ZpPlaySound changeSound = StoreManager.m_ChangeItemViewBtns.GetComponent<ZpPlaySound>();
 			// Integer division groups parts types by three: types 0–2 play sound 0 and types 3–5
 			// play sound 1.
-			component.PlaySoundByIndex((int)ZpItemUtil.GetPartsType(num) / 3);
+			changeSound.PlaySoundByIndex((int)ZpItemUtil.GetPartsType(packageItemID) / 3);
 			StartCoroutine("CoroutineChangePackageItem");
 		}
 	}
@@ -334,11 +334,11 @@ public class ZpStore_StoreManager_EtcCategoryTab : MonoBehaviour
 			{
 				m_nCurrentPackageIndex = m_arrayPackageItemID.Length - 1;
 			}
-			int num = m_arrayPackageItemID[m_nCurrentPackageIndex];
-			ChangeItem(num);
-			ReFreshUI_ItemInfo(m_nSelectedID, num);
-			ZpPlaySound component = StoreManager.m_ChangeItemViewBtns.GetComponent<ZpPlaySound>();
-			component.PlaySoundByIndex((int)ZpItemUtil.GetPartsType(num) / 3);
+			int packageItemID = m_arrayPackageItemID[m_nCurrentPackageIndex];
+			ChangeItem(packageItemID);
+			ReFreshUI_ItemInfo(m_nSelectedID, packageItemID);
+			ZpPlaySound changeSound = StoreManager.m_ChangeItemViewBtns.GetComponent<ZpPlaySound>();
+			changeSound.PlaySoundByIndex((int)ZpItemUtil.GetPartsType(packageItemID) / 3);
 			StartCoroutine("CoroutineChangePackageItem");
 		}
 	}

@@ -45,63 +45,63 @@ public class ZpStore_StoreManager_Grid : MonoBehaviour
 	public void ClearGridItem()
 	{
 		ListGridItem.Clear();
-		int num = base.gameObject.transform.childCount;
-		Transform[] array = new Transform[num];
-		for (int i = 0; i < num; i++)
+		int childCount = base.gameObject.transform.childCount;
+		Transform[] children = new Transform[childCount];
+		for (int i = 0; i < childCount; i++)
 		{
-			array[i] = base.gameObject.transform.GetChild(i);
+			children[i] = base.gameObject.transform.GetChild(i);
 		}
 		base.gameObject.transform.DetachChildren();
-		foreach (Transform transform in array)
+		foreach (Transform child in children)
 		{
-			Object.Destroy(transform.gameObject);
+			Object.Destroy(child.gameObject);
 		}
 	}
 
 	public void AddGridItem(tagShopItemInfo[] pareShopItemInfo)
 	{
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(base.gameObject, zpPrefabLoadUtil.kPathGridContents + "prefabStoreManager_Grid_Item");
-		ZpStore_StoreManager_Grid_Item component = gameObject.GetComponent<ZpStore_StoreManager_Grid_Item>();
-		component.RefreshItemValue(pareShopItemInfo);
-		ListGridItem.Add(component);
+		GameObject gridItemObject = zpPrefabLoadUtil.PrefabLoad(base.gameObject, zpPrefabLoadUtil.kPathGridContents + "prefabStoreManager_Grid_Item");
+		ZpStore_StoreManager_Grid_Item gridItem = gridItemObject.GetComponent<ZpStore_StoreManager_Grid_Item>();
+		gridItem.RefreshItemValue(pareShopItemInfo);
+		ListGridItem.Add(gridItem);
 	}
 
 	public void AddGridPackageItem(tagPackageItemInfo[] pareShopItemInfo)
 	{
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(base.gameObject, zpPrefabLoadUtil.kPathGridContents + "prefabStoreManager_Grid_PackageItem");
-		ZpStore_StoreManager_Grid_Item component = gameObject.GetComponent<ZpStore_StoreManager_Grid_Item>();
-		component.RefreshItemValue(pareShopItemInfo);
-		ListGridItem.Add(component);
+		GameObject gridItemObject = zpPrefabLoadUtil.PrefabLoad(base.gameObject, zpPrefabLoadUtil.kPathGridContents + "prefabStoreManager_Grid_PackageItem");
+		ZpStore_StoreManager_Grid_Item gridItem = gridItemObject.GetComponent<ZpStore_StoreManager_Grid_Item>();
+		gridItem.RefreshItemValue(pareShopItemInfo);
+		ListGridItem.Add(gridItem);
 	}
 
 	public void AddGridItemGachapon(tagShopItemInfo _ShopItemInfo, bool is_parts)
 	{
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(base.gameObject, zpPrefabLoadUtil.kPathGridContents + "prefabStoreManager_Grid_Item");
-		ZpStore_StoreManager_Grid_Item component = gameObject.GetComponent<ZpStore_StoreManager_Grid_Item>();
-		component.SetActiveGachapon(_ShopItemInfo, is_parts);
-		ListGridItem.Add(component);
+		GameObject gridItemObject = zpPrefabLoadUtil.PrefabLoad(base.gameObject, zpPrefabLoadUtil.kPathGridContents + "prefabStoreManager_Grid_Item");
+		ZpStore_StoreManager_Grid_Item gridItem = gridItemObject.GetComponent<ZpStore_StoreManager_Grid_Item>();
+		gridItem.SetActiveGachapon(_ShopItemInfo, is_parts);
+		ListGridItem.Add(gridItem);
 	}
 
 	public void AddGridItemVIP(tagVIPShopItem[] _vipItem)
 	{
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(base.gameObject, zpPrefabLoadUtil.kPathGridContents + "prefabStoreManager_Grid_VIPItem");
-		ZpStore_StoreManager_Grid_Item component = gameObject.GetComponent<ZpStore_StoreManager_Grid_Item>();
-		component.RefreshVIPItemValue(_vipItem);
-		ListGridItem.Add(component);
+		GameObject gridItemObject = zpPrefabLoadUtil.PrefabLoad(base.gameObject, zpPrefabLoadUtil.kPathGridContents + "prefabStoreManager_Grid_VIPItem");
+		ZpStore_StoreManager_Grid_Item gridItem = gridItemObject.GetComponent<ZpStore_StoreManager_Grid_Item>();
+		gridItem.RefreshVIPItemValue(_vipItem);
+		ListGridItem.Add(gridItem);
 	}
 
 	public void RefreshGridItems()
 	{
 		foreach (ZpStore_StoreManager_Grid_Item item in ListGridItem)
 		{
-			foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in item.ItemElementPare)
+			foreach (ZpStore_StoreManager_Grid_Item_Element element in item.ItemElementPare)
 			{
 				// Slots with no value or ItemID 0 are empty and are skipped.
-				if (zpStore_StoreManager_Grid_Item_Element.getValue == null || zpStore_StoreManager_Grid_Item_Element.getValue.ItemID == 0)
+				if (element.getValue == null || element.getValue.ItemID == 0)
 				{
 					continue;
 				}
-				zpStore_StoreManager_Grid_Item_Element.RefreshElement(zpStore_StoreManager_Grid_Item_Element.getValue);
+				element.RefreshElement(element.getValue);
 			}
 		}
 	}
@@ -110,13 +110,13 @@ public class ZpStore_StoreManager_Grid : MonoBehaviour
 	{
 		foreach (ZpStore_StoreManager_Grid_Item item in ListGridItem)
 		{
-			foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in item.ItemElementPare)
+			foreach (ZpStore_StoreManager_Grid_Item_Element element in item.ItemElementPare)
 			{
-				if (zpStore_StoreManager_Grid_Item_Element.getValue == null || zpStore_StoreManager_Grid_Item_Element.getValue.ItemID == 0)
+				if (element.getValue == null || element.getValue.ItemID == 0)
 				{
 					continue;
 				}
-				zpStore_StoreManager_Grid_Item_Element.SetHaveIcon(zpStore_StoreManager_Grid_Item_Element.getValue.ItemID);
+				element.SetHaveIcon(element.getValue.ItemID);
 			}
 		}
 	}
@@ -129,12 +129,12 @@ public class ZpStore_StoreManager_Grid : MonoBehaviour
 	{
 		foreach (ZpStore_StoreManager_Grid_Item item in ListGridItem)
 		{
-			foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in item.ItemElementPare)
+			foreach (ZpStore_StoreManager_Grid_Item_Element element in item.ItemElementPare)
 			{
-				if (zpStore_StoreManager_Grid_Item_Element.getValue != null && zpStore_StoreManager_Grid_Item_Element.getValue.ItemID == _Item.ItemID)
+				if (element.getValue != null && element.getValue.ItemID == _Item.ItemID)
 				{
-					zpStore_StoreManager_Grid_Item_Element.RefreshElement(_Item);
-					zpStore_StoreManager_Grid_Item_Element.CheckBoxItem.isChecked = _bSelect;
+					element.RefreshElement(_Item);
+					element.CheckBoxItem.isChecked = _bSelect;
 					// Sent only when a match is found. If nothing matches, no event is raised.
 					ZpEventListener.Broadcast("Refresh", _Item.SN);
 					return;

@@ -14,10 +14,10 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 
 	public void RefreshItemValue(tagShopItemInfo[] pareItemInfoValue)
 	{
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element element in ItemElementPare)
 		{
 			// All slots are hidden first, so slots past the input length stay hidden.
-			NGUITools.SetActive(zpStore_StoreManager_Grid_Item_Element.gameObject, false);
+			NGUITools.SetActive(element.gameObject, false);
 		}
 		for (int j = 0; j < pareItemInfoValue.Length; j++)
 		{
@@ -35,9 +35,9 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 
 	public void RefreshItemValue(tagPackageItemInfo[] pareItemInfoValue)
 	{
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element element in ItemElementPare)
 		{
-			NGUITools.SetActive(zpStore_StoreManager_Grid_Item_Element.gameObject, false);
+			NGUITools.SetActive(element.gameObject, false);
 		}
 		for (int j = 0; j < pareItemInfoValue.Length; j++)
 		{
@@ -48,9 +48,9 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 
 	public void RefreshVIPItemValue(tagVIPShopItem[] _vipItem)
 	{
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element element in ItemElementPare)
 		{
-			NGUITools.SetActive(zpStore_StoreManager_Grid_Item_Element.gameObject, false);
+			NGUITools.SetActive(element.gameObject, false);
 		}
 		for (int j = 0; j < _vipItem.Length; j++)
 		{
@@ -66,23 +66,23 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 
 	public void SetCheckItemByItemSN(int itemSN)
 	{
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element element in ItemElementPare)
 		{
-			if (ZpUtility.GetActive(zpStore_StoreManager_Grid_Item_Element.gameObject))
+			if (ZpUtility.GetActive(element.gameObject))
 			{
-				tagShopItemInfo getValue = zpStore_StoreManager_Grid_Item_Element.getValue;
-				UICheckbox component = zpStore_StoreManager_Grid_Item_Element.GetComponent<UICheckbox>();
-				component.isChecked = false;
+				tagShopItemInfo getValue = element.getValue;
+				UICheckbox checkbox = element.GetComponent<UICheckbox>();
+				checkbox.isChecked = false;
 				// Every visible slot is unchecked first, so at most the slots whose SN matches
 				// stay checked, along with their magnifier button.
 				if (itemSN == getValue.SN)
 				{
-					component.isChecked = true;
-					zpStore_StoreManager_Grid_Item_Element.SetActiveMagnifierButton(true);
+					checkbox.isChecked = true;
+					element.SetActiveMagnifierButton(true);
 				}
 				else
 				{
-					zpStore_StoreManager_Grid_Item_Element.SetActiveMagnifierButton(false);
+					element.SetActiveMagnifierButton(false);
 				}
 			}
 		}
@@ -96,17 +96,17 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 	{
 		bool result = false;
 		ElementItem = ItemElementPare[0].getValue;
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element element in ItemElementPare)
 		{
-			if (!ZpUtility.GetActive(zpStore_StoreManager_Grid_Item_Element.gameObject))
+			if (!ZpUtility.GetActive(element.gameObject))
 			{
 				continue;
 			}
-			UICheckbox component = zpStore_StoreManager_Grid_Item_Element.GetComponent<UICheckbox>();
-			if (component.isChecked)
+			UICheckbox checkbox = element.GetComponent<UICheckbox>();
+			if (checkbox.isChecked)
 			{
 				result = true;
-				ElementItem = zpStore_StoreManager_Grid_Item_Element.getValue;
+				ElementItem = element.getValue;
 				break;
 			}
 		}
@@ -124,9 +124,9 @@ public class ZpStore_StoreManager_Grid_Item : MonoBehaviour
 
 	public void SetActiveGachapon(tagShopItemInfo _ItemInfoValue, bool is_parts)
 	{
-		foreach (ZpStore_StoreManager_Grid_Item_Element zpStore_StoreManager_Grid_Item_Element in ItemElementPare)
+		foreach (ZpStore_StoreManager_Grid_Item_Element element in ItemElementPare)
 		{
-			NGUITools.SetActive(zpStore_StoreManager_Grid_Item_Element.gameObject, false);
+			NGUITools.SetActive(element.gameObject, false);
 		}
 		string spriteName = string.Empty;
 		spriteName = ((!is_parts) ? "Btn_CharactersRoll" : "Btn_ItemRoll");

@@ -345,9 +345,9 @@ public class ZpTrigger : ZpHighLightPointObjTarget
         else
         {
             Dictionary<ZpTrigger.TriggerType, List<ZpTrigger>> dictionary = new Dictionary<ZpTrigger.TriggerType, List<ZpTrigger>>();
-            List<ZpTrigger> item = new List<ZpTrigger>();
-            item.Add(_Trigger);
-            dictionary.Add(_Trigger.GetTriggerType(), item);
+            List<ZpTrigger> list = new List<ZpTrigger>();
+            list.Add(_Trigger);
+            dictionary.Add(_Trigger.GetTriggerType(), list);
             m_dicCollision.Add(_Vehicle, dictionary);
         }
     }
@@ -405,12 +405,12 @@ public class ZpTrigger : ZpHighLightPointObjTarget
     /// </summary>
     public bool TriggerProcess(Collider InOther)
     {
-        bool flag = true;
+        bool passes = true;
         if (this.m_OnlyLocal)
         {
-            flag = (InOther.attachedRigidbody != null) && ZpGameGlobals.IsLocalPlayerGameObject(InOther.attachedRigidbody.gameObject);
-            return flag;
+            passes = (InOther.attachedRigidbody != null) && ZpGameGlobals.IsLocalPlayerGameObject(InOther.attachedRigidbody.gameObject);
+            return passes;
         }
-        return flag;
+        return passes;
     }
 }

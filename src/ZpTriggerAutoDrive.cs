@@ -21,8 +21,8 @@ public class ZpTriggerAutoDrive : ZpTrigger
     /// </summary>
     public void OnTriggerEnter(Collider InOther)
     {
-        bool flag = (InOther.attachedRigidbody != null) && ZpGameGlobals.IsLocalSimPlayerGameObject(InOther.attachedRigidbody.gameObject);
-        if (flag)
+        bool isLocalPlayer = (InOther.attachedRigidbody != null) && ZpGameGlobals.IsLocalSimPlayerGameObject(InOther.attachedRigidbody.gameObject);
+        if (isLocalPlayer)
         {
             ZpVehicleBase vehicleScript = ZpGameGlobals.GetVehicleScript(InOther.attachedRigidbody.gameObject);
             if (vehicleScript)

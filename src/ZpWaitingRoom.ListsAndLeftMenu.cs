@@ -354,13 +354,13 @@ public class ZpWaitingRoom_GridTrackList : MonoBehaviour
 		int ChildCount = gameObject.transform.childCount;
 		// Children are copied before detaching because Destroy is deferred. Detaching empties the
 		// transform now, so items added next are not mixed with old ones.
-		Transform[] list = new Transform[ChildCount];
+		Transform[] children = new Transform[ChildCount];
 		for (int i = 0; i < ChildCount; i++) {
-			list[i] = gameObject.transform.GetChild (i);
+			children[i] = gameObject.transform.GetChild (i);
 		}
 		gameObject.transform.DetachChildren ();
 
-		foreach (Transform child in list)
+		foreach (Transform child in children)
 		{
 			Destroy(child.gameObject);
 		}
@@ -378,15 +378,15 @@ public class ZpWaitingRoom_GridTrackList : MonoBehaviour
 
 	public List<int> GetRoomTrackList()
 	{
-		List<int> array = new List<int>();
+		List<int> trackIDs = new List<int>();
 
 		KMTrackInfo[] TrackInfoArray = ZpGlobals.PlayerM.GetRoomData().m_TrackInfoArray;
 		int count = TrackInfoArray.Length;
 		for (int i = 0; i < count; i++) {
-			array.Add(TrackInfoArray[i].TrackID);
+			trackIDs.Add(TrackInfoArray[i].TrackID);
 		}
 
-		return array;
+		return trackIDs;
 	}
 
 	void OnFinish_CenterOnChild()

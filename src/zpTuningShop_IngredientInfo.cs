@@ -31,24 +31,24 @@ public class zpTuningShop_IngredientInfo : MonoBehaviour
     /// </summary>
     public bool SetIngredientInfo(int item_id, int item_count, int item_need_count)
     {
-        bool flag = false;
+        bool isEnough = false;
         if (item_id > 0)
         {
             this.obj_info.SetActive(true);
             string itemResourcePath = ZpItemUtil.GetItemResourcePath(ItemType.PRODUCT);
-            string text = (string)ZpGlobals.s_ScriptItemDB.GetItemDB(item_id, KEY_ITEMDB.s_Icon.ToString());
-            itemResourcePath += text;
+            string iconName = (string)ZpGlobals.s_ScriptItemDB.GetItemDB(item_id, KEY_ITEMDB.s_Icon.ToString());
+            itemResourcePath += iconName;
             this.tex_icon.mainTexture = ZpGlobals.AssetM.LoadIconTexture(itemResourcePath);
             this.txt_need_count.text = ZpUIHelper.GetValueToCommaNumber((long)item_need_count);
             this.txt_total_count.text = "[" + ZpUIHelper.GetValueToCommaNumber((long)item_count) + "]";
             this.txt_total_count.color = ((item_count < item_need_count) ? Color.red : Color.green);
-            flag = (item_count >= item_need_count);
+            isEnough = (item_count >= item_need_count);
         }
         else
         {
-            flag = true;
+            isEnough = true;
             this.obj_Empty_info.SetActive(true);
         }
-        return flag;
+        return isEnough;
     }
 }
