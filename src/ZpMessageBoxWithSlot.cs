@@ -83,7 +83,7 @@ public class ZpMessageBoxWithSlot : ZpMessageBox
 			{
 				tagPackageItemInfo tempPackageInfo;
 				
-				// #1900 우편에서 지급품 받을 때 팩키지 아이콘도 보이도록 조치.
+				// 우편에서 지급품 받을 때 팩키지 아이콘도 보이도록 조치.
 				if (ZpGlobals.s_ScriptCSVDataPool.IfShopItemInfo.TryGetPackgeValue(m_ItemID, out tempPackageInfo))
 				{
 					strResourcePath = "Icon/package/";
