@@ -53,13 +53,13 @@ public class ZpLobby_ProfileEquipment : MonoBehaviour
 				case BMAvatarClass.RIO:
 					// These fixed IDs pass -1 as the level, so SetEquipResources keeps the upgrade
 					// label hidden.
-					SetEquipResources(10199000, -1);
+					SetEquipResources(ZpInventory.defaultRioFace, -1);
 					break;
 				case BMAvatarClass.VANILLA:
-					SetEquipResources(10299000, -1);
+					SetEquipResources(ZpInventory.defaultVanillaFace, -1);
 					break;
 				case BMAvatarClass.TOTO:
-					SetEquipResources(10399000, -1);
+					SetEquipResources(ZpInventory.defaultTotoFace, -1);
 					break;
 				case BMAvatarClass.DISNEY:
 				{

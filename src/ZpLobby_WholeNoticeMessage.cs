@@ -34,7 +34,7 @@ public class ZpLobby_WholeNoticeMessage : MonoBehaviour
 		clipRange.w = m_spriteBG.transform.localScale.y + 10f;
 		m_paenl.clipRange = clipRange;
 		// A refreshed notice lives 2 s and counts one refresh.
-		m_fLifeTiem = 2f;
+		m_fLifeTiem = LIFE_REFRESH_TIME;
 		m_nRefreshCount++;
 	}
 
@@ -47,7 +47,7 @@ public class ZpLobby_WholeNoticeMessage : MonoBehaviour
 		// Refresh must run first because it sets a 2 s life and bumps the count. The lines after
 		// it restore 5 s and zero for a new notice.
 		RefreshNoticeMessage();
-		m_fLifeTiem = 5f;
+		m_fLifeTiem = LIFE_TIME;
 		m_nRefreshCount = 0;
 	}
 
@@ -83,7 +83,7 @@ public class ZpLobby_WholeNoticeMessage : MonoBehaviour
 		TweenAlpha tweenAlpha = TweenAlpha.Begin(base.gameObject, 0.2f, 0f);
 		// Destroyed only once at least 1 s of the 5 s life has passed or it has been refreshed.
 		// Otherwise it only fades to transparent and stays in place.
-		if (m_fLifeTiem < 4f || m_nRefreshCount >= 1)
+		if (m_fLifeTiem < LIFE_DELETE_TIME || m_nRefreshCount >= MAX_REFRESH_COUNT)
 		{
 			m_fLifeTiem = 0f;
 			tweenAlpha.eventReceiver = base.gameObject;

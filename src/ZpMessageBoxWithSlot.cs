@@ -61,13 +61,13 @@ public class ZpMessageBoxWithSlot : ZpMessageBox
 				switch(curAvatarClass)
 				{
 				case BMAvatarClass.RIO:
-					lItemdbID = 10199000;
+					lItemdbID = ZpInventory.defaultRioFace;
 					break;
 				case BMAvatarClass.VANILLA:
-					lItemdbID = 10299000;
+					lItemdbID = ZpInventory.defaultVanillaFace;
 					break;
 				case BMAvatarClass.TOTO:
-					lItemdbID = 10399000;
+					lItemdbID = ZpInventory.defaultTotoFace;
 					break;
 				case BMAvatarClass.DISNEY:
 					lItemdbID = ZpGlobals.s_ScriptInventoryM.GetCurrentAvatarID();

@@ -215,19 +215,19 @@ public class ZpPlayerManager : MonoBehaviour
 			{
 				// A fixed item ID per built-in character selects the item DB row that holds its
 				// per-level upgrade values.
-				itemID = 10199000;
+				itemID = ZpInventory.defaultRioFace;
 				characterLevel = ZpGlobals.PlayerM.rioLevel;
 			}
 			break;
 			case BMAvatarClass.VANILLA:
 			{
-				itemID = 10299000;
+				itemID = ZpInventory.defaultVanillaFace;
 				characterLevel = ZpGlobals.PlayerM.vanillaLevel;
 			}
 			break;
 			case BMAvatarClass.TOTO:
 			{
-				itemID = 10399000;
+				itemID = ZpInventory.defaultTotoFace;
 				characterLevel = ZpGlobals.PlayerM.totoLevel;
 			}
 			break;

@@ -397,17 +397,17 @@ public class ZpStore_AvatarItemInfo : ZpInfoBase
             switch ((BMAvatarClass)avatarClass)
             {
                 case BMAvatarClass.RIO:
-                    myExpertId = 10199000;
+                    myExpertId = ZpInventory.defaultRioFace;
                     myExpertLevel = ZpGlobals.PlayerM.rioLevel;
                     break;
 
                 case BMAvatarClass.VANILLA:
-                    myExpertId = 10299000;
+                    myExpertId = ZpInventory.defaultVanillaFace;
                     myExpertLevel = ZpGlobals.PlayerM.vanillaLevel;
                     break;
 
                 case BMAvatarClass.TOTO:
-                    myExpertId = 10399000;
+                    myExpertId = ZpInventory.defaultTotoFace;
                     myExpertLevel = ZpGlobals.PlayerM.totoLevel;
                     break;
 

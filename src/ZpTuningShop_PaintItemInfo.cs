@@ -351,12 +351,12 @@ public class ZpTuningShop_PaintItemInfo : ZpInfoBase
     private System.Collections.IEnumerator CoroutineFloatDigitCount(float _InValue, UILabel _InLabel)
     {
         float fCountCurrent = 0f;
-        float fAdd = _InValue / 10f;
+        float fAdd = _InValue / m_Duration;
         while (fCountCurrent < _InValue)
         {
             fCountCurrent += fAdd;
             _InLabel.text = Mathf.RoundToInt(fCountCurrent).ToString();
-            yield return new WaitForSeconds(0.02f);
+            yield return new WaitForSeconds(m_ConstDigitInterval);
         }
         _InLabel.text = _InValue.ToString();
         yield break;
@@ -370,8 +370,8 @@ public class ZpTuningShop_PaintItemInfo : ZpInfoBase
     {
         float fCountCurrent = 0f;
         float fCurrentSlider = 0f;
-        float fAdd = _InValue / 10f;
-        float fAddSlider = _InSliderValue / 10f;
+        float fAdd = _InValue / m_Duration;
+        float fAddSlider = _InSliderValue / m_Duration;
         while (fCountCurrent < _InValue)
         {
             fCountCurrent += fAdd;
@@ -385,7 +385,7 @@ public class ZpTuningShop_PaintItemInfo : ZpInfoBase
             {
                 _InSlider.sliderValue = _InSliderValue;
             }
-            yield return new WaitForSeconds(0.02f);
+            yield return new WaitForSeconds(m_ConstDigitInterval);
         }
         _InLabel.text = _InValue.ToString();
         _InSlider.sliderValue = _InSliderValue;

@@ -36,7 +36,7 @@ public class ZpWaitingRoom_RankingChange : MonoBehaviour
     void Start()
     {
         // Keep equal to DEF_COUNT_TIMER_BOAST so the visible countdown matches the close timer.
-        CountEffect.MaxCount = 7;
+        CountEffect.MaxCount = DEF_COUNT_TIMER_BOAST;
         CountEffect.Show(true);
     }
 
