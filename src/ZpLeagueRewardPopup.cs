@@ -24,7 +24,7 @@ public class ZpLeagueRewardPopup : ZpLeagueHelper
 	List<tagLeagueRewardText> m_ListDay;
 	
 	List<string> m_ListClassName;
-	string fod ;
+	string m_strWeekRewardNames ;
 	string m_strGrade;
 	public string m_strClass;
 
@@ -74,7 +74,7 @@ public class ZpLeagueRewardPopup : ZpLeagueHelper
 			m_labelWeekText[m_labelWeekText.Length - 1].text = ZpGlobalText.Instance.GetString("GameMode_League_WeekReward");
 		}
 		m_strGrade = ZpGlobalText.Instance.GetString("LeagueRewardWeek_Grade");
-		fod = ZpGlobalText.Instance.GetString("LeagueRewardWeekWeek");
+		m_strWeekRewardNames = ZpGlobalText.Instance.GetString("LeagueRewardWeekWeek");
 
 		SetLabel();
 		Initialize();
@@ -106,10 +106,10 @@ public class ZpLeagueRewardPopup : ZpLeagueHelper
 		// needs 8 entries.
 		for( int info = 1; info < 8; info++)
 		{
-			ZpLeagueRewardPopup_List rsoc = m_ContatinInfo[info-1];
-			rsoc.m_labelClass.text = m_ListClassName[info];
-			NGUI_ObjActive(rsoc.m_labelWeek.gameObject,IsWeek);
-			NGUI_ObjActive(rsoc.m_textureWeek.gameObject,IsWeek);
+			ZpLeagueRewardPopup_List rewardRow = m_ContatinInfo[info-1];
+			rewardRow.m_labelClass.text = m_ListClassName[info];
+			NGUI_ObjActive(rewardRow.m_labelWeek.gameObject,IsWeek);
+			NGUI_ObjActive(rewardRow.m_textureWeek.gameObject,IsWeek);
 
 			if(IsWeek == false)
 			{
@@ -154,7 +154,7 @@ public class ZpLeagueRewardPopup : ZpLeagueHelper
         		}
                 
 				
-				rsoc.m_labelDay.text = strA;
+				rewardRow.m_labelDay.text = strA;
 
 				string[] ArrayColorText = new string[]
 				{
@@ -166,35 +166,35 @@ public class ZpLeagueRewardPopup : ZpLeagueHelper
 				// else gets the default green of 114,137,34.
 				if(ifnRewardInfo[0].name.Contains(ArrayColorText[0]))
 				{
-					rsoc.m_labelDay.color = new Color(214f/255f,76f/255f,66f/255f);
+					rewardRow.m_labelDay.color = new Color(214f/255f,76f/255f,66f/255f);
 				}else if(ifnRewardInfo[0].name.Contains(ArrayColorText[1])){
-					rsoc.m_labelDay.color = new Color(79f/255f,126f/255f,169f/255f);
+					rewardRow.m_labelDay.color = new Color(79f/255f,126f/255f,169f/255f);
 				}else if(ifnRewardInfo[0].name.Contains(ArrayColorText[2])){
-					rsoc.m_labelDay.color = new Color(63f/255f,207f/255f,186f/255f);
+					rewardRow.m_labelDay.color = new Color(63f/255f,207f/255f,186f/255f);
 				}else{
-					rsoc.m_labelDay.color = new Color(114f/255f,137f/255f,34f/255f);
+					rewardRow.m_labelDay.color = new Color(114f/255f,137f/255f,34f/255f);
 				}
 
-				rsoc.m_textureDay.mainTexture = ZpGlobals.AssetM.LoadIconTexture((ifnRewardInfo[0].iconPath));
+				rewardRow.m_textureDay.mainTexture = ZpGlobals.AssetM.LoadIconTexture((ifnRewardInfo[0].iconPath));
 			
 			}else{
-				if(!m_ListName.Contains(fod))
+				if(!m_ListName.Contains(m_strWeekRewardNames))
 				{
-					m_ListName.Add(fod);
+					m_ListName.Add(m_strWeekRewardNames);
 				}
 				// The weekly tab uses tier 1 rewards for every class, putting entry 0 in the day
 				// slot and entry 1 in the week slot.
 				int [] inReward = Ifcsv.GetLeagueWeekReward(info, 1);
 				ItemUIInfo[] ifnRewardInfo;
 				ifnRewardInfo = ZpItemUtil.GetItemUIInfoWithReward(inReward[0]);
-				rsoc.m_labelDay.text = ifnRewardInfo[0].quantity.ToString();
-				rsoc.m_labelDay.color = new Color(114f/255f,137f/255f,34f/255f);
-				rsoc.m_textureDay.mainTexture = ZpGlobals.AssetM.LoadIconTexture((ifnRewardInfo[0].iconPath));
+				rewardRow.m_labelDay.text = ifnRewardInfo[0].quantity.ToString();
+				rewardRow.m_labelDay.color = new Color(114f/255f,137f/255f,34f/255f);
+				rewardRow.m_textureDay.mainTexture = ZpGlobals.AssetM.LoadIconTexture((ifnRewardInfo[0].iconPath));
 				AddListID( ifnRewardInfo);
 
 				ifnRewardInfo = ZpItemUtil.GetItemUIInfoWithReward(inReward[1]);
-				rsoc.m_labelWeek.text = ifnRewardInfo[0].quantity.ToString();
-				rsoc.m_textureWeek.mainTexture = ZpGlobals.AssetM.LoadIconTexture((ifnRewardInfo[0].iconPath));
+				rewardRow.m_labelWeek.text = ifnRewardInfo[0].quantity.ToString();
+				rewardRow.m_textureWeek.mainTexture = ZpGlobals.AssetM.LoadIconTexture((ifnRewardInfo[0].iconPath));
 			
 				AddListID( ifnRewardInfo);
 			}
@@ -202,12 +202,12 @@ public class ZpLeagueRewardPopup : ZpLeagueHelper
 		SetInfo();
 	}
 	/// <summary>
-	/// fod is split on commas, and only a name containing one of the parts is added, keyed by that
+	/// m_strWeekRewardNames is split on commas, and only a name containing one of the parts is added, keyed by that
 	/// part. The first matching part wins.
 	/// </summary>
 	void AddListID(ItemUIInfo[] itemRewardInfo)
 	{
-		string [] sArray = fod.Split(new char[]{','});
+		string [] sArray = m_strWeekRewardNames.Split(new char[]{','});
 		if(null == sArray || sArray.Length == 0){return;}
 		
 		for(int i = 0; i < sArray.Length; i++)
