@@ -569,7 +569,7 @@ public class ZpLoginScene : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
         {
             Debug.Log("SignIn Failed.");
             ZpGlobals.GlobalGUI.DestroyOtherMessageBox();
-            // Mantis : 30141 / 로그인에 러에 대한 에러 코드 표시(untact)
+            // 로그인에 러에 대한 에러 코드 표시(untact)
             GameObject dialog = ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBoxWithoutClose, ZpGlobalGUI.ZpGlobalGUIDelegateManager.hGUIDelegate.ReturnTo_Title,
                                                      string.Format(ZpGlobalText.Instance.GetString("CheckResponsePairEnd"), result.Code), ZpGlobalText.Instance.GetString("Notice"));
             // Raises the error dialog above UI cameras with a lower depth.
