@@ -318,12 +318,12 @@ public class ZpApplicationTxt
         // on WHEEL.
         if (ZpUtility.ParseDict(InDictionary, "garage_enhance_sale", ref garage_enhance_sale))
         {
-            List<GarageEnhanceSale> bb = new List<GarageEnhanceSale>();
+            List<GarageEnhanceSale> sales = new List<GarageEnhanceSale>();
             foreach(object val in garage_enhance_sale){
                 // An entry that is not a List<object> throws InvalidCastException. Nothing then
                 // reaches PlayerM, but the settings parsed above stay applied.
                 List<object>enhance_list = (List<object>) val;
-                GarageEnhanceSale aa = new GarageEnhanceSale();
+                GarageEnhanceSale sale = new GarageEnhanceSale();
                 // An element that is not a string throws InvalidCastException here. Strings
                 // matching no case are skipped.
                 foreach(string item in enhance_list) {
@@ -332,45 +332,45 @@ public class ZpApplicationTxt
                     // GarageEnhanceSale's default.
                     switch(item){
                           case "TSSS":
-                            aa.itemclass = ItemClass.TSSS;
+                            sale.itemclass = ItemClass.TSSS;
                         break;
                           case "SSS":
-                            aa.itemclass = ItemClass.SSS;
+                            sale.itemclass = ItemClass.SSS;
                         break;
                           case "SSP":
-                            aa.itemclass = ItemClass.SSP;
+                            sale.itemclass = ItemClass.SSP;
                         break;
                           case "SS":
-                            aa.itemclass = ItemClass.SS;
+                            sale.itemclass = ItemClass.SS;
                         break;
                           case "S":
-                            aa.itemclass = ItemClass.S;
+                            sale.itemclass = ItemClass.S;
                         break; 
                           case "A":
-                            aa.itemclass = ItemClass.A;
+                            sale.itemclass = ItemClass.A;
                         break; 
                           case "B":
-                            aa.itemclass = ItemClass.B;
+                            sale.itemclass = ItemClass.B;
                         break; 
                           case "BODY":
-                            aa.itemparts = ZpInventory.VEHICLE_PARTS.BODY;
+                            sale.itemparts = ZpInventory.VEHICLE_PARTS.BODY;
                         break; 
                         
                           case "SPOILER":
-                            aa.itemparts = ZpInventory.VEHICLE_PARTS.SPOILER;
+                            sale.itemparts = ZpInventory.VEHICLE_PARTS.SPOILER;
                         break; 
                         
                           case "WHEEL":
-                            aa.itemparts = ZpInventory.VEHICLE_PARTS.WHEEL;
+                            sale.itemparts = ZpInventory.VEHICLE_PARTS.WHEEL;
                         break;
                         }
                     }
                 // One object is added per entry, even when no string matched, so the result has
                 // exactly as many items as garage_enhance_sale.
-                bb.Add(aa);
+                sales.Add(sale);
                 }
             // This replaces PlayerM's list with a newly built one rather than appending to it.
-            ZpGlobals.PlayerM.Garage_Enhance_Sale = bb;
+            ZpGlobals.PlayerM.Garage_Enhance_Sale = sales;
             }
            
 

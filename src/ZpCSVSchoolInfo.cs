@@ -196,18 +196,18 @@ public class ZpCSVSchoolInfo : ZpCSVLoadBase<Dictionary<int, tagCityInfo>>
 
 	public List<tagLevelInfo> GetLevelInfoList()
 	{
-		List<tagLevelInfo> tmp = new List<tagLevelInfo>();
+		List<tagLevelInfo> levelInfos = new List<tagLevelInfo>();
 
 		foreach(KeyValuePair<int, string> value in m_leveldata)
 		{
-			tagLevelInfo tmp2 = new tagLevelInfo();
+			tagLevelInfo levelInfo = new tagLevelInfo();
 
-			tmp2.levelCode = value.Key;
-			tmp2.levelName = value.Value;
+			levelInfo.levelCode = value.Key;
+			levelInfo.levelName = value.Value;
 
-			tmp.Add(tmp2);
+			levelInfos.Add(levelInfo);
 		}
-		return tmp;
+		return levelInfos;
 	}
 
 	protected override void LoadLocal()
