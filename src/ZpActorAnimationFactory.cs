@@ -211,9 +211,9 @@ public class ZpActorAnimationFactory : MonoBehaviour
 						// The variant child is the one whose name ends in "_" plus the hair type,
 						// such as "_1". Every child name must be at least two characters long for
 						// Substring.
-						string temp = Item.gameObject.name.Substring( Item.gameObject.name.Length - 2);
+						string nameSuffix = Item.gameObject.name.Substring( Item.gameObject.name.Length - 2);
 
-						if ( temp == "_" + hairTypeValue.ToString() )
+						if ( nameSuffix == "_" + hairTypeValue.ToString() )
 						{
 							part_model = Item.gameObject;
 							break;
@@ -901,7 +901,7 @@ public class ZpActorAnimationFactory : MonoBehaviour
 							{											
 								bone = ZpUtility.FindGameObjectByNameRecursive(Vehicle, "M_Muffler_"+posem+"1");
 								
-								GameObject temp;
+								GameObject placedMuffler;
 								if ( bone != null )
 								{ 										
 									customize_bone = bone.transform;
@@ -910,24 +910,24 @@ public class ZpActorAnimationFactory : MonoBehaviour
 									// a parent.
 									if (part_model.transform.parent)
 									{
-										temp = Instantiate(part_model) as GameObject;															
-										temp.transform.position = customize_bone.position;
-										temp.transform.rotation = customize_bone.rotation;	
-										temp.transform.parent = customize_bone.transform;
+										placedMuffler = Instantiate(part_model) as GameObject;															
+										placedMuffler.transform.position = customize_bone.position;
+										placedMuffler.transform.rotation = customize_bone.rotation;	
+										placedMuffler.transform.parent = customize_bone.transform;
 									}
 									else
 									{
 										part_model.transform.position = customize_bone.position;
 										part_model.transform.rotation = customize_bone.rotation;
 										part_model.transform.parent = customize_bone.transform;
-										temp = part_model;
+										placedMuffler = part_model;
 									}
 									
 									AddLodGroup( part_model, BMVehiclePartsType.MUFFLER, !is_play_model );
 									
 									if (tmpVE != null)
 									{
-										Transform[] tmpTrans = temp.GetComponentsInChildren<Transform>();
+										Transform[] tmpTrans = placedMuffler.GetComponentsInChildren<Transform>();
 										GameObject tmpPositionMark = null;
 										
 										// find 

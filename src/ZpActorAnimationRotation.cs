@@ -84,9 +84,9 @@ public class ZpActorAnimationRotation : MonoBehaviour
         {
             if (m_Camera[ii] == null)
             {
-                GameObject temp = GameObject.Find(cameraNames[ii]);
-                if (temp)
-                    m_Camera[ii] = temp.GetComponent<Camera>();
+                GameObject cameraObject = GameObject.Find(cameraNames[ii]);
+                if (cameraObject)
+                    m_Camera[ii] = cameraObject.GetComponent<Camera>();
             }
         }
         SetDoubleClick();

@@ -408,8 +408,8 @@ public class ZpActorAnimationUtilty : MonoBehaviour
             // and a "_BB" material with the same base name both appear, giving a duplicate entry.
             if (material.name.Contains("_BB"))
             {
-                string temp = material.name.Remove(material.name.Length - 3);
-                paint_list.Add(temp);
+                string paint_name = material.name.Remove(material.name.Length - 3);
+                paint_list.Add(paint_name);
             }
             else
             {
@@ -632,10 +632,10 @@ public class ZpActorAnimationUtilty : MonoBehaviour
             if (wheel.localScale != Vector3.one)
             {
                 // Lowers the collider by 1.6 times the height gained from a scaled wheel graphic.
-                // With local y 0.3 and scale y 1.2: temp is 0.36, extra_offset is 0.06, and the
+                // With local y 0.3 and scale y 1.2: scaled_y is 0.36, extra_offset is 0.06, and the
                 // new y is 0.3 - 0.06 - 0.036 = 0.204.
-                float temp = collider_gameobject.transform.localPosition.y * wheel.localScale.y;
-                float extra_offset = temp - collider_gameobject.transform.localPosition.y;
+                float scaled_y = collider_gameobject.transform.localPosition.y * wheel.localScale.y;
+                float extra_offset = scaled_y - collider_gameobject.transform.localPosition.y;
                 collider_gameobject.transform.localPosition = new Vector3(
                     collider_gameobject.transform.localPosition.x,
                     collider_gameobject.transform.localPosition.y - extra_offset - extra_offset * 0.6f,
@@ -727,8 +727,8 @@ public class ZpActorAnimationUtilty : MonoBehaviour
             //Set position for scaled wheel graphic
             if (wheel.localScale != Vector3.one)
             {
-                float temp = collider_gameobject.transform.localPosition.y * wheel.localScale.y;
-                float extra_offset = temp - collider_gameobject.transform.localPosition.y;
+                float scaled_y = collider_gameobject.transform.localPosition.y * wheel.localScale.y;
+                float extra_offset = scaled_y - collider_gameobject.transform.localPosition.y;
                 collider_gameobject.transform.localPosition = new Vector3(
                     collider_gameobject.transform.localPosition.x,
                     collider_gameobject.transform.localPosition.y - extra_offset - extra_offset * 0.6f,

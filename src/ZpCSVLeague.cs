@@ -451,8 +451,8 @@ public class ZpCSVLeague : ZpCSVLoadBase<List<tagLeagueRewardText>> {
             m_ListClassText.Add(string.Empty);
             for( byte i = 1; i < 8; ++i )
             {
-                string temp = Ifglobaltext.GetString(((KMLeagueClass)i).ToString());
-                m_ListClassText.Add(temp);
+                string classText = Ifglobaltext.GetString(((KMLeagueClass)i).ToString());
+                m_ListClassText.Add(classText);
             }
         }
         return m_ListClassText;
@@ -467,8 +467,8 @@ public class ZpCSVLeague : ZpCSVLoadBase<List<tagLeagueRewardText>> {
             m_ListWeekText.Add(string.Empty);
             for( byte i = 1; i < 8; ++i )
             {
-                string temp = Ifglobaltext.GetString(((ZpLeagueHelper.eLeagueWeek)i).ToString());
-                m_ListWeekText.Add(temp);
+                string weekText = Ifglobaltext.GetString(((ZpLeagueHelper.eLeagueWeek)i).ToString());
+                m_ListWeekText.Add(weekText);
             }
         }
         return m_ListWeekText;

@@ -64,7 +64,7 @@ public class ZpCSVSchoolInfo : ZpCSVLoadBase<Dictionary<int, tagCityInfo>>
 
 	public tagSchoolDisplayInfo GetSchoolDisplayInfo(int clanCode)
 	{
-		tagSchoolDisplayInfo	tmp		= new tagSchoolDisplayInfo();
+		tagSchoolDisplayInfo	displayInfo		= new tagSchoolDisplayInfo();
 		tagClanInfo				info	= m_clandata[clanCode];
 		tagCityInfo				city	= new tagCityInfo();
 		tagRegionInfo			region	= new tagRegionInfo();
@@ -86,14 +86,14 @@ public class ZpCSVSchoolInfo : ZpCSVLoadBase<Dictionary<int, tagCityInfo>>
 		if(TryGetValue(cityCode, out city))
 			city.regionMap.TryGetValue(regionCode, out region);
 
-		tmp.clanCode	= clanCode;
+		displayInfo.clanCode	= clanCode;
 		// Throws KeyNotFoundException if the level digit has no entry from the table.
-		tmp.levelName	= m_leveldata[level];
-		tmp.cityName	= city.cityName;
-		tmp.regionName	= region.regionName;
-		tmp.schoolName	= info.schoolName;
+		displayInfo.levelName	= m_leveldata[level];
+		displayInfo.cityName	= city.cityName;
+		displayInfo.regionName	= region.regionName;
+		displayInfo.schoolName	= info.schoolName;
 
-		return tmp;
+		return displayInfo;
 	}
 
 	public int GetRegionCodeByClanCode(int clanCode)
@@ -124,48 +124,48 @@ public class ZpCSVSchoolInfo : ZpCSVLoadBase<Dictionary<int, tagCityInfo>>
 
 	public List<tagCityInfo> GetCityInfoList()
 	{
-		List<tagCityInfo> tmp = new List<tagCityInfo>();
+		List<tagCityInfo> cityInfos = new List<tagCityInfo>();
 
 		foreach(KeyValuePair<int, tagCityInfo> value in Data)
 		{
-			tmp.Add(value.Value);
+			cityInfos.Add(value.Value);
 		}
 
-		tmp.Sort(delegate(tagCityInfo a, tagCityInfo b)
+		cityInfos.Sort(delegate(tagCityInfo a, tagCityInfo b)
 		{
 			// Only the first character is compared, and List.Sort is unstable, so names sharing a
 			// first letter come out in no fixed order. An empty name throws.
 			return a.cityName[0] < b.cityName[0] ? -1 : (a.cityName[0] == b.cityName[0] ? 0 : 1);
 		});
 
-		return tmp;
+		return cityInfos;
 	}
 
 	public List<tagRegionInfo> GetRegionInfoList(int city)
 	{
-		List<tagRegionInfo>	tmp  = new List<tagRegionInfo>();
+		List<tagRegionInfo>	regionInfos  = new List<tagRegionInfo>();
 		tagCityInfo			cinfo = new tagCityInfo();
 
 		if(TryGetValue(city, out cinfo))
 		{
 			foreach(KeyValuePair<int, tagRegionInfo> value in cinfo.regionMap)
 			{
-				tmp.Add(value.Value);
+				regionInfos.Add(value.Value);
 			}
 
-			tmp.Sort(delegate(tagRegionInfo a, tagRegionInfo b)
+			regionInfos.Sort(delegate(tagRegionInfo a, tagRegionInfo b)
 			{
 				return a.regionName[0] < b.regionName[0] ? -1 : (a.regionName[0] == b.regionName[0] ? 0 : 1);
 			});
 
 		}
 
-		return tmp;
+		return regionInfos;
 	}
 
 	public List<tagClanInfo> GetClanInfoList(int city, int region, int schoollevel)
 	{
-		List<tagClanInfo>	tmp       = new List<tagClanInfo>();
+		List<tagClanInfo>	clanInfos       = new List<tagClanInfo>();
 		tagCityInfo			cinfo     = new tagCityInfo();
 		tagRegionInfo		rinfo     = new tagRegionInfo();
 
@@ -180,18 +180,18 @@ public class ZpCSVSchoolInfo : ZpCSVLoadBase<Dictionary<int, tagCityInfo>>
 					// reads.
 					if( value.Value.areaCode/100000 == schoollevel )
 					{
-						tmp.Add(value.Value);
+						clanInfos.Add(value.Value);
 					}
 				}
 
-				tmp.Sort(delegate(tagClanInfo a, tagClanInfo b)
+				clanInfos.Sort(delegate(tagClanInfo a, tagClanInfo b)
 				{
 					return a.schoolName[0] < b.schoolName[0] ? -1 : (a.schoolName[0] == b.schoolName[0] ? 0 : 1);
 				});
 			}
 		}
 
-		return tmp;
+		return clanInfos;
 	}
 
 	public List<tagLevelInfo> GetLevelInfoList()
@@ -234,8 +234,8 @@ public class ZpCSVSchoolInfo : ZpCSVLoadBase<Dictionary<int, tagCityInfo>>
 		//값을 삽입한다.
 		for(int nRow = 1; nRow < Info_Row; ++nRow)
 		{
-			tagClanInfo tmp;
-			tmp = new tagClanInfo();
+			tagClanInfo clanInfo;
+			clanInfo = new tagClanInfo();
 
 			//clan
 			int clanCode		= int.Parse(cParser.getTok(0));
@@ -259,13 +259,13 @@ public class ZpCSVSchoolInfo : ZpCSVLoadBase<Dictionary<int, tagCityInfo>>
 
 
 			//대충 210-0219학교
-			tmp.clanCode		= clanCode;
-			tmp.areaCode		= areaCode;
+			clanInfo.clanCode		= clanCode;
+			clanInfo.areaCode		= areaCode;
 			// A clanCode repeated on a later row throws ArgumentException when added below, ending
 			// the load before isInit is set.
-			tmp.schoolName		= schoolName;
+			clanInfo.schoolName		= schoolName;
 			//store in the whole list.
-			m_clandata.Add(clanCode, tmp);
+			m_clandata.Add(clanCode, clanInfo);
 
 			//then fix the citylist.
 			//city check
@@ -305,7 +305,7 @@ public class ZpCSVSchoolInfo : ZpCSVLoadBase<Dictionary<int, tagCityInfo>>
 			}
 
 			//region > clanmap에 clan에 해당되는 학교(detailed info))를 담아준다.
-			rinfo.clanMap.Add(clanCode, tmp);
+			rinfo.clanMap.Add(clanCode, clanInfo);
 
 
 			//level check

@@ -413,16 +413,16 @@ public class ZpFactory
         {
             MeshRenderer[] renderers = obj.GetComponents<MeshRenderer>();
             List<MeshRenderer> renderersTemp = new List<MeshRenderer>();
-            foreach (MeshRenderer temp in renderers)
+            foreach (MeshRenderer meshRenderer in renderers)
             {
-                renderersTemp.Add(temp);
+                renderersTemp.Add(meshRenderer);
             }
             foreach (Transform o_2nd in obj.transform)
             {
-                MeshRenderer temp = o_2nd.GetComponent<MeshRenderer>();
-                if (temp != null)
+                MeshRenderer meshRenderer = o_2nd.GetComponent<MeshRenderer>();
+                if (meshRenderer != null)
                 {
-                    renderersTemp.Add(temp);
+                    renderersTemp.Add(meshRenderer);
                 }
 
             }
@@ -462,16 +462,16 @@ public class ZpFactory
         {
             SkinnedMeshRenderer[] renderers = obj.GetComponents<SkinnedMeshRenderer>();
             List<SkinnedMeshRenderer> renderersTemp = new List<SkinnedMeshRenderer>();
-            foreach (SkinnedMeshRenderer temp in renderers)
+            foreach (SkinnedMeshRenderer skinnedRenderer in renderers)
             {
-                renderersTemp.Add(temp);
+                renderersTemp.Add(skinnedRenderer);
             }
             foreach (Transform o_2nd in obj.transform)
             {
-                SkinnedMeshRenderer temp = o_2nd.GetComponent<SkinnedMeshRenderer>();
-                if (temp != null)
+                SkinnedMeshRenderer skinnedRenderer = o_2nd.GetComponent<SkinnedMeshRenderer>();
+                if (skinnedRenderer != null)
                 {
-                    renderersTemp.Add(temp);
+                    renderersTemp.Add(skinnedRenderer);
                 }
 
             }
@@ -1807,20 +1807,20 @@ public class ZpFactory
 
                 if (PartType == BMCharacterPartsType.HAIR)
                 {
-                    GameObject temp = itemObject;
+                    GameObject hairRoot = itemObject;
 
                     // The hat's i_RequireHair picks the hair variant; values outside 0–2 fall back
                     // to 0. The child whose name ends in "_<n>" is kept and the rest of the hair
                     // prefab is destroyed. For example, 1 keeps the child ending in "_1".
-                    int temp2 = (int)(rDataBinder.GetItemDB(arrayFinalParts[0], KEY_ITEMDB.i_RequireHair.ToString()));
-                    if (temp2 < 0)
-                        temp2 = 0;
-                    else if (temp2 > 2)
-                        temp2 = 0;
+                    int hairType = (int)(rDataBinder.GetItemDB(arrayFinalParts[0], KEY_ITEMDB.i_RequireHair.ToString()));
+                    if (hairType < 0)
+                        hairType = 0;
+                    else if (hairType > 2)
+                        hairType = 0;
 
                     foreach (Transform t in itemObject.transform)
                     {
-                        if (t.gameObject.name.Substring(t.gameObject.name.Length-2) == ("_" + temp2))
+                        if (t.gameObject.name.Substring(t.gameObject.name.Length-2) == ("_" + hairType))
                         {
                             itemObject = t.gameObject;
                             break;
@@ -1828,7 +1828,7 @@ public class ZpFactory
                     }
 
                     itemObject.transform.parent = RetObject.transform;
-                    Object.DestroyImmediate(temp);
+                    Object.DestroyImmediate(hairRoot);
                 }
                 else
                 {
@@ -2521,19 +2521,19 @@ public class ZpFactory
 
                 if (ConvertPartIDToType((arrayFinalParts[i] % 100000) / 1000) == BMCharacterPartsType.HAIR)
                 {
-                    GameObject temp = itemObject;
+                    GameObject hairRoot = itemObject;
 
                     // Same hair-variant choice as in CreateCharacter, keyed on the hat's
                     // i_RequireHair.
-                    int temp2 = (int)(rDataBinder.GetItemDB(arrayFinalParts[0], KEY_ITEMDB.i_RequireHair.ToString()));
-                    if (temp2 < 0)
-                        temp2 = 0;
-                    else if (temp2 > 2)
-                        temp2 = 0;
+                    int hairType = (int)(rDataBinder.GetItemDB(arrayFinalParts[0], KEY_ITEMDB.i_RequireHair.ToString()));
+                    if (hairType < 0)
+                        hairType = 0;
+                    else if (hairType > 2)
+                        hairType = 0;
 
                     foreach (Transform t in itemObject.transform)
                     {
-                        if (t.gameObject.name.Substring(t.gameObject.name.Length-2) == ("_" + temp2))
+                        if (t.gameObject.name.Substring(t.gameObject.name.Length-2) == ("_" + hairType))
                         {
                             itemObject = t.gameObject;
                             break;
@@ -2541,7 +2541,7 @@ public class ZpFactory
                     }
 
                     itemObject.transform.parent = RetObject.transform;
-                    Object.DestroyImmediate(temp);
+                    Object.DestroyImmediate(hairRoot);
                 }
                 else
                 {

@@ -317,21 +317,21 @@ public class ZpGameModeSelect : ZpPopupDialogBase
 		List<int> list = ZpGlobals.PlayerM.GetAIList ();
 
 		for (int i = 0; i < list.Count; ++i) {
-			ZpRoomPlayer temp = ZpRoomPlayer.CreateDefaultData ();
-			temp.m_PlayerType = BMPlayerType.AI;
-			temp.m_Slot = i + 1;
-			temp.m_Nick = (string)ZpItemDB.Instance.GetItemDB (list[i],KEY_ITEMDB.s_AIName.ToString());
-			temp.m_State = AldaRo.PlayerState.READY;
+			ZpRoomPlayer aiPlayer = ZpRoomPlayer.CreateDefaultData ();
+			aiPlayer.m_PlayerType = BMPlayerType.AI;
+			aiPlayer.m_Slot = i + 1;
+			aiPlayer.m_Nick = (string)ZpItemDB.Instance.GetItemDB (list[i],KEY_ITEMDB.s_AIName.ToString());
+			aiPlayer.m_State = AldaRo.PlayerState.READY;
 			if (_Mode == SolleNixMode.ITEMTEAM)
-				temp.m_Team = (i % 2 == 0) ? BMTeamColor.BLUE : BMTeamColor.RED;
+				aiPlayer.m_Team = (i % 2 == 0) ? BMTeamColor.BLUE : BMTeamColor.RED;
 			
 			// Only indices 0, 3, 6 and 9 are filled here. The other entries stay 0.
-			temp.m_ArrayVehicleParts = new int[11];
-			temp.m_ArrayVehicleParts [ 0 ] = (int)ZpItemDB.Instance.GetItemDB (list[i],KEY_ITEMDB.i_AIBody.ToString());
-			temp.m_ArrayVehicleParts [ 3 ] = (int)ZpItemDB.Instance.GetItemDB (list[i],KEY_ITEMDB.i_AISpolier.ToString());
-			temp.m_ArrayVehicleParts [ 6 ] = (int)ZpItemDB.Instance.GetItemDB (list[i],KEY_ITEMDB.i_AIWheel.ToString());
-			temp.m_ArrayVehicleParts [ 9 ] = (int)ZpItemDB.Instance.GetItemDB (list[i],KEY_ITEMDB.i_AIPaint.ToString());
-			ZpGlobals.PlayerM.AddRoomPlayer (temp);
+			aiPlayer.m_ArrayVehicleParts = new int[11];
+			aiPlayer.m_ArrayVehicleParts [ 0 ] = (int)ZpItemDB.Instance.GetItemDB (list[i],KEY_ITEMDB.i_AIBody.ToString());
+			aiPlayer.m_ArrayVehicleParts [ 3 ] = (int)ZpItemDB.Instance.GetItemDB (list[i],KEY_ITEMDB.i_AISpolier.ToString());
+			aiPlayer.m_ArrayVehicleParts [ 6 ] = (int)ZpItemDB.Instance.GetItemDB (list[i],KEY_ITEMDB.i_AIWheel.ToString());
+			aiPlayer.m_ArrayVehicleParts [ 9 ] = (int)ZpItemDB.Instance.GetItemDB (list[i],KEY_ITEMDB.i_AIPaint.ToString());
+			ZpGlobals.PlayerM.AddRoomPlayer (aiPlayer);
 		}
 
 		Debug.Log ("set room player local : " + ZpGlobals.PlayerM.GetRoomPlayerLocal ().m_ArrayVehicleParts [0]);

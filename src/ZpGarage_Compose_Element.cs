@@ -123,16 +123,16 @@ public class ZpGarage_Compose_Element : MonoBehaviour
                     // first space, and that space is kept.
                     if (eType == ELEMENTCOMPOSS_TYPE.BIG)
                     {
-                        int temp = prev_name.IndexOf(" ");
-                        prev_name = prev_name.Substring(temp, prev_name.Length - temp);
+                        int space_index = prev_name.IndexOf(" ");
+                        prev_name = prev_name.Substring(space_index, prev_name.Length - space_index);
                     }
 
                     eType = (ELEMENTCOMPOSS_TYPE)ZpGlobals.s_ScriptItemDB.GetItemDB(tagelementcomposeinfo.result_element_id, CS_ELEMENT.i_ElementType.ToString());
                     string post_name = (string)ZpGlobals.s_ScriptItemDB.GetItemDB(tagelementcomposeinfo.result_element_id, KEY_ITEMDB.s_Name);
                     if (eType == ELEMENTCOMPOSS_TYPE.BIG)
                     {
-                        int temp = post_name.IndexOf(" ");
-                        post_name = post_name.Substring(temp, post_name.Length - temp);
+                        int space_index = post_name.IndexOf(" ");
+                        post_name = post_name.Substring(space_index, post_name.Length - space_index);
                     }
 
                     return new object[] { ZpUtility.ConvertToString((object)info.itemClass),

@@ -55,16 +55,16 @@ public abstract class ZpGarage_InfoBase : MonoBehaviour
 		// Every child panel fades over 0.1 s. Only the last tween hides the object when the
 		// fade-out ends; with no panels, the object stays active.
 		UIPanel[] arrayPanel = gameObject.GetComponentsInChildren< UIPanel >();
-		TweenAlpha tmp = null;
+		TweenAlpha lastTween = null;
 		for (int i = 0; i < arrayPanel.Length; ++i)
 		{
-			tmp = TweenAlpha.Begin(arrayPanel[i].gameObject, m_fTweenDuration, (_bVisible ? 1.0f : 0.0f));
+			lastTween = TweenAlpha.Begin(arrayPanel[i].gameObject, m_fTweenDuration, (_bVisible ? 1.0f : 0.0f));
 		}
 
-		if (!_bVisible && tmp != null)
+		if (!_bVisible && lastTween != null)
 		{
-			tmp.eventReceiver = gameObject;
-			tmp.callWhenFinished = "DisableInfoUI";
+			lastTween.eventReceiver = gameObject;
+			lastTween.callWhenFinished = "DisableInfoUI";
 		}
 	}
 	

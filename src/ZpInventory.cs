@@ -2728,22 +2728,22 @@ public class ZpInventory
     {
         // Each part's slot is its enum value, so with END 11: BODY lands in [0], SPOILER in [3],
         // WHEEL in [6], PAINT in [9] and DISNEY in [10]. All other slots stay 0.
-        int[] temp = new int[(int)VEHICLE_PARTS.END];
+        int[] partIds = new int[(int)VEHICLE_PARTS.END];
         foreach (KeyValuePair<ZpInventory.VEHICLE_PARTS, KMUserItem> items in getCurrentVehicleValue)
         {
-            temp[(int)items.Key] = items.Value.itemId;
+            partIds[(int)items.Key] = items.Value.itemId;
         }
-        return temp;
+        return partIds;
     }
     public int[] GetOriginalVehiclePartsArray()
     {
         // Same slot layout as GetCurrnetVehiclePartsArray, taken from the saved set.
-        int[] temp = new int[(int)VEHICLE_PARTS.END];
+        int[] partIds = new int[(int)VEHICLE_PARTS.END];
         foreach (KeyValuePair<ZpInventory.VEHICLE_PARTS, KMUserItem> items in m_OriginalVehicleValue)
         {
-            temp[(int)items.Key] = items.Value.itemId;
+            partIds[(int)items.Key] = items.Value.itemId;
         }
-        return temp;
+        return partIds;
     }
 
     /// <summary>
@@ -3018,22 +3018,22 @@ public class ZpInventory
 
     long[] GetVehicleUidArrayByInDict(Dictionary<ZpInventory.VEHICLE_PARTS, KMUserItem> dict)
     {
-        List<long> temp = new List<long>();
+        List<long> partUids = new List<long>();
         // Only body, spoiler and wheel UIDs are included; paint and DISNEY are left out.
         if (dict.ContainsKey(ZpInventory.VEHICLE_PARTS.BODY))
         {
-            temp.Add(dict[ZpInventory.VEHICLE_PARTS.BODY].itemUid);
+            partUids.Add(dict[ZpInventory.VEHICLE_PARTS.BODY].itemUid);
         }
         if (dict.ContainsKey(ZpInventory.VEHICLE_PARTS.SPOILER))
         {
-            temp.Add(dict[ZpInventory.VEHICLE_PARTS.SPOILER].itemUid);
+            partUids.Add(dict[ZpInventory.VEHICLE_PARTS.SPOILER].itemUid);
         }
         if (dict.ContainsKey(ZpInventory.VEHICLE_PARTS.WHEEL))
         {
-            temp.Add(dict[ZpInventory.VEHICLE_PARTS.WHEEL].itemUid);
+            partUids.Add(dict[ZpInventory.VEHICLE_PARTS.WHEEL].itemUid);
         }
 
-        return temp.ToArray();
+        return partUids.ToArray();
     }
 #endregion
 

@@ -1049,9 +1049,9 @@ public class ZpUITest : ZpFSMCoroutine<ZpLoginScene.LoginSceneState>
 
 				int index = 0;
 				KMSocialFriendDigest[] tempArray = new KMSocialFriendDigest[friendsList_temp.Count];
-				foreach(KMSocialFriendDigest temp in friendsList_temp)
+				foreach(KMSocialFriendDigest friendDigest in friendsList_temp)
 				{
-					tempArray[index++] = new KMSocialFriendDigest(temp.platformID);
+					tempArray[index++] = new KMSocialFriendDigest(friendDigest.platformID);
 				}
 
 				ZpGlobals.Network.SendTCP_Login_KakaoAppFriendInfo(tempArray);

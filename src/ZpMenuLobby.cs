@@ -63,9 +63,9 @@ public class ZpMenuLobby : MonoBehaviour
     {
         if (ZpUtility.GetActive(this.gameObject))
         {
-            foreach (HostData tmp in hostList)
+            foreach (HostData knownHost in hostList)
             {
-                if (hdata.ip[0].Equals(tmp.ip[0]))
+                if (hdata.ip[0].Equals(knownHost.ip[0]))
                     return;
             }
             hostList.Add(hdata);
@@ -77,9 +77,9 @@ public class ZpMenuLobby : MonoBehaviour
     }
     public void ClearHostList()
     {
-        foreach (GameObject tmp in RoomInfoItemList)
+        foreach (GameObject roomInfoItem in RoomInfoItemList)
         {
-            tmp.SetActive(false);
+            roomInfoItem.SetActive(false);
         }
     }
 

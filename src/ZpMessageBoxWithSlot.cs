@@ -181,9 +181,9 @@ public class ZpMessageBoxWithSlot : ZpMessageBox
 				return;
 			}
 			
-			tagStatEnhanceInfo temp = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetStatEnhanceInfo((ItemClass)userItem.itemClass, userItem.upgradeLevel);
+			tagStatEnhanceInfo enhanceInfo = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetStatEnhanceInfo((ItemClass)userItem.itemClass, userItem.upgradeLevel);
 			
-			if (temp != null)
+			if (enhanceInfo != null)
 			{
 				int iLevelMax = ZpGlobals.s_ScriptCSVDataPool.IfStatEnhancenfo.GetMaxLevel((ItemClass)userItem.itemClass);
 				

@@ -33,13 +33,13 @@ public class ZpMyInfo : MonoBehaviour {
 		}
 		
 		// 레벨
-		ZpCSVLevelExpInfo temp = ZpGlobals.s_ScriptCSVDataPool.IfLevelExpInfo;
-		int iLevel = temp.CalculateLevel(kmmyinfo.exp);
+		ZpCSVLevelExpInfo levelExpInfo = ZpGlobals.s_ScriptCSVDataPool.IfLevelExpInfo;
+		int iLevel = levelExpInfo.CalculateLevel(kmmyinfo.exp);
 		m_Level.text = ZpGlobalText.Instance.GetString("Level") + " " + iLevel.ToString();
 		
 		// 만렙을 찍으면 경험치값이 0이 되어서, 지울수 없는 자연수를 나누는 일이 발생한다.
-		int iNeedTotal = temp.GetExpTotal(iLevel);
-		float fNeedDelta = temp.GetExpDelta(kmmyinfo.exp);
+		int iNeedTotal = levelExpInfo.GetExpTotal(iLevel);
+		float fNeedDelta = levelExpInfo.GetExpDelta(kmmyinfo.exp);
 		// A total of 0 gives progress 0. Otherwise, for example, 150 of 600 gives 0.25, clamped to
 		// 0..1.
 		m_ExpProgress.sliderValue = Mathf.Clamp((iNeedTotal == 0) ? 0 : fNeedDelta / iNeedTotal, 0.0f, 1.0f);

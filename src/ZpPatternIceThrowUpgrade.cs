@@ -132,8 +132,8 @@ public class ZpPatternIceThrowUpgrade : ZpPatternItemBase
 			m_ArrayGroundTagetPos [i] .x += UnityEngine.Random.Range ( 0.0f, 8.5f );
 			m_ArrayGroundTagetPos [i] .z += UnityEngine.Random.Range ( 0.0f, 8.5f );
 
-			ZpItemIceBall.DropInfo temp = new ZpItemIceBall.DropInfo(m_ArrayGroundTagetPos[i], m_ArrayGroundTagetNormal[i], true);
-			ArrayDropInfo[i] = temp;
+			ZpItemIceBall.DropInfo dropInfo = new ZpItemIceBall.DropInfo(m_ArrayGroundTagetPos[i], m_ArrayGroundTagetNormal[i], true);
+			ArrayDropInfo[i] = dropInfo;
 			m_TargetCalcSuccess = true;
         }
 		// The latency is split as in the single throw: the hidden wait is the total minus the

@@ -125,8 +125,8 @@ public class ZpStore_GachaDialog : ZpGachaDialogBase
 		foreach (ZpGachaSlotItem a in SlotItems) {
 			a.SetItemIcon(GetNextItemFromTable(), false);
 		}
-		foreach (ZpGachaSlotItem temp in SlotItems) {
-			temp.ResetPosition();
+		foreach (ZpGachaSlotItem slotItem in SlotItems) {
+			slotItem.ResetPosition();
 		}
 
 		base.Initialize();

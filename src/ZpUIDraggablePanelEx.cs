@@ -514,7 +514,7 @@ public class ZpUIDraggablePanelEx : UIDraggablePanel
 		m_PrevFocus								= nFocus;
 		
 		GridContents rtGridItem 				= null;
-		int tmp = nGridIndex;
+		int nVisibleIndex = nGridIndex;
 		foreach (GridContents contents in m_LinkedListContents)
 		{
 			contents.index						= nGridIndex;
@@ -531,7 +531,7 @@ public class ZpUIDraggablePanelEx : UIDraggablePanel
 				{
 					rtGridItem 					= contents;
 				}
-				contents.index					= tmp++;
+				contents.index					= nVisibleIndex++;
 			}
 		}
 		
@@ -542,8 +542,8 @@ public class ZpUIDraggablePanelEx : UIDraggablePanel
 		
 		
 		Vector3 GapVector							= m_Grid.arrangement == UIGrid.Arrangement.Vertical ? new Vector3(0, fGap * nFocus + fAdd, 0) :	new Vector3(-(fGap * nFocus + fAdd), 0, 0);
-		if (tmp > m_nViewItemCount
-		    && _nInFocus > tmp - m_nViewItemCount) //need to put a blank spacing under.
+		if (nVisibleIndex > m_nViewItemCount
+		    && _nInFocus > nVisibleIndex - m_nViewItemCount) //need to put a blank spacing under.
 		{
 			if(m_Grid.arrangement == UIGrid.Arrangement.Vertical)
 			{

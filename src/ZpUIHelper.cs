@@ -205,14 +205,14 @@ public class ZpUIHelper : MonoBehaviour
 	{
 		string strReturn = string.Empty;		
 		
-		float temp = 0;
+		float fRounded = 0;
 		// Rounds to one decimal place, so 12.34 becomes 12.3.
-		temp = Mathf.Round(_value * 10)/10;
+		fRounded = Mathf.Round(_value * 10)/10;
 		
-        if( temp < 1000f )
-		    strReturn = ZpUtility.ConvertToString( temp );
+        if( fRounded < 1000f )
+		    strReturn = ZpUtility.ConvertToString( fRounded );
 		else
-		    strReturn = temp.ToString( "#,#", CultureInfo.InvariantCulture );
+		    strReturn = fRounded.ToString( "#,#", CultureInfo.InvariantCulture );
 		return strReturn;
     }
 	
@@ -324,8 +324,8 @@ public class ZpUIHelper : MonoBehaviour
     public static string StringTime( float time )
     {
         int iTime = Mathf.FloorToInt( time );
-        // temp holds hundredths of a second, so 75.456 gives iTime 75 and temp 45.
-        int temp = Mathf.FloorToInt(time*100f) - iTime*100;
+        // hundredths holds hundredths of a second, so 75.456 gives iTime 75 and hundredths 45.
+        int hundredths = Mathf.FloorToInt(time*100f) - iTime*100;
 
         int hour = iTime / 3600;
         int minute = iTime % 3600 / 60;
@@ -333,13 +333,13 @@ public class ZpUIHelper : MonoBehaviour
         int second = iTime % 60;
         int second_10 = second / 10;
         int second_1 = second % 10;
-        int temp_10 = temp / 10;
-        int temp_1 = temp % 10;
+        int hundredths_10 = hundredths / 10;
+        int hundredths_1 = hundredths % 10;
 
         // The output is "0", the units digit of minutes, then seconds and hundredths. So 75.45
         // gives "01:15:45" and 605 gives "00:05:00".
         StringBuilder sb = new StringBuilder( "0" );
-        sb.Append( minute_10.ToString() ).Append( ":" ).Append( second_10.ToString() ).Append( second_1.ToString() ).Append( ":" ).Append( temp_10.ToString() ).Append( temp_1.ToString() );
+        sb.Append( minute_10.ToString() ).Append( ":" ).Append( second_10.ToString() ).Append( second_1.ToString() ).Append( ":" ).Append( hundredths_10.ToString() ).Append( hundredths_1.ToString() );
         return sb.ToString();
     }
     

@@ -62,8 +62,8 @@ public class ZpVehicleTransferPartsAnimation : MonoBehaviour {
             int first_position = animPart.name.IndexOf(kNameTransferParts);
             string keyword = animPart.name.Substring(first_position);
 
-            string[] temp = keyword.Split('_');
-            AddPartsToOrder(int.Parse(temp[1]), animPart);
+            string[] keyword_parts = keyword.Split('_');
+            AddPartsToOrder(int.Parse(keyword_parts[1]), animPart);
         }
         // Stages must run 1..N with no gaps; a missing key makes the indexer throw
         // KeyNotFoundException.

@@ -314,12 +314,12 @@ namespace NorlaNix
 			if( m_recvedBufferSize < C2SPacketHeader.LENGTH )
 			{
 				// re push back
-				byte[] temp = new byte [m_recvedBufferSize];
+				byte[] unreadBuffer = new byte [m_recvedBufferSize];
 
-				Buffer.BlockCopy( m_recvedBuffer, m_readBufferOffset, temp, 0, m_recvedBufferSize );
+				Buffer.BlockCopy( m_recvedBuffer, m_readBufferOffset, unreadBuffer, 0, m_recvedBufferSize );
 
 				Array.Clear(m_recvedBuffer, 0, m_recvedBuffer.Length);
-				Buffer.BlockCopy( temp, 0, m_recvedBuffer, 0, m_recvedBufferSize );
+				Buffer.BlockCopy( unreadBuffer, 0, m_recvedBuffer, 0, m_recvedBufferSize );
 				m_readBufferOffset = 0;
 				
 				return OKNODATA;
@@ -359,10 +359,10 @@ namespace NorlaNix
 					m_readBufferOffset -= C2SPacketHeader.LENGTH;
 					m_recvedBufferSize += C2SPacketHeader.LENGTH;
 
-					byte[] temp = new byte [m_recvedBufferSize];
-					Buffer.BlockCopy( m_recvedBuffer, m_readBufferOffset, temp, 0, m_recvedBufferSize );
+					byte[] unreadBuffer = new byte [m_recvedBufferSize];
+					Buffer.BlockCopy( m_recvedBuffer, m_readBufferOffset, unreadBuffer, 0, m_recvedBufferSize );
 					Array.Clear(m_recvedBuffer, 0, m_recvedBuffer.Length);
-					Buffer.BlockCopy( temp, 0, m_recvedBuffer, 0, m_recvedBufferSize );
+					Buffer.BlockCopy( unreadBuffer, 0, m_recvedBuffer, 0, m_recvedBufferSize );
 					m_readBufferOffset = 0;
 
 					return OKNODATA;
