@@ -610,15 +610,15 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 	public void OnRestorePlayer(BMAvatarClass avatar, bool isAnimationFlag = false)
 	{
 		ZpLog.Normal(ZpLog.E_Category.None, "[ZpAvatar] - OnRestorePlayer :" + avatar);
-		int num = ZpGlobals.s_ScriptInventoryM.GetDefaultCostume(avatar);
+		int costumeId = ZpGlobals.s_ScriptInventoryM.GetDefaultCostume(avatar);
 		// A DISNEY avatar with no recorded costume drops back to TOTO. It then uses TOTO's
 		// recorded costume, or TOTO's default costume.
 		if (avatar == BMAvatarClass.DISNEY)
 		{
-			num = ZpGlobals.s_ScriptInventoryM.GetDefaultCostume(BMAvatarClass.TOTO);
+			costumeId = ZpGlobals.s_ScriptInventoryM.GetDefaultCostume(BMAvatarClass.TOTO);
 			if (ZpGlobals.s_ScriptInventoryM.GetCurrentAvatarValue(avatar, out var value))
 			{
-				num = value.itemId;
+				costumeId = value.itemId;
 			}
 			else
 			{
@@ -626,18 +626,18 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 				ZpLog.Error(ZpLog.E_Category.None, "Set :" + avatar);
 				if (ZpGlobals.s_ScriptInventoryM.GetCurrentAvatarValue(avatar, out var value2))
 				{
-					num = value2.itemId;
-					ZpLog.Error(ZpLog.E_Category.None, "avatar == BMAvatarClass.DISNEY avatar : " + avatar + " : " + num);
+					costumeId = value2.itemId;
+					ZpLog.Error(ZpLog.E_Category.None, "avatar == BMAvatarClass.DISNEY avatar : " + avatar + " : " + costumeId);
 				}
 			}
 		}
 		else if (ZpGlobals.s_ScriptInventoryM.GetCurrentAvatarValue(avatar, out var value3))
 		{
-			num = value3.itemId;
+			costumeId = value3.itemId;
 		}
 		// The inventory's current avatar type is updated before the model is built.
 		ZpGlobals.s_ScriptInventoryM.setCurrentAvatarType = avatar;
-		OnChangePlayer(num, isAnimationFlag);
+		OnChangePlayer(costumeId, isAnimationFlag);
 	}
 
 	public void OnChangePlayer(int costumeItemID, bool isAnimationFlag)

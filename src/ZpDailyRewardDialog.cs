@@ -140,20 +140,20 @@ public class ZpDailyRewardDialog : ZpPopupDialogBase
 		{
 			if (j < _arrayRewardID.Length)
 			{
-				int num = j + 1;
+				int day = j + 1;
 				// Days 1..m_dayCount show as checked (PAST) and the next day as CURRENT. With day
 				// 2: slots 0 and 1 are PAST, slot 2 is CURRENT and slot 3 is FUTURE.
 				if (j < m_dayCount)
 				{
-					M_Slot[j].Initialize(BACKGROUND_TYPE.PAST, num, _arrayRewardID[j]);
+					M_Slot[j].Initialize(BACKGROUND_TYPE.PAST, day, _arrayRewardID[j]);
 				}
 				else if (j == m_dayCount)
 				{
-					M_Slot[j].Initialize(BACKGROUND_TYPE.CURRENT, num, _arrayRewardID[j]);
+					M_Slot[j].Initialize(BACKGROUND_TYPE.CURRENT, day, _arrayRewardID[j]);
 				}
 				else
 				{
-					M_Slot[j].Initialize(BACKGROUND_TYPE.FUTURE, num, _arrayRewardID[j]);
+					M_Slot[j].Initialize(BACKGROUND_TYPE.FUTURE, day, _arrayRewardID[j]);
 				}
 			}
 			else

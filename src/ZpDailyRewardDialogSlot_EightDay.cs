@@ -28,12 +28,12 @@ public class ZpDailyRewardDialogSlot_EightDay : MonoBehaviour
 	private void Awake()
 	{
 		m_AniClip = new AnimationClip[m_CheckAni.GetClipCount()];
-		int num = 0;
+		int clipIndex = 0;
 		foreach (AnimationState item in m_CheckAni)
 		{
-			if (num < m_AniClip.Length)
+			if (clipIndex < m_AniClip.Length)
 			{
-				m_AniClip[num++] = item.clip;
+				m_AniClip[clipIndex++] = item.clip;
 			}
 		}
 		HideCheckSprite();

@@ -317,11 +317,11 @@ public class ZpGUI_RacingItem : MonoBehaviour
 	private void Start()
 	{
 		state = 0;
-		float num = (((float)Screen.width < ZpConst.SCREEN_WIDTH) ? ZpConst.SCREEN_WIDTH : ((float)Screen.width));
+		float screenWidth = (((float)Screen.width < ZpConst.SCREEN_WIDTH) ? ZpConst.SCREEN_WIDTH : ((float)Screen.width));
 		// Parking X for the lap banner: half the screen width (at least ZpConst.SCREEN_WIDTH),
 		// plus half the banner width, plus 500. This puts it fully off the right edge. A 1280
 		// width and a 260 banner give 640 + 130 + 500 = 1270.
-		m_fRapMessageGap = num / 2f + m_LapMessage.transform.localScale.x / 2f + 500f;
+		m_fRapMessageGap = screenWidth / 2f + m_LapMessage.transform.localScale.x / 2f + 500f;
 		m_LapMessage.transform.localPosition = new Vector3(m_fRapMessageGap, 0f, 0f);
 		m_SpriteLapMessage = m_LapMessage.GetComponent<UISprite>();
 		SetScale(m_SpriteLapMessage);

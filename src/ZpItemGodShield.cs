@@ -44,19 +44,19 @@ public class ZpItemGodShield : ZpItemBase
         if ((bool)scriptOwner)
         {
             float fInEndPattern;
-            int num;
-            GameObject gameObject = ((!m_Upgraded) ? @default.m_PrefabGodShield : @default.m_PrefabGodShieldUpgrade);
+            int guardTimes;
+            GameObject inPrefab = ((!m_Upgraded) ? @default.m_PrefabGodShield : @default.m_PrefabGodShieldUpgrade);
             // A positive buildupvalue replaces the duration. Execute always sends 0, so remote
             // copies use the configured duration.
             fInEndPattern = ((!(buildupvalue > 0f)) ? ((!m_Upgraded) ? @default.m_GuardDuration : @default.m_GuardDurationUpgrade) : buildupvalue);
-            num = ((!m_Upgraded) ? @default.m_GuardTimes : @default.m_GuardTimesUpgrade);
+            guardTimes = ((!m_Upgraded) ? @default.m_GuardTimes : @default.m_GuardTimesUpgrade);
             // Only player IDs 0 to 7 are scanned.
             for (int i = 0; i < 8; i++)
             {
                 ZpVehicleBase vehicleFromPlayerID = ZpGameGlobals.m_ScriptGM.GetVehicleFromPlayerID(i);
                 if ((bool)vehicleFromPlayerID && vehicleFromPlayerID.m_Team == m_ScriptOwner.m_Team && !vehicleFromPlayerID.m_OnItemEffectGodShield)
                 {
-                    ZpPatternGodShield.Spawn(gameObject, vehicleFromPlayerID, fInEndPattern, num, m_Upgraded);
+                    ZpPatternGodShield.Spawn(inPrefab, vehicleFromPlayerID, fInEndPattern, guardTimes, m_Upgraded);
                 }
             }
         }
@@ -66,17 +66,17 @@ public class ZpItemGodShield : ZpItemBase
     public override bool Execute(float InPressedTime, bool InForward = true)
     {
         float fInEndPattern;
-        int num;
+        int guardTimes;
         GameObject inPrefab = ((!m_Upgraded) ? m_PrefabGodShield : m_PrefabGodShieldUpgrade);
         fInEndPattern = ((!m_Upgraded) ? m_GuardDuration : m_GuardDurationUpgrade);
-        num = ((!m_Upgraded) ? m_GuardTimes : m_GuardTimesUpgrade);
+        guardTimes = ((!m_Upgraded) ? m_GuardTimes : m_GuardTimesUpgrade);
         for (int i = 0; i < 8; i++)
         {
             ZpVehicleBase vehicleFromPlayerID = ZpGameGlobals.m_ScriptGM.GetVehicleFromPlayerID(i);
             // Teammates already under a god shield are skipped rather than given a second one.
             if ((bool)vehicleFromPlayerID && vehicleFromPlayerID.m_Team == m_ScriptOwner.m_Team && !vehicleFromPlayerID.m_OnItemEffectGodShield)
             {
-                ZpPatternGodShield.Spawn(inPrefab, vehicleFromPlayerID, fInEndPattern, num, m_Upgraded);
+                ZpPatternGodShield.Spawn(inPrefab, vehicleFromPlayerID, fInEndPattern, guardTimes, m_Upgraded);
             }
         }
         if (ZpGameGlobals.OnMultiPlay())

@@ -35,7 +35,7 @@ public class ZpItemGuard : ZpItemBase
         if ((bool)scriptOwner)
         {
             float fInEndPattern;
-            int num;
+            int guardTimes;
             // The prefab is chosen before a positive buildupvalue forces m_Upgraded, so it follows
             // the sender's flag.
             GameObject inPrefab = ((!m_Upgraded) ? @default.m_PrefabGuardSphere : @default.m_PrefabGuardSphereUpgrade);
@@ -50,8 +50,8 @@ public class ZpItemGuard : ZpItemBase
             {
                 fInEndPattern = ((!m_Upgraded) ? @default.m_GuardDuration : @default.m_GuardDurationUpgrade);
             }
-            num = ((!m_Upgraded) ? @default.m_GuardTimes : @default.m_GuardTimesUpgrade);
-            ZpPatternGuardSphere.Spawn(inPrefab, scriptOwner, fInEndPattern, num, m_Upgraded);
+            guardTimes = ((!m_Upgraded) ? @default.m_GuardTimes : @default.m_GuardTimesUpgrade);
+            ZpPatternGuardSphere.Spawn(inPrefab, scriptOwner, fInEndPattern, guardTimes, m_Upgraded);
         }
         Invoke("ClearAll", 60f);
     }
