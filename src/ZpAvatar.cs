@@ -433,7 +433,7 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 
 	private void SetVehicleRotation(bool _bAnimationFlag, float _fAngle)
 	{
-		GameObject gameObject = m_VehicleClone;
+		GameObject vehicle = m_VehicleClone;
 		float fAngle = 0f;
 		// Garage-style cameras turn the clone to the body angle (18). Lobby-style cameras turn the
 		// seated vehicle to 0. Any other camera turns the clone to 0.
@@ -442,20 +442,20 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 		case ZpCameraManager.eCameraList.MYROOM_VEHICLE:
 		case ZpCameraManager.eCameraList.STORE_VEHICLE:
 		case ZpCameraManager.eCameraList.WAITINGROOM:
-			gameObject = m_VehicleClone;
+			vehicle = m_VehicleClone;
 			fAngle = m_fBodyAngle;
 			break;
 		case ZpCameraManager.eCameraList.MODELVIEW:
 		case ZpCameraManager.eCameraList.LOBBY:
 		case ZpCameraManager.eCameraList.READYROOM:
-			gameObject = m_Vehicle;
+			vehicle = m_Vehicle;
 			fAngle = 0f;
 			break;
 		}
-		ZpActorAnimationRotation zpMobileRotation = gameObject.GetComponent<ZpActorAnimationRotation>();
+		ZpActorAnimationRotation zpMobileRotation = vehicle.GetComponent<ZpActorAnimationRotation>();
 		if (zpMobileRotation == null)
 		{
-			zpMobileRotation = gameObject.AddComponent<ZpActorAnimationRotation>();
+			zpMobileRotation = vehicle.AddComponent<ZpActorAnimationRotation>();
 			zpMobileRotation.m_Stand = new GameObject[2];
 			zpMobileRotation.m_Stand[0] = GameObject.Find("Info_Stand");
 			zpMobileRotation.m_Stand[1] = GameObject.Find("Garage_Stand");

@@ -120,14 +120,14 @@ public class ZpDailyRewardDialog : ZpPopupDialogBase
 		m_dayCount = Mathf.Clamp(_nDay, 1, _arrayRewardID.Length);
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject gameObject = Object.Instantiate(m_prefabRewardSlots) as GameObject;
-			if (gameObject != null)
+			GameObject slot = Object.Instantiate(m_prefabRewardSlots) as GameObject;
+			if (slot != null)
 			{
 				// Clones get the index appended to their name, e.g. suffix 0..3.
-				gameObject.name = gameObject.name + i;
-				gameObject.transform.parent = m_Grid.transform;
-				gameObject.transform.localPosition = Vector3.zero;
-				gameObject.transform.localScale = Vector3.one;
+				slot.name = slot.name + i;
+				slot.transform.parent = m_Grid.transform;
+				slot.transform.localPosition = Vector3.zero;
+				slot.transform.localScale = Vector3.one;
 			}
 		}
 		// Slots are laid out before being collected; GetComponentsInChildren returns only active

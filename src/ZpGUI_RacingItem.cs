@@ -1332,12 +1332,12 @@ public class ZpGUI_RacingItem : MonoBehaviour
 		{
 			if (m_CareerMessage == null)
 			{
-				GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + m_CareerMessagePrefabName);
-				if (gameObject == null)
+				GameObject messageBox = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + m_CareerMessagePrefabName);
+				if (messageBox == null)
 				{
 					return;
 				}
-				UIPanel componentInChildren = gameObject.GetComponentInChildren<UIPanel>();
+				UIPanel componentInChildren = messageBox.GetComponentInChildren<UIPanel>();
 				if (componentInChildren == null)
 				{
 					return;

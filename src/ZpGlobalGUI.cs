@@ -687,10 +687,10 @@ public class ZpGlobalGUI : MonoBehaviour
 
 	public GameObject CreateAfterUpdateNoticeDialog(string _strTitle, string _strMessage)
 	{
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox_AfterUpdateNotice");
-		if (gameObject != null)
+		GameObject dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox_AfterUpdateNotice");
+		if (dialog != null)
 		{
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			if (component != null)
 			{
 				component.Title = _strTitle;
@@ -698,20 +698,20 @@ public class ZpGlobalGUI : MonoBehaviour
 				component.m_HasClose = true;
 			}
 		}
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogTutorial(ZpGlobalGUIDelegateManager.hGUIDelegate hDelegate, string message, string title = "", string titleIcon = "")
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		this.CloseTweetBox();
-		gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxTutorial);
-		ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+		dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxTutorial);
+		ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 		component.m_HasClose = false;
 		component.hComfirmDelegate = hDelegate;
 		component.Message = message;
 		component.Title = title;
-		return gameObject;
+		return dialog;
 	}
 
 	/// <summary>
@@ -720,7 +720,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// </summary>
 	public GameObject CreateDialog(DialogType type, ZpGlobalGUIDelegateManager.hGUIDelegate hDelegate, string message, string title = "", string titleIcon = "")
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		if (type != DialogType.TweetBox && type != DialogType.WaitingCircle)
 		{
 			this.CloseTweetBox();
@@ -738,8 +738,8 @@ public class ZpGlobalGUI : MonoBehaviour
 				NGUITools.Destroy(this.tweetForNetworkMessage.gameObject);
 				this.tweetForNetworkMessage = null;
 			}
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabTweetBox);
-			this.tweetForNetworkMessage = gameObject.GetComponent<ZpTweetBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabTweetBox);
+			this.tweetForNetworkMessage = dialog.GetComponent<ZpTweetBox>();
 			this.tweetForNetworkMessage.InitTweenBox(this.tweetForNetworkMessage.m_TweenScale.transform.localPosition);
 			this.tweetForNetworkMessage.TweetMessage = message;
 			this.tweetForNetworkMessage.m_bAddPopupList = false;
@@ -748,8 +748,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.MessageBox:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.m_HasClose = false;
 			component.hComfirmDelegate = hDelegate;
 			component.Message = message;
@@ -758,8 +758,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.MessageBox_Large:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox_Large);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox_Large);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.m_HasClose = false;
 			component.hComfirmDelegate = hDelegate;
 			component.Message = message;
@@ -780,8 +780,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.MessageBoxWithoutClose:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.m_HasClose = false;
 			component.hComfirmDelegate = hDelegate;
 			component.Title = title;
@@ -790,8 +790,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.MessageBoxYesOrNo:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.hComfirmDelegate = hDelegate;
 			component.Title = title;
 			component.Message = message;
@@ -800,8 +800,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.MessageBoxYesOrNo_Large:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo_Large);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo_Large);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.hComfirmDelegate = hDelegate;
 			component.Title = title;
 			component.Message = message;
@@ -810,23 +810,23 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.WaitingCircle:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabWaitingCircle);
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabWaitingCircle);
 			break;
 		}
 		case DialogType.AdviseUpgradePopupDialog:
 		{
-			gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabAdviseUpgradeDialog");
+			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabAdviseUpgradeDialog");
 			break;
 		}
 		case DialogType.LeagueChange:
 		{
-			gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueChange");
+			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueChange");
 			break;
 		}
 		case DialogType.LeagueTier:
 		{
-			gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueTier");
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueTier");
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.hComfirmDelegate = hDelegate;
 			component.Title = title;
 			component.Message = message;
@@ -834,7 +834,7 @@ public class ZpGlobalGUI : MonoBehaviour
 			break;
 		}
 		}
-		return gameObject;
+		return dialog;
 	}
 
 	/// <summary>
@@ -843,7 +843,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// </summary>
 	public GameObject CreateDialog(DialogType type, string broadcastYes, string broadcastNo, string message, string title = "", ZpParameter parms = null)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		if (type != DialogType.TweetBox)
 		{
 			this.CloseTweetBox();
@@ -858,8 +858,8 @@ public class ZpGlobalGUI : MonoBehaviour
 				NGUITools.Destroy(this.tweetForNetworkMessage.gameObject);
 				this.tweetForNetworkMessage = null;
 			}
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabTweetBox);
-			this.tweetForNetworkMessage = gameObject.GetComponent<ZpTweetBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabTweetBox);
+			this.tweetForNetworkMessage = dialog.GetComponent<ZpTweetBox>();
 			this.tweetForNetworkMessage.InitTweenBox(this.tweetForNetworkMessage.m_TweenScale.transform.localPosition);
 			this.tweetForNetworkMessage.TweetMessage = message;
 			this.tweetForNetworkMessage.m_bAddPopupList = false;
@@ -874,8 +874,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.MessageBox:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.hBroadcastYes = broadcastYes;
 			component.hBroadcastNo = broadcastNo;
 			component.Message = message;
@@ -886,8 +886,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.MessageBox_Large:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox_Large);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox_Large);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.hBroadcastYes = broadcastYes;
 			component.hBroadcastNo = broadcastNo;
 			component.Message = message;
@@ -899,8 +899,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.MessageBoxModaless:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxModaless);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxModaless);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.hBroadcastYes = broadcastYes;
 			component.hBroadcastNo = broadcastNo;
 			component.Message = message;
@@ -911,8 +911,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.MessageBoxWithoutClose:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.m_HasClose = false;
 			component.hBroadcastYes = broadcastYes;
 			component.hBroadcastNo = broadcastNo;
@@ -923,8 +923,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.MessageBoxYesOrNo:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.hBroadcastYes = broadcastYes;
 			component.hBroadcastNo = broadcastNo;
 			component.Title = title;
@@ -935,8 +935,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.MessageBoxYesOrNo_Large:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo_Large);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo_Large);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.hBroadcastYes = broadcastYes;
 			component.hBroadcastNo = broadcastNo;
 			component.Title = title;
@@ -947,8 +947,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		case DialogType.OfferWithdrawn:
 		{
-			gameObject = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxOfferWithdrawn);
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxOfferWithdrawn);
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.hBroadcastYes = broadcastYes;
 			component.hBroadcastNo = broadcastNo;
 			component.Title = title;
@@ -958,7 +958,7 @@ public class ZpGlobalGUI : MonoBehaviour
 			break;
 		}
 		}
-		return gameObject;
+		return dialog;
 	}
 
 	/// <summary>
@@ -967,15 +967,15 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// </summary>
 	public GameObject CreateDialog(DialogType type, string broadcastYes, string broadcastNo, string message, string title, float inviteCount, string profileURL, int profileIndex, ZpParameter parms = null)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		if (type != DialogType.TweetBox)
 		{
 			this.CloseTweetBox();
 		}
 		if (type == DialogType.MessageBoxYesOrNo_Invite)
 		{
-			gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_Invite");
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_Invite");
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			component.hBroadcastYes = broadcastYes;
 			component.hBroadcastNo = broadcastNo;
 			component.Title = title;
@@ -985,12 +985,12 @@ public class ZpGlobalGUI : MonoBehaviour
 			component.m_HasClose = false;
 			ZpGlobals.GlobalGUI.SetProfilePhoto(profileURL, profileIndex, ref component.m_SlotItemImg);
 		}
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogForNotice(DialogType _type)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		if (_type != DialogType.TweetBox)
 		{
 			this.CloseTweetBox();
@@ -999,21 +999,21 @@ public class ZpGlobalGUI : MonoBehaviour
 		{
 		case DialogType.InduceFirstBuyDialog:
 		{
-			gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceFirstBuyDialog");
+			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceFirstBuyDialog");
 			break;
 		}
 		case DialogType.InduceInviteDialog:
 		{
-			gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceInviteDialog");
+			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceInviteDialog");
 			break;
 		}
 		case DialogType.InduceAdmission:
 		{
-			gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceAdmission");
+			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabInduceAdmission");
 			break;
 		}
 		}
-		return gameObject;
+		return dialog;
 	}
 
 	/// <summary>
@@ -1023,7 +1023,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// </summary>
 	public GameObject CreateDialogForNotice(DialogType _type, ZpParameter parms)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		if (_type != DialogType.TweetBox)
 		{
 			this.CloseTweetBox();
@@ -1032,16 +1032,16 @@ public class ZpGlobalGUI : MonoBehaviour
 		{
 		case DialogType.WeeklyRankingRewardDialog:
 		{
-			gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabWeeklyRankingReward");
-			if (gameObject)
+			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabWeeklyRankingReward");
+			if (dialog)
 			{
-				gameObject.GetComponent<ZpLobby_WeeklyRankingReward>().Initialize(parms);
+				dialog.GetComponent<ZpLobby_WeeklyRankingReward>().Initialize(parms);
 			}
 			break;
 		}
 		case DialogType.WeeklyRankingRewardPreviewDialog:
 		{
-			gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabLobbyWeeklyRankingEventDialog");
+			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabLobbyWeeklyRankingEventDialog");
 			break;
 		}
 		case DialogType.InduceAdmission:
@@ -1056,10 +1056,10 @@ public class ZpGlobalGUI : MonoBehaviour
 			{
 				this.mDailyReward.PressButton_Close();
 			}
-			gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyRewardDialog");
-			if (gameObject)
+			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyRewardDialog");
+			if (dialog)
 			{
-				ZpDailyRewardDialog component = gameObject.GetComponent<ZpDailyRewardDialog>();
+				ZpDailyRewardDialog component = dialog.GetComponent<ZpDailyRewardDialog>();
 				if (parms.Length() > 2)
 				{
 					component.InitializeDailyReward((int)parms[0], (USER_TYPE)(byte)parms[1], parms[2] as int[]);
@@ -1073,23 +1073,23 @@ public class ZpGlobalGUI : MonoBehaviour
 			break;
 		}
 		}
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogStraitWin(int InPrice, string InBroadcastConfirm)
 	{
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxStraitWin");
+		GameObject dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxStraitWin");
 		this.CloseTweetBox();
-		if (gameObject)
+		if (dialog)
 		{
-			ZpMessageBoxStraitWin component = gameObject.GetComponent<ZpMessageBoxStraitWin>();
+			ZpMessageBoxStraitWin component = dialog.GetComponent<ZpMessageBoxStraitWin>();
 			if (component)
 			{
 				component.hBroadcastYes = InBroadcastConfirm;
 				ZpUIHelper.AutoUINumberResize(component.m_Price, InPrice);
 			}
 		}
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogForFriendshipList()
@@ -1101,8 +1101,8 @@ public class ZpGlobalGUI : MonoBehaviour
 	public ZpInputNickName CreateDialogInputNickName(bool _bUseClose)
 	{
 		this.CloseTweetBox();
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabInputNickName");
-		ZpInputNickName component = gameObject.GetComponent<ZpInputNickName>();
+		GameObject dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabInputNickName");
+		ZpInputNickName component = dialog.GetComponent<ZpInputNickName>();
 		component.IsUpdate = _bUseClose;
 		if (component)
 		{
@@ -1118,11 +1118,11 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// </summary>
 	public GameObject CreateDialogWithSlot(ZpGlobalGUIDelegateManager.hGUIDelegate hDelegate, MsgBoxTitleIcon _titleIconImg, string _titleMsg, int _itemID, string _mainMsg, bool _pixelPerfect = false, bool _isWeeklyItem = false)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = gameObject.GetComponent<ZpMessageBoxWithSlot>();
+		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
+		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
 		component.PixelPerfect = _pixelPerfect;
 		component.WeeklyItem = _isWeeklyItem;
 		component.hComfirmDelegate = hDelegate;
@@ -1130,16 +1130,16 @@ public class ZpGlobalGUI : MonoBehaviour
 		component.Title = _titleMsg;
 		component.ItemID = _itemID;
 		component.Message = _mainMsg;
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogWithSlot(ZpGlobalGUIDelegateManager.hGUIDelegate hDelegate, MsgBoxTitleIcon _titleIconImg, string _titleMsg, string _mainMsg, int _itemID, long _itemUID, bool _pixelPerfect = false, bool _isWeeklyItem = false)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = gameObject.GetComponent<ZpMessageBoxWithSlot>();
+		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
+		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
 		component.PixelPerfect = _pixelPerfect;
 		component.WeeklyItem = _isWeeklyItem;
 		component.hComfirmDelegate = hDelegate;
@@ -1148,16 +1148,16 @@ public class ZpGlobalGUI : MonoBehaviour
 		component.ItemID = _itemID;
 		component.ItemUID = _itemUID;
 		component.Message = _mainMsg;
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogWithSlot(string _broadcastMsg, string _cancelMsg, MsgBoxTitleIcon _titleIconImg, string _titleMsg, string _mainMsg, int _itemID, long _itemUID, bool _pixelPerfect = false, bool _isWeeklyItem = false)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = gameObject.GetComponent<ZpMessageBoxWithSlot>();
+		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
+		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
 		component.PixelPerfect = _pixelPerfect;
 		component.WeeklyItem = _isWeeklyItem;
 		component.hBroadcastYes = _broadcastMsg;
@@ -1167,29 +1167,29 @@ public class ZpGlobalGUI : MonoBehaviour
 		component.ItemID = _itemID;
 		component.ItemUID = _itemUID;
 		component.Message = _mainMsg;
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogWithSlot(string _broadcastMsg, MsgBoxTitleIcon _titleIconImg, string _titleMsg, int _itemID, string _mainMsg, bool _showEffect = false)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = gameObject.GetComponent<ZpMessageBoxWithSlot>();
+		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
+		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
 		component.hBroadcastYes = _broadcastMsg;
 		component.TitleIconImg = (int)_titleIconImg;
 		component.Title = _titleMsg;
 		component.ItemID = _itemID;
 		component.Message = _mainMsg;
 		NGUITools.SetActive(component.mObj_ItemEffect.gameObject, _showEffect);
-		return gameObject;
+		return dialog;
 	}
 
 	public void ConfirmExpertSkillGacha(int AffectID, long itemUID, bool bGacha)
 	{
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxExpertSkillGacha");
-		ZpMessageBoxExpertSkillGacha component = gameObject.GetComponent<ZpMessageBoxExpertSkillGacha>();
+		GameObject dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxExpertSkillGacha");
+		ZpMessageBoxExpertSkillGacha component = dialog.GetComponent<ZpMessageBoxExpertSkillGacha>();
 		component.Initialize(AffectID, itemUID, bGacha);
 	}
 
@@ -1197,38 +1197,38 @@ public class ZpGlobalGUI : MonoBehaviour
 	{
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabBuyConfirmPeriodItem");
-		if (gameObject != null)
+		GameObject dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabBuyConfirmPeriodItem");
+		if (dialog != null)
 		{
-			ZpBuyConfirmPeriodItem component = gameObject.GetComponent<ZpBuyConfirmPeriodItem>();
+			ZpBuyConfirmPeriodItem component = dialog.GetComponent<ZpBuyConfirmPeriodItem>();
 			component.Initialize(itemSN, _bVIP);
 		}
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogYesOrNoWithSlot(string _broadcastMsg, MsgBoxTitleIcon _titleIconImg, string _titleMsg, int _itemID, string _mainMsg, ZpParameter parms = null)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_WithSlot");
-		ZpMessageBoxWithSlot component = gameObject.GetComponent<ZpMessageBoxWithSlot>();
+		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_WithSlot");
+		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
 		component.hBroadcastYes = _broadcastMsg;
 		component.TitleIconImg = (int)_titleIconImg;
 		component.Title = _titleMsg;
 		component.ItemID = _itemID;
 		component.Message = _mainMsg;
 		component.Parameter = parms;
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogYesOrNoWithSlot(string _broadcastMsg, string _cancelMsg, MsgBoxTitleIcon _titleIconImg, string _titleMsg, int _itemID, string _mainMsg, ZpParameter parms = null)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_WithSlot");
-		ZpMessageBoxWithSlot component = gameObject.GetComponent<ZpMessageBoxWithSlot>();
+		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_WithSlot");
+		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
 		Debug.LogError("_broadcastMsg : " + _broadcastMsg);
 		component.hBroadcastYes = _broadcastMsg;
 		component.hBroadcastNo = _cancelMsg;
@@ -1237,16 +1237,16 @@ public class ZpGlobalGUI : MonoBehaviour
 		component.ItemID = _itemID;
 		component.Message = _mainMsg;
 		component.Parameter = parms;
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogSelectItem(string _broadcastMsg, string _cancelMsg, MsgBoxTitleIcon _titleIconImg, string _titleMsg, string _mainMsg, int _itemID, bool _bAutoClose, ZpMessageBoxSelectItem.MessageSelectItemOption _Option, ZpParameter parms = null)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox_SelectItem");
-		ZpMessageBoxSelectItem component = gameObject.GetComponent<ZpMessageBoxSelectItem>();
+		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox_SelectItem");
+		ZpMessageBoxSelectItem component = dialog.GetComponent<ZpMessageBoxSelectItem>();
 		component.hBroadcastYes = _broadcastMsg;
 		component.hBroadcastNo = _cancelMsg;
 		component.TitleIconImg = (int)_titleIconImg;
@@ -1256,32 +1256,32 @@ public class ZpGlobalGUI : MonoBehaviour
 		component.Parameter = parms;
 		component.m_bAutoClose = _bAutoClose;
 		component.SetMessageBoxOption((ZpMessageBox.MessageBoxOption)_Option);
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogByMyItemStatus(ZpGlobalGUIDelegateManager.hGUIDelegate hDelegate, MsgBoxTitleIcon _titleIconImg, string _titleMsg, int _itemID, string _mainMsg, int _itemLv)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = gameObject.GetComponent<ZpMessageBoxWithSlot>();
+		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
+		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
 		component.hComfirmDelegate = hDelegate;
 		component.TitleIconImg = (int)_titleIconImg;
 		component.Title = _titleMsg;
 		component.ItemID = _itemID;
 		component.Message = _mainMsg;
 		component.ItemLv = _itemLv;
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogByMyItemStatus(string broadcastMsg, MsgBoxTitleIcon _titleIconImg, string _titleMsg, int _itemID, string _mainMsg, int _itemLv, bool _bCastLv = false)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = gameObject.GetComponent<ZpMessageBoxWithSlot>();
+		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
+		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
 		component.hBroadcastYes = broadcastMsg;
 		component.TitleIconImg = (int)_titleIconImg;
 		component.Title = _titleMsg;
@@ -1289,19 +1289,19 @@ public class ZpGlobalGUI : MonoBehaviour
 		component.Message = _mainMsg;
 		component.ItemLv = _itemLv;
 		component.m_bCastLv = _bCastLv;
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogByStore(DialogType type, string broadcastYes, string broadcastNo, string message, string message2, string title, ZpParameter parms = null)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		if (type != DialogType.TweetBox)
 		{
 			this.CloseTweetBox();
 		}
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore");
-		ZpMessageBoxStore component = gameObject.GetComponent<ZpMessageBoxStore>();
+		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore");
+		ZpMessageBoxStore component = dialog.GetComponent<ZpMessageBoxStore>();
 		component.hBroadcastYes = broadcastYes;
 		component.hBroadcastNo = broadcastNo;
 		component.Message = message;
@@ -1309,19 +1309,19 @@ public class ZpGlobalGUI : MonoBehaviour
 		component.Title = title;
 		component.Parameter = parms;
 		component.m_HasClose = false;
-		return gameObject;
+		return dialog;
 	}
 
 	public GameObject CreateDialogByStoreFixed(DialogType type, string broadcastYes, string broadcastNo, string message, string message2, string message3, string title, ZpParameter parms = null)
 	{
-		GameObject gameObject = null;
+		GameObject dialog = null;
 		if (type != DialogType.TweetBox)
 		{
 			this.CloseTweetBox();
 		}
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore_Fixed");
-		ZpMessageBoxStoreFixed component = gameObject.GetComponent<ZpMessageBoxStoreFixed>();
+		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore_Fixed");
+		ZpMessageBoxStoreFixed component = dialog.GetComponent<ZpMessageBoxStoreFixed>();
 		component.hBroadcastYes = broadcastYes;
 		component.hBroadcastNo = broadcastNo;
 		component.Message = message;
@@ -1330,7 +1330,7 @@ public class ZpGlobalGUI : MonoBehaviour
 		component.Title = title;
 		component.Parameter = parms;
 		component.m_HasClose = false;
-		return gameObject;
+		return dialog;
 	}
 
 	/// <summary>
@@ -1340,12 +1340,12 @@ public class ZpGlobalGUI : MonoBehaviour
 	public GameObject ShowReturnToLoginSceneNoticePopup(string _strMessage)
 	{
 		ZpGlobals.GlobalGUI.DestroyOtherMessageBox();
-		GameObject gameObject = this.CreateDialog(DialogType.MessageBoxWithoutClose, ZpGlobalGUIDelegateManager.hGUIDelegate.ReturnTo_Title, _strMessage, ZpGlobalText.Instance.GetString("Notice"), string.Empty);
-		if (gameObject != null)
+		GameObject dialog = this.CreateDialog(DialogType.MessageBoxWithoutClose, ZpGlobalGUIDelegateManager.hGUIDelegate.ReturnTo_Title, _strMessage, ZpGlobalText.Instance.GetString("Notice"), string.Empty);
+		if (dialog != null)
 		{
-			gameObject.GetComponentInChildren<Camera>().depth = 99f;
+			dialog.GetComponentInChildren<Camera>().depth = 99f;
 		}
-		return gameObject;
+		return dialog;
 	}
 
 	/// <summary>
@@ -2170,10 +2170,10 @@ public class ZpGlobalGUI : MonoBehaviour
 	{
 		if (this.mItemGachaInappStorePopup == null)
 		{
-			GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemGachaInappStorePopup");
-			if (gameObject != null)
+			GameObject popup = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemGachaInappStorePopup");
+			if (popup != null)
 			{
-				this.mItemGachaInappStorePopup = gameObject.GetComponent<ZpItemGachaInappStorePopup>();
+				this.mItemGachaInappStorePopup = popup.GetComponent<ZpItemGachaInappStorePopup>();
 				if (this.mItemGachaInappStorePopup != null)
 				{
 					this.mItemGachaInappStorePopup.InitializeItemGachaInappStore(_type, is_gift);
@@ -2181,7 +2181,7 @@ public class ZpGlobalGUI : MonoBehaviour
 				}
 				else
 				{
-					UnityEngine.Object.Destroy(gameObject);
+					UnityEngine.Object.Destroy(popup);
 				}
 				return this.mItemGachaInappStorePopup;
 			}
@@ -2200,17 +2200,17 @@ public class ZpGlobalGUI : MonoBehaviour
 	{
 		if (this.mSpecialStorePopup == null)
 		{
-			GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemSpecialStorePopup");
-			if (gameObject != null)
+			GameObject popup = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabItemSpecialStorePopup");
+			if (popup != null)
 			{
-				this.mSpecialStorePopup = gameObject.GetComponent<ZpSpecialStorePopup>();
+				this.mSpecialStorePopup = popup.GetComponent<ZpSpecialStorePopup>();
 				if (this.mSpecialStorePopup != null)
 				{
 					this.mSpecialStorePopup.InitializeItemGachaInappStore(_type, false);
 				}
 				else
 				{
-					UnityEngine.Object.Destroy(gameObject);
+					UnityEngine.Object.Destroy(popup);
 				}
 				return this.mSpecialStorePopup;
 			}
@@ -2478,10 +2478,10 @@ public class ZpGlobalGUI : MonoBehaviour
 	public void StartGachaAnimation()
 	{
 		string value = "prefabGachya";
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + value);
-		if (gameObject != null)
+		GameObject popup = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + value);
+		if (popup != null)
 		{
-			this.mGachaAnimation = gameObject.GetComponent<ZpItemGachaInappStore_Gachya>();
+			this.mGachaAnimation = popup.GetComponent<ZpItemGachaInappStore_Gachya>();
 			if (this.mGachaAnimation != null && this.mItemGachaInappStorePopup != null)
 			{
 				this.mItemGachaInappStorePopup.GachaAnimation = this.mGachaAnimation;
@@ -2585,10 +2585,10 @@ public class ZpGlobalGUI : MonoBehaviour
 	/// </summary>
 	public GameObject ShowItemSellPopup(ZpParameter _param = null)
 	{
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsItemSellPopup");
-		if (gameObject != null)
+		GameObject popup = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsItemSellPopup");
+		if (popup != null)
 		{
-			ZpGarage_PartsItemSellPopup component = gameObject.GetComponent<ZpGarage_PartsItemSellPopup>();
+			ZpGarage_PartsItemSellPopup component = popup.GetComponent<ZpGarage_PartsItemSellPopup>();
 			if (component != null)
 			{
 				ZpInventory.VEHICLE_PARTS currentSelectedVehiclePartsType = ZpInventory.VEHICLE_PARTS.BODY;
@@ -2607,7 +2607,7 @@ public class ZpGlobalGUI : MonoBehaviour
 				}
 			}
 		}
-		return gameObject;
+		return popup;
 	}
 
 	/// <summary>
@@ -2617,19 +2617,19 @@ public class ZpGlobalGUI : MonoBehaviour
 	public GameObject ShowIsShowItemSellPopup(string _strCancelMessage, string _strItemSellEndCallFunction)
 	{
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
-		GameObject gameObject = ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBoxYesOrNo, "ShowItemSellPopup", _strCancelMessage, ZpGlobals.s_ScriptCSVGlobalText.GetString("Inventory_Scarcity_Contents"), ZpGlobals.s_ScriptCSVGlobalText.GetString("Inventory_Scarcity_Title"), new ZpParameter(new object[]
+		GameObject dialog = ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.MessageBoxYesOrNo, "ShowItemSellPopup", _strCancelMessage, ZpGlobals.s_ScriptCSVGlobalText.GetString("Inventory_Scarcity_Contents"), ZpGlobals.s_ScriptCSVGlobalText.GetString("Inventory_Scarcity_Title"), new ZpParameter(new object[]
 		{
 			_strItemSellEndCallFunction
 		}));
-		if (gameObject != null)
+		if (dialog != null)
 		{
-			ZpMessageBox component = gameObject.GetComponent<ZpMessageBox>();
+			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
 			if (component != null)
 			{
 				component.SetConfirmButtonTitle(ZpGlobals.s_ScriptCSVGlobalText.GetString("Inventory_Scarcity_CarPorts"));
 			}
 		}
-		return gameObject;
+		return dialog;
 	}
 
 	public void ShowSendEnergyConfirmPopup(long _uID, bool _bSocialFriend, bool _bReceiveMessage, bool _bSendAll = false, string _strNickName = "")
@@ -3163,8 +3163,8 @@ public class ZpGlobalGUI : MonoBehaviour
 	public void CreateSmartPopUp()
 	{
 		eSmartPopUpInfo smartPopIndex = ZpGlobals.PlayerM.SmartPopIndex;
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabSmartPopUp");
-		ZpSmartPopUp component = gameObject.GetComponent<ZpSmartPopUp>();
+		GameObject popup = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabSmartPopUp");
+		ZpSmartPopUp component = popup.GetComponent<ZpSmartPopUp>();
 		component.Init(smartPopIndex);
 		ZpGlobals.PlayerM.SmartPopIndex = eSmartPopUpInfo.NONE;
 	}
@@ -3172,7 +3172,7 @@ public class ZpGlobalGUI : MonoBehaviour
 	public void CreateGachaGuidePopUp()
 	{
 		eSmartPopUpInfo smartPopIndex = ZpGlobals.PlayerM.SmartPopIndex;
-		GameObject gameObject = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabCashGuide");
+		GameObject popup = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabCashGuide");
 	}
 
 	/// <summary>
