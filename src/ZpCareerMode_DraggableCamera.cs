@@ -251,9 +251,9 @@ public class ZpCareerMode_DraggableCamera : ZpDraggableCamera
 
                 if (!ConstrainToBounds(!(dragEffect == UIDragObject.DragEffect.MomentumAndSpring), false))
                 {
-                    SpringPosition transform = this.GetComponent<SpringPosition>();
-                    if (transform != null)
-                        transform.enabled = false;
+                    SpringPosition spring = this.GetComponent<SpringPosition>();
+                    if (spring != null)
+                        spring.enabled = false;
                 }
                 else
                 {

@@ -130,9 +130,9 @@ public class ZpGUIAttackTargetInfo : MonoBehaviour
         // Every child transform gets its own white-red ping-pong tween at alpha 0.85.
         // DisableColorRed must reach the same children to stop them.
         Transform[] componentsInChildren = base.GetComponentsInChildren<Transform>();
-        foreach (Transform transform in componentsInChildren)
+        foreach (Transform child in componentsInChildren)
         {
-            TweenColor color = TweenColor.Begin(transform.gameObject, 0.2f, new Color(1f, 0f, 0f, 0.85f));
+            TweenColor color = TweenColor.Begin(child.gameObject, 0.2f, new Color(1f, 0f, 0f, 0.85f));
             color.from = new Color(1f, 1f, 1f, 0.85f);
             color.style = UITweener.Style.PingPong;
         }
@@ -141,9 +141,9 @@ public class ZpGUIAttackTargetInfo : MonoBehaviour
     private void DisableColorRed()
     {
         Transform[] componentsInChildren = base.GetComponentsInChildren<Transform>();
-        foreach (Transform transform in componentsInChildren)
+        foreach (Transform child in componentsInChildren)
         {
-            TweenColor component = transform.GetComponent<TweenColor>();
+            TweenColor component = child.GetComponent<TweenColor>();
             if (component)
             {
                 component.enabled = false;
