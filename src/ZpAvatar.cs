@@ -160,11 +160,11 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 			bool isDrag = false;
 			if (m_VehicleClone != null)
 			{
-				ZpActorAnimationRotation component = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
+				ZpActorAnimationRotation cloneRotation = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
 				// The old clone's yaw and the static drag state are read before it is destroyed.
 				// The new clone then keeps the angle the player left it at.
 				fAngle = m_VehicleClone.transform.eulerAngles.y;
-				if (component != null)
+				if (cloneRotation != null)
 				{
 					isDrag = ZpActorAnimationRotation.m_Draging;
 				}
@@ -354,12 +354,12 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 				zpMobileRotation3.m_Stand[0] = GameObject.Find("Info_Stand");
 				zpMobileRotation3.m_Stand[1] = GameObject.Find("Garage_Stand");
 				zpMobileRotation3.reset(m_fBodyAngle);
-				ZpActorAnimationRotation component3 = m_Vehicle.gameObject.GetComponent<ZpActorAnimationRotation>();
-				Collider component4 = m_Vehicle.gameObject.GetComponent<MeshCollider>();
+				ZpActorAnimationRotation vehicleRotation = m_Vehicle.gameObject.GetComponent<ZpActorAnimationRotation>();
+				Collider vehicleCollider = m_Vehicle.gameObject.GetComponent<MeshCollider>();
 				Collider o = m_Vehicle.gameObject.AddComponent<BoxCollider>();
 				UnityEngine.Object.Destroy(o);
-				UnityEngine.Object.Destroy(component4);
-				UnityEngine.Object.Destroy(component3);
+				UnityEngine.Object.Destroy(vehicleCollider);
+				UnityEngine.Object.Destroy(vehicleRotation);
 			}
 			break;
 		case ZpCameraManager.eCameraList.LOBBY:
@@ -375,12 +375,12 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 				zpMobileRotation.m_Stand[0] = GameObject.Find("Info_Stand");
 				zpMobileRotation.m_Stand[1] = GameObject.Find("Garage_Stand");
 				zpMobileRotation.reset(0f);
-				ZpActorAnimationRotation component = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
-				Collider component2 = m_VehicleClone.gameObject.GetComponent<MeshCollider>();
+				ZpActorAnimationRotation cloneRotation = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
+				Collider cloneCollider = m_VehicleClone.gameObject.GetComponent<MeshCollider>();
 				Collider o2 = m_VehicleClone.gameObject.AddComponent<BoxCollider>();
 				UnityEngine.Object.Destroy(o2);
-				UnityEngine.Object.Destroy(component2);
-				UnityEngine.Object.Destroy(component);
+				UnityEngine.Object.Destroy(cloneCollider);
+				UnityEngine.Object.Destroy(cloneRotation);
 			}
 			break;
 		case ZpCameraManager.eCameraList.WAITINGROOM:
@@ -395,12 +395,12 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 				zpMobileRotation2.m_Stand[0] = GameObject.Find("Info_Stand");
 				zpMobileRotation2.m_Stand[1] = GameObject.Find("Garage_Stand");
 				zpMobileRotation2.reset(m_fBodyAngle);
-				ZpActorAnimationRotation component5 = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
-				Collider component6 = m_VehicleClone.gameObject.GetComponent<MeshCollider>();
+				ZpActorAnimationRotation cloneRotation = m_VehicleClone.gameObject.GetComponent<ZpActorAnimationRotation>();
+				Collider cloneCollider = m_VehicleClone.gameObject.GetComponent<MeshCollider>();
 				Collider o3 = m_VehicleClone.gameObject.AddComponent<BoxCollider>();
 				UnityEngine.Object.Destroy(o3);
-				UnityEngine.Object.Destroy(component6);
-				UnityEngine.Object.Destroy(component5);
+				UnityEngine.Object.Destroy(cloneCollider);
+				UnityEngine.Object.Destroy(cloneRotation);
 			}
 			break;
 		}
@@ -493,10 +493,10 @@ public class ZpAvatar : ZpSingleton<ZpAvatar>
 
 	public void SetCharactorAnimation(bool istrue)
 	{
-		ZpCharacterAnimationCommunity component = m_PlayerClone.GetComponent<ZpCharacterAnimationCommunity>();
-		if (component != null)
+		ZpCharacterAnimationCommunity characterAnimation = m_PlayerClone.GetComponent<ZpCharacterAnimationCommunity>();
+		if (characterAnimation != null)
 		{
-			component.Reset();
+			characterAnimation.Reset();
 			if (istrue)
 			{
 				// A true flag plays the outfit-change animation. Otherwise it plays the greeting.

@@ -109,11 +109,11 @@ public class ZpGUIAttackTargetInfo : MonoBehaviour
         TweenPosition position = TweenPosition.Begin(base.gameObject, _fDuration, vEnd);
         position.method = UITweener.Method.EaseOut;
         base.transform.localScale = this.m_vScaleInitial;
-        TweenScale component = base.gameObject.GetComponent<TweenScale>();
-        if (component != null)
+        TweenScale tweenScale = base.gameObject.GetComponent<TweenScale>();
+        if (tweenScale != null)
         {
             // Stops the ping-pong pulse. Otherwise it would keep rescaling after hide.
-            component.enabled = false;
+            tweenScale.enabled = false;
         }
     }
 
@@ -143,10 +143,10 @@ public class ZpGUIAttackTargetInfo : MonoBehaviour
         Transform[] componentsInChildren = base.GetComponentsInChildren<Transform>();
         foreach (Transform child in componentsInChildren)
         {
-            TweenColor component = child.GetComponent<TweenColor>();
-            if (component)
+            TweenColor color = child.GetComponent<TweenColor>();
+            if (color)
             {
-                component.enabled = false;
+                color.enabled = false;
             }
         }
     }

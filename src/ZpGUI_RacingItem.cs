@@ -768,8 +768,8 @@ public class ZpGUI_RacingItem : MonoBehaviour
 	public void OnSetRetireCount(object n)
 	{
 		int value = (int)n;
-		ZpRetire component = m_RetireMessage.GetComponent<ZpRetire>();
-		component.SetCount(value);
+		ZpRetire retire = m_RetireMessage.GetComponent<ZpRetire>();
+		retire.SetCount(value);
 	}
 
 	public void OnShowUI(object n)
@@ -905,7 +905,7 @@ public class ZpGUI_RacingItem : MonoBehaviour
 
 	public void OnUseItem(object n)
 	{
-		ZpItemButton component = m_ObjectItemButton[0].GetComponent<ZpItemButton>();
+		ZpItemButton itemButton = m_ObjectItemButton[0].GetComponent<ZpItemButton>();
 	}
 
 	public void DoDisplayRaceover()
@@ -916,8 +916,8 @@ public class ZpGUI_RacingItem : MonoBehaviour
 
 	public void DoDisplayRetired()
 	{
-		ZpRetire component = m_RetireMessage.GetComponent<ZpRetire>();
-		component.ShowRetired();
+		ZpRetire retire = m_RetireMessage.GetComponent<ZpRetire>();
+		retire.ShowRetired();
 	}
 
 	public void DoDisplayGoal()

@@ -135,28 +135,28 @@ public class ZpGameGlobals
 
 	public static bool IsLocalPlayerGameObject(GameObject InObject)
 	{
-		ZpVehicleBase component = InObject.GetComponent<ZpVehicleBase>();
+		ZpVehicleBase vehicle = InObject.GetComponent<ZpVehicleBase>();
 		// Objects without a ZpVehicleBase count as not local. The checks below treat a missing
 		// component the same way.
-		return (!component) ? false : component.IsVehicleLocal();
+		return (!vehicle) ? false : vehicle.IsVehicleLocal();
 	}
 
 	public static bool IsAIPlayerGameObject(GameObject InObject)
 	{
-		ZpVehicleBase component = InObject.GetComponent<ZpVehicleBase>();
-		return (!component) ? false : component.IsPlayerTypeAI();
+		ZpVehicleBase vehicle = InObject.GetComponent<ZpVehicleBase>();
+		return (!vehicle) ? false : vehicle.IsPlayerTypeAI();
 	}
 
 	public static bool IsRemotePlayerGameObject(GameObject InObject)
 	{
-		ZpVehicleBase component = InObject.GetComponent<ZpVehicleBase>();
-		return (!component) ? false : component.IsPlayerTypeRemote();
+		ZpVehicleBase vehicle = InObject.GetComponent<ZpVehicleBase>();
+		return (!vehicle) ? false : vehicle.IsPlayerTypeRemote();
 	}
 
 	public static bool IsLocalSimPlayerGameObject(GameObject InObject)
 	{
-		ZpVehicleBase component = InObject.GetComponent<ZpVehicleBase>();
-		return (!component) ? false : component.m_IsLocalSimulate;
+		ZpVehicleBase vehicle = InObject.GetComponent<ZpVehicleBase>();
+		return (!vehicle) ? false : vehicle.m_IsLocalSimulate;
 	}
 
 	public static bool IsPhysicsEnabled(GameObject InObject)

@@ -534,13 +534,13 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.mChatEmoticon = zpPrefabLoadUtil.PrefabLoad(_Parent, zpPrefabLoadUtil.kPathPrefabs + "prefabChatEmoticon");
 		Vector3 localPosition = this.mChatEmoticon.transform.localPosition;
 		this.mChatEmoticon.transform.localPosition = new Vector3(_vPos.x, _vPos.y, localPosition.z);
-		ZpGUIChatRoom component = this.mChatEmoticon.GetComponent<ZpGUIChatRoom>();
-		if (component)
+		ZpGUIChatRoom chatRoom = this.mChatEmoticon.GetComponent<ZpGUIChatRoom>();
+		if (chatRoom)
 		{
-			component.m_SetCam = _Cam;
-			component.SetChatMode(InMode, _bUseShowBtn);
+			chatRoom.m_SetCam = _Cam;
+			chatRoom.SetChatMode(InMode, _bUseShowBtn);
 		}
-		return component;
+		return chatRoom;
 	}
 
 	public void DeactiveChatEmoticon()
@@ -662,22 +662,22 @@ public class ZpGlobalGUI : MonoBehaviour
 
 	public ZpVIP_GradeChangeNoticeDialog CreateVIPGradeChangeDialog(ZpParameter _Parms)
 	{
-		ZpVIP_GradeChangeNoticeDialog component = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabVIPGradeChangeNotice").GetComponent<ZpVIP_GradeChangeNoticeDialog>();
-		if (component != null)
+		ZpVIP_GradeChangeNoticeDialog gradeChangeNotice = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabVIPGradeChangeNotice").GetComponent<ZpVIP_GradeChangeNoticeDialog>();
+		if (gradeChangeNotice != null)
 		{
-			component.InitVIPinfo(_Parms);
+			gradeChangeNotice.InitVIPinfo(_Parms);
 		}
-		return component;
+		return gradeChangeNotice;
 	}
 
 	public ZpVIP_InfoDialog CreateVIPInfoDialog(ZpPlayerManager.SocialUserInfo.tagUserVIPInfo _eVIPInfo)
 	{
-		ZpVIP_InfoDialog component = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabVip_Tip").GetComponent<ZpVIP_InfoDialog>();
-		if (component != null)
+		ZpVIP_InfoDialog vipInfo = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabVip_Tip").GetComponent<ZpVIP_InfoDialog>();
+		if (vipInfo != null)
 		{
-			component.SetVIPInfo = _eVIPInfo;
+			vipInfo.SetVIPInfo = _eVIPInfo;
 		}
-		return component;
+		return vipInfo;
 	}
 
 	public GameObject CreateAfterUpdateNoticeDialog()
@@ -690,12 +690,12 @@ public class ZpGlobalGUI : MonoBehaviour
 		GameObject dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox_AfterUpdateNotice");
 		if (dialog != null)
 		{
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			if (component != null)
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			if (messageBox != null)
 			{
-				component.Title = _strTitle;
-				component.Message = _strMessage;
-				component.m_HasClose = true;
+				messageBox.Title = _strTitle;
+				messageBox.Message = _strMessage;
+				messageBox.m_HasClose = true;
 			}
 		}
 		return dialog;
@@ -706,11 +706,11 @@ public class ZpGlobalGUI : MonoBehaviour
 		GameObject dialog = null;
 		this.CloseTweetBox();
 		dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxTutorial);
-		ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-		component.m_HasClose = false;
-		component.hComfirmDelegate = hDelegate;
-		component.Message = message;
-		component.Title = title;
+		ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+		messageBox.m_HasClose = false;
+		messageBox.hComfirmDelegate = hDelegate;
+		messageBox.Message = message;
+		messageBox.Title = title;
 		return dialog;
 	}
 
@@ -749,63 +749,63 @@ public class ZpGlobalGUI : MonoBehaviour
 		case DialogType.MessageBox:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.m_HasClose = false;
-			component.hComfirmDelegate = hDelegate;
-			component.Message = message;
-			component.Title = title;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.m_HasClose = false;
+			messageBox.hComfirmDelegate = hDelegate;
+			messageBox.Message = message;
+			messageBox.Title = title;
 			break;
 		}
 		case DialogType.MessageBox_Large:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox_Large);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.m_HasClose = false;
-			component.hComfirmDelegate = hDelegate;
-			component.Message = message;
-			component.Title = title;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.m_HasClose = false;
+			messageBox.hComfirmDelegate = hDelegate;
+			messageBox.Message = message;
+			messageBox.Title = title;
 			// When no texture loads for titleIcon, including for an empty name, the icon object is
 			// hidden rather than shown blank.
 			Texture iconTexture = ZpGlobals.AssetM.LoadIconTexture(titleIcon);
 			if (iconTexture == null)
 			{
-				NGUITools.SetActive(component.TextureTitleIcon.gameObject, false);
+				NGUITools.SetActive(messageBox.TextureTitleIcon.gameObject, false);
 			}
 			else
 			{
-				component.TextureTitleIcon.mainTexture = iconTexture;
-				NGUITools.SetActive(component.TextureTitleIcon.gameObject, true);
+				messageBox.TextureTitleIcon.mainTexture = iconTexture;
+				NGUITools.SetActive(messageBox.TextureTitleIcon.gameObject, true);
 			}
 			break;
 		}
 		case DialogType.MessageBoxWithoutClose:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.m_HasClose = false;
-			component.hComfirmDelegate = hDelegate;
-			component.Title = title;
-			component.Message = message;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.m_HasClose = false;
+			messageBox.hComfirmDelegate = hDelegate;
+			messageBox.Title = title;
+			messageBox.Message = message;
 			break;
 		}
 		case DialogType.MessageBoxYesOrNo:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.hComfirmDelegate = hDelegate;
-			component.Title = title;
-			component.Message = message;
-			component.m_HasClose = false;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.hComfirmDelegate = hDelegate;
+			messageBox.Title = title;
+			messageBox.Message = message;
+			messageBox.m_HasClose = false;
 			break;
 		}
 		case DialogType.MessageBoxYesOrNo_Large:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo_Large);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.hComfirmDelegate = hDelegate;
-			component.Title = title;
-			component.Message = message;
-			component.m_HasClose = false;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.hComfirmDelegate = hDelegate;
+			messageBox.Title = title;
+			messageBox.Message = message;
+			messageBox.m_HasClose = false;
 			break;
 		}
 		case DialogType.WaitingCircle:
@@ -826,11 +826,11 @@ public class ZpGlobalGUI : MonoBehaviour
 		case DialogType.LeagueTier:
 		{
 			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabLeagueTier");
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.hComfirmDelegate = hDelegate;
-			component.Title = title;
-			component.Message = message;
-			component.m_HasClose = false;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.hComfirmDelegate = hDelegate;
+			messageBox.Title = title;
+			messageBox.Message = message;
+			messageBox.m_HasClose = false;
 			break;
 		}
 		}
@@ -875,86 +875,86 @@ public class ZpGlobalGUI : MonoBehaviour
 		case DialogType.MessageBox:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.hBroadcastYes = broadcastYes;
-			component.hBroadcastNo = broadcastNo;
-			component.Message = message;
-			component.Title = title;
-			component.Parameter = parms;
-			component.m_HasClose = false;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.hBroadcastYes = broadcastYes;
+			messageBox.hBroadcastNo = broadcastNo;
+			messageBox.Message = message;
+			messageBox.Title = title;
+			messageBox.Parameter = parms;
+			messageBox.m_HasClose = false;
 			break;
 		}
 		case DialogType.MessageBox_Large:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox_Large);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.hBroadcastYes = broadcastYes;
-			component.hBroadcastNo = broadcastNo;
-			component.Message = message;
-			component.Title = title;
-			component.Parameter = parms;
-			component.m_HasClose = false;
-			NGUITools.SetActive(component.TextureTitleIcon.gameObject, false);
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.hBroadcastYes = broadcastYes;
+			messageBox.hBroadcastNo = broadcastNo;
+			messageBox.Message = message;
+			messageBox.Title = title;
+			messageBox.Parameter = parms;
+			messageBox.m_HasClose = false;
+			NGUITools.SetActive(messageBox.TextureTitleIcon.gameObject, false);
 			break;
 		}
 		case DialogType.MessageBoxModaless:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxModaless);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.hBroadcastYes = broadcastYes;
-			component.hBroadcastNo = broadcastNo;
-			component.Message = message;
-			component.Title = title;
-			component.Parameter = parms;
-			component.m_HasClose = false;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.hBroadcastYes = broadcastYes;
+			messageBox.hBroadcastNo = broadcastNo;
+			messageBox.Message = message;
+			messageBox.Title = title;
+			messageBox.Parameter = parms;
+			messageBox.m_HasClose = false;
 			break;
 		}
 		case DialogType.MessageBoxWithoutClose:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBox);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.m_HasClose = false;
-			component.hBroadcastYes = broadcastYes;
-			component.hBroadcastNo = broadcastNo;
-			component.Message = message;
-			component.Title = title;
-			component.Parameter = parms;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.m_HasClose = false;
+			messageBox.hBroadcastYes = broadcastYes;
+			messageBox.hBroadcastNo = broadcastNo;
+			messageBox.Message = message;
+			messageBox.Title = title;
+			messageBox.Parameter = parms;
 			break;
 		}
 		case DialogType.MessageBoxYesOrNo:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.hBroadcastYes = broadcastYes;
-			component.hBroadcastNo = broadcastNo;
-			component.Title = title;
-			component.Message = message;
-			component.Parameter = parms;
-			component.m_HasClose = false;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.hBroadcastYes = broadcastYes;
+			messageBox.hBroadcastNo = broadcastNo;
+			messageBox.Title = title;
+			messageBox.Message = message;
+			messageBox.Parameter = parms;
+			messageBox.m_HasClose = false;
 			break;
 		}
 		case DialogType.MessageBoxYesOrNo_Large:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxYesOrNo_Large);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.hBroadcastYes = broadcastYes;
-			component.hBroadcastNo = broadcastNo;
-			component.Title = title;
-			component.Message = message;
-			component.Parameter = parms;
-			component.m_HasClose = false;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.hBroadcastYes = broadcastYes;
+			messageBox.hBroadcastNo = broadcastNo;
+			messageBox.Title = title;
+			messageBox.Message = message;
+			messageBox.Parameter = parms;
+			messageBox.m_HasClose = false;
 			break;
 		}
 		case DialogType.OfferWithdrawn:
 		{
 			dialog = (GameObject)UnityEngine.Object.Instantiate(this.mPrefabMessageBoxOfferWithdrawn);
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.hBroadcastYes = broadcastYes;
-			component.hBroadcastNo = broadcastNo;
-			component.Title = title;
-			component.Message = message;
-			component.Parameter = parms;
-			component.m_HasClose = false;
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.hBroadcastYes = broadcastYes;
+			messageBox.hBroadcastNo = broadcastNo;
+			messageBox.Title = title;
+			messageBox.Message = message;
+			messageBox.Parameter = parms;
+			messageBox.m_HasClose = false;
 			break;
 		}
 		}
@@ -975,15 +975,15 @@ public class ZpGlobalGUI : MonoBehaviour
 		if (type == DialogType.MessageBoxYesOrNo_Invite)
 		{
 			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_Invite");
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			component.hBroadcastYes = broadcastYes;
-			component.hBroadcastNo = broadcastNo;
-			component.Title = title;
-			component.Message = message;
-			component.InviteCount = inviteCount;
-			component.Parameter = parms;
-			component.m_HasClose = false;
-			ZpGlobals.GlobalGUI.SetProfilePhoto(profileURL, profileIndex, ref component.m_SlotItemImg);
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			messageBox.hBroadcastYes = broadcastYes;
+			messageBox.hBroadcastNo = broadcastNo;
+			messageBox.Title = title;
+			messageBox.Message = message;
+			messageBox.InviteCount = inviteCount;
+			messageBox.Parameter = parms;
+			messageBox.m_HasClose = false;
+			ZpGlobals.GlobalGUI.SetProfilePhoto(profileURL, profileIndex, ref messageBox.m_SlotItemImg);
 		}
 		return dialog;
 	}
@@ -1059,16 +1059,16 @@ public class ZpGlobalGUI : MonoBehaviour
 			dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabDailyRewardDialog");
 			if (dialog)
 			{
-				ZpDailyRewardDialog component = dialog.GetComponent<ZpDailyRewardDialog>();
+				ZpDailyRewardDialog dailyReward = dialog.GetComponent<ZpDailyRewardDialog>();
 				if (parms.Length() > 2)
 				{
-					component.InitializeDailyReward((int)parms[0], (USER_TYPE)(byte)parms[1], parms[2] as int[]);
+					dailyReward.InitializeDailyReward((int)parms[0], (USER_TYPE)(byte)parms[1], parms[2] as int[]);
 				}
 				if (parms.Length() > 3)
 				{
-					component.hBroadcastExit = (string)parms[3];
+					dailyReward.hBroadcastExit = (string)parms[3];
 				}
-				this.mDailyReward = component;
+				this.mDailyReward = dailyReward;
 			}
 			break;
 		}
@@ -1082,11 +1082,11 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.CloseTweetBox();
 		if (dialog)
 		{
-			ZpMessageBoxStraitWin component = dialog.GetComponent<ZpMessageBoxStraitWin>();
-			if (component)
+			ZpMessageBoxStraitWin messageBox = dialog.GetComponent<ZpMessageBoxStraitWin>();
+			if (messageBox)
 			{
-				component.hBroadcastYes = InBroadcastConfirm;
-				ZpUIHelper.AutoUINumberResize(component.m_Price, InPrice);
+				messageBox.hBroadcastYes = InBroadcastConfirm;
+				ZpUIHelper.AutoUINumberResize(messageBox.m_Price, InPrice);
 			}
 		}
 		return dialog;
@@ -1102,13 +1102,13 @@ public class ZpGlobalGUI : MonoBehaviour
 	{
 		this.CloseTweetBox();
 		GameObject dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabInputNickName");
-		ZpInputNickName component = dialog.GetComponent<ZpInputNickName>();
-		component.IsUpdate = _bUseClose;
-		if (component)
+		ZpInputNickName inputNickName = dialog.GetComponent<ZpInputNickName>();
+		inputNickName.IsUpdate = _bUseClose;
+		if (inputNickName)
 		{
-			component.m_bUseCloseBtn = _bUseClose;
+			inputNickName.m_bUseCloseBtn = _bUseClose;
 		}
-		return component;
+		return inputNickName;
 	}
 
 	/// <summary>
@@ -1122,14 +1122,14 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
 		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
-		component.PixelPerfect = _pixelPerfect;
-		component.WeeklyItem = _isWeeklyItem;
-		component.hComfirmDelegate = hDelegate;
-		component.TitleIconImg = (int)_titleIconImg;
-		component.Title = _titleMsg;
-		component.ItemID = _itemID;
-		component.Message = _mainMsg;
+		ZpMessageBoxWithSlot messageBox = dialog.GetComponent<ZpMessageBoxWithSlot>();
+		messageBox.PixelPerfect = _pixelPerfect;
+		messageBox.WeeklyItem = _isWeeklyItem;
+		messageBox.hComfirmDelegate = hDelegate;
+		messageBox.TitleIconImg = (int)_titleIconImg;
+		messageBox.Title = _titleMsg;
+		messageBox.ItemID = _itemID;
+		messageBox.Message = _mainMsg;
 		return dialog;
 	}
 
@@ -1139,15 +1139,15 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
 		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
-		component.PixelPerfect = _pixelPerfect;
-		component.WeeklyItem = _isWeeklyItem;
-		component.hComfirmDelegate = hDelegate;
-		component.TitleIconImg = (int)_titleIconImg;
-		component.Title = _titleMsg;
-		component.ItemID = _itemID;
-		component.ItemUID = _itemUID;
-		component.Message = _mainMsg;
+		ZpMessageBoxWithSlot messageBox = dialog.GetComponent<ZpMessageBoxWithSlot>();
+		messageBox.PixelPerfect = _pixelPerfect;
+		messageBox.WeeklyItem = _isWeeklyItem;
+		messageBox.hComfirmDelegate = hDelegate;
+		messageBox.TitleIconImg = (int)_titleIconImg;
+		messageBox.Title = _titleMsg;
+		messageBox.ItemID = _itemID;
+		messageBox.ItemUID = _itemUID;
+		messageBox.Message = _mainMsg;
 		return dialog;
 	}
 
@@ -1157,16 +1157,16 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
 		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
-		component.PixelPerfect = _pixelPerfect;
-		component.WeeklyItem = _isWeeklyItem;
-		component.hBroadcastYes = _broadcastMsg;
-		component.hBroadcastNo = _cancelMsg;
-		component.TitleIconImg = (int)_titleIconImg;
-		component.Title = _titleMsg;
-		component.ItemID = _itemID;
-		component.ItemUID = _itemUID;
-		component.Message = _mainMsg;
+		ZpMessageBoxWithSlot messageBox = dialog.GetComponent<ZpMessageBoxWithSlot>();
+		messageBox.PixelPerfect = _pixelPerfect;
+		messageBox.WeeklyItem = _isWeeklyItem;
+		messageBox.hBroadcastYes = _broadcastMsg;
+		messageBox.hBroadcastNo = _cancelMsg;
+		messageBox.TitleIconImg = (int)_titleIconImg;
+		messageBox.Title = _titleMsg;
+		messageBox.ItemID = _itemID;
+		messageBox.ItemUID = _itemUID;
+		messageBox.Message = _mainMsg;
 		return dialog;
 	}
 
@@ -1176,21 +1176,21 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
 		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
-		component.hBroadcastYes = _broadcastMsg;
-		component.TitleIconImg = (int)_titleIconImg;
-		component.Title = _titleMsg;
-		component.ItemID = _itemID;
-		component.Message = _mainMsg;
-		NGUITools.SetActive(component.mObj_ItemEffect.gameObject, _showEffect);
+		ZpMessageBoxWithSlot messageBox = dialog.GetComponent<ZpMessageBoxWithSlot>();
+		messageBox.hBroadcastYes = _broadcastMsg;
+		messageBox.TitleIconImg = (int)_titleIconImg;
+		messageBox.Title = _titleMsg;
+		messageBox.ItemID = _itemID;
+		messageBox.Message = _mainMsg;
+		NGUITools.SetActive(messageBox.mObj_ItemEffect.gameObject, _showEffect);
 		return dialog;
 	}
 
 	public void ConfirmExpertSkillGacha(int AffectID, long itemUID, bool bGacha)
 	{
 		GameObject dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxExpertSkillGacha");
-		ZpMessageBoxExpertSkillGacha component = dialog.GetComponent<ZpMessageBoxExpertSkillGacha>();
-		component.Initialize(AffectID, itemUID, bGacha);
+		ZpMessageBoxExpertSkillGacha messageBox = dialog.GetComponent<ZpMessageBoxExpertSkillGacha>();
+		messageBox.Initialize(AffectID, itemUID, bGacha);
 	}
 
 	public GameObject CreateDialogBuyConfirmPeriodItem(int itemSN, bool _bVIP)
@@ -1200,8 +1200,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		GameObject dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabBuyConfirmPeriodItem");
 		if (dialog != null)
 		{
-			ZpBuyConfirmPeriodItem component = dialog.GetComponent<ZpBuyConfirmPeriodItem>();
-			component.Initialize(itemSN, _bVIP);
+			ZpBuyConfirmPeriodItem buyConfirm = dialog.GetComponent<ZpBuyConfirmPeriodItem>();
+			buyConfirm.Initialize(itemSN, _bVIP);
 		}
 		return dialog;
 	}
@@ -1212,13 +1212,13 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
 		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_WithSlot");
-		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
-		component.hBroadcastYes = _broadcastMsg;
-		component.TitleIconImg = (int)_titleIconImg;
-		component.Title = _titleMsg;
-		component.ItemID = _itemID;
-		component.Message = _mainMsg;
-		component.Parameter = parms;
+		ZpMessageBoxWithSlot messageBox = dialog.GetComponent<ZpMessageBoxWithSlot>();
+		messageBox.hBroadcastYes = _broadcastMsg;
+		messageBox.TitleIconImg = (int)_titleIconImg;
+		messageBox.Title = _titleMsg;
+		messageBox.ItemID = _itemID;
+		messageBox.Message = _mainMsg;
+		messageBox.Parameter = parms;
 		return dialog;
 	}
 
@@ -1228,15 +1228,15 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
 		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_WithSlot");
-		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
+		ZpMessageBoxWithSlot messageBox = dialog.GetComponent<ZpMessageBoxWithSlot>();
 		Debug.LogError("_broadcastMsg : " + _broadcastMsg);
-		component.hBroadcastYes = _broadcastMsg;
-		component.hBroadcastNo = _cancelMsg;
-		component.TitleIconImg = (int)_titleIconImg;
-		component.Title = _titleMsg;
-		component.ItemID = _itemID;
-		component.Message = _mainMsg;
-		component.Parameter = parms;
+		messageBox.hBroadcastYes = _broadcastMsg;
+		messageBox.hBroadcastNo = _cancelMsg;
+		messageBox.TitleIconImg = (int)_titleIconImg;
+		messageBox.Title = _titleMsg;
+		messageBox.ItemID = _itemID;
+		messageBox.Message = _mainMsg;
+		messageBox.Parameter = parms;
 		return dialog;
 	}
 
@@ -1246,16 +1246,16 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
 		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBox_SelectItem");
-		ZpMessageBoxSelectItem component = dialog.GetComponent<ZpMessageBoxSelectItem>();
-		component.hBroadcastYes = _broadcastMsg;
-		component.hBroadcastNo = _cancelMsg;
-		component.TitleIconImg = (int)_titleIconImg;
-		component.Title = _titleMsg;
-		component.ItemID = _itemID;
-		component.Message = _mainMsg;
-		component.Parameter = parms;
-		component.m_bAutoClose = _bAutoClose;
-		component.SetMessageBoxOption((ZpMessageBox.MessageBoxOption)_Option);
+		ZpMessageBoxSelectItem messageBox = dialog.GetComponent<ZpMessageBoxSelectItem>();
+		messageBox.hBroadcastYes = _broadcastMsg;
+		messageBox.hBroadcastNo = _cancelMsg;
+		messageBox.TitleIconImg = (int)_titleIconImg;
+		messageBox.Title = _titleMsg;
+		messageBox.ItemID = _itemID;
+		messageBox.Message = _mainMsg;
+		messageBox.Parameter = parms;
+		messageBox.m_bAutoClose = _bAutoClose;
+		messageBox.SetMessageBoxOption((ZpMessageBox.MessageBoxOption)_Option);
 		return dialog;
 	}
 
@@ -1265,13 +1265,13 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
 		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
-		component.hComfirmDelegate = hDelegate;
-		component.TitleIconImg = (int)_titleIconImg;
-		component.Title = _titleMsg;
-		component.ItemID = _itemID;
-		component.Message = _mainMsg;
-		component.ItemLv = _itemLv;
+		ZpMessageBoxWithSlot messageBox = dialog.GetComponent<ZpMessageBoxWithSlot>();
+		messageBox.hComfirmDelegate = hDelegate;
+		messageBox.TitleIconImg = (int)_titleIconImg;
+		messageBox.Title = _titleMsg;
+		messageBox.ItemID = _itemID;
+		messageBox.Message = _mainMsg;
+		messageBox.ItemLv = _itemLv;
 		return dialog;
 	}
 
@@ -1281,14 +1281,14 @@ public class ZpGlobalGUI : MonoBehaviour
 		this.CloseTweetBox();
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
 		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabMessageBoxWithSlot");
-		ZpMessageBoxWithSlot component = dialog.GetComponent<ZpMessageBoxWithSlot>();
-		component.hBroadcastYes = broadcastMsg;
-		component.TitleIconImg = (int)_titleIconImg;
-		component.Title = _titleMsg;
-		component.ItemID = _itemID;
-		component.Message = _mainMsg;
-		component.ItemLv = _itemLv;
-		component.m_bCastLv = _bCastLv;
+		ZpMessageBoxWithSlot messageBox = dialog.GetComponent<ZpMessageBoxWithSlot>();
+		messageBox.hBroadcastYes = broadcastMsg;
+		messageBox.TitleIconImg = (int)_titleIconImg;
+		messageBox.Title = _titleMsg;
+		messageBox.ItemID = _itemID;
+		messageBox.Message = _mainMsg;
+		messageBox.ItemLv = _itemLv;
+		messageBox.m_bCastLv = _bCastLv;
 		return dialog;
 	}
 
@@ -1301,14 +1301,14 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
 		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore");
-		ZpMessageBoxStore component = dialog.GetComponent<ZpMessageBoxStore>();
-		component.hBroadcastYes = broadcastYes;
-		component.hBroadcastNo = broadcastNo;
-		component.Message = message;
-		component.Message2 = message2;
-		component.Title = title;
-		component.Parameter = parms;
-		component.m_HasClose = false;
+		ZpMessageBoxStore messageBox = dialog.GetComponent<ZpMessageBoxStore>();
+		messageBox.hBroadcastYes = broadcastYes;
+		messageBox.hBroadcastNo = broadcastNo;
+		messageBox.Message = message;
+		messageBox.Message2 = message2;
+		messageBox.Title = title;
+		messageBox.Parameter = parms;
+		messageBox.m_HasClose = false;
 		return dialog;
 	}
 
@@ -1321,15 +1321,15 @@ public class ZpGlobalGUI : MonoBehaviour
 		}
 		ZpPopupDialogBase.m_bForceStartClickPos = true;
 		dialog = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathMessageBox + "prefabYesorNoMessageBox_AppStore_Fixed");
-		ZpMessageBoxStoreFixed component = dialog.GetComponent<ZpMessageBoxStoreFixed>();
-		component.hBroadcastYes = broadcastYes;
-		component.hBroadcastNo = broadcastNo;
-		component.Message = message;
-		component.Message2 = message2;
-		component.Message3 = message3;
-		component.Title = title;
-		component.Parameter = parms;
-		component.m_HasClose = false;
+		ZpMessageBoxStoreFixed messageBox = dialog.GetComponent<ZpMessageBoxStoreFixed>();
+		messageBox.hBroadcastYes = broadcastYes;
+		messageBox.hBroadcastNo = broadcastNo;
+		messageBox.Message = message;
+		messageBox.Message2 = message2;
+		messageBox.Message3 = message3;
+		messageBox.Title = title;
+		messageBox.Parameter = parms;
+		messageBox.m_HasClose = false;
 		return dialog;
 	}
 
@@ -2496,8 +2496,8 @@ public class ZpGlobalGUI : MonoBehaviour
 
 	public void GachaSound()
 	{
-		ZpPlaySound component = this.mGachaAnimation.GetComponent<ZpPlaySound>();
-		component.PlaySoundByIndex(0);
+		ZpPlaySound playSound = this.mGachaAnimation.GetComponent<ZpPlaySound>();
+		playSound.PlaySoundByIndex(0);
 	}
 
 	/// <summary>
@@ -2519,12 +2519,12 @@ public class ZpGlobalGUI : MonoBehaviour
 
 	public ZpUpgradePopUp CreateItemUpgradePopup(AldaRo.KMUserItem _item, bool _bSkillUpgrade)
 	{
-		ZpUpgradePopUp component = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabUpgradePopup").GetComponent<ZpUpgradePopUp>();
-		if (component != null)
+		ZpUpgradePopUp upgradePopup = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabUpgradePopup").GetComponent<ZpUpgradePopUp>();
+		if (upgradePopup != null)
 		{
-			component.InitializeUpgradeInfo(_item, _bSkillUpgrade);
+			upgradePopup.InitializeUpgradeInfo(_item, _bSkillUpgrade);
 		}
-		return component;
+		return upgradePopup;
 	}
 
 	public void ShowAchievmentCompletedNotice(ACHIEVEMENT_TYPE _eType, string _strNotiTitle)
@@ -2588,8 +2588,8 @@ public class ZpGlobalGUI : MonoBehaviour
 		GameObject popup = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabPartsItemSellPopup");
 		if (popup != null)
 		{
-			ZpGarage_PartsItemSellPopup component = popup.GetComponent<ZpGarage_PartsItemSellPopup>();
-			if (component != null)
+			ZpGarage_PartsItemSellPopup sellPopup = popup.GetComponent<ZpGarage_PartsItemSellPopup>();
+			if (sellPopup != null)
 			{
 				ZpInventory.VEHICLE_PARTS currentSelectedVehiclePartsType = ZpInventory.VEHICLE_PARTS.BODY;
 				if (ZpGlobals.SceneM.MainMenuScene != null && ZpGlobals.SceneM.MainMenuScene.MyRoom != null)
@@ -2600,10 +2600,10 @@ public class ZpGlobalGUI : MonoBehaviour
 						currentSelectedVehiclePartsType = ZpInventory.VEHICLE_PARTS.BODY;
 					}
 				}
-				component.InitializePartsItemSellInfo(currentSelectedVehiclePartsType);
+				sellPopup.InitializePartsItemSellInfo(currentSelectedVehiclePartsType);
 				if (_param != null && _param.Length() > 0)
 				{
-					component.SetCloseCallFunction((string)_param[0]);
+					sellPopup.SetCloseCallFunction((string)_param[0]);
 				}
 			}
 		}
@@ -2623,10 +2623,10 @@ public class ZpGlobalGUI : MonoBehaviour
 		}));
 		if (dialog != null)
 		{
-			ZpMessageBox component = dialog.GetComponent<ZpMessageBox>();
-			if (component != null)
+			ZpMessageBox messageBox = dialog.GetComponent<ZpMessageBox>();
+			if (messageBox != null)
 			{
-				component.SetConfirmButtonTitle(ZpGlobals.s_ScriptCSVGlobalText.GetString("Inventory_Scarcity_CarPorts"));
+				messageBox.SetConfirmButtonTitle(ZpGlobals.s_ScriptCSVGlobalText.GetString("Inventory_Scarcity_CarPorts"));
 			}
 		}
 		return dialog;
@@ -3164,8 +3164,8 @@ public class ZpGlobalGUI : MonoBehaviour
 	{
 		eSmartPopUpInfo smartPopIndex = ZpGlobals.PlayerM.SmartPopIndex;
 		GameObject popup = zpPrefabLoadUtil.PrefabLoad(null, zpPrefabLoadUtil.kPathPopPrefabs + "prefabSmartPopUp");
-		ZpSmartPopUp component = popup.GetComponent<ZpSmartPopUp>();
-		component.Init(smartPopIndex);
+		ZpSmartPopUp smartPopup = popup.GetComponent<ZpSmartPopUp>();
+		smartPopup.Init(smartPopIndex);
 		ZpGlobals.PlayerM.SmartPopIndex = eSmartPopUpInfo.NONE;
 	}
 
