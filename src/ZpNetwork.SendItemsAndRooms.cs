@@ -9,7 +9,7 @@ public partial class ZpNetwork : MonoBehaviour
     /// </summary>
     public void SendTCP_Profile_ChangeMessage(string msg)
     {
-        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqNoticeChange, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqNoticeChange, 2f, 15f, 0f, true, true, null);
         PacketCSRqNoticeChange notice = new PacketCSRqNoticeChange();
         notice.userUID = ZpGlobals.PlayerM.SocialUser.m_UserInfo.m_UserUID;
         notice.ProfileNotice = msg;
@@ -22,7 +22,7 @@ public partial class ZpNetwork : MonoBehaviour
     /// </summary>
     public void SendTCP_GetUserProfileInfo(long _UID)
     {
-        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGetUserInfo, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGetUserInfo, 2f, 15f, 0f, true, true, null);
         PacketCSRqGetUserInfo req = new PacketCSRqGetUserInfo(_UID);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqGetUserInfo, req);
     }
@@ -32,7 +32,7 @@ public partial class ZpNetwork : MonoBehaviour
     /// </summary>
     public void SendTCP_REQ_RegistNickname(string nickname)
     {
-        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqRegistNickName, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqRegistNickName, 2f, 15f, 0f, true, true, null);
         PacketCSRqRegistNickName info = new PacketCSRqRegistNickName(nickname);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqRegistNickName, info);
     }
@@ -42,7 +42,7 @@ public partial class ZpNetwork : MonoBehaviour
     /// </summary>
     public void SendTCP_REQ_UpdateNickname(string nickname, bool _bUseCoupon = false)
     {
-        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpdateNickName, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpdateNickName, 2f, 15f, 0f, true, true, null);
         PacketCSRqUpdateNickName info = new PacketCSRqUpdateNickName(nickname, _bUseCoupon);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqUpdateNickName, info);
     }
@@ -54,7 +54,7 @@ public partial class ZpNetwork : MonoBehaviour
     public void SendTCP_Buy_PeriodItem(int itemSN, int itemID, byte periodType, AldaRo.PurchasingPlace place)
     {
         ZpLog.Warning(ZpLog.E_Category.Period, "[Send] BuyPeriodItem : " + ZpItemDB.Instance.GetItemDB(itemID, "s_Description"));
-        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyPeriodItem, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyPeriodItem, 2f, 15f, 0f, true, true, null);
         PacketCSRqBuyPeriodItem info = new PacketCSRqBuyPeriodItem(itemSN, itemID, periodType, (int) place);
         Debug.LogError("sn : " + itemSN + "    itemid : " + itemID + " period type : " + periodType);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqBuyPeriodItem, info);
@@ -92,7 +92,7 @@ public partial class ZpNetwork : MonoBehaviour
     /// </summary>
     public void SendTCP_REQ_GachaTotal(byte p_billType, bool _bUseCoupon = false)
     {
-        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqTotalGacha, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqTotalGacha, 2f, 15f, 0f, true, true, null);
         PacketCSRqTotalGacha data = new PacketCSRqTotalGacha(p_billType, _bUseCoupon);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqTotalGacha, data);
     }
@@ -105,7 +105,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqTotalGachaTenPull, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqTotalGachaTenPull, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqTotalGachaTenPull data = new PacketCSRqTotalGachaTenPull(p_billType);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqTotalGachaTenPull, data);
@@ -116,7 +116,7 @@ public partial class ZpNetwork : MonoBehaviour
     /// </summary>
     public void SendTCP_REQ_GachaCarParts(byte p_billType, bool _bUseCoupon = false)
     {
-        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGachaCarParts, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGachaCarParts, 2f, 15f, 0f, true, true, null);
         PacketCSRqGachaCarParts data = new PacketCSRqGachaCarParts(p_billType, _bUseCoupon);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqGachaCarParts, data);
     }
@@ -125,7 +125,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGachaCharacter, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGachaCharacter, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqGachaCharacter data = new PacketCSRqGachaCharacter(bill_type, is_usecoupon);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqGachaCharacter, data);
@@ -136,7 +136,7 @@ public partial class ZpNetwork : MonoBehaviour
     /// </summary>
     public void SendTCP_REQ_GachaPostCouponItem(int couponItemID)
     {
-        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGachaByCoupon, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGachaByCoupon, 2f, 15f, 0f, true, true, null);
         PacketCSRqGachaByCoupon data = new PacketCSRqGachaByCoupon(couponItemID);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqGachaByCoupon, data);
     }
@@ -148,7 +148,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGacha, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGacha, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqGacha data = new PacketCSRqGacha(p_billType);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqGacha, data);
@@ -158,7 +158,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyPackageItem, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyPackageItem, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqBuyPackageItem buyItem = new PacketCSRqBuyPackageItem(packageID);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqBuyPackageItem, buyItem);
@@ -176,7 +176,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqEquipItem, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqEquipItem, 2f, 15f, 0f, true, true, null);
         }
         // The packet constructor takes the item array before the costume UID, which is the reverse
         // of this method's parameter order.
@@ -188,7 +188,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqEquipOneItem, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqEquipOneItem, 2f, 15f, 0f, true, true, null);
         }
         ZpLog.Normal(ZpLog.E_Category.Cars, "Send changed item UID - " + _itemUID.ToString());
         PacketCSRqEquipOneItem data = new PacketCSRqEquipOneItem(_itemUID);
@@ -199,7 +199,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqSellItems, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqSellItems, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqSellItems homingdata = new PacketCSRqSellItems(_arrayItemUID);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqSellItems, homingdata);
@@ -232,7 +232,7 @@ public partial class ZpNetwork : MonoBehaviour
         {
             if (!ZpGlobals.GlobalGUIIsNull())
             {
-                ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqCreateGameRoom, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+                ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqCreateGameRoom, 2f, 15f, 0f, true, true, null);
             }
             Debug.LogWarning("SendTCP_Room_Create : " + channel.ToString());
             // Mode and channel are narrowed to byte, so an enum value above 255 wraps. For
@@ -256,10 +256,10 @@ public partial class ZpNetwork : MonoBehaviour
         {
             if (!ZpGlobals.GlobalGUIIsNull())
             {
-                ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqQuickJoinGameRoom, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+                ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqQuickJoinGameRoom, 2f, 15f, 0f, true, true, null);
                 // The matching dialog is opened under the same null guard. Its text is looked up
                 // by the "Matching_Waiting" key.
-                ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.TweetBox, string.Empty, string.Empty, ZpGlobalText.Instance.GetString("Matching_Waiting"), string.Empty, new ZpParameter(new object[] { ((float) 100f) }));
+                ZpGlobals.GlobalGUI.CreateDialog(ZpGlobalGUI.DialogType.TweetBox, string.Empty, string.Empty, ZpGlobalText.Instance.GetString("Matching_Waiting"), string.Empty, new ZpParameter(new object[] { 100f }));
             }
             Debug.LogWarning("In ChannelType: " + channel.ToString());
             // Quick join always sends an empty int array as its third argument.
@@ -279,7 +279,7 @@ public partial class ZpNetwork : MonoBehaviour
         {
             if (!ZpGlobals.GlobalGUIIsNull())
             {
-                ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqCreatePracticeGameRoom, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+                ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqCreatePracticeGameRoom, 2f, 15f, 0f, true, true, null);
             }
             PacketCSRqCreatePracticeGameRoom data = new PacketCSRqCreatePracticeGameRoom((byte) InMode);
             this.SendTCP(C2SPacketEnum.CMD_PacketCSRqCreatePracticeGameRoom, data);
@@ -296,7 +296,7 @@ public partial class ZpNetwork : MonoBehaviour
         {
             if (!ZpGlobals.GlobalGUIIsNull())
             {
-                ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqLeaveGameRoom, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+                ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqLeaveGameRoom, 2f, 15f, 0f, true, true, null);
             }
             this.SendTCP(C2SPacketEnum.CMD_PacketCSRqLeaveGameRoom, null);
             this.SetNetState(NET_STATE.REQUEST_ROOM_LEAVE);
@@ -311,7 +311,7 @@ public partial class ZpNetwork : MonoBehaviour
         {
             if (!ZpGlobals.GlobalGUIIsNull())
             {
-                ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqStartGame, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+                ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqStartGame, 2f, 15f, 0f, true, true, null);
             }
             PacketCSRqStartGame data = new PacketCSRqStartGame(consumableItems);
             this.SendTCP(C2SPacketEnum.CMD_PacketCSRqStartGame, data);
@@ -326,7 +326,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqChangeTrack, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqChangeTrack, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqChangeTrack data = new PacketCSRqChangeTrack(trackID, reqType);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqChangeTrack, data);
@@ -336,7 +336,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha, 2f, 15f, 0f, true, true, null);
         }
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqBuyConsumableGacha, null);
     }
@@ -363,7 +363,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGamePlayID, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqGamePlayID, 2f, 15f, 0f, true, true, null);
         }
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqGamePlayID, null);
     }
@@ -397,7 +397,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqTeamChange, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqTeamChange, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqTeamChange data = new PacketCSRqTeamChange(InSlot);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqTeamChange, data);
@@ -418,7 +418,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyMagicBox, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyMagicBox, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqBuyMagicBox data = new PacketCSRqBuyMagicBox(is_open_more);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqBuyMagicBox, data);
@@ -428,7 +428,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyMagicBoxByGold, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyMagicBoxByGold, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqBuyMagicBoxByGold data = new PacketCSRqBuyMagicBoxByGold(is_open_more);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqBuyMagicBoxByGold, data);
@@ -438,7 +438,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyMagicBoxBySilver, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqBuyMagicBoxBySilver, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqBuyMagicBoxBySilver data = new PacketCSRqBuyMagicBoxBySilver(is_open_more);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqBuyMagicBoxBySilver, data);
@@ -451,7 +451,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradeItemBySilver, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradeItemBySilver, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqUpgradeItemBySilver data = new PacketCSRqUpgradeItemBySilver(upgradeItemUID, _item);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqUpgradeItemBySilver, data);
@@ -465,7 +465,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradeItemByGold, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradeItemByGold, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqUpgradeItemByGold data = new PacketCSRqUpgradeItemByGold(upgradeItemUID, _bUseCoupon, _item);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqUpgradeItemByGold, data);
@@ -478,7 +478,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradeConfirm, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradeConfirm, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqUpgradeConfirm data = new PacketCSRqUpgradeConfirm(upgradeItemUID);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqUpgradeConfirm, data);
@@ -491,7 +491,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradeItemImmediately, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradeItemImmediately, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqUpgradeItemImmediately data = new PacketCSRqUpgradeItemImmediately(upgradeItemUID);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqUpgradeItemImmediately, data);
@@ -504,7 +504,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqUpgradePartsSkillByGold data = new PacketCSRqUpgradePartsSkillByGold(_upgradeItemUID, _item);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByGold, data);
@@ -517,7 +517,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByStar, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByStar, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqUpgradePartsSkillByStar data = new PacketCSRqUpgradePartsSkillByStar(_upgradeItemUID, _item);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillByStar, data);
@@ -530,7 +530,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillImmediately, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillImmediately, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqUpgradePartsSkillImmediately data = new PacketCSRqUpgradePartsSkillImmediately(_upgradeItemUID);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillImmediately, data);
@@ -543,7 +543,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillConfirm, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillConfirm, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqUpgradePartsSkillConfirm data = new PacketCSRqUpgradePartsSkillConfirm(_upgradeItemUID);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqUpgradePartsSkillConfirm, data);
@@ -553,7 +553,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqOpenHiddenSkill, 2f, 15f, 0f, true, true, null);
         }
         Debug.Log("SendTCP_REQ_OpenHiddenSkill UID : " + upgradeItemUID);
         AldaRo.KMUserItem item = new AldaRo.KMUserItem();
@@ -568,7 +568,7 @@ public partial class ZpNetwork : MonoBehaviour
     {
         if (!ZpGlobals.GlobalGUIIsNull())
         {
-            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUnLockProperty, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+            ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqUnLockProperty, 2f, 15f, 0f, true, true, null);
         }
         PacketCSRqUnLockProperty data = new PacketCSRqUnLockProperty(itemUID, propertyID);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqUnLockProperty, data);
@@ -668,7 +668,7 @@ public partial class ZpNetwork : MonoBehaviour
     /// </summary>
     public void SendTCP_Account_Withdrawal(long p_userUID, string p_platformID)
     {
-        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqWithdrawalAccount, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqWithdrawalAccount, 2f, 15f, 0f, true, true, null);
         PacketCSRqWithdrawalAccount data = new PacketCSRqWithdrawalAccount(p_userUID, p_platformID);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqWithdrawalAccount, data);
     }
@@ -678,7 +678,7 @@ public partial class ZpNetwork : MonoBehaviour
     /// </summary>
     public void SendTCP_Account_Restore(string userID, byte platformID)
     {
-        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqRestoreAccount, ((float) 2f), ((float) 15f), ((float) 0f), true, true, null);
+        ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqRestoreAccount, 2f, 15f, 0f, true, true, null);
         PacketCSRqRestoreAccount data = new PacketCSRqRestoreAccount(userID, platformID);
         this.SendTCP(C2SPacketEnum.CMD_PacketCSRqRestoreAccount, data);
     }
