@@ -9,7 +9,7 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqProfileImgChange(PacketCSRqProfileImgChange pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		// The stream belongs to this call only. Each call returns a new array that no other
 		// encoder shares.
 		using (MemoryStream memoryStream = new MemoryStream())
@@ -28,12 +28,12 @@ public sealed partial class C2SPacketEncoder
 			// ToArray copies exactly Length bytes, not the buffer's capacity, so the result
 			// carries no unused trailing space. A body that writes nothing yields an empty array,
 			// never null.
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		// Setting the flag after encoding means a caller only ever sees it paired with a finished
 		// array.
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -42,16 +42,16 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRsProfileImgChange(PacketCSRsProfileImgChange pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -59,16 +59,16 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSNtProfileImgChange(PacketCSNtProfileImgChange pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -76,30 +76,30 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqNoticeChange(PacketCSRqNoticeChange pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsNoticeChange(PacketCSRsNoticeChange pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -107,86 +107,86 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqWeeklyRankUpdate(PacketCSRqWeeklyRankUpdate pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsWeeklyRankUpdate(PacketCSRsWeeklyRankUpdate pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqPrevWeeklyRankInfo(PacketCSRqPrevWeeklyRankInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsPrevWeeklyRankInfo(PacketCSRsPrevWeeklyRankInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqRankListInfo(PacketCSRqRankListInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsRankListInfo(PacketCSRsRankListInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -194,18 +194,18 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSNtPushMessage(PacketCSNtPushMessage pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		// True means the caller must encrypt this array before it goes out. The bytes returned
 		// here are still plain.
 		isCrypt = true;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -283,30 +283,30 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqDailyEvent(PacketCSRqDailyEvent pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsDailyEvent(PacketCSRsDailyEvent pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -314,44 +314,44 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSNtBoastSyncMagicPoint(PacketCSNtBoastSyncMagicPoint pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqDummyKakaoAppFriendInfo(PacketCSRqDummyKakaoAppFriendInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsDummyKakaoAppFriendInfo(PacketCSRsDummyKakaoAppFriendInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -359,58 +359,58 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqChannelPlayRewardChoice(PacketCSRqChannelPlayRewardChoice pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsChannelPlayRewardChoice(PacketCSRsChannelPlayRewardChoice pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqChannelPlayRewardMoreChoiceUseCash(PacketCSRqChannelPlayRewardMoreChoiceUseCash pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsChannelPlayRewardMoreChoiceUseCash(PacketCSRsChannelPlayRewardMoreChoiceUseCash pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -419,16 +419,16 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketNtVIPInfo(PacketNtVIPInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -436,30 +436,30 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqUserVIPShopInfo(PacketCSRqUserVIPShopInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsUserVIPShopInfo(PacketCSRsUserVIPShopInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -467,16 +467,16 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqRefreshTime(PacketCSRqRefreshTime pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -486,58 +486,58 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqCareerEpisodeMap(PacketCSRqCareerEpisodeMap pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerEpisodeMap(PacketCSRsCareerEpisodeMap pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqCareerSelectStage(PacketCSRqCareerSelectStage pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerSelectStage(PacketCSRsCareerSelectStage pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -546,58 +546,58 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqCareerRaceStart(PacketCSRqCareerRaceStart pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerRaceStart(PacketCSRsCareerRaceStart pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqCareerReRaceStart(PacketCSRqCareerReRaceStart pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerReRaceStart(PacketCSRsCareerReRaceStart pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -606,142 +606,142 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqCareerRaceEnd(PacketCSRqCareerRaceEnd pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerRaceEnd(PacketCSRsCareerRaceEnd pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqCareerForcedOpen(PacketCSRqCareerForcedOpen pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerForcedOpen(PacketCSRsCareerForcedOpen pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqLeaveCareerMap(PacketCSRqLeaveCareerMap pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsLeaveCareerMap(PacketCSRsLeaveCareerMap pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqCareerFriendsStageInfo(PacketCSRqCareerFriendsStageInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerFriendsStageInfo(PacketCSRsCareerFriendsStageInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqCareerFriendsProfileInfo(PacketCSRqCareerFriendsProfileInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerFriendsProfileInfo(PacketCSRsCareerFriendsProfileInfo pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -749,30 +749,30 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqUpdateCareerResult(PacketCSRqUpdateCareerResult pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsUpdateCareerResult(PacketCSRsUpdateCareerResult pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -781,142 +781,142 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqCareerAskFavor(PacketCSRqCareerAskFavor pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerAskFavor(PacketCSRsCareerAskFavor pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqCareerAcceptFavor(PacketCSRqCareerAcceptFavor pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerAcceptFavor(PacketCSRsCareerAcceptFavor pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqCareerFavorAskList(PacketCSRqCareerFavorAskList pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerFavorAskList(PacketCSRsCareerFavorAskList pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqCareerFavorAcceptList(PacketCSRqCareerFavorAcceptList pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerFavorAcceptList(PacketCSRsCareerFavorAcceptList pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqCareerNewFavorAskCheck(PacketCSRqCareerNewFavorAskCheck pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerNewFavorAskCheck(PacketCSRsCareerNewFavorAskCheck pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -924,16 +924,16 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSNtCareerReceiveFavor(PacketCSNtCareerReceiveFavor pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -942,30 +942,30 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqCareerPlayRewardChoice(PacketCSRqCareerPlayRewardChoice pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerPlayRewardChoice(PacketCSRsCareerPlayRewardChoice pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	/// <summary>
@@ -973,57 +973,57 @@ public sealed partial class C2SPacketEncoder
 	/// </summary>
 	public static byte[] EncodePacketCSRqCareerPlayRewardMoreUseCash(PacketCSRqCareerPlayRewardMoreUseCash pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerPlayRewardMoreUseCash(PacketCSRsCareerPlayRewardMoreUseCash pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRqCareerFavorOpenTime(PacketCSRqCareerFavorOpenTime pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 
 	public static byte[] EncodePacketCSRsCareerFavorOpenTime(PacketCSRsCareerFavorOpenTime pktBody, out bool isCrypt)
 	{
-		byte[] array;
+		byte[] byteBody;
 		using (MemoryStream memoryStream = new MemoryStream())
 		{
 			BinaryWriter bw = new BinaryWriter(memoryStream);
 			pktBody.StreamEncoding(bw);
 			bw.Flush();
-			array = memoryStream.ToArray();
+			byteBody = memoryStream.ToArray();
 		}
 		isCrypt = false;
-		return array;
+		return byteBody;
 	}
 }

@@ -525,13 +525,13 @@ public partial class ZpGameMaster : ZpGM {
 			
 			AldaRo.KMUserItem kmUserItem=null;
 			
-			bool nOrigin = false;
+			bool hasOriginalAvatar = false;
 			
-			nOrigin = ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarValue(
+			hasOriginalAvatar = ZpGlobals.s_ScriptInventoryM.GetOriginalAvatarValue(
 				ZpGlobals.s_ScriptInventoryM.getSelectOriginalAvatarType,out kmUserItem);
 			// Only the first property entry is read. A missing or empty array leaves the reward
 			// fields unchanged.
-			if(nOrigin==true && kmUserItem.PropertyInfoArray != null && kmUserItem.PropertyInfoArray.Length>0)
+			if(hasOriginalAvatar==true && kmUserItem.PropertyInfoArray != null && kmUserItem.PropertyInfoArray.Length>0)
 			{
 				KMPropertyInfo kmPropInfo = kmUserItem.PropertyInfoArray[0];
 				LocalVehicle.m_RewardCharLevel		= kmPropInfo.MasteryLevel;

@@ -597,8 +597,8 @@ public partial class ZpNetwork : MonoBehaviour
 						Vector3 InPositionExit, Quaternion InRotationExit, float InDistanceToExit, float buildupvalue) {
 		ZpVehicleBase v = ZpGameGlobals.m_ScriptGM.m_dicVehicles[InFrom];
 		BMItemType ItemType = (BMItemType)InItemType;
-		ZpItemWarp w = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, v) as ZpItemWarp;
-		w.ExecuteByNetwork(v, IsUpgraded, InPositionIn, InRotationIn, InPositionExit, InRotationExit, InDistanceToExit, buildupvalue);
+		ZpItemWarp warp = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, v) as ZpItemWarp;
+		warp.ExecuteByNetwork(v, IsUpgraded, InPositionIn, InRotationIn, InPositionExit, InRotationExit, InDistanceToExit, buildupvalue);
 	}
 	/// <summary>
 	/// The dictionary indexer still throws on an unknown id. The check below only skips a null or
@@ -622,8 +622,8 @@ public partial class ZpNetwork : MonoBehaviour
 	/// </summary>
 	public void Process_DoUseDragon(int InFrom) {
 		ZpVehicleBase v = ZpGameGlobals.m_ScriptGM.m_dicVehicles[InFrom];
-		ZpItemDragonRush d = ZpGameGlobals.m_ScriptItemPool.Create(BMItemType.DRAGON_RUSH, v) as ZpItemDragonRush;
-		d.ExecuteByNetwork(v);
+		ZpItemDragonRush dragonRush = ZpGameGlobals.m_ScriptItemPool.Create(BMItemType.DRAGON_RUSH, v) as ZpItemDragonRush;
+		dragonRush.ExecuteByNetwork(v);
 	}
 	/// <summary>
 	/// Creates a balloon item for the sender's vehicle and passes on the upgrade flag, buildup
@@ -632,8 +632,8 @@ public partial class ZpNetwork : MonoBehaviour
 	public void Process_DoUseBallon(bool IsUpgraded, float BuilupValue, int InFrom, bool[] InPercentValue)
 	{
 		ZpVehicleBase v = ZpGameGlobals.m_ScriptGM.m_dicVehicles[InFrom];
-		ZpItemBallon d = ZpGameGlobals.m_ScriptItemPool.Create(BMItemType.BALLON, v) as ZpItemBallon;
-		d.ExecuteByNetwork(v,IsUpgraded, BuilupValue, InPercentValue);
+		ZpItemBallon balloon = ZpGameGlobals.m_ScriptItemPool.Create(BMItemType.BALLON, v) as ZpItemBallon;
+		balloon.ExecuteByNetwork(v,IsUpgraded, BuilupValue, InPercentValue);
 	}
 	/// <summary>
 	/// Applies an item use reported for another racer. Both ids are looked up before the switch, so
@@ -651,43 +651,43 @@ public partial class ZpNetwork : MonoBehaviour
 				// The pool result is cast with "as", so if Create returns another type the cast
 				// gives null and the next call throws NullReferenceException. The same holds for
 				// every case below and for the warp, dragon and balloon handlers.
-				ZpItemMissile f = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemMissile;
-				f.LaunchByNetwork(vFrom, vTo, BuilupValue);
+				ZpItemMissile missile = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemMissile;
+				missile.LaunchByNetwork(vFrom, vTo, BuilupValue);
 				break;
 			}
 			case BMItemType.HAMMER: {
-				ZpItemHammer f = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemHammer;
-				f.ExecuteByNetwork(vFrom, vTo, IsUpgraded, BuilupValue);
+				ZpItemHammer hammer = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemHammer;
+				hammer.ExecuteByNetwork(vFrom, vTo, IsUpgraded, BuilupValue);
 				break;
 			}
 			case BMItemType.TURTLE: {
-				ZpItemTurtle f = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemTurtle;
-				f.ExecuteByNetwork(vFrom, vTo, IsUpgraded, BuilupValue);
+				ZpItemTurtle turtle = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemTurtle;
+				turtle.ExecuteByNetwork(vFrom, vTo, IsUpgraded, BuilupValue);
 				break;
 			}
 			case BMItemType.GUARD: {
-				ZpItemGuard f = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemGuard;
-				f.ExecuteByNetwork(vFrom, IsUpgraded, BuilupValue);
+				ZpItemGuard guard = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemGuard;
+				guard.ExecuteByNetwork(vFrom, IsUpgraded, BuilupValue);
 				break;
 			}
 			case BMItemType.GOD_SHIELD: {
-				ZpItemGodShield f = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemGodShield;
-				f.ExecuteByNetwork(vFrom, IsUpgraded, BuilupValue);
+				ZpItemGodShield godShield = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemGodShield;
+				godShield.ExecuteByNetwork(vFrom, IsUpgraded, BuilupValue);
 				break;
 			}
 			case BMItemType.BANANA: {
-				ZpItemBanana f = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemBanana;
-				f.ExecuteByNetwork(vFrom, IsUpgraded, BuilupValue);
+				ZpItemBanana banana = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemBanana;
+				banana.ExecuteByNetwork(vFrom, IsUpgraded, BuilupValue);
 				break;
 			}
 			case BMItemType.THUNDER: {
-				ZpItemThunder f = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemThunder;
-				f.ExecuteByNetwork(vFrom, vTo, IsUpgraded, BuilupValue);
+				ZpItemThunder thunder = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemThunder;
+				thunder.ExecuteByNetwork(vFrom, vTo, IsUpgraded, BuilupValue);
 				break;
 			}
 			case BMItemType.PAINT: {
-				ZpItemPaint f = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemPaint;
-				f.ExecuteByNetwork(vFrom, vTo, IsUpgraded);
+				ZpItemPaint paint = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemPaint;
+				paint.ExecuteByNetwork(vFrom, vTo, IsUpgraded);
 				break;
 			}
 			// No pooled item is created for ICEBALL. Only a notify goes to the sender's vehicle:
@@ -698,8 +698,8 @@ public partial class ZpNetwork : MonoBehaviour
 				break;
 			}
 			case BMItemType.MAGNETIC_FIELD: {
-				ZpItemMagneticField f = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemMagneticField;
-				f.ExecuteByNetwork(vFrom, IsUpgraded, BuilupValue);
+				ZpItemMagneticField magneticField = ZpGameGlobals.m_ScriptItemPool.Create(ItemType, vFrom) as ZpItemMagneticField;
+				magneticField.ExecuteByNetwork(vFrom, IsUpgraded, BuilupValue);
 				break;
 			}
 		}

@@ -201,8 +201,8 @@ public partial class ZpNetwork : MonoBehaviour
         {
             ZpGlobals.GlobalGUI.StartWaitingCircle(C2SPacketEnum.CMD_PacketCSRqSellItems, 2f, 15f, 0f, true, true, null);
         }
-        PacketCSRqSellItems homingdata = new PacketCSRqSellItems(_arrayItemUID);
-        this.SendTCP(C2SPacketEnum.CMD_PacketCSRqSellItems, homingdata);
+        PacketCSRqSellItems data = new PacketCSRqSellItems(_arrayItemUID);
+        this.SendTCP(C2SPacketEnum.CMD_PacketCSRqSellItems, data);
     }
 
     /// <summary>

@@ -378,8 +378,8 @@ public partial class ZpNetwork : MonoBehaviour
     {
         // Both invite counts are read from the player state at the moment of sending, so they must
         // be updated before this is called.
-        PacketCSRqKakaoInviteFriend PacketCSRqInviteFriend = new PacketCSRqKakaoInviteFriend(ZpGlobals.PlayerM.TotalInviteCount, ZpGlobals.PlayerM.OneDayTotalInviteCount);
-        SendTCP(C2SPacketEnum.CMD_PacketCSRqKakaoInviteFriend, PacketCSRqInviteFriend);
+        PacketCSRqKakaoInviteFriend packet = new PacketCSRqKakaoInviteFriend(ZpGlobals.PlayerM.TotalInviteCount, ZpGlobals.PlayerM.OneDayTotalInviteCount);
+        SendTCP(C2SPacketEnum.CMD_PacketCSRqKakaoInviteFriend, packet);
     }
     #endregion
 
