@@ -107,7 +107,7 @@ public partial class ZpGameMaster : ZpGM
 		yield return new WaitForSeconds(AFlyTime * 1.1f);
 		ZpNotificationCenter.instance.PostNotification("UI_ENABLE_TOUCHHANDLER", false);
 		
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 2);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.WAITING);
 		
 		// In item team the extra wait applies only to multiplay. Practice always waits.
 		if (ZpGameGlobals.OnMultiPlay() == true)
@@ -121,7 +121,7 @@ public partial class ZpGameMaster : ZpGM
 	
 	IEnumerator START_COUNT_ITEMTEAM_STATE()
 	{//카운트
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 3);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.START_COUNT);
 
 		yield return new WaitForSeconds(0.5f);
 
@@ -223,7 +223,7 @@ public partial class ZpGameMaster : ZpGM
 		// This is real time, so it is not scaled by Time.timeScale. The final record and the
 		// practice timer are both measured from it.
 		m_TimeStartRace = Time.realtimeSinceStartup;
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 4);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.ON_GAME);
 		// Destroyed vehicles left in the dictionary fail the Unity null test and are skipped.
 		foreach (ZpVehicleBase Avehicle in m_dicVehicles.Values)
 		{
@@ -317,7 +317,7 @@ public partial class ZpGameMaster : ZpGM
 		ZpNotificationCenter.instance.PostNotification("UI_HIDE", null);
 		ZpGameGlobals.GetVehicleLOCAL().RaceEndState();
 		ZpNotificationCenter.instance.PostNotification("UI_ENABLE_TOUCHHANDLER", false);
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 7);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.ENDING);
 		ZpNotificationCenter.instance.PostNotification("UI_SET_RETIRECOUNT", 0);
 		ZpNotificationCenter.instance.PostNotification("UI_SET_FINAL_TIME", m_Record);
 
@@ -367,7 +367,7 @@ public partial class ZpGameMaster : ZpGM
 
 	IEnumerator RECORD_TIME_ITEMTEAM_STATE()
 	{//랩타임 기록 등 결과 반영
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 8);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.RECORD_TIME);
 
 		yield return new WaitForEndOfFrame();
 
@@ -608,7 +608,7 @@ public partial class ZpGameMaster : ZpGM
 		yield return new WaitForSeconds(AFlyTime * 1.1f);
 		ZpNotificationCenter.instance.PostNotification("UI_ENABLE_TOUCHHANDLER", false);
 
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 2);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.WAITING);
 		yield return new WaitForSeconds(m_StateWaitTime);
 
 		SetNextState(GameState.START_COUNT);
@@ -617,7 +617,7 @@ public partial class ZpGameMaster : ZpGM
 	
 	IEnumerator START_COUNT_PRACTICE_STATE()
 	{//카운트
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 3);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.START_COUNT);
 
 		yield return new WaitForSeconds(0.5f);
 
@@ -702,7 +702,7 @@ public partial class ZpGameMaster : ZpGM
 	IEnumerator ON_GAME_PRACTICE_STATE()
 	{//경기중
 		m_TimeStartRace = Time.realtimeSinceStartup;
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 4);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.ON_GAME);
 		foreach (ZpVehicleBase Avehicle in m_dicVehicles.Values)
 		{
 			if(Avehicle)
@@ -781,7 +781,7 @@ public partial class ZpGameMaster : ZpGM
 		ZpNotificationCenter.instance.PostNotification("UI_HIDE", null);
 		ZpGameGlobals.GetVehicleLOCAL().RaceEndState();
 		ZpNotificationCenter.instance.PostNotification("UI_ENABLE_TOUCHHANDLER", false);
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 7);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.ENDING);
 		
 		ZpNotificationCenter.instance.PostNotification("UI_SET_RETIRECOUNT", 0);
 		ZpNotificationCenter.instance.PostNotification("UI_SET_FINAL_TIME", m_Record);
@@ -826,7 +826,7 @@ public partial class ZpGameMaster : ZpGM
 	
 	IEnumerator RECORD_TIME_PRACTICE_STATE()
 	{//랩타임 기록 등 결과 반영
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 8);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.RECORD_TIME);
 
 		yield return new WaitForEndOfFrame();
 

@@ -209,7 +209,7 @@ public partial class ZpGameMaster : ZpGM
 		yield return new WaitForSeconds(AFlyTime * 1.1f);
 
 		ZpNotificationCenter.instance.PostNotification("UI_ENABLE_TOUCHHANDLER", false);
-		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 2 );
+		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.WAITING );
 
 		if(ZpGameGlobals.OnMultiPlay())
 			yield return new WaitForSeconds(m_StateWaitTime);
@@ -220,7 +220,7 @@ public partial class ZpGameMaster : ZpGM
 
 	private IEnumerator START_COUNT_SPEED_STATE()
 	{
-		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 3);
+		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.START_COUNT);
 		yield return new WaitForSeconds(0.5f);
 
 		// The wait request is sent only when a network object exists and a countdown wait is
@@ -327,7 +327,7 @@ public partial class ZpGameMaster : ZpGM
 	{
 		m_TimeStartRace = Time.realtimeSinceStartup;
 
-		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 4);
+		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.ON_GAME);
 
 		foreach(ZpVehicleBase Avehicle in m_dicVehicles.Values)
 		{
@@ -426,7 +426,7 @@ public partial class ZpGameMaster : ZpGM
 		ZpNotificationCenter.instance.PostNotification("UI_HIDE");
 		ZpGameGlobals.GetVehicleLOCAL().RaceEndState();
 		ZpNotificationCenter.instance.PostNotification("UI_ENABLE_TOUCHHANDLER", false);
-		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 7);
+		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.ENDING);
 		ZpNotificationCenter.instance.PostNotification("UI_SET_RETIRECOUNT", 0);
 		ZpNotificationCenter.instance.PostNotification("UI_SET_FINAL_TIME", m_Record);
 		
@@ -465,7 +465,7 @@ public partial class ZpGameMaster : ZpGM
 	
 	private IEnumerator RECORD_TIME_SPEED_STATE()
 	{
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 8);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.RECORD_TIME);
 		
 		yield return new WaitForEndOfFrame();
 		
@@ -781,7 +781,7 @@ public partial class ZpGameMaster : ZpGM
 		// Same 10% margin over the camera flight time as the online race.
 		yield return new WaitForSeconds(AFlyTime * 1.1f);
 		
-		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, AVehicleLocal.m_GameObj, 2);
+		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, AVehicleLocal.m_GameObj, (int)GameState.WAITING);
 		
 		ZpEventListener.Broadcast("EVENT_GUI_WAITPLAYER", true);
 		yield return new WaitForSeconds(m_StateWaitTime);
@@ -793,7 +793,7 @@ public partial class ZpGameMaster : ZpGM
 	
 	private IEnumerator START_COUNT_STANDALONE_STATE()
 	{
-		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 3);
+		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.START_COUNT);
 		ZpVehicleNotify.SendNotify( ZpVehicleEvent.Type.COUNT_STARTED, ZpGameGlobals.GetVehicleLOCAL_OBJECT() );
 		
 		ZpNotificationCenter.instance.PostNotification("UI_SET_NUM_OF_PLAYER", m_TotalPlayer);
@@ -898,7 +898,7 @@ public partial class ZpGameMaster : ZpGM
 	// reward step ends.
 	private IEnumerator RECORD_TIME_STANDALONE_STATE()
 	{
-		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), 8);
+		ZpVehicleNotify.SendNotify(ZpVehicleEvent.Type.STATE_ACTIVATED, ZpGameGlobals.GetVehicleLOCAL_OBJECT(), (int)GameState.RECORD_TIME);
 
 		yield return new WaitForEndOfFrame();
 
