@@ -223,15 +223,15 @@ public class ZpGarage_AvatarItemInfo : MonoBehaviour
 		switch (currentAvatarType)
 		{
 		case BMAvatarClass.RIO:
-			avatarItemId = 10199000;
+			avatarItemId = ZpInventory.defaultRioFace;
 			avatarLevel = ZpGlobals.PlayerM.rioLevel;
 			break;
 		case BMAvatarClass.VANILLA:
-			avatarItemId = 10299000;
+			avatarItemId = ZpInventory.defaultVanillaFace;
 			avatarLevel = ZpGlobals.PlayerM.vanillaLevel;
 			break;
 		case BMAvatarClass.TOTO:
-			avatarItemId = 10399000;
+			avatarItemId = ZpInventory.defaultTotoFace;
 			avatarLevel = ZpGlobals.PlayerM.totoLevel;
 			break;
 		case BMAvatarClass.DISNEY:
@@ -248,7 +248,7 @@ public class ZpGarage_AvatarItemInfo : MonoBehaviour
 			}
 			else
 			{
-				avatarItemId = 10199000;
+				avatarItemId = ZpInventory.defaultRioFace;
 				avatarLevel = ZpGlobals.PlayerM.rioLevel;
 			}
 			break;
@@ -347,15 +347,15 @@ public class ZpGarage_AvatarItemInfo : MonoBehaviour
 		switch (currentAvatarType)
 		{
 		case BMAvatarClass.RIO:
-			avatarItemId = 10199000;
+			avatarItemId = ZpInventory.defaultRioFace;
 			avatarLevel = ZpGlobals.PlayerM.rioLevel;
 			break;
 		case BMAvatarClass.VANILLA:
-			avatarItemId = 10299000;
+			avatarItemId = ZpInventory.defaultVanillaFace;
 			avatarLevel = ZpGlobals.PlayerM.vanillaLevel;
 			break;
 		case BMAvatarClass.TOTO:
-			avatarItemId = 10399000;
+			avatarItemId = ZpInventory.defaultTotoFace;
 			avatarLevel = ZpGlobals.PlayerM.totoLevel;
 			break;
 		case BMAvatarClass.DISNEY:

@@ -301,14 +301,14 @@ public class ZpGarage_InfoCharacter : ZpGarage_InfoBase
     /// </summary>
     void SetDefaultCharacterInfoUI()
     {
-		m_characterName.text = (string)ZpItemDB.Instance.GetItemDB(10399000, KEY_ITEMDB.s_Name.ToString());
+		m_characterName.text = (string)ZpItemDB.Instance.GetItemDB(ZpInventory.defaultTotoFace, KEY_ITEMDB.s_Name.ToString());
 		
-        string strIconName = (string)ZpGlobals.s_ScriptItemDB.GetItemDB(10399000, KEY_ITEMDB.s_Icon.ToString());
-        m_textureCharacter.mainTexture = ZpGlobals.AssetM.LoadIconTexture(ZpItemUtil.GetItemResourcePath( ZpItemUtil.GetItemType(10399000) ) + strIconName);
+        string strIconName = (string)ZpGlobals.s_ScriptItemDB.GetItemDB(ZpInventory.defaultTotoFace, KEY_ITEMDB.s_Icon.ToString());
+        m_textureCharacter.mainTexture = ZpGlobals.AssetM.LoadIconTexture(ZpItemUtil.GetItemResourcePath( ZpItemUtil.GetItemType(ZpInventory.defaultTotoFace) ) + strIconName);
 
         SetSkillEmptyInfoUI();
 
-        SetRareInfo( 10399000 );
+        SetRareInfo( ZpInventory.defaultTotoFace );
 
 	}
 

@@ -2795,13 +2795,13 @@ public class ZpGlobalGUI : MonoBehaviour
 			switch (selectOriginalAvatarType)
 			{
 			case BMAvatarClass.RIO:
-				avatarItemId = 10199000;
+				avatarItemId = ZpInventory.defaultRioFace;
 				break;
 			case BMAvatarClass.VANILLA:
-				avatarItemId = 10299000;
+				avatarItemId = ZpInventory.defaultVanillaFace;
 				break;
 			case BMAvatarClass.TOTO:
-				avatarItemId = 10399000;
+				avatarItemId = ZpInventory.defaultTotoFace;
 				break;
 			case BMAvatarClass.DISNEY:
 			{
