@@ -128,7 +128,7 @@ public sealed partial class C2SPacketEncoder
 		writer.Flush();
 		data = rawMT.ToArray();
 		}
-		isCrypt = false;
+		isCrypt = true;
 		return data;
 	}
 	public static byte[] EncodePacketCSRsLoginZipi(PacketCSRsLoginZipi pktBody, out bool isCrypt)
@@ -152,7 +152,7 @@ public sealed partial class C2SPacketEncoder
 		writer.Flush();
 		data = rawMT.ToArray();
 		}
-		// The Kakao login request is flagged for encryption, unlike the Zipi login just above it.
+		// The Kakao login request is flagged for encryption, as the Zipi login just above it is.
 		isCrypt = true;
 		return data;
 	}
@@ -178,7 +178,7 @@ public sealed partial class C2SPacketEncoder
 		writer.Flush();
 		data = rawMT.ToArray();
 		}
-		isCrypt = false;
+		isCrypt = true;
 		return data;
 	}
 	public static byte[] EncodePacketCSRsLoginPW(PacketCSRsLoginPW pktBody, out bool isCrypt)

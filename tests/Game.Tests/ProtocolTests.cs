@@ -110,6 +110,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PasswordAndTokenLoginsAreSentEncrypted()
+        {
+            OverLoopback((client, server) =>
+            {
+                Assert.True(client.Send((int)C2SPacketEnum.CMD_PacketCSRqLoginZipi, new PacketCSRqLoginZipi("alice", "secret")));
+                Assert.True(client.Send((int)C2SPacketEnum.CMD_PacketCSRqLoginPW, new PacketCSRqLoginPW("alice", "token-9")));
+                for (int i = 0; i < 2; i++)
+                {
+                    C2SPacketHeader header = C2SPacketDecoder.DecodeC2SPacketHeader(ReadExactly(server, C2SPacketHeader.LENGTH));
+                    Assert.Equal(AldaRo.PacketConstant.PACKET_CRYPT_OPTION, header.mOption);
+                    byte[] body = ReadExactly(server, header.mBodySize);
+                    Encryptor.INSTANCE.Decrypt(ref body, body.Length);
+                    object sent = C2SPacketCoder.Decode(header.mCode, body);
+                    Assert.Equal(i == 0 ? "secret" : "token-9", i == 0 ? ((PacketCSRqLoginZipi)sent).password : ((PacketCSRqLoginPW)sent).Token);
+                }
+            });
+        }
+
+        [Fact]
         public void TornFrameWaitsForItsRestAndACorruptFrameIsRejected()
         {
             OverLoopback((client, server) =>
