@@ -286,7 +286,7 @@ namespace NorlaNix
 				byte[] recvBuffer = new byte [SEND_BUFFER_SIZE];
 				int realRecvBufferSize = m_socket.Receive(recvBuffer);
 				
-				Buffer.BlockCopy( recvBuffer, 0, m_recvedBuffer, m_recvedBufferSize, realRecvBufferSize );
+				Buffer.BlockCopy( recvBuffer, 0, m_recvedBuffer, m_readBufferOffset + m_recvedBufferSize, realRecvBufferSize );
 				m_recvedBufferSize += realRecvBufferSize;
 			}
 			catch( SocketException ec )

@@ -158,5 +158,33 @@ namespace Game.Tests
                 Assert.Null(body);
             });
         }
+
+        [Fact]
+        public void BytesArrivingBehindAnUnreadFrameAreKeptAfterIt()
+        {
+            OverLoopback((client, server) =>
+            {
+                int pingCode = (int)C2SPacketEnum.CMD_PacketCSRqPing;
+                byte[] first = Frame(pingCode, new PacketCSRqPing(1));
+                byte[] second = Frame(pingCode, new PacketCSRqPing(2));
+                byte[] both = new byte[first.Length + second.Length];
+                first.CopyTo(both, 0);
+                second.CopyTo(both, first.Length);
+                int code;
+                object body;
+
+                // One frame is read, the second stays unread when the third arrives.
+                server.Send(both);
+                WaitForBytes(client);
+                Assert.Equal(ClientSocketCodes.SUCCESS, Receive(client, out code, out body));
+                Assert.Equal(1, ((PacketCSRqPing)body).time);
+                server.Send(Frame(pingCode, new PacketCSRqPing(3)));
+                WaitForBytes(client);
+                Assert.Equal(ClientSocketCodes.SUCCESS, Receive(client, out code, out body));
+                Assert.Equal(2, ((PacketCSRqPing)body).time);
+                Assert.Equal(ClientSocketCodes.SUCCESS, Receive(client, out code, out body));
+                Assert.Equal(3, ((PacketCSRqPing)body).time);
+            });
+        }
     }
 }
