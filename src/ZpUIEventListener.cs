@@ -62,14 +62,16 @@ public class ZpUIEventListener : MonoBehaviour
 		if (!string.IsNullOrEmpty(m_OnClick))
 		{
 			string[] args = m_OnClick.Split(',');
-			// m_OnClickParam lines up with m_OnClick by position. A name is broadcast here only
-			// when its parameter slot is missing or empty: "A,B" with ",x" sends only A.
+			// m_OnClickParam lines up with m_OnClick by position. A name whose parameter slot is
+			// set is broadcast with it: "A,B" with ",x" sends A, then B with "x".
 			string[] argParam = (m_OnClickParam ?? string.Empty).Split(',');
 
 			for (int i = 0; i < args.Length; i++)
 			{
 				if (i >= argParam.Length || string.IsNullOrEmpty(argParam[i]))
 					ZpEventListener.Broadcast(args[i]);
+				else
+					ZpEventListener.Broadcast(args[i], argParam[i]);
 			}
 		}
 

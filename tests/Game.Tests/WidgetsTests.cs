@@ -4,8 +4,8 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The game's own widgets on the NGUI stand-in: a ZpUIButton on the message box, and the check
-	/// box group that the tab menus rest on.
+	/// The game's own widgets on the NGUI stand-in: a ZpUIButton on the message box, the check box
+	/// group that the tab menus rest on, and a ZpUIEventListener's click.
 	/// </summary>
 	public class WidgetsTests
 	{
@@ -28,6 +28,22 @@ namespace Game.Tests
 			void PressCheckButton_Tab(bool _bCheck)
 			{
 				m_strLog += _bCheck ? "1" : "0";
+			}
+		}
+
+		// Hears the names that a ZpUIEventListener's click broadcasts.
+		class ClickListener : MonoBehaviour
+		{
+			public string m_strLog = "";
+
+			void ClickA()
+			{
+				m_strLog += "A";
+			}
+
+			void ClickB(string _strParam)
+			{
+				m_strLog += "B" + _strParam;
 			}
 		}
 
@@ -83,6 +99,25 @@ namespace Game.Tests
 			Assert.Equal(1, listener.m_nCount);
 			// The confirmed box closes itself.
 			Assert.True(box == null);
+		}
+
+		[Fact]
+		public void ClickBroadcastsEachNameWithItsParameter()
+		{
+			EngineHost.Reset();
+			ClickListener listener = new GameObject("Screen").AddComponent<ClickListener>();
+			ZpEventListener.AddListener("ClickA", listener);
+			ZpEventListener.AddListener("ClickB", listener);
+
+			GameObject button = new GameObject("Button");
+			button.AddComponent<BoxCollider>();
+			ZpUIEventListener click = button.AddComponent<ZpUIEventListener>();
+			click.m_OnClick = "ClickA,ClickB";
+			click.m_OnClickParam = ",x";
+			EngineHost.Frame();
+
+			UICamera.Tap(button);
+			Assert.Equal("ABx", listener.m_strLog);
 		}
 
 		[Fact]
