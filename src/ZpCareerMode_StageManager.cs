@@ -284,7 +284,10 @@ public class ZpCareerMode_StageManager : MonoBehaviour
 				              nLastOpenStage, nCurrentPlayEpisod, nCurrentPlayStage, true, bHiddenOpen, bFavorOpen, true );
 			}
 
-			SetFocusEpisodFriendsProfile( _nFocusEpisod, _nDisableEpisod );
+			// Both episode numbers name the same stage objects here, so the disabled episode's
+			// profiles are unlinked before the focused episode's are linked.
+			SetFocusEpisodFriendsProfile( 0, _nDisableEpisod );
+			SetFocusEpisodFriendsProfile( _nFocusEpisod, 0 );
 
             // Removed only after the profile relink, which looks up stages under both episode
             // numbers.
