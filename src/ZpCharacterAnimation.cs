@@ -385,6 +385,9 @@ public class ZpCharacterAnimation : MonoBehaviour
 		m_ListAnimation.Add(ZpAnimation.Create(AnimationID.ITEM_ICE_FREEZE, "Freeze1",          WrapMode.Loop,      3,   0.2f));
 		m_ListAnimation.Add(ZpAnimation.Create(AnimationID.ITEM_ICE_SHIVER, "Shiver1",          WrapMode.ClampForever,  3,   0.2f));
 
+		// Named as the kart's own missile-hit clip, as the collision clips share the kart's names.
+		m_ListAnimation.Add(ZpAnimation.Create(AnimationID.ITEM_MISSILE_HIT, "MissileHit1",     WrapMode.ClampForever,  3,   0.2f));
+
 		// Zero blend gives hard cuts between the three hammer clips played back to back.
 		m_ListAnimation.Add(ZpAnimation.Create(AnimationID.ITEM_HAMMER_HIT1, "HammerHit1",      WrapMode.ClampForever,  3,   0.0f));
 		m_ListAnimation.Add(ZpAnimation.Create(AnimationID.ITEM_HAMMER_HIT2, "HammerHit2",      WrapMode.ClampForever,  3,   0.0f));
