@@ -635,7 +635,8 @@ public partial class ZpVehicleBase : MonoBehaviour
     /// <summary>
     /// Starts from the velocity at call time and eases toward from × ratio², because the ratio is
     /// applied once in "to" and again inside each Lerp. With ratio 0.5, velocity 20 and time 0.5 at
-    /// a 0.02 fixed step, the target is 5, t is 0.04, and the result is 19.4.
+    /// a 0.02 fixed step, the target is 5 and t grows by 0.04 a pass, so the velocity goes 19.4,
+    /// 18.8 and on down to 5 in about 25 passes, where the loop ends.
     /// </summary>
     IEnumerator ReduceVehicleSpeedLerp(float time = 0.5f)
     {
@@ -645,9 +646,9 @@ public partial class ZpVehicleBase : MonoBehaviour
 
         Vector3 reducedVelocity = Vector3.zero;
 
-        // from, to and t never change inside the loop, so every pass writes the same velocity. The
-        // loop never ends on its own and runs until the coroutine is stopped.
-        while (true)
+        // Each pass moves t on by its first value; Mathf.Lerp clamps t, so the last pass, with t
+        // at 1 or just past it, writes the target.
+        for (float step = t; t < 1.0f + step; t += step)
         {
             reducedVelocity.x = Mathf.Lerp(from.x, to.x * m_ConstStartBoosterRatioMIN, t);
             reducedVelocity.y = Mathf.Lerp(from.y, to.y * m_ConstStartBoosterRatioMIN, t);
