@@ -1313,13 +1313,6 @@ void ProcessVehicleEventRemote(ZpVehicleEvent InEvent)
             InCollisionInfo.gameObject.layer == ZpGameGlobals.m_LayerVehicle ||
             InCollisionInfo.gameObject.layer == ZpGameGlobals.m_LayerTrackObject)
         {
-            // Sparks need more than a fifth of the default top speed; with a top speed of 150 that
-            // means above 30.
-            if (m_ScriptTarget.m_CurrentSpeedPerHour >
-                m_ScriptTarget.GetMaxSpeedKPHDefault() / 5.0f)
-            {
-                ProceedEffect("COLLISIONENTER_LEVEL1", true, true, false);
-            }
             if (m_Effects.ContainsKey("COLLISIONENTER_LEVEL1_ONESHOT"))
             {
                 List<Component> effects = this.m_Effects["COLLISIONENTER_LEVEL1_ONESHOT"];
@@ -1347,6 +1340,14 @@ void ProcessVehicleEventRemote(ZpVehicleEvent InEvent)
                     if (effect is ParticleEmitter)
                         (effect as ParticleEmitter).transform.position = InCollisionInfo.contacts[0].point;
                 }
+            }
+            // Sparks need more than a fifth of the default top speed; with a top speed of 150 that
+            // means above 30. They come after the emitters are moved, so the burst is at this
+            // contact.
+            if (m_ScriptTarget.m_CurrentSpeedPerHour >
+                m_ScriptTarget.GetMaxSpeedKPHDefault() / 5.0f)
+            {
+                ProceedEffect("COLLISIONENTER_LEVEL1", true, true, false);
             }
         }
         // Road and road-side contacts make no crash sound.
