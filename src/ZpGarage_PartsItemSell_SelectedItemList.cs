@@ -67,11 +67,11 @@ public class ZpGarage_PartsItemSell_SelectedItemList : ZpGridList<KMUserItem>
                string.Format(ZpGlobals.s_ScriptCSVGlobalText.GetString("Select_Count_TotalCount"), m_itemList.Count, MAX_SELECTED_COUNT), true);
         }
 
-        m_nTopItemIndex = m_nFocusPos * m_nWidthCount;
         // Focus row is the first visible row when the list starts at _nIndex. For example, width 4
         // and 3 rows give a grid length of 12, so _nIndex 20 gives (20 - 12) / 4 + 1 = 3. Any
         // index below 12 gives 0.
         m_nFocusPos = _nIndex < m_nGridLength ? 0 : (_nIndex - m_nGridLength) / m_nWidthCount + 1;
+        m_nTopItemIndex = m_nFocusPos * m_nWidthCount;
 
         for (int i = 0; i < m_gridItemList.Count; i++)
         {
