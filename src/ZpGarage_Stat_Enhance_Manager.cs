@@ -137,11 +137,11 @@ public class ZpGarage_Stat_Enhance_Manager : ZpPopupDialogBase {
 		NGUITools.SetActive(m_GoldSale, eventCheck);
 		NGUITools.SetActive(m_StarSale, eventCheck);
 		
-		UIEventListener tabUIEvent = pGoItem.GetComponent<UIEventListener>();
-		tabUIEvent.onClick(pGoItem);
-		
 		ZpUICheckbox pCheck = pGoItem.GetComponent<ZpUICheckbox>();
 		pCheck.isChecked = true;
+		
+		UIEventListener tabUIEvent = pGoItem.GetComponent<UIEventListener>();
+		tabUIEvent.onClick(pGoItem);
 	}
 	
 	public void InitEnhanceItemInfo(KMUserItem _UserItemInfo)

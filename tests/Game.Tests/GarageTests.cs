@@ -162,6 +162,22 @@ namespace Game.Tests
             }
         }
 
+        // Once every other body is used up as a material, the enhance pop-up opens on the first tab
+        // that has materials, the spoilers', and lists them.
+        [Fact]
+        public void GarageEnhancePopupOpensOnTheFirstTabWithMaterials()
+        {
+            using (Start start = Enter("m_obtGarageBtn OnClick", IsInGarage))
+            {
+                Job(start, C2SPacketEnum.CMD_PacketCSRqItemEnhance, new[] { "m_btnUpgradePopup OnClick", "prefabEnhance_ConsumeItem OnClick", "prefabEnhance_ConsumeItem#2 OnClick", "prefabEnhance_ConsumeItem#3 OnClick", "prefabEnhance_ConsumeItem#4 OnClick", "mEnhanceButton OnClick", "ComfirmButton OnClick" },
+                    () => Item(7) == null && Item(13) == null && Item(14) == null && Held(20000100) == 0 && !ZpGlobals.GlobalGUI.m_Collider.enabled);
+                ZpGarage_Stat_Enhance_Manager used = Find<ZpGarage_Stat_Enhance_Manager>();
+                start.Drive(new[] { "EnhanceCloseBtn OnClick", "m_btnUpgradePopup OnClick" }, () => Shown<ZpGarage_Stat_Enhance_Manager>() && Find<ZpGarage_Stat_Enhance_Manager>() != used && Find<ZpGarage_Stat_Enhance_Manager>().IsClosePossible(), 300);
+                Assert.NotEmpty(Materials(Find<ZpGarage_Stat_Enhance_Manager>()));
+                Assert.All(Materials(Find<ZpGarage_Stat_Enhance_Manager>()), item => Assert.Equal(ZpInventory.VEHICLE_PARTS.SPOILER, ZpItemUtil.GetPartsType(item.itemId)));
+            }
+        }
+
         // The materials the enhance pop-up lists.
         private static KMUserItem[] Materials(ZpGarage_Stat_Enhance_Manager popup)
         {
