@@ -261,7 +261,7 @@ public class ZpUIDraggablePanelEx : UIDraggablePanel
 		{
 			// Last index the window should end at, clamped between the window size and the final
 			// entry.
-			int max = Mathf.Clamp((m_PrevFocus + m_nViewItemCount - 1) + m_CountRevision/2, m_LinkedListContents.Count - 1, GetContentsCount - 1);
+			int max = Mathf.Clamp((currFocus + m_nViewItemCount - 1) + m_CountRevision/2, m_LinkedListContents.Count - 1, GetContentsCount - 1);
 			if(LAST_ITEM != null && max != LAST_ITEM.index)
 				MoveContentsL2F(m_PrevFocus - currFocus);
 		}

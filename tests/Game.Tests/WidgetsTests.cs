@@ -47,6 +47,14 @@ namespace Game.Tests
 			}
 		}
 
+		// A row of a draggable list, as a screen's row script is.
+		class ListRow : ZpGeneralContents
+		{
+			public override void Initialize(ZpParameter parms = null)
+			{
+			}
+		}
+
 		// The select-item message box as its prefab holds it: the first price button is a ZpUIButton
 		// whose UIButtonMessage sends Press_Comfirm to the box. The box is built inactive and
 		// switched on, as an instantiated prefab wakes.
@@ -153,6 +161,33 @@ namespace Game.Tests
 			// Restoring a state in place tells nobody.
 			tabs[1].isForceChecked = false;
 			Assert.Equal("101", listener.m_strLog);
+		}
+
+		// A list of 20 rows showing 2 (cells of 100 in a clip of 250) keeps 6 row objects, two
+		// beyond each side of the view; scrolled down a row at a time to row 10, then back up three
+		// rows at once, the rows it shows again are refilled.
+		[Fact]
+		public void DraggableListRefillsTheRowsItScrollsBackTo()
+		{
+			EngineHost.Reset();
+			GameObject row = new GameObject("PrefabListRow");
+			row.AddComponent<ListRow>();
+			zpPrefabLoadUtil.InstantiatePrefab(null, zpPrefabLoadUtil.kPathGridContents + row.name, row);
+			GameObject list = new GameObject("List");
+			list.AddComponent<UIPanel>().clipRange = new Vector4(0f, 0f, 100f, 250f);
+			GameObject grid = new GameObject("Grid");
+			grid.transform.parent = list.transform;
+			UIGrid cells = grid.AddComponent<UIGrid>();
+			cells.arrangement = UIGrid.Arrangement.Vertical;
+			cells.cellHeight = 100f;
+			ZpUIDraggablePanelEx panel = list.AddComponent<ZpUIDraggablePanelEx>();
+			panel.m_prefebContentsName = row.name;
+			panel.Initialize(20, (contents, index) => { });
+			for (int i = 0; i < 10; ++i)
+				panel.MoveRelative(new Vector3(0f, 100f, 0f));
+			panel.MoveRelative(new Vector3(0f, -300f, 0f));
+			Assert.NotNull(panel.GetGridItem(7));
+			Assert.NotNull(panel.GetGridItem(8));
 		}
 	}
 }
