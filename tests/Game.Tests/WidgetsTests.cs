@@ -5,7 +5,7 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// The game's own widgets on the NGUI stand-in: a ZpUIButton on the message box, the check box
-	/// group that the tab menus rest on, and a ZpUIEventListener's click.
+	/// group that the tab menus rest on, a ZpUIEventListener's click and a draggable list's rows.
 	/// </summary>
 	public class WidgetsTests
 	{
