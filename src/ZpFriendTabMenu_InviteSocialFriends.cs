@@ -64,10 +64,9 @@ public class ZpFriendTabMenu_InviteSocialFriends : ZpFriendTabMenuBasis
 
     public override bool InitializeTabMenu<T>(List<T> _contentsList)
     {
-        InviteGauge();
-
         bool bSuccess = base.InitializeTabMenu<T>(_contentsList);
         SetRewardItem(ZpGlobals.PlayerM.TotalInviteCount);
+        InviteGauge();
         return bSuccess;
     }
 

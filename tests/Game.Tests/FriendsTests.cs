@@ -61,6 +61,7 @@ namespace Game.Tests
                 start.Drive(new[] { "GameFriendsTab OnClick" }, () => Names(Dialog().m_gameFriends).Length == 2, 300);
                 start.Drive(new[] { "SortByName OnClick" }, () => Names(Dialog().m_gameFriends).SequenceEqual(new[] { "Bo", "Ann" }), 60);
                 start.Drive(new[] { "InviteFriendsTab OnClick" }, () => Dialog().m_inviteSocialFriends.IsInitializeTab(), 60);
+                Assert.Equal(0f, Dialog().m_inviteSocialFriends.m_Spr_Invite_Gauge.fillAmount);
                 start.Drive(new[] { "RequestFriendsTab OnClick" }, () => Names(Dialog().m_requestGameFriend, 2).Length == 1, 300);
                 Assert.Equal(new[] { "Cy", "Gil" }, Names(Dialog().m_requestGameFriend));
                 Assert.Equal(new[] { "Dee" }, Names(Dialog().m_requestGameFriend, 2));
