@@ -1192,7 +1192,7 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 				if(_isEnable == false)
 				{
 					ZpSingleton<ZpSettingManager>.instance.PUSH = Setting.OFF;
-					m_Option_Game.m_ReceiveMessage.isChecked = _isEnable;
+					m_Option_Game.m_Push.isChecked = _isEnable;
 				}
 			}
 			else if(ZpSingleton<ZpSettingManager>.instance.PUSH == Setting.OFF)
@@ -1200,7 +1200,7 @@ public class ZpLobby_OptionWindow : ZpPopupDialogBase
 				if(_isEnable == true)
 				{
 					ZpSingleton<ZpSettingManager>.instance.PUSH = Setting.ON;
-					m_Option_Game.m_ReceiveMessage.isChecked = _isEnable;;
+					m_Option_Game.m_Push.isChecked = _isEnable;;
 				}
 			}
 			

@@ -243,6 +243,9 @@ namespace Game.Tests
                 Assert.Equal(Setting.OFF, settings.RECEIVEMESSAGE);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqChangeOption + " -> ", start.Log);
                 Assert.Contains(C2SPacketEnum.CMD_PacketCSRqSetProfileImageOption + " -> ", start.Log);
+                // The server's push-alarm flag turns the push switch off.
+                ZpEventListener.Broadcast("NET_OPTION_CHANGE_FLAG", (int)AldaRo.GameOption.MsgAlarm, false);
+                Assert.False(Shown<ZpLobby_OptionWindow>().m_Option_Game.m_Push.isChecked);
 
                 start.Drive(new[] { "m_checkBoxInfoTab OnClick", "CopyIdBtn OnClick", "SwitchIdBtn OnClick", "CopyIdBtn OnClick", "PolicyBtn OnClick", "MenuTutorialBtn OnClick" },
                     () => start.Log.Contains("Application.OpenURL : " + ZpGlobalURL.Instance.GetURL("BoongTutorial")), 300);
@@ -261,7 +264,7 @@ namespace Game.Tests
                 start.Drive(new[] { "prefabProfile/CloseBtn OnClick" }, () => ZpGlobals.SceneM.MainMenuScene.Lobby.Profile == null, 300);
 
                 start.Drive(new[] { "LogoutBtn OnClick", "ZpMessageBox Press_Comfirm", "ZpMessageBox Press_Comfirm" }, () => Application.loadedLevelName == "020_TitleScene", 600);
-                settings.RECEIVEMESSAGE = settings.PROFILEIMGAE = Setting.ON;
+                settings.RECEIVEMESSAGE = settings.PROFILEIMGAE = settings.PUSH = Setting.ON;
                 AssertNoException(start);
             }
         }
