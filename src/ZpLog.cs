@@ -337,20 +337,20 @@ public class ZpLog : MonoBehaviour {
 		m_bInLogHandler = true;
 		try
 		{
-		// Everything from Unity is filed under System. Assert goes to Normal.
+		// Everything from Unity is filed under Always, which the default mask passes. Assert goes to Normal.
 		switch( type )
 		{
 		case LogType.Error:
 		case LogType.Exception:
-			Error(E_Category.System, logString, stackTrace);
+			Error(E_Category.Always, logString, stackTrace);
 			break;
 
 		case LogType.Warning:
-			Warning(E_Category.System, logString, stackTrace);
+			Warning(E_Category.Always, logString, stackTrace);
 			break;
 
 		default:
-			Normal(E_Category.System, logString, stackTrace);
+			Normal(E_Category.Always, logString, stackTrace);
 			break;
 		}
 		}

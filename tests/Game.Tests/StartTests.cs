@@ -35,6 +35,9 @@ namespace Game.Tests
 
                 Assert.Equal("030_MainMenuScene", Application.loadedLevelName);
                 Assert.False(ZpGlobals.UsingNetwork);
+                // The engine's log reaches the game's log history.
+                ZpLog.FilterLevel();
+                Assert.Contains(ZpLog.GetLogList(0, ZpLog.GetLogCount), message => message.Message == "=== ZpSceneManager::ChangeScene => LOAD_MAIN");
             }
         }
 
